@@ -1,0 +1,24 @@
+using Microsoft.FSharp.Core;
+
+namespace App.Layout
+{
+    internal static class WebRtcBootstrap
+    {
+        internal static readonly Messenger.Platform.Calls.WebRtc.IWebRtcManager WebRtcManager;
+        internal static readonly object DependencyEntry;
+        internal static readonly object Descriptor;
+
+        /// <summary>
+        /// Runs once; if any lookup throws, every later access raises TypeInitializationException.
+        /// </summary>
+        static WebRtcBootstrap()
+        {
+            DependencyEntry = Messenger.Platform.Dependency.Container.deps[typeof(Messenger.Platform.Calls.WebRtc.IWebRtcManager)];
+            Descriptor = Messenger.Platform.Calls.WebRtc.afma;
+            // The manager comes from afmb, not from DependencyEntry; null stands for F#'s unit.
+            WebRtcManager = ((FSharpFunc<Unit, Messenger.Platform.Dependency.IDependency<Messenger.Platform.Calls.WebRtc.IWebRtcManager>>)Messenger.Platform.Calls.WebRtc.afmb)
+                .Invoke(null)
+                .Dependency;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+#pragma warning disable 1591
+
+namespace Messenger
+{
+  using System;
+  using Shared;
+  using Fabulous.XamarinForms;
+  using Fabulous;
+  using Models.Common;
+  using Server;
+  using Microsoft.FSharp.Core;
+
+  [Serializable]
+  public class App : CustomApp
+  {
+    internal AppStartData data;
+    internal FSharpRef<App> app;
+    internal int initializationStage;
+    public override void OnStart ()
+    {
+      // FailInit throws while the initialization stage is below 1, so a start that arrives before
+      // construction has finished fails rather than running on a half-built app.
+      if (initializationStage < 1)
+      {
+        LanguagePrimitives.IntrinsicFunctions.FailInit ();
+      }
+    }
+    public override void OnResume ()
+    {
+      if (initializationStage < 1)
+      {
+        LanguagePrimitives.IntrinsicFunctions.FailInit ();
+      }
+      // Publishes only after the stage check, so subscribers never see a resume from an app that
+      // is not fully built.
+      Streams.Page.appResumeStream.Pub(null);
+    }
+    internal void init ()
+    {
+      {
+        (Config.Current).FeaturedStickersUpdateDate = (FSharpOption<int>)null;
+        Program <Unit, Model, AppMessage> program, ret;
+        var startData = data;
+        program = ProgramModule.mkProgram<Unit, Model, AppMessage>(new global::App.Layout.AppStartup.AppStartInit(startData), new global::App.Layout.AppStartup.MessageUpdateFunc(), new global::App.Layout.AppStartup.ViewFactory());
+        ret = AppModule.initProgram<Unit, Model>(program, null);
+        // CheckThis fails if the self reference has not been filled yet, so runWith only ever gets
+        // the finished Application.
+        var arg20 = (global::Xamarin.Forms.Application)LanguagePrimitives.IntrinsicFunctions.CheckThis(app.contents);
+        var arg30 = (Program <Unit, Model, AppMessage>)ret;
+        var runner = XamarinFormsProgramModule.runWith(arg20, default(Unit), arg30);
+        Shared.Client.Client client;
+        // The queues and status updates start only after the program is attached. The message
+        // queue agent receives Init with the client that is current at this point.
+        AppModule.sub.Invoke(null);
+        PayloadQueue.init ();
+        var arg00 = (client = Shared.Client.current);
+        MessageQueue.agent.Post(MessageQueue.AgentMessage.NewInit(arg00));
+        SelfOnlineStatusManger.startSelfStatusUpdate ();
+      }
+    }
+  }
+}

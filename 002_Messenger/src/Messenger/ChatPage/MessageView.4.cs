@@ -1,0 +1,6 @@
+namespace Messenger.ChatPage
+{
+    public static partial class MessageView
+    {
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using Android.Content;
+using Android.Widget;
+using Messenger.Core;
+using Messenger.Xamarin.ProgressLabel;
+using Microsoft.FSharp.Core;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace AudioState
+{
+    internal static class LabelUpdates
+    {
+        [Serializable]
+        internal sealed class SetLabelTextAction
+        {
+            public ProgressLabel progressLabel;
+            public string text;
+
+            public SetLabelTextAction(ProgressLabel progressLabel, string text)
+            {
+                this.progressLabel = progressLabel;
+                this.text = text;
+            }
+
+            internal void Invoke()
+            {
+                progressLabel.Text = text;
+            }
+        }
+
+        [Serializable]
+        internal sealed class ProgressValueHandler : FSharpFunc<string, Unit>
+        {
+            public ProgressLabel progressLabel;
+
+            [System.Diagnostics.DebuggerNonUserCodeAttribute]
+            internal ProgressValueHandler(ProgressLabel progressLabel)
+            {
+                this.progressLabel = progressLabel;
+            }
+
+            public override Unit Invoke(string text)
+            {
+                // The label's Text is set later on the main thread, so Invoke returns before the
+                // text changes.
+                Device.BeginInvokeOnMainThread(new Action(new SetLabelTextAction(progressLabel, text).Invoke));
+                // Null is the F# unit value.
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,587 @@
+using System;
+using System.Net;
+using Android.App;
+using Firebase.Messaging;
+using Microsoft.FSharp.Core;
+using MtProto.Api.Core;
+using Messenger.Shared;
+using Messenger.Android.Localization;
+using Microsoft.FSharpLu.Json;
+using Static = Messenger.Android.Static;
+using Messenger.Android;
+
+namespace Messenger.Android.Notifications {
+	using Resources = global::Localization.Resources;
+	using PayloadHelpers = global::AudioState.PayloadHelpers;
+
+	[Service(Name = "com.meldenex.messenger.FcmPushListenerService")]
+	[Serializable]
+	public class FcmPushListenerService : FirebaseMessagingService {
+		public override void OnNewToken(string token) {
+			base.OnNewToken(token);
+
+			global::Log.kprintf<Unit>("Messenger/Android/FcmPushListenerService", new PrintfFormat<Unit, Unit, string, Unit, Unit>("Received FCM token"), global::Log.LogType.Trace);
+
+			PushTokenApi.setNewToken(TokenType.FCM, token);
+		}
+
+		public override void OnMessageReceived(RemoteMessage message) {
+			base.OnMessageReceived(message);
+
+			FSharpOption<FcmPayload> payload = null;
+
+			try {
+				var x = message.Data["p"];
+				global::Log.kprintf<FSharpFunc<string, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("Recieved FCM json: %s"), global::Log.LogType.Trace).Invoke(x);
+				payload = FSharpOption<FcmPayload>.Some(Compact.Strict.deserialize<FcmPayload>(x));
+			} catch (Exception e) {
+				global::Log.kprintf<FSharpFunc<Exception, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<Exception, Unit>, Unit, string, Unit, Exception>("Failed to parse FCM payload: %A"), global::Log.LogType.Error).Invoke(e);
+				payload = null;
+			}
+
+			OptionModule.Iterate(new PayloadHelpers.NewFcmMessagePoster(), OptionModule.Bind(new PayloadHelpers.PayloadProcessor(this), OptionModule.Filter(new PayloadHelpers.CanBeProcessedFilter(), payload)));
+		}
+
+		public override void OnCreate() {
+			base.OnCreate();
+
+			Static.AddContext(this);
+
+			Dependencies.init();
+		}
+
+		public override void OnDestroy() {
+			base.OnDestroy();
+
+			Static.RemoveContext(this);
+		}
+
+		internal FSharpOption<Tuple<string, string>> getTitleAndText(FcmPayload payload) {
+			var args = payload.ani;
+			var name = payload.anj;
+
+			if (string.Equals(name, "DC_UPDATE")) {
+				var up = payload.anm;
+
+				if (up.anc != null && up.anb != null) {
+					var ep = up.anc.Value;
+					var id = up.anb.Value;
+
+					try {
+						var x = ep.Split(':');
+						var port = int.Parse(x[1]);
+						var ip = x[0];
+						var y = new IPEndPoint(IPAddress.Parse(ip), port);
+						Config.Current.CurrentEndpoint = y;
+						Config.Current.PreviousDcId = Config.Current.CurrentDcId;
+						Config.Current.CurrentDcId = FSharpOption<int>.Some(id);
+					} catch (Exception) {
+					}
+					return null;
+				} else {
+					return null;
+				}
+			} else if (string.Equals(name, "MESSAGE_TEXT")) {
+				var _x = args[0];
+				var _y = LocalizationController.formatString(Resources.NotificationMessageText, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
+			} else if (string.Equals(name, "MESSAGE_NOTEXT")) {
+				var _x = args[0];
+				var _y = LocalizationController.formatString(Resources.NotificationMessageNoText, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
+			} else if (string.Equals(name, "MESSAGE_PHOTO")) {
+				var _x = args[0];
+				var _y = LocalizationController.formatString(Resources.NotificationMessagePhoto, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
+			} else if (string.Equals(name, "MESSAGE_PHOTO_SECRET")) {
+				var _x = args[0];
+				var _y = LocalizationController.formatString(Resources.NotificationMessageSDPhoto, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
+			} else if (string.Equals(name, "MESSAGE_VIDEO")) {
+				var _x = args[0];
+				var _y = LocalizationController.formatString(Resources.NotificationMessageVideo, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
+			} else if (string.Equals(name, "MESSAGE_VIDEO_SECRET")) {
+				var _x = args[0];
+				var _y = LocalizationController.formatString(Resources.NotificationMessageSDVideo, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
+			} else if (string.Equals(name, "MESSAGE_SCREENSHOT")) {
+				var text = Resources.ActionTakeScreenshoot.Replace("un1", args[0]);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
+			} else if (string.Equals(name, "MESSAGE_ROUND")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageRound, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_DOC")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageDocument, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_STICKER")) {
+				if (args.Length > 1 && !string.IsNullOrEmpty(args[1])) {
+					var x = args[0];
+					var y = LocalizationController.formatString(Resources.NotificationMessageStickerEmoji, args);
+
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+				} else {
+					var x = args[0];
+					var y = LocalizationController.formatString(Resources.NotificationMessageSticker, args);
+
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+				}
+			} else if (string.Equals(name, "MESSAGE_AUDIO")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageAudio, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_CONTACT")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageContact, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+
+			} else if (string.Equals(name, "MESSAGE_GEO")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageMap, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_GEOLIVE")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageLiveLocation, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_GIF")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGif, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_GAME")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGame, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_INVOICE")) {
+				var x = args[0];
+				var y = LocalizationController.formatString(Resources.NotificationMessageInvoice, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "MESSAGE_FWDS")) {
+				var count = args[1];
+				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
+				var text = LocalizationController.formatString(Resources.NotificationMessageForwardFew, new[] { args[0], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
+			} else if (string.Equals(name, "MESSAGE_PHOTOS")) {
+				var count = args[1];
+				var few = LocalizationController.formatString(Resources.Photos_many, new[] { count });
+				var text = LocalizationController.formatString(Resources.NotificationMessageFew, new[] { args[0], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
+			} else if (string.Equals(name, "MESSAGES")) {
+				var count = args[1];
+				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
+				var text = LocalizationController.formatString(Resources.NotificationMessageFew, new[] { args[0], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_TEXT")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageText, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_NOTEXT")) {
+				var x = Resources.NotificationMessage;
+				var y = LocalizationController.formatString(Resources.ChannelMessageNoText, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_PHOTO")) {
+				var x = Resources.NotificationAttachPhoto;
+				var y = LocalizationController.formatString(Resources.ChannelMessagePhoto, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_VIDEO")) {
+				var x = Resources.AttachVideo;
+				var y = LocalizationController.formatString(Resources.ChannelMessageVideo, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_ROUND")) {
+				var x = Resources.AttachRound;
+				var y = LocalizationController.formatString(Resources.ChannelMessageRound, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_DOC")) {
+				var x = Resources.AttachDocument;
+				var y = LocalizationController.formatString(Resources.ChannelMessageDocument, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_STICKER")) {
+				if (args.Length > 1 && !string.IsNullOrEmpty(args[1])) {
+					var text = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s %s"));
+					var x = FSharpFunc<string, string>.InvokeFast(text, args[1], Resources.AttachSticker);
+					var y = LocalizationController.formatString(Resources.ChannelMessageStickerEmoji, args);
+
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+				} else {
+					var x = Resources.AttachSticker;
+					var y = LocalizationController.formatString(Resources.ChannelMessageSticker, args);
+
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+				}
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_AUDIO")) {
+				var x = Resources.AttachAudio;
+				var y = LocalizationController.formatString(Resources.ChannelMessageAudio, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_CONTACT")) {
+				var x = Resources.AttachContact;
+				var y = LocalizationController.formatString(Resources.ChannelMessageContact, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_GEO")) {
+				var x = Resources.AttachLocation;
+				var y = LocalizationController.formatString(Resources.ChannelMessageMap, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_GEOLIVE")) {
+				var x = Resources.AttachLocation;
+				var y = LocalizationController.formatString(Resources.ChannelMessageMap, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_GIF")) {
+				var x = Resources.AttachGif;
+				var y = LocalizationController.formatString(Resources.ChannelMessageGIF, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_GAME")) {
+				var x = Resources.AttachGame;
+				var y = LocalizationController.formatString(Resources.NotificationMessageGame, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_FWDS")) {
+				var count = args[1];
+				var few = LocalizationController.formatString(Resources.ForwardedMessageCount_many, new[] { count });
+				var text = LocalizationController.formatString(Resources.ChannelMessageFew, new[] { args[0], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(text, text));
+			} else if (string.Equals(name, "CHANNEL_MESSAGE_PHOTOS")) {
+				var count = args[1];
+				var few = LocalizationController.formatString(Resources.Photos_many, new[] { count });
+				var text = LocalizationController.formatString(Resources.ChannelMessageFew, new[] { args[0], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(text, text));
+			} else if (string.Equals(name, "CHANNEL_MESSAGES")) {
+				var count = args[1];
+				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
+				var text = LocalizationController.formatString(Resources.ChannelMessageFew, new[] { args[0], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(text, text));
+			} else if (string.Equals(name, "CHAT_MESSAGE_TEXT")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupTextAlt, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_NOTEXT")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupNoText, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_PHOTO")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupPhoto, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_VIDEO")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupVideo, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_ROUND")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupRound, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_DOC")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupDocument, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_STICKER")) {
+				if (args.Length > 2 && !string.IsNullOrEmpty(args[2])) {
+					var x = args[1];
+					var y = LocalizationController.formatString(Resources.NotificationMessageGroupStickerEmoji, args);
+
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+				} else {
+					var x = args[1];
+					var y = LocalizationController.formatString(Resources.NotificationMessageGroupSticker, args);
+
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+				}
+			} else if (string.Equals(name, "CHAT_MESSAGE_AUDIO")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupAudio, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_CONTACT")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupContact, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_GEO")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupMap, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_GEOLIVE")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupLiveLocation, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_GIF")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupGif, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_GAME")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupGame, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_INVOICE")) {
+				var x = args[1];
+				var y = LocalizationController.formatString(Resources.NotificationMessageGroupInvoice, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "CHAT_CREATED")) {
+				var y = LocalizationController.formatString(Resources.NotificationInvitedToGroup, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_TITLE_EDITED")) {
+				var y = LocalizationController.formatString(Resources.NotificationEditedGroupName, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_PHOTO_EDITED")) {
+				var y = LocalizationController.formatString(Resources.NotificationEditedGroupPhoto, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_ADD_MEMBER")) {
+				var y = LocalizationController.formatString(Resources.NotificationGroupAddMember, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_ADD_YOU")) {
+				var y = LocalizationController.formatString(Resources.NotificationGroupAddSelf, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_DELETE_MEMBER")) {
+				var y = LocalizationController.formatString(Resources.NotificationGroupKickMember, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_DELETE_YOU")) {
+				var y = LocalizationController.formatString(Resources.NotificationGroupKickYou, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_LEFT")) {
+				var y = LocalizationController.formatString(Resources.NotificationGroupLeftMember, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_RETURNED")) {
+				var y = LocalizationController.formatString(Resources.NotificationGroupReturned, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_JOINED")) {
+				var y = LocalizationController.formatString(Resources.NotificationGroupAddSelfMega, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_FWDS")) {
+				var count = args[2];
+				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
+				var y = LocalizationController.formatString(Resources.NotificationGroupFew, new[] { args[0], args[1], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_MESSAGE_PHOTOS")) {
+				var count = args[2];
+				var few = LocalizationController.formatString(Resources.Photos_many, new[] { count });
+				var y = LocalizationController.formatString(Resources.NotificationGroupFew, new[] { args[0], args[1], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "CHAT_MESSAGES")) {
+				var count = args[2];
+				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
+				var y = LocalizationController.formatString(Resources.NotificationGroupFew, new[] { args[0], args[1], few });
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
+			} else if (string.Equals(name, "PINNED_TEXT")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedTextChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedText, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_NOTEXT")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedNoTextChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedNoText, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_PHOTO")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedPhotoChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedPhoto, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_VIDEO")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVideoChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVideo, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_ROUND")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRoundChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRound, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_DOC")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRoundChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRound, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_STICKER")) {
+				return PayloadHelpers.BuildStickerText(payload, args, null);
+			} else if (string.Equals(name, "PINNED_AUDIO")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVoiceChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVoice, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_CONTACT")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedContactChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedContact, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_GEO")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeoChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeo, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_GEOLIVE")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeoLiveChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeoLive, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_GAME")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGameChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGame, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_INVOICE")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedInvoiceChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedInvoice, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+			} else if (string.Equals(name, "PINNED_GIF")) {
+				if ((payload.anm.amw == null)) {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGifChannel, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				} else {
+					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGif, args);
+					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
+				}
+
+			} else if (string.Equals(name, "ENCRYPTED_MESSAGE")) {
+				var x = Resources.SecretChatName;
+				var y = LocalizationController.formatString(Resources.YouHaveNewMessage, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else if (string.Equals(name, "ENCRYPTION_REQUEST")) {
+				var x = name;
+				global::Log.kprintf<FSharpFunc<string, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("ignoring loc_key = \"%s\""), global::Log.LogType.Trace).Invoke(x);
+
+				return null;
+			} else if (string.Equals(name, "ENCRYPTION_ACCEPT")) {
+				var x = name;
+				global::Log.kprintf<FSharpFunc<string, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("ignoring loc_key = \"%s\""), global::Log.LogType.Trace).Invoke(x);
+
+				return null;
+			} else if (string.Equals(name, "LOCKED_MESSAGE")) {
+				var x = name;
+				global::Log.kprintf<FSharpFunc<string, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("ignoring loc_key = \"%s\""), global::Log.LogType.Trace).Invoke(x);
+
+				return null;
+			} else if (string.Equals(name, "PHONE_CALL_REQUEST")) {
+				AppModule.initModule();
+				if (payload.ani.Length > 1) {
+					PayloadHelpers.HandleCallPush(payload, null);
+				}
+				return null;
+			} else if (string.Equals(name, "PHONE_CALL_MISSED")) {
+				global::Log.kprintf<FSharpFunc<FcmPayload, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<FcmPayload, Unit>, Unit, string, Unit, FcmPayload>("PHONE_CALL_MISSED: %A"), global::Log.LogType.Trace).Invoke(payload);
+
+				if (payload.anm.amu != null) {
+					CallManager.CallSession.withCallId(payload.anm.amu.Value, new PayloadHelpers.CallEndHandler());
+				}
+
+				var x = Resources.CallMessageIncomingMissed;
+				var y = LocalizationController.formatString(Resources.NotificationCallMessageIncomingMissed, args);
+
+				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
+			} else {
+				global::Log.kprintf<FSharpFunc<string, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("unhandled loc_key = \"%s\""), global::Log.LogType.Error).Invoke(payload.anj);
+
+				return null;
+			}
+		}
+
+		internal FSharpOption<Tuple<string, string, FSharpOption<long>, FSharpOption<string>, FSharpOption<int>>> processPayload(FcmPayload payload) {
+			var _z = new PayloadHelpers.PeerTupleMapper(payload);
+			FSharpOption<Tuple<string, string>> text;
+
+			try {
+				text = getTitleAndText(payload);
+			} catch (Exception e) {
+				var show_e = global::Log.kprintf<FSharpFunc<FcmPayload, FSharpFunc<Exception, Unit>>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<FcmPayload, FSharpFunc<Exception, Unit>>, Unit, string, Unit, Tuple<FcmPayload, Exception>>("Payload '%A' parse error %A"), global::Log.LogType.Trace);
+				FSharpFunc<FcmPayload, Exception>.InvokeFast(show_e, payload, e);
+
+				text = FSharpOption<Tuple<string, string>>.Some(Tuple.Create("parse error", "parse error"));
+			}
+
+			return OptionModule.Map(_z, text);
+		}
+	}
+}

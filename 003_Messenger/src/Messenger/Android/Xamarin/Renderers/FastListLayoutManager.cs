@@ -1,0 +1,16 @@
+using Android.OS;
+using AndroidX.RecyclerView.Widget;
+
+namespace Messenger.Android.Xamarin.Renderers
+{
+    public class FastListLayoutManager : LinearLayoutManager
+    {
+        /// <summary>
+        /// The override only calls the base; it is a place to adjust restoring.
+        /// </summary>
+        public override void OnRestoreInstanceState(IParcelable parcelable)
+        {
+            base.OnRestoreInstanceState(parcelable);
+        }
+    }
+}

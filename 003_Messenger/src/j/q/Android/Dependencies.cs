@@ -1,0 +1,13 @@
+using Microsoft.FSharp.Core;
+
+namespace j.q.Android
+{
+    static class Dependencies
+    {
+        /// <summary>
+        /// Shared setup flags; both start cleared and are set elsewhere.
+        /// </summary>
+        internal static bool IsInitialized = false;
+        internal static int InitializationState = default(int);
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Security.Cryptography;
+using System.Threading;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Messenger.Shared.Client;
+using Messenger.Shared.Client.Media;
+
+namespace AsyncSupport{
+    internal static class SyncHub
+    {
+        /// <summary>
+        /// Curried callback taking a flag, three byte arrays, two ints and a final byte array; None
+        /// means no decoder is waiting.
+        /// </summary>
+        internal static FSharpOption<FSharpFunc<bool,FSharpFunc<byte[],FSharpFunc<byte[],FSharpFunc<byte[],FSharpFunc<int,FSharpFunc<int,FSharpFunc<byte[],Unit>>>>>>>> PendingDecoder;
+
+        /// <summary>
+        /// One SHA256 per thread, because a single SHA256 instance must not be shared across
+        /// concurrent hashing calls.
+        /// </summary>
+        internal static readonly ThreadLocal<SHA256> Sha256Pool;
+
+        /// <summary>
+        /// SyncMailbox and RetryMailbox carry the same message type, each paired with its own
+        /// connection field below.
+        /// </summary>
+        internal static readonly FSharpMailboxProcessor<ClientSyncMessage> SyncMailbox;
+
+        internal static ProtoConnection ActiveClient;
+
+        internal static readonly FSharpMailboxProcessor<ClientSyncMessage> RetryMailbox;
+
+        internal static ProtoConnection RetryClient;
+
+        internal static readonly FSharpMailboxProcessor<Message> MediaMailbox;
+
+        internal static readonly FSharpFunc<Exception,Unit> ErrorHandler;
+
+        internal static readonly IDisposable Subscription;
+
+        /// <summary>
+        /// Plain int with no locking here; concurrent updates need Interlocked.
+        /// </summary>
+        internal static int RetryCount;
+    }
+}

@@ -1,0 +1,9 @@
+namespace Messenger.Shared.ApiExtensions {
+  [Microsoft.FSharp.Core.RequireQualifiedAccess]
+  public static class MimeTypes {
+    /// <summary>
+    /// Expression-bodied property: re-reads the shared table on each access, never caches.
+    /// </summary>
+    internal static Microsoft.FSharp.Collections.FSharpMap<string, string> mimeTypes => AsyncSupport.MimeTypeTable.MimeTypesByExtension;
+  }
+}

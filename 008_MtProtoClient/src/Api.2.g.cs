@@ -1,0 +1,419 @@
+using Microsoft.FSharp.Core;
+using MtProto.Api.Scheme.Account;
+using MtProto.Api.Scheme.Common;
+using MtProto.Client;
+using System;
+
+#nullable disable
+namespace MtProto.Client
+{
+  public static partial class Api
+  {
+    public static partial class Account
+    {
+      internal sealed partial class SetPrivacyArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class SetPrivacySerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_SetPrivacy req;
+
+        internal SetPrivacySerialize(MtProto.Api.Scheme.Params.Account_SetPrivacy req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class SetPrivacyDecode : FSharpFunc<ArraySegment<byte>, PrivacyRules>
+      {
+        public override PrivacyRules Invoke(ArraySegment<byte> msg) => PrivacyRules.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class SetPrivacyMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class DeleteAccountArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_DeleteAccount obj;
+
+        internal DeleteAccountArgsSerialize(MtProto.Api.Scheme.Params.Account_DeleteAccount obj) => this.obj = obj;
+      }
+
+      [Serializable]
+      internal sealed class DeleteAccountArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class DeleteAccountArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class DeleteAccountSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_DeleteAccount req;
+
+        internal DeleteAccountSerialize(MtProto.Api.Scheme.Params.Account_DeleteAccount req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class DeleteAccountDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class DeleteAccountMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetAccountTTLArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+      }
+
+      [Serializable]
+      internal sealed class GetAccountTTLArgsDecode : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
+      {
+        public override AccountDaysTTL Invoke(ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class GetAccountTTLArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetAccountTTLSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_GetAccountTTL req;
+
+        internal GetAccountTTLSerialize(MtProto.Api.Scheme.Params.Account_GetAccountTTL req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class GetAccountTTLDecode : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
+      {
+        public override AccountDaysTTL Invoke(ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class GetAccountTTLMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class SetAccountTTLArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_SetAccountTTL obj;
+
+        internal SetAccountTTLArgsSerialize(MtProto.Api.Scheme.Params.Account_SetAccountTTL obj) => this.obj = obj;
+      }
+
+      [Serializable]
+      internal sealed class SetAccountTTLArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class SetAccountTTLArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class SetAccountTTLSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_SetAccountTTL req;
+
+        internal SetAccountTTLSerialize(MtProto.Api.Scheme.Params.Account_SetAccountTTL req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class SetAccountTTLDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class SetAccountTTLMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class SendChangePhoneCodeArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj;
+
+        internal SendChangePhoneCodeArgsSerialize(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj) => this.obj = obj;
+      }
+
+      [Serializable]
+      internal sealed class SendChangePhoneCodeArgsDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
+      {
+        public override MtProto.Api.Scheme.Auth.SentCode Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Auth.SentCode.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class SendChangePhoneCodeArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class SendChangePhoneCodeSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req;
+
+        internal SendChangePhoneCodeSerialize(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class SendChangePhoneCodeDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
+      {
+        public override MtProto.Api.Scheme.Auth.SentCode Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Auth.SentCode.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class SendChangePhoneCodeMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class ChangePhoneArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_ChangePhone obj;
+
+        internal ChangePhoneArgsSerialize(MtProto.Api.Scheme.Params.Account_ChangePhone obj) => this.obj = obj;
+      }
+
+      [Serializable]
+      internal sealed class ChangePhoneArgsDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      {
+        public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class ChangePhoneArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class ChangePhoneSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_ChangePhone req;
+
+        internal ChangePhoneSerialize(MtProto.Api.Scheme.Params.Account_ChangePhone req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class ChangePhoneDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      {
+        public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class ChangePhoneMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class UpdateDeviceLockedArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj;
+
+        internal UpdateDeviceLockedArgsSerialize(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj) => this.obj = obj;
+      }
+
+      [Serializable]
+      internal sealed class UpdateDeviceLockedArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class UpdateDeviceLockedArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class UpdateDeviceLockedSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req;
+
+        internal UpdateDeviceLockedSerialize(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class UpdateDeviceLockedDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class UpdateDeviceLockedMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetAuthorizationsArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+      }
+
+      [Serializable]
+      internal sealed class GetAuthorizationsArgsDecode : FSharpFunc<ArraySegment<byte>, Authorizations>
+      {
+        public override Authorizations Invoke(ArraySegment<byte> msg) => Authorizations.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class GetAuthorizationsArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetAuthorizationsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_GetAuthorizations req;
+
+        internal GetAuthorizationsSerialize(MtProto.Api.Scheme.Params.Account_GetAuthorizations req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class GetAuthorizationsDecode : FSharpFunc<ArraySegment<byte>, Authorizations>
+      {
+        public override Authorizations Invoke(ArraySegment<byte> msg) => Authorizations.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class GetAuthorizationsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class ResetAuthorizationArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_ResetAuthorization obj;
+
+        internal ResetAuthorizationArgsSerialize(MtProto.Api.Scheme.Params.Account_ResetAuthorization obj) => this.obj = obj;
+      }
+
+      [Serializable]
+      internal sealed class ResetAuthorizationArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class ResetAuthorizationArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class ResetAuthorizationSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_ResetAuthorization req;
+
+        internal ResetAuthorizationSerialize(MtProto.Api.Scheme.Params.Account_ResetAuthorization req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class ResetAuthorizationDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      {
+        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class ResetAuthorizationMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordArgsDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.Password>
+      {
+        public override MtProto.Api.Scheme.Account.Password Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Account.Password.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_GetPassword req;
+
+        internal GetPasswordSerialize(MtProto.Api.Scheme.Params.Account_GetPassword req) => this.req = req;
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.Password>
+      {
+        public override MtProto.Api.Scheme.Account.Password Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Account.Password.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordSettingsArgsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_GetPasswordSettings obj;
+
+        internal GetPasswordSettingsArgsSerialize(MtProto.Api.Scheme.Params.Account_GetPasswordSettings obj) => this.obj = obj;
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordSettingsArgsDecode : FSharpFunc<ArraySegment<byte>, PasswordSettings>
+      {
+        public override PasswordSettings Invoke(ArraySegment<byte> msg) => PasswordSettings.decode(msg);
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordSettingsArgsMapError : FSharpFunc<RequestError, RequestError>
+      {
+        public override RequestError Invoke(RequestError x) => x;
+      }
+
+      [Serializable]
+      internal sealed class GetPasswordSettingsSerialize : FSharpFunc<Unit, SerializedType>
+      {
+        public MtProto.Api.Scheme.Params.Account_GetPasswordSettings req;
+
+        internal GetPasswordSettingsSerialize(MtProto.Api.Scheme.Params.Account_GetPasswordSettings req) => this.req = req;
+      }
+    }
+  }
+}

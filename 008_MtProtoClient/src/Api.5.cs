@@ -1,0 +1,521 @@
+namespace MtProto.Client;
+public static partial class Api
+{
+    public static partial class Call
+    {
+        internal sealed partial class tu : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool>
+        {
+            /// <summary>
+            /// Decodes a reply body as Bool. Any payload that Bool.decode cannot read fails here
+            /// rather than reaching the caller as a value.
+            /// </summary>
+            public override global::MtProto.Api.Scheme.Common.Bool Invoke(global::System.ArraySegment<byte> msg)
+            {
+                return MtProto.Api.Scheme.Common.Bool.decode(msg);
+            }
+        }
+        /// <summary>
+        /// Error mapper with no state. Each instance behaves the same as any other.
+        /// </summary>
+        [global::System.Serializable]
+        internal sealed class tv : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.RequestError, global::MtProto.Client.RequestError>
+        {
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tv()
+            {
+            }
+            /// <summary>
+            /// Identity mapping: RequestError values pass through unchanged, so callers see the
+            /// client's own error type with nothing wrapped or translated.
+            /// </summary>
+            public override global::MtProto.Client.RequestError Invoke(global::MtProto.Client.RequestError x)
+            {
+                return x;
+            }
+        }
+        [global::System.Serializable]
+        internal sealed partial class tw : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.SerializedType>
+        {
+            /// <summary>
+            /// Hidden from the debugger's variable view. This does not change what is stored.
+            /// </summary>
+            [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::MtProto.Api.Scheme.Params.Call_SendSignalingMessage obj;
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tw(global::MtProto.Api.Scheme.Params.Call_SendSignalingMessage obj)
+            {
+                // Keeps the parameter object as given, with no copy or validation. Later changes
+                // to the same object are not guarded against here.
+                this.obj = obj;
+            }
+        }
+        [global::System.Serializable]
+        internal sealed class tx : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool>
+        {
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tx()
+            {
+            }
+            /// <summary>
+            /// Same decoding as tu: the reply is read as Bool with no further checks.
+            /// </summary>
+            public override global::MtProto.Api.Scheme.Common.Bool Invoke(global::System.ArraySegment<byte> msg)
+            {
+                return MtProto.Api.Scheme.Common.Bool.decode(msg);
+            }
+        }
+        [global::System.Serializable]
+        internal sealed class ty : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.RequestError, global::MtProto.Client.RequestError>
+        {
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal ty()
+            {
+            }
+            /// <summary>
+            /// Passes the error through unchanged, like tv.
+            /// </summary>
+            public override global::MtProto.Client.RequestError Invoke(global::MtProto.Client.RequestError x)
+            {
+                return x;
+            }
+        }
+        [global::System.Serializable]
+        internal sealed partial class tz : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.SerializedType>
+        {
+            /// <summary>
+            /// Holds the signalling parameters for the request. It is public and mutable, so
+            /// anything that can reach this instance can replace it before it is used.
+            /// </summary>
+            public global::MtProto.Api.Scheme.Params.Call_SendSignalingMessage req;
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal tz(global::MtProto.Api.Scheme.Params.Call_SendSignalingMessage req)
+            {
+                this.req = req;
+            }
+        }
+        [global::System.Serializable]
+        internal sealed class ua : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool>
+        {
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal ua()
+            {
+            }
+            /// <summary>
+            /// Reads the reply as Bool.
+            /// </summary>
+            public override global::MtProto.Api.Scheme.Common.Bool Invoke(global::System.ArraySegment<byte> msg)
+            {
+                return MtProto.Api.Scheme.Common.Bool.decode(msg);
+            }
+        }
+        [global::System.Serializable]
+        internal sealed class ub : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.RequestError, global::MtProto.Client.RequestError>
+        {
+            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+            internal ub()
+            {
+            }
+            /// <summary>
+            /// Passes the error through unchanged.
+            /// </summary>
+            public override global::MtProto.Client.RequestError Invoke(global::MtProto.Client.RequestError x)
+            {
+                return x;
+            }
+        }
+    }
+    [global::Microsoft.FSharp.Core.RequireQualifiedAccessAttribute()]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
+    public static partial class Account
+    {
+        /// <summary>
+        /// Each of the six parameters is its own curried group. The calling shape is six separate
+        /// arguments, not one tuple.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1, 1, 1, 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> registerDevice(bool noMuted, int tokenType, string token, MtProto.Api.Scheme.Common.Bool appSandbox, byte[] secret, int[] otherUids)
+        {
+            // Arguments are passed into the parameter object as given. Null token, secret or
+            // otherUids are not checked here.
+            MtProto.Api.Scheme.Params.Account_RegisterDevice req_ = new MtProto.Api.Scheme.Params.Account_RegisterDevice(noMuted, tokenType, token, appSandbox, secret, otherUids);
+            // The timeout 30000 is in milliseconds, so 30 seconds. The response type is built from
+            // every Bool constructor plus its decoder, so a reply whose constructor is not in that
+            // set is not accepted as Bool. The three trailing flags match those in every other
+            // builder here; keep them in step if one is changed.
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new uc(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ud()), new ue(), false, true, true);
+        }
+
+        /// <summary>
+        /// The Raw form takes a parameter object that is already built. It creates the same Request
+        /// as registerDevice, so both forms must stay in step on timeout, response type and flags.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> registerDeviceRaw(MtProto.Api.Scheme.Params.Account_RegisterDevice req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new uf(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ug()), new uh(), false, true, true);
+        }
+
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> unregisterDevice(int tokenType, string token, int[] otherUids)
+        {
+            // Empty or null otherUids and token are passed on unchanged. Any check happens where
+            // the parameter object is encoded, or on the server.
+            MtProto.Api.Scheme.Params.Account_UnregisterDevice req_ = new MtProto.Api.Scheme.Params.Account_UnregisterDevice(tokenType, token, otherUids);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ui(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new uj()), new uk(), false, true, true);
+        }
+
+        /// <summary>
+        /// Mirrors unregisterDevice for a parameter object built by the caller.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> unregisterDeviceRaw(MtProto.Api.Scheme.Params.Account_UnregisterDevice req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ul(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new um()), new un(), false, true, true);
+        }
+
+        /// <summary>
+        /// Takes two separate curried arguments: the peer to change and the new settings.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateNotifySettings(MtProto.Api.Scheme.Common.InputNotifyPeer peer, MtProto.Api.Scheme.Common.InputPeerNotifySettings settings)
+        {
+            MtProto.Api.Scheme.Params.Account_UpdateNotifySettings req_ = new MtProto.Api.Scheme.Params.Account_UpdateNotifySettings(peer, settings);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new uo(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new up()), new uq(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateNotifySettingsRaw(MtProto.Api.Scheme.Params.Account_UpdateNotifySettings req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ur(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new us()), new ut(), false, true, true);
+        }
+
+        /// <summary>
+        /// The reply decodes to PeerNotifySettings, not Bool. The response type lists only that
+        /// type's constructors.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError> getNotifySettings(MtProto.Api.Scheme.Common.InputNotifyPeer peer)
+        {
+            MtProto.Api.Scheme.Params.Account_GetNotifySettings req_ = new MtProto.Api.Scheme.Params.Account_GetNotifySettings(peer);
+            return new Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError>(new uu(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.PeerNotifySettings>.NewResponse(MtProto.Api.Scheme.Common.PeerNotifySettings.constructorsAll, new uv()), new uw(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError> getNotifySettingsRaw(MtProto.Api.Scheme.Params.Account_GetNotifySettings req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError>(new ux(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.PeerNotifySettings>.NewResponse(MtProto.Api.Scheme.Common.PeerNotifySettings.constructorsAll, new uy()), new uz(), false, true, true);
+        }
+
+        /// <summary>
+        /// Exposed as a value, not a method. Every read returns whatever d.l.Client.Api.daa holds,
+        /// so callers may share a single Request instance.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> resetNotifySettings
+        {
+            get
+            {
+                return global::d.l.Client.Api.daa;
+            }
+        }
+
+        /// <summary>
+        /// The parameter object behind resetNotifySettings. It is internal, so outside code builds
+        /// its own parameter object for the Raw form.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
+        internal static MtProto.Api.Scheme.Params.Account_ResetNotifySettings den
+        {
+            get
+            {
+                return global::d.l.Client.Api.dab;
+            }
+        }
+
+        /// <summary>
+        /// Same response handling as the value form, but built from the caller's own parameter
+        /// object.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> resetNotifySettingsRaw(MtProto.Api.Scheme.Params.Account_ResetNotifySettings req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vd(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ve()), new vf(), false, true, true);
+        }
+
+        /// <summary>
+        /// Each name field is an F# option. None and Some are passed on unchanged and are not
+        /// changed into empty strings here.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> updateProfile(global::Microsoft.FSharp.Core.FSharpOption<string> firstName, global::Microsoft.FSharp.Core.FSharpOption<string> lastName, global::Microsoft.FSharp.Core.FSharpOption<string> about)
+        {
+            // Passing all three as None is not rejected here.
+            MtProto.Api.Scheme.Params.Account_UpdateProfile req_ = new MtProto.Api.Scheme.Params.Account_UpdateProfile(firstName, lastName, about);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new vg(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new vh()), new vi(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> updateProfileRaw(MtProto.Api.Scheme.Params.Account_UpdateProfile req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new vj(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new vk()), new vl(), false, true, true);
+        }
+
+        /// <summary>
+        /// The flag is a scheme Bool, not a .NET bool, so callers pass a Bool constructor value.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateStatus(MtProto.Api.Scheme.Common.Bool offline)
+        {
+            MtProto.Api.Scheme.Params.Account_UpdateStatus req_ = new MtProto.Api.Scheme.Params.Account_UpdateStatus(offline);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vm(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new vn()), new vo(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateStatusRaw(MtProto.Api.Scheme.Params.Account_UpdateStatus req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vp(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new vq()), new vr(), false, true, true);
+        }
+
+        /// <summary>
+        /// The hash is sent as given. Zero is not treated in any special way here.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError> getWallPapers(int hash)
+        {
+            MtProto.Api.Scheme.Params.Account_GetWallPapers req_ = new MtProto.Api.Scheme.Params.Account_GetWallPapers(hash);
+            // The reply decodes as Account.WallPapers. Any of that type's constructors is
+            // accepted.
+            return new Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError>(new vs(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.WallPapers>.NewResponse(MtProto.Api.Scheme.Account.WallPapers.constructorsAll, new vt()), new vu(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError> getWallPapersRaw(MtProto.Api.Scheme.Params.Account_GetWallPapers req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError>(new vv(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.WallPapers>.NewResponse(MtProto.Api.Scheme.Account.WallPapers.constructorsAll, new vw()), new vx(), false, true, true);
+        }
+
+        /// <summary>
+        /// Two curried arguments: the peer being reported and the reason.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> reportPeer(MtProto.Api.Scheme.Common.InputPeer peer, MtProto.Api.Scheme.Common.ReportReason reason)
+        {
+            MtProto.Api.Scheme.Params.Account_ReportPeer req_ = new MtProto.Api.Scheme.Params.Account_ReportPeer(peer, reason);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vy(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new vz()), new wa(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> reportPeerRaw(MtProto.Api.Scheme.Params.Account_ReportPeer req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new wb(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new wc()), new wd(), false, true, true);
+        }
+
+        /// <summary>
+        /// The username string is not trimmed or checked before it is sent.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> checkUsername(string username)
+        {
+            MtProto.Api.Scheme.Params.Account_CheckUsername req_ = new MtProto.Api.Scheme.Params.Account_CheckUsername(username);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new we(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new wf()), new wg(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> checkUsernameRaw(MtProto.Api.Scheme.Params.Account_CheckUsername req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new wh(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new wi()), new wj(), false, true, true);
+        }
+
+        /// <summary>
+        /// Returns the updated User, not Bool, so the response type uses User's constructors.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> updateUsername(string username)
+        {
+            MtProto.Api.Scheme.Params.Account_UpdateUsername req_ = new MtProto.Api.Scheme.Params.Account_UpdateUsername(username);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new wk(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new wl()), new wm(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> updateUsernameRaw(MtProto.Api.Scheme.Params.Account_UpdateUsername req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new wn(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new wo()), new wp(), false, true, true);
+        }
+
+        /// <summary>
+        /// The reply is Account.PrivacyRules for the given key.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError> getPrivacy(MtProto.Api.Scheme.Common.InputPrivacyKey key)
+        {
+            MtProto.Api.Scheme.Params.Account_GetPrivacy req_ = new MtProto.Api.Scheme.Params.Account_GetPrivacy(key);
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new wq(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new wr()), new ws(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError> getPrivacyRaw(MtProto.Api.Scheme.Params.Account_GetPrivacy req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new wt(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new wu()), new wv(), false, true, true);
+        }
+
+        /// <summary>
+        /// The rules array is passed as given. An empty array is not rejected here.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError> setPrivacy(MtProto.Api.Scheme.Common.InputPrivacyKey key, MtProto.Api.Scheme.Common.InputPrivacyRule[] rules)
+        {
+            MtProto.Api.Scheme.Params.Account_SetPrivacy req_ = new MtProto.Api.Scheme.Params.Account_SetPrivacy(key, rules);
+            // setPrivacy replies with the resulting rules, so it shares getPrivacy's response
+            // type.
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new ww(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new wx()), new wy(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError> setPrivacyRaw(MtProto.Api.Scheme.Params.Account_SetPrivacy req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new wz(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new xa()), new xb(), false, true, true);
+        }
+
+        /// <summary>
+        /// The reason string is forwarded unchanged. Null or empty is not checked here.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> deleteAccount(string reason)
+        {
+            MtProto.Api.Scheme.Params.Account_DeleteAccount req_ = new MtProto.Api.Scheme.Params.Account_DeleteAccount(reason);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xc(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xd()), new xe(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> deleteAccountRaw(MtProto.Api.Scheme.Params.Account_DeleteAccount req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xf(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xg()), new xh(), false, true, true);
+        }
+
+        /// <summary>
+        /// A shared Request value like resetNotifySettings. It reads d.l.Client.Api.dac on every
+        /// access.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
+        public static Client.Request<MtProto.Api.Scheme.Common.AccountDaysTTL, Client.RequestError> getAccountTTL
+        {
+            get
+            {
+                return global::d.l.Client.Api.dac;
+            }
+        }
+
+        /// <summary>
+        /// The parameter object for getAccountTTL. It is internal to this module.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
+        internal static MtProto.Api.Scheme.Params.Account_GetAccountTTL deo
+        {
+            get
+            {
+                return global::d.l.Client.Api.dad;
+            }
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.AccountDaysTTL, Client.RequestError> getAccountTTLRaw(MtProto.Api.Scheme.Params.Account_GetAccountTTL req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.AccountDaysTTL, Client.RequestError>(new xl(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.AccountDaysTTL>.NewResponse(MtProto.Api.Scheme.Common.AccountDaysTTL.constructorsAll, new xm()), new xn(), false, true, true);
+        }
+
+        /// <summary>
+        /// The TTL is a scheme AccountDaysTTL value, not a raw day count.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> setAccountTTL(MtProto.Api.Scheme.Common.AccountDaysTTL ttl)
+        {
+            MtProto.Api.Scheme.Params.Account_SetAccountTTL req_ = new MtProto.Api.Scheme.Params.Account_SetAccountTTL(ttl);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xo(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xp()), new xq(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> setAccountTTLRaw(MtProto.Api.Scheme.Params.Account_SetAccountTTL req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xr(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xs()), new xt(), false, true, true);
+        }
+
+        /// <summary>
+        /// Replies with Auth.SentCode. Its contents are then used with changePhone.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError> sendChangePhoneCode(string phoneNumber, MtProto.Api.Scheme.Common.CodeSettings settings)
+        {
+            MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req_ = new MtProto.Api.Scheme.Params.Account_SendChangePhoneCode(phoneNumber, settings);
+            return new Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError>(new xu(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new xv()), new xw(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError> sendChangePhoneCodeRaw(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError>(new xx(req), 30000, Client.RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new xy()), new xz(), false, true, true);
+        }
+
+        /// <summary>
+        /// The three strings are curried separately. They are sent as given, and their order must
+        /// match the parameter object's constructor.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1, 1 })]
+        public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> changePhone(string phoneNumber, string phoneCodeHash, string phoneCode)
+        {
+            MtProto.Api.Scheme.Params.Account_ChangePhone req_ = new MtProto.Api.Scheme.Params.Account_ChangePhone(phoneNumber, phoneCodeHash, phoneCode);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new ya(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new yb()), new yc(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> changePhoneRaw(MtProto.Api.Scheme.Params.Account_ChangePhone req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new yd(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new ye()), new yf(), false, true, true);
+        }
+
+        /// <summary>
+        /// The period is an int passed through as given. No range check is done here.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateDeviceLocked(int period)
+        {
+            MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req_ = new MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked(period);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new yg(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yh()), new yi(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateDeviceLockedRaw(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new yj(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yk()), new yl(), false, true, true);
+        }
+
+        /// <summary>
+        /// A shared Request value. It reads d.l.Client.Api.dae on every access.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
+        public static Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError> getAuthorizations
+        {
+            get
+            {
+                return global::d.l.Client.Api.dae;
+            }
+        }
+
+        /// <summary>
+        /// The parameter object for getAuthorizations. It is internal.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
+        internal static MtProto.Api.Scheme.Params.Account_GetAuthorizations dep
+        {
+            get
+            {
+                return global::d.l.Client.Api.daf;
+            }
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError> getAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_GetAuthorizations req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError>(new yp(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.Authorizations>.NewResponse(MtProto.Api.Scheme.Account.Authorizations.constructorsAll, new yq()), new yr(), false, true, true);
+        }
+
+        /// <summary>
+        /// The 64-bit hash is forwarded as given. The value is not checked here.
+        /// </summary>
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> resetAuthorization(long hash)
+        {
+            MtProto.Api.Scheme.Params.Account_ResetAuthorization req_ = new MtProto.Api.Scheme.Params.Account_ResetAuthorization(hash);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ys(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yt()), new yu(), false, true, true);
+        }
+
+        public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> resetAuthorizationRaw(MtProto.Api.Scheme.Params.Account_ResetAuthorization req)
+        {
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new yv(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yw()), new yx(), false, true, true);
+        }
+
+        /// <summary>
+        /// A shared Request value. Its reply type is Account.Password, and it reads
+        /// d.l.Client.Api.dag on every access.
+        /// </summary>
+        [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
+        public static Client.Request<MtProto.Api.Scheme.Account.Password, Client.RequestError> getPassword
+        {
+            get
+            {
+                return global::d.l.Client.Api.dag;
+            }
+        }
+
+    }
+
+}

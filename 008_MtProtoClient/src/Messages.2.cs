@@ -1,0 +1,461 @@
+namespace MtProto.Client
+{
+   using MtProto.Api.Core;
+   using MtProto.Api.Scheme.Common;
+   using MtProto.Api.Scheme.Messages;
+   using MtProto.Api.Scheme.Params;
+   using MtProto.Api.Types;
+   using Microsoft.FSharp.Core;
+   using System.Numerics;
+   
+   public static partial class Api
+   {
+      public static partial class Messages
+      {
+         
+         /// <summary>
+         /// Constructs getMessagesViews: [Params] => Request&lt;TlVector&lt;TlInt32&gt;, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1 })]
+         public static Request<TlVector<TlInt32>, RequestError> getMessagesViews(InputPeer peer, int[] id, Bool increment) 
+         {
+            // The parameter object is built first so the typed builder and getMessagesViewsRaw end
+            // up wrapping the same kind of value; only the entry point differs.
+            Messages_GetMessagesViews req = new Messages_GetMessagesViews(peer, id, increment);
+            // The reply is read as a vector, so the response uses the vector constructor set
+            // rather than the constructor set of TlInt32.
+            RequestType<TlVector<TlInt32>> response = RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, new bjr());
+            
+            // Every builder in this class passes 30000 and the flags false, true, true in this
+            // order. Change them here and in the matching Raw method together, or the two entry
+            // points of one call will act differently.
+            return new Request<TlVector<TlInt32>, RequestError>(new bjq(req), 30000, response, new bjs(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Takes a parameter object the caller has already built and does no checks on it. A null
+         /// req goes into the request wrapper as it is.
+         /// </summary>
+         public static Request<TlVector<TlInt32>, RequestError> getMessagesViewsRaw(Messages_GetMessagesViews req)
+         {
+            // This builds its own response and handler objects instead of sharing the ones from
+            // getMessagesViews, so each Request gets separate instances.
+            RequestType<TlVector<TlInt32>> response = RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, new bju());
+            
+            return new Request<TlVector<TlInt32>, RequestError>(new bjt(req), 30000, response, new bjv(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs editChatAdmin: [Params] => Request&lt;Bool, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1 })]
+         public static Request<Bool, RequestError> editChatAdmin(int chatId, InputUser userId, Bool isAdmin) 
+         {
+            Messages_EditChatAdmin req = new Messages_EditChatAdmin(chatId, userId, isAdmin);
+            // A Bool reply can take any of its constructors, so the whole Bool.constructorsAll set
+            // is accepted.
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bjx());
+            
+            return new Request<Bool, RequestError>(new bjw(req), 30000, response, new bjy(), false, true, true);
+         }
+         
+         public static Request<Bool, RequestError> editChatAdminRaw(Messages_EditChatAdmin req)
+         {
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bka());
+            
+            return new Request<Bool, RequestError>(new bjz(req), 30000, response, new bkb(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs migrateChat: [Params] => Request&lt;Updates, RequestError&gt;
+         /// </summary>         
+         public static Request<Updates, RequestError> migrateChat(int chatId) 
+         {
+            // This call takes only the chat id, so it has no CompilationArgumentCounts attribute,
+            // as with the other single-argument builders.
+            Messages_MigrateChat req = new Messages_MigrateChat(chatId);
+            // The reply is read as Updates, so the caller gets update objects here rather than a
+            // plain success flag.
+            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bkd());
+            
+            return new Request<Updates, RequestError>(new bkc(req), 30000, response, new bke(), false, true, true);
+         }
+         
+         public static Request<Updates, RequestError> migrateChatRaw(Messages_MigrateChat req)
+         {
+            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bkg());
+            
+            return new Request<Updates, RequestError>(new bkf(req), 30000, response, new bkh(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs searchGlobal: [Params] => Request&lt;Messages, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1, 1 })]
+         public static Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError> searchGlobal(FSharpOption<int> folderId, string q, int offsetRate, InputPeer offsetPeer, int offsetId, int limit) 
+         {
+            // folderId is an F# option, and in F# a null FSharpOption<int> is None. Pass
+            // FSharpOption<int>.None to leave the folder unset rather than 0, which is a real
+            // value.
+            Messages_SearchGlobal req = new Messages_SearchGlobal(folderId, q, offsetRate, offsetPeer, offsetId, limit);
+            // The result type is written with global:: because the enclosing class is also named
+            // Messages. A bare Messages here would refer to this static class, not to the scheme
+            // type.
+            RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkj());
+            
+            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bki(req), 30000, response, new bkk(), false, true, true);
+         }
+         
+         public static Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError> searchGlobalRaw(Messages_SearchGlobal req)
+         {
+            RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkm());
+            
+            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bkl(req), 30000, response, new bkn(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs reorderStickerSets: [Params] => Request&lt;Bool, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1 })]
+         public static Request<Bool, RequestError> reorderStickerSets(bool masks, long[] order) 
+         {
+            // order is passed in the caller's sequence, and the array itself is handed to the
+            // constructor. Its contents and its sequence are what get sent.
+            Messages_ReorderStickerSets req = new Messages_ReorderStickerSets(masks, order);
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bkp());
+            
+            return new Request<Bool, RequestError>(new bko(req), 30000, response, new bkq(), false, true, true);
+         }
+         
+         public static Request<Bool, RequestError> reorderStickerSetsRaw(Messages_ReorderStickerSets req)
+         {
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bks());
+            
+            return new Request<Bool, RequestError>(new bkr(req), 30000, response, new bkt(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs getDocumentByHash: [Params] => Request&lt;Document, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1 })]
+         public static Request<Document, RequestError> getDocumentByHash(byte[] sha256, int size, string mimeType) 
+         {
+            // The sha256 array, size and mimeType go to the constructor as they are, with no
+            // length or value checks in this builder.
+            Messages_GetDocumentByHash req = new Messages_GetDocumentByHash(sha256, size, mimeType);
+            RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new bkv());
+            
+            return new Request<Document, RequestError>(new bku(req), 30000, response, new bkw(), false, true, true);
+         }
+         
+         public static Request<Document, RequestError> getDocumentByHashRaw(Messages_GetDocumentByHash req)
+         {
+            RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new bky());
+            
+            return new Request<Document, RequestError>(new bkx(req), 30000, response, new bkz(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs searchGifs: [Params] => Request&lt;FoundGifs, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1 })]
+         public static Request<FoundGifs, RequestError> searchGifs(string q, int offset) 
+         {
+            Messages_SearchGifs req = new Messages_SearchGifs(q, offset);
+            RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new blb());
+            
+            return new Request<FoundGifs, RequestError>(new bla(req), 30000, response, new blc(), false, true, true);
+         }
+         
+         public static Request<FoundGifs, RequestError> searchGifsRaw(Messages_SearchGifs req)
+         {
+            RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new ble());
+            
+            return new Request<FoundGifs, RequestError>(new bld(req), 30000, response, new blf(), false, true, true);
+         }
+         
+         /// <summary>
+         /// getSavedGifs takes only hash, so, like migrateChat, it has no CompilationArgumentCounts
+         /// attribute.
+         /// </summary>
+         public static Request<SavedGifs, RequestError> getSavedGifs(int hash) 
+         {
+            Messages_GetSavedGifs req = new Messages_GetSavedGifs(hash);
+            RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new blh());
+            
+            return new Request<SavedGifs, RequestError>(new blg(req), 30000, response, new bli(), false, true, true);
+         }
+         
+         public static Request<SavedGifs, RequestError> getSavedGifsRaw(Messages_GetSavedGifs req)
+         {
+            RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new blk());
+            
+            return new Request<SavedGifs, RequestError>(new blj(req), 30000, response, new bll(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs saveGif: [Params] => Request&lt;Bool, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1 })]
+         public static Request<Bool, RequestError> saveGif(InputDocument id, Bool unsave) 
+         {
+            // unsave is the scheme's Bool type, not the C# bool, so a Bool value has to be built
+            // by the caller.
+            Messages_SaveGif req = new Messages_SaveGif(id, unsave);
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bln());
+            
+            return new Request<Bool, RequestError>(new blm(req), 30000, response, new blo(), false, true, true);
+         }
+         
+         public static Request<Bool, RequestError> saveGifRaw(Messages_SaveGif req)
+         {
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new blq());
+            
+            return new Request<Bool, RequestError>(new blp(req), 30000, response, new blr(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs getInlineBotResults: [Params] => Request&lt;BotResults, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1 })]
+         public static Request<BotResults, RequestError> getInlineBotResults(InputUser bot, InputPeer peer, FSharpOption<InputGeoPoint> geoPoint, string query, string offset) 
+         {
+            // geoPoint is optional. Passing None leaves it unset while bot, peer, query and offset
+            // stay required.
+            Messages_GetInlineBotResults req = new Messages_GetInlineBotResults(bot, peer, geoPoint, query, offset);
+            RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new blt());
+            
+            return new Request<BotResults, RequestError>(new bls(req), 30000, response, new blu(), false, true, true);
+         }
+         
+         public static Request<BotResults, RequestError> getInlineBotResultsRaw(Messages_GetInlineBotResults req)
+         {
+            RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new blw());
+            
+            return new Request<BotResults, RequestError>(new blv(req), 30000, response, new blx(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs setInlineBotResults: [Params] => Request&lt;Bool, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1, 1, 1 })]
+         public static Request<Bool, RequestError> setInlineBotResults(bool gallery, bool @private, long queryId, InputBotInlineResult[] results, int cacheTime, FSharpOption<string> nextOffset, FSharpOption<InlineBotSwitchPM> switchPm) 
+         {
+            // The C# keyword private needs the @ prefix to be used as a parameter name. This flag
+            // is separate from gallery even though both are plain bools.
+            Messages_SetInlineBotResults req = new Messages_SetInlineBotResults(gallery, @private, queryId, results, cacheTime, nextOffset, switchPm);
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new blz());
+            
+            return new Request<Bool, RequestError>(new bly(req), 30000, response, new bma(), false, true, true);
+         }
+         
+         public static Request<Bool, RequestError> setInlineBotResultsRaw(Messages_SetInlineBotResults req)
+         {
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bmc());
+            
+            return new Request<Bool, RequestError>(new bmb(req), 30000, response, new bmd(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs sendInlineBotResult: [Params] => Request&lt;Updates, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 })]
+         public static Request<Updates, RequestError> sendInlineBotResult(bool silent, bool background, bool clearDraft, bool hideVia, InputPeer peer, FSharpOption<int> replyToMsgId, long randomId, long queryId, string id, FSharpOption<int> scheduleDate) 
+         {
+            // The four leading bools come first and are followed by the peer. Because they share a
+            // type, swapping any two of them still compiles, so keep the argument order in step
+            // with the constructor.
+            Messages_SendInlineBotResult req = new Messages_SendInlineBotResult(silent, background, clearDraft, hideVia, peer, replyToMsgId, randomId, queryId, id, scheduleDate);
+            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmf());
+            
+            return new Request<Updates, RequestError>(new bme(req), 30000, response, new bmg(), false, true, true);
+         }
+         
+         public static Request<Updates, RequestError> sendInlineBotResultRaw(Messages_SendInlineBotResult req)
+         {
+            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmi());
+            
+            return new Request<Updates, RequestError>(new bmh(req), 30000, response, new bmj(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs getMessageEditData: [Params] => Request&lt;MessageEditData, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1 })]
+         public static Request<MessageEditData, RequestError> getMessageEditData(InputPeer peer, int id) 
+         {
+            Messages_GetMessageEditData req = new Messages_GetMessageEditData(peer, id);
+            RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new bml());
+            
+            return new Request<MessageEditData, RequestError>(new bmk(req), 30000, response, new bmm(), false, true, true);
+         }
+         
+         public static Request<MessageEditData, RequestError> getMessageEditDataRaw(Messages_GetMessageEditData req)
+         {
+            RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new bmo());
+            
+            return new Request<MessageEditData, RequestError>(new bmn(req), 30000, response, new bmp(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs editMessage: [Params] => Request&lt;Updates, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1, 1, 1, 1 })]
+         public static Request<Updates, RequestError> editMessage(bool noWebpage, InputPeer peer, int id, FSharpOption<string> message, FSharpOption<InputMedia> media, FSharpOption<ReplyMarkup> replyMarkup, FSharpOption<MessageEntity[]> entities, FSharpOption<int> scheduleDate) 
+         {
+            // message, media, replyMarkup, entities and scheduleDate are each optional on their
+            // own, so any subset can be given. With all of them set to None, only noWebpage, peer
+            // and id are passed.
+            Messages_EditMessage req = new Messages_EditMessage(noWebpage, peer, id, message, media, replyMarkup, entities, scheduleDate);
+            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmr());
+            
+            return new Request<Updates, RequestError>(new bmq(req), 30000, response, new bms(), false, true, true);
+         }
+         
+         public static Request<Updates, RequestError> editMessageRaw(Messages_EditMessage req)
+         {
+            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmu());
+            
+            return new Request<Updates, RequestError>(new bmt(req), 30000, response, new bmv(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs editInlineBotMessage: [Params] => Request&lt;Bool, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1, 1 })]
+         public static Request<Bool, RequestError> editInlineBotMessage(bool noWebpage, InputBotInlineMessageID id, FSharpOption<string> message, FSharpOption<InputMedia> media, FSharpOption<ReplyMarkup> replyMarkup, FSharpOption<MessageEntity[]> entities) 
+         {
+            // This works like editMessage but addresses the message by InputBotInlineMessageID
+            // instead of peer plus id, and it has no scheduleDate. Its reply is a Bool, not
+            // Updates.
+            Messages_EditInlineBotMessage req = new Messages_EditInlineBotMessage(noWebpage, id, message, media, replyMarkup, entities);
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bmx());
+            
+            return new Request<Bool, RequestError>(new bmw(req), 30000, response, new bmy(), false, true, true);
+         }
+         
+         public static Request<Bool, RequestError> editInlineBotMessageRaw(Messages_EditInlineBotMessage req)
+         {
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bna());
+            
+            return new Request<Bool, RequestError>(new bmz(req), 30000, response, new bnb(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs getBotCallbackAnswer: [Params] => Request&lt;BotCallbackAnswer, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1 })]
+         public static Request<BotCallbackAnswer, RequestError> getBotCallbackAnswer(bool game, InputPeer peer, int msgId, FSharpOption<byte[]> data) 
+         {
+            // data is an optional byte array. None and an empty array are different values when
+            // handed to the constructor.
+            Messages_GetBotCallbackAnswer req = new Messages_GetBotCallbackAnswer(game, peer, msgId, data);
+            RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new bnd());
+            
+            return new Request<BotCallbackAnswer, RequestError>(new bnc(req), 30000, response, new bne(), false, true, true);
+         }
+         
+         public static Request<BotCallbackAnswer, RequestError> getBotCallbackAnswerRaw(Messages_GetBotCallbackAnswer req)
+         {
+            RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new bng());
+            
+            return new Request<BotCallbackAnswer, RequestError>(new bnf(req), 30000, response, new bnh(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs setBotCallbackAnswer: [Params] => Request&lt;Bool, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1 })]
+         public static Request<Bool, RequestError> setBotCallbackAnswer(bool alert, long queryId, FSharpOption<string> message, FSharpOption<string> url, int cacheTime) 
+         {
+            // message and url are both optional, while cacheTime is always passed, even when it is
+            // zero.
+            Messages_SetBotCallbackAnswer req = new Messages_SetBotCallbackAnswer(alert, queryId, message, url, cacheTime);
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnj());
+            
+            return new Request<Bool, RequestError>(new bni(req), 30000, response, new bnk(), false, true, true);
+         }
+         
+         public static Request<Bool, RequestError> setBotCallbackAnswerRaw(Messages_SetBotCallbackAnswer req)
+         {
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnm());
+            
+            return new Request<Bool, RequestError>(new bnl(req), 30000, response, new bnn(), false, true, true);
+         }
+         
+         /// <summary>
+         /// peers is the only argument, so there is no CompilationArgumentCounts attribute. The
+         /// array goes to the constructor unchanged, whether it is empty or not.
+         /// </summary>
+         public static Request<PeerDialogs, RequestError> getPeerDialogs(InputDialogPeer[] peers) 
+         {
+            Messages_GetPeerDialogs req = new Messages_GetPeerDialogs(peers);
+            RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new bnp());
+            
+            return new Request<PeerDialogs, RequestError>(new bno(req), 30000, response, new bnq(), false, true, true);
+         }
+         
+         public static Request<PeerDialogs, RequestError> getPeerDialogsRaw(Messages_GetPeerDialogs req)
+         {
+            RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new bns());
+            
+            return new Request<PeerDialogs, RequestError>(new bnr(req), 30000, response, new bnt(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Constructs saveDraft: [Params] => Request&lt;Bool, RequestError&gt;
+         /// </summary>         
+         [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1 })]
+         public static Request<Bool, RequestError> saveDraft(bool noWebpage, FSharpOption<int> replyToMsgId, InputPeer peer, string message, FSharpOption<MessageEntity[]> entities) 
+         {
+            // The constructor order is noWebpage, replyToMsgId, peer, message, entities, with
+            // replyToMsgId ahead of peer. Keep this order in step with the signature.
+            Messages_SaveDraft req = new Messages_SaveDraft(noWebpage, replyToMsgId, peer, message, entities);
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnv());
+            
+            return new Request<Bool, RequestError>(new bnu(req), 30000, response, new bnw(), false, true, true);
+         }
+         
+         public static Request<Bool, RequestError> saveDraftRaw(Messages_SaveDraft req)
+         {
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bny());
+            
+            return new Request<Bool, RequestError>(new bnx(req), 30000, response, new bnz(), false, true, true);
+         }
+         
+         /// <summary>
+         /// getAllDrafts is a property, not a method. It builds no request per call and returns
+         /// whatever Api.cyo holds.
+         /// </summary>
+         public static Request<Updates, RequestError> getAllDrafts { get { return Api.cyo; } }
+         
+         /// <summary>
+         /// This is internal and returns whatever Api.cyp holds. It gives callers inside the
+         /// assembly the parameter object for getAllDraftsRaw.
+         /// </summary>
+         internal static Messages_GetAllDrafts getAllDraftsParams { get { return Api.cyp; } }
+         
+         /// <summary>
+         /// getAllDraftsRaw builds a new Request on each call, unlike the getAllDrafts property.
+         /// </summary>
+         public static Request<Updates, RequestError> getAllDraftsRaw(Messages_GetAllDrafts req)
+         {
+            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new boe());
+            
+            return new Request<Updates, RequestError>(new bod(req), 30000, response, new bof(), false, true, true);
+         }
+         
+         /// <summary>
+         /// Only the typed builder is declared for getFeaturedStickers. It takes the hash alone, so
+         /// it has no CompilationArgumentCounts attribute.
+         /// </summary>
+         public static Request<FeaturedStickers, RequestError> getFeaturedStickers(int hash) 
+         {
+            Messages_GetFeaturedStickers req = new Messages_GetFeaturedStickers(hash);
+            RequestType<FeaturedStickers> response = RequestType<FeaturedStickers>.NewResponse(FeaturedStickers.constructorsAll, new boh());
+            
+            return new Request<FeaturedStickers, RequestError>(new bog(req), 30000, response, new boi(), false, true, true);
+         }
+      }
+   }
+}
