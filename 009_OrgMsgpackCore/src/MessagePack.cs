@@ -553,7 +553,7 @@ namespace Org.Msgpack.Core {
 			static readonly global::Java.Interop.JniPeerMembers _members = new XAPeerMembers ("org/msgpack/core/MessagePack$PackerConfig", typeof (PackerConfig));
 
 			[global::Android.Runtime.Register (".ctor", "()V", "")]
-			public PackerConfig ()
+			public unsafe PackerConfig ()
 				: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 			{
 				// If a handle is already set, the Java object exists and a second one must not be
@@ -1053,7 +1053,7 @@ namespace Org.Msgpack.Core {
 			static readonly global::Java.Interop.JniPeerMembers _members = new XAPeerMembers ("org/msgpack/core/MessagePack$UnpackerConfig", typeof (UnpackerConfig));
 
 			[global::Android.Runtime.Register (".ctor", "()V", "")]
-			public UnpackerConfig ()
+			public unsafe UnpackerConfig ()
 				: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 			{
 				// The rule is the same as in PackerConfig: skip creation when a handle is already

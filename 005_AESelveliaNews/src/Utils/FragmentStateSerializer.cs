@@ -6,7 +6,7 @@ namespace AE.Selvelia.News.Utils
 {
 
 	[global::Android.Runtime.RegisterAttribute("ae/selvelia/news/utils/FragmentStateSerializer", DoNotGenerateAcw=true)]
-	public sealed partial class FragmentStateSerializer : global::Java.Lang.Object {
+	public sealed unsafe partial class FragmentStateSerializer : global::Java.Lang.Object {
 
 		static readonly JniPeerMembers _members = new XAPeerMembers ("ae/selvelia/news/utils/FragmentStateSerializer", typeof (FragmentStateSerializer));
 

@@ -13,7 +13,7 @@ namespace AE.Selvelia.News.Arch.Adapter
     /// </summary>
     [Register("ae/selvelia/news/arch/adapter/BaseAdapter", DoNotGenerateAcw = true)]
     [JavaTypeParameters(new string[] { "VM extends ae.selvelia.news.arch.adapter.BaseAdapterItem", "VH extends ae.selvelia.news.arch.adapter.BaseViewHolder2<VM>" })]
-    public abstract class BaseAdapter : RecyclerView.Adapter
+    public abstract unsafe class BaseAdapter : RecyclerView.Adapter
     {
         // All lookups by JNI signature string go through these members, so the class name here
         // must match the Java class exactly.

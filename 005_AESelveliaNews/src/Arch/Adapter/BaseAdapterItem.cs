@@ -9,7 +9,7 @@ namespace AE.Selvelia.News.Arch.Adapter
     /// it.
     /// </summary>
     [Register("ae/selvelia/news/arch/adapter/BaseAdapterItem", DoNotGenerateAcw = true)]
-    public class BaseAdapterItem : Java.Lang.Object
+    public unsafe class BaseAdapterItem : Java.Lang.Object
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("ae/selvelia/news/arch/adapter/BaseAdapterItem", typeof(BaseAdapterItem));
 

@@ -78,7 +78,7 @@ namespace AE.Selvelia.News.Data.Api
 
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-					__args [0] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Object) error).Handle);
+					__args [0] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Throwable) error).Handle);
 					var __r = _members.InstanceMethods.StartCreateInstance (__id, this.GetType (), __args);
 					// SetHandle must sit between Start and Finish, because the peer has to own the
 					// new reference before construction is completed on it.
@@ -107,7 +107,7 @@ namespace AE.Selvelia.News.Data.Api
 				const string __id = "copy.(Ljava/lang/Throwable;)Lae/selvelia/news/data/api/UserResponse$Error;";
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
-					__args [0] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Object) error).Handle);
+					__args [0] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Throwable) error).Handle);
 					var __r = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args);
 					// Whatever Java's copy returns is wrapped as an Error peer. A null handle
 					// gives null.
@@ -131,7 +131,7 @@ namespace AE.Selvelia.News.Data.Api
 
 		[global::Android.Runtime.RegisterAttribute ("ae/selvelia/news/data/api/UserResponse$Success", DoNotGenerateAcw=true)]
 		[global::Java.Interop.JavaTypeParameters (new string [] {"TResult"})]
-		public sealed class Success : global::AE.Selvelia.News.Data.Api.UserResponse
+		public sealed unsafe class Success : global::AE.Selvelia.News.Data.Api.UserResponse
 		{
 			static readonly JniPeerMembers _members = new XAPeerMembers ("ae/selvelia/news/data/api/UserResponse$Success", typeof (Success));
 

@@ -6,7 +6,6 @@ using AE.Selvelia.Shared.Utils.Paging;
 using AndroidX.Fragment.App;
 using AndroidX.Lifecycle;
 using Java.Interop;
-using Kotlin.Collections;
 using Kotlin.Jvm.Functions;
 
 namespace AE.Selvelia.News.Shared.Feed

@@ -5,7 +5,7 @@ namespace AE.Selvelia.News.Shared.Feed
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='ae.selvelia.news.shared.feed']/class[@name='ChannelNewsDataSource']"
 	[global::Android.Runtime.Register ("ae/selvelia/news/shared/feed/ChannelNewsDataSource", DoNotGenerateAcw=true)]
-	public sealed class ChannelNewsDataSource : global::AE.Selvelia.Shared.Feed.BaseFeedDataSource {
+	public sealed class ChannelNewsDataSource : global::AE.Selvelia.News.Shared.Feed.BaseFeedDataSource {
 		/// <summary>
 		/// Wraps a Java object that already exists; the transfer argument decides whether this peer
 		/// takes over the passed reference or copies it.

@@ -5,7 +5,7 @@ namespace AE.Selvelia.News.Shared.Feed
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='ae.selvelia.news.shared.feed']/class[@name='FeedDataSource']"
 	[global::Android.Runtime.Register ("ae/selvelia/news/shared/feed/FeedDataSource", DoNotGenerateAcw=true)]
-	public sealed class FeedDataSource : global::AE.Selvelia.Shared.Feed.BaseFeedDataSource {
+	public sealed class FeedDataSource : global::AE.Selvelia.News.Shared.Feed.BaseFeedDataSource {
 		/// <summary>
 		/// Wraps a Java feed source that already exists instead of creating one.
 		/// </summary>

@@ -1,5 +1,6 @@
 using Android.Runtime;
 using System;
+using Java.Interop;
 using AE.Selvelia.Shared.DI;
 namespace AE.Selvelia.Shared.DI {
 	// Metadata.xml XPath class reference: path="/api/package[@name='ae.selvelia.shared.di']/class[@name='DIContainer']"

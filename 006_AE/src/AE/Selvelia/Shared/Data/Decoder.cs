@@ -1,5 +1,6 @@
 using Android.Runtime;
 using System;
+using Java.Interop;
 using AE.Selvelia.Shared.Data;
 namespace AE.Selvelia.Shared.Data {
 	// Metadata.xml XPath class reference: path="/api/package[@name='ae.selvelia.shared.data']/class[@name='Decoder']"

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace AE.Selvelia.Shared.Repo {
 	// Metadata.xml XPath interface reference: path="/api/package[@name='ae.selvelia.shared.repo']/interface[@name='OnboardingRepository']"
 	[Register ("ae/selvelia/shared/repo/OnboardingRepository", "", "AE.Selvelia.Shared.Repo.IOnboardingRepositoryInvoker")]
-	partial interface IOnboardingRepository : IJavaObject, global::Java.Interop.IJavaPeerable {
+	public partial interface IOnboardingRepository : IJavaObject, global::Java.Interop.IJavaPeerable {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='ae.selvelia.shared.repo']/interface[@name='OnboardingRepository']/method[@name='isOnboardingShown' and count(parameter)=0]"
 		[Register ("isOnboardingShown", "()Z", "GetIsOnboardingShownHandler:AE.Selvelia.Shared.Repo.IOnboardingRepositoryInvoker, Messenger.Widgets.Android.Shared")]

@@ -1,5 +1,6 @@
 using Android.Runtime;
 using System;
+using Java.Interop;
 using AE.Selvelia.Shared.Data.Network;
 namespace AE.Selvelia.Shared.Data.Network {
 	// Metadata.xml XPath class reference: path="/api/package[@name='ae.selvelia.shared.data.network']/class[@name='ApiException']"

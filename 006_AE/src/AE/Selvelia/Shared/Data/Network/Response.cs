@@ -80,7 +80,7 @@ namespace AE.Selvelia.Shared.Data.Network
 					JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 					// A null argument is passed as a null Java reference.
 					__args [0] = new JniArgumentValue ((code == null) ? IntPtr.Zero : ((global::Java.Lang.Object) code).Handle);
-					__args [1] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Object) error).Handle);
+					__args [1] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Throwable) error).Handle);
 					// StartCreateInstance only allocates the object; SetHandle must bind it before
 					// FinishCreateInstance runs the Java constructor on it.
 					var __r = _members.InstanceMethods.StartCreateInstance ("(Ljava/lang/Integer;Ljava/lang/Throwable;)V", GetType (), __args);
@@ -129,7 +129,7 @@ namespace AE.Selvelia.Shared.Data.Network
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [2];
 					__args [0] = new JniArgumentValue ((code == null) ? IntPtr.Zero : ((global::Java.Lang.Object) code).Handle);
-					__args [1] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Object) error).Handle);
+					__args [1] = new JniArgumentValue ((error == null) ? IntPtr.Zero : ((global::Java.Lang.Throwable) error).Handle);
 					const string __id = "copy.(Ljava/lang/Integer;Ljava/lang/Throwable;)Lae/selvelia/shared/data/network/Response$Error;";
 					var __rm = _members.InstanceMethods.InvokeNonvirtualObjectMethod (__id, this, __args);
 					return global::Java.Lang.Object.GetObject<global::AE.Selvelia.Shared.Data.Network.Response.Error> (__rm.Handle, JniHandleOwnership.TransferLocalRef);

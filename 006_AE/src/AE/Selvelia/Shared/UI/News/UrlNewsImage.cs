@@ -1,5 +1,6 @@
 using Android.Runtime;
 using System;
+using Java.Interop;
 using AE.Selvelia.Shared.UI.News;
 namespace AE.Selvelia.Shared.UI.News {
 	// Metadata.xml XPath class reference: path="/api/package[@name='ae.selvelia.shared.ui.news']/class[@name='UrlNewsImage']"

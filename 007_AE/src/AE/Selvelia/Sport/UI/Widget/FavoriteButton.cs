@@ -1,8 +1,6 @@
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
-using AndroidX.Core.Content;
-using Google.Android.Material.Button;
 using Java.Interop;
 using System;
 

@@ -1,17 +1,11 @@
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
-using AndroidX.Core.Content;
 using AndroidX.RecyclerView.Widget;
 using AE.Selvelia.Shared.Utils;
 using Java.Interop;
 using Kotlin.Jvm.Functions;
 using System;
-using Google.Android.Material.TextField;
-using AndroidX.Core.Graphics;
-using Android.Views.InputMethods;
-using AndroidX.Core.View;
-using Google.Android.Material.BottomNavigation;
 
 namespace AE.Selvelia.Sport.UI.Widget
 {

@@ -58,12 +58,12 @@ namespace AE.Selvelia.Sport.UI.Widget {
         }
 
         [Register ("createFragment", "(I)Landroidx/fragment/app/Fragment;", "")]
-        public sealed override unsafe Fragment CreateFragment (int position) {
+        public sealed override unsafe global::AndroidX.Fragment.App.Fragment CreateFragment (int position) {
             JniArgumentValue* args = stackalloc JniArgumentValue[1];
             args[0] = new JniArgumentValue (position);
             // The returned local reference passes to the wrapper. A null result from Java yields
             // null.
-            return GetObject<Fragment> (_members.InstanceMethods.InvokeAbstractObjectMethod ("createFragment.(I)Landroidx/fragment/app/Fragment;", this, args).Handle, JniHandleOwnership.TransferLocalRef);
+            return GetObject<global::AndroidX.Fragment.App.Fragment> (_members.InstanceMethods.InvokeAbstractObjectMethod ("createFragment.(I)Landroidx/fragment/app/Fragment;", this, args).Handle, JniHandleOwnership.TransferLocalRef);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ namespace AE.Selvelia.Shared.UI.Start.Page
 	/// is generated.
 	/// </summary>
 	[Register ("ae/selvelia/shared/ui/start/page/OnboardingPage", DoNotGenerateAcw = true)]
-	public sealed class OnboardingPage : Java.Lang.Object, Android.OS.IParcelable
+	public sealed unsafe class OnboardingPage : Java.Lang.Object, Android.OS.IParcelable
 	{
 		/// <summary>
 		/// The class path must match the Register attribute, or lookups of this Java class will

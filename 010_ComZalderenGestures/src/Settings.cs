@@ -1,0 +1,33 @@
+// Binding of com.zalderen.gestures.Settings (missing from the part), in the generated shape; only the members the part calls.
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Com.Zalderen.Gestures
+{
+	[global::Android.Runtime.Register ("com/zalderen/gestures/Settings", DoNotGenerateAcw=true)]
+	public partial class Settings : global::Java.Lang.Object {
+		static readonly JniPeerMembers _members = new XAPeerMembers ("com/zalderen/gestures/Settings", typeof (Settings));
+
+		internal static new IntPtr class_ref {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected Settings (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		{
+		}
+
+	}
+}

@@ -1,0 +1,13 @@
+// Android host stand-in: plain replacement of android.app.Activity.
+using System;
+using Android.Runtime;
+
+namespace Android.App
+{
+	[Register ("android/app/Activity", DoNotGenerateAcw = true)]
+	public partial class Activity : Android.Views.ContextThemeWrapper
+	{
+		public Activity () { }
+		protected Activity (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+	}
+}

@@ -1,0 +1,13 @@
+// Android host stand-in: plain replacement of android.content.ContextWrapper.
+using System;
+using Android.Runtime;
+
+namespace Android.Content
+{
+	[Register ("android/content/ContextWrapper", DoNotGenerateAcw = true)]
+	public partial class ContextWrapper : Context
+	{
+		public ContextWrapper (Context context) { }
+		protected ContextWrapper (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
+	}
+}

@@ -1,0 +1,8 @@
+// Android host stand-in: plain replacement of android.util.AttributeSet.
+using Android.Runtime;
+
+namespace Android.Util
+{
+	[Register ("android/util/AttributeSet", "", "Android.Util.IAttributeSetInvoker")]
+	public partial interface IAttributeSet : IJavaObject { }
+}

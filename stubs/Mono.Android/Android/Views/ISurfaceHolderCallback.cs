@@ -1,0 +1,11 @@
+// Android host stand-in: plain replacement of android.view.SurfaceHolder.Callback; calls answer defaults.
+using System;
+using Android.Runtime;
+
+namespace Android.Views
+{
+	[Register ("android/view/SurfaceHolder$Callback", "", "Android.Views.ISurfaceHolderCallbackInvoker")]
+	public partial interface ISurfaceHolderCallback : IJavaObject
+	{
+	}
+}
