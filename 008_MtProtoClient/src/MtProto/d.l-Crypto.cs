@@ -5,7 +5,7 @@ using System.Numerics;
 
 namespace MtProto
 {
-    internal static class Crypto
+    internal static partial class Crypto
     {
         /// <summary>
         /// One shared cryptographic random source; readonly, so never replaced after type

@@ -22,9 +22,16 @@ namespace Fabulous.XamarinForms
         }
 
         static AttributesBuilder ViewAttribs(LayoutOptions? horizontalOptions, LayoutOptions? verticalOptions, Thickness? margin,
-            Color? backgroundColor, double? heightRequest, double? widthRequest, bool? isVisible, IEnumerable<ViewElement> gestureRecognizers, ViewRef viewRef)
+            Color? backgroundColor, double? heightRequest, double? widthRequest, bool? isVisible, IEnumerable<ViewElement> gestureRecognizers,
+            int? row, int? column, int? rowSpan, int? columnSpan, FSharpFunc<object, Unit> created, string key, ViewRef viewRef)
         {
-            var b = new AttributesBuilder(16);
+            var b = new AttributesBuilder(24);
+            Opt(b, ViewAttributes.RowAttribKey, row);
+            Opt(b, ViewAttributes.ColumnAttribKey, column);
+            Opt(b, ViewAttributes.RowSpanAttribKey, rowSpan);
+            Opt(b, ViewAttributes.ColumnSpanAttribKey, columnSpan);
+            Ref(b, ViewElement.CreatedAttribKey, created);
+            Ref(b, ViewElement.KeyAttribKey, key);
             Opt(b, ViewAttributes.HorizontalOptionsAttribKey, horizontalOptions);
             Opt(b, ViewAttributes.VerticalOptionsAttribKey, verticalOptions);
             Opt(b, ViewAttributes.MarginAttribKey, margin);
@@ -43,12 +50,13 @@ namespace Fabulous.XamarinForms
 
         public static ViewElement Label(string text = null, Color? textColor = null, InputTypes.FontSize.Value fontSize = null, string fontFamily = null,
             FontAttributes? fontAttributes = null, Font? font = null, double? characterSpacing = null,
-            TextAlignment? horizontalTextAlignment = null, TextAlignment? verticalTextAlignment = null,
+            TextAlignment? horizontalTextAlignment = null, TextAlignment? verticalTextAlignment = null, Thickness? padding = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
             double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null,
             ViewRef<Label> @ref = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, @ref?.Unbox);
+            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, @ref?.Unbox);
             Ref(b, ViewAttributes.TextAttribKey, text);
             Opt(b, ViewAttributes.TextColorAttribKey, textColor);
             Ref(b, ViewAttributes.FontSizeAttribKey, fontSize ?? (font.HasValue ? InputTypes.FontSize.fromValue(font.Value.FontSize) : null));
@@ -57,14 +65,16 @@ namespace Fabulous.XamarinForms
             Opt(b, ViewAttributes.CharacterSpacingAttribKey, characterSpacing);
             Opt(b, ViewAttributes.HorizontalTextAlignmentAttribKey, horizontalTextAlignment);
             Opt(b, ViewAttributes.VerticalTextAlignmentAttribKey, verticalTextAlignment);
+            Opt(b, ViewAttributes.PaddingAttribKey, padding);
             return Make<Label>(b, ViewBuilders.UpdateLabel);
         }
 
         public static ViewElement Button(string text = null, Color? textColor = null, FSharpFunc<Unit, Unit> command = null, int? cornerRadius = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
-            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null)
+            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, null, null);
+            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
             Ref(b, ViewAttributes.TextAttribKey, text);
             Opt(b, ViewAttributes.TextColorAttribKey, textColor);
             Ref(b, ViewAttributes.CommandAttribKey, command);
@@ -74,9 +84,10 @@ namespace Fabulous.XamarinForms
 
         public static ViewElement Frame(ViewElement content = null, double? cornerRadius = null, bool? hasShadow = null, Thickness? padding = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
-            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null)
+            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, null);
+            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
             Ref(b, ViewAttributes.ContentAttribKey, content);
             Opt(b, ViewAttributes.FrameCornerRadiusAttribKey, cornerRadius);
             Opt(b, ViewAttributes.HasShadowAttribKey, hasShadow);
@@ -86,9 +97,10 @@ namespace Fabulous.XamarinForms
 
         public static ViewElement ContentView(ViewElement content = null, Thickness? padding = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
-            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null)
+            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, null);
+            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
             Ref(b, ViewAttributes.ContentAttribKey, content);
             Opt(b, ViewAttributes.PaddingAttribKey, padding);
             return Make<ContentView>(b, ViewBuilders.UpdateContentView);
@@ -96,9 +108,10 @@ namespace Fabulous.XamarinForms
 
         public static ViewElement ScrollView(ViewElement content = null, ScrollOrientation? orientation = null, ScrollBarVisibility? horizontalScrollBarVisibility = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
-            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null)
+            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, null, null);
+            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
             Ref(b, ViewAttributes.ContentAttribKey, content);
             return Make<ScrollView>(b, (p, c, t) =>
             {
@@ -108,29 +121,33 @@ namespace Fabulous.XamarinForms
             });
         }
 
-        public static ViewElement StackLayout(IEnumerable<ViewElement> children = null, StackOrientation? orientation = null, double? spacing = null,
+        public static ViewElement StackLayout(IEnumerable<ViewElement> children = null, StackOrientation? orientation = null, double? spacing = null, Thickness? padding = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
-            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null)
+            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, null);
+            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
             Ref(b, ViewAttributes.ChildrenAttribKey, children?.ToArray());
             Opt(b, ViewAttributes.StackLayoutOrientationAttribKey, orientation);
             Opt(b, ViewAttributes.SpacingAttribKey, spacing);
+            Opt(b, ViewAttributes.PaddingAttribKey, padding);
             return Make<StackLayout>(b, ViewBuilders.UpdateStackLayout);
         }
 
         public static ViewElement Grid(IEnumerable<ViewElement> children = null, IEnumerable<InputTypes.Dimension> columnDefinitions = null,
             IEnumerable<InputTypes.Dimension> rowDefinitions = null, IEnumerable<InputTypes.Dimension> coldefs = null, IEnumerable<InputTypes.Dimension> rowdefs = null,
-            double? columnSpacing = null, double? rowSpacing = null,
+            double? columnSpacing = null, double? rowSpacing = null, Thickness? padding = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
-            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null)
+            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, null);
+            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
             Ref(b, ViewAttributes.ChildrenAttribKey, children?.ToArray());
             Ref(b, ViewAttributes.ColumnDefinitionsAttribKey, (columnDefinitions ?? coldefs)?.ToArray());
             Ref(b, ViewAttributes.RowDefinitionsAttribKey, (rowDefinitions ?? rowdefs)?.ToArray());
             Opt(b, ViewAttributes.ColumnSpacingAttribKey, columnSpacing);
             Opt(b, ViewAttributes.RowSpacingAttribKey, rowSpacing);
+            Opt(b, ViewAttributes.PaddingAttribKey, padding);
             return Make<Grid>(b, ViewBuilders.UpdateGrid);
         }
 

@@ -1,5 +1,5 @@
-// Android host stand-in: plain replacement of Mono.Android's JavaList and JavaList<T>, java.util.List peers. Its
-// elements live in a managed list; a handle given to "Java" names that peer in the HandleTable.
+// Android host stand-in: plain replacement of Mono.Android's JavaList and JavaList<T>, java.util.List
+// peers. Their elements live in a managed list; a handle given to "Java" names that peer in the HandleTable.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,6 +45,7 @@ namespace Android.Runtime
 		public bool Remove (T item) => items.Remove (item);
 		public void RemoveAt (int index) => items.RemoveAt (index);
 	}
+
 	[Register ("java/util/ArrayList", DoNotGenerateAcw = true)]
 	public partial class JavaList : Java.Lang.Object, IList
 	{

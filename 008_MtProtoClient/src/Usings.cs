@@ -1,0 +1,2 @@
+// Every request file names the client core types (Request, RequestError, SerializedType, ...) bare.
+global using static MtProto.Client.Client;
