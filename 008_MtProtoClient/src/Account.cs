@@ -79,6 +79,7 @@ public static partial class Account
         /// serialization sends.
         /// </summary>
         internal abm(MtProto.Api.Scheme.Params.Account_SaveSecureValue obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -112,6 +113,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_SaveSecureValue req;
         internal abp(MtProto.Api.Scheme.Params.Account_SaveSecureValue req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -142,6 +144,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_DeleteSecureValue obj;
         internal abs(MtProto.Api.Scheme.Params.Account_DeleteSecureValue obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -171,6 +174,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_DeleteSecureValue req;
         internal abv(MtProto.Api.Scheme.Params.Account_DeleteSecureValue req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -201,6 +205,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_GetAuthorizationForm obj;
         internal aby(MtProto.Api.Scheme.Params.Account_GetAuthorizationForm obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -230,6 +235,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_GetAuthorizationForm req;
         internal acb(MtProto.Api.Scheme.Params.Account_GetAuthorizationForm req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -260,6 +266,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_AcceptAuthorization obj;
         internal ace(MtProto.Api.Scheme.Params.Account_AcceptAuthorization obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -289,6 +296,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_AcceptAuthorization req;
         internal ach(MtProto.Api.Scheme.Params.Account_AcceptAuthorization req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -320,6 +328,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_SendVerifyPhoneCode obj;
         internal acl(MtProto.Api.Scheme.Params.Account_SendVerifyPhoneCode obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -350,6 +359,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_SendVerifyPhoneCode req;
         internal aco(MtProto.Api.Scheme.Params.Account_SendVerifyPhoneCode req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -381,6 +391,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_VerifyPhone obj;
         internal acr(MtProto.Api.Scheme.Params.Account_VerifyPhone obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -410,6 +421,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_VerifyPhone req;
         internal acu(MtProto.Api.Scheme.Params.Account_VerifyPhone req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -440,6 +452,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_SendVerifyEmailCode obj;
         internal acx(MtProto.Api.Scheme.Params.Account_SendVerifyEmailCode obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -469,6 +482,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_SendVerifyEmailCode req;
         internal ada(MtProto.Api.Scheme.Params.Account_SendVerifyEmailCode req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -499,6 +513,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_VerifyEmail obj;
         internal ade(MtProto.Api.Scheme.Params.Account_VerifyEmail obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -528,6 +543,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_VerifyEmail req;
         internal adh(MtProto.Api.Scheme.Params.Account_VerifyEmail req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -558,6 +574,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_InitTakeoutSession obj;
         internal adk(MtProto.Api.Scheme.Params.Account_InitTakeoutSession obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 
     [Serializable]
@@ -587,6 +604,7 @@ public static partial class Account
     {
         public MtProto.Api.Scheme.Params.Account_InitTakeoutSession req;
         internal adn(MtProto.Api.Scheme.Params.Account_InitTakeoutSession req) {this.req =req;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
     }
 
     [Serializable]
@@ -617,6 +635,7 @@ public static partial class Account
         /// </summary>
         public MtProto.Api.Scheme.Params.Account_FinishTakeoutSession obj;
         internal adq(MtProto.Api.Scheme.Params.Account_FinishTakeoutSession obj) {this.obj =obj;}        
+        public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
     }
 }
 }

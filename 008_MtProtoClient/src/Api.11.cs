@@ -2,10 +2,9 @@ using System;
 using System.Threading.Tasks;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Core;
-using static MtProto.Api.Scheme.Params;
+using MtProto.Api.Scheme.Params;
 using Scheme = MtProto.Api.Scheme;
 using Decoder = MtProto.Api.Decoder;
-using RequestError = Client.RequestError;
 
 namespace MtProto.Client
 {

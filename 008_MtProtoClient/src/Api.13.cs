@@ -237,16 +237,16 @@ namespace MtProto.Client
 			/// entities is an F# option, so callers pass FSharpOption&lt;MessageEntity[]&gt;.None
 			/// rather than null when there are no entities.
 			/// </summary>
-			public static Request<Common.MessageMedia, RequestError> getWebPagePreview(string message, FSharpOption<MessageEntity[]> entities)
+			public static Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError> getWebPagePreview(string message, FSharpOption<MessageEntity[]> entities)
 			{var req__ = new Messages_GetWebPagePreview(message,entities);
-				return new Request<Common.MessageMedia, RequestError>(new GetWebPagePreviewInit(req__),30000,RequestType<Common.MessageMedia>.NewResponse(Common.MessageMedia.constructorsAll,new GetWebPagePreviewFromBytes()),new GetWebPagePreviewReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new GetWebPagePreviewInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(Common.MessageMedia.constructorsAll,new GetWebPagePreviewFromBytes()),new GetWebPagePreviewReq(),false,true,true);
 			}
 			/// <summary>
 			/// Raw counterpart of getWebPagePreview.
 			/// </summary>
-			public static Request<Common.MessageMedia, RequestError> getWebPagePreviewRaw(Messages_GetWebPagePreview req)
+			public static Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError> getWebPagePreviewRaw(Messages_GetWebPagePreview req)
 			{
-				return new Request<Common.MessageMedia, RequestError>(new GetWebPagePreviewRawInit(req),30000,RequestType<Common.MessageMedia>.NewResponse(Common.MessageMedia.constructorsAll,new GetWebPagePreviewRawFromBytes()),new GetWebPagePreviewRawReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new GetWebPagePreviewRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(Common.MessageMedia.constructorsAll,new GetWebPagePreviewRawFromBytes()),new GetWebPagePreviewRawReq(),false,true,true);
 			}
 			/// <summary>
 			/// peer is the general InputPeer type, not an encrypted chat reference.
@@ -280,16 +280,16 @@ namespace MtProto.Client
 			/// Uses the same string hash as checkChatInvite but replies with Common.Updates, so it
 			/// needs a different parser.
 			/// </summary>
-			public static Request<Common.Updates, RequestError> importChatInvite(string hash)
+			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> importChatInvite(string hash)
 			{var req__ = new Messages_ImportChatInvite(hash);
-				return new Request<Common.Updates, RequestError>(new ImportChatInviteInit(req__),30000,RequestType<Common.Updates>.NewResponse(Common.Updates.constructorsAll,new ImportChatInviteFromBytes()),new ImportChatInviteReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new ImportChatInviteInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new ImportChatInviteFromBytes()),new ImportChatInviteReq(),false,true,true);
 			}
 			/// <summary>
 			/// Raw counterpart of importChatInvite.
 			/// </summary>
-			public static Request<Common.Updates, RequestError> importChatInviteRaw(Messages_ImportChatInvite req)
+			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> importChatInviteRaw(Messages_ImportChatInvite req)
 			{
-				return new Request<Common.Updates, RequestError>(new ImportChatInviteRawInit(req),30000,RequestType<Common.Updates>.NewResponse(Common.Updates.constructorsAll,new ImportChatInviteRawFromBytes()),new ImportChatInviteRawReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new ImportChatInviteRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new ImportChatInviteRawFromBytes()),new ImportChatInviteRawReq(),false,true,true);
 			}
 			/// <summary>
 			/// Takes one InputStickerSet and returns a single set.
@@ -336,16 +336,16 @@ namespace MtProto.Client
 			/// <summary>
 			/// startParam goes out unchanged, with no length or content check made here.
 			/// </summary>
-			public static Request<Common.Updates, RequestError> startBot(InputUser bot, InputPeer peer, long randomId, string startParam)
+			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> startBot(InputUser bot, InputPeer peer, long randomId, string startParam)
 			{var req__ = new Messages_StartBot(bot,peer,randomId,startParam);
-				return new Request<Common.Updates, RequestError>(new StartBotInit(req__),30000,RequestType<Common.Updates>.NewResponse(Common.Updates.constructorsAll,new StartBotFromBytes()),new StartBotReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new StartBotInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new StartBotFromBytes()),new StartBotReq(),false,true,true);
 			}
 			/// <summary>
 			/// Raw counterpart of startBot.
 			/// </summary>
-			public static Request<Common.Updates, RequestError> startBotRaw(Messages_StartBot req)
+			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> startBotRaw(Messages_StartBot req)
 			{
-				return new Request<Common.Updates, RequestError>(new StartBotRawInit(req),30000,RequestType<Common.Updates>.NewResponse(Common.Updates.constructorsAll,new StartBotRawFromBytes()),new StartBotRawReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new StartBotRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new StartBotRawFromBytes()),new StartBotRawReq(),false,true,true);
 			}
 		}
 	}

@@ -124,7 +124,7 @@ public static partial class Api
         /// omit replyToMsgId or scheduleDate rather than passing 0. The multiMedia array is handed
         /// to the parameter object as given.
         /// </summary>
-        public static Request<Updates, RequestError> sendMultiMedia(
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendMultiMedia(
             bool silent,
             bool background,
             bool clearDraft,
@@ -139,14 +139,14 @@ public static partial class Api
         /// The reply decodes as Updates, so the result is delivered as update objects rather than
         /// the sent messages.
         /// </summary>
-        public static Request<Updates, RequestError> sendMultiMediaRaw(Params.Messages_SendMultiMedia req)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendMultiMediaRaw(Params.Messages_SendMultiMedia req)
             =>
-                new Request<Updates, RequestError>
+                new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
                 (
                     TypeSerializers.serializeBoxedType(req),
                     30000,
-                    RequestType<Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<Updates>(null, null, null),
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
+                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
                     false,
                     true,
                     true
@@ -309,18 +309,18 @@ public static partial class Api
         /// <summary>
         /// The id is a message id within the given peer.
         /// </summary>
-        public static Request<Updates, RequestError> updatePinnedMessage(bool silent, InputPeer peer, int id)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> updatePinnedMessage(bool silent, InputPeer peer, int id)
             =>
                 updatePinnedMessageRaw(new Params.Messages_UpdatePinnedMessage(silent, peer, id));
 
-        public static Request<Updates, RequestError> updatePinnedMessageRaw(Params.Messages_UpdatePinnedMessage req)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> updatePinnedMessageRaw(Params.Messages_UpdatePinnedMessage req)
             =>
-                new Request<Updates, RequestError>
+                new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
                 (
                     TypeSerializers.serializeBoxedType(req),
                     30000,
-                    RequestType<Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<Updates>(null, null, null),
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
+                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
                     false,
                     true,
                     true
@@ -330,18 +330,18 @@ public static partial class Api
         /// Each option is a raw byte array. They are sent as given, and the array may hold several
         /// options for one vote.
         /// </summary>
-        public static Request<Updates, RequestError> sendVote(InputPeer peer, int msgId, byte[][] options)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendVote(InputPeer peer, int msgId, byte[][] options)
             =>
                 sendVoteRaw(new Params.Messages_SendVote(peer, msgId, options));
 
-        public static Request<Updates, RequestError> sendVoteRaw(Params.Messages_SendVote req)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendVoteRaw(Params.Messages_SendVote req)
             =>
-                new Request<Updates, RequestError>
+                new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
                 (
                     TypeSerializers.serializeBoxedType(req),
                     30000,
-                    RequestType<Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<Updates>(null, null, null),
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
+                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
                     false,
                     true,
                     true
@@ -350,18 +350,18 @@ public static partial class Api
         /// <summary>
         /// The reply decodes as Updates rather than a dedicated poll type.
         /// </summary>
-        public static Request<Updates, RequestError> getPollResults(InputPeer peer, int msgId)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getPollResults(InputPeer peer, int msgId)
             =>
                 getPollResultsRaw(new Params.Messages_GetPollResults(peer, msgId));
 
-        public static Request<Updates, RequestError> getPollResultsRaw(Params.Messages_GetPollResults req)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getPollResultsRaw(Params.Messages_GetPollResults req)
             =>
-                new Request<Updates, RequestError>
+                new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
                 (
                     TypeSerializers.serializeBoxedType(req),
                     30000,
-                    RequestType<Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<Updates>(null, null, null),
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
+                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
                     false,
                     true,
                     true
@@ -426,18 +426,18 @@ public static partial class Api
         /// Sends a ChatBannedRights value as the chat's default rights. The reply decodes as
         /// Updates.
         /// </summary>
-        public static Request<Updates, RequestError> editChatDefaultBannedRights(InputPeer peer, ChatBannedRights bannedRights)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editChatDefaultBannedRights(InputPeer peer, ChatBannedRights bannedRights)
             =>
                 editChatDefaultBannedRightsRaw(new Params.Messages_EditChatDefaultBannedRights(peer, bannedRights));
 
-        public static Request<Updates, RequestError> editChatDefaultBannedRightsRaw(Params.Messages_EditChatDefaultBannedRights req)
+        public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editChatDefaultBannedRightsRaw(Params.Messages_EditChatDefaultBannedRights req)
             =>
-                new Request<Updates, RequestError>
+                new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
                 (
                     TypeSerializers.serializeBoxedType(req),
                     30000,
-                    RequestType<Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<Updates>(null, null, null),
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
+                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
                     false,
                     true,
                     true

@@ -1,4 +1,3 @@
-using Client;
 
 using MtProto.Api.Scheme;
 using MtProto.Api.Scheme.Common;
@@ -110,27 +109,27 @@ namespace MtProto.Client
             /// Sending and deleting scheduled messages both reply with Updates, while the two reads
             /// reply with SchemeMessages.Messages.
             /// </summary>
-            public static Request<Updates, RequestError> sendScheduledMessages(InputPeer peer, int[] id)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendScheduledMessages(InputPeer peer, int[] id)
             {
                 Messages_SendScheduledMessages a = new Messages_SendScheduledMessages(peer, id);
-                return new Request<Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => a), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll,
-                    FSharpFunc<ArraySegment<byte>, Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => a), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll,
+                    FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
             }
-            public static Request<Updates, RequestError> sendScheduledMessagesRaw(Messages_SendScheduledMessages req)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendScheduledMessagesRaw(Messages_SendScheduledMessages req)
             {
-                return new Request<Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => req), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll,
-                    FSharpFunc<ArraySegment<byte>, Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll,
+                    FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
             }
-            public static Request<Updates, RequestError> deleteScheduledMessages(InputPeer peer, int[] id)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteScheduledMessages(InputPeer peer, int[] id)
             {
                 Messages_DeleteScheduledMessages a = new Messages_DeleteScheduledMessages(peer, id);
-                return new Request<Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => a), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll,
-                    FSharpFunc<ArraySegment<byte>, Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => a), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll,
+                    FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
             }
-            public static Request<Updates, RequestError> deleteScheduledMessagesRaw(Messages_DeleteScheduledMessages req)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteScheduledMessagesRaw(Messages_DeleteScheduledMessages req)
             {
-                return new Request<Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => req), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll,
-                    FSharpFunc<ArraySegment<byte>, Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll,
+                    FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>.FromConverter(msg => Updates.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x => x), false, true, true);
             }
         }
     }

@@ -24,6 +24,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>
@@ -77,6 +78,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -128,6 +130,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -173,6 +176,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -219,6 +223,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -263,6 +268,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -310,6 +316,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -354,6 +361,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -400,6 +408,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -444,6 +453,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -490,6 +500,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -534,6 +545,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -626,6 +638,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -700,6 +713,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -746,6 +760,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -790,6 +805,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -836,6 +852,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -880,6 +897,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -921,6 +939,7 @@ namespace MtProto.Client
                 /// attribute, unlike the matching field on bhi.
                 /// </summary>
                 public MtProto.Api.Scheme.Params.Messages_GetStickers req;
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
         }
     }

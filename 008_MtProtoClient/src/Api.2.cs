@@ -17,6 +17,7 @@ namespace MtProto.Client
 				{
 					this.obj = obj;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
 			}
 			/// <summary>
 			/// Decodes a boxed vector reply: a size read by ReadVectorSize, then that many
@@ -79,6 +80,7 @@ namespace MtProto.Client
 				{
 					this.req = req;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
 			}
 			/// <summary>
 			/// Same decoding as GetStringsDecoder. The raw and typed paths must stay byte-for-byte
@@ -122,6 +124,7 @@ namespace MtProto.Client
 				{
 					this.obj = obj;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
 			}
 			/// <summary>
 			/// The reply is a single object rather than a vector, so the whole segment goes to
@@ -149,6 +152,7 @@ namespace MtProto.Client
 				{
 					this.req = req;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
 			}
 			internal sealed class GetDifferenceRawDecoder : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.LangPackDifference> // fun (msg: System.ArraySegment<byte>) -> MtProto.Api.Scheme.Common.LangPackDifference.decode msg: System.ArraySegment<byte> -> MtProto.Api.Scheme.Common.LangPackDifference
 			{
@@ -173,6 +177,7 @@ namespace MtProto.Client
 				{
 					this.obj = obj;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
 			}
 			/// <summary>
 			/// Same vector layout as GetStringsDecoder, but with LangPackLanguage elements.
@@ -214,6 +219,7 @@ namespace MtProto.Client
 				{
 					this.req = req;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
 			}
 			/// <summary>
 			/// Same as GetLanguagesDecoder. Keep the two in step.
@@ -255,6 +261,7 @@ namespace MtProto.Client
 				{
 					this.obj = obj;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
 			}
 			/// <summary>
 			/// A single LangPackLanguage, decoded from the whole segment, unlike
@@ -282,6 +289,7 @@ namespace MtProto.Client
 				{
 					this.req = req;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
 			}
 			internal sealed class GetLanguageRawDecoder : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.LangPackLanguage> // fun (msg: System.ArraySegment<byte>) -> MtProto.Api.Scheme.Common.LangPackLanguage.decode msg: System.ArraySegment<byte> -> MtProto.Api.Scheme.Common.LangPackLanguage
 			{
@@ -368,6 +376,7 @@ namespace MtProto.Client
 			}
 			internal sealed class GetStateSerializer : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, SerializedType>
 			{
+			  public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Updates_GetState());
 			}
 			/// <summary>
 			/// The State reply is a single object decoded from the full segment.
@@ -394,6 +403,7 @@ namespace MtProto.Client
 				{
 					this.req = req;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
 			}
 			internal sealed class GetStateRawDecoder : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Updates.State> // fun (msg: System.ArraySegment<byte>) -> MtProto.Api.Scheme.Updates.State.decode msg: System.ArraySegment<byte> -> MtProto.Api.Scheme.Updates.State
 			{
@@ -418,6 +428,7 @@ namespace MtProto.Client
 				{
 					this.obj = obj;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
 			}
 			/// <summary>
 			/// Decodes any of the Difference constructors listed in constructorsAll from the full
@@ -445,6 +456,7 @@ namespace MtProto.Client
 				{
 					this.req = req;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
 			}
 			internal sealed class GetDifferenceRawDecoder : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Updates.Difference> // fun (msg: System.ArraySegment<byte>) -> MtProto.Api.Scheme.Updates.Difference.decode msg: System.ArraySegment<byte> -> MtProto.Api.Scheme.Updates.Difference
 			{
@@ -469,6 +481,7 @@ namespace MtProto.Client
 				{
 					this.obj = obj;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
 			}
 			/// <summary>
 			/// As for Difference, but for a per-channel reply.
@@ -495,6 +508,7 @@ namespace MtProto.Client
 				{
 					this.req = req;
 				}
+			    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
 			}
 			internal sealed class GetChannelDifferenceRawDecoder : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Updates.ChannelDifference> // fun (msg: System.ArraySegment<byte>) -> MtProto.Api.Scheme.Updates.ChannelDifference.decode msg: System.ArraySegment<byte> -> MtProto.Api.Scheme.Updates.ChannelDifference
 			{
@@ -523,7 +537,7 @@ namespace MtProto.Client
 			public static Request<MtProto.Api.Scheme.Common.ResPQ, RequestError> reqPq(byte[] nonce)
 			{
 				var v = new MtProto.Api.Scheme.Params.ReqPq(nonce);
-				return new Request<MtProto.Api.Scheme.Common.ResPQ, RequestError>(new Common.ReqPqSerializer(v), 30000, RequestType<MtProto.Api.Scheme.Common.ResPQ>.NewResponse(MtProto.Api.Scheme.Common.ResPQ.constructorsAll, new Common.ReqPqDecoder()), new Common.ReqPqErrorMapper(), false, true, true);
+				return new Request<MtProto.Api.Scheme.Common.ResPQ, RequestError>(new MtProto.Api.Scheme.Common.ReqPqSerializer(v), 30000, RequestType<MtProto.Api.Scheme.Common.ResPQ>.NewResponse(MtProto.Api.Scheme.Common.ResPQ.constructorsAll, new MtProto.Api.Scheme.Common.ReqPqDecoder()), new MtProto.Api.Scheme.Common.ReqPqErrorMapper(), false, true, true);
 			}
 		}
 	}

@@ -22,12 +22,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_SetPrivacy req;
 
         internal SetPrivacySerialize(MtProto.Api.Scheme.Params.Account_SetPrivacy req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class SetPrivacyDecode : FSharpFunc<ArraySegment<byte>, PrivacyRules>
       {
-        public override PrivacyRules Invoke(ArraySegment<byte> msg) => PrivacyRules.decode(msg);
+        public override PrivacyRules Invoke(System.ArraySegment<byte> msg) => PrivacyRules.decode(msg);
       }
 
       [Serializable]
@@ -42,12 +43,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_DeleteAccount obj;
 
         internal DeleteAccountArgsSerialize(MtProto.Api.Scheme.Params.Account_DeleteAccount obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
       internal sealed class DeleteAccountArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -62,12 +64,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_DeleteAccount req;
 
         internal DeleteAccountSerialize(MtProto.Api.Scheme.Params.Account_DeleteAccount req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class DeleteAccountDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -79,12 +82,13 @@ namespace MtProto.Client
       [Serializable]
       internal sealed class GetAccountTTLArgsSerialize : FSharpFunc<Unit, SerializedType>
       {
+        public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Account_GetAccountTTL());
       }
 
       [Serializable]
       internal sealed class GetAccountTTLArgsDecode : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
       {
-        public override AccountDaysTTL Invoke(ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
+        public override AccountDaysTTL Invoke(System.ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
       }
 
       [Serializable]
@@ -99,12 +103,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_GetAccountTTL req;
 
         internal GetAccountTTLSerialize(MtProto.Api.Scheme.Params.Account_GetAccountTTL req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class GetAccountTTLDecode : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
       {
-        public override AccountDaysTTL Invoke(ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
+        public override AccountDaysTTL Invoke(System.ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
       }
 
       [Serializable]
@@ -119,12 +124,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_SetAccountTTL obj;
 
         internal SetAccountTTLArgsSerialize(MtProto.Api.Scheme.Params.Account_SetAccountTTL obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
       internal sealed class SetAccountTTLArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -139,12 +145,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_SetAccountTTL req;
 
         internal SetAccountTTLSerialize(MtProto.Api.Scheme.Params.Account_SetAccountTTL req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class SetAccountTTLDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -159,12 +166,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj;
 
         internal SendChangePhoneCodeArgsSerialize(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
       internal sealed class SendChangePhoneCodeArgsDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
       {
-        public override MtProto.Api.Scheme.Auth.SentCode Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Auth.SentCode.decode(msg);
+        public override MtProto.Api.Scheme.Auth.SentCode Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Auth.SentCode.decode(msg);
       }
 
       [Serializable]
@@ -179,12 +187,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req;
 
         internal SendChangePhoneCodeSerialize(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class SendChangePhoneCodeDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
       {
-        public override MtProto.Api.Scheme.Auth.SentCode Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Auth.SentCode.decode(msg);
+        public override MtProto.Api.Scheme.Auth.SentCode Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Auth.SentCode.decode(msg);
       }
 
       [Serializable]
@@ -199,12 +208,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_ChangePhone obj;
 
         internal ChangePhoneArgsSerialize(MtProto.Api.Scheme.Params.Account_ChangePhone obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
       internal sealed class ChangePhoneArgsDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
-        public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
+        public override MtProto.Api.Scheme.Common.User Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
       }
 
       [Serializable]
@@ -219,12 +229,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_ChangePhone req;
 
         internal ChangePhoneSerialize(MtProto.Api.Scheme.Params.Account_ChangePhone req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class ChangePhoneDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
-        public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
+        public override MtProto.Api.Scheme.Common.User Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
       }
 
       [Serializable]
@@ -239,12 +250,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj;
 
         internal UpdateDeviceLockedArgsSerialize(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
       internal sealed class UpdateDeviceLockedArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -259,12 +271,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req;
 
         internal UpdateDeviceLockedSerialize(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class UpdateDeviceLockedDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -276,12 +289,13 @@ namespace MtProto.Client
       [Serializable]
       internal sealed class GetAuthorizationsArgsSerialize : FSharpFunc<Unit, SerializedType>
       {
+        public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Account_GetAuthorizations());
       }
 
       [Serializable]
       internal sealed class GetAuthorizationsArgsDecode : FSharpFunc<ArraySegment<byte>, Authorizations>
       {
-        public override Authorizations Invoke(ArraySegment<byte> msg) => Authorizations.decode(msg);
+        public override Authorizations Invoke(System.ArraySegment<byte> msg) => Authorizations.decode(msg);
       }
 
       [Serializable]
@@ -296,12 +310,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_GetAuthorizations req;
 
         internal GetAuthorizationsSerialize(MtProto.Api.Scheme.Params.Account_GetAuthorizations req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class GetAuthorizationsDecode : FSharpFunc<ArraySegment<byte>, Authorizations>
       {
-        public override Authorizations Invoke(ArraySegment<byte> msg) => Authorizations.decode(msg);
+        public override Authorizations Invoke(System.ArraySegment<byte> msg) => Authorizations.decode(msg);
       }
 
       [Serializable]
@@ -316,12 +331,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_ResetAuthorization obj;
 
         internal ResetAuthorizationArgsSerialize(MtProto.Api.Scheme.Params.Account_ResetAuthorization obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
       internal sealed class ResetAuthorizationArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -336,12 +352,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_ResetAuthorization req;
 
         internal ResetAuthorizationSerialize(MtProto.Api.Scheme.Params.Account_ResetAuthorization req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class ResetAuthorizationDecode : FSharpFunc<ArraySegment<byte>, Bool>
       {
-        public override Bool Invoke(ArraySegment<byte> msg) => Bool.decode(msg);
+        public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
 
       [Serializable]
@@ -353,12 +370,13 @@ namespace MtProto.Client
       [Serializable]
       internal sealed class GetPasswordArgsSerialize : FSharpFunc<Unit, SerializedType>
       {
+        public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Account_GetPassword());
       }
 
       [Serializable]
       internal sealed class GetPasswordArgsDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.Password>
       {
-        public override MtProto.Api.Scheme.Account.Password Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Account.Password.decode(msg);
+        public override MtProto.Api.Scheme.Account.Password Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Account.Password.decode(msg);
       }
 
       [Serializable]
@@ -373,12 +391,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_GetPassword req;
 
         internal GetPasswordSerialize(MtProto.Api.Scheme.Params.Account_GetPassword req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
       internal sealed class GetPasswordDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.Password>
       {
-        public override MtProto.Api.Scheme.Account.Password Invoke(ArraySegment<byte> msg) => MtProto.Api.Scheme.Account.Password.decode(msg);
+        public override MtProto.Api.Scheme.Account.Password Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Account.Password.decode(msg);
       }
 
       [Serializable]
@@ -393,12 +412,13 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_GetPasswordSettings obj;
 
         internal GetPasswordSettingsArgsSerialize(MtProto.Api.Scheme.Params.Account_GetPasswordSettings obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
       internal sealed class GetPasswordSettingsArgsDecode : FSharpFunc<ArraySegment<byte>, PasswordSettings>
       {
-        public override PasswordSettings Invoke(ArraySegment<byte> msg) => PasswordSettings.decode(msg);
+        public override PasswordSettings Invoke(System.ArraySegment<byte> msg) => PasswordSettings.decode(msg);
       }
 
       [Serializable]
@@ -413,6 +433,7 @@ namespace MtProto.Client
         public MtProto.Api.Scheme.Params.Account_GetPasswordSettings req;
 
         internal GetPasswordSettingsSerialize(MtProto.Api.Scheme.Params.Account_GetPasswordSettings req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
     }
   }

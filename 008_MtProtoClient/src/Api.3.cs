@@ -28,6 +28,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>
@@ -94,6 +95,7 @@ namespace MtProto.Client
                     // check.
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -149,6 +151,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -195,6 +198,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -249,6 +253,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -296,6 +301,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -350,6 +356,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -396,6 +403,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -445,6 +453,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -491,6 +500,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -540,6 +550,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -586,6 +597,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -636,6 +648,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -682,6 +695,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -732,6 +746,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -779,6 +794,7 @@ namespace MtProto.Client
                 [System.Diagnostics.DebuggerNonUserCode] internal GetGroupsForDiscussionInternal()
                 {
                 }
+              public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Channels_GetGroupsForDiscussion());
             }
 
             /// <summary>
@@ -828,6 +844,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -874,6 +891,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -923,6 +941,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [System.Serializable]
@@ -969,6 +988,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -1013,6 +1033,7 @@ namespace MtProto.Client
                 /// are declared elsewhere in the type.
                 /// </summary>
                 public MtProto.Api.Scheme.Params.Channels_EditCreator req;
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
         }
     }

@@ -280,19 +280,19 @@ namespace MtProto.Client {
             /// decodes as Updates, so the caller gets a batch of updates to apply. It uses the same
             /// DisconnectReason type as the group-call disconnect.
             /// </summary>
-            public static Request<Updates, RequestError> discardCall(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> discardCall(
                 string peerId, MtProto.Api.Scheme.Call.DisconnectReason reason
             ) {
                 // Both the peerId and the reason are fixed in the parameter object when the
                 // request is built.
                 var req = new MtProto.Api.Scheme.Params.Phone_DiscardCall(peerId, reason);
                 
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                     FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
                     30000,
-                    RequestType<Updates>.NewResponse(
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
                         Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, Updates>(msg => Updates.decode(msg))
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
                     ),
                     FuncConvert.FromFunc<RequestError, RequestError>(error => error),
                     false,
@@ -305,14 +305,14 @@ namespace MtProto.Client {
             /// This is the prebuilt form of discardCall. It decodes Updates through
             /// Updates.constructorsAll.
             /// </summary>
-            public static Request<Updates, RequestError> discardCallRaw(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> discardCallRaw(
                 MtProto.Api.Scheme.Params.Phone_DiscardCall req
-            ) => new Request<Updates, RequestError>(
+            ) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                     FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
                     30000,
-                    RequestType<Updates>.NewResponse(
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
                         Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, Updates>(msg => Updates.decode(msg))
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
                     ),
                     FuncConvert.FromFunc<RequestError, RequestError>(error => error),
                     false,
@@ -325,19 +325,19 @@ namespace MtProto.Client {
             /// is Updates, not Bool. Rating is sent as given with no range check here, and the
             /// comment may be whatever the caller passes.
             /// </summary>
-            public static Request<Updates, RequestError> setCallRating(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setCallRating(
                 string peerId, int rating, string comment
             ) {
                 // Rating and comment are captured at build time. To resend with different values,
                 // build a new request.
                 var req = new MtProto.Api.Scheme.Params.Phone_SetCallRating(peerId, rating, comment);
                 
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                     FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
                     30000,
-                    RequestType<Updates>.NewResponse(
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
                         Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, Updates>(msg => Updates.decode(msg))
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
                     ),
                     FuncConvert.FromFunc<RequestError, RequestError>(error => error),
                     false,
@@ -349,14 +349,14 @@ namespace MtProto.Client {
             /// <summary>
             /// This is the prebuilt form of setCallRating, and it has the same Updates reply.
             /// </summary>
-            public static Request<Updates, RequestError> setCallRatingRaw(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setCallRatingRaw(
                 MtProto.Api.Scheme.Params.Phone_SetCallRating req
-            ) => new Request<Updates, RequestError>(
+            ) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                     FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
                     30000,
-                    RequestType<Updates>.NewResponse(
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
                         Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, Updates>(msg => Updates.decode(msg))
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
                     ),
                     FuncConvert.FromFunc<RequestError, RequestError>(error => error),
                     false,

@@ -18,7 +18,7 @@ public static partial class Api
         /// Error mapper with no state. Each instance behaves the same as any other.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class tv : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.RequestError, global::MtProto.Client.RequestError>
+        internal sealed class tv : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal tv()
@@ -28,13 +28,13 @@ public static partial class Api
             /// Identity mapping: RequestError values pass through unchanged, so callers see the
             /// client's own error type with nothing wrapped or translated.
             /// </summary>
-            public override global::MtProto.Client.RequestError Invoke(global::MtProto.Client.RequestError x)
+            public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError x)
             {
                 return x;
             }
         }
         [global::System.Serializable]
-        internal sealed partial class tw : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.SerializedType>
+        internal sealed partial class tw : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType>
         {
             /// <summary>
             /// Hidden from the debugger's variable view. This does not change what is stored.
@@ -48,6 +48,7 @@ public static partial class Api
                 // to the same object are not guarded against here.
                 this.obj = obj;
             }
+            public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
         }
         [global::System.Serializable]
         internal sealed class tx : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool>
@@ -65,7 +66,7 @@ public static partial class Api
             }
         }
         [global::System.Serializable]
-        internal sealed class ty : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.RequestError, global::MtProto.Client.RequestError>
+        internal sealed class ty : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ty()
@@ -74,13 +75,13 @@ public static partial class Api
             /// <summary>
             /// Passes the error through unchanged, like tv.
             /// </summary>
-            public override global::MtProto.Client.RequestError Invoke(global::MtProto.Client.RequestError x)
+            public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError x)
             {
                 return x;
             }
         }
         [global::System.Serializable]
-        internal sealed partial class tz : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.SerializedType>
+        internal sealed partial class tz : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType>
         {
             /// <summary>
             /// Holds the signalling parameters for the request. It is public and mutable, so
@@ -92,6 +93,7 @@ public static partial class Api
             {
                 this.req = req;
             }
+            public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
         }
         [global::System.Serializable]
         internal sealed class ua : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool>
@@ -109,7 +111,7 @@ public static partial class Api
             }
         }
         [global::System.Serializable]
-        internal sealed class ub : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.RequestError, global::MtProto.Client.RequestError>
+        internal sealed class ub : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             internal ub()
@@ -118,7 +120,7 @@ public static partial class Api
             /// <summary>
             /// Passes the error through unchanged.
             /// </summary>
-            public override global::MtProto.Client.RequestError Invoke(global::MtProto.Client.RequestError x)
+            public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError x)
             {
                 return x;
             }
@@ -202,7 +204,7 @@ public static partial class Api
         }
 
         /// <summary>
-        /// Exposed as a value, not a method. Every read returns whatever d.l.Client.Api.daa holds,
+        /// Exposed as a value, not a method. Every read returns whatever d.l.Client.Api.ResetNotifySettingsRequest holds,
         /// so callers may share a single Request instance.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -210,7 +212,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.daa;
+                return global::d.l.Client.Api.ResetNotifySettingsRequest;
             }
         }
 
@@ -223,7 +225,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.dab;
+                return global::d.l.Client.Api.ResetNotifySettingsParams;
             }
         }
 
@@ -372,7 +374,7 @@ public static partial class Api
         }
 
         /// <summary>
-        /// A shared Request value like resetNotifySettings. It reads d.l.Client.Api.dac on every
+        /// A shared Request value like resetNotifySettings. It reads d.l.Client.Api.GetAccountTTLRequest on every
         /// access.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -380,7 +382,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.dac;
+                return global::d.l.Client.Api.GetAccountTTLRequest;
             }
         }
 
@@ -392,7 +394,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.dad;
+                return global::d.l.Client.Api.GetAccountTTLParams;
             }
         }
 
@@ -461,14 +463,14 @@ public static partial class Api
         }
 
         /// <summary>
-        /// A shared Request value. It reads d.l.Client.Api.dae on every access.
+        /// A shared Request value. It reads d.l.Client.Api.GetAuthorizationsRequest on every access.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError> getAuthorizations
         {
             get
             {
-                return global::d.l.Client.Api.dae;
+                return global::d.l.Client.Api.GetAuthorizationsRequest;
             }
         }
 
@@ -480,7 +482,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.daf;
+                return global::d.l.Client.Api.GetAuthorizationsParams;
             }
         }
 
@@ -505,14 +507,14 @@ public static partial class Api
 
         /// <summary>
         /// A shared Request value. Its reply type is Account.Password, and it reads
-        /// d.l.Client.Api.dag on every access.
+        /// d.l.Client.Api.GetPasswordRequest on every access.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static Client.Request<MtProto.Api.Scheme.Account.Password, Client.RequestError> getPassword
         {
             get
             {
-                return global::d.l.Client.Api.dag;
+                return global::d.l.Client.Api.GetPasswordRequest;
             }
         }
 

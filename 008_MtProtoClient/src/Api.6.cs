@@ -46,6 +46,7 @@ namespace MtProto.Client
         /// visible here.
         /// </summary>
         internal ur(MtProto.Api.Scheme.Params.Account_UpdateNotifySettings req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       /// <summary>
@@ -93,6 +94,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_GetNotifySettings obj;
         internal uu(MtProto.Api.Scheme.Params.Account_GetNotifySettings obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       /// <summary>
@@ -124,6 +126,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_GetNotifySettings req;
         internal ux(MtProto.Api.Scheme.Params.Account_GetNotifySettings req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -154,6 +157,7 @@ namespace MtProto.Client
       internal sealed class va : FSharpFunc<Unit, SerializedType>
       {
         internal va() { }
+        public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations());
       }
       
       [Serializable()]
@@ -184,6 +188,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_ResetNotifySettings req;
         internal vd(MtProto.Api.Scheme.Params.Account_ResetNotifySettings req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -216,6 +221,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_UpdateProfile obj;
         internal vg(MtProto.Api.Scheme.Params.Account_UpdateProfile obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       /// <summary>
@@ -247,6 +253,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_UpdateProfile req;
         internal vj(MtProto.Api.Scheme.Params.Account_UpdateProfile req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -278,6 +285,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_UpdateStatus obj;
         internal vm(MtProto.Api.Scheme.Params.Account_UpdateStatus obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
@@ -305,6 +313,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_UpdateStatus req;
         internal vp(MtProto.Api.Scheme.Params.Account_UpdateStatus req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -337,6 +346,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_GetWallPapers obj;
         internal vs(MtProto.Api.Scheme.Params.Account_GetWallPapers obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       /// <summary>
@@ -368,6 +378,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_GetWallPapers req;
         internal vv(MtProto.Api.Scheme.Params.Account_GetWallPapers req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -399,6 +410,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_ReportPeer obj;
         internal vy(MtProto.Api.Scheme.Params.Account_ReportPeer obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
@@ -426,6 +438,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_ReportPeer req;
         internal wb(MtProto.Api.Scheme.Params.Account_ReportPeer req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -457,6 +470,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_CheckUsername obj;
         internal we(MtProto.Api.Scheme.Params.Account_CheckUsername obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
@@ -484,6 +498,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_CheckUsername req;
         internal wh(MtProto.Api.Scheme.Params.Account_CheckUsername req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -516,6 +531,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_UpdateUsername obj;
         internal wk(MtProto.Api.Scheme.Params.Account_UpdateUsername obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
@@ -543,6 +559,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_UpdateUsername req;
         internal wn(MtProto.Api.Scheme.Params.Account_UpdateUsername req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -574,6 +591,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_GetPrivacy obj;
         internal wq(MtProto.Api.Scheme.Params.Account_GetPrivacy obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
@@ -601,6 +619,7 @@ namespace MtProto.Client
       {
         public MtProto.Api.Scheme.Params.Account_GetPrivacy req;
         internal wt(MtProto.Api.Scheme.Params.Account_GetPrivacy req) => this.req = req;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
@@ -633,6 +652,7 @@ namespace MtProto.Client
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_SetPrivacy obj;
         internal ww(MtProto.Api.Scheme.Params.Account_SetPrivacy obj) => this.obj = obj;
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       /// <summary>
@@ -657,6 +677,7 @@ namespace MtProto.Client
         /// the class.
         /// </summary>
         internal wy() { }
+          public override RequestError Invoke(RequestError x) => x;
       }
     }
   }

@@ -192,6 +192,7 @@ namespace MtProto.Client
         {
           this.obj = obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       /// <summary>
@@ -233,6 +234,7 @@ namespace MtProto.Client
         {
           this.req = req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       internal class CreateStickerSetRawDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.StickerSet>
@@ -267,6 +269,7 @@ namespace MtProto.Client
         {
           this.obj = obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       internal class RemoveStickerFromSetDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.StickerSet>
@@ -296,6 +299,7 @@ namespace MtProto.Client
         {
           this.req = req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       internal class RemoveStickerFromSetRawDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.StickerSet>
@@ -329,6 +333,7 @@ namespace MtProto.Client
         {
           this.obj = obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       internal class ChangeStickerPositionDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.StickerSet>
@@ -358,6 +363,7 @@ namespace MtProto.Client
         {
           this.req = req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       internal class ChangeStickerPositionRawDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.StickerSet>
@@ -391,6 +397,7 @@ namespace MtProto.Client
         {
           this.obj = obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       internal class AddStickerToSetDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.StickerSet>
@@ -420,6 +427,7 @@ namespace MtProto.Client
         {
           this.req = req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       internal class AddStickerToSetRawDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.StickerSet>
@@ -458,10 +466,10 @@ namespace MtProto.Client
         // here, so check them before swapping or reordering them. They fill the same three slots
         // that the named serializer, decoder and error mapper fill in the sticker requests.
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new Upload.ajl(a),
+          new MtProto.Api.Scheme.Upload.ajl(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.ajm()),
-          new Upload.ajn(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.ajm()),
+          new MtProto.Api.Scheme.Upload.ajn(),
           false,
           true,
           true);
@@ -469,10 +477,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> saveFilePartRaw(MtProto.Api.Scheme.Params.Upload_SaveFilePart req) {
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new Upload.ajo(req),
+          new MtProto.Api.Scheme.Upload.ajo(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.ajp()),
-          new Upload.ajq(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.ajp()),
+          new MtProto.Api.Scheme.Upload.ajq(),
           false,
           true,
           true);
@@ -490,10 +498,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetFile(
             precise, location, offset, limit);
         return new Client.Request<MtProto.Api.Scheme.Upload.File, Client.RequestError>(
-          new Upload.ajr(a),
+          new MtProto.Api.Scheme.Upload.ajr(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new Upload.ajs()),
-          new Upload.ajt(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new MtProto.Api.Scheme.Upload.ajs()),
+          new MtProto.Api.Scheme.Upload.ajt(),
           false,
           true,
           true);
@@ -501,10 +509,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Upload.File, Client.RequestError> getFileRaw(MtProto.Api.Scheme.Params.Upload_GetFile req) {
         return new Client.Request<MtProto.Api.Scheme.Upload.File, Client.RequestError>(
-          new Upload.aju(req),
+          new MtProto.Api.Scheme.Upload.aju(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new Upload.ajv()),
-          new Upload.ajw(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new MtProto.Api.Scheme.Upload.ajv()),
+          new MtProto.Api.Scheme.Upload.ajw(),
           false,
           true,
           true);
@@ -521,10 +529,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_SaveBigFilePart(
             fileId, filePart, fileTotalParts, bytes);
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new Upload.ajx(a),
+          new MtProto.Api.Scheme.Upload.ajx(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.ajy()),
-          new Upload.ajz(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.ajy()),
+          new MtProto.Api.Scheme.Upload.ajz(),
           false,
           true,
           true);
@@ -532,10 +540,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> saveBigFilePartRaw(MtProto.Api.Scheme.Params.Upload_SaveBigFilePart req) {
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new Upload.aka(req),
+          new MtProto.Api.Scheme.Upload.aka(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.akb()),
-          new Upload.akc(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.akb()),
+          new MtProto.Api.Scheme.Upload.akc(),
           false,
           true,
           true);
@@ -552,10 +560,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetWebFile(
             location, offset, limit);
         return new Client.Request<MtProto.Api.Scheme.Upload.WebFile, Client.RequestError>(
-          new Upload.akd(a),
+          new MtProto.Api.Scheme.Upload.akd(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new Upload.ake()),
-          new Upload.akf(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new MtProto.Api.Scheme.Upload.ake()),
+          new MtProto.Api.Scheme.Upload.akf(),
           false,
           true,
           true);
@@ -563,10 +571,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Upload.WebFile, Client.RequestError> getWebFileRaw(MtProto.Api.Scheme.Params.Upload_GetWebFile req) {
         return new Client.Request<MtProto.Api.Scheme.Upload.WebFile, Client.RequestError>(
-          new Upload.akg(req),
+          new MtProto.Api.Scheme.Upload.akg(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new Upload.akh()),
-          new Upload.aki(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new MtProto.Api.Scheme.Upload.akh()),
+          new MtProto.Api.Scheme.Upload.aki(),
           false,
           true,
           true);
@@ -583,10 +591,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetCdnFile(
             fileToken, offset, limit);
         return new Client.Request<MtProto.Api.Scheme.Upload.CdnFile, Client.RequestError>(
-          new Upload.akj(a),
+          new MtProto.Api.Scheme.Upload.akj(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new Upload.akk()),
-          new Upload.akl(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new MtProto.Api.Scheme.Upload.akk()),
+          new MtProto.Api.Scheme.Upload.akl(),
           false,
           true,
           true);
@@ -594,10 +602,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Upload.CdnFile, Client.RequestError> getCdnFileRaw(MtProto.Api.Scheme.Params.Upload_GetCdnFile req) {
         return new Client.Request<MtProto.Api.Scheme.Upload.CdnFile, Client.RequestError>(
-          new Upload.akm(req),
+          new MtProto.Api.Scheme.Upload.akm(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new Upload.akn()),
-          new Upload.ako(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new MtProto.Api.Scheme.Upload.akn()),
+          new MtProto.Api.Scheme.Upload.ako(),
           false,
           true,
           true);
@@ -616,12 +624,12 @@ namespace MtProto.Client
         // A vector result is matched against the shared vector constructor set, not a per-type
         // constructorsAll list. The decoder then reads the FileHash elements.
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new Upload.akp(a),
+          new MtProto.Api.Scheme.Upload.akp(a),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new Upload.akq()),
-          new Upload.akr(),
+            new MtProto.Api.Scheme.Upload.akq()),
+          new MtProto.Api.Scheme.Upload.akr(),
           false,
           true,
           true);
@@ -629,12 +637,12 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError> reuploadCdnFileRaw(MtProto.Api.Scheme.Params.Upload_ReuploadCdnFile req) {
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new Upload.aks(req),
+          new MtProto.Api.Scheme.Upload.aks(req),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new Upload.akt()),
-          new Upload.aku(),
+            new MtProto.Api.Scheme.Upload.akt()),
+          new MtProto.Api.Scheme.Upload.aku(),
           false,
           true,
           true);
@@ -651,12 +659,12 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetCdnFileHashes(
             fileToken, offset);
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new Upload.akv(a),
+          new MtProto.Api.Scheme.Upload.akv(a),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new Upload.akw()),
-          new Upload.akx(),
+            new MtProto.Api.Scheme.Upload.akw()),
+          new MtProto.Api.Scheme.Upload.akx(),
           false,
           true,
           true);
@@ -664,12 +672,12 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError> getCdnFileHashesRaw(MtProto.Api.Scheme.Params.Upload_GetCdnFileHashes req) {
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new Upload.aky(req),
+          new MtProto.Api.Scheme.Upload.aky(req),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new Upload.akz()),
-          new Upload.ala(),
+            new MtProto.Api.Scheme.Upload.akz()),
+          new MtProto.Api.Scheme.Upload.ala(),
           false,
           true,
           true);

@@ -1,5 +1,4 @@
 using System;
-using Client;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Help;
@@ -65,6 +64,7 @@ namespace MtProto.Client
                 internal GetTermsOfServiceUpdateMessage()
                 {
                 }
+              public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate());
             }
 
             internal sealed class GetTermsOfServiceUpdateDecoder : FSharpFunc<ArraySegment<byte>, TermsOfServiceUpdate>
@@ -102,6 +102,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class GetTermsOfServiceUpdateRawDecoder : FSharpFunc<ArraySegment<byte>, TermsOfServiceUpdate>
@@ -140,6 +141,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -178,6 +180,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class AcceptTermsOfServiceRawDecoder : FSharpFunc<ArraySegment<byte>, Bool>
@@ -212,6 +215,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             internal sealed class GetDeepLinkInfoDecoder : FSharpFunc<ArraySegment<byte>, DeepLinkInfo>
@@ -246,6 +250,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class GetDeepLinkInfoRawDecoder : FSharpFunc<ArraySegment<byte>, DeepLinkInfo>
@@ -281,6 +286,7 @@ namespace MtProto.Client
                 internal GetAppConfigMessage()
                 {
                 }
+              public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Help_GetAppConfig());
             }
 
             /// <summary>
@@ -319,6 +325,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class GetAppConfigRawDecoder : FSharpFunc<ArraySegment<byte>, JSONValue>
@@ -353,6 +360,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             internal sealed class SaveAppLogDecoder : FSharpFunc<ArraySegment<byte>, Bool>
@@ -387,6 +395,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class SaveAppLogRawDecoder : FSharpFunc<ArraySegment<byte>, Bool>
@@ -421,6 +430,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             internal sealed class GetPassportConfigDecoder : FSharpFunc<ArraySegment<byte>, PassportConfig>
@@ -455,6 +465,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class GetPassportConfigRawDecoder : FSharpFunc<ArraySegment<byte>, PassportConfig>
@@ -490,6 +501,7 @@ namespace MtProto.Client
                 internal GetSupportNameMessage()
                 {
                 }
+              public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Help_GetSupportName());
             }
 
             internal sealed class GetSupportNameDecoder : FSharpFunc<ArraySegment<byte>, SupportName>
@@ -524,6 +536,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class GetSupportNameRawDecoder : FSharpFunc<ArraySegment<byte>, SupportName>
@@ -558,6 +571,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             internal sealed class GetUserInfoDecoder : FSharpFunc<ArraySegment<byte>, UserInfo>
@@ -592,6 +606,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class GetUserInfoRawDecoder : FSharpFunc<ArraySegment<byte>, UserInfo>
@@ -626,6 +641,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>
@@ -664,6 +680,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             internal sealed class EditUserInfoRawDecoder : FSharpFunc<ArraySegment<byte>, UserInfo>
@@ -709,7 +726,7 @@ namespace MtProto.Client
                 // The second argument, 30000, and the three trailing flags (false, true, true)
                 // must match saveDeveloperInfoRaw below; both build the same request and differ
                 // only in where the Contest_SaveDeveloperInfo value comes from.
-                return new Request<Bool, RequestError>(new Api.Contest.SaveDeveloperInfoMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.Contest.SaveDeveloperInfoDecoder()), new Api.Contest.SaveDeveloperInfoError(),
+                return new Request<Bool, RequestError>(new Api.Contest.SaveDeveloperInfoMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoDecoder()), new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoError(),
                 false, true, true);
             }
 
@@ -717,7 +734,7 @@ namespace MtProto.Client
             {
                 // This takes a request the caller has already built, and uses the Raw message,
                 // decoder and error types so it stays separate from the five-argument path.
-                return new Request<Bool, RequestError>(new Api.Contest.SaveDeveloperInfoRawMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.Contest.SaveDeveloperInfoRawDecoder()), new Api.Contest.SaveDeveloperInfoRawError(),
+                return new Request<Bool, RequestError>(new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoRawMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoRawDecoder()), new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoRawError(),
                            false, true, true);
             }
 
@@ -733,6 +750,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
         }
     }

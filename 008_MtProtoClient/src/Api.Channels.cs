@@ -1,9 +1,8 @@
 using System;
-using Client;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme;
 using MtProto.Api.Scheme.Params;
-using static MtProto.Api.Scheme.Common;
+using MtProto.Api.Scheme.Common;
 
 namespace MtProto.Client
 {

@@ -4,15 +4,11 @@ namespace MtProto.Client
     using System.Diagnostics.CodeAnalysis;
     using Microsoft.FSharp.Core;
 
-    using ITL;
-    using ITL.TypeBuilder;
-    using ITL.SchemaJSON;
-    using ITL.FSharp;
-    using static ITL.TypeBuilder.Prims;
     using Scheme = MtProto.Api.Scheme;
 
     public static partial class Api
     {
+#if REPEAT // getFutureSalts, ping, pingDelayDisconnect, destroySession (+Raw): built from Api.generated.fs.cs
         public static partial class Common
         {
             /// <summary>
@@ -30,7 +26,7 @@ namespace MtProto.Client
                 // constructor belongs to FutureSalts are decoded as this result. The error mapper
                 // is the identity, so callers receive RequestError unchanged.
                 return new Request<Scheme.Common.FutureSalts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.FutureSalts>.NewResponse(Scheme.Common.FutureSalts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.FutureSalts>(msg => Scheme.Common.FutureSalts.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -44,7 +40,7 @@ namespace MtProto.Client
             public static Request<Scheme.Common.FutureSalts, RequestError> getFutureSaltsRaw(Scheme.Params.GetFutureSalts req)
             {
                 return new Request<Scheme.Common.FutureSalts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.FutureSalts>.NewResponse(Scheme.Common.FutureSalts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.FutureSalts>(msg => Scheme.Common.FutureSalts.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -59,7 +55,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.Ping(obj);
                 return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -73,7 +69,7 @@ namespace MtProto.Client
             public static Request<Scheme.Common.Pong, RequestError> pingRaw(Scheme.Params.Ping req)
             {
                 return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -88,7 +84,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.PingDelayDisconnect(obj);
                 return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -102,7 +98,7 @@ namespace MtProto.Client
             public static Request<Scheme.Common.Pong, RequestError> pingDelayDisconnectRaw(Scheme.Params.PingDelayDisconnect req)
             {
                 return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -117,7 +113,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.DestroySession(obj);
                 return new Request<Scheme.Common.DestroySessionRes, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.DestroySessionRes>.NewResponse(Scheme.Common.DestroySessionRes.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.DestroySessionRes>(msg => Scheme.Common.DestroySessionRes.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -130,13 +126,14 @@ namespace MtProto.Client
             public static Request<Scheme.Common.DestroySessionRes, RequestError> destroySessionRaw(Scheme.Params.DestroySession req)
             {
                 return new Request<Scheme.Common.DestroySessionRes, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.DestroySessionRes>.NewResponse(Scheme.Common.DestroySessionRes.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.DestroySessionRes>(msg => Scheme.Common.DestroySessionRes.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                     false, true, true);
             }
         }
+#endif
 
         [RequireQualifiedAccess]
         public static partial class Payments
@@ -148,7 +145,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.Payments_GetPaymentForm(msgId);
                 return new Request<Scheme.Payments.PaymentForm, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.PaymentForm>.NewResponse(Scheme.Payments.PaymentForm.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentForm>(msg => Scheme.Payments.PaymentForm.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -161,7 +158,7 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.PaymentForm, RequestError> getPaymentFormRaw(Scheme.Params.Payments_GetPaymentForm req)
             {
                 return new Request<Scheme.Payments.PaymentForm, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.PaymentForm>.NewResponse(Scheme.Payments.PaymentForm.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentForm>(msg => Scheme.Payments.PaymentForm.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -175,7 +172,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.Payments_GetPaymentReceipt(msgId);
                 return new Request<Scheme.Payments.PaymentReceipt, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.PaymentReceipt>.NewResponse(Scheme.Payments.PaymentReceipt.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentReceipt>(msg => Scheme.Payments.PaymentReceipt.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -188,7 +185,7 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.PaymentReceipt, RequestError> getPaymentReceiptRaw(Scheme.Params.Payments_GetPaymentReceipt req)
             {
                 return new Request<Scheme.Payments.PaymentReceipt, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.PaymentReceipt>.NewResponse(Scheme.Payments.PaymentReceipt.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentReceipt>(msg => Scheme.Payments.PaymentReceipt.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -203,7 +200,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.Payments_ValidateRequestedInfo(save, msgId, info);
                 return new Request<Scheme.Payments.ValidatedRequestedInfo, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.ValidatedRequestedInfo>.NewResponse(Scheme.Payments.ValidatedRequestedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.ValidatedRequestedInfo>(msg => Scheme.Payments.ValidatedRequestedInfo.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -216,7 +213,7 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.ValidatedRequestedInfo, RequestError> validateRequestedInfoRaw(Scheme.Params.Payments_ValidateRequestedInfo req)
             {
                 return new Request<Scheme.Payments.ValidatedRequestedInfo, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.ValidatedRequestedInfo>.NewResponse(Scheme.Payments.ValidatedRequestedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.ValidatedRequestedInfo>(msg => Scheme.Payments.ValidatedRequestedInfo.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -233,7 +230,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.Payments_SendPaymentForm(msgId, requestedInfoId, shippingOptionId, credentials);
                 return new Request<Scheme.Payments.PaymentResult, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.PaymentResult>.NewResponse(Scheme.Payments.PaymentResult.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentResult>(msg => Scheme.Payments.PaymentResult.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -247,7 +244,7 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.PaymentResult, RequestError> sendPaymentFormRaw(Scheme.Params.Payments_SendPaymentForm req)
             {
                 return new Request<Scheme.Payments.PaymentResult, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.PaymentResult>.NewResponse(Scheme.Payments.PaymentResult.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentResult>(msg => Scheme.Payments.PaymentResult.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -282,7 +279,7 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.SavedInfo, RequestError> getSavedInfoRaw(Scheme.Params.Payments_GetSavedInfo req)
             {
                 return new Request<Scheme.Payments.SavedInfo, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Payments.SavedInfo>.NewResponse(Scheme.Payments.SavedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.SavedInfo>(msg => Scheme.Payments.SavedInfo.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -297,7 +294,7 @@ namespace MtProto.Client
             {
                 var req = new Scheme.Params.Payments_ClearSavedInfo(credentials, info);
                 return new Request<Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.Bool>.NewResponse(Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Bool>(msg => Scheme.Common.Bool.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
@@ -310,7 +307,7 @@ namespace MtProto.Client
             public static Request<Scheme.Common.Bool, RequestError> clearSavedInfoRaw(Scheme.Params.Payments_ClearSavedInfo req)
             {
                 return new Request<Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(ignoreArg0QU(req))),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
                     30000,
                     RequestType<Scheme.Common.Bool>.NewResponse(Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Bool>(msg => Scheme.Common.Bool.decode(msg))),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),

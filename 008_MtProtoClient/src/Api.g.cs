@@ -6,7 +6,6 @@ using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Help;
 using MtProto.Api.Scheme.Messages;
 using MtProto.Api.Scheme.Params;
-using MtProto.Api.Scheme.Phone;
 using MtProto.Api.Scheme.Updates;
 using MtProto.Api.Scheme.Upload;
 
@@ -68,6 +67,7 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<PhoneCall, RequestError> confirmCallRaw(Phone_ConfirmCall req) => new Request<PhoneCall, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_ConfirmCall")), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), (x => x), false, true, true);
 
+#if REPEAT // receivedCall, discardCall, setCallRating, saveCallDebug (+Raw): built from Api.4.cs
             /// <summary>
             /// Notify the server that a phone call was received
             /// </summary>
@@ -84,7 +84,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Refuse or end running call
             /// </summary>
-            public static Request<Updates, RequestError> discardCall(bool video, InputPhoneCall peer, int duration, PhoneCallDiscardReason reason, long connectionId) {
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> discardCall(bool video, InputPhoneCall peer, int duration, PhoneCallDiscardReason reason, long connectionId) {
                 var a = new Phone_DiscardCall(video, peer, duration, reason, connectionId);
                 return discardCallRaw(a);
             }
@@ -92,12 +92,12 @@ namespace MtProto.Client {
             /// <summary>
             /// Refuse or end running call
             /// </summary>
-            public static Request<Updates, RequestError> discardCallRaw(Phone_DiscardCall req) => new Request<Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_DiscardCall")), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> discardCallRaw(Phone_DiscardCall req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_DiscardCall")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
 
             /// <summary>
             /// Rate a call
             /// </summary>
-            public static Request<Updates, RequestError> setCallRating(bool userInitiative, InputPhoneCall peer, int rating, string comment) {
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setCallRating(bool userInitiative, InputPhoneCall peer, int rating, string comment) {
                 var a = new Phone_SetCallRating(userInitiative, peer, rating, comment);
                 return setCallRatingRaw(a);
             }
@@ -105,7 +105,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Rate a call
             /// </summary>
-            public static Request<Updates, RequestError> setCallRatingRaw(Phone_SetCallRating req) => new Request<Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_SetCallRating")), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setCallRatingRaw(Phone_SetCallRating req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_SetCallRating")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
 
             /// <summary>
             /// Send phone call debug data to server
@@ -119,13 +119,15 @@ namespace MtProto.Client {
             /// Send phone call debug data to server
             /// </summary>
             public static Request<Bool, RequestError> saveCallDebugRaw(Phone_SaveCallDebug req) => new Request<Bool, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_SaveCallDebug")), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, (x => Bool.decode(x))), (x => x), false, true, true);
+#endif
         }
 
         public static partial class Channels {
+#if REPEAT // editCreator, editLocation, toggleSlowMode (+Raw): built from Channels.cs
             /// <summary>
             /// Change the creator of a channel
             /// </summary>
-            public static Request<Updates, RequestError> editCreator(InputChannel channel, InputUser userId, TL2faPassword password) {
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreator(InputChannel channel, InputUser userId, TL2faPassword password) {
                 var a = new Channels_EditCreator(channel, userId, password);
                 return editCreatorRaw(a);
             }
@@ -133,7 +135,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Change the creator of a channel
             /// </summary>
-            public static Request<Updates, RequestError> editCreatorRaw(Channels_EditCreator req) => new Request<Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Channels_EditCreator")), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreatorRaw(Channels_EditCreator req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Channels_EditCreator")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
 
             /// <summary>
             /// Edit location of geogroup
@@ -151,7 +153,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Set the minimum interval between sending messages by regular users.
             /// </summary>
-            public static Request<Updates, RequestError> toggleSlowMode(InputChannel channel, int seconds) {
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowMode(InputChannel channel, int seconds) {
                 var obj = new Channels_ToggleSlowMode(channel, seconds);
                 return toggleSlowModeRaw(obj);
             }
@@ -159,7 +161,8 @@ namespace MtProto.Client {
             /// <summary>
             /// Set the minimum interval between sending messages by regular users.
             /// </summary>
-            public static Request<Updates, RequestError> toggleSlowModeRaw(Channels_ToggleSlowMode req) => new Request<Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Channels_ToggleSlowMode")), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowModeRaw(Channels_ToggleSlowMode req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Channels_ToggleSlowMode")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+#endif
         }
     }
 }

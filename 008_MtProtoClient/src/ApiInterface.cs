@@ -57,6 +57,7 @@ namespace MtProto.Client
                     // and only shows up once the field is read.
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -103,6 +104,7 @@ namespace MtProto.Client
                     // The reference is stored unchecked, so a null request is accepted here.
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -141,6 +143,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -177,6 +180,7 @@ namespace MtProto.Client
                     // The request is stored as passed, with no validation or null check.
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -216,6 +220,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -254,6 +259,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -289,6 +295,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -327,6 +334,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -362,6 +370,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -400,6 +409,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -434,6 +444,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -472,6 +483,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -507,6 +519,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -545,6 +558,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -580,6 +594,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -618,6 +633,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -652,6 +668,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -690,6 +707,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             /// <summary>Decodes the response.</summary>
@@ -727,6 +745,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             /// <summary>Decodes the response.</summary>

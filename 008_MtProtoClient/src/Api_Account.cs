@@ -9,7 +9,7 @@ namespace MtProto.Client
       /// Parameter object for the no-argument getPassword request. Builders that take no input read
       /// a shared value instead of building a new one on each call.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_GetPassword getPasswordParams => d.l.Client.Api.dah;
+      internal static MtProto.Api.Scheme.Params.Account_GetPassword getPasswordParams => d.l.Client.Api.GetPasswordParams;
 
       ///<summary>Returns the current 2FA password configuration.</summary>
       ///<param name="req">Request parameters</param>
@@ -108,13 +108,13 @@ namespace MtProto.Client
       public static Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError> getTmpPasswordRaw(MtProto.Api.Scheme.Params.Account_GetTmpPassword req) => new Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError>(func: writer => @__g.deq230(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.TmpPassword>.NewResponse(MtProto.Api.Scheme.Account.TmpPassword.constructorsAll, (t, r) => @__g.geq30(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
 
       ///<summary>Get all logged-in web sessions of the current user.</summary>
-      public static Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError> getWebAuthorizations => d.l.Client.Api.dai;
+      public static Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError> getWebAuthorizations => d.l.Client.Api.GetWebAuthorizationsRequest;
 
       /// <summary>
       /// Parameter object for getWebAuthorizations. It comes from the same shared source as the
       /// ready-made request above, so repeated calls do not allocate new parameters.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_GetWebAuthorizations getWebAuthorizationsParams => d.l.Client.Api.daj;
+      internal static MtProto.Api.Scheme.Params.Account_GetWebAuthorizations getWebAuthorizationsParams => d.l.Client.Api.GetWebAuthorizationsParams;
 
       ///<summary>Get all logged-in web sessions of the current user.</summary>
       ///<param name="req">Request parameters</param>
@@ -141,26 +141,26 @@ namespace MtProto.Client
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorization req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq232(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq32(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
 
       ///<summary>Terminate all web sessions</summary>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizations => d.l.Client.Api.dak;
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizations => d.l.Client.Api.ResetWebAuthorizationsRequest;
 
       /// <summary>
       /// Parameter object for resetWebAuthorizations, which takes no arguments. It has its own
       /// serializer (deq233) in the Raw builder below.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations resetWebAuthorizationsParams => d.l.Client.Api.dal;
+      internal static MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations resetWebAuthorizationsParams => d.l.Client.Api.ResetWebAuthorizationsParams;
 
       ///<summary>Terminate all web sessions</summary>
       ///<param name="req">Request parameters</param>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq233(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq33(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
 
       ///<summary>Returns all saved Telegram Passport documents, for more info see the passport docs »</summary>
-      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getAllSecureValues => d.l.Client.Api.dam;
+      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getAllSecureValues => d.l.Client.Api.GetAllSecureValuesRequest;
 
       /// <summary>
       /// Parameter object for getAllSecureValues. Its reply is a vector, so it is parsed against
       /// tlVectorSet rather than a constructorsAll set.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_GetAllSecureValues getAllSecureValuesParams => d.l.Client.Api.dan;
+      internal static MtProto.Api.Scheme.Params.Account_GetAllSecureValues getAllSecureValuesParams => d.l.Client.Api.GetAllSecureValuesParams;
 
       ///<summary>Returns all saved Telegram Passport documents, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
@@ -370,26 +370,26 @@ namespace MtProto.Client
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> confirmPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq246(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq46(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
 
       ///<summary>Resend the code to verify an email to be set with <see cref="MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings">account.updatePasswordSettings</see>.Possible erorrs: 400 CODE_INVALID: Code invalid.</summary>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmail => d.l.Client.Api.dao;
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmail => d.l.Client.Api.ResendPasswordEmailRequest;
 
       /// <summary>
       /// Parameter object for resendPasswordEmail, which takes no arguments. It comes from the same
       /// shared source as the ready-made request above.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_ResendPasswordEmail resendPasswordEmailParams => d.l.Client.Api.dap;
+      internal static MtProto.Api.Scheme.Params.Account_ResendPasswordEmail resendPasswordEmailParams => d.l.Client.Api.ResendPasswordEmailParams;
 
       ///<summary>Resend the code to verify an email to be set with <see cref="MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings">account.updatePasswordSettings</see>.</summary>
       ///<param name="req">Request parameters</param>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ResendPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq247(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq47(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
 
       ///<summary>If an email change was requested by calling account.updatePasswordSettings and the <see cref="MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail">confirmPasswordEmail</see> method was called, this method aborts the email change process.Possible erorrs: 400 CODE_INVALID: Code invalid.</summary>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> cancelPasswordEmail => d.l.Client.Api.daq;
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> cancelPasswordEmail => d.l.Client.Api.CancelPasswordEmailRequest;
 
       /// <summary>
       /// Parameter object for cancelPasswordEmail, which takes no arguments, read from the same
       /// shared source as the request above.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_CancelPasswordEmail cancelPasswordEmailParams => d.l.Client.Api.dar;
+      internal static MtProto.Api.Scheme.Params.Account_CancelPasswordEmail cancelPasswordEmailParams => d.l.Client.Api.CancelPasswordEmailParams;
     }
   }
 }

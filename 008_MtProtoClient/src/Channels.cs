@@ -18,10 +18,10 @@ namespace MtProto.Client
             /// three trailing flags are the same for every operation here. A change to any of these
             /// arguments must be copied into every other builder to keep them consistent.
             /// </summary>
-            public static Request<Updates, RequestError> joinChannelRaw(Params.Channels_JoinChannel req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> joinChannelRaw(Params.Channels_JoinChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -31,15 +31,15 @@ namespace MtProto.Client
             /// Wraps the arguments in Channels_LeaveChannel and sends it exactly as leaveChannelRaw
             /// would. The reply is decoded as Updates.
             /// </summary>
-            public static Request<Updates, RequestError> leaveChannel(InputChannel channel)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> leaveChannel(InputChannel channel)
             {
                 // The lambda below captures req, so the same object is serialized each time the
                 // request function is invoked.
                 var req = new MtProto.Api.Scheme.Params.Channels_LeaveChannel(channel);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -50,10 +50,10 @@ namespace MtProto.Client
             /// Raw form of leaveChannel, for callers who already hold a built parameter object.
             /// Timeout, decoding and error handling match the typed overload.
             /// </summary>
-            public static Request<Updates, RequestError> leaveChannelRaw(Params.Channels_LeaveChannel req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> leaveChannelRaw(Params.Channels_LeaveChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -64,15 +64,15 @@ namespace MtProto.Client
             /// here. Its contents when serialize runs are what get sent. A null or empty array is
             /// not rejected at this point.
             /// </summary>
-            public static Request<Updates, RequestError> inviteToChannel(InputChannel channel, InputUser[] users)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> inviteToChannel(InputChannel channel, InputUser[] users)
             {
                 // The users array is stored by reference, so changes made to it before
                 // serialization will appear in the request.
                 var req = new MtProto.Api.Scheme.Params.Channels_InviteToChannel(channel, users);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -82,10 +82,10 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of inviteToChannel. It takes a prebuilt Channels_InviteToChannel.
             /// </summary>
-            public static Request<Updates, RequestError> inviteToChannelRaw(Params.Channels_InviteToChannel req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> inviteToChannelRaw(Params.Channels_InviteToChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -95,13 +95,13 @@ namespace MtProto.Client
             /// Deleting the channel returns Updates, not Bool, so callers must read the outcome
             /// from the decoded updates.
             /// </summary>
-            public static Request<Updates, RequestError> deleteChannel(InputChannel channel)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteChannel(InputChannel channel)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_DeleteChannel(channel);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -111,10 +111,10 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of deleteChannel.
             /// </summary>
-            public static Request<Updates, RequestError> deleteChannelRaw(Params.Channels_DeleteChannel req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteChannelRaw(Params.Channels_DeleteChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -152,13 +152,13 @@ namespace MtProto.Client
             /// <summary>
             /// enabled is the scheme's Bool type, not System.Boolean, and is forwarded as given.
             /// </summary>
-            public static Request<Updates, RequestError> toggleSignatures(InputChannel channel, Bool enabled)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSignatures(InputChannel channel, Bool enabled)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_ToggleSignatures(channel, enabled);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -168,10 +168,10 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of toggleSignatures.
             /// </summary>
-            public static Request<Updates, RequestError> toggleSignaturesRaw(Params.Channels_ToggleSignatures req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSignaturesRaw(Params.Channels_ToggleSignatures req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -210,13 +210,13 @@ namespace MtProto.Client
             /// <summary>
             /// The ban is described by bannedRights. The reply is decoded as Updates.
             /// </summary>
-            public static Request<Updates, RequestError> editBanned(InputChannel channel, InputUser userId, ChatBannedRights bannedRights)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editBanned(InputChannel channel, InputUser userId, ChatBannedRights bannedRights)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_EditBanned(channel, userId, bannedRights);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -226,10 +226,10 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of editBanned.
             /// </summary>
-            public static Request<Updates, RequestError> editBannedRaw(Params.Channels_EditBanned req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editBannedRaw(Params.Channels_EditBanned req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -357,13 +357,13 @@ namespace MtProto.Client
             /// Same shape as toggleSignatures: the scheme Bool is forwarded, and the reply is
             /// decoded as Updates.
             /// </summary>
-            public static Request<Updates, RequestError> togglePreHistoryHidden(InputChannel channel, Bool enabled)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> togglePreHistoryHidden(InputChannel channel, Bool enabled)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_TogglePreHistoryHidden(channel, enabled);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -373,10 +373,10 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of togglePreHistoryHidden.
             /// </summary>
-            public static Request<Updates, RequestError> togglePreHistoryHiddenRaw(Params.Channels_TogglePreHistoryHidden req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> togglePreHistoryHiddenRaw(Params.Channels_TogglePreHistoryHidden req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -473,13 +473,13 @@ namespace MtProto.Client
             /// The password object is captured in req and serialized when the request runs. It is
             /// not cleared by this builder.
             /// </summary>
-            public static Request<Updates, RequestError> editCreator(InputChannel channel, InputUser userId, InputCheckPasswordSRP password)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreator(InputChannel channel, InputUser userId, InputCheckPasswordSRP password)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_EditCreator(channel, userId, password);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -489,10 +489,10 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of editCreator.
             /// </summary>
-            public static Request<Updates, RequestError> editCreatorRaw(Params.Channels_EditCreator req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreatorRaw(Params.Channels_EditCreator req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -529,13 +529,13 @@ namespace MtProto.Client
             /// <summary>
             /// seconds is forwarded without a range check.
             /// </summary>
-            public static Request<Updates, RequestError> toggleSlowMode(InputChannel channel, int seconds)
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowMode(InputChannel channel, int seconds)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_ToggleSlowMode(channel, seconds);
-                return new Request<Updates, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,
@@ -545,10 +545,10 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of toggleSlowMode.
             /// </summary>
-            public static Request<Updates, RequestError> toggleSlowModeRaw(Params.Channels_ToggleSlowMode req) => new Request<Updates, RequestError>(
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowModeRaw(Params.Channels_ToggleSlowMode req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
                 FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
                 30000,
-                RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>(x => Updates.decode(x))),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
                 FuncConvert.FromFunc<RequestError, RequestError>(x => x),
                 false,
                 true,

@@ -5,8 +5,6 @@ using System.Threading;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 using MtProto.Client;
-using MtProto.Runtime;
-using Messenger.Core.Utils;
 
 namespace MtProto.Client
 {

@@ -307,6 +307,7 @@ namespace MtProto.Client
         /// <summary>
         /// Completes the async computation at once with a result that was already computed.
         /// </summary>
+#if REPEAT // exact repeat of Client.ReturnResult in Client.8.cs (ConnectResult = FSharpResult<Unit, Exception>)
         [Serializable]
         internal sealed class ReturnResult : FSharpFunc<AsyncActivation<ConnectResult>, AsyncReturn>
         {
@@ -323,6 +324,7 @@ namespace MtProto.Client
             }
         }
 
+#endif
         [Serializable]
         internal sealed partial class ConnectDelay : FSharpFunc<Unit, FSharpAsync<ConnectResult>>
         {

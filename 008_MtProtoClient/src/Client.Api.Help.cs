@@ -11,13 +11,13 @@ namespace MtProto.Client {
       /// so each read hands back that one shared request rather than building a new one.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.Config, RequestError> getConfig { get { return Client.Api.getConfig; } }
+      public static Request<MtProto.Api.Scheme.Common.Config, RequestError> getConfig { get { return d.l.Client.Api.GetConfigRequest; } }
       /// <summary>
       /// The internal Req properties expose the params object of the shared request. A caller can
       /// pass it to the matching Raw method to get a fresh Request with the same body.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetConfig getConfigReq { get { return Client.Api.getConfigReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetConfig getConfigReq { get { return d.l.Client.Api.GetConfigParams; } }
       /// <summary>
       /// Raw variants skip argument handling. Each wraps the given params object as it is and keeps
       /// the same 30000 and flags as the typed helpers, so mixing the two forms changes only how
@@ -31,9 +31,9 @@ namespace MtProto.Client {
       /// A parameterless call, so Client.Api holds it as one value, as with getConfig.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.NearestDc, RequestError> getNearestDc { get { return Client.Api.getNearestDc; } }
+      public static Request<MtProto.Api.Scheme.Common.NearestDc, RequestError> getNearestDc { get { return d.l.Client.Api.GetNearestDcRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetNearestDc getNearestDcReq { get { return Client.Api.getNearestDcReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetNearestDc getNearestDcReq { get { return d.l.Client.Api.GetNearestDcParams; } }
       public static Request<MtProto.Api.Scheme.Common.NearestDc, RequestError> getNearestDcRaw(MtProto.Api.Scheme.Params.Help_GetNearestDc req) {
           return new Request<MtProto.Api.Scheme.Common.NearestDc, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.NearestDc>.NewResponse(MtProto.Api.Scheme.Common.NearestDc.constructorsAll, msg => MtProto.Api.Scheme.Common.NearestDc.decode(msg)), x => x, false, true, true);
       }
@@ -54,9 +54,9 @@ namespace MtProto.Client {
       /// The invite text request is shared from Client.Api like the other parameterless calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.InviteText, RequestError> getInviteText { get { return Client.Api.getInviteText; } }
+      public static Request<MtProto.Api.Scheme.Help.InviteText, RequestError> getInviteText { get { return d.l.Client.Api.GetInviteTextRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetInviteText getInviteTextReq { get { return Client.Api.getInviteTextReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetInviteText getInviteTextReq { get { return d.l.Client.Api.GetInviteTextParams; } }
       public static Request<MtProto.Api.Scheme.Help.InviteText, RequestError> getInviteTextRaw(MtProto.Api.Scheme.Params.Help_GetInviteText req) {
           return new Request<MtProto.Api.Scheme.Help.InviteText, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.InviteText>.NewResponse(MtProto.Api.Scheme.Help.InviteText.constructorsAll, msg => MtProto.Api.Scheme.Help.InviteText.decode(msg)), x => x, false, true, true);
       }
@@ -66,9 +66,9 @@ namespace MtProto.Client {
       /// params for the Raw form.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.Support, RequestError> getSupport { get { return Client.Api.getSupport; } }
+      public static Request<MtProto.Api.Scheme.Help.Support, RequestError> getSupport { get { return d.l.Client.Api.GetSupportRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetSupport getSupportReq { get { return Client.Api.getSupportReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetSupport getSupportReq { get { return d.l.Client.Api.GetSupportParams; } }
       public static Request<MtProto.Api.Scheme.Help.Support, RequestError> getSupportRaw(MtProto.Api.Scheme.Params.Help_GetSupport req) {
           return new Request<MtProto.Api.Scheme.Help.Support, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.Support>.NewResponse(MtProto.Api.Scheme.Help.Support.constructorsAll, msg => MtProto.Api.Scheme.Help.Support.decode(msg)), x => x, false, true, true);
       }
@@ -106,9 +106,9 @@ namespace MtProto.Client {
       /// The CDN config request is shared from Client.Api like the other parameterless calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError> getCdnConfig { get { return Client.Api.getCdnConfig; } }
+      public static Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError> getCdnConfig { get { return d.l.Client.Api.GetCdnConfigRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetCdnConfig getCdnConfigReq { get { return Client.Api.getCdnConfigReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetCdnConfig getCdnConfigReq { get { return d.l.Client.Api.GetCdnConfigParams; } }
       public static Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError> getCdnConfigRaw(MtProto.Api.Scheme.Params.Help_GetCdnConfig req) {
           return new Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.CdnConfig>.NewResponse(MtProto.Api.Scheme.Common.CdnConfig.constructorsAll, msg => MtProto.Api.Scheme.Common.CdnConfig.decode(msg)), x => x, false, true, true);
       }
@@ -130,9 +130,9 @@ namespace MtProto.Client {
       /// The proxy data request is shared from Client.Api like the other parameterless calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.ProxyData, RequestError> getProxyData { get { return Client.Api.getProxyData; } }
+      public static Request<MtProto.Api.Scheme.Help.ProxyData, RequestError> getProxyData { get { return d.l.Client.Api.GetProxyDataRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetProxyData getProxyDataReq { get { return Client.Api.getProxyDataReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetProxyData getProxyDataReq { get { return d.l.Client.Api.GetProxyDataParams; } }
       public static Request<MtProto.Api.Scheme.Help.ProxyData, RequestError> getProxyDataRaw(MtProto.Api.Scheme.Params.Help_GetProxyData req) {
           return new Request<MtProto.Api.Scheme.Help.ProxyData, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.ProxyData>.NewResponse(MtProto.Api.Scheme.Help.ProxyData.constructorsAll, msg => MtProto.Api.Scheme.Help.ProxyData.decode(msg)), x => x, false, true, true);
       }
@@ -142,9 +142,9 @@ namespace MtProto.Client {
       /// calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError> getTermsOfServiceUpdate { get { return Client.Api.getTermsOfServiceUpdate; } }
+      public static Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError> getTermsOfServiceUpdate { get { return d.l.Client.Api.GetTermsOfServiceUpdateRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate getTermsOfServiceUpdateReq { get { return Client.Api.getTermsOfServiceUpdateReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate getTermsOfServiceUpdateReq { get { return d.l.Client.Api.GetTermsOfServiceUpdateParams; } }
       public static Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError> getTermsOfServiceUpdateRaw(MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate req) {
           return new Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.TermsOfServiceUpdate>.NewResponse(MtProto.Api.Scheme.Help.TermsOfServiceUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.TermsOfServiceUpdate.decode(msg)), x => x, false, true, true);
       }
@@ -180,9 +180,9 @@ namespace MtProto.Client {
       /// is produced here.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.JSONValue, RequestError> getAppConfig { get { return Client.Api.getAppConfig; } }
+      public static Request<MtProto.Api.Scheme.Common.JSONValue, RequestError> getAppConfig { get { return d.l.Client.Api.GetAppConfigRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetAppConfig getAppConfigReq { get { return Client.Api.getAppConfigReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetAppConfig getAppConfigReq { get { return d.l.Client.Api.GetAppConfigParams; } }
       public static Request<MtProto.Api.Scheme.Common.JSONValue, RequestError> getAppConfigRaw(MtProto.Api.Scheme.Params.Help_GetAppConfig req) {
           return new Request<MtProto.Api.Scheme.Common.JSONValue, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.JSONValue>.NewResponse(MtProto.Api.Scheme.Common.JSONValue.constructorsAll, msg => MtProto.Api.Scheme.Common.JSONValue.decode(msg)), x => x, false, true, true);
       }
@@ -218,9 +218,9 @@ namespace MtProto.Client {
       /// object are exposed.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.SupportName, RequestError> getSupportName { get { return Client.Api.getSupportName; } }
+      public static Request<MtProto.Api.Scheme.Help.SupportName, RequestError> getSupportName { get { return d.l.Client.Api.GetSupportNameRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetSupportName getSupportNameReq { get { return Client.Api.getSupportNameReq; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetSupportName getSupportNameReq { get { return d.l.Client.Api.GetSupportNameParams; } }
     }
   }
 }

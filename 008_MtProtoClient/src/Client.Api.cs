@@ -6,7 +6,6 @@ using MtProto.Api.Scheme;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using MtProto.Api.Scheme.Messages;
-using MtProto.Api.Scheme.Users;
 using MtProto.Api.Scheme.Account;
 using MtProto.Api.Scheme.Auth;
 using MtProto.Api.Scheme.Channels;

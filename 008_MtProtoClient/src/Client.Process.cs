@@ -99,7 +99,7 @@ namespace MtProto.Client
                     // peer, and the rest is ciphertext.
                     ArraySegment<byte> msgKey = encrypted.Slice(0, 16);
 
-                    ArraySegment<byte> data = encrypted.Slice(16);
+                    ArraySegment<byte> data = decrypted.Segment;
                     int length = 32 + data.Count;
                     // The array comes from the shared pool and may be longer than requested, so it
                     // is only read through `length`.

@@ -1,7 +1,5 @@
 using MtProto;
 using MtProto.Api.Scheme;
-using MtProto.Api.Scheme.Future;
-using MtProto.Api.Scheme.Future.Service;
 using MtProto.Client;
 using Microsoft.FSharp.Core;
 using System.Numerics;

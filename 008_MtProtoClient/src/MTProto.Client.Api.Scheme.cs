@@ -2,7 +2,7 @@ namespace MtProto.Client {
   public static partial class Api {
     public static partial class Messages {
       [global::System.Serializable]
-      internal sealed partial class @buu : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @buu : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the upload request to be serialized when this function is applied to unit; the
         /// field is hidden from the debugger's variable view.
@@ -16,6 +16,7 @@ namespace MtProto.Client {
           // no check.
           this.obj = @obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
       internal sealed class @buv : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.EncryptedFile> {
@@ -32,7 +33,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @buw : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @buw : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @buw()
         {
@@ -41,13 +42,13 @@ namespace MtProto.Client {
         /// Request errors pass through unchanged, so callers receive the same RequestError value
         /// the transport produced.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bux : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bux : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Request kept for later serialization; unlike the other holder for this request type it
         /// stays visible in the debugger.
@@ -58,6 +59,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @buy : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.EncryptedFile> {
@@ -74,7 +76,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @buz : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @buz : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @buz()
         {
@@ -82,13 +84,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Identity mapping: no error is translated, wrapped or dropped.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bva : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bva : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Sticker set search request held until serialization; hidden from the debugger view.
         /// </summary>
@@ -99,6 +101,7 @@ namespace MtProto.Client {
         {
           this.obj = @obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
       internal sealed class @bvb : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Messages.FoundStickerSets> {
@@ -115,7 +118,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvc : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvc : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvc()
         {
@@ -123,13 +126,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Errors from a sticker set search are returned exactly as received.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvd : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvd : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the same search request type as the hidden holder above, with the field left
         /// visible.
@@ -140,6 +143,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @bve : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Messages.FoundStickerSets> {
@@ -157,7 +161,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvf : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvf : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvf()
         {
@@ -165,13 +169,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Passes the request error through untouched.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvg : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvg : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Takes no request object, so there is nothing to store before serialization.
         /// </summary>
@@ -179,6 +183,7 @@ namespace MtProto.Client {
         internal @bvg()
         {
         }
+        public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Messages_GetSplitRanges());
       }
       [global::System.Serializable]
       internal sealed class @bvh : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Core.TlVector<global::MtProto.Api.Scheme.Common.MessageRange>> {
@@ -236,7 +241,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvi : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvi : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvi()
         {
@@ -244,13 +249,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Range request errors are returned as they came in.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvj : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvj : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Split-ranges request held for serialization on demand.
         /// </summary>
@@ -260,6 +265,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @bvk : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Core.TlVector<global::MtProto.Api.Scheme.Common.MessageRange>> {
@@ -304,7 +310,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvl : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvl : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvl()
         {
@@ -312,13 +318,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Identity error mapping for the split-ranges request.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvm : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvm : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Unread-mark request held for serialization; hidden from the debugger.
         /// </summary>
@@ -329,6 +335,7 @@ namespace MtProto.Client {
         {
           this.obj = @obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
       internal sealed class @bvn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
@@ -345,7 +352,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvo : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvo : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvo()
         {
@@ -353,13 +360,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Errors from the unread-mark request pass through unchanged.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvp : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvp : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the unread-mark request in a visible field.
         /// </summary>
@@ -369,6 +376,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @bvq : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
@@ -385,7 +393,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvr : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvr : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvr()
         {
@@ -393,13 +401,13 @@ namespace MtProto.Client {
         /// <summary>
         /// The error is returned unchanged.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvs : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvs : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// No request state: this holder serializes without any stored parameters.
         /// </summary>
@@ -407,6 +415,7 @@ namespace MtProto.Client {
         internal @bvs()
         {
         }
+        public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Messages_GetDialogUnreadMarks());
       }
       [global::System.Serializable]
       internal sealed class @bvt : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Core.TlVector<global::MtProto.Api.Scheme.Common.DialogPeer>> {
@@ -453,7 +462,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvu : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvu : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvu()
         {
@@ -461,13 +470,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Errors from fetching unread marks are returned as they are.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvv : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvv : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the unread-marks request for later serialization.
         /// </summary>
@@ -477,6 +486,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @bvw : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Core.TlVector<global::MtProto.Api.Scheme.Common.DialogPeer>> {
@@ -521,7 +531,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvx : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bvx : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bvx()
         {
@@ -529,13 +539,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Identity error mapping.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvy : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bvy : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Stores nothing; the request it stands for needs no parameters here.
         /// </summary>
@@ -543,6 +553,7 @@ namespace MtProto.Client {
         internal @bvy()
         {
         }
+        public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Messages_ClearAllDrafts());
       }
       [global::System.Serializable]
       internal sealed class @bvz : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
@@ -559,7 +570,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwa : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bwa : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bwa()
         {
@@ -567,13 +578,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Draft-clearing errors pass through unchanged.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bwb : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bwb : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the draft-clearing request for serialization.
         /// </summary>
@@ -583,6 +594,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @bwc : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
@@ -599,7 +611,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwd : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bwd : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bwd()
         {
@@ -607,13 +619,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Returns the request error as given.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bwe : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bwe : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Pinned-message update request, hidden from the debugger until serialized.
         /// </summary>
@@ -624,6 +636,7 @@ namespace MtProto.Client {
         {
           this.obj = @obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
       internal sealed class @bwf : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
@@ -640,7 +653,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwg : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bwg : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bwg()
         {
@@ -648,13 +661,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Pin update errors are returned unchanged.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bwh : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bwh : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the pin update request in a visible field.
         /// </summary>
@@ -664,6 +677,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @bwi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
@@ -680,7 +694,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwj : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bwj : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bwj()
         {
@@ -688,13 +702,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Identity error mapping for the pin request.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bwk : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bwk : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Poll vote request held for serialization; hidden from the debugger.
         /// </summary>
@@ -705,6 +719,7 @@ namespace MtProto.Client {
         {
           this.obj = @obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
       internal sealed class @bwl : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
@@ -722,7 +737,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwm : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bwm : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bwm()
         {
@@ -730,13 +745,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Vote errors are passed on as received.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bwn : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bwn : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the vote request in a visible field.
         /// </summary>
@@ -746,6 +761,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed class @bwo : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
@@ -762,7 +778,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwp : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bwp : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bwp()
         {
@@ -770,13 +786,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Returns the vote error unchanged.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bwq : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bwq : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Poll results request held for serialization; hidden from the debugger.
         /// </summary>
@@ -787,6 +803,7 @@ namespace MtProto.Client {
         {
           this.obj = @obj;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
       internal sealed class @bwr : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
@@ -803,7 +820,7 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bws : global::Microsoft.FSharp.Core.FSharpFunc<global::Client.RequestError, global::Client.RequestError> {
+      internal sealed class @bws : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
         internal @bws()
         {
@@ -811,13 +828,13 @@ namespace MtProto.Client {
         /// <summary>
         /// Poll result errors pass through unchanged.
         /// </summary>
-        public override global::Client.RequestError Invoke(global::Client.RequestError @x)
+        public override global::MtProto.Client.Client.RequestError Invoke(global::MtProto.Client.Client.RequestError @x)
         {
           return @x;
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bwt : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Client.SerializedType> {
+      internal sealed partial class @bwt : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Holds the poll results request in a visible field.
         /// </summary>
@@ -827,6 +844,7 @@ namespace MtProto.Client {
         {
           this.req = @req;
         }
+          public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
       internal sealed partial class @bwu : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
@@ -837,6 +855,7 @@ namespace MtProto.Client {
         internal @bwu()
         {
         }
+          public override MtProto.Api.Scheme.Common.Updates Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.Updates.decode(msg);
       }
     }
   }

@@ -69,23 +69,23 @@ namespace MtProto.Client
          /// <summary>
          /// Constructs migrateChat: [Params] => Request&lt;Updates, RequestError&gt;
          /// </summary>         
-         public static Request<Updates, RequestError> migrateChat(int chatId) 
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> migrateChat(int chatId) 
          {
             // This call takes only the chat id, so it has no CompilationArgumentCounts attribute,
             // as with the other single-argument builders.
             Messages_MigrateChat req = new Messages_MigrateChat(chatId);
             // The reply is read as Updates, so the caller gets update objects here rather than a
             // plain success flag.
-            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bkd());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bkd());
             
-            return new Request<Updates, RequestError>(new bkc(req), 30000, response, new bke(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkc(req), 30000, response, new bke(), false, true, true);
          }
          
-         public static Request<Updates, RequestError> migrateChatRaw(Messages_MigrateChat req)
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> migrateChatRaw(Messages_MigrateChat req)
          {
-            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bkg());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bkg());
             
-            return new Request<Updates, RequestError>(new bkf(req), 30000, response, new bkh(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkf(req), 30000, response, new bkh(), false, true, true);
          }
          
          /// <summary>
@@ -260,22 +260,22 @@ namespace MtProto.Client
          /// Constructs sendInlineBotResult: [Params] => Request&lt;Updates, RequestError&gt;
          /// </summary>         
          [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 })]
-         public static Request<Updates, RequestError> sendInlineBotResult(bool silent, bool background, bool clearDraft, bool hideVia, InputPeer peer, FSharpOption<int> replyToMsgId, long randomId, long queryId, string id, FSharpOption<int> scheduleDate) 
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendInlineBotResult(bool silent, bool background, bool clearDraft, bool hideVia, InputPeer peer, FSharpOption<int> replyToMsgId, long randomId, long queryId, string id, FSharpOption<int> scheduleDate) 
          {
             // The four leading bools come first and are followed by the peer. Because they share a
             // type, swapping any two of them still compiles, so keep the argument order in step
             // with the constructor.
             Messages_SendInlineBotResult req = new Messages_SendInlineBotResult(silent, background, clearDraft, hideVia, peer, replyToMsgId, randomId, queryId, id, scheduleDate);
-            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmf());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmf());
             
-            return new Request<Updates, RequestError>(new bme(req), 30000, response, new bmg(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bme(req), 30000, response, new bmg(), false, true, true);
          }
          
-         public static Request<Updates, RequestError> sendInlineBotResultRaw(Messages_SendInlineBotResult req)
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendInlineBotResultRaw(Messages_SendInlineBotResult req)
          {
-            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmi());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmi());
             
-            return new Request<Updates, RequestError>(new bmh(req), 30000, response, new bmj(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmh(req), 30000, response, new bmj(), false, true, true);
          }
          
          /// <summary>
@@ -301,22 +301,22 @@ namespace MtProto.Client
          /// Constructs editMessage: [Params] => Request&lt;Updates, RequestError&gt;
          /// </summary>         
          [CompilationArgumentCounts(new [] { 1, 1, 1, 1, 1, 1, 1, 1 })]
-         public static Request<Updates, RequestError> editMessage(bool noWebpage, InputPeer peer, int id, FSharpOption<string> message, FSharpOption<InputMedia> media, FSharpOption<ReplyMarkup> replyMarkup, FSharpOption<MessageEntity[]> entities, FSharpOption<int> scheduleDate) 
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editMessage(bool noWebpage, InputPeer peer, int id, FSharpOption<string> message, FSharpOption<InputMedia> media, FSharpOption<ReplyMarkup> replyMarkup, FSharpOption<MessageEntity[]> entities, FSharpOption<int> scheduleDate) 
          {
             // message, media, replyMarkup, entities and scheduleDate are each optional on their
             // own, so any subset can be given. With all of them set to None, only noWebpage, peer
             // and id are passed.
             Messages_EditMessage req = new Messages_EditMessage(noWebpage, peer, id, message, media, replyMarkup, entities, scheduleDate);
-            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmr());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmr());
             
-            return new Request<Updates, RequestError>(new bmq(req), 30000, response, new bms(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmq(req), 30000, response, new bms(), false, true, true);
          }
          
-         public static Request<Updates, RequestError> editMessageRaw(Messages_EditMessage req)
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editMessageRaw(Messages_EditMessage req)
          {
-            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new bmu());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmu());
             
-            return new Request<Updates, RequestError>(new bmt(req), 30000, response, new bmv(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmt(req), 30000, response, new bmv(), false, true, true);
          }
          
          /// <summary>
@@ -427,7 +427,7 @@ namespace MtProto.Client
          /// getAllDrafts is a property, not a method. It builds no request per call and returns
          /// whatever Api.cyo holds.
          /// </summary>
-         public static Request<Updates, RequestError> getAllDrafts { get { return Api.cyo; } }
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDrafts { get { return Api.cyo; } }
          
          /// <summary>
          /// This is internal and returns whatever Api.cyp holds. It gives callers inside the
@@ -438,11 +438,11 @@ namespace MtProto.Client
          /// <summary>
          /// getAllDraftsRaw builds a new Request on each call, unlike the getAllDrafts property.
          /// </summary>
-         public static Request<Updates, RequestError> getAllDraftsRaw(Messages_GetAllDrafts req)
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDraftsRaw(Messages_GetAllDrafts req)
          {
-            RequestType<Updates> response = RequestType<Updates>.NewResponse(Updates.constructorsAll, new boe());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new boe());
             
-            return new Request<Updates, RequestError>(new bod(req), 30000, response, new bof(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bod(req), 30000, response, new bof(), false, true, true);
          }
          
          /// <summary>

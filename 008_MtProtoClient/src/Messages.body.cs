@@ -11,13 +11,13 @@ namespace MtProto.Client
     {
         public static partial class Messages
         {
-            internal sealed partial class UpdatesReqDecoder : FSharpFunc<ArraySegment<byte>, Updates>
+            internal sealed partial class UpdatesReqDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
                 /// <summary>
                 /// Decodes the whole reply segment as one Updates value; the segment must start at
                 /// the reply's first byte.
                 /// </summary>
-                public override Updates Invoke(ArraySegment<byte> msg)
+                public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                 {
                     return Updates.decode(msg);
                 }
@@ -55,6 +55,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -96,6 +97,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -132,6 +134,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -168,6 +171,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -204,6 +208,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -240,6 +245,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -276,10 +282,11 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
-            internal sealed class EditChatDefaultBannedRightsDecoder : FSharpFunc<ArraySegment<byte>, Updates>
+            internal sealed class EditChatDefaultBannedRightsDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
                 internal EditChatDefaultBannedRightsDecoder() { }
 
@@ -287,7 +294,7 @@ namespace MtProto.Client
                 /// Changing default restrictions replies with Updates rather than a Bool, unlike
                 /// the description edit.
                 /// </summary>
-                public override Updates Invoke(ArraySegment<byte> msg)
+                public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                 {
                     return Updates.decode(msg);
                 }
@@ -313,17 +320,18 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
-            internal sealed class EditChatDefaultBannedRightsReqDecoder : FSharpFunc<ArraySegment<byte>, Updates>
+            internal sealed class EditChatDefaultBannedRightsReqDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
                 internal EditChatDefaultBannedRightsReqDecoder() { }
 
                 /// <summary>
                 /// Mirrors EditChatDefaultBannedRightsDecoder for the same Updates reply.
                 /// </summary>
-                public override Updates Invoke(ArraySegment<byte> msg)
+                public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                 {
                     return Updates.decode(msg);
                 }
@@ -349,6 +357,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -386,6 +395,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -422,6 +432,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -458,6 +469,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -494,6 +506,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -561,6 +574,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -616,6 +630,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -652,6 +667,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
 
             [Serializable]
@@ -688,6 +704,7 @@ namespace MtProto.Client
                 {
                     this.obj = obj;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
             }
 
             [Serializable]
@@ -728,6 +745,7 @@ namespace MtProto.Client
                 {
                     this.req = req;
                 }
+                public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
             }
         }
     }

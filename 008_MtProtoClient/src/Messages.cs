@@ -2,9 +2,8 @@ using System;
 using MtProto.Api.Scheme;
 using MtProto.Api.Scheme.Messages;
 using MtProto.Api.Scheme.Common;
+using Params = MtProto.Api.Scheme.Params;
 using Microsoft.FSharp.Core;
-using MtProto.TL;
-using MtProto.MTProto;
 using MtProto;
 
 

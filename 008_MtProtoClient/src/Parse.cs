@@ -3,7 +3,7 @@ using System.Buffers.Binary;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using static Messenger.Core.Log;
+using static Log;
 
 namespace MtProto.Client
 {

@@ -15,18 +15,18 @@ namespace MtProto.Client
         public static partial class Auth
         {
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="resetAuthorizations"]/*' />
-            public static Request<Common.Bool, RequestError> resetAuthorizationsRaw(
+            public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetAuthorizationsRaw(
                 Params.Auth_ResetAuthorizations req)
             {
                 // Each Raw method wraps a caller-built parameter object as it is, with no copy.
                 // Any change the caller makes to req after this call is seen when the request is
                 // sent. The numbered methods differ only in that they build the parameter object
                 // from loose arguments.
-                return new Request<Common.Bool, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
                     new Func<object>(() => req),
                     30000,
-                    RequestType<Common.Bool>.NewResponse(Common.Bool.constructorsAll,
-                        new Func<ArraySegment<byte>, Common.Bool>(Common.Bool.decode)),
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(Common.Bool.constructorsAll,
+                        new Func<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(Common.Bool.decode)),
                     new Func<RequestError, RequestError>(x => x),
                     requiresAllowFlag: false, isMethodNoWraped: true, isMethodNoLayerWraped: true);
             }
@@ -91,7 +91,7 @@ namespace MtProto.Client
             }
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="bindTempAuthKey"]/*' />
-            public static Request<Common.Bool, RequestError> bindTempAuthKey(
+            public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> bindTempAuthKey(
                 Int64 permAuthKeyId, Int64 nonce, Int32 expiresAt, Byte[] encryptedMessage)
             {
                 // The four values are passed to Params.Auth_BindTempAuthKey in the order the
@@ -99,24 +99,24 @@ namespace MtProto.Client
                 // Swapping the two Int64 values would still compile, because both have the same
                 // type.
                 var obj = new Params.Auth_BindTempAuthKey(permAuthKeyId, nonce, expiresAt, encryptedMessage);
-                return new Request<Common.Bool, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
                     new Func<object>(() => obj),
                     30000,
-                    RequestType<Common.Bool>.NewResponse(Common.Bool.constructorsAll,
-                        new Func<ArraySegment<byte>, Common.Bool>(Common.Bool.decode)),
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(Common.Bool.constructorsAll,
+                        new Func<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(Common.Bool.decode)),
                     new Func<RequestError, RequestError>(x => x),
                     requiresAllowFlag: false, isMethodNoWraped: true, isMethodNoLayerWraped: true);
             }
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="bindTempAuthKeyRaw"]/*' />
-            public static Request<Common.Bool, RequestError> bindTempAuthKeyRaw(
+            public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> bindTempAuthKeyRaw(
                 Params.Auth_BindTempAuthKey req)
             {
-                return new Request<Common.Bool, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
                     new Func<object>(() => req),
                     30000,
-                    RequestType<Common.Bool>.NewResponse(Common.Bool.constructorsAll,
-                        new Func<ArraySegment<byte>, Common.Bool>(Common.Bool.decode)),
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(Common.Bool.constructorsAll,
+                        new Func<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(Common.Bool.decode)),
                     new Func<RequestError, RequestError>(x => x),
                     requiresAllowFlag: false, isMethodNoWraped: true, isMethodNoLayerWraped: true);
             }
@@ -152,7 +152,7 @@ namespace MtProto.Client
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="checkPassword"]/*' />
             public static Request<M.Auth.Authorization, RequestError> checkPassword(
-                Common.InputCheckPasswordSRP password)
+                MtProto.Api.Scheme.Common.InputCheckPasswordSRP password)
             {
                 // The SRP check object is handed over as given. The reply is the same
                 // Authorization type that importAuthorization returns.
@@ -266,57 +266,57 @@ namespace MtProto.Client
             }
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="cancelCode"]/*' />
-            public static Request<Common.Bool, RequestError> cancelCode(
+            public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> cancelCode(
                 String phoneNumber, String phoneCodeHash)
             {
                 var obj = new Params.Auth_CancelCode(phoneNumber, phoneCodeHash);
-                return new Request<Common.Bool, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
                     new Func<object>(() => obj),
                     30000,
-                    RequestType<Common.Bool>.NewResponse(Common.Bool.constructorsAll,
-                        new Func<ArraySegment<byte>, Common.Bool>(Common.Bool.decode)),
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(Common.Bool.constructorsAll,
+                        new Func<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(Common.Bool.decode)),
                     new Func<RequestError, RequestError>(x => x),
                     requiresAllowFlag: false, isMethodNoWraped: true, isMethodNoLayerWraped: true);
             }
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="cancelCodeRaw"]/*' />
-            public static Request<Common.Bool, RequestError> cancelCodeRaw(
+            public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> cancelCodeRaw(
                 Params.Auth_CancelCode req)
             {
-                return new Request<Common.Bool, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
                     new Func<object>(() => req),
                     30000,
-                    RequestType<Common.Bool>.NewResponse(Common.Bool.constructorsAll,
-                        new Func<ArraySegment<byte>, Common.Bool>(Common.Bool.decode)),
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(Common.Bool.constructorsAll,
+                        new Func<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(Common.Bool.decode)),
                     new Func<RequestError, RequestError>(x => x),
                     requiresAllowFlag: false, isMethodNoWraped: true, isMethodNoLayerWraped: true);
             }
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="dropTempAuthKeys"]/*' />
-            public static Request<Common.Bool, RequestError> dropTempAuthKeys(
+            public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> dropTempAuthKeys(
                 Int64[] exceptAuthKeys)
             {
                 // The exceptAuthKeys array is passed without a copy or a null check. What an empty
                 // array means is left to the parameter type and the server.
                 var obj = new Params.Auth_DropTempAuthKeys(exceptAuthKeys);
-                return new Request<Common.Bool, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
                     new Func<object>(() => obj),
                     30000,
-                    RequestType<Common.Bool>.NewResponse(Common.Bool.constructorsAll,
-                        new Func<ArraySegment<byte>, Common.Bool>(Common.Bool.decode)),
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(Common.Bool.constructorsAll,
+                        new Func<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(Common.Bool.decode)),
                     new Func<RequestError, RequestError>(x => x),
                     requiresAllowFlag: false, isMethodNoWraped: true, isMethodNoLayerWraped: true);
             }
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="dropTempAuthKeysRaw"]/*' />
-            public static Request<Common.Bool, RequestError> dropTempAuthKeysRaw(
+            public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> dropTempAuthKeysRaw(
                 Params.Auth_DropTempAuthKeys req)
             {
-                return new Request<Common.Bool, RequestError>(
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
                     new Func<object>(() => req),
                     30000,
-                    RequestType<Common.Bool>.NewResponse(Common.Bool.constructorsAll,
-                        new Func<ArraySegment<byte>, Common.Bool>(Common.Bool.decode)),
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(Common.Bool.constructorsAll,
+                        new Func<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(Common.Bool.decode)),
                     new Func<RequestError, RequestError>(x => x),
                     requiresAllowFlag: false, isMethodNoWraped: true, isMethodNoLayerWraped: true);
             }

@@ -84,21 +84,21 @@ namespace MtProto.Client
         /// no peer is given. Use FSharpOption&lt;InputNotifyPeer&gt;.Some(...) to include one. The
         /// reply is decoded as Updates rather than Bool.
         /// </summary>
-        public static Client.Request<Updates, Client.RequestError> getNotifyExceptions(bool compareSound, FSharpOption<InputNotifyPeer> peer) { Account_GetNotifyExceptions req = new Account_GetNotifyExceptions(compareSound, peer); return new Client.Request<Updates, Client.RequestError>(FuncConvert.FromFunc<Unit, Client.SerializedType>(_ => new SerializedObject (
+        public static Client.Request<MtProto.Api.Scheme.Common.Updates, Client.RequestError> getNotifyExceptions(bool compareSound, FSharpOption<InputNotifyPeer> peer) { Account_GetNotifyExceptions req = new Account_GetNotifyExceptions(compareSound, peer); return new Client.Request<MtProto.Api.Scheme.Common.Updates, Client.RequestError>(FuncConvert.FromFunc<Unit, Client.SerializedType>(_ => new SerializedObject (
                 (MemoryStream os) => {
                     req.serializeBoxed (os);
                 }
-            )), 30000, Client.RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>((ArraySegment<byte> msg) => Updates.decode(msg))), FuncConvert.FromFunc<Client.RequestError, Client.RequestError>(x => x), false, true, true); }
+            )), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>((ArraySegment<byte> msg) => Updates.decode(msg))), FuncConvert.FromFunc<Client.RequestError, Client.RequestError>(x => x), false, true, true); }
         /// <summary>
         /// This takes an already-built Account_GetNotifyExceptions, so compareSound and peer come
         /// from that object as it stands when the request is sent.
         /// </summary>
-        public static Client.Request<Updates, Client.RequestError> getNotifyExceptionsRaw(Account_GetNotifyExceptions req)
-        { return new Client.Request<Updates, Client.RequestError>(FuncConvert.FromFunc<Unit, Client.SerializedType>(_ => new SerializedObject (
+        public static Client.Request<MtProto.Api.Scheme.Common.Updates, Client.RequestError> getNotifyExceptionsRaw(Account_GetNotifyExceptions req)
+        { return new Client.Request<MtProto.Api.Scheme.Common.Updates, Client.RequestError>(FuncConvert.FromFunc<Unit, Client.SerializedType>(_ => new SerializedObject (
                 (MemoryStream os) => {
                     req.serializeBoxed (os);
                 }
-            )), 30000, Client.RequestType<Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Updates>((ArraySegment<byte> msg) => Updates.decode(msg))), FuncConvert.FromFunc<Client.RequestError, Client.RequestError>(x => x), false, true, true); 
+            )), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>((ArraySegment<byte> msg) => Updates.decode(msg))), FuncConvert.FromFunc<Client.RequestError, Client.RequestError>(x => x), false, true, true); 
         }
         /// <summary>
         /// The reply decoder is WallPaper.decode, and constructorsAll lists the WallPaper

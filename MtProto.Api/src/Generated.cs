@@ -845,6 +845,11 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(30878041)] public sealed partial record MessageEntityUrl() : TlObject<MessageEntityUrl>;
     [TlCtor(2091705752)] public sealed partial record NotifyPeerEntry() : TlObject<NotifyPeerEntry>;
     [TlCtor(1854443753)] public sealed partial record ChannelFull() : TlObject<ChannelFull>;
+    [TlCtor(-330820159)] public sealed partial record ReceivedNotifyMessage(int Id, int Flags) : TlObject<ReceivedNotifyMessage>;
+    [TlCtor(153025223)] public sealed partial record StickerSetCovered(global::MtProto.Api.Scheme.Messages.StickerSet Set, global::MtProto.Api.Scheme.Common.Document Cover) : TlObject<StickerSetCovered>;
+    [TlCtor(1852762086)] public sealed partial record InputPaymentCredentials() : TlObject<InputPaymentCredentials>;
+    [TlCtor(1755089412)] public sealed partial record PaymentRequestedInfo() : TlObject<PaymentRequestedInfo>;
+    [TlCtor(-1274764667)] public sealed partial record AutoDownloadSettings() : TlObject<AutoDownloadSettings>;
 }
 
 namespace MtProto.Api.Scheme.Account
@@ -870,6 +875,7 @@ namespace MtProto.Api.Scheme.Auth
     [TlCtor(9285620)] public sealed partial record CodeType() : TlObject<CodeType>;
     [TlCtor(1840968162)] public sealed partial record PasswordRecovery() : TlObject<PasswordRecovery>;
     [TlCtor(-543802508)] public sealed partial record SentCode() : TlObject<SentCode>;
+    [TlCtor(-1976409950)] public sealed partial record ExportedAuthorization(int Id, byte[] Bytes) : TlObject<ExportedAuthorization>;
 }
 
 namespace MtProto.Api.Scheme.Call
@@ -1009,7 +1015,7 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(-1547580320)] public sealed partial record Account_ResetWallPapers() : TlObject<Account_ResetWallPapers>;
     [TlCtor(-909096463)] public sealed partial record Account_ResetWebAuthorization(long Hash) : TlObject<Account_ResetWebAuthorization>;
     [TlCtor(-600515675)] public sealed partial record Account_ResetWebAuthorizations() : TlObject<Account_ResetWebAuthorizations>;
-    [TlCtor(1659154442)] public sealed partial record Account_SaveAutoDownloadSettings(bool Low, bool High, global::MtProto.Api.Scheme.Account.AutoDownloadSettings Settings) : TlObject<Account_SaveAutoDownloadSettings>;
+    [TlCtor(-1247499429)] public sealed partial record Account_SaveAutoDownloadSettings(bool Low, bool High, global::MtProto.Api.Scheme.Common.AutoDownloadSettings Settings) : TlObject<Account_SaveAutoDownloadSettings>;
     [TlCtor(-1079351970)] public sealed partial record Account_SaveSecureValue(global::MtProto.Api.Scheme.Common.InputSecureValue Value, long SecureSecretId) : TlObject<Account_SaveSecureValue>;
     [TlCtor(-324952741)] public sealed partial record Account_SaveTheme(global::MtProto.Api.Scheme.Common.InputTheme Theme, global::MtProto.Api.Scheme.Common.Bool Unsave) : TlObject<Account_SaveTheme>;
     [TlCtor(-454573936)] public sealed partial record Account_SaveWallPaper(global::MtProto.Api.Scheme.Common.InputWallPaper Wallpaper, global::MtProto.Api.Scheme.Common.Bool Unsave, global::MtProto.Api.Scheme.Common.WallPaperSettings Settings) : TlObject<Account_SaveWallPaper>;
@@ -1274,7 +1280,6 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(1416788334)] public sealed partial record Stickers_ChangeStickerPosition(global::MtProto.Api.Scheme.Common.InputDocument Sticker, int Position) : TlObject<Stickers_ChangeStickerPosition>;
     [TlCtor(-380790765)] public sealed partial record Stickers_CreateStickerSet(bool Masks, global::MtProto.Api.Scheme.Common.InputUser UserId, string Title, string ShortName, global::MtProto.Api.Scheme.Common.InputStickerSetItem[] Stickers) : TlObject<Stickers_CreateStickerSet>;
     [TlCtor(-1638786500)] public sealed partial record Stickers_RemoveStickerFromSet(global::MtProto.Api.Scheme.Common.InputDocument Sticker) : TlObject<Stickers_RemoveStickerFromSet>;
-    [TlCtor(48248090)] public sealed partial record Tasks_IOnSuccessListener(string F0) : TlObject<Tasks_IOnSuccessListener>;
     [TlCtor(296902025)] public sealed partial record Updates_GetChannelDifference(bool Force, global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.ChannelMessagesFilter Filter, int Pts, int Limit) : TlObject<Updates_GetChannelDifference>;
     [TlCtor(788570816)] public sealed partial record Updates_GetDifference(int Pts, FSharpOption<int> PtsTotalLimit, int Date, int Qts) : TlObject<Updates_GetDifference>;
     [TlCtor(1061307939)] public sealed partial record Updates_GetState() : TlObject<Updates_GetState>;
@@ -1294,8 +1299,11 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(1156799258)] public sealed partial record ReqDHParams(byte[] Nonce, byte[] ServerNonce, System.Numerics.BigInteger P, System.Numerics.BigInteger Q, long PublicKeyFingerprint, byte[] EncryptedData) : TlObject<ReqDHParams>;
     [TlCtor(-114662722)] public sealed partial record SetClientDHParams(byte[] Nonce, byte[] ServerNonce, byte[] EncryptedData) : TlObject<SetClientDHParams>;
     [TlCtor(-795680743)] public sealed partial record DestroyAuthKey() : TlObject<DestroyAuthKey>;
-    [TlCtor(-1981951148)] public sealed partial record RpcDropAnswer(long ReqMsgId) : TlObject<RpcDropAnswer>;
+    [TlCtor(-1317323212)] public sealed partial record RpcDropAnswerReq(long ReqMsgId) : TlObject<RpcDropAnswerReq>;
     [TlCtor(-689305428)] public sealed partial record MsgsAckReq(long[] MsgIds) : TlObject<MsgsAckReq>;
+    [TlCtor(-1765563727)] public sealed partial record Payments_GetPaymentForm(int MsgId) : TlObject<Payments_GetPaymentForm>;
+    [TlCtor(-1438700723)] public sealed partial record Payments_GetPaymentReceipt(int MsgId) : TlObject<Payments_GetPaymentReceipt>;
+    [TlCtor(852933255)] public sealed partial record Payments_ValidateRequestedInfo(bool Save, int MsgId, global::MtProto.Api.Scheme.Common.PaymentRequestedInfo Info) : TlObject<Payments_ValidateRequestedInfo>;
 }
 
 namespace MtProto.Api.Scheme.Payments
@@ -1303,6 +1311,9 @@ namespace MtProto.Api.Scheme.Payments
     [TlCtor(-1751217243)] public sealed partial record InputPaymentCredentials() : TlObject<InputPaymentCredentials>;
     [TlCtor(41875550)] public sealed partial record PaymentResult() : TlObject<PaymentResult>;
     [TlCtor(-260421258)] public sealed partial record SavedInfo() : TlObject<SavedInfo>;
+    [TlCtor(-1162580206)] public sealed partial record PaymentForm() : TlObject<PaymentForm>;
+    [TlCtor(1541775185)] public sealed partial record PaymentReceipt() : TlObject<PaymentReceipt>;
+    [TlCtor(-2012456746)] public sealed partial record ValidatedRequestedInfo() : TlObject<ValidatedRequestedInfo>;
 }
 
 namespace MtProto.Api.Scheme.Photos
@@ -1344,10 +1355,12 @@ namespace MtProto.Api.Scheme.Updates
     }
     [TlCtor(1792837608)] public sealed partial record DifferenceEntry() : TlObject<DifferenceEntry>;
     [TlCtor(2085839421)] public sealed partial record DifferenceSlice() : TlObject<DifferenceSlice>;
+    [TlCtor(1202908606)] public sealed partial record State(int Pts, int Qts, int Date, int Seq, int UnreadCount) : TlObject<State>;
 }
 
 namespace MtProto.Api.Scheme.Upload
 {
     [TlCtor(950567408)] public sealed partial record CdnFile() : TlObject<CdnFile>;
     [TlCtor(-1516959863)] public sealed partial record WebFile() : TlObject<WebFile>;
+    [TlCtor(-368617217)] public sealed partial record File() : TlObject<File>;
 }

@@ -41,13 +41,13 @@ namespace MtProto
                 /// carries no reply data with it.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhm : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Stickers>
+                internal sealed class bhm : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Stickers>
                 {
                     [DebuggerNonUserCode()]
                     internal bhm()
                     {
                     }
-                    public override Stickers Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Messages.Stickers Invoke(ArraySegment<byte> msg)
                     {
                         // The reply bytes are decoded in a single call, and this class keeps no
                         // state. A malformed or truncated segment fails inside Stickers.decode,
@@ -103,6 +103,7 @@ namespace MtProto
                     /// </summary>
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_GetAllStickers obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// This decoder reads a get-all-stickers reply. Its output must be the same
@@ -152,6 +153,7 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_GetAllStickers req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder is the counterpart of the get-all-stickers decoder above and
@@ -198,19 +200,20 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_GetWebPagePreview obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// The preview reply decodes to a MessageMedia value, so a caller has to handle
                 /// whichever media form the decoder returns.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhv : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.MessageMedia>
+                internal sealed class bhv : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.MessageMedia>
                 {
                     [DebuggerNonUserCode()]
                     internal bhv()
                     {
                     }
-                    public override Common.MessageMedia Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.MessageMedia Invoke(ArraySegment<byte> msg)
                     {
                         return Common.MessageMedia.decode(msg);
                     }
@@ -242,19 +245,20 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_GetWebPagePreview req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the preview reply for the second path and returns the same
                 /// MessageMedia type.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhy : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.MessageMedia>
+                internal sealed class bhy : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.MessageMedia>
                 {
                     [DebuggerNonUserCode()]
                     internal bhy()
                     {
                     }
-                    public override Common.MessageMedia Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.MessageMedia Invoke(ArraySegment<byte> msg)
                     {
                         return Common.MessageMedia.decode(msg);
                     }
@@ -287,18 +291,19 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_ExportChatInvite obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// The reply decodes to an ExportedChatInvite value.
                 /// </summary>
                 [Serializable]
-                internal sealed class bib : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.ExportedChatInvite>
+                internal sealed class bib : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ExportedChatInvite>
                 {
                     [DebuggerNonUserCode()]
                     internal bib()
                     {
                     }
-                    public override Common.ExportedChatInvite Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.ExportedChatInvite Invoke(ArraySegment<byte> msg)
                     {
                         return Common.ExportedChatInvite.decode(msg);
                     }
@@ -331,18 +336,19 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_ExportChatInvite req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the exported invite for the second path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bie : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.ExportedChatInvite>
+                internal sealed class bie : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ExportedChatInvite>
                 {
                     [DebuggerNonUserCode()]
                     internal bie()
                     {
                     }
-                    public override Common.ExportedChatInvite Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.ExportedChatInvite Invoke(ArraySegment<byte> msg)
                     {
                         return Common.ExportedChatInvite.decode(msg);
                     }
@@ -375,18 +381,19 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_CheckChatInvite obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// The check reply decodes to a ChatInvite value.
                 /// </summary>
                 [Serializable]
-                internal sealed class bih : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.ChatInvite>
+                internal sealed class bih : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ChatInvite>
                 {
                     [DebuggerNonUserCode()]
                     internal bih()
                     {
                     }
-                    public override Common.ChatInvite Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.ChatInvite Invoke(ArraySegment<byte> msg)
                     {
                         return Common.ChatInvite.decode(msg);
                     }
@@ -418,18 +425,19 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_CheckChatInvite req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the ChatInvite reply for the second check path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bik : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.ChatInvite>
+                internal sealed class bik : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ChatInvite>
                 {
                     [DebuggerNonUserCode()]
                     internal bik()
                     {
                     }
-                    public override Common.ChatInvite Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.ChatInvite Invoke(ArraySegment<byte> msg)
                     {
                         return Common.ChatInvite.decode(msg);
                     }
@@ -462,19 +470,20 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_ImportChatInvite obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// Importing an invite replies with Updates rather than a dedicated type, so the
                 /// result has to be read as a general update set.
                 /// </summary>
                 [Serializable]
-                internal sealed class bin : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.Updates>
+                internal sealed class bin : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
                     internal bin()
                     {
                     }
-                    public override Common.Updates Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
                         return Common.Updates.decode(msg);
                     }
@@ -506,18 +515,19 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_ImportChatInvite req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the Updates reply for the second import path.
                 /// </summary>
                 [Serializable]
-                internal sealed class biq : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.Updates>
+                internal sealed class biq : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
                     internal biq()
                     {
                     }
-                    public override Common.Updates Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
                         return Common.Updates.decode(msg);
                     }
@@ -550,6 +560,7 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_GetStickerSet obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// The reply decodes to a StickerSet value.
@@ -593,6 +604,7 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_GetStickerSet req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the StickerSet reply for the second fetch path.
@@ -637,6 +649,7 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_InstallStickerSet obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// An install replies with a StickerSetInstallResult, not a Bool, unlike the
@@ -681,6 +694,7 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_InstallStickerSet req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the install result for the second install path.
@@ -725,19 +739,20 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_UninstallStickerSet obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// An uninstall replies only with a Bool, so it gives no detail beyond the value
                 /// that decoder yields.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjf : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.Bool>
+                internal sealed class bjf : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
                 {
                     [DebuggerNonUserCode()]
                     internal bjf()
                     {
                     }
-                    public override Common.Bool Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
                     {
                         return Common.Bool.decode(msg);
                     }
@@ -769,18 +784,19 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_UninstallStickerSet req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the Bool reply for the second uninstall path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bji : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.Bool>
+                internal sealed class bji : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
                 {
                     [DebuggerNonUserCode()]
                     internal bji()
                     {
                     }
-                    public override Common.Bool Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
                     {
                         return Common.Bool.decode(msg);
                     }
@@ -813,18 +829,19 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_StartBot obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 /// <summary>
                 /// Starting a bot replies with Updates, the same reply type as importing an invite.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjl : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.Updates>
+                internal sealed class bjl : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
                     internal bjl()
                     {
                     }
-                    public override Common.Updates Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
                         return Common.Updates.decode(msg);
                     }
@@ -856,18 +873,19 @@ namespace MtProto
                         this.req = req;
                     }
                     public Params.Messages_StartBot req;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
                 }
                 /// <summary>
                 /// This decoder reads the Updates reply for the second start-bot path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjo : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, Common.Updates>
+                internal sealed class bjo : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
                     internal bjo()
                     {
                     }
-                    public override Common.Updates Invoke(ArraySegment<byte> msg)
+                    public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
                         return Common.Updates.decode(msg);
                     }
@@ -901,6 +919,7 @@ namespace MtProto
                     }
                     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                     public Params.Messages_GetMessagesViews obj;
+                    public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 [Serializable]
                 internal sealed partial class bjr : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, TlVector<Types.TlInt32>>

@@ -73,8 +73,6 @@ namespace Fabulous.XamarinForms
             }
 
             public static Value fromValue(double size) => Value.NewSize(size);
-
-            public static Value fromNamedSize(NamedSize size) => Value.NewNamedSize(size);
         }
 
         public static partial class Fonts

@@ -65,13 +65,18 @@ namespace Fabulous.XamarinForms
             else if (p.IsSome) set(null);
         }
 
-        /// <summary>A collection of child elements; attached properties of each child are applied for key.</summary>
+        /// <summary>A collection of child elements; attached properties of each child are applied for key (by the
+        /// child's own attached updater, and the grid cell / absolute bounds in any case).</summary>
         internal static void Children<T>(FSharpValueOption<ViewElement> prevOpt, ViewElement curr, AttributeKey<ViewElement[]> key, IList<T> target)
         {
             Collections.updateChildren(Prev(prevOpt, key), curr.TryGetAttributeKeyed(key), target,
                 FuncConvert.FromFunc((ViewElement e) => (T)e.Create()),
                 FuncConvert.FromAction((ViewElement p, ViewElement c, T t) => c.UpdateIncremental(p, t)),
-                FuncConvert.FromAction((FSharpValueOption<ViewElement> p, ViewElement c, object t) => c.UpdateAttachedPropertiesForAttribute(key.KeyValue, p, c, t)));
+                FuncConvert.FromAction((FSharpValueOption<ViewElement> p, ViewElement c, object t) =>
+                {
+                    c.UpdateAttachedPropertiesForAttribute(key.KeyValue, p, c, t);
+                    Attached(p, c, t);
+                }));
         }
 
         internal static Command ToCommand(FSharpFunc<Unit, Unit> f) => new Command(() => f.Invoke(null));

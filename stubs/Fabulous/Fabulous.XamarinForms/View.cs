@@ -69,18 +69,34 @@ namespace Fabulous.XamarinForms
             return Make<Label>(b, ViewBuilders.UpdateLabel);
         }
 
-        public static ViewElement Button(string text = null, Color? textColor = null, FSharpFunc<Unit, Unit> command = null, int? cornerRadius = null,
-            LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
-            double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
-            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
+        public static ViewElement Button(string text = null, Color? text_color = null, Action command = null, int? button_corner_radius = null,
+            Thickness? margin = null, Color? background_color = null)
         {
-            var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
+            var b = ViewAttribs(null, null, margin, background_color, null, null, null, null, null, null, null, null, null, null, null);
             Ref(b, ViewAttributes.TextAttribKey, text);
-            Opt(b, ViewAttributes.TextColorAttribKey, textColor);
-            Ref(b, ViewAttributes.CommandAttribKey, command);
-            Opt(b, ViewAttributes.ButtonCornerRadiusAttribKey, cornerRadius);
+            Opt(b, ViewAttributes.TextColorAttribKey, text_color);
+            Ref(b, ViewAttributes.CommandAttribKey, command == null ? null : FuncConvert.FromAction(command));
+            Opt(b, ViewAttributes.ButtonCornerRadiusAttribKey, button_corner_radius);
             return Make<Button>(b, ViewBuilders.UpdateButton);
         }
+
+        // The snake_case spellings one of the app's views uses (a snake_case argument comes first, so calls with
+        // only shared names go to the builders above).
+        public static ViewElement Frame(Color background_color, double corner_radius, ViewElement content = null, bool? has_shadow = null,
+            LayoutOptions? horizontal_options = null, LayoutOptions? vertical_options = null, Thickness? margin = null, Thickness? padding = null,
+            double? height_request = null, double? width_request = null, IEnumerable<ViewElement> gesture_recognizers = null) =>
+            Frame(content: content, backgroundColor: background_color, cornerRadius: corner_radius, hasShadow: has_shadow, horizontalOptions: horizontal_options,
+                verticalOptions: vertical_options, margin: margin, padding: padding, heightRequest: height_request, widthRequest: width_request,
+                gestureRecognizers: gesture_recognizers);
+
+        public static ViewElement StackLayout(LayoutOptions horizontal_options, IEnumerable<ViewElement> children = null, StackOrientation? orientation = null,
+            LayoutOptions? vertical_options = null) =>
+            StackLayout(children: children, orientation: orientation, horizontalOptions: horizontal_options, verticalOptions: vertical_options);
+
+        public static ViewElement Label(InputTypes.FontSize.Value font_size, string text = null, FontAttributes? font_attributes = null,
+            TextAlignment? text_alignment = null, TextAlignment? vertical_text_alignment = null, Color? text_color = null) =>
+            Label(text: text, fontSize: font_size, fontAttributes: font_attributes, horizontalTextAlignment: text_alignment,
+                verticalTextAlignment: vertical_text_alignment, textColor: text_color);
 
         public static ViewElement Frame(ViewElement content = null, double? cornerRadius = null, bool? hasShadow = null, Thickness? padding = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,

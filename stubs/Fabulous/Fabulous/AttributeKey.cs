@@ -1,4 +1,4 @@
-// Fabulous replacement: typed key of a ViewElement attribute; keys with the same name share one id.
+// Fabulous replacement: typed key of a ViewElement attribute; keys with the same name and type share one id.
 using System.Collections.Generic;
 
 namespace Fabulous
@@ -8,7 +8,7 @@ namespace Fabulous
         public AttributeKey(string name)
         {
             Name = name;
-            KeyValue = AttributeKeyIds.Of(name);
+            KeyValue = AttributeKeyIds.Of(name + "|" + typeof(T).FullName);
         }
 
         public string Name { get; }

@@ -35,8 +35,6 @@ namespace Fabulous
 
         public FSharpFunc<msg, Unit> Dispatch => dispatch;
 
-        public object RootView => rootView;
-
         void Process(msg m)
         {
             lock (pending)

@@ -40,8 +40,6 @@ namespace Fabulous
 
         public Type TargetType { get; }
 
-        public KeyValuePair<int, object>[] AttributesKeyed => attribs;
-
         public FSharpValueOption<T> TryGetAttributeKeyed<T>(AttributeKey<T> key)
         {
             for (int i = attribs.Length - 1; i >= 0; i--)
@@ -50,7 +48,7 @@ namespace Fabulous
             return FSharpValueOption<T>.ValueNone;
         }
 
-        public FSharpValueOption<string> TryKey => TryGetAttributeKeyed(KeyAttribKey);
+        public FSharpValueOption<string> TryGetKey() => TryGetAttributeKeyed(KeyAttribKey);
 
         /// <summary>A copy with the attribute set (replacing an earlier value under the same key).</summary>
         public ViewElement WithAttribute<T>(AttributeKey<T> key, T value)

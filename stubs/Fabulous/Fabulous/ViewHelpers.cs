@@ -17,8 +17,8 @@ namespace Fabulous
         public static bool canReuseView(ViewElement prevChild, ViewElement newChild)
         {
             if (prevChild.TargetType != newChild.TargetType) return false;
-            var a = prevChild.TryKey;
-            var b = newChild.TryKey;
+            var a = prevChild.TryGetKey();
+            var b = newChild.TryGetKey();
             return a.IsSome == b.IsSome && (a.IsNone || a.Value == b.Value);
         }
 

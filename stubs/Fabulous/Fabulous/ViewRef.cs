@@ -8,13 +8,9 @@ namespace Fabulous
     {
         object target;
 
-        public event EventHandler<object> Attached;
-
         public void Set(object value)
         {
-            if (ReferenceEquals(target, value)) return;
             target = value;
-            if (value != null) Attached?.Invoke(this, value);
         }
 
         public FSharpOption<object> TryValue => target == null ? null : FSharpOption<object>.Some(target);

@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Numerics;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using d.l.Api;
-using d.l.Api.Types;
 
 namespace d.l.Client
 {

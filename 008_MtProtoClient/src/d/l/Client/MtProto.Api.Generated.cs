@@ -3,17 +3,17 @@ using MtProto.Api.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using MtProto.Api.Scheme.Auth;
-using MtProto.Client.Client;
-using MtProto.Client.Api.Messages;
-using MtProto.Client.Api.Auth;
-using MtProto.Client.Api.Contacts;
-using MtProto.Client.Api.Help;
-using MtProto.Client.Api.Account;
-using MtProto.Client.Api.Phone;
-using MtProto.Client.Api.Channels;
-using MtProto.Client.Api.Payments;
-using MtProto.Client.Api.Common;
-using MtProto.Client.Api.Updates;
+using static MtProto.Client.Client;
+using static MtProto.Client.Api.Messages;
+using static MtProto.Client.Api.Auth;
+using static MtProto.Client.Api.Contacts;
+using static MtProto.Client.Api.Help;
+using static MtProto.Client.Api.Account;
+using static MtProto.Client.Api.Phone;
+using static MtProto.Client.Api.Channels;
+using static MtProto.Client.Api.Payments;
+using static MtProto.Client.Api.Common;
+using static MtProto.Client.Api.Updates;
 using Auth = MtProto.Api.Scheme.Auth;
 using Help = MtProto.Api.Scheme.Help;
 using Account = MtProto.Api.Scheme.Account;
@@ -44,7 +44,7 @@ namespace d.l.Client
         internal static readonly Auth_LogOut LogOutParams;
         internal static readonly Request<Bool, RequestError> ResetAuthorizationsRequest;
         internal static readonly Auth_ResetAuthorizations ResetAuthorizationsParams;
-        internal static readonly Request<Auth.PasswordRecovery, RequestError> RequestPasswordRecoveryRequest;
+        internal static readonly Request<MtProto.Api.Scheme.Auth.PasswordRecovery, RequestError> RequestPasswordRecoveryRequest;
         internal static readonly Auth_RequestPasswordRecovery RequestPasswordRecoveryParams;
         internal static readonly Request<TlVector<ContactStatus>, RequestError> GetContactStatusesRequest;
         internal static readonly Contacts_GetStatuses GetContactStatusesParams;
@@ -141,7 +141,7 @@ namespace d.l.Client
             ResetAuthorizationsParams = Auth_ResetAuthorizations.Auth_ResetAuthorizations;
             ResetAuthorizationsRequest = new Request<Bool, RequestError>(new ResetAuthorizationsWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ResetAuthorizationsReader()), new ResetAuthorizationsErrorReader(), false, true, true);
             RequestPasswordRecoveryParams = Auth_RequestPasswordRecovery.Auth_RequestPasswordRecovery;
-            RequestPasswordRecoveryRequest = new Request<Auth.PasswordRecovery, RequestError>(new RequestPasswordRecoveryWriter(), 30000, RequestType<Auth.PasswordRecovery>.NewResponse(Auth.PasswordRecovery.constructorsAll, new RequestPasswordRecoveryReader()), new RequestPasswordRecoveryErrorReader(), false, true, true);
+            RequestPasswordRecoveryRequest = new Request<MtProto.Api.Scheme.Auth.PasswordRecovery, RequestError>(new RequestPasswordRecoveryWriter(), 30000, RequestType<MtProto.Api.Scheme.Auth.PasswordRecovery>.NewResponse(MtProto.Api.Scheme.Auth.PasswordRecovery.constructorsAll, new RequestPasswordRecoveryReader()), new RequestPasswordRecoveryErrorReader(), false, true, true);
             GetContactStatusesParams = Contacts_GetStatuses.Contacts_GetStatuses;
             // Contact statuses come back as a vector, so the vector constructor set is used here,
             // as with split ranges and unread marks.
