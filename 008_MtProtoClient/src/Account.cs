@@ -55,9 +55,9 @@ public static partial class Account
     /// server's error exactly as it was decoded.
     /// </summary>
     [Serializable]
-    internal sealed class abl : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class uh : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal abl() {}
+        internal uh() {}
         /// <summary>
         /// Identity mapping: no error is translated, wrapped or swallowed.
         /// </summary>
@@ -96,9 +96,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class abo : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class uk : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal abo() {}
+        internal uk() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -128,9 +128,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class abr : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class un : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal abr() {}
+        internal un() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -148,9 +148,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class abt : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class ud : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal abt() {}
+        internal ud() {}
         /// <summary>
         /// A delete reply is a Bool, decoded from the full segment.
         /// </summary>
@@ -161,9 +161,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class abu : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xb : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal abu() {}
+        internal xb() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -178,9 +178,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class abw : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class ug : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal abw() {}
+        internal ug() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first delete reply decoder.
@@ -189,9 +189,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class abx : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xe : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal abx() {}
+        internal xe() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -222,9 +222,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class aca : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xh : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal aca() {}
+        internal xh() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -250,9 +250,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acd : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xn : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal acd() {}
+        internal xn() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -270,9 +270,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acf : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class uj : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal acf() {}
+        internal uj() {}
         /// <summary>
         /// Accepting an authorization answers with a Bool.
         /// </summary>
@@ -283,9 +283,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acg : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xq : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal acg() {}
+        internal xq() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -300,9 +300,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class aci : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class um : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal aci() {}
+        internal um() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first accept reply decoder.
@@ -311,9 +311,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acj : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xt : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal acj() {}
+        internal xt() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -332,9 +332,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acm : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
+    internal sealed class xv : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
     {
-        internal acm() {}
+        internal xv() {}
         /// <summary>
         /// Sending a phone verification code answers with Auth.SentCode, the same type used for
         /// sign-in codes.
@@ -346,9 +346,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acn : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xw : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal acn() {}
+        internal xw() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -363,9 +363,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acp : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
+    internal sealed class xy : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
     {
-        internal acp() {}
+        internal xy() {}
         public override MtProto.Api.Scheme.Auth.SentCode Invoke(System.ArraySegment<byte> msg)
         {
             // Same SentCode decoding as the decoder above it.
@@ -374,9 +374,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acq : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class xz : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal acq() {}
+        internal xz() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -395,9 +395,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acs : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class up : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal acs() {}
+        internal up() {}
         /// <summary>
         /// Phone verification answers with a Bool.
         /// </summary>
@@ -408,9 +408,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class act : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class yc : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal act() {}
+        internal yc() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -425,9 +425,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acv : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class xd : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal acv() {}
+        internal xd() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first phone verification decoder.
@@ -436,9 +436,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acw : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class yf : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal acw() {}
+        internal yf() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -469,9 +469,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class acz : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class yi : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal acz() {}
+        internal yi() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -497,9 +497,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class adc : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class yl : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal adc() {}
+        internal yl() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -517,9 +517,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class adf : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class xg : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal adf() {}
+        internal xg() {}
         /// <summary>
         /// E-mail verification answers with a Bool.
         /// </summary>
@@ -530,9 +530,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class adg : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class yr : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal adg() {}
+        internal yr() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -547,9 +547,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class adi : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class xp : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal adi() {}
+        internal xp() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first e-mail verification decoder.
@@ -558,9 +558,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class adj : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class yu : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal adj() {}
+        internal yu() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -591,9 +591,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class adm : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class yx : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal adm() {}
+        internal yx() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;

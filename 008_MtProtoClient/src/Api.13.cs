@@ -239,14 +239,14 @@ namespace MtProto.Client
 			/// </summary>
 			public static Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError> getWebPagePreview(string message, FSharpOption<MessageEntity[]> entities)
 			{var req__ = new Messages_GetWebPagePreview(message,entities);
-				return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new GetWebPagePreviewInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(Common.MessageMedia.constructorsAll,new GetWebPagePreviewFromBytes()),new GetWebPagePreviewReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new GetWebPagePreviewInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(MtProto.Api.Scheme.Common.MessageMedia.constructorsAll,new GetWebPagePreviewFromBytes()),new GetWebPagePreviewReq(),false,true,true);
 			}
 			/// <summary>
 			/// Raw counterpart of getWebPagePreview.
 			/// </summary>
 			public static Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError> getWebPagePreviewRaw(Messages_GetWebPagePreview req)
 			{
-				return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new GetWebPagePreviewRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(Common.MessageMedia.constructorsAll,new GetWebPagePreviewRawFromBytes()),new GetWebPagePreviewRawReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new GetWebPagePreviewRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(MtProto.Api.Scheme.Common.MessageMedia.constructorsAll,new GetWebPagePreviewRawFromBytes()),new GetWebPagePreviewRawReq(),false,true,true);
 			}
 			/// <summary>
 			/// peer is the general InputPeer type, not an encrypted chat reference.
@@ -277,19 +277,19 @@ namespace MtProto.Client
 				return new Request<ChatInvite, RequestError>(new CheckChatInviteRawInit(req),30000,RequestType<ChatInvite>.NewResponse(ChatInvite.constructorsAll,new CheckChatInviteRawFromBytes()),new CheckChatInviteRawReq(),false,true,true);
 			}
 			/// <summary>
-			/// Uses the same string hash as checkChatInvite but replies with Common.Updates, so it
+			/// Uses the same string hash as checkChatInvite but replies with MtProto.Api.Scheme.Common.Updates, so it
 			/// needs a different parser.
 			/// </summary>
 			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> importChatInvite(string hash)
 			{var req__ = new Messages_ImportChatInvite(hash);
-				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new ImportChatInviteInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new ImportChatInviteFromBytes()),new ImportChatInviteReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new ImportChatInviteInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll,new ImportChatInviteFromBytes()),new ImportChatInviteReq(),false,true,true);
 			}
 			/// <summary>
 			/// Raw counterpart of importChatInvite.
 			/// </summary>
 			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> importChatInviteRaw(Messages_ImportChatInvite req)
 			{
-				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new ImportChatInviteRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new ImportChatInviteRawFromBytes()),new ImportChatInviteRawReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new ImportChatInviteRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll,new ImportChatInviteRawFromBytes()),new ImportChatInviteRawReq(),false,true,true);
 			}
 			/// <summary>
 			/// Takes one InputStickerSet and returns a single set.
@@ -338,14 +338,14 @@ namespace MtProto.Client
 			/// </summary>
 			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> startBot(InputUser bot, InputPeer peer, long randomId, string startParam)
 			{var req__ = new Messages_StartBot(bot,peer,randomId,startParam);
-				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new StartBotInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new StartBotFromBytes()),new StartBotReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new StartBotInit(req__),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll,new StartBotFromBytes()),new StartBotReq(),false,true,true);
 			}
 			/// <summary>
 			/// Raw counterpart of startBot.
 			/// </summary>
 			public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> startBotRaw(Messages_StartBot req)
 			{
-				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new StartBotRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Common.Updates.constructorsAll,new StartBotRawFromBytes()),new StartBotRawReq(),false,true,true);
+				return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new StartBotRawInit(req),30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll,new StartBotRawFromBytes()),new StartBotRawReq(),false,true,true);
 			}
 		}
 	}

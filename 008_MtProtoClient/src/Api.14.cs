@@ -20,7 +20,7 @@ namespace MtProto.Client
                 // The type argument, the constructorsAll set and the parser must all name
                 // FeaturedStickers. If one of them is changed alone, the reply is checked against
                 // one type but decoded as another.
-                return new Request<MtProto.Api.Scheme.Messages.FeaturedStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetFeaturedStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.FeaturedStickers>.NewResponse(MtProto.Api.Scheme.Messages.FeaturedStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetFeaturedStickersRawParser()), new Api.MtProto.Api.Scheme.Messages.GetFeaturedStickersRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.FeaturedStickers, RequestError>(new Api.Messages.GetFeaturedStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.FeaturedStickers>.NewResponse(MtProto.Api.Scheme.Messages.FeaturedStickers.constructorsAll, new Api.Messages.GetFeaturedStickersRawParser()), new Api.Messages.GetFeaturedStickersRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -33,7 +33,7 @@ namespace MtProto.Client
                 // Plain builders first wrap their arguments in the scheme message object and then
                 // serialize that object. Raw builders skip this step.
                 Messages_ReadFeaturedStickers obj = new Messages_ReadFeaturedStickers(id);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ReadFeaturedStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ReadFeaturedStickersParser()), new Api.MtProto.Api.Scheme.Messages.ReadFeaturedStickersErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ReadFeaturedStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ReadFeaturedStickersParser()), new Api.Messages.ReadFeaturedStickersErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -42,7 +42,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> readFeaturedStickersRaw(Messages_ReadFeaturedStickers req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ReadFeaturedStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ReadFeaturedStickersRawParser()), new Api.MtProto.Api.Scheme.Messages.ReadFeaturedStickersRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ReadFeaturedStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ReadFeaturedStickersRawParser()), new Api.Messages.ReadFeaturedStickersRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -52,7 +52,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.RecentStickers, RequestError> getRecentStickers(bool attached, int hash)
             {
                 Messages_GetRecentStickers obj = new Messages_GetRecentStickers(attached, hash);
-                return new Request<MtProto.Api.Scheme.Messages.RecentStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetRecentStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.RecentStickers>.NewResponse(MtProto.Api.Scheme.Messages.RecentStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetRecentStickersParser()), new Api.MtProto.Api.Scheme.Messages.GetRecentStickersErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.RecentStickers, RequestError>(new Api.Messages.GetRecentStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.RecentStickers>.NewResponse(MtProto.Api.Scheme.Messages.RecentStickers.constructorsAll, new Api.Messages.GetRecentStickersParser()), new Api.Messages.GetRecentStickersErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -61,7 +61,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.RecentStickers, RequestError> getRecentStickersRaw(Messages_GetRecentStickers req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.RecentStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetRecentStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.RecentStickers>.NewResponse(MtProto.Api.Scheme.Messages.RecentStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetRecentStickersRawParser()), new Api.MtProto.Api.Scheme.Messages.GetRecentStickersRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.RecentStickers, RequestError>(new Api.Messages.GetRecentStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.RecentStickers>.NewResponse(MtProto.Api.Scheme.Messages.RecentStickers.constructorsAll, new Api.Messages.GetRecentStickersRawParser()), new Api.Messages.GetRecentStickersRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -71,7 +71,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> saveRecentSticker(bool attached, InputDocument id, Bool unsave)
             {
                 Messages_SaveRecentSticker obj = new Messages_SaveRecentSticker(attached, id, unsave);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SaveRecentStickerSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SaveRecentStickerParser()), new Api.MtProto.Api.Scheme.Messages.SaveRecentStickerErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SaveRecentStickerSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SaveRecentStickerParser()), new Api.Messages.SaveRecentStickerErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -80,7 +80,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> saveRecentStickerRaw(Messages_SaveRecentSticker req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SaveRecentStickerRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SaveRecentStickerRawParser()), new Api.MtProto.Api.Scheme.Messages.SaveRecentStickerRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SaveRecentStickerRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SaveRecentStickerRawParser()), new Api.Messages.SaveRecentStickerRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -89,7 +89,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> clearRecentStickers(bool attached)
             {
                 Messages_ClearRecentStickers obj = new Messages_ClearRecentStickers(attached);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ClearRecentStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ClearRecentStickersParser()), new Api.MtProto.Api.Scheme.Messages.ClearRecentStickersErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ClearRecentStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ClearRecentStickersParser()), new Api.Messages.ClearRecentStickersErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -98,7 +98,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> clearRecentStickersRaw(Messages_ClearRecentStickers req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ClearRecentStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ClearRecentStickersRawParser()), new Api.MtProto.Api.Scheme.Messages.ClearRecentStickersRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ClearRecentStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ClearRecentStickersRawParser()), new Api.Messages.ClearRecentStickersRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -108,7 +108,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.ArchivedStickers, RequestError> getArchivedStickers(bool masks, long offsetId, int limit)
             {
                 Messages_GetArchivedStickers obj = new Messages_GetArchivedStickers(masks, offsetId, limit);
-                return new Request<MtProto.Api.Scheme.Messages.ArchivedStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetArchivedStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.ArchivedStickers>.NewResponse(MtProto.Api.Scheme.Messages.ArchivedStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetArchivedStickersParser()), new Api.MtProto.Api.Scheme.Messages.GetArchivedStickersErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.ArchivedStickers, RequestError>(new Api.Messages.GetArchivedStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.ArchivedStickers>.NewResponse(MtProto.Api.Scheme.Messages.ArchivedStickers.constructorsAll, new Api.Messages.GetArchivedStickersParser()), new Api.Messages.GetArchivedStickersErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -117,7 +117,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.ArchivedStickers, RequestError> getArchivedStickersRaw(Messages_GetArchivedStickers req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.ArchivedStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetArchivedStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.ArchivedStickers>.NewResponse(MtProto.Api.Scheme.Messages.ArchivedStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetArchivedStickersRawParser()), new Api.MtProto.Api.Scheme.Messages.GetArchivedStickersRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.ArchivedStickers, RequestError>(new Api.Messages.GetArchivedStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.ArchivedStickers>.NewResponse(MtProto.Api.Scheme.Messages.ArchivedStickers.constructorsAll, new Api.Messages.GetArchivedStickersRawParser()), new Api.Messages.GetArchivedStickersRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -127,7 +127,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.AllStickers, RequestError> getMaskStickers(int hash)
             {
                 Messages_GetMaskStickers obj = new Messages_GetMaskStickers(hash);
-                return new Request<MtProto.Api.Scheme.Messages.AllStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetMaskStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.AllStickers>.NewResponse(MtProto.Api.Scheme.Messages.AllStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetMaskStickersParser()), new Api.MtProto.Api.Scheme.Messages.GetMaskStickersErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.AllStickers, RequestError>(new Api.Messages.GetMaskStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.AllStickers>.NewResponse(MtProto.Api.Scheme.Messages.AllStickers.constructorsAll, new Api.Messages.GetMaskStickersParser()), new Api.Messages.GetMaskStickersErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -135,7 +135,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.AllStickers, RequestError> getMaskStickersRaw(Messages_GetMaskStickers req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.AllStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetMaskStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.AllStickers>.NewResponse(MtProto.Api.Scheme.Messages.AllStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetMaskStickersRawParser()), new Api.MtProto.Api.Scheme.Messages.GetMaskStickersRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.AllStickers, RequestError>(new Api.Messages.GetMaskStickersRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.AllStickers>.NewResponse(MtProto.Api.Scheme.Messages.AllStickers.constructorsAll, new Api.Messages.GetMaskStickersRawParser()), new Api.Messages.GetMaskStickersRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -149,7 +149,7 @@ namespace MtProto.Client
                 Messages_GetAttachedStickers obj = new Messages_GetAttachedStickers(media);
                 // tlVectorSet describes the outer vector, and the elements are left to
                 // GetAttachedStickersParser.
-                return new Request<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetAttachedStickersSerializer(obj), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>>.NewResponse(TypeConstructors.tlVectorSet, new Api.MtProto.Api.Scheme.Messages.GetAttachedStickersParser()), new Api.MtProto.Api.Scheme.Messages.GetAttachedStickersErrorHandler(), false, true, true);
+                return new Request<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>, RequestError>(new Api.Messages.GetAttachedStickersSerializer(obj), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>>.NewResponse(TypeConstructors.tlVectorSet, new Api.Messages.GetAttachedStickersParser()), new Api.Messages.GetAttachedStickersErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -158,7 +158,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>, RequestError> getAttachedStickersRaw(Messages_GetAttachedStickers req)
             {
-                return new Request<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetAttachedStickersRawSerializer(req), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>>.NewResponse(TypeConstructors.tlVectorSet, new Api.MtProto.Api.Scheme.Messages.GetAttachedStickersRawParser()), new Api.MtProto.Api.Scheme.Messages.GetAttachedStickersRawErrorHandler(), false, true, true);
+                return new Request<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>, RequestError>(new Api.Messages.GetAttachedStickersRawSerializer(req), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.StickerSetCovered>>.NewResponse(TypeConstructors.tlVectorSet, new Api.Messages.GetAttachedStickersRawParser()), new Api.Messages.GetAttachedStickersRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -171,7 +171,7 @@ namespace MtProto.Client
                 // Fields are passed positionally, so reordering the parameters above without
                 // matching this call would silently send wrong values.
                 Messages_SetGameScore obj = new Messages_SetGameScore(editMessage, force, peer, id, userId, score);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetGameScoreSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetGameScoreParser()), new Api.MtProto.Api.Scheme.Messages.SetGameScoreErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.Messages.SetGameScoreSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.Messages.SetGameScoreParser()), new Api.Messages.SetGameScoreErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -179,7 +179,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setGameScoreRaw(Messages_SetGameScore req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetGameScoreRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetGameScoreRawParser()), new Api.MtProto.Api.Scheme.Messages.SetGameScoreRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.Messages.SetGameScoreRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.Messages.SetGameScoreRawParser()), new Api.Messages.SetGameScoreRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -189,7 +189,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> setInlineGameScore(bool editMessage, bool force, InputBotInlineMessageID id, InputUser userId, int score)
             {
                 Messages_SetInlineGameScore obj = new Messages_SetInlineGameScore(editMessage, force, id, userId, score);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetInlineGameScoreSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetInlineGameScoreParser()), new Api.MtProto.Api.Scheme.Messages.SetInlineGameScoreErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SetInlineGameScoreSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SetInlineGameScoreParser()), new Api.Messages.SetInlineGameScoreErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -197,7 +197,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> setInlineGameScoreRaw(Messages_SetInlineGameScore req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetInlineGameScoreRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetInlineGameScoreRawParser()), new Api.MtProto.Api.Scheme.Messages.SetInlineGameScoreRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SetInlineGameScoreRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SetInlineGameScoreRawParser()), new Api.Messages.SetInlineGameScoreRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -206,7 +206,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.HighScores, RequestError> getGameHighScores(InputPeer peer, int id, InputUser userId)
             {
                 Messages_GetGameHighScores obj = new Messages_GetGameHighScores(peer, id, userId);
-                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetGameHighScoresSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetGameHighScoresParser()), new Api.MtProto.Api.Scheme.Messages.GetGameHighScoresErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.Messages.GetGameHighScoresSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.Messages.GetGameHighScoresParser()), new Api.Messages.GetGameHighScoresErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -215,7 +215,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.HighScores, RequestError> getGameHighScoresRaw(Messages_GetGameHighScores req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetGameHighScoresRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetGameHighScoresRawParser()), new Api.MtProto.Api.Scheme.Messages.GetGameHighScoresRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.Messages.GetGameHighScoresRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.Messages.GetGameHighScoresRawParser()), new Api.Messages.GetGameHighScoresRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -225,7 +225,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.HighScores, RequestError> getInlineGameHighScores(InputBotInlineMessageID id, InputUser userId)
             {
                 Messages_GetInlineGameHighScores obj = new Messages_GetInlineGameHighScores(id, userId);
-                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetInlineGameHighScoresSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetInlineGameHighScoresParser()), new Api.MtProto.Api.Scheme.Messages.GetInlineGameHighScoresErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.Messages.GetInlineGameHighScoresSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.Messages.GetInlineGameHighScoresParser()), new Api.Messages.GetInlineGameHighScoresErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -233,7 +233,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.HighScores, RequestError> getInlineGameHighScoresRaw(Messages_GetInlineGameHighScores req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetInlineGameHighScoresRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetInlineGameHighScoresRawParser()), new Api.MtProto.Api.Scheme.Messages.GetInlineGameHighScoresRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.HighScores, RequestError>(new Api.Messages.GetInlineGameHighScoresRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.HighScores>.NewResponse(MtProto.Api.Scheme.Messages.HighScores.constructorsAll, new Api.Messages.GetInlineGameHighScoresRawParser()), new Api.Messages.GetInlineGameHighScoresRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -243,7 +243,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.Chats, RequestError> getCommonChats(InputUser userId, int maxId, int limit)
             {
                 Messages_GetCommonChats obj = new Messages_GetCommonChats(userId, maxId, limit);
-                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetCommonChatsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetCommonChatsParser()), new Api.MtProto.Api.Scheme.Messages.GetCommonChatsErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.Messages.GetCommonChatsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.Messages.GetCommonChatsParser()), new Api.Messages.GetCommonChatsErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -251,7 +251,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.Chats, RequestError> getCommonChatsRaw(Messages_GetCommonChats req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetCommonChatsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetCommonChatsRawParser()), new Api.MtProto.Api.Scheme.Messages.GetCommonChatsRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.Messages.GetCommonChatsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.Messages.GetCommonChatsRawParser()), new Api.Messages.GetCommonChatsRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -261,7 +261,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.Chats, RequestError> getAllChats(int[] exceptIds)
             {
                 Messages_GetAllChats obj = new Messages_GetAllChats(exceptIds);
-                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetAllChatsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetAllChatsParser()), new Api.MtProto.Api.Scheme.Messages.GetAllChatsErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.Messages.GetAllChatsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.Messages.GetAllChatsParser()), new Api.Messages.GetAllChatsErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -269,7 +269,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.Chats, RequestError> getAllChatsRaw(Messages_GetAllChats req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetAllChatsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetAllChatsRawParser()), new Api.MtProto.Api.Scheme.Messages.GetAllChatsRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new Api.Messages.GetAllChatsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new Api.Messages.GetAllChatsRawParser()), new Api.Messages.GetAllChatsRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -279,7 +279,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.WebPage, RequestError> getWebPage(string url, int hash)
             {
                 Messages_GetWebPage obj = new Messages_GetWebPage(url, hash);
-                return new Request<MtProto.Api.Scheme.Common.WebPage, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetWebPageSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.WebPage>.NewResponse(MtProto.Api.Scheme.Common.WebPage.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetWebPageParser()), new Api.MtProto.Api.Scheme.Messages.GetWebPageErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.WebPage, RequestError>(new Api.Messages.GetWebPageSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.WebPage>.NewResponse(MtProto.Api.Scheme.Common.WebPage.constructorsAll, new Api.Messages.GetWebPageParser()), new Api.Messages.GetWebPageErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -287,7 +287,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.WebPage, RequestError> getWebPageRaw(Messages_GetWebPage req)
             {
-                return new Request<MtProto.Api.Scheme.Common.WebPage, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetWebPageRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.WebPage>.NewResponse(MtProto.Api.Scheme.Common.WebPage.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetWebPageRawParser()), new Api.MtProto.Api.Scheme.Messages.GetWebPageRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.WebPage, RequestError>(new Api.Messages.GetWebPageRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.WebPage>.NewResponse(MtProto.Api.Scheme.Common.WebPage.constructorsAll, new Api.Messages.GetWebPageRawParser()), new Api.Messages.GetWebPageRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -297,7 +297,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> toggleDialogPin(bool pinned, InputDialogPeer peer)
             {
                 Messages_ToggleDialogPin obj = new Messages_ToggleDialogPin(pinned, peer);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ToggleDialogPinSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ToggleDialogPinParser()), new Api.MtProto.Api.Scheme.Messages.ToggleDialogPinErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ToggleDialogPinSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ToggleDialogPinParser()), new Api.Messages.ToggleDialogPinErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -305,7 +305,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> toggleDialogPinRaw(Messages_ToggleDialogPin req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ToggleDialogPinRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ToggleDialogPinRawParser()), new Api.MtProto.Api.Scheme.Messages.ToggleDialogPinRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ToggleDialogPinRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ToggleDialogPinRawParser()), new Api.Messages.ToggleDialogPinRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -315,7 +315,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> reorderPinnedDialogs(bool force, int folderId, InputDialogPeer[] order)
             {
                 Messages_ReorderPinnedDialogs obj = new Messages_ReorderPinnedDialogs(force, folderId, order);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ReorderPinnedDialogsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ReorderPinnedDialogsParser()), new Api.MtProto.Api.Scheme.Messages.ReorderPinnedDialogsErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ReorderPinnedDialogsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ReorderPinnedDialogsParser()), new Api.Messages.ReorderPinnedDialogsErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -323,7 +323,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> reorderPinnedDialogsRaw(Messages_ReorderPinnedDialogs req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.ReorderPinnedDialogsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.ReorderPinnedDialogsRawParser()), new Api.MtProto.Api.Scheme.Messages.ReorderPinnedDialogsRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.ReorderPinnedDialogsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.ReorderPinnedDialogsRawParser()), new Api.Messages.ReorderPinnedDialogsRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -332,7 +332,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.PeerDialogs, RequestError> getPinnedDialogs(int folderId)
             {
                 Messages_GetPinnedDialogs obj = new Messages_GetPinnedDialogs(folderId);
-                return new Request<MtProto.Api.Scheme.Messages.PeerDialogs, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetPinnedDialogsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.PeerDialogs>.NewResponse(MtProto.Api.Scheme.Messages.PeerDialogs.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetPinnedDialogsParser()), new Api.MtProto.Api.Scheme.Messages.GetPinnedDialogsErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.PeerDialogs, RequestError>(new Api.Messages.GetPinnedDialogsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.PeerDialogs>.NewResponse(MtProto.Api.Scheme.Messages.PeerDialogs.constructorsAll, new Api.Messages.GetPinnedDialogsParser()), new Api.Messages.GetPinnedDialogsErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -340,7 +340,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Messages.PeerDialogs, RequestError> getPinnedDialogsRaw(Messages_GetPinnedDialogs req)
             {
-                return new Request<MtProto.Api.Scheme.Messages.PeerDialogs, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetPinnedDialogsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.PeerDialogs>.NewResponse(MtProto.Api.Scheme.Messages.PeerDialogs.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetPinnedDialogsRawParser()), new Api.MtProto.Api.Scheme.Messages.GetPinnedDialogsRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.PeerDialogs, RequestError>(new Api.Messages.GetPinnedDialogsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Messages.PeerDialogs>.NewResponse(MtProto.Api.Scheme.Messages.PeerDialogs.constructorsAll, new Api.Messages.GetPinnedDialogsRawParser()), new Api.Messages.GetPinnedDialogsRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -353,7 +353,7 @@ namespace MtProto.Client
                 // Both option values are stored as received, so a None here stays None in the
                 // message object.
                 Messages_SetBotShippingResults obj = new Messages_SetBotShippingResults(queryId, error, shippingOptions);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetBotShippingResultsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetBotShippingResultsParser()), new Api.MtProto.Api.Scheme.Messages.SetBotShippingResultsErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SetBotShippingResultsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SetBotShippingResultsParser()), new Api.Messages.SetBotShippingResultsErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -361,7 +361,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> setBotShippingResultsRaw(Messages_SetBotShippingResults req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetBotShippingResultsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetBotShippingResultsRawParser()), new Api.MtProto.Api.Scheme.Messages.SetBotShippingResultsRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SetBotShippingResultsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SetBotShippingResultsRawParser()), new Api.Messages.SetBotShippingResultsRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -371,7 +371,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> setBotPrecheckoutResults(bool success, long queryId, Microsoft.FSharp.Core.FSharpOption<string> error)
             {
                 Messages_SetBotPrecheckoutResults obj = new Messages_SetBotPrecheckoutResults(success, queryId, error);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetBotPrecheckoutResultsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetBotPrecheckoutResultsParser()), new Api.MtProto.Api.Scheme.Messages.SetBotPrecheckoutResultsErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SetBotPrecheckoutResultsSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SetBotPrecheckoutResultsParser()), new Api.Messages.SetBotPrecheckoutResultsErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -379,7 +379,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> setBotPrecheckoutResultsRaw(Messages_SetBotPrecheckoutResults req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.MtProto.Api.Scheme.Messages.SetBotPrecheckoutResultsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SetBotPrecheckoutResultsRawParser()), new Api.MtProto.Api.Scheme.Messages.SetBotPrecheckoutResultsRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new Api.Messages.SetBotPrecheckoutResultsRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Api.Messages.SetBotPrecheckoutResultsRawParser()), new Api.Messages.SetBotPrecheckoutResultsRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -388,7 +388,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError> uploadMedia(InputPeer peer, InputMedia media)
             {
                 Messages_UploadMedia obj = new Messages_UploadMedia(peer, media);
-                return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new Api.MtProto.Api.Scheme.Messages.UploadMediaSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(MtProto.Api.Scheme.Common.MessageMedia.constructorsAll, new Api.MtProto.Api.Scheme.Messages.UploadMediaParser()), new Api.MtProto.Api.Scheme.Messages.UploadMediaErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new Api.Messages.UploadMediaSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(MtProto.Api.Scheme.Common.MessageMedia.constructorsAll, new Api.Messages.UploadMediaParser()), new Api.Messages.UploadMediaErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -396,7 +396,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError> uploadMediaRaw(Messages_UploadMedia req)
             {
-                return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new Api.MtProto.Api.Scheme.Messages.UploadMediaRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(MtProto.Api.Scheme.Common.MessageMedia.constructorsAll, new Api.MtProto.Api.Scheme.Messages.UploadMediaRawParser()), new Api.MtProto.Api.Scheme.Messages.UploadMediaRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.MessageMedia, RequestError>(new Api.Messages.UploadMediaRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.MessageMedia>.NewResponse(MtProto.Api.Scheme.Common.MessageMedia.constructorsAll, new Api.Messages.UploadMediaRawParser()), new Api.Messages.UploadMediaRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -406,7 +406,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendScreenshotNotification(InputPeer peer, int replyToMsgId, long randomId)
             {
                 Messages_SendScreenshotNotification obj = new Messages_SendScreenshotNotification(peer, replyToMsgId, randomId);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.MtProto.Api.Scheme.Messages.SendScreenshotNotificationSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SendScreenshotNotificationParser()), new Api.MtProto.Api.Scheme.Messages.SendScreenshotNotificationErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.Messages.SendScreenshotNotificationSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.Messages.SendScreenshotNotificationParser()), new Api.Messages.SendScreenshotNotificationErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -414,7 +414,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendScreenshotNotificationRaw(Messages_SendScreenshotNotification req)
             {
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.MtProto.Api.Scheme.Messages.SendScreenshotNotificationRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.MtProto.Api.Scheme.Messages.SendScreenshotNotificationRawParser()), new Api.MtProto.Api.Scheme.Messages.SendScreenshotNotificationRawErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new Api.Messages.SendScreenshotNotificationRawSerializer(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new Api.Messages.SendScreenshotNotificationRawParser()), new Api.Messages.SendScreenshotNotificationRawErrorHandler(), false, true, true);
             }
 
             /// <summary>
@@ -423,7 +423,7 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Messages.FavedStickers, RequestError> getFavedStickers(int hash)
             {
                 Messages_GetFavedStickers obj = new Messages_GetFavedStickers(hash);
-                return new Request<MtProto.Api.Scheme.Messages.FavedStickers, RequestError>(new Api.MtProto.Api.Scheme.Messages.GetFavedStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.FavedStickers>.NewResponse(MtProto.Api.Scheme.Messages.FavedStickers.constructorsAll, new Api.MtProto.Api.Scheme.Messages.GetFavedStickersParser()), new Api.MtProto.Api.Scheme.Messages.GetFavedStickersErrorHandler(), false, true, true);
+                return new Request<MtProto.Api.Scheme.Messages.FavedStickers, RequestError>(new Api.Messages.GetFavedStickersSerializer(obj), 30000, RequestType<MtProto.Api.Scheme.Messages.FavedStickers>.NewResponse(MtProto.Api.Scheme.Messages.FavedStickers.constructorsAll, new Api.Messages.GetFavedStickersParser()), new Api.Messages.GetFavedStickersErrorHandler(), false, true, true);
             }
         }
     }

@@ -18,11 +18,8 @@ public static partial class Api
         public static Request<FavedStickers, RequestError> getFavedStickersRaw(Params.Messages_GetFavedStickers req)
             =>
                 new Request<FavedStickers, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<FavedStickers>.NewResponse(FavedStickers.constructorsAll, FavedStickers.buildDeserializator()),
-                    new InputRequestValues<FavedStickers>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<FavedStickers>.NewResponse(FavedStickers.constructorsAll, new DecodeReply<FavedStickers>()),new PassError(),
                     false,
                     true,
                     true
@@ -40,11 +37,8 @@ public static partial class Api
         public static Request<Bool, RequestError> faveStickerRaw(Params.Messages_FaveSticker req)
             =>
                 new Request<Bool, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<Bool>.NewResponse(Bool.constructorsAll, Bool.buildDeserializator()),
-                    new InputRequestValues<Bool>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<Bool>.NewResponse(Bool.constructorsAll, new DecodeReply<Bool>()),new PassError(),
                     false,
                     true,
                     true
@@ -72,11 +66,8 @@ public static partial class Api
         public static Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError> getUnreadMentionsRaw(Params.Messages_GetUnreadMentions req)
             =>
                 new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, global::MtProto.Api.Scheme.Messages.Messages.buildDeserializator()),
-                    new InputRequestValues<global::MtProto.Api.Scheme.Messages.Messages>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new DecodeReply<global::MtProto.Api.Scheme.Messages.Messages>()),new PassError(),
                     false,
                     true,
                     true
@@ -89,11 +80,8 @@ public static partial class Api
         public static Request<AffectedHistory, RequestError> readMentionsRaw(Params.Messages_ReadMentions req)
             =>
                 new Request<AffectedHistory, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<AffectedHistory>.NewResponse(AffectedHistory.constructorsAll, AffectedHistory.buildDeserializator()),
-                    new InputRequestValues<AffectedHistory>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<AffectedHistory>.NewResponse(AffectedHistory.constructorsAll, new DecodeReply<AffectedHistory>()),new PassError(),
                     false,
                     true,
                     true
@@ -109,11 +97,8 @@ public static partial class Api
         public static Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError> getRecentLocationsRaw(Params.Messages_GetRecentLocations req)
             =>
                 new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, global::MtProto.Api.Scheme.Messages.Messages.buildDeserializator()),
-                    new InputRequestValues<global::MtProto.Api.Scheme.Messages.Messages>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new DecodeReply<global::MtProto.Api.Scheme.Messages.Messages>()),new PassError(),
                     false,
                     true,
                     true
@@ -142,11 +127,8 @@ public static partial class Api
         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendMultiMediaRaw(Params.Messages_SendMultiMedia req)
             =>
                 new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Updates>()),new PassError(),
                     false,
                     true,
                     true
@@ -163,11 +145,8 @@ public static partial class Api
         public static Request<EncryptedFile, RequestError> uploadEncryptedFileRaw(Params.Messages_UploadEncryptedFile req)
             =>
                 new Request<EncryptedFile, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<EncryptedFile>.NewResponse(EncryptedFile.constructorsAll, EncryptedFile.buildDeserializator()),
-                    new InputRequestValues<EncryptedFile>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<EncryptedFile>.NewResponse(EncryptedFile.constructorsAll, new DecodeReply<EncryptedFile>()),new PassError(),
                     false,
                     true,
                     true
@@ -184,11 +163,8 @@ public static partial class Api
         public static Request<FoundStickerSets, RequestError> searchStickerSetsRaw(Params.Messages_SearchStickerSets req)
             =>
                 new Request<FoundStickerSets, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<FoundStickerSets>.NewResponse(FoundStickerSets.constructorsAll, FoundStickerSets.buildDeserializator()),
-                    new InputRequestValues<FoundStickerSets>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<FoundStickerSets>.NewResponse(FoundStickerSets.constructorsAll, new DecodeReply<FoundStickerSets>()),new PassError(),
                     false,
                     true,
                     true
@@ -219,11 +195,8 @@ public static partial class Api
         public static Request<TlVector<MessageRange>, RequestError> getSplitRangesRaw(Params.Messages_GetSplitRanges req)
             =>
                 new Request<TlVector<MessageRange>, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<TlVector<MessageRange>>.NewResponse(TypeConstructors.tlVectorSet, Vector.tlVectorDeserialize(MessageRange.TlDeserializator)),
-                    new InputRequestValues<TlVector<MessageRange>>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<TlVector<MessageRange>>.NewResponse(TypeConstructors.tlVectorSet, new DecodeReply<TlVector<MessageRange>>()),new PassError(),
                     false,
                     true,
                     true
@@ -240,11 +213,8 @@ public static partial class Api
         public static Request<Bool, RequestError> markDialogUnreadRaw(Params.Messages_MarkDialogUnread req)
             =>
                 new Request<Bool, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<Bool>.NewResponse(Bool.constructorsAll, Bool.buildDeserializator()),
-                    new InputRequestValues<Bool>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<Bool>.NewResponse(Bool.constructorsAll, new DecodeReply<Bool>()),new PassError(),
                     false,
                     true,
                     true
@@ -270,11 +240,8 @@ public static partial class Api
         public static Request<TlVector<DialogPeer>, RequestError> getDialogUnreadMarksRaw(Params.Messages_GetDialogUnreadMarks req)
             =>
                 new Request<TlVector<DialogPeer>, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<TlVector<DialogPeer>>.NewResponse(TypeConstructors.tlVectorSet, Vector.tlVectorDeserialize(DialogPeer.TlDeserializator)),
-                    new InputRequestValues<TlVector<DialogPeer>>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<TlVector<DialogPeer>>.NewResponse(TypeConstructors.tlVectorSet, new DecodeReply<TlVector<DialogPeer>>()),new PassError(),
                     false,
                     true,
                     true
@@ -296,11 +263,8 @@ public static partial class Api
         public static Request<Bool, RequestError> clearAllDraftsRaw(Params.Messages_ClearAllDrafts req)
             =>
                 new Request<Bool, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<Bool>.NewResponse(Bool.constructorsAll, Bool.buildDeserializator()),
-                    new InputRequestValues<Bool>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<Bool>.NewResponse(Bool.constructorsAll, new DecodeReply<Bool>()),new PassError(),
                     false,
                     true,
                     true
@@ -316,11 +280,8 @@ public static partial class Api
         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> updatePinnedMessageRaw(Params.Messages_UpdatePinnedMessage req)
             =>
                 new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Updates>()),new PassError(),
                     false,
                     true,
                     true
@@ -337,11 +298,8 @@ public static partial class Api
         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendVoteRaw(Params.Messages_SendVote req)
             =>
                 new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Updates>()),new PassError(),
                     false,
                     true,
                     true
@@ -357,11 +315,8 @@ public static partial class Api
         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getPollResultsRaw(Params.Messages_GetPollResults req)
             =>
                 new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Updates>()),new PassError(),
                     false,
                     true,
                     true
@@ -374,11 +329,8 @@ public static partial class Api
         public static Request<ChatOnlines, RequestError> getOnlinesRaw(Params.Messages_GetOnlines req)
             =>
                 new Request<ChatOnlines, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<ChatOnlines>.NewResponse(ChatOnlines.constructorsAll, ChatOnlines.buildDeserializator()),
-                    new InputRequestValues<ChatOnlines>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<ChatOnlines>.NewResponse(ChatOnlines.constructorsAll, new DecodeReply<ChatOnlines>()),new PassError(),
                     false,
                     true,
                     true
@@ -395,11 +347,8 @@ public static partial class Api
         public static Request<StatsURL, RequestError> getStatsURLRaw(Params.Messages_GetStatsURL req)
             =>
                 new Request<StatsURL, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<StatsURL>.NewResponse(StatsURL.constructorsAll, StatsURL.buildDeserializator()),
-                    new InputRequestValues<StatsURL>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<StatsURL>.NewResponse(StatsURL.constructorsAll, new DecodeReply<StatsURL>()),new PassError(),
                     false,
                     true,
                     true
@@ -412,11 +361,8 @@ public static partial class Api
         public static Request<Bool, RequestError> editChatAboutRaw(Params.Messages_EditChatAbout req)
             =>
                 new Request<Bool, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<Bool>.NewResponse(Bool.constructorsAll, Bool.buildDeserializator()),
-                    new InputRequestValues<Bool>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<Bool>.NewResponse(Bool.constructorsAll, new DecodeReply<Bool>()),new PassError(),
                     false,
                     true,
                     true
@@ -433,11 +379,8 @@ public static partial class Api
         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editChatDefaultBannedRightsRaw(Params.Messages_EditChatDefaultBannedRights req)
             =>
                 new Request<MtProto.Api.Scheme.Common.Updates, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, Updates.buildDeserializator()),
-                    new InputRequestValues<MtProto.Api.Scheme.Common.Updates>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Updates>()),new PassError(),
                     false,
                     true,
                     true
@@ -450,11 +393,8 @@ public static partial class Api
         public static Request<EmojiKeywordsDifference, RequestError> getEmojiKeywordsRaw(Params.Messages_GetEmojiKeywords req)
             =>
                 new Request<EmojiKeywordsDifference, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<EmojiKeywordsDifference>.NewResponse(EmojiKeywordsDifference.constructorsAll, EmojiKeywordsDifference.buildDeserializator()),
-                    new InputRequestValues<EmojiKeywordsDifference>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<EmojiKeywordsDifference>.NewResponse(EmojiKeywordsDifference.constructorsAll, new DecodeReply<EmojiKeywordsDifference>()),new PassError(),
                     false,
                     true,
                     true
@@ -471,11 +411,8 @@ public static partial class Api
         public static Request<EmojiKeywordsDifference, RequestError> getEmojiKeywordsDifferenceRaw(Params.Messages_GetEmojiKeywordsDifference req)
             =>
                 new Request<EmojiKeywordsDifference, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<EmojiKeywordsDifference>.NewResponse(EmojiKeywordsDifference.constructorsAll, EmojiKeywordsDifference.buildDeserializator()),
-                    new InputRequestValues<EmojiKeywordsDifference>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<EmojiKeywordsDifference>.NewResponse(EmojiKeywordsDifference.constructorsAll, new DecodeReply<EmojiKeywordsDifference>()),new PassError(),
                     false,
                     true,
                     true
@@ -495,11 +432,8 @@ public static partial class Api
         public static Request<TlVector<EmojiLanguage>, RequestError> getEmojiKeywordsLanguagesRaw(Params.Messages_GetEmojiKeywordsLanguages req)
             =>
                 new Request<TlVector<EmojiLanguage>, RequestError>
-                (
-                    TypeSerializers.serializeBoxedType(req),
-                    30000,
-                    RequestType<TlVector<EmojiLanguage>>.NewResponse(TypeConstructors.tlVectorSet, Vector.tlVectorDeserialize(EmojiLanguage.TlDeserializator)),
-                    new InputRequestValues<TlVector<EmojiLanguage>>(null, null, null),
+                (new SerializeParams(req),
+                    30000,RequestType<TlVector<EmojiLanguage>>.NewResponse(TypeConstructors.tlVectorSet, new DecodeReply<TlVector<EmojiLanguage>>()),new PassError(),
                     false,
                     true,
                     true

@@ -73,10 +73,10 @@ namespace MtProto.Client
                 buildRequest(() => Serializers.Params.Messages_EditChatAdmin.encode(req), msg => Bool.decode(msg));
 
             public static RequestBuilder<Updates> migrateChat(Params.Messages_MigrateChat obj) =>
-                buildRequest(() => Serializers.Params.Messages_MigrateChat.encode(obj), msg => Updates.decode(msg));
+                buildRequest(() => Serializers.Params.Messages_MigrateChat.encode(obj), msg => MtProto.Api.Scheme.Common.Updates.decode(msg));
 
             public static RequestBuilder<Updates> sendToAPI(Params.Messages_MigrateChat req) =>
-                buildRequest(() => Serializers.Params.Messages_MigrateChat.encode(req), msg => Updates.decode(msg));
+                buildRequest(() => Serializers.Params.Messages_MigrateChat.encode(req), msg => MtProto.Api.Scheme.Common.Updates.decode(msg));
 
             public static RequestBuilder<SchemeMessages.Messages> searchGlobal(Params.Messages_SearchGlobal obj) =>
                 buildRequest(() => Serializers.Params.Messages_SearchGlobal.encode(obj), msg => SchemeMessages.Messages.decode(msg));

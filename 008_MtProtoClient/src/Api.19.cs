@@ -16,7 +16,7 @@ namespace MtProto.Client
             /// <summary>
             /// Set the score of the current user in a game
             /// </summary>
-            public static AsyncReqResult<FSharpAsync<MtProto.Api.Scheme.Common.Updates>, RequestError> SetGameScore(FSharpAsync<RpcResult> transport, Messages_SetGameScore req) => CallSync(transport, () => req, obj => Ok(Updates.decode(obj)));
+            public static AsyncReqResult<FSharpAsync<MtProto.Api.Scheme.Common.Updates>, RequestError> SetGameScore(FSharpAsync<RpcResult> transport, Messages_SetGameScore req) => CallSync(transport, () => req, obj => Ok(MtProto.Api.Scheme.Common.Updates.decode(obj)));
 
             /// <summary>
             /// Set the score of the current user in an inline game

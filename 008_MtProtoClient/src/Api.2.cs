@@ -318,7 +318,7 @@ namespace MtProto.Client
 			{
 				get
 				{
-					return Startup.Client.Api.getState;
+					return d.l.Client.Api.GetUpdatesStateRequest;
 				}
 			}
 			/// <summary>
@@ -329,7 +329,7 @@ namespace MtProto.Client
 			{
 				get
 				{
-					return Startup.Client.Api.getStateRequest;
+					return d.l.Client.Api.GetUpdatesStateParams;
 				}
 			}
 			/// <summary>
@@ -537,7 +537,7 @@ namespace MtProto.Client
 			public static Request<MtProto.Api.Scheme.Common.ResPQ, RequestError> reqPq(byte[] nonce)
 			{
 				var v = new MtProto.Api.Scheme.Params.ReqPq(nonce);
-				return new Request<MtProto.Api.Scheme.Common.ResPQ, RequestError>(new MtProto.Api.Scheme.Common.ReqPqSerializer(v), 30000, RequestType<MtProto.Api.Scheme.Common.ResPQ>.NewResponse(MtProto.Api.Scheme.Common.ResPQ.constructorsAll, new MtProto.Api.Scheme.Common.ReqPqDecoder()), new MtProto.Api.Scheme.Common.ReqPqErrorMapper(), false, true, true);
+				return new Request<MtProto.Api.Scheme.Common.ResPQ, RequestError>(new Common.ReqPqSerializer(v), 30000, RequestType<MtProto.Api.Scheme.Common.ResPQ>.NewResponse(MtProto.Api.Scheme.Common.ResPQ.constructorsAll, new Common.ReqPqDecoder()), new Common.ReqPqErrorMapper(), false, true, true);
 			}
 		}
 	}

@@ -17,16 +17,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class SetPrivacySerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class wz : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SetPrivacy req;
 
-        internal SetPrivacySerialize(MtProto.Api.Scheme.Params.Account_SetPrivacy req) => this.req = req;
+        internal wz(MtProto.Api.Scheme.Params.Account_SetPrivacy req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class SetPrivacyDecode : FSharpFunc<ArraySegment<byte>, PrivacyRules>
+      internal sealed class xa : FSharpFunc<ArraySegment<byte>, PrivacyRules>
       {
         public override PrivacyRules Invoke(System.ArraySegment<byte> msg) => PrivacyRules.decode(msg);
       }
@@ -38,16 +38,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class DeleteAccountArgsSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class xc : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_DeleteAccount obj;
 
-        internal DeleteAccountArgsSerialize(MtProto.Api.Scheme.Params.Account_DeleteAccount obj) => this.obj = obj;
+        internal xc(MtProto.Api.Scheme.Params.Account_DeleteAccount obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class DeleteAccountArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class xs : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -59,16 +59,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class DeleteAccountSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class xf : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_DeleteAccount req;
 
-        internal DeleteAccountSerialize(MtProto.Api.Scheme.Params.Account_DeleteAccount req) => this.req = req;
+        internal xf(MtProto.Api.Scheme.Params.Account_DeleteAccount req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class DeleteAccountDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class yh : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -86,7 +86,7 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class GetAccountTTLArgsDecode : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
+      internal sealed class xm : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
       {
         public override AccountDaysTTL Invoke(System.ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
       }
@@ -98,11 +98,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class GetAccountTTLSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class xl : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_GetAccountTTL req;
 
-        internal GetAccountTTLSerialize(MtProto.Api.Scheme.Params.Account_GetAccountTTL req) => this.req = req;
+        internal xl(MtProto.Api.Scheme.Params.Account_GetAccountTTL req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -119,16 +119,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class SetAccountTTLArgsSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class xo : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SetAccountTTL obj;
 
-        internal SetAccountTTLArgsSerialize(MtProto.Api.Scheme.Params.Account_SetAccountTTL obj) => this.obj = obj;
+        internal xo(MtProto.Api.Scheme.Params.Account_SetAccountTTL obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class SetAccountTTLArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class yk : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -140,16 +140,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class SetAccountTTLSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class xr : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SetAccountTTL req;
 
-        internal SetAccountTTLSerialize(MtProto.Api.Scheme.Params.Account_SetAccountTTL req) => this.req = req;
+        internal xr(MtProto.Api.Scheme.Params.Account_SetAccountTTL req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class SetAccountTTLDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class yt : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -161,11 +161,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class SendChangePhoneCodeArgsSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class xu : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj;
 
-        internal SendChangePhoneCodeArgsSerialize(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj) => this.obj = obj;
+        internal xu(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
@@ -182,11 +182,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class SendChangePhoneCodeSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class xx : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req;
 
-        internal SendChangePhoneCodeSerialize(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req) => this.req = req;
+        internal xx(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -203,16 +203,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class ChangePhoneArgsSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class ya : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ChangePhone obj;
 
-        internal ChangePhoneArgsSerialize(MtProto.Api.Scheme.Params.Account_ChangePhone obj) => this.obj = obj;
+        internal ya(MtProto.Api.Scheme.Params.Account_ChangePhone obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class ChangePhoneArgsDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class yb : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
         public override MtProto.Api.Scheme.Common.User Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
       }
@@ -224,16 +224,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class ChangePhoneSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class yd : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ChangePhone req;
 
-        internal ChangePhoneSerialize(MtProto.Api.Scheme.Params.Account_ChangePhone req) => this.req = req;
+        internal yd(MtProto.Api.Scheme.Params.Account_ChangePhone req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class ChangePhoneDecode : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class ye : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
         public override MtProto.Api.Scheme.Common.User Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
       }
@@ -245,16 +245,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class UpdateDeviceLockedArgsSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class yg : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj;
 
-        internal UpdateDeviceLockedArgsSerialize(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj) => this.obj = obj;
+        internal yg(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class UpdateDeviceLockedArgsDecode : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class yw : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -266,11 +266,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class UpdateDeviceLockedSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class yj : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req;
 
-        internal UpdateDeviceLockedSerialize(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req) => this.req = req;
+        internal yj(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -293,7 +293,7 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class GetAuthorizationsArgsDecode : FSharpFunc<ArraySegment<byte>, Authorizations>
+      internal sealed class yq : FSharpFunc<ArraySegment<byte>, Authorizations>
       {
         public override Authorizations Invoke(System.ArraySegment<byte> msg) => Authorizations.decode(msg);
       }
@@ -305,11 +305,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class GetAuthorizationsSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class yp : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_GetAuthorizations req;
 
-        internal GetAuthorizationsSerialize(MtProto.Api.Scheme.Params.Account_GetAuthorizations req) => this.req = req;
+        internal yp(MtProto.Api.Scheme.Params.Account_GetAuthorizations req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -326,11 +326,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class ResetAuthorizationArgsSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class ys : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ResetAuthorization obj;
 
-        internal ResetAuthorizationArgsSerialize(MtProto.Api.Scheme.Params.Account_ResetAuthorization obj) => this.obj = obj;
+        internal ys(MtProto.Api.Scheme.Params.Account_ResetAuthorization obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
@@ -347,11 +347,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class ResetAuthorizationSerialize : FSharpFunc<Unit, SerializedType>
+      internal sealed class yv : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ResetAuthorization req;
 
-        internal ResetAuthorizationSerialize(MtProto.Api.Scheme.Params.Account_ResetAuthorization req) => this.req = req;
+        internal yv(MtProto.Api.Scheme.Params.Account_ResetAuthorization req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 

@@ -99,7 +99,7 @@ namespace MtProto.Client
             }
 
             /// <summary>
-            /// Decodes the reply to a ban edit as Common.Updates, the same type merge3 produces for
+            /// Decodes the reply to a ban edit as MtProto.Api.Scheme.Common.Updates, the same type merge3 produces for
             /// the other ban-edit wrapper.
             /// </summary>
             [System.Serializable]
@@ -305,7 +305,7 @@ namespace MtProto.Client
             }
 
             /// <summary>
-            /// The sticker-set reply is a Common.Bool, decoded from the raw segment without further
+            /// The sticker-set reply is a MtProto.Api.Scheme.Common.Bool, decoded from the raw segment without further
             /// interpretation.
             /// </summary>
             [System.Serializable]
@@ -407,7 +407,7 @@ namespace MtProto.Client
             }
 
             /// <summary>
-            /// Decodes the read-contents reply as Common.Bool.
+            /// Decodes the read-contents reply as MtProto.Api.Scheme.Common.Bool.
             /// </summary>
             [System.Serializable]
             internal sealed class merge8 : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
@@ -504,7 +504,7 @@ namespace MtProto.Client
             }
 
             /// <summary>
-            /// Decodes the history-deletion reply as Common.Bool.
+            /// Decodes the history-deletion reply as MtProto.Api.Scheme.Common.Bool.
             /// </summary>
             [System.Serializable]
             internal sealed class merge10 : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
@@ -601,7 +601,7 @@ namespace MtProto.Client
             }
 
             /// <summary>
-            /// The toggle reply is decoded as Common.Updates rather than Bool, so callers receive
+            /// The toggle reply is decoded as MtProto.Api.Scheme.Common.Updates rather than Bool, so callers receive
             /// update objects from this request.
             /// </summary>
             [System.Serializable]
@@ -895,7 +895,7 @@ namespace MtProto.Client
             }
 
             /// <summary>
-            /// Decodes the set-discussion-group reply as Common.Bool.
+            /// Decodes the set-discussion-group reply as MtProto.Api.Scheme.Common.Bool.
             /// </summary>
             [System.Serializable]
             internal sealed class merge18 : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
@@ -992,7 +992,7 @@ namespace MtProto.Client
             }
 
             /// <summary>
-            /// The ownership-transfer reply is decoded as Common.Updates.
+            /// The ownership-transfer reply is decoded as MtProto.Api.Scheme.Common.Updates.
             /// </summary>
             [System.Serializable]
             internal sealed class merge20 : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>

@@ -21,14 +21,12 @@ namespace MtProto.Client {
                 // The reply is checked against CallDescription.constructorsAll and then passed to
                 // CallDescription.decode. Errors go through the identity mapper unchanged, so
                 // callers see RequestError exactly as it arrived.
-                return new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Call.CallDescription>.NewResponse(
                         MtProto.Api.Scheme.Call.CallDescription.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Call.CallDescription>(msg => MtProto.Api.Scheme.Call.CallDescription.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -42,14 +40,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<MtProto.Api.Scheme.Call.CallDescription, RequestError> initiateRaw(
                 MtProto.Api.Scheme.Params.Call_Initiate req
-            ) => new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Call.CallDescription>.NewResponse(
                         MtProto.Api.Scheme.Call.CallDescription.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Call.CallDescription>(msg => MtProto.Api.Scheme.Call.CallDescription.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -66,14 +62,12 @@ namespace MtProto.Client {
                 // returned Request sends the same callId each time.
                 var req = new MtProto.Api.Scheme.Params.Call_Join(callId);
                 
-                return new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Call.CallDescription>.NewResponse(
                         MtProto.Api.Scheme.Call.CallDescription.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Call.CallDescription>(msg => MtProto.Api.Scheme.Call.CallDescription.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -86,14 +80,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<MtProto.Api.Scheme.Call.CallDescription, RequestError> joinRaw(
                 MtProto.Api.Scheme.Params.Call_Join req
-            ) => new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<MtProto.Api.Scheme.Call.CallDescription, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Call.CallDescription>.NewResponse(
                         MtProto.Api.Scheme.Call.CallDescription.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Call.CallDescription>(msg => MtProto.Api.Scheme.Call.CallDescription.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -110,14 +102,12 @@ namespace MtProto.Client {
                 // maps it.
                 var req = new MtProto.Api.Scheme.Params.Call_Disconnect(callId, reason);
                 
-                return new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -129,14 +119,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<Bool, RequestError> disconnectRaw(
                 MtProto.Api.Scheme.Params.Call_Disconnect req
-            ) => new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -154,14 +142,12 @@ namespace MtProto.Client {
                 // different participant, build a new request.
                 var req = new MtProto.Api.Scheme.Params.Call_Connected(callId, participantId);
                 
-                return new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -174,14 +160,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<Bool, RequestError> connectedRaw(
                 MtProto.Api.Scheme.Params.Call_Connected req
-            ) => new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -198,14 +182,12 @@ namespace MtProto.Client {
                 // sending, the changed values are what get sent.
                 var req = new MtProto.Api.Scheme.Params.Call_SendSignalingMessage(message);
                 
-                return new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -217,14 +199,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<Bool, RequestError> sendSignalingMessageRaw(
                 MtProto.Api.Scheme.Params.Call_SendSignalingMessage req
-            ) => new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -243,14 +223,12 @@ namespace MtProto.Client {
                 // The peerId is passed through as given. A null or empty id is not rejected here.
                 var req = new MtProto.Api.Scheme.Params.Phone_ReceivedCall(peerId);
                 
-                return new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -262,14 +240,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<Bool, RequestError> receivedCallRaw(
                 MtProto.Api.Scheme.Params.Phone_ReceivedCall req
-            ) => new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -287,14 +263,12 @@ namespace MtProto.Client {
                 // request is built.
                 var req = new MtProto.Api.Scheme.Params.Phone_DiscardCall(peerId, reason);
                 
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
-                        Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                        MtProto.Api.Scheme.Common.Updates.constructorsAll,
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -303,18 +277,16 @@ namespace MtProto.Client {
             
             /// <summary>
             /// This is the prebuilt form of discardCall. It decodes Updates through
-            /// Updates.constructorsAll.
+            /// MtProto.Api.Scheme.Common.Updates.constructorsAll.
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> discardCallRaw(
                 MtProto.Api.Scheme.Params.Phone_DiscardCall req
-            ) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
-                        Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                        MtProto.Api.Scheme.Common.Updates.constructorsAll,
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -332,14 +304,12 @@ namespace MtProto.Client {
                 // build a new request.
                 var req = new MtProto.Api.Scheme.Params.Phone_SetCallRating(peerId, rating, comment);
                 
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
-                        Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                        MtProto.Api.Scheme.Common.Updates.constructorsAll,
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -351,14 +321,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setCallRatingRaw(
                 MtProto.Api.Scheme.Params.Phone_SetCallRating req
-            ) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(
-                        Updates.constructorsAll,
-                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => Updates.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                        MtProto.Api.Scheme.Common.Updates.constructorsAll,
+                        FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -374,14 +342,12 @@ namespace MtProto.Client {
                 // The data string is stored unchanged. No size limit is applied at this point.
                 var req = new MtProto.Api.Scheme.Params.Phone_SaveCallDebug(peerId, data);
                 
-                return new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true
@@ -394,14 +360,12 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<Bool, RequestError> saveCallDebugRaw(
                 MtProto.Api.Scheme.Params.Phone_SaveCallDebug req
-            ) => new Request<Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req),
+            ) => new Request<Bool, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<Bool>.NewResponse(
                         Bool.constructorsAll,
                         FuncConvert.FromFunc<ArraySegment<byte>, Bool>(msg => Bool.decode(msg))
-                    ),
-                    FuncConvert.FromFunc<RequestError, RequestError>(error => error),
+                    ),new PassError(),
                     false,
                     true,
                     true

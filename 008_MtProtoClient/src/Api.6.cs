@@ -225,7 +225,7 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Decodes the profile-update reply as a Common.User. The scheme type belongs to Common, not
+      /// Decodes the profile-update reply as a MtProto.Api.Scheme.Common.User. The scheme type belongs to Common, not
       /// Account.
       /// </summary>
       [Serializable()]

@@ -29,7 +29,7 @@ namespace MtProto.Client
       /// An identity mapper: every error passes through as it arrived, so callers see the original
       /// RequestError.
       /// </summary>
-      internal class ThemesErrorMapper : FSharpFunc<Client.RequestError, Client.RequestError>
+      internal class ue : FSharpFunc<Client.RequestError, Client.RequestError>
       {
         public override Client.RequestError Invoke(
           Client.RequestError x)
@@ -466,10 +466,10 @@ namespace MtProto.Client
         // here, so check them before swapping or reordering them. They fill the same three slots
         // that the named serializer, decoder and error mapper fill in the sticker requests.
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.ajl(a),
+          new Upload.ajl(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.ajm()),
-          new MtProto.Api.Scheme.Upload.ajn(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.ajm()),
+          new Upload.ajn(),
           false,
           true,
           true);
@@ -477,10 +477,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> saveFilePartRaw(MtProto.Api.Scheme.Params.Upload_SaveFilePart req) {
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.ajo(req),
+          new Upload.ajo(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.ajp()),
-          new MtProto.Api.Scheme.Upload.ajq(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.ajp()),
+          new Upload.ajq(),
           false,
           true,
           true);
@@ -498,10 +498,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetFile(
             precise, location, offset, limit);
         return new Client.Request<MtProto.Api.Scheme.Upload.File, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.ajr(a),
+          new Upload.ajr(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new MtProto.Api.Scheme.Upload.ajs()),
-          new MtProto.Api.Scheme.Upload.ajt(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new Upload.ajs()),
+          new Upload.ajt(),
           false,
           true,
           true);
@@ -509,10 +509,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Upload.File, Client.RequestError> getFileRaw(MtProto.Api.Scheme.Params.Upload_GetFile req) {
         return new Client.Request<MtProto.Api.Scheme.Upload.File, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.aju(req),
+          new Upload.aju(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new MtProto.Api.Scheme.Upload.ajv()),
-          new MtProto.Api.Scheme.Upload.ajw(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.File>.NewResponse(MtProto.Api.Scheme.Upload.File.constructorsAll, new Upload.ajv()),
+          new Upload.ajw(),
           false,
           true,
           true);
@@ -529,10 +529,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_SaveBigFilePart(
             fileId, filePart, fileTotalParts, bytes);
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.ajx(a),
+          new Upload.ajx(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.ajy()),
-          new MtProto.Api.Scheme.Upload.ajz(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.ajy()),
+          new Upload.ajz(),
           false,
           true,
           true);
@@ -540,10 +540,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> saveBigFilePartRaw(MtProto.Api.Scheme.Params.Upload_SaveBigFilePart req) {
         return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.aka(req),
+          new Upload.aka(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new MtProto.Api.Scheme.Upload.akb()),
-          new MtProto.Api.Scheme.Upload.akc(),
+          Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new Upload.akb()),
+          new Upload.akc(),
           false,
           true,
           true);
@@ -560,10 +560,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetWebFile(
             location, offset, limit);
         return new Client.Request<MtProto.Api.Scheme.Upload.WebFile, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.akd(a),
+          new Upload.akd(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new MtProto.Api.Scheme.Upload.ake()),
-          new MtProto.Api.Scheme.Upload.akf(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new Upload.ake()),
+          new Upload.akf(),
           false,
           true,
           true);
@@ -571,10 +571,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Upload.WebFile, Client.RequestError> getWebFileRaw(MtProto.Api.Scheme.Params.Upload_GetWebFile req) {
         return new Client.Request<MtProto.Api.Scheme.Upload.WebFile, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.akg(req),
+          new Upload.akg(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new MtProto.Api.Scheme.Upload.akh()),
-          new MtProto.Api.Scheme.Upload.aki(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.WebFile>.NewResponse(MtProto.Api.Scheme.Upload.WebFile.constructorsAll, new Upload.akh()),
+          new Upload.aki(),
           false,
           true,
           true);
@@ -591,10 +591,10 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetCdnFile(
             fileToken, offset, limit);
         return new Client.Request<MtProto.Api.Scheme.Upload.CdnFile, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.akj(a),
+          new Upload.akj(a),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new MtProto.Api.Scheme.Upload.akk()),
-          new MtProto.Api.Scheme.Upload.akl(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new Upload.akk()),
+          new Upload.akl(),
           false,
           true,
           true);
@@ -602,10 +602,10 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Scheme.Upload.CdnFile, Client.RequestError> getCdnFileRaw(MtProto.Api.Scheme.Params.Upload_GetCdnFile req) {
         return new Client.Request<MtProto.Api.Scheme.Upload.CdnFile, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.akm(req),
+          new Upload.akm(req),
           30000,
-          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new MtProto.Api.Scheme.Upload.akn()),
-          new MtProto.Api.Scheme.Upload.ako(),
+          Client.RequestType<MtProto.Api.Scheme.Upload.CdnFile>.NewResponse(MtProto.Api.Scheme.Upload.CdnFile.constructorsAll, new Upload.akn()),
+          new Upload.ako(),
           false,
           true,
           true);
@@ -624,12 +624,12 @@ namespace MtProto.Client
         // A vector result is matched against the shared vector constructor set, not a per-type
         // constructorsAll list. The decoder then reads the FileHash elements.
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.akp(a),
+          new Upload.akp(a),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new MtProto.Api.Scheme.Upload.akq()),
-          new MtProto.Api.Scheme.Upload.akr(),
+            new Upload.akq()),
+          new Upload.akr(),
           false,
           true,
           true);
@@ -637,12 +637,12 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError> reuploadCdnFileRaw(MtProto.Api.Scheme.Params.Upload_ReuploadCdnFile req) {
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.aks(req),
+          new Upload.aks(req),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new MtProto.Api.Scheme.Upload.akt()),
-          new MtProto.Api.Scheme.Upload.aku(),
+            new Upload.akt()),
+          new Upload.aku(),
           false,
           true,
           true);
@@ -659,12 +659,12 @@ namespace MtProto.Client
           new MtProto.Api.Scheme.Params.Upload_GetCdnFileHashes(
             fileToken, offset);
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.akv(a),
+          new Upload.akv(a),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new MtProto.Api.Scheme.Upload.akw()),
-          new MtProto.Api.Scheme.Upload.akx(),
+            new Upload.akw()),
+          new Upload.akx(),
           false,
           true,
           true);
@@ -672,12 +672,12 @@ namespace MtProto.Client
 
       public static Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError> getCdnFileHashesRaw(MtProto.Api.Scheme.Params.Upload_GetCdnFileHashes req) {
         return new Client.Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>, Client.RequestError>(
-          new MtProto.Api.Scheme.Upload.aky(req),
+          new Upload.aky(req),
           30000,
           Client.RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.FileHash>>.NewResponse(
             MtProto.Api.Core.TypeConstructors.tlVectorSet,
-            new MtProto.Api.Scheme.Upload.akz()),
-          new MtProto.Api.Scheme.Upload.ala(),
+            new Upload.akz()),
+          new Upload.ala(),
           false,
           true,
           true);

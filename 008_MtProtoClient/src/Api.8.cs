@@ -23,7 +23,7 @@ namespace MtProto.Client
       var req = new Upload_GetFileHashes(location, offset);
       // 30000 is the timeout in milliseconds, so 30 seconds; the reply must carry the vector
       // constructor before the decoder runs.
-      return new Request<TlVector<FileHash>,RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => BinarySerializator.serialize(req)), 30000, RequestType<TlVector<FileHash>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<FileHash>>.FromConverter(msg => {
+      return new Request<TlVector<FileHash>,RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => SerializedType.NewLib(req)), 30000, RequestType<TlVector<FileHash>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<FileHash>>.FromConverter(msg => {
           var decoder = new Decoder(msg);
           var count = decoder.ReadVectorSize();
           // A negative size read from the reply is rejected before any array is allocated, since
@@ -44,7 +44,7 @@ namespace MtProto.Client
       /// Same reply handling as getFileHashes, but takes an already built request object.
       /// </summary>
       public static Request<TlVector<FileHash>, RequestError> getFileHashesRaw(Upload_GetFileHashes req){
-      return new Request<TlVector<FileHash>,RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => BinarySerializator.serialize(req)), 30000, RequestType<TlVector<FileHash>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<FileHash>>.FromConverter(msg => {
+      return new Request<TlVector<FileHash>,RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_ => SerializedType.NewLib(req)), 30000, RequestType<TlVector<FileHash>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<FileHash>>.FromConverter(msg => {
           var decoder = new Decoder(msg);
           var count = decoder.ReadVectorSize();
           if (count < 0)

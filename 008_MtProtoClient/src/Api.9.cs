@@ -726,7 +726,7 @@ namespace MtProto.Client
                 // The second argument, 30000, and the three trailing flags (false, true, true)
                 // must match saveDeveloperInfoRaw below; both build the same request and differ
                 // only in where the Contest_SaveDeveloperInfo value comes from.
-                return new Request<Bool, RequestError>(new Api.Contest.SaveDeveloperInfoMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoDecoder()), new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoError(),
+                return new Request<Bool, RequestError>(new Api.Contest.SaveDeveloperInfoMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.Contest.SaveDeveloperInfoDecoder()), new Api.Contest.SaveDeveloperInfoError(),
                 false, true, true);
             }
 
@@ -734,7 +734,7 @@ namespace MtProto.Client
             {
                 // This takes a request the caller has already built, and uses the Raw message,
                 // decoder and error types so it stays separate from the five-argument path.
-                return new Request<Bool, RequestError>(new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoRawMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoRawDecoder()), new Api.MtProto.Api.Scheme.Contest.SaveDeveloperInfoRawError(),
+                return new Request<Bool, RequestError>(new Api.Contest.SaveDeveloperInfoRawMessage(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new Api.Contest.SaveDeveloperInfoRawDecoder()), new Api.Contest.SaveDeveloperInfoRawError(),
                            false, true, true);
             }
 

@@ -33,9 +33,8 @@ namespace MtProto.Client
         // The reply is a Bool decoded with the Common Bool decoder. constructorsAll lists the
         // reply constructors that are accepted. Errors pass through unchanged through the identity
         // mapper.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() => obj.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(obj), 30000,
+          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -44,9 +43,8 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> readHistoryRaw(Channels_ReadHistory req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() => req.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req), 30000,
+          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -65,9 +63,8 @@ namespace MtProto.Client
         var obj = new Channels_DeleteMessages(channel, id);
         // The reply is decoded as AffectedMessages, not Bool, so the decoder and constructorsAll
         // must stay in step with the return type.
-        return new Request<MtProto.Api.Scheme.Messages.AffectedMessages, RequestError>(FuncConvert.FromFunc(() => obj.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Messages.AffectedMessages>.NewResponse(MtProto.Api.Scheme.Messages.AffectedMessages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedMessages>(msg => MtProto.Api.Scheme.Messages.AffectedMessages.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Messages.AffectedMessages, RequestError>(new SerializeParams(obj), 30000,
+          RequestType<MtProto.Api.Scheme.Messages.AffectedMessages>.NewResponse(MtProto.Api.Scheme.Messages.AffectedMessages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedMessages>(msg => MtProto.Api.Scheme.Messages.AffectedMessages.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -76,9 +73,8 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Messages.AffectedMessages, RequestError> deleteMessagesRaw(Channels_DeleteMessages req)
       {
-        return new Request<MtProto.Api.Scheme.Messages.AffectedMessages, RequestError>(FuncConvert.FromFunc(() => req.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Messages.AffectedMessages>.NewResponse(MtProto.Api.Scheme.Messages.AffectedMessages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedMessages>(msg => MtProto.Api.Scheme.Messages.AffectedMessages.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Messages.AffectedMessages, RequestError>(new SerializeParams(req), 30000,
+          RequestType<MtProto.Api.Scheme.Messages.AffectedMessages>.NewResponse(MtProto.Api.Scheme.Messages.AffectedMessages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedMessages>(msg => MtProto.Api.Scheme.Messages.AffectedMessages.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -98,9 +94,8 @@ namespace MtProto.Client
         var obj = new Channels_DeleteUserHistory(channel, userId);
         // The reply is decoded as AffectedHistory. The return type, the constructorsAll list and
         // the decode call must all name this same type.
-        return new Request<MtProto.Api.Scheme.Messages.AffectedHistory, RequestError>(FuncConvert.FromFunc(() => obj.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Messages.AffectedHistory>.NewResponse(MtProto.Api.Scheme.Messages.AffectedHistory.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedHistory>(msg => MtProto.Api.Scheme.Messages.AffectedHistory.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Messages.AffectedHistory, RequestError>(new SerializeParams(obj), 30000,
+          RequestType<MtProto.Api.Scheme.Messages.AffectedHistory>.NewResponse(MtProto.Api.Scheme.Messages.AffectedHistory.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedHistory>(msg => MtProto.Api.Scheme.Messages.AffectedHistory.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -109,9 +104,8 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Messages.AffectedHistory, RequestError> deleteUserHistoryRaw(Channels_DeleteUserHistory req)
       {
-        return new Request<MtProto.Api.Scheme.Messages.AffectedHistory, RequestError>(FuncConvert.FromFunc(() => req.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Messages.AffectedHistory>.NewResponse(MtProto.Api.Scheme.Messages.AffectedHistory.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedHistory>(msg => MtProto.Api.Scheme.Messages.AffectedHistory.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Messages.AffectedHistory, RequestError>(new SerializeParams(req), 30000,
+          RequestType<MtProto.Api.Scheme.Messages.AffectedHistory>.NewResponse(MtProto.Api.Scheme.Messages.AffectedHistory.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.AffectedHistory>(msg => MtProto.Api.Scheme.Messages.AffectedHistory.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -133,9 +127,8 @@ namespace MtProto.Client
         var obj = new Channels_ReportSpam(channel, userId, id);
         // The reply is a Bool decoded with the Common Bool decoder, and the settings match every
         // other request here.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() => obj.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(obj), 30000,
+          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -143,9 +136,8 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> reportSpamRaw(Channels_ReportSpam req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() => req.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req), 30000,
+          RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -167,9 +159,8 @@ namespace MtProto.Client
         var obj = new Channels_GetMessages(channel, id);
         // The reply is decoded as Messages.Messages. Changing the return type means changing
         // constructorsAll and decode to match.
-        return new Request<MtProto.Api.Scheme.Messages.Messages, RequestError>(FuncConvert.FromFunc(() => obj.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Messages.Messages>.NewResponse(MtProto.Api.Scheme.Messages.Messages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Messages.Messages, RequestError>(new SerializeParams(obj), 30000,
+          RequestType<MtProto.Api.Scheme.Messages.Messages>.NewResponse(MtProto.Api.Scheme.Messages.Messages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -177,9 +168,8 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Messages.Messages, RequestError> getMessagesRaw(Channels_GetMessages req)
       {
-        return new Request<MtProto.Api.Scheme.Messages.Messages, RequestError>(FuncConvert.FromFunc(() => req.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Messages.Messages>.NewResponse(MtProto.Api.Scheme.Messages.Messages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Messages.Messages, RequestError>(new SerializeParams(req), 30000,
+          RequestType<MtProto.Api.Scheme.Messages.Messages>.NewResponse(MtProto.Api.Scheme.Messages.Messages.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -204,9 +194,8 @@ namespace MtProto.Client
         var obj = new Channels_GetParticipants(channel, filter, offset, limit, hash);
         // The reply is decoded as Channels.ChannelParticipants, a different type from
         // Channels.ChannelParticipant (no s) used by getParticipant.
-        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipants, RequestError>(FuncConvert.FromFunc(() => obj.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipants>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipants.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipants>(msg => MtProto.Api.Scheme.Channels.ChannelParticipants.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipants, RequestError>(new SerializeParams(obj), 30000,
+          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipants>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipants.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipants>(msg => MtProto.Api.Scheme.Channels.ChannelParticipants.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -214,9 +203,8 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Channels.ChannelParticipants, RequestError> getParticipantsRaw(Channels_GetParticipants req)
       {
-        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipants, RequestError>(FuncConvert.FromFunc(() => req.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipants>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipants.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipants>(msg => MtProto.Api.Scheme.Channels.ChannelParticipants.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipants, RequestError>(new SerializeParams(req), 30000,
+          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipants>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipants.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipants>(msg => MtProto.Api.Scheme.Channels.ChannelParticipants.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -236,9 +224,8 @@ namespace MtProto.Client
         var obj = new Channels_GetParticipant(channel, userId);
         // The reply is decoded as the singular ChannelParticipant. Do not swap it for the plural
         // list type used by getParticipants.
-        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipant, RequestError>(FuncConvert.FromFunc(() => obj.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipant>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipant.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipant>(msg => MtProto.Api.Scheme.Channels.ChannelParticipant.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipant, RequestError>(new SerializeParams(obj), 30000,
+          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipant>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipant.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipant>(msg => MtProto.Api.Scheme.Channels.ChannelParticipant.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -246,9 +233,8 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Channels.ChannelParticipant, RequestError> getParticipantRaw(Channels_GetParticipant req)
       {
-        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipant, RequestError>(FuncConvert.FromFunc(() => req.Serialize()), 30000,
-          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipant>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipant.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipant>(msg => MtProto.Api.Scheme.Channels.ChannelParticipant.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+        return new Request<MtProto.Api.Scheme.Channels.ChannelParticipant, RequestError>(new SerializeParams(req), 30000,
+          RequestType<MtProto.Api.Scheme.Channels.ChannelParticipant>.NewResponse(MtProto.Api.Scheme.Channels.ChannelParticipant.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.ChannelParticipant>(msg => MtProto.Api.Scheme.Channels.ChannelParticipant.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -260,12 +246,10 @@ namespace MtProto.Client
         var obj = new Channels_GetChannels(id);
         // The reply is decoded as Messages.Chats, not as a channel-specific type, so the decoding
         // comes from the Messages schema.
-        return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Chats>(msg =>
-            MtProto.Api.Scheme.Messages.Chats.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Messages.Chats.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -273,12 +257,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Messages.Chats, RequestError> getChannelsRaw(Channels_GetChannels req)
       {
-        return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Chats>(msg =>
-            MtProto.Api.Scheme.Messages.Chats.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Messages.Chats.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -289,12 +271,10 @@ namespace MtProto.Client
         var obj = new Channels_GetFullChannel(channel);
         // The reply is decoded as Messages.ChatFull, so the decoding comes from the Messages
         // schema even though this is a channel call.
-        return new Request<MtProto.Api.Scheme.Messages.ChatFull, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Messages.ChatFull, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Messages.ChatFull>.NewResponse(MtProto.Api.Scheme.Messages.ChatFull.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.ChatFull>(msg =>
-            MtProto.Api.Scheme.Messages.ChatFull.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Messages.ChatFull.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -302,12 +282,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Messages.ChatFull, RequestError> getFullChannelRaw(Channels_GetFullChannel req)
       {
-        return new Request<MtProto.Api.Scheme.Messages.ChatFull, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Messages.ChatFull, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Messages.ChatFull>.NewResponse(MtProto.Api.Scheme.Messages.ChatFull.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.ChatFull>(msg =>
-            MtProto.Api.Scheme.Messages.ChatFull.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Messages.ChatFull.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -323,12 +301,10 @@ namespace MtProto.Client
         var obj = new Channels_CreateChannel(broadcast, megagroup, title, about, geoPoint, address);
         // The reply is an Updates value decoded with the Common Updates decoder. The same decoding
         // is used by every builder here that changes channel state.
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -336,12 +312,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> createChannelRaw(Channels_CreateChannel req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -367,12 +341,10 @@ namespace MtProto.Client
         // the parameters unchanged from this method.
         var obj = new Channels_EditAdmin(channel, userId, adminRights, rank);
         // The reply is decoded as Updates, and the settings match the other state-changing calls.
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -380,12 +352,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editAdminRaw(Channels_EditAdmin req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -402,12 +372,10 @@ namespace MtProto.Client
         // The title is captured as given, with no trimming or length check here.
         var obj = new Channels_EditTitle(channel, title);
         // The reply is decoded as Updates.
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -415,12 +383,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editTitleRaw(Channels_EditTitle req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -440,12 +406,10 @@ namespace MtProto.Client
         // The photo is an InputChatPhoto built by the caller, and it is captured as given.
         var obj = new Channels_EditPhoto(channel, photo);
         // The reply is decoded as Updates.
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -453,12 +417,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editPhotoRaw(Channels_EditPhoto req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -476,12 +438,10 @@ namespace MtProto.Client
         // Only checks whether the username is available and assigns nothing. The reply is a Bool.
         var obj = new Channels_CheckUsername(channel, username);
         // The reply is decoded with the Common Bool decoder.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg =>
-            MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -489,12 +449,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> checkUsernameRaw(Channels_CheckUsername req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg =>
-            MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -514,12 +472,10 @@ namespace MtProto.Client
         var obj = new Channels_UpdateUsername(channel, username);
         // The reply is a Bool, not Updates, unlike editTitle and the other calls that change the
         // channel.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg =>
-            MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -527,12 +483,10 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> updateUsernameRaw(Channels_UpdateUsername req)
       {
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(FuncConvert.FromFunc(() =>
-            req.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg =>
-            MtProto.Api.Scheme.Common.Bool.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(), false, true, true);
       }
       
       /// <summary>
@@ -551,12 +505,10 @@ namespace MtProto.Client
         // Builds the parameters to join the given channel.
         var obj = new Channels_JoinChannel(channel);
         // The reply is decoded as Updates. No Raw variant is defined for this request.
-        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(FuncConvert.FromFunc(() =>
-            obj.Serialize()),
+        return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj),
           30000,
           RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg =>
-            MtProto.Api.Scheme.Common.Updates.decode(msg))),
-          FuncConvert.FromFunc<RequestError, RequestError>(x => x), false, true, true);
+            MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(), false, true, true);
       }
     }
   }

@@ -25,11 +25,9 @@ namespace MtProto.Client
                 // seconds. The decoder is handed constructorsAll so only responses whose
                 // constructor belongs to FutureSalts are decoded as this result. The error mapper
                 // is the identity, so callers receive RequestError unchanged.
-                return new Request<Scheme.Common.FutureSalts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.FutureSalts, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.FutureSalts>.NewResponse(Scheme.Common.FutureSalts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.FutureSalts>(msg => Scheme.Common.FutureSalts.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.FutureSalts>.NewResponse(Scheme.Common.FutureSalts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.FutureSalts>(msg => Scheme.Common.FutureSalts.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -39,11 +37,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Common.FutureSalts, RequestError> getFutureSaltsRaw(Scheme.Params.GetFutureSalts req)
             {
-                return new Request<Scheme.Common.FutureSalts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.FutureSalts, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.FutureSalts>.NewResponse(Scheme.Common.FutureSalts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.FutureSalts>(msg => Scheme.Common.FutureSalts.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.FutureSalts>.NewResponse(Scheme.Common.FutureSalts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.FutureSalts>(msg => Scheme.Common.FutureSalts.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -54,11 +50,9 @@ namespace MtProto.Client
             public static Request<Scheme.Common.Pong, RequestError> ping(long obj)
             {
                 var req = new Scheme.Params.Ping(obj);
-                return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.Pong, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -68,11 +62,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Common.Pong, RequestError> pingRaw(Scheme.Params.Ping req)
             {
-                return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.Pong, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -83,11 +75,9 @@ namespace MtProto.Client
             public static Request<Scheme.Common.Pong, RequestError> pingDelayDisconnect(long obj)
             {
                 var req = new Scheme.Params.PingDelayDisconnect(obj);
-                return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.Pong, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -97,11 +87,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Common.Pong, RequestError> pingDelayDisconnectRaw(Scheme.Params.PingDelayDisconnect req)
             {
-                return new Request<Scheme.Common.Pong, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.Pong, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.Pong>.NewResponse(Scheme.Common.Pong.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Pong>(msg => Scheme.Common.Pong.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -112,11 +100,9 @@ namespace MtProto.Client
             public static Request<Scheme.Common.DestroySessionRes, RequestError> destroySession(long obj)
             {
                 var req = new Scheme.Params.DestroySession(obj);
-                return new Request<Scheme.Common.DestroySessionRes, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.DestroySessionRes, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.DestroySessionRes>.NewResponse(Scheme.Common.DestroySessionRes.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.DestroySessionRes>(msg => Scheme.Common.DestroySessionRes.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.DestroySessionRes>.NewResponse(Scheme.Common.DestroySessionRes.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.DestroySessionRes>(msg => Scheme.Common.DestroySessionRes.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -125,11 +111,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Common.DestroySessionRes, RequestError> destroySessionRaw(Scheme.Params.DestroySession req)
             {
-                return new Request<Scheme.Common.DestroySessionRes, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.DestroySessionRes, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.DestroySessionRes>.NewResponse(Scheme.Common.DestroySessionRes.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.DestroySessionRes>(msg => Scheme.Common.DestroySessionRes.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.DestroySessionRes>.NewResponse(Scheme.Common.DestroySessionRes.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.DestroySessionRes>(msg => Scheme.Common.DestroySessionRes.decode(msg))),new PassError(),
                     false, true, true);
             }
         }
@@ -144,11 +128,9 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.PaymentForm, RequestError> getPaymentForm(int msgId)
             {
                 var req = new Scheme.Params.Payments_GetPaymentForm(msgId);
-                return new Request<Scheme.Payments.PaymentForm, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.PaymentForm, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.PaymentForm>.NewResponse(Scheme.Payments.PaymentForm.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentForm>(msg => Scheme.Payments.PaymentForm.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.PaymentForm>.NewResponse(Scheme.Payments.PaymentForm.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentForm>(msg => Scheme.Payments.PaymentForm.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -157,11 +139,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Payments.PaymentForm, RequestError> getPaymentFormRaw(Scheme.Params.Payments_GetPaymentForm req)
             {
-                return new Request<Scheme.Payments.PaymentForm, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.PaymentForm, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.PaymentForm>.NewResponse(Scheme.Payments.PaymentForm.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentForm>(msg => Scheme.Payments.PaymentForm.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.PaymentForm>.NewResponse(Scheme.Payments.PaymentForm.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentForm>(msg => Scheme.Payments.PaymentForm.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -171,11 +151,9 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.PaymentReceipt, RequestError> getPaymentReceipt(int msgId)
             {
                 var req = new Scheme.Params.Payments_GetPaymentReceipt(msgId);
-                return new Request<Scheme.Payments.PaymentReceipt, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.PaymentReceipt, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.PaymentReceipt>.NewResponse(Scheme.Payments.PaymentReceipt.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentReceipt>(msg => Scheme.Payments.PaymentReceipt.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.PaymentReceipt>.NewResponse(Scheme.Payments.PaymentReceipt.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentReceipt>(msg => Scheme.Payments.PaymentReceipt.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -184,11 +162,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Payments.PaymentReceipt, RequestError> getPaymentReceiptRaw(Scheme.Params.Payments_GetPaymentReceipt req)
             {
-                return new Request<Scheme.Payments.PaymentReceipt, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.PaymentReceipt, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.PaymentReceipt>.NewResponse(Scheme.Payments.PaymentReceipt.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentReceipt>(msg => Scheme.Payments.PaymentReceipt.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.PaymentReceipt>.NewResponse(Scheme.Payments.PaymentReceipt.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentReceipt>(msg => Scheme.Payments.PaymentReceipt.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -199,11 +175,9 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.ValidatedRequestedInfo, RequestError> validateRequestedInfo(bool save, int msgId, Scheme.Common.PaymentRequestedInfo info)
             {
                 var req = new Scheme.Params.Payments_ValidateRequestedInfo(save, msgId, info);
-                return new Request<Scheme.Payments.ValidatedRequestedInfo, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.ValidatedRequestedInfo, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.ValidatedRequestedInfo>.NewResponse(Scheme.Payments.ValidatedRequestedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.ValidatedRequestedInfo>(msg => Scheme.Payments.ValidatedRequestedInfo.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.ValidatedRequestedInfo>.NewResponse(Scheme.Payments.ValidatedRequestedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.ValidatedRequestedInfo>(msg => Scheme.Payments.ValidatedRequestedInfo.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -212,11 +186,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Payments.ValidatedRequestedInfo, RequestError> validateRequestedInfoRaw(Scheme.Params.Payments_ValidateRequestedInfo req)
             {
-                return new Request<Scheme.Payments.ValidatedRequestedInfo, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.ValidatedRequestedInfo, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.ValidatedRequestedInfo>.NewResponse(Scheme.Payments.ValidatedRequestedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.ValidatedRequestedInfo>(msg => Scheme.Payments.ValidatedRequestedInfo.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.ValidatedRequestedInfo>.NewResponse(Scheme.Payments.ValidatedRequestedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.ValidatedRequestedInfo>(msg => Scheme.Payments.ValidatedRequestedInfo.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -229,11 +201,9 @@ namespace MtProto.Client
             public static Request<Scheme.Payments.PaymentResult, RequestError> sendPaymentForm(int msgId, FSharpOption<string> requestedInfoId, FSharpOption<string> shippingOptionId, Scheme.Common.InputPaymentCredentials credentials)
             {
                 var req = new Scheme.Params.Payments_SendPaymentForm(msgId, requestedInfoId, shippingOptionId, credentials);
-                return new Request<Scheme.Payments.PaymentResult, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.PaymentResult, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.PaymentResult>.NewResponse(Scheme.Payments.PaymentResult.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentResult>(msg => Scheme.Payments.PaymentResult.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.PaymentResult>.NewResponse(Scheme.Payments.PaymentResult.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentResult>(msg => Scheme.Payments.PaymentResult.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -243,11 +213,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Payments.PaymentResult, RequestError> sendPaymentFormRaw(Scheme.Params.Payments_SendPaymentForm req)
             {
-                return new Request<Scheme.Payments.PaymentResult, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.PaymentResult, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.PaymentResult>.NewResponse(Scheme.Payments.PaymentResult.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentResult>(msg => Scheme.Payments.PaymentResult.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.PaymentResult>.NewResponse(Scheme.Payments.PaymentResult.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.PaymentResult>(msg => Scheme.Payments.PaymentResult.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -266,10 +234,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Payments.SavedInfo, RequestError> getSavedInfo { get; } =
                 new Request<Scheme.Payments.SavedInfo, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => new SerializedType(savedInfoRequest)),
+                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(savedInfoRequest)),
                     30000,
-                    RequestType<Scheme.Payments.SavedInfo>.NewResponse(Scheme.Payments.SavedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.SavedInfo>(msg => Scheme.Payments.SavedInfo.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.SavedInfo>.NewResponse(Scheme.Payments.SavedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.SavedInfo>(msg => Scheme.Payments.SavedInfo.decode(msg))),new PassError(),
                     false, true, true);
 
             /// <summary>
@@ -278,11 +245,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Payments.SavedInfo, RequestError> getSavedInfoRaw(Scheme.Params.Payments_GetSavedInfo req)
             {
-                return new Request<Scheme.Payments.SavedInfo, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Payments.SavedInfo, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Payments.SavedInfo>.NewResponse(Scheme.Payments.SavedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.SavedInfo>(msg => Scheme.Payments.SavedInfo.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Payments.SavedInfo>.NewResponse(Scheme.Payments.SavedInfo.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Payments.SavedInfo>(msg => Scheme.Payments.SavedInfo.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -293,11 +258,9 @@ namespace MtProto.Client
             public static Request<Scheme.Common.Bool, RequestError> clearSavedInfo(bool credentials, bool info)
             {
                 var req = new Scheme.Params.Payments_ClearSavedInfo(credentials, info);
-                return new Request<Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.Bool>.NewResponse(Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Bool>(msg => Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.Bool>.NewResponse(Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Bool>(msg => Scheme.Common.Bool.decode(msg))),new PassError(),
                     false, true, true);
             }
 
@@ -306,11 +269,9 @@ namespace MtProto.Client
             /// </summary>
             public static Request<Scheme.Common.Bool, RequestError> clearSavedInfoRaw(Scheme.Params.Payments_ClearSavedInfo req)
             {
-                return new Request<Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(u => SerializedType.NewLib(req)),
+                return new Request<Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<Scheme.Common.Bool>.NewResponse(Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Bool>(msg => Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                    RequestType<Scheme.Common.Bool>.NewResponse(Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Scheme.Common.Bool>(msg => Scheme.Common.Bool.decode(msg))),new PassError(),
                     false, true, true);
             }
         }

@@ -26,14 +26,14 @@ namespace MtProto.Client
         // The body is serialized lazily: the Unit argument is ignored and the captured req is
         // boxed with its constructor each time the mapper runs, so the same req is sent on every
         // invocation.
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, UserProfilePhoto> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, UserProfilePhoto>.FromConverter ((msg) => (UserProfilePhoto.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         // Errors are passed through unchanged; a caller that needs to translate them must wrap the
         // request rather than rely on this handler.
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<UserProfilePhoto, RequestError> (mapper, 30000, RequestType<UserProfilePhoto>.NewResponse (UserProfilePhoto.constructorsAll, decode), onError, false, true, true);
+        return new Request<UserProfilePhoto, RequestError> (mapper, 30000, RequestType<UserProfilePhoto>.NewResponse (UserProfilePhoto.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -44,12 +44,12 @@ namespace MtProto.Client
       public static Request<UserProfilePhoto, RequestError> updateProfilePhotoRaw (Photos_UpdateProfilePhoto req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, UserProfilePhoto> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, UserProfilePhoto>.FromConverter ((msg) => (UserProfilePhoto.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<UserProfilePhoto, RequestError> (mapper, 30000, RequestType<UserProfilePhoto>.NewResponse (UserProfilePhoto.constructorsAll, decode), onError, false, true, true);
+        return new Request<UserProfilePhoto, RequestError> (mapper, 30000, RequestType<UserProfilePhoto>.NewResponse (UserProfilePhoto.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -60,12 +60,12 @@ namespace MtProto.Client
       {
         var req = new Photos_UploadProfilePhoto(file);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photo> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photo>.FromConverter ((msg) => (global::MtProto.Api.Scheme.Photos.Photo.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<global::MtProto.Api.Scheme.Photos.Photo, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photo>.NewResponse (global::MtProto.Api.Scheme.Photos.Photo.constructorsAll, decode), onError, false, true, true);
+        return new Request<global::MtProto.Api.Scheme.Photos.Photo, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photo>.NewResponse (global::MtProto.Api.Scheme.Photos.Photo.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -75,12 +75,12 @@ namespace MtProto.Client
       public static Request<global::MtProto.Api.Scheme.Photos.Photo, RequestError> uploadProfilePhotoRaw (Photos_UploadProfilePhoto req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photo> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photo>.FromConverter ((msg) => (global::MtProto.Api.Scheme.Photos.Photo.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<global::MtProto.Api.Scheme.Photos.Photo, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photo>.NewResponse (global::MtProto.Api.Scheme.Photos.Photo.constructorsAll, decode), onError, false, true, true);
+        return new Request<global::MtProto.Api.Scheme.Photos.Photo, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photo>.NewResponse (global::MtProto.Api.Scheme.Photos.Photo.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -91,7 +91,7 @@ namespace MtProto.Client
       {
         var req = new Photos_DeletePhotos(id);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, TlVector<TlInt64>> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, TlVector<TlInt64>>.FromConverter ((msg) =>{
           var decoder = new Decoder(msg);
@@ -121,7 +121,7 @@ namespace MtProto.Client
         // the function above. The arguments are a 30000 ms (30-second) timeout, the reply matcher,
         // an error handler that passes errors through unchanged, and three flags whose meaning
         // belongs to Request.
-        return new Request<TlVector<TlInt64>, RequestError> (mapper, 30000, RequestType<TlVector<TlInt64>>.NewResponse (TypeConstructors.tlVectorSet, decode), onError, false, true, true);
+        return new Request<TlVector<TlInt64>, RequestError> (mapper, 30000, RequestType<TlVector<TlInt64>>.NewResponse (TypeConstructors.tlVectorSet, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -131,7 +131,7 @@ namespace MtProto.Client
       public static Request<TlVector<TlInt64>, RequestError> deletePhotosRaw (Photos_DeletePhotos req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, TlVector<TlInt64>> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, TlVector<TlInt64>>.FromConverter ((msg) =>{
           var decoder = new Decoder(msg);
@@ -149,7 +149,7 @@ namespace MtProto.Client
         });
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<TlVector<TlInt64>, RequestError> (mapper, 30000, RequestType<TlVector<TlInt64>>.NewResponse (TypeConstructors.tlVectorSet, decode), onError, false, true, true);
+        return new Request<TlVector<TlInt64>, RequestError> (mapper, 30000, RequestType<TlVector<TlInt64>>.NewResponse (TypeConstructors.tlVectorSet, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -160,12 +160,12 @@ namespace MtProto.Client
       {
         var req = new Photos_GetUserPhotos(userId, offset, maxId, limit);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photos> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photos>.FromConverter ((msg) => (global::MtProto.Api.Scheme.Photos.Photos.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<global::MtProto.Api.Scheme.Photos.Photos, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photos>.NewResponse (global::MtProto.Api.Scheme.Photos.Photos.constructorsAll, decode), onError, false, true, true);
+        return new Request<global::MtProto.Api.Scheme.Photos.Photos, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photos>.NewResponse (global::MtProto.Api.Scheme.Photos.Photos.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -174,12 +174,12 @@ namespace MtProto.Client
       public static Request<global::MtProto.Api.Scheme.Photos.Photos, RequestError> getUserPhotosRaw (Photos_GetUserPhotos req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photos> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, global::MtProto.Api.Scheme.Photos.Photos>.FromConverter ((msg) => (global::MtProto.Api.Scheme.Photos.Photos.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<global::MtProto.Api.Scheme.Photos.Photos, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photos>.NewResponse (global::MtProto.Api.Scheme.Photos.Photos.constructorsAll, decode), onError, false, true, true);
+        return new Request<global::MtProto.Api.Scheme.Photos.Photos, RequestError> (mapper, 30000, RequestType<global::MtProto.Api.Scheme.Photos.Photos>.NewResponse (global::MtProto.Api.Scheme.Photos.Photos.constructorsAll, decode), new PassError(), false, true, true);
       }
 
     }
@@ -194,23 +194,23 @@ namespace MtProto.Client
       {
         var req = new Langpack_GetLangPack(langPack, langCode);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, LangPackDifference> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, LangPackDifference>.FromConverter ((msg) => (LangPackDifference.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), onError, false, true, true);
+        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       public static Request<LangPackDifference, RequestError> getLangPackRaw (Langpack_GetLangPack req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, LangPackDifference> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, LangPackDifference>.FromConverter ((msg) => (LangPackDifference.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), onError, false, true, true);
+        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -221,7 +221,7 @@ namespace MtProto.Client
       {
         var req = new Langpack_GetStrings(langPack, langCode, keys);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, TlVector<LangPackString>> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, TlVector<LangPackString>>.FromConverter ((msg) =>{
           var decoder = new Decoder(msg);
@@ -239,7 +239,7 @@ namespace MtProto.Client
         });
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<TlVector<LangPackString>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackString>>.NewResponse (TypeConstructors.tlVectorSet, decode), onError, false, true, true);
+        return new Request<TlVector<LangPackString>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackString>>.NewResponse (TypeConstructors.tlVectorSet, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -248,7 +248,7 @@ namespace MtProto.Client
       public static Request<TlVector<LangPackString>, RequestError> getStringsRaw (Langpack_GetStrings req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, TlVector<LangPackString>> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, TlVector<LangPackString>>.FromConverter ((msg) =>{
           var decoder = new Decoder(msg);
@@ -266,7 +266,7 @@ namespace MtProto.Client
         });
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<TlVector<LangPackString>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackString>>.NewResponse (TypeConstructors.tlVectorSet, decode), onError, false, true, true);
+        return new Request<TlVector<LangPackString>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackString>>.NewResponse (TypeConstructors.tlVectorSet, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -276,23 +276,23 @@ namespace MtProto.Client
       {
         var req = new Langpack_GetDifference(langPack, langCode, fromVersion);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, LangPackDifference> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, LangPackDifference>.FromConverter ((msg) => (LangPackDifference.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), onError, false, true, true);
+        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       public static Request<LangPackDifference, RequestError> getDifferenceRaw (Langpack_GetDifference req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, LangPackDifference> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, LangPackDifference>.FromConverter ((msg) => (LangPackDifference.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), onError, false, true, true);
+        return new Request<LangPackDifference, RequestError> (mapper, 30000, RequestType<LangPackDifference>.NewResponse (LangPackDifference.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -302,7 +302,7 @@ namespace MtProto.Client
       {
         var req = new Langpack_GetLanguages(langPack);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, TlVector<LangPackLanguage>> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, TlVector<LangPackLanguage>>.FromConverter ((msg) =>{
           var decoder = new Decoder(msg);
@@ -320,7 +320,7 @@ namespace MtProto.Client
         });
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<TlVector<LangPackLanguage>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackLanguage>>.NewResponse (TypeConstructors.tlVectorSet, decode), onError, false, true, true);
+        return new Request<TlVector<LangPackLanguage>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackLanguage>>.NewResponse (TypeConstructors.tlVectorSet, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -329,7 +329,7 @@ namespace MtProto.Client
       public static Request<TlVector<LangPackLanguage>, RequestError> getLanguagesRaw (Langpack_GetLanguages req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, TlVector<LangPackLanguage>> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, TlVector<LangPackLanguage>>.FromConverter ((msg) =>{
           var decoder = new Decoder(msg);
@@ -347,7 +347,7 @@ namespace MtProto.Client
         });
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<TlVector<LangPackLanguage>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackLanguage>>.NewResponse (TypeConstructors.tlVectorSet, decode), onError, false, true, true);
+        return new Request<TlVector<LangPackLanguage>, RequestError> (mapper, 30000, RequestType<TlVector<LangPackLanguage>>.NewResponse (TypeConstructors.tlVectorSet, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -358,12 +358,12 @@ namespace MtProto.Client
       {
         var req = new Langpack_GetLanguage(langPack, langCode);
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, LangPackLanguage> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, LangPackLanguage>.FromConverter ((msg) => (LangPackLanguage.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<LangPackLanguage, RequestError> (mapper, 30000, RequestType<LangPackLanguage>.NewResponse (LangPackLanguage.constructorsAll, decode), onError, false, true, true);
+        return new Request<LangPackLanguage, RequestError> (mapper, 30000, RequestType<LangPackLanguage>.NewResponse (LangPackLanguage.constructorsAll, decode), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -372,12 +372,12 @@ namespace MtProto.Client
       public static Request<LangPackLanguage, RequestError> getLanguageRaw (Langpack_GetLanguage req)
       {
         FSharpFunc<Unit, SerializedType> mapper = default;
-        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (req.serializeBoxed ()));
+        mapper = FSharpFunc <Unit, SerializedType>.FromConverter ((obj) => (SerializedType.NewLib(req)));
         FSharpFunc<ArraySegment<byte>, LangPackLanguage> decode = default;
         decode = FSharpFunc<ArraySegment<byte>, LangPackLanguage>.FromConverter ((msg) => (LangPackLanguage.decode (msg)));
         FSharpFunc<RequestError, RequestError> onError = default;
         onError = FSharpFunc<RequestError, RequestError>.FromConverter ((x) => (x));
-        return new Request<LangPackLanguage, RequestError> (mapper, 30000, RequestType<LangPackLanguage>.NewResponse (LangPackLanguage.constructorsAll, decode), onError, false, true, true);
+        return new Request<LangPackLanguage, RequestError> (mapper, 30000, RequestType<LangPackLanguage>.NewResponse (LangPackLanguage.constructorsAll, decode), new PassError(), false, true, true);
       }
 
     }

@@ -26,7 +26,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Get phone call configuration
             /// </summary>
-            public static Request<DataJSON, RequestError> getCallConfigRaw(Phone_GetCallConfig req) => new Request<DataJSON, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_GetCallConfig")), 30000, RequestType<DataJSON>.NewResponse(DataJSON.constructorsAll, (x => DataJSON.decode(x))), (x => x), false, true, true);
+            public static Request<DataJSON, RequestError> getCallConfigRaw(Phone_GetCallConfig req) => new Request<DataJSON, RequestError>(new SerializeParams(req), 30000, RequestType<DataJSON>.NewResponse(DataJSON.constructorsAll, (x => DataJSON.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Start a telegram phone call
@@ -39,7 +39,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Start a telegram phone call
             /// </summary>
-            public static Request<PhoneCall, RequestError> requestCallRaw(Phone_RequestCall req) => new Request<PhoneCall, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_RequestCall")), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), (x => x), false, true, true);
+            public static Request<PhoneCall, RequestError> requestCallRaw(Phone_RequestCall req) => new Request<PhoneCall, RequestError>(new SerializeParams(req), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Accept an incoming phone call
@@ -52,7 +52,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Accept an incoming phone call
             /// </summary>
-            public static Request<PhoneCall, RequestError> acceptCallRaw(Phone_AcceptCall req) => new Request<PhoneCall, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_AcceptCall")), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), (x => x), false, true, true);
+            public static Request<PhoneCall, RequestError> acceptCallRaw(Phone_AcceptCall req) => new Request<PhoneCall, RequestError>(new SerializeParams(req), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Complete phone call E2E encryption key exchange »
@@ -65,7 +65,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Complete phone call E2E encryption key exchange »
             /// </summary>
-            public static Request<PhoneCall, RequestError> confirmCallRaw(Phone_ConfirmCall req) => new Request<PhoneCall, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_ConfirmCall")), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), (x => x), false, true, true);
+            public static Request<PhoneCall, RequestError> confirmCallRaw(Phone_ConfirmCall req) => new Request<PhoneCall, RequestError>(new SerializeParams(req), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), new PassError(), false, true, true);
 
 #if REPEAT // receivedCall, discardCall, setCallRating, saveCallDebug (+Raw): built from Api.4.cs
             /// <summary>
@@ -79,7 +79,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Notify the server that a phone call was received
             /// </summary>
-            public static Request<Bool, RequestError> receivedCallRaw(Phone_ReceivedCall req) => new Request<Bool, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_ReceivedCall")), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, (x => Bool.decode(x))), (x => x), false, true, true);
+            public static Request<Bool, RequestError> receivedCallRaw(Phone_ReceivedCall req) => new Request<Bool, RequestError>(new SerializeParams(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, (x => Bool.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Refuse or end running call
@@ -92,7 +92,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Refuse or end running call
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> discardCallRaw(Phone_DiscardCall req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_DiscardCall")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> discardCallRaw(Phone_DiscardCall req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, (x => MtProto.Api.Scheme.Common.Updates.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Rate a call
@@ -105,7 +105,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Rate a call
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setCallRatingRaw(Phone_SetCallRating req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_SetCallRating")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> setCallRatingRaw(Phone_SetCallRating req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, (x => MtProto.Api.Scheme.Common.Updates.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Send phone call debug data to server
@@ -118,7 +118,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Send phone call debug data to server
             /// </summary>
-            public static Request<Bool, RequestError> saveCallDebugRaw(Phone_SaveCallDebug req) => new Request<Bool, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Phone_SaveCallDebug")), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, (x => Bool.decode(x))), (x => x), false, true, true);
+            public static Request<Bool, RequestError> saveCallDebugRaw(Phone_SaveCallDebug req) => new Request<Bool, RequestError>(new SerializeParams(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, (x => Bool.decode(x))), new PassError(), false, true, true);
 #endif
         }
 
@@ -135,7 +135,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Change the creator of a channel
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreatorRaw(Channels_EditCreator req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Channels_EditCreator")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreatorRaw(Channels_EditCreator req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, (x => MtProto.Api.Scheme.Common.Updates.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Edit location of geogroup
@@ -148,7 +148,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Edit location of geogroup
             /// </summary>
-            public static Request<Bool, RequestError> editLocationRaw(Channels_EditLocation req) => new Request<Bool, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Channels_EditLocation")), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, (x => Bool.decode(x))), (x => x), false, true, true);
+            public static Request<Bool, RequestError> editLocationRaw(Channels_EditLocation req) => new Request<Bool, RequestError>(new SerializeParams(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, (x => Bool.decode(x))), new PassError(), false, true, true);
 
             /// <summary>
             /// Set the minimum interval between sending messages by regular users.
@@ -161,7 +161,7 @@ namespace MtProto.Client {
             /// <summary>
             /// Set the minimum interval between sending messages by regular users.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowModeRaw(Channels_ToggleSlowMode req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>((() => new SerializedType((Action<ArraySegment<byte>>)(req.encode), (int)(req.computeSize()), "Channels_ToggleSlowMode")), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, (x => Updates.decode(x))), (x => x), false, true, true);
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowModeRaw(Channels_ToggleSlowMode req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req), 30000, RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, (x => MtProto.Api.Scheme.Common.Updates.decode(x))), new PassError(), false, true, true);
 #endif
         }
     }

@@ -23,7 +23,7 @@ namespace MtProto.Client
             /// resend and raw responses allowed.
             /// </summary>
             public static Request<ResPQ, RequestError> reqPqRaw(ReqPq req) =>
-                new Request<ResPQ, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<ResPQ>.NewResponse(ResPQ.constructorsAll, FSharpFunc<ArraySegment<byte>, ResPQ>.FromConverter(msg=>ResPQ.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<ResPQ, RequestError>(new SerializeParams(req), 30000, RequestType<ResPQ>.NewResponse(ResPQ.constructorsAll, FSharpFunc<ArraySegment<byte>, ResPQ>.FromConverter(msg=>ResPQ.decode(msg))), new PassError(),false,true,true);
             /// <summary>
             /// The nonce is captured once, when the ReqPqMulti is built, so every automatic resend
             /// reuses the same nonce rather than drawing a fresh one. Callers that need a new nonce
@@ -32,7 +32,7 @@ namespace MtProto.Client
             public static Request<ResPQ, RequestError> reqPqMulti(byte[] nonce)
             {
                 var req = new ReqPqMulti(nonce);
-                return new Request<ResPQ, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<ResPQ>.NewResponse(ResPQ.constructorsAll, FSharpFunc<ArraySegment<byte>, ResPQ>.FromConverter(msg=>ResPQ.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<ResPQ, RequestError>(new SerializeParams(req), 30000, RequestType<ResPQ>.NewResponse(ResPQ.constructorsAll, FSharpFunc<ArraySegment<byte>, ResPQ>.FromConverter(msg=>ResPQ.decode(msg))), new PassError(),false,true,true);
             }
             /// <summary>
             /// Same as reqPqMulti, but the caller supplies the built ReqPqMulti. Both variants
@@ -40,7 +40,7 @@ namespace MtProto.Client
             /// ResPQ.constructorsAll.
             /// </summary>
             public static Request<ResPQ, RequestError> reqPqMultiRaw(ReqPqMulti req) =>
-                new Request<ResPQ, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<ResPQ>.NewResponse(ResPQ.constructorsAll, FSharpFunc<ArraySegment<byte>, ResPQ>.FromConverter(msg=>ResPQ.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<ResPQ, RequestError>(new SerializeParams(req), 30000, RequestType<ResPQ>.NewResponse(ResPQ.constructorsAll, FSharpFunc<ArraySegment<byte>, ResPQ>.FromConverter(msg=>ResPQ.decode(msg))), new PassError(),false,true,true);
             ///<summary>A request containing data for Diffie—Hellman key exchange.</summary>
             public static Request<ServerDHParams, RequestError> reqDHParams(byte[] nonce, byte[] serverNonce, BigInteger p, BigInteger q, long publicKeyFingerprint, byte[] encryptedData)
             {
@@ -50,29 +50,29 @@ namespace MtProto.Client
                 var req = new ReqDHParams(nonce, serverNonce, p, q, publicKeyFingerprint, encryptedData);
                 // The error mapper is the identity, so a RequestError reaches the caller
                 // unchanged.
-                return new Request<ServerDHParams, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<ServerDHParams>.NewResponse(ServerDHParams.constructorsAll, FSharpFunc<ArraySegment<byte>, ServerDHParams>.FromConverter(msg=>ServerDHParams.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<ServerDHParams, RequestError>(new SerializeParams(req), 30000, RequestType<ServerDHParams>.NewResponse(ServerDHParams.constructorsAll, FSharpFunc<ArraySegment<byte>, ServerDHParams>.FromConverter(msg=>ServerDHParams.decode(msg))), new PassError(),false,true,true);
             }
             ///<summary>A request containing data for Diffie—Hellman key exchange.</summary>
             public static Request<ServerDHParams, RequestError> reqDHParamsRaw(ReqDHParams req) =>
-                new Request<ServerDHParams, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<ServerDHParams>.NewResponse(ServerDHParams.constructorsAll, FSharpFunc<ArraySegment<byte>, ServerDHParams>.FromConverter(msg=>ServerDHParams.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<ServerDHParams, RequestError>(new SerializeParams(req), 30000, RequestType<ServerDHParams>.NewResponse(ServerDHParams.constructorsAll, FSharpFunc<ArraySegment<byte>, ServerDHParams>.FromConverter(msg=>ServerDHParams.decode(msg))), new PassError(),false,true,true);
             ///<summary>Final stage of Diffie—Hellman key exchange.</summary>
             public static Request<SetClientDHParamsAnswer, RequestError> setClientDHParams(byte[] nonce, byte[] serverNonce, byte[] encryptedData)
             {
                 // All three arrays are captured by reference in the request. Changing them after
                 // this call but before sending would change what gets serialized.
                 var req = new SetClientDHParams(nonce, serverNonce, encryptedData);
-                return new Request<SetClientDHParamsAnswer, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<SetClientDHParamsAnswer>.NewResponse(SetClientDHParamsAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, SetClientDHParamsAnswer>.FromConverter(msg=>SetClientDHParamsAnswer.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<SetClientDHParamsAnswer, RequestError>(new SerializeParams(req), 30000, RequestType<SetClientDHParamsAnswer>.NewResponse(SetClientDHParamsAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, SetClientDHParamsAnswer>.FromConverter(msg=>SetClientDHParamsAnswer.decode(msg))), new PassError(),false,true,true);
             }
             ///<summary>Final stage of Diffie—Hellman key exchange.</summary>
             public static Request<SetClientDHParamsAnswer, RequestError> setClientDHParamsRaw(SetClientDHParams req) =>
-                new Request<SetClientDHParamsAnswer, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<SetClientDHParamsAnswer>.NewResponse(SetClientDHParamsAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, SetClientDHParamsAnswer>.FromConverter(msg=>SetClientDHParamsAnswer.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<SetClientDHParamsAnswer, RequestError>(new SerializeParams(req), 30000, RequestType<SetClientDHParamsAnswer>.NewResponse(SetClientDHParamsAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, SetClientDHParamsAnswer>.FromConverter(msg=>SetClientDHParamsAnswer.decode(msg))), new PassError(),false,true,true);
             /// <summary>
             /// This is a single shared instance created once in a static initializer, not a new
             /// request per call. Every use sends the same DestroyAuthKey object, which is the dej
             /// property below.
             /// </summary>
             public static Request<DestroyAuthKeyRes, RequestError> destroyAuthKey { get; } =
-                new Request<DestroyAuthKeyRes, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>dej), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroyAuthKeyRes>.FromConverter(msg=>DestroyAuthKeyRes.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<DestroyAuthKeyRes, RequestError>(new SerializeParams(dej), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroyAuthKeyRes>.FromConverter(msg=>DestroyAuthKeyRes.decode(msg))), new PassError(),false,true,true);
             // aux value for above function destroyAuthKey
             internal static DestroyAuthKey dej { get; } = new DestroyAuthKey();
             /// <summary>
@@ -80,7 +80,7 @@ namespace MtProto.Client
             /// the shared dej instance.
             /// </summary>
             public static Request<DestroyAuthKeyRes, RequestError> destroyAuthKeyRaw(DestroyAuthKey req) =>
-                new Request<DestroyAuthKeyRes, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroyAuthKeyRes>.FromConverter(msg=>DestroyAuthKeyRes.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<DestroyAuthKeyRes, RequestError>(new SerializeParams(req), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroyAuthKeyRes>.FromConverter(msg=>DestroyAuthKeyRes.decode(msg))), new PassError(),false,true,true);
             /// <summary>
             /// reqMsgId identifies the earlier message whose answer should be dropped. The value is
             /// captured once and reused on resend.
@@ -90,36 +90,36 @@ namespace MtProto.Client
                 // The Req suffix separates the request type from the RpcDropAnswer result type,
                 // which is what gets decoded.
                 var req = new RpcDropAnswerReq(reqMsgId);
-                return new Request<RpcDropAnswer, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<RpcDropAnswer>.NewResponse(RpcDropAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, RpcDropAnswer>.FromConverter(msg=>RpcDropAnswer.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<RpcDropAnswer, RequestError>(new SerializeParams(req), 30000, RequestType<RpcDropAnswer>.NewResponse(RpcDropAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, RpcDropAnswer>.FromConverter(msg=>RpcDropAnswer.decode(msg))), new PassError(),false,true,true);
             }
             /// <summary>
             /// Raw variant taking a prebuilt RpcDropAnswerReq. Its behavior is otherwise identical
             /// to rpcDropAnswerReq.
             /// </summary>
             public static Request<RpcDropAnswer, RequestError> rpcDropAnswerReqRaw(RpcDropAnswerReq req) =>
-                new Request<RpcDropAnswer, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<RpcDropAnswer>.NewResponse(RpcDropAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, RpcDropAnswer>.FromConverter(msg=>RpcDropAnswer.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<RpcDropAnswer, RequestError>(new SerializeParams(req), 30000, RequestType<RpcDropAnswer>.NewResponse(RpcDropAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, RpcDropAnswer>.FromConverter(msg=>RpcDropAnswer.decode(msg))), new PassError(),false,true,true);
             ///<summary>Get future_salts</summary>
             public static Request<FutureSalts, RequestError> getFutureSalts(int num)
             {
                 // num is passed through without a range check, so any limits on it are enforced
                 // only after this point.
                 var req = new GetFutureSalts(num);
-                return new Request<FutureSalts, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<FutureSalts>.NewResponse(FutureSalts.constructorsAll, FSharpFunc<ArraySegment<byte>, FutureSalts>.FromConverter(msg=>FutureSalts.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<FutureSalts, RequestError>(new SerializeParams(req), 30000, RequestType<FutureSalts>.NewResponse(FutureSalts.constructorsAll, FSharpFunc<ArraySegment<byte>, FutureSalts>.FromConverter(msg=>FutureSalts.decode(msg))), new PassError(),false,true,true);
             }
             ///<summary>Get future_salts</summary>
             public static Request<FutureSalts, RequestError> getFutureSaltsRaw(GetFutureSalts req) =>
-                new Request<FutureSalts, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<FutureSalts>.NewResponse(FutureSalts.constructorsAll, FSharpFunc<ArraySegment<byte>, FutureSalts>.FromConverter(msg=>FutureSalts.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<FutureSalts, RequestError>(new SerializeParams(req), 30000, RequestType<FutureSalts>.NewResponse(FutureSalts.constructorsAll, FSharpFunc<ArraySegment<byte>, FutureSalts>.FromConverter(msg=>FutureSalts.decode(msg))), new PassError(),false,true,true);
             ///<summary>Send a PING</summary>
             public static Request<Pong, RequestError> ping(long pingId)
             {
                 // pingId is captured at build time, so a resend carries the same id and the
                 // returned Pong can be matched back to it.
                 var req = new Ping(pingId);
-                return new Request<Pong, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<Pong, RequestError>(new SerializeParams(req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), new PassError(),false,true,true);
             }
             ///<summary>Send a PING</summary>
             public static Request<Pong, RequestError> pingRaw(Ping req) =>
-                new Request<Pong, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<Pong, RequestError>(new SerializeParams(req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), new PassError(),false,true,true);
             /// <summary>
             /// The response type is Pong, the same as for a plain ping, so both share a decoder.
             /// disconnectDelay is passed as given, with no validation here.
@@ -129,24 +129,24 @@ namespace MtProto.Client
                 // Both values are fixed when the request is built. An automatic resend repeats the
                 // original delay rather than recalculating it.
                 var req = new PingDelayDisconnect(pingId, disconnectDelay);
-                return new Request<Pong, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<Pong, RequestError>(new SerializeParams(req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), new PassError(),false,true,true);
             }
             /// <summary>
             /// Raw form of pingDelayDisconnect taking a prebuilt PingDelayDisconnect.
             /// </summary>
             public static Request<Pong, RequestError> pingDelayDisconnectRaw(PingDelayDisconnect req) =>
-                new Request<Pong, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<Pong, RequestError>(new SerializeParams(req), 30000, RequestType<Pong>.NewResponse(Pong.constructorsAll, FSharpFunc<ArraySegment<byte>, Pong>.FromConverter(msg=>Pong.decode(msg))), new PassError(),false,true,true);
             ///<summary>Destroys specified session_id</summary>
             public static Request<DestroySessionRes, RequestError> destroySession(long sessionId)
             {
                 // The sessionId is captured once and used on every resend. The answer is decoded
                 // as DestroySessionRes against DestroySessionRes.constructorsAll.
                 var req = new DestroySession(sessionId);
-                return new Request<DestroySessionRes, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<DestroySessionRes>.NewResponse(DestroySessionRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroySessionRes>.FromConverter(msg=>DestroySessionRes.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                return new Request<DestroySessionRes, RequestError>(new SerializeParams(req), 30000, RequestType<DestroySessionRes>.NewResponse(DestroySessionRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroySessionRes>.FromConverter(msg=>DestroySessionRes.decode(msg))), new PassError(),false,true,true);
             }
             ///<summary>Destroys specified session_id</summary>
             public static Request<DestroySessionRes, RequestError> destroySessionRaw(DestroySession req) =>
-                new Request<DestroySessionRes, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter(_=>req), 30000, RequestType<DestroySessionRes>.NewResponse(DestroySessionRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroySessionRes>.FromConverter(msg=>DestroySessionRes.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter(x=>x), withHandshake: false, autoResend: true, allowRawResponse: true);
+                new Request<DestroySessionRes, RequestError>(new SerializeParams(req), 30000, RequestType<DestroySessionRes>.NewResponse(DestroySessionRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroySessionRes>.FromConverter(msg=>DestroySessionRes.decode(msg))), new PassError(),false,true,true);
         }
     }
 }

@@ -11,13 +11,13 @@ namespace MtProto.Client
         {
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SetBotShippingResultsObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
+            internal sealed class ReadFeaturedStickersParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
             {
                 /// <summary>
                 /// The debugger treats this constructor as non-user code and steps over it.
                 /// </summary>
                 [DebuggerNonUserCode]
-                internal SetBotShippingResultsObjDecoder() { }
+                internal ReadFeaturedStickersParser() { }
                 /// <summary>
                 /// Hands the whole segment to the shared Bool decoder. The segment's offset and
                 /// count mark the reply bytes, so a slice of a larger buffer is decoded from its
@@ -29,10 +29,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SetBotShippingResultsObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class GetDhConfigReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SetBotShippingResultsObjErrorMapper() { }
+                internal GetDhConfigReq() { }
                 /// <summary>
                 /// Returns the error exactly as received, with no wrapping or translation, so
                 /// callers see the same RequestError instance that was raised. Any per-call error
@@ -43,7 +43,7 @@ namespace MtProto.Client
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class SetBotShippingResultsReqSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class SetBotShippingResultsSerializer : FSharpFunc<Unit, SerializedType>
             {
                 /// <summary>
                 /// Public and mutable. Reassigning it after construction changes which request this
@@ -51,7 +51,7 @@ namespace MtProto.Client
                 /// </summary>
                 public Scheme.Params.Messages_SetBotShippingResults req;
                 [DebuggerNonUserCode]
-                internal SetBotShippingResultsReqSerializer(Scheme.Params.Messages_SetBotShippingResults req)
+                internal SetBotShippingResultsSerializer(Scheme.Params.Messages_SetBotShippingResults req)
                 {
                     // Stores the reference as given, with no null check, so a null request is kept
                     // and only shows up once the field is read.
@@ -62,10 +62,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SetBotShippingResultsReqDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
+            internal sealed class ReadFeaturedStickersRawParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
             {
                 [DebuggerNonUserCode]
-                internal SetBotShippingResultsReqDecoder() { }
+                internal ReadFeaturedStickersRawParser() { }
                 /// <summary>
                 /// Identical to the Obj decoder for this call. The Obj and Req variants must keep
                 /// the same result type so either path returns the same value.
@@ -76,10 +76,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SetBotShippingResultsReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class GetDhConfigRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SetBotShippingResultsReqErrorMapper() { }
+                internal GetDhConfigRawReq() { }
                 /// <summary>
                 /// Identity mapper, as for the Obj variant. Keep the two in step if one starts
                 /// mapping errors.
@@ -89,7 +89,7 @@ namespace MtProto.Client
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class SetBotPrecheckoutResultsObjSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class SetBotPrecheckoutResultsSerializer : FSharpFunc<Unit, SerializedType>
             {
                 /// <summary>
                 /// The held request is hidden from debugger variable windows. The Req form of this
@@ -99,7 +99,7 @@ namespace MtProto.Client
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 public Scheme.Params.Messages_SetBotPrecheckoutResults obj;
                 [DebuggerNonUserCode]
-                internal SetBotPrecheckoutResultsObjSerializer(Scheme.Params.Messages_SetBotPrecheckoutResults obj)
+                internal SetBotPrecheckoutResultsSerializer(Scheme.Params.Messages_SetBotPrecheckoutResults obj)
                 {
                     // The reference is stored unchecked, so a null request is accepted here.
                     this.obj = obj;
@@ -109,10 +109,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SetBotPrecheckoutResultsObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
+            internal sealed class SaveRecentStickerParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
             {
                 [DebuggerNonUserCode]
-                internal SetBotPrecheckoutResultsObjDecoder() { }
+                internal SaveRecentStickerParser() { }
                 /// <summary>
                 /// Decoded the same way as the shipping reply: both checkout calls yield a Bool.
                 /// </summary>
@@ -122,16 +122,16 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SetBotPrecheckoutResultsObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class RequestEncryptionReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SetBotPrecheckoutResultsObjErrorMapper() { }
+                internal RequestEncryptionReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class SetBotPrecheckoutResultsReqSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class SetBotPrecheckoutResultsRawSerializer : FSharpFunc<Unit, SerializedType>
             {
                 /// <summary>
                 /// Public and mutable, like the other Req fields. It stays visible in the debugger,
@@ -139,7 +139,7 @@ namespace MtProto.Client
                 /// </summary>
                 public Scheme.Params.Messages_SetBotPrecheckoutResults req;
                 [DebuggerNonUserCode]
-                internal SetBotPrecheckoutResultsReqSerializer(Scheme.Params.Messages_SetBotPrecheckoutResults req)
+                internal SetBotPrecheckoutResultsRawSerializer(Scheme.Params.Messages_SetBotPrecheckoutResults req)
                 {
                     this.req = req;
                 }
@@ -148,26 +148,26 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SetBotPrecheckoutResultsReqDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
+            internal sealed class SaveRecentStickerRawParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
             {
                 [DebuggerNonUserCode]
-                internal SetBotPrecheckoutResultsReqDecoder() { }
+                internal SaveRecentStickerRawParser() { }
                 public override Scheme.Common.Bool Invoke(ArraySegment<byte> msg) =>
                     Scheme.Common.Bool.decode(msg);
             }
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SetBotPrecheckoutResultsReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class RequestEncryptionRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SetBotPrecheckoutResultsReqErrorMapper() { }
+                internal RequestEncryptionRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class UploadMediaObjSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class UploadMediaSerializer : FSharpFunc<Unit, SerializedType>
             {
                 /// <summary>
                 /// Hidden from the debugger in the same way as the other Obj fields.
@@ -175,7 +175,7 @@ namespace MtProto.Client
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 public Scheme.Params.Messages_UploadMedia obj;
                 [DebuggerNonUserCode]
-                internal UploadMediaObjSerializer(Scheme.Params.Messages_UploadMedia obj)
+                internal UploadMediaSerializer(Scheme.Params.Messages_UploadMedia obj)
                 {
                     // The request is stored as passed, with no validation or null check.
                     this.obj = obj;
@@ -185,10 +185,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class UploadMediaObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.MessageMedia>
+            internal sealed class UploadMediaParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.MessageMedia>
             {
                 [DebuggerNonUserCode]
-                internal UploadMediaObjDecoder() { }
+                internal UploadMediaParser() { }
                 /// <summary>
                 /// Upload replies are decoded as MessageMedia and not Bool, so a caller gets the
                 /// media object the server stored. Changing the target type changes the result type
@@ -200,23 +200,23 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class UploadMediaObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class AcceptEncryptionReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal UploadMediaObjErrorMapper() { }
+                internal AcceptEncryptionReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class UploadMediaReqSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class UploadMediaRawSerializer : FSharpFunc<Unit, SerializedType>
             {
                 /// <summary>
                 /// Public, mutable, and visible while debugging.
                 /// </summary>
                 public Scheme.Params.Messages_UploadMedia req;
                 [DebuggerNonUserCode]
-                internal UploadMediaReqSerializer(Scheme.Params.Messages_UploadMedia req)
+                internal UploadMediaRawSerializer(Scheme.Params.Messages_UploadMedia req)
                 {
                     this.req = req;
                 }
@@ -225,10 +225,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class UploadMediaReqDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.MessageMedia>
+            internal sealed class UploadMediaRawParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.MessageMedia>
             {
                 [DebuggerNonUserCode]
-                internal UploadMediaReqDecoder() { }
+                internal UploadMediaRawParser() { }
                 /// <summary>
                 /// Must match the Obj decoder's MessageMedia result.
                 /// </summary>
@@ -238,16 +238,16 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class UploadMediaReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class AcceptEncryptionRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal UploadMediaReqErrorMapper() { }
+                internal AcceptEncryptionRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class SendScreenshotNotificationObjSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class SendScreenshotNotificationSerializer : FSharpFunc<Unit, SerializedType>
             {
                 /// <summary>
                 /// Hidden from debugger display, like the other Obj fields.
@@ -255,7 +255,7 @@ namespace MtProto.Client
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 public Scheme.Params.Messages_SendScreenshotNotification obj;
                 [DebuggerNonUserCode]
-                internal SendScreenshotNotificationObjSerializer(Scheme.Params.Messages_SendScreenshotNotification obj)
+                internal SendScreenshotNotificationSerializer(Scheme.Params.Messages_SendScreenshotNotification obj)
                 {
                     this.obj = obj;
                 }
@@ -264,10 +264,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SendScreenshotNotificationObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
+            internal sealed class SetGameScoreParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
             {
                 [DebuggerNonUserCode]
-                internal SendScreenshotNotificationObjDecoder() { }
+                internal SetGameScoreParser() { }
                 /// <summary>
                 /// Screenshot notices return an Updates payload rather than a plain
                 /// acknowledgement, so the result has to be applied like any other update batch.
@@ -278,20 +278,20 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SendScreenshotNotificationObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class DiscardEncryptionReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SendScreenshotNotificationObjErrorMapper() { }
+                internal DiscardEncryptionReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class SendScreenshotNotificationReqSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class SendScreenshotNotificationRawSerializer : FSharpFunc<Unit, SerializedType>
             {
                 public Scheme.Params.Messages_SendScreenshotNotification req;
                 [DebuggerNonUserCode]
-                internal SendScreenshotNotificationReqSerializer(Scheme.Params.Messages_SendScreenshotNotification req)
+                internal SendScreenshotNotificationRawSerializer(Scheme.Params.Messages_SendScreenshotNotification req)
                 {
                     this.req = req;
                 }
@@ -300,10 +300,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SendScreenshotNotificationReqDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
+            internal sealed class SetGameScoreRawParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
             {
                 [DebuggerNonUserCode]
-                internal SendScreenshotNotificationReqDecoder() { }
+                internal SetGameScoreRawParser() { }
                 /// <summary>
                 /// Must match the Obj decoder, which returns Updates.
                 /// </summary>
@@ -313,16 +313,16 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SendScreenshotNotificationReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class DiscardEncryptionRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SendScreenshotNotificationReqErrorMapper() { }
+                internal DiscardEncryptionRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
             /// <summary>Serializer.</summary>
             [Serializable]
-            internal sealed partial class GetFavedStickersObjSerializer : FSharpFunc<Unit, SerializedType>
+            internal sealed partial class GetFavedStickersSerializer : FSharpFunc<Unit, SerializedType>
             {
                 /// <summary>
                 /// Hidden from debugger display.
@@ -330,7 +330,7 @@ namespace MtProto.Client
                 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
                 public Scheme.Params.Messages_GetFavedStickers obj;
                 [DebuggerNonUserCode]
-                internal GetFavedStickersObjSerializer(Scheme.Params.Messages_GetFavedStickers obj)
+                internal GetFavedStickersSerializer(Scheme.Params.Messages_GetFavedStickers obj)
                 {
                     this.obj = obj;
                 }
@@ -339,10 +339,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class GetFavedStickersObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Messages.FavedStickers>
+            internal sealed class GetFavedStickersParser : FSharpFunc<ArraySegment<byte>, Scheme.Messages.FavedStickers>
             {
                 [DebuggerNonUserCode]
-                internal GetFavedStickersObjDecoder() { }
+                internal GetFavedStickersParser() { }
                 /// <summary>
                 /// Faved-sticker replies use the Messages-scope FavedStickers type, which is
                 /// distinct from the Common types used by the calls around it.
@@ -353,10 +353,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class GetFavedStickersObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SetEncryptedTypingReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal GetFavedStickersObjErrorMapper() { }
+                internal SetEncryptedTypingReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -388,10 +388,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class GetFavedStickersReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SetEncryptedTypingRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal GetFavedStickersReqErrorMapper() { }
+                internal SetEncryptedTypingRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -414,10 +414,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class FaveStickerObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
+            internal sealed class ClearRecentStickersParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
             {
                 [DebuggerNonUserCode]
-                internal FaveStickerObjDecoder() { }
+                internal ClearRecentStickersParser() { }
                 /// <summary>
                 /// A favourite-sticker change is answered with a Bool.
                 /// </summary>
@@ -427,10 +427,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class FaveStickerObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class ReadEncryptedHistoryReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal FaveStickerObjErrorMapper() { }
+                internal ReadEncryptedHistoryReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -449,10 +449,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class FaveStickerReqDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
+            internal sealed class ClearRecentStickersRawParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Bool>
             {
                 [DebuggerNonUserCode]
-                internal FaveStickerReqDecoder() { }
+                internal ClearRecentStickersRawParser() { }
                 /// <summary>
                 /// Same Bool decoding as the Obj variant.
                 /// </summary>
@@ -462,10 +462,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class FaveStickerReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class ReadEncryptedHistoryRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal FaveStickerReqErrorMapper() { }
+                internal ReadEncryptedHistoryRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -488,10 +488,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class GetUnreadMentionsObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
+            internal sealed class bkj : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
             {
                 [DebuggerNonUserCode]
-                internal GetUnreadMentionsObjDecoder() { }
+                internal bkj() { }
                 /// <summary>
                 /// Unread mentions come back as a Messages list, the same type used for recent
                 /// locations, so both calls share one result shape.
@@ -502,10 +502,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class GetUnreadMentionsObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SendEncryptedReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal GetUnreadMentionsObjErrorMapper() { }
+                internal SendEncryptedReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -524,10 +524,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class GetUnreadMentionsReqDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
+            internal sealed class bkm : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
             {
                 [DebuggerNonUserCode]
-                internal GetUnreadMentionsReqDecoder() { }
+                internal bkm() { }
                 /// <summary>
                 /// Same Messages decoding as the Obj variant.
                 /// </summary>
@@ -537,10 +537,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class GetUnreadMentionsReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SendEncryptedRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal GetUnreadMentionsReqErrorMapper() { }
+                internal SendEncryptedRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -577,10 +577,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class ReadMentionsObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SendEncryptedFileReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal ReadMentionsObjErrorMapper() { }
+                internal SendEncryptedFileReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -612,10 +612,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class ReadMentionsReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SendEncryptedFileRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal ReadMentionsReqErrorMapper() { }
+                internal SendEncryptedFileRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -651,10 +651,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class GetRecentLocationsObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SendEncryptedServiceReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal GetRecentLocationsObjErrorMapper() { }
+                internal SendEncryptedServiceReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -686,10 +686,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class GetRecentLocationsReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class SendEncryptedServiceRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal GetRecentLocationsReqErrorMapper() { }
+                internal SendEncryptedServiceRawReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -712,10 +712,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SendMultiMediaObjDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
+            internal sealed class SendScreenshotNotificationParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
             {
                 [DebuggerNonUserCode]
-                internal SendMultiMediaObjDecoder() { }
+                internal SendScreenshotNotificationParser() { }
                 /// <summary>
                 /// Media-group sends return Updates, as screenshot notices do.
                 /// </summary>
@@ -725,10 +725,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SendMultiMediaObjErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class ReceivedQueueReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SendMultiMediaObjErrorMapper() { }
+                internal ReceivedQueueReq() { }
                 public override RequestError Invoke(RequestError x) => x;
             }
 
@@ -750,10 +750,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class SendMultiMediaReqDecoder : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
+            internal sealed class SendScreenshotNotificationRawParser : FSharpFunc<ArraySegment<byte>, Scheme.Common.Updates>
             {
                 [DebuggerNonUserCode]
-                internal SendMultiMediaReqDecoder() { }
+                internal SendScreenshotNotificationRawParser() { }
                 /// <summary>
                 /// Same Updates decoding as the Obj variant.
                 /// </summary>
@@ -763,10 +763,10 @@ namespace MtProto.Client
 
             /// <summary>Returns RequestError.</summary>
             [Serializable]
-            internal sealed class SendMultiMediaReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class ReceivedQueueRawReq : FSharpFunc<RequestError, RequestError>
             {
                 [DebuggerNonUserCode]
-                internal SendMultiMediaReqErrorMapper() { }
+                internal ReceivedQueueRawReq() { }
                 /// <summary>
                 /// Passes errors through unchanged, as every mapper in this class does.
                 /// </summary>

@@ -13,7 +13,7 @@ namespace MtProto.Client
 
       ///<summary>Returns the current 2FA password configuration.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Account.Password, RequestError> getPasswordRaw(MtProto.Api.Scheme.Params.Account_GetPassword req) => new Request<MtProto.Api.Scheme.Account.Password, RequestError>(func: writer => @__g.deq225(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.Password>.NewResponse(MtProto.Api.Scheme.Account.Password.constructorsAll, (t, r) => @__g.geq25(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Account.Password, RequestError> getPasswordRaw(MtProto.Api.Scheme.Params.Account_GetPassword req) => new Request<MtProto.Api.Scheme.Account.Password, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.Password>.NewResponse(MtProto.Api.Scheme.Account.Password.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.Password>()),new PassError(),false,true,true);
 
       ///<summary>Returns information about the 2FA password.</summary>
       ///<param name="password">The account&#039;s current password.</param>
@@ -27,12 +27,12 @@ namespace MtProto.Client
         // same two. If either side is changed alone, the wire format and the parsed reply stop
         // matching. The timeout of 30000 is the 30 seconds used by every call here, and errors go
         // through RequestError.error.
-        return new Request<MtProto.Api.Scheme.Account.PasswordSettings, RequestError>(func: writer => @__g.deq226(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.PasswordSettings>.NewResponse(MtProto.Api.Scheme.Account.PasswordSettings.constructorsAll, (t, r) => @__g.geq26(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Account.PasswordSettings, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.PasswordSettings>.NewResponse(MtProto.Api.Scheme.Account.PasswordSettings.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.PasswordSettings>()),new PassError(),false,true,true);
       }
 
       ///<summary>Returns information about the 2FA password.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Account.PasswordSettings, RequestError> getPasswordSettingsRaw(MtProto.Api.Scheme.Params.Account_GetPasswordSettings req) => new Request<MtProto.Api.Scheme.Account.PasswordSettings, RequestError>(func: writer => @__g.deq226(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.PasswordSettings>.NewResponse(MtProto.Api.Scheme.Account.PasswordSettings.constructorsAll, (t, r) => @__g.geq26(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Account.PasswordSettings, RequestError> getPasswordSettingsRaw(MtProto.Api.Scheme.Params.Account_GetPasswordSettings req) => new Request<MtProto.Api.Scheme.Account.PasswordSettings, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.PasswordSettings>.NewResponse(MtProto.Api.Scheme.Account.PasswordSettings.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.PasswordSettings>()),new PassError(),false,true,true);
 
       ///<summary>Update the 2FA password settings.</summary>
       ///<param name="password">The old password.</param>
@@ -45,12 +45,12 @@ namespace MtProto.Client
         // The reply is a Bool, so it is parsed against Bool.constructorsAll. The same deq227/geq27
         // pair appears in updatePasswordSettingsRaw and must stay in step with it.
         // allowUnencrypted is false here, as in every builder in this class.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq227(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq27(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Update the 2FA password settings.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> updatePasswordSettingsRaw(MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq227(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq27(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> updatePasswordSettingsRaw(MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Sends a confirmation code to the phone number.</summary>
       ///<param name="hash">SMS hash</param>
@@ -62,12 +62,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_SendConfirmPhoneCode(hash, settings);
         // This call returns Auth.SentCode, the same result type as sendVerifyPhoneCode. The two
         // still use separate serializers, deq228 and deq240, because their parameter types differ.
-        return new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(func: writer => @__g.deq228(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, (t, r) => @__g.geq28(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Auth.SentCode>()),new PassError(),false,true,true);
       }
 
       ///<summary>Sends a confirmation code to the phone number.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Auth.SentCode, RequestError> sendConfirmPhoneCodeRaw(MtProto.Api.Scheme.Params.Account_SendConfirmPhoneCode req) => new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(func: writer => @__g.deq228(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, (t, r) => @__g.geq28(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Auth.SentCode, RequestError> sendConfirmPhoneCodeRaw(MtProto.Api.Scheme.Params.Account_SendConfirmPhoneCode req) => new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Auth.SentCode>()),new PassError(),false,true,true);
 
       ///<summary>Confirm the phone number with the code sent.</summary>
       ///<param name="phoneCodeHash">Phone code hash received when calling <see cref="MtProto.Api.Scheme.Params.Account_SendConfirmPhoneCode">sendConfirmPhoneCode</see></param>
@@ -79,12 +79,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_ConfirmPhone(phoneCodeHash, phoneCode);
         // The deq229/geq29 pair is shared only with confirmPhoneRaw, and the two must be changed
         // together.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq229(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq29(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Confirm the phone number with the code sent.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> confirmPhoneRaw(MtProto.Api.Scheme.Params.Account_ConfirmPhone req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq229(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq29(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> confirmPhoneRaw(MtProto.Api.Scheme.Params.Account_ConfirmPhone req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Obtain a temporary password, to be used with <see cref="MtProto.Api.Scheme.Params.Account_GetPasswordSettings">account.getPasswordSettings</see>, account.updatePasswordSettings, passport.createDedicatedPasswordForm, passport.saveDedicatedPassword or passport.getPreferredDedicatedPasswordForm
       ///Possible errors:
@@ -98,14 +98,14 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_GetTmpPassword(password, period);
         // The result type is TmpPassword. This builder has its own serializer and parser pair,
         // deq230/geq30, which it shares with getTmpPasswordRaw.
-        return new Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError>(func: writer => @__g.deq230(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.TmpPassword>.NewResponse(MtProto.Api.Scheme.Account.TmpPassword.constructorsAll, (t, r) => @__g.geq30(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.TmpPassword>.NewResponse(MtProto.Api.Scheme.Account.TmpPassword.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.TmpPassword>()),new PassError(),false,true,true);
       }
 
       ///<summary>Obtain a temporary password, to be used with <see cref="MtProto.Api.Scheme.Params.Account_GetPasswordSettings">account.getPasswordSettings</see>, account.updatePasswordSettings, passport.createDedicatedPasswordForm, passport.saveDedicatedPassword or passport.getPreferredDedicatedPasswordForm
       ///Possible errors:
       ///400 TMP_PASSWORD_INVALID: The temporary password has expired.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError> getTmpPasswordRaw(MtProto.Api.Scheme.Params.Account_GetTmpPassword req) => new Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError>(func: writer => @__g.deq230(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.TmpPassword>.NewResponse(MtProto.Api.Scheme.Account.TmpPassword.constructorsAll, (t, r) => @__g.geq30(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError> getTmpPasswordRaw(MtProto.Api.Scheme.Params.Account_GetTmpPassword req) => new Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.TmpPassword>.NewResponse(MtProto.Api.Scheme.Account.TmpPassword.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.TmpPassword>()),new PassError(),false,true,true);
 
       ///<summary>Get all logged-in web sessions of the current user.</summary>
       public static Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError> getWebAuthorizations => d.l.Client.Api.GetWebAuthorizationsRequest;
@@ -118,7 +118,7 @@ namespace MtProto.Client
 
       ///<summary>Get all logged-in web sessions of the current user.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError> getWebAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_GetWebAuthorizations req) => new Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError>(func: writer => @__g.deq231(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.WebAuthorizations>.NewResponse(MtProto.Api.Scheme.Account.WebAuthorizations.constructorsAll, (t, r) => @__g.geq31(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError> getWebAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_GetWebAuthorizations req) => new Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.WebAuthorizations>.NewResponse(MtProto.Api.Scheme.Account.WebAuthorizations.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.WebAuthorizations>()),new PassError(),false,true,true);
 
       ///<summary>Terminate web session
       ///Possible errors:
@@ -131,14 +131,14 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_ResetWebAuthorization(hash);
         // The deq232/geq32 pair is shared with resetWebAuthorizationRaw. The ready-made
         // resetWebAuthorizations request uses a different parameter type.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq232(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq32(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Terminate web session
       ///Possible errors:
       ///400 HASH_INVALID: The provided hash is invalid.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorization req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq232(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq32(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorization req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Terminate all web sessions</summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizations => d.l.Client.Api.ResetWebAuthorizationsRequest;
@@ -151,7 +151,7 @@ namespace MtProto.Client
 
       ///<summary>Terminate all web sessions</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq233(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq33(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Returns all saved Telegram Passport documents, for more info see the passport docs »</summary>
       public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getAllSecureValues => d.l.Client.Api.GetAllSecureValuesRequest;
@@ -164,7 +164,7 @@ namespace MtProto.Client
 
       ///<summary>Returns all saved Telegram Passport documents, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getAllSecureValuesRaw(MtProto.Api.Scheme.Params.Account_GetAllSecureValues req) => new Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError>(func: writer => @__g.deq234(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>.NewResponse(MtProto.Api.Core.TypeConstructors.tlVectorSet, (t, r) => @__g.geq34(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getAllSecureValuesRaw(MtProto.Api.Scheme.Params.Account_GetAllSecureValues req) => new Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>.NewResponse(MtProto.Api.Core.TypeConstructors.tlVectorSet, new DecodeReply<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>()),new PassError(),false,true,true);
 
       ///<summary>Get saved Telegram Passport document, for more info see the passport docs »</summary>
       ///<param name="types">List of value types to fetch</param>
@@ -176,12 +176,12 @@ namespace MtProto.Client
         // Vector replies are recognised through TypeConstructors.tlVectorSet, not
         // SecureValue.constructorsAll. Swapping these would break parsing of the outer vector
         // header. geq35 then reads the items inside the vector.
-        return new Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError>(func: writer => @__g.deq235(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>.NewResponse(MtProto.Api.Core.TypeConstructors.tlVectorSet, (t, r) => @__g.geq35(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>.NewResponse(MtProto.Api.Core.TypeConstructors.tlVectorSet, new DecodeReply<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>()),new PassError(),false,true,true);
       }
 
       ///<summary>Get saved Telegram Passport document, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getSecureValueRaw(MtProto.Api.Scheme.Params.Account_GetSecureValue req) => new Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError>(func: writer => @__g.deq235(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>.NewResponse(MtProto.Api.Core.TypeConstructors.tlVectorSet, (t, r) => @__g.geq35(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getSecureValueRaw(MtProto.Api.Scheme.Params.Account_GetSecureValue req) => new Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>.NewResponse(MtProto.Api.Core.TypeConstructors.tlVectorSet, new DecodeReply<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>>()),new PassError(),false,true,true);
 
       ///<summary>Securely save Telegram Passport document, for more info see the passport docs »</summary>
       ///<param name="value">The secure value</param>
@@ -193,12 +193,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_SaveSecureValue(value, secureSecretId);
         // Unlike the getSecureValue calls, this one returns a single SecureValue, so it uses
         // SecureValue.constructorsAll rather than the vector set.
-        return new Request<MtProto.Api.Scheme.Common.SecureValue, RequestError>(func: writer => @__g.deq236(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.SecureValue>.NewResponse(MtProto.Api.Scheme.Common.SecureValue.constructorsAll, (t, r) => @__g.geq36(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.SecureValue, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.SecureValue>.NewResponse(MtProto.Api.Scheme.Common.SecureValue.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.SecureValue>()),new PassError(),false,true,true);
       }
 
       ///<summary>Securely save Telegram Passport document, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.SecureValue, RequestError> saveSecureValueRaw(MtProto.Api.Scheme.Params.Account_SaveSecureValue req) => new Request<MtProto.Api.Scheme.Common.SecureValue, RequestError>(func: writer => @__g.deq236(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.SecureValue>.NewResponse(MtProto.Api.Scheme.Common.SecureValue.constructorsAll, (t, r) => @__g.geq36(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.SecureValue, RequestError> saveSecureValueRaw(MtProto.Api.Scheme.Params.Account_SaveSecureValue req) => new Request<MtProto.Api.Scheme.Common.SecureValue, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.SecureValue>.NewResponse(MtProto.Api.Scheme.Common.SecureValue.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.SecureValue>()),new PassError(),false,true,true);
 
       ///<summary>Delete stored Telegram Passport documents, for more info see the passport docs »</summary>
       ///<param name="types">Document types to delete</param>
@@ -208,12 +208,12 @@ namespace MtProto.Client
         // plain Bool, not the deleted values.
         var req = new MtProto.Api.Scheme.Params.Account_DeleteSecureValue(types);
         // The deq237/geq37 pair is shared only with deleteSecureValueRaw.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq237(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq37(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Delete stored Telegram Passport documents, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> deleteSecureValueRaw(MtProto.Api.Scheme.Params.Account_DeleteSecureValue req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq237(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq37(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> deleteSecureValueRaw(MtProto.Api.Scheme.Params.Account_DeleteSecureValue req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Retrieves an authorization form, for more info see the passport docs »</summary>
       ///<param name="botId">Telegram Passport bot ID</param>
@@ -226,12 +226,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_GetAuthorizationForm(botId, scope, publicKey);
         // The reply is an AuthorizationForm, parsed through its own constructor set. The same pair
         // is used in getAuthorizationFormRaw.
-        return new Request<MtProto.Api.Scheme.Account.AuthorizationForm, RequestError>(func: writer => @__g.deq238(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.AuthorizationForm>.NewResponse(MtProto.Api.Scheme.Account.AuthorizationForm.constructorsAll, (t, r) => @__g.geq38(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Account.AuthorizationForm, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.AuthorizationForm>.NewResponse(MtProto.Api.Scheme.Account.AuthorizationForm.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.AuthorizationForm>()),new PassError(),false,true,true);
       }
 
       ///<summary>Retrieves an authorization form, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Account.AuthorizationForm, RequestError> getAuthorizationFormRaw(MtProto.Api.Scheme.Params.Account_GetAuthorizationForm req) => new Request<MtProto.Api.Scheme.Account.AuthorizationForm, RequestError>(func: writer => @__g.deq238(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.AuthorizationForm>.NewResponse(MtProto.Api.Scheme.Account.AuthorizationForm.constructorsAll, (t, r) => @__g.geq38(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Account.AuthorizationForm, RequestError> getAuthorizationFormRaw(MtProto.Api.Scheme.Params.Account_GetAuthorizationForm req) => new Request<MtProto.Api.Scheme.Account.AuthorizationForm, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.AuthorizationForm>.NewResponse(MtProto.Api.Scheme.Account.AuthorizationForm.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.AuthorizationForm>()),new PassError(),false,true,true);
 
       ///<summary>Sends a Telegram Passport authorization form, effectively sharing data with the service, this method is only accessible to the official Telegram Passport bot, for more info see the passport docs »</summary>
       ///<param name="botId">Bot ID</param>
@@ -247,12 +247,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_AcceptAuthorization(botId, scope, publicKey, valueHashes, credentials);
         // Only a Bool comes back. Any outcome beyond success or failure has to be read from the
         // RequestError path.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq239(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq39(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Sends a Telegram Passport authorization form, effectively sharing data with the service, this method is only accessible to the official Telegram Passport bot, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> acceptAuthorizationRaw(MtProto.Api.Scheme.Params.Account_AcceptAuthorization req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq239(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq39(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> acceptAuthorizationRaw(MtProto.Api.Scheme.Params.Account_AcceptAuthorization req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Send the verification phone code for telegram passport, for more info see the passport docs »</summary>
       ///<param name="phoneNumber">The phone number to verify</param>
@@ -264,12 +264,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_SendVerifyPhoneCode(phoneNumber, settings);
         // The deq240/geq40 pair is shared with sendVerifyPhoneCodeRaw. The reply type matches
         // sendConfirmPhoneCode, but the serializer does not.
-        return new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(func: writer => @__g.deq240(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, (t, r) => @__g.geq40(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Auth.SentCode>()),new PassError(),false,true,true);
       }
 
       ///<summary>Send the verification phone code for telegram passport, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Auth.SentCode, RequestError> sendVerifyPhoneCodeRaw(MtProto.Api.Scheme.Params.Account_SendVerifyPhoneCode req) => new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(func: writer => @__g.deq240(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, (t, r) => @__g.geq40(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Auth.SentCode, RequestError> sendVerifyPhoneCodeRaw(MtProto.Api.Scheme.Params.Account_SendVerifyPhoneCode req) => new Request<MtProto.Api.Scheme.Auth.SentCode, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Auth.SentCode>()),new PassError(),false,true,true);
 
       ///<summary>Verify a phone number for telegram passport</summary>
       ///<param name="phoneNumber">Phone number</param>
@@ -281,12 +281,12 @@ namespace MtProto.Client
         // sendVerifyPhoneCode call for the code to be accepted.
         var req = new MtProto.Api.Scheme.Params.Account_VerifyPhone(phoneNumber, phoneCodeHash, phoneCode);
         // The deq241/geq41 pair is shared only with verifyPhoneRaw.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq241(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq41(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Verify a phone number for telegram passport</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> verifyPhoneRaw(MtProto.Api.Scheme.Params.Account_VerifyPhone req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq241(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq41(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> verifyPhoneRaw(MtProto.Api.Scheme.Params.Account_VerifyPhone req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Send the verification email code for telegram passport.</summary>
       ///<param name="email">E-mail where to send the code</param>
@@ -296,12 +296,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_SendVerifyEmailCode(email);
         // The reply is Account.SentEmailCode, which is a different type from the Auth.SentCode
         // returned by the phone variants.
-        return new Request<MtProto.Api.Scheme.Account.SentEmailCode, RequestError>(func: writer => @__g.deq242(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.SentEmailCode>.NewResponse(MtProto.Api.Scheme.Account.SentEmailCode.constructorsAll, (t, r) => @__g.geq42(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Account.SentEmailCode, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.SentEmailCode>.NewResponse(MtProto.Api.Scheme.Account.SentEmailCode.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.SentEmailCode>()),new PassError(),false,true,true);
       }
 
       ///<summary>Send the verification email code for telegram passport.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Account.SentEmailCode, RequestError> sendVerifyEmailCodeRaw(MtProto.Api.Scheme.Params.Account_SendVerifyEmailCode req) => new Request<MtProto.Api.Scheme.Account.SentEmailCode, RequestError>(func: writer => @__g.deq242(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.SentEmailCode>.NewResponse(MtProto.Api.Scheme.Account.SentEmailCode.constructorsAll, (t, r) => @__g.geq42(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Account.SentEmailCode, RequestError> sendVerifyEmailCodeRaw(MtProto.Api.Scheme.Params.Account_SendVerifyEmailCode req) => new Request<MtProto.Api.Scheme.Account.SentEmailCode, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.SentEmailCode>.NewResponse(MtProto.Api.Scheme.Account.SentEmailCode.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.SentEmailCode>()),new PassError(),false,true,true);
 
       ///<summary>Verify an email address for telegram passport.</summary>
       ///<param name="email">The email to verify</param>
@@ -312,12 +312,12 @@ namespace MtProto.Client
         // the code that arrived there.
         var req = new MtProto.Api.Scheme.Params.Account_VerifyEmail(email, code);
         // The deq243/geq43 pair is shared only with verifyEmailRaw.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq243(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq43(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Verify an email address for telegram passport.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> verifyEmailRaw(MtProto.Api.Scheme.Params.Account_VerifyEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq243(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq43(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> verifyEmailRaw(MtProto.Api.Scheme.Params.Account_VerifyEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Initialize account takeout session.</summary>
       ///<param name="contacts">Whether to export contacts</param>
@@ -335,12 +335,12 @@ namespace MtProto.Client
         var req = new MtProto.Api.Scheme.Params.Account_InitTakeoutSession(contacts, messageUsers, messageChats, messageMegagroups, messageChannels, files, fileMaxSize);
         // The reply is a Takeout, parsed through its own constructor set. The same deq244/geq44
         // pair is used in initTakeoutSessionRaw.
-        return new Request<MtProto.Api.Scheme.Account.Takeout, RequestError>(func: writer => @__g.deq244(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.Takeout>.NewResponse(MtProto.Api.Scheme.Account.Takeout.constructorsAll, (t, r) => @__g.geq44(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Account.Takeout, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.Takeout>.NewResponse(MtProto.Api.Scheme.Account.Takeout.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.Takeout>()),new PassError(),false,true,true);
       }
 
       ///<summary>Initialize account takeout session.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Account.Takeout, RequestError> initTakeoutSessionRaw(MtProto.Api.Scheme.Params.Account_InitTakeoutSession req) => new Request<MtProto.Api.Scheme.Account.Takeout, RequestError>(func: writer => @__g.deq244(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Account.Takeout>.NewResponse(MtProto.Api.Scheme.Account.Takeout.constructorsAll, (t, r) => @__g.geq44(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Account.Takeout, RequestError> initTakeoutSessionRaw(MtProto.Api.Scheme.Params.Account_InitTakeoutSession req) => new Request<MtProto.Api.Scheme.Account.Takeout, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.Takeout>.NewResponse(MtProto.Api.Scheme.Account.Takeout.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.Takeout>()),new PassError(),false,true,true);
 
       ///<summary>Finish account takeout session</summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> finishTakeoutSession(bool success)
@@ -349,11 +349,11 @@ namespace MtProto.Client
         // sent as they are.
         var req = new MtProto.Api.Scheme.Params.Account_FinishTakeoutSession(success);
         // The deq245/geq45 pair is shared only with finishTakeoutSessionRaw.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq245(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq45(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Finish account takeout session</summary>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> finishTakeoutSessionRaw(MtProto.Api.Scheme.Params.Account_FinishTakeoutSession req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq245(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq45(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> finishTakeoutSessionRaw(MtProto.Api.Scheme.Params.Account_FinishTakeoutSession req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Confirm a recovery email</summary>
       ///<param name="code">Confirmation code received via email</param>
@@ -362,12 +362,12 @@ namespace MtProto.Client
         // The code is sent as a string, so any leading zeros survive.
         var req = new MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail(code);
         // The deq246/geq46 pair is shared only with confirmPasswordEmailRaw.
-        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq246(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq46(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+        return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
       }
 
       ///<summary>Confirm a recovery email</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> confirmPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq246(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq46(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> confirmPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Resend the code to verify an email to be set with <see cref="MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings">account.updatePasswordSettings</see>.Possible erorrs: 400 CODE_INVALID: Code invalid.</summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmail => d.l.Client.Api.ResendPasswordEmailRequest;
@@ -380,7 +380,7 @@ namespace MtProto.Client
 
       ///<summary>Resend the code to verify an email to be set with <see cref="MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings">account.updatePasswordSettings</see>.</summary>
       ///<param name="req">Request parameters</param>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ResendPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(func: writer => @__g.deq247(writer, req), timeout: 30000, responseReader: RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, (t, r) => @__g.geq47(t, r)), errorReader: (innerSize, reader) => RequestError.error(innerSize, reader), allowUnencrypted: false, gzipPackedSupport: true, compactSupport: true);
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ResendPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>If an email change was requested by calling account.updatePasswordSettings and the <see cref="MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail">confirmPasswordEmail</see> method was called, this method aborts the email change process.Possible erorrs: 400 CODE_INVALID: Code invalid.</summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> cancelPasswordEmail => d.l.Client.Api.CancelPasswordEmailRequest;

@@ -28,7 +28,7 @@ namespace MtProto.Client
           // The arguments are stored as given. This builder checks nothing about the phone number,
           // apiId or apiHash.
           Auth_SendCode obj = new Auth_SendCode(phoneNumber, apiId, apiHash, settings);
-          return new Request<SentCode, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(SentCode); serializedType.value = obj; return serializedType; }), 30000, RequestType<SentCode>.NewResponse(SentCode.constructorsAll, FSharpFunc<ArraySegment<byte>, SentCode>.FromConverter((ArraySegment<byte> msg) => SentCode.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<SentCode, RequestError>(new SerializeParams(obj), 30000, RequestType<SentCode>.NewResponse(SentCode.constructorsAll, FSharpFunc<ArraySegment<byte>, SentCode>.FromConverter((ArraySegment<byte> msg) => SentCode.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<SentCode, RequestError> sendCodeRaw(Auth_SendCode req)
         {
-          return new Request<SentCode, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(SentCode); serializedType.value = req; return serializedType; }), 30000, RequestType<SentCode>.NewResponse(SentCode.constructorsAll, FSharpFunc<ArraySegment<byte>, SentCode>.FromConverter((ArraySegment<byte> msg) => SentCode.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<SentCode, RequestError>(new SerializeParams(req), 30000, RequestType<SentCode>.NewResponse(SentCode.constructorsAll, FSharpFunc<ArraySegment<byte>, SentCode>.FromConverter((ArraySegment<byte> msg) => SentCode.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace MtProto.Client
         {
           // signUp and signIn both decode into Authorization, using the same constructor set.
           Auth_SignUp obj = new Auth_SignUp(phoneNumber, phoneCodeHash, firstName, lastName);
-          return new Request<Authorization, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Authorization); serializedType.value = obj; return serializedType; }), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Authorization, RequestError>(new SerializeParams(obj), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<Authorization, RequestError> signUpRaw(Auth_SignUp req)
         {
-          return new Request<Authorization, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Authorization); serializedType.value = req; return serializedType; }), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Authorization, RequestError>(new SerializeParams(req), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace MtProto.Client
           // The three strings are stored in the order phoneNumber, phoneCodeHash, phoneCode.
           // Swapping two of them would still compile.
           Auth_SignIn obj = new Auth_SignIn(phoneNumber, phoneCodeHash, phoneCode);
-          return new Request<Authorization, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Authorization); serializedType.value = obj; return serializedType; }), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Authorization, RequestError>(new SerializeParams(obj), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<Authorization, RequestError> signInRaw(Auth_SignIn req)
         {
-          return new Request<Authorization, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Authorization); serializedType.value = req; return serializedType; }), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Authorization, RequestError>(new SerializeParams(req), 30000, RequestType<Authorization>.NewResponse(Authorization.constructorsAll, FSharpFunc<ArraySegment<byte>, Authorization>.FromConverter((ArraySegment<byte> msg) => Authorization.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace MtProto.Client
         /// runs. This works only because the lambda reads logOutObj when it is invoked and not when
         /// it is created.
         /// </summary>
-        public static Request<Bool, RequestError> logOut { get; } = new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Bool); serializedType.value = logOutObj; return serializedType; }), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+        public static Request<Bool, RequestError> logOut { get; } = new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => SerializedType.NewLib(logOutObj)), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), new PassError(), false, true, true);
 
         /// <summary>
         /// Because there is one shared request object, every logOut send serializes the same
@@ -104,14 +104,14 @@ namespace MtProto.Client
         /// </summary>
         public static Request<Bool, RequestError> logOutRaw(Auth_LogOut req)
         {
-          return new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Bool); serializedType.value = req; return serializedType; }), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Bool, RequestError>(new SerializeParams(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
         /// This uses the same shared-instance pattern as logOut, with the same ordering dependency
         /// on resetAuthorizationsObj. No Raw variant exists for this call.
         /// </summary>
-        public static Request<Bool, RequestError> resetAuthorizations { get; } = new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Bool); serializedType.value = resetAuthorizationsObj; return serializedType; }), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+        public static Request<Bool, RequestError> resetAuthorizations { get; } = new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => SerializedType.NewLib(resetAuthorizationsObj)), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), new PassError(), false, true, true);
 
         /// <summary>
         /// This is read by the serializer of resetAuthorizations each time that request is

@@ -28,7 +28,7 @@ namespace MtProto.Client
           Bots_SendCustomRequest obj = new Bots_SendCustomRequest(customMethod, @params);
           // customMethod and params are passed through untouched. The reply is decoded as a
           // DataJSON, so its shape depends on the method being called.
-          return new Request<DataJSON, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(DataJSON); serializedType.value = obj; return serializedType; }), 30000, RequestType<DataJSON>.NewResponse(DataJSON.constructorsAll, FSharpFunc<ArraySegment<byte>, DataJSON>.FromConverter((ArraySegment<byte> msg) => DataJSON.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<DataJSON, RequestError>(new SerializeParams(obj), 30000, RequestType<DataJSON>.NewResponse(DataJSON.constructorsAll, FSharpFunc<ArraySegment<byte>, DataJSON>.FromConverter((ArraySegment<byte> msg) => DataJSON.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<DataJSON, RequestError> sendCustomRequestRaw(Bots_SendCustomRequest req)
         {
-          return new Request<DataJSON, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(DataJSON); serializedType.value = req; return serializedType; }), 30000, RequestType<DataJSON>.NewResponse(DataJSON.constructorsAll, FSharpFunc<ArraySegment<byte>, DataJSON>.FromConverter((ArraySegment<byte> msg) => DataJSON.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<DataJSON, RequestError>(new SerializeParams(req), 30000, RequestType<DataJSON>.NewResponse(DataJSON.constructorsAll, FSharpFunc<ArraySegment<byte>, DataJSON>.FromConverter((ArraySegment<byte> msg) => DataJSON.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace MtProto.Client
           Bots_AnswerWebhookJSONQuery obj = new Bots_AnswerWebhookJSONQuery(queryId, data);
           // queryId is carried as a 64-bit long. The reply is read as a Bool from any of
           // Bool.constructorsAll.
-          return new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Bool); serializedType.value = obj; return serializedType; }), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Bool, RequestError>(new SerializeParams(obj), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<Bool, RequestError> answerWebhookJSONQueryRaw(Bots_AnswerWebhookJSONQuery req)
         {
-          return new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Bool); serializedType.value = req; return serializedType; }), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Bool, RequestError>(new SerializeParams(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), new PassError(), false, true, true);
         }
       }
     }

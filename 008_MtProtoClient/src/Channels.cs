@@ -18,11 +18,9 @@ namespace MtProto.Client
             /// three trailing flags are the same for every operation here. A change to any of these
             /// arguments must be copied into every other builder to keep them consistent.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> joinChannelRaw(Params.Channels_JoinChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> joinChannelRaw(Params.Channels_JoinChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -36,11 +34,9 @@ namespace MtProto.Client
                 // The lambda below captures req, so the same object is serialized each time the
                 // request function is invoked.
                 var req = new MtProto.Api.Scheme.Params.Channels_LeaveChannel(channel);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -50,11 +46,9 @@ namespace MtProto.Client
             /// Raw form of leaveChannel, for callers who already hold a built parameter object.
             /// Timeout, decoding and error handling match the typed overload.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> leaveChannelRaw(Params.Channels_LeaveChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> leaveChannelRaw(Params.Channels_LeaveChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -69,11 +63,9 @@ namespace MtProto.Client
                 // The users array is stored by reference, so changes made to it before
                 // serialization will appear in the request.
                 var req = new MtProto.Api.Scheme.Params.Channels_InviteToChannel(channel, users);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -82,11 +74,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of inviteToChannel. It takes a prebuilt Channels_InviteToChannel.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> inviteToChannelRaw(Params.Channels_InviteToChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> inviteToChannelRaw(Params.Channels_InviteToChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -98,11 +88,9 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteChannel(InputChannel channel)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_DeleteChannel(channel);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -111,11 +99,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of deleteChannel.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteChannelRaw(Params.Channels_DeleteChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteChannelRaw(Params.Channels_DeleteChannel req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -127,11 +113,9 @@ namespace MtProto.Client
             public static Request<ExportedMessageLink, RequestError> exportMessageLink(InputChannel channel, int id, Bool grouped)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_ExportMessageLink(channel, id, grouped);
-                return new Request<ExportedMessageLink, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<ExportedMessageLink, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<ExportedMessageLink>.NewResponse(ExportedMessageLink.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, ExportedMessageLink>(x => ExportedMessageLink.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<ExportedMessageLink>.NewResponse(ExportedMessageLink.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, ExportedMessageLink>(x => ExportedMessageLink.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -140,11 +124,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of exportMessageLink. It has the same ExportedMessageLink decoder.
             /// </summary>
-            public static Request<ExportedMessageLink, RequestError> exportMessageLinkRaw(Params.Channels_ExportMessageLink req) => new Request<ExportedMessageLink, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<ExportedMessageLink, RequestError> exportMessageLinkRaw(Params.Channels_ExportMessageLink req) => new Request<ExportedMessageLink, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<ExportedMessageLink>.NewResponse(ExportedMessageLink.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, ExportedMessageLink>(x => ExportedMessageLink.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<ExportedMessageLink>.NewResponse(ExportedMessageLink.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, ExportedMessageLink>(x => ExportedMessageLink.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -155,11 +137,9 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSignatures(InputChannel channel, Bool enabled)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_ToggleSignatures(channel, enabled);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -168,11 +148,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of toggleSignatures.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSignaturesRaw(Params.Channels_ToggleSignatures req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSignaturesRaw(Params.Channels_ToggleSignatures req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -185,11 +163,9 @@ namespace MtProto.Client
             public static Request<Chats, RequestError> getAdminedPublicChannels(bool byLocation, bool checkLimit)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_GetAdminedPublicChannels(byLocation, checkLimit);
-                return new Request<Chats, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<Chats, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -198,11 +174,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of getAdminedPublicChannels.
             /// </summary>
-            public static Request<Chats, RequestError> getAdminedPublicChannelsRaw(Params.Channels_GetAdminedPublicChannels req) => new Request<Chats, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Chats, RequestError> getAdminedPublicChannelsRaw(Params.Channels_GetAdminedPublicChannels req) => new Request<Chats, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -213,11 +187,9 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editBanned(InputChannel channel, InputUser userId, ChatBannedRights bannedRights)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_EditBanned(channel, userId, bannedRights);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -226,11 +198,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of editBanned.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editBannedRaw(Params.Channels_EditBanned req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editBannedRaw(Params.Channels_EditBanned req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -245,11 +215,9 @@ namespace MtProto.Client
                 // Arguments go to the parameter constructor in the same order as this method's
                 // signature.
                 var req = new MtProto.Api.Scheme.Params.Channels_GetAdminLog(channel, q, eventsFilter, admins, maxId, minId, limit);
-                return new Request<MtProto.Api.Scheme.Channels.AdminLogResults, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Channels.AdminLogResults, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Channels.AdminLogResults>.NewResponse(MtProto.Api.Scheme.Channels.AdminLogResults.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.AdminLogResults>(x => MtProto.Api.Scheme.Channels.AdminLogResults.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Channels.AdminLogResults>.NewResponse(MtProto.Api.Scheme.Channels.AdminLogResults.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.AdminLogResults>(x => MtProto.Api.Scheme.Channels.AdminLogResults.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -259,11 +227,9 @@ namespace MtProto.Client
             /// Raw form of getAdminLog. The reply type is AdminLogResults from the Channels scheme
             /// namespace, which is why it is written fully qualified.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Channels.AdminLogResults, RequestError> getAdminLogRaw(Params.Channels_GetAdminLog req) => new Request<MtProto.Api.Scheme.Channels.AdminLogResults, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Channels.AdminLogResults, RequestError> getAdminLogRaw(Params.Channels_GetAdminLog req) => new Request<MtProto.Api.Scheme.Channels.AdminLogResults, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Channels.AdminLogResults>.NewResponse(MtProto.Api.Scheme.Channels.AdminLogResults.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.AdminLogResults>(x => MtProto.Api.Scheme.Channels.AdminLogResults.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Channels.AdminLogResults>.NewResponse(MtProto.Api.Scheme.Channels.AdminLogResults.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Channels.AdminLogResults>(x => MtProto.Api.Scheme.Channels.AdminLogResults.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -275,11 +241,9 @@ namespace MtProto.Client
             public static Request<Bool, RequestError> setStickers(InputChannel channel, InputStickerSet stickerset)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_SetStickers(channel, stickerset);
-                return new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -288,11 +252,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of setStickers.
             /// </summary>
-            public static Request<Bool, RequestError> setStickersRaw(Params.Channels_SetStickers req) => new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Bool, RequestError> setStickersRaw(Params.Channels_SetStickers req) => new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -303,11 +265,9 @@ namespace MtProto.Client
             public static Request<Bool, RequestError> readMessageContents(InputChannel channel, int[] id)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_ReadMessageContents(channel, id);
-                return new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -316,11 +276,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of readMessageContents.
             /// </summary>
-            public static Request<Bool, RequestError> readMessageContentsRaw(Params.Channels_ReadMessageContents req) => new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Bool, RequestError> readMessageContentsRaw(Params.Channels_ReadMessageContents req) => new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -331,11 +289,9 @@ namespace MtProto.Client
             public static Request<Bool, RequestError> deleteHistory(InputChannel channel, int maxId)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_DeleteHistory(channel, maxId);
-                return new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -344,11 +300,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of deleteHistory.
             /// </summary>
-            public static Request<Bool, RequestError> deleteHistoryRaw(Params.Channels_DeleteHistory req) => new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Bool, RequestError> deleteHistoryRaw(Params.Channels_DeleteHistory req) => new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -360,11 +314,9 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> togglePreHistoryHidden(InputChannel channel, Bool enabled)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_TogglePreHistoryHidden(channel, enabled);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -373,11 +325,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of togglePreHistoryHidden.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> togglePreHistoryHiddenRaw(Params.Channels_TogglePreHistoryHidden req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> togglePreHistoryHiddenRaw(Params.Channels_TogglePreHistoryHidden req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -388,11 +338,9 @@ namespace MtProto.Client
             public static Request<Chats, RequestError> getLeftChannels(int offset)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_GetLeftChannels(offset);
-                return new Request<Chats, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<Chats, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -401,11 +349,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of getLeftChannels.
             /// </summary>
-            public static Request<Chats, RequestError> getLeftChannelsRaw(Params.Channels_GetLeftChannels req) => new Request<Chats, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Chats, RequestError> getLeftChannelsRaw(Params.Channels_GetLeftChannels req) => new Request<Chats, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -431,11 +377,9 @@ namespace MtProto.Client
             /// <summary>
             /// Also used by the getGroupsForDiscussion property with the shared del instance.
             /// </summary>
-            public static Request<Chats, RequestError> getGroupsForDiscussionRaw(Params.Channels_GetGroupsForDiscussion req) => new Request<Chats, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Chats, RequestError> getGroupsForDiscussionRaw(Params.Channels_GetGroupsForDiscussion req) => new Request<Chats, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Chats>.NewResponse(Chats.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Chats>(x => Chats.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -447,11 +391,9 @@ namespace MtProto.Client
             public static Request<Bool, RequestError> setDiscussionGroup(InputChannel broadcast, InputChannel group)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_SetDiscussionGroup(broadcast, group);
-                return new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -460,11 +402,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of setDiscussionGroup.
             /// </summary>
-            public static Request<Bool, RequestError> setDiscussionGroupRaw(Params.Channels_SetDiscussionGroup req) => new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Bool, RequestError> setDiscussionGroupRaw(Params.Channels_SetDiscussionGroup req) => new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -476,11 +416,9 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreator(InputChannel channel, InputUser userId, InputCheckPasswordSRP password)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_EditCreator(channel, userId, password);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -489,11 +427,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of editCreator.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreatorRaw(Params.Channels_EditCreator req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editCreatorRaw(Params.Channels_EditCreator req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -504,11 +440,9 @@ namespace MtProto.Client
             public static Request<Bool, RequestError> editLocation(InputChannel channel, InputGeoPoint geoPoint, string address)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_EditLocation(channel, geoPoint, address);
-                return new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -517,11 +451,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of editLocation.
             /// </summary>
-            public static Request<Bool, RequestError> editLocationRaw(Params.Channels_EditLocation req) => new Request<Bool, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<Bool, RequestError> editLocationRaw(Params.Channels_EditLocation req) => new Request<Bool, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<Bool>.NewResponse(Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, Bool>(x => Bool.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -532,11 +464,9 @@ namespace MtProto.Client
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowMode(InputChannel channel, int seconds)
             {
                 var req = new MtProto.Api.Scheme.Params.Channels_ToggleSlowMode(channel, seconds);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true
@@ -545,11 +475,9 @@ namespace MtProto.Client
             /// <summary>
             /// Raw form of toggleSlowMode.
             /// </summary>
-            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowModeRaw(Params.Channels_ToggleSlowMode req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+            public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> toggleSlowModeRaw(Params.Channels_ToggleSlowMode req) => new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                 30000,
-                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => Updates.decode(x))),
-                FuncConvert.FromFunc<RequestError, RequestError>(x => x),
+                RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(x => MtProto.Api.Scheme.Common.Updates.decode(x))),new PassError(),
                 false,
                 true,
                 true

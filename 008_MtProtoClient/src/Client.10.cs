@@ -34,7 +34,7 @@ namespace MtProto.Client
                     // The same message is used whether the client is connecting or already
                     // connected.
                     FSharpResult<Unit, Exception> error = FSharpResult<Unit, Exception>.NewError(new Exception("Already connected!"));
-                    return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cil(error));
+                    return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new ReturnResult(error));
                 }
 
                 FSharpAsync<Unit> a;

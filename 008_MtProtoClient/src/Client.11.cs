@@ -80,7 +80,7 @@ public static partial class Client
             // its failure then flows through the inner try/with.
             return FSharpAsync.AwaitTask(
                 FSharpAsync.StartAsTask(
-                    LanguagePrimitives.IntrinsicFunctions.CheckThis(x.@this.contents).ConnectNoLockAsync(),
+                    x.ConnectNoLockAsync(),
                     FSharpOption<TaskCreationOptions>.None,
                     FSharpOption<CancellationToken>.Some(ct)
                 )

@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core;
 
 using MtProto.Api;
 using MtProto.Api.Utils;
+using Messenger.Core;
 
 namespace MtProto.Client
 {

@@ -65,7 +65,7 @@ namespace MtProto.Client
                     }
 
                     // This should go to Session layer
-                    if (constructor == 0x62d6b459)
+                    if (MsgsAck.constructorsAll.Contains(constructor))
                     {
                         var ack = MsgsAck.decode(payload);
                         msgsAckStream.Pub(ack);
@@ -80,7 +80,7 @@ namespace MtProto.Client
                     {
                         // This decode is done only for logging and only when logs are enabled; any
                         // failure is swallowed so it cannot stop the request handling below.
-                        if (constructor == 0x2144ca19 && Log.Internal.logsEnabled)
+                        if (RpcError.constructorsAll.Contains(constructor) && Log.Internal.logsEnabled)
                         {
                             var error = RpcError.decode(payload);
                             FSharpFunc<RpcError, long>.InvokeFast(
@@ -109,7 +109,7 @@ namespace MtProto.Client
 
                         // -307542917 is handled by HandleResultRpc below even when reqMsgId
                         // matches, so this early-return path never sees it.
-                        if (constructor != -307542917)
+                        if (!RpcResult.constructorsAll.Contains(constructor))
                         {
                             var requestId = reqMsgId.Value;
 
@@ -166,7 +166,7 @@ namespace MtProto.Client
                                             onResultFunc.Invoke(FSharpResult<ArraySegment<byte>, Client.RequestError>.NewError(Client.RequestError.NewBadMsg(decoded)));
                                         }
                                     }
-                                    else if (0x2144ca19 == constructor)
+                                    else if (RpcError.constructorsAll.Contains(constructor))
                                     {
                                         var rpcError = RpcError.decode(payload);
                                         onResultFunc.Invoke(FSharpResult<ArraySegment<byte>, Client.RequestError>.NewError(Client.RequestError.NewRpcError(rpcError)));
@@ -203,7 +203,7 @@ namespace MtProto.Client
                     }
 
                     // Handle internal constructor
-                    if (constructor == -307542917)
+                    if (RpcResult.constructorsAll.Contains(constructor))
                         HandleResultRpc(this, payload, null);
                     else if (BadMsgNotification.constructors.BadMsgNotificationEntry == constructor)
                     {

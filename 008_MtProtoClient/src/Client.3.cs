@@ -182,7 +182,7 @@ namespace MtProto.Client
         if (Log.Internal.logsEnabled)
         {
           FSharpFunc<string, Unit> _ = Log.kprintf<FSharpFunc<string, Unit>>("MtProto/Client", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("AuthId: %s"), Log.LogType.Trace);
-          IEnumerable<byte> enumerable = LanguagePrimitives.IntrinsicFunctions.CheckThis<MtProtoClient>(@this.contents).AuthId;
+          IEnumerable<byte> enumerable = this.AuthId;
           IEnumerable<string> parts = SeqModule.Map<byte, string>(new cmd(), enumerable);
           _.Invoke(string.Join(string.Empty, parts));
         }

@@ -35,7 +35,7 @@ namespace MtProto.Client
 							output = FSharpResult<ArraySegment<b>, RequestError>.NewError(RequestError.Unauthorized);
 							// Returns an already completed async. Nothing is sent and nothing
 							// waits, so this path never blocks.
-							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.cbp<b>(output));
+							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.ReturnReceived<b>(output));
 					}
 
 					var arg20 = req.CancellationToken;
@@ -51,7 +51,7 @@ namespace MtProto.Client
 							// is reported only when that option is None.
 							var reason = OptionModule.DefaultValue(RequestError.Cancelled, error);
 							output = FSharpResult<ArraySegment<b>, RequestError>.NewError(reason);
-							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.cbq<b>(output));
+							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.ReturnReceived<b>(output));
 					}
 
 					FSharpAsync<Unit> arg00;
@@ -80,8 +80,8 @@ namespace MtProto.Client
 							// Building it now would run its checks against the old connection
 							// state.
 							arg30 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new MtProto.Client.Client.cbt<b>(this.@this, req, packet));
-							arg60 = new MtProto.Client.Client.cbu<b>(arg30);
-							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.cbv<b>(arg00, arg60));
+							arg60 = new MtProto.Client.Client.ReturnComputation<b>(arg30);
+							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.BindAfterSend<b>(arg00, arg60));
 					}
 
 					// Socket is an F# option, and None is held as null. A non-null value therefore
@@ -93,13 +93,13 @@ namespace MtProto.Client
 							Socket sock = unsock.Value;
 							// The send is delayed so it only runs when the returned async is
 							// started, not when this method returns.
-							arg30 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new MtProto.Client.Client.ccf<b>(req, packet,
+							arg30 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new MtProto.Client.Client.GuardedSend<b>(req, packet,
 									this0, sock));
 							// cch gets the send result together with req and packet, so it can act
 							// on a failed send using the same request.
 							FSharpFunc<FSharpResult<ArraySegment<b>, RequestError>, FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>>> arg61 =
-									new MtProto.Client.Client.cch<b>(this.@this, req, packet);
-							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.cci<b>(arg30, arg61));
+									new MtProto.Client.Client.RetryOnError<b>(this.@this, req, packet);
+							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.BindResult<b>(arg30, arg61));
 					}
 
 					FSharpFunc<string, FSharpFunc<ConnectionState, Unit>> arg70 = Log.kprintf<FSharpFunc<string,
@@ -112,7 +112,7 @@ namespace MtProto.Client
 
 					// InvokeFast applies the curried log function to both arguments in one call,
 					// the display name first and the state second.
-					FSharpFunc<string, ConnectionState>.InvokeFast<Unit>(new MtProto.Client.Client.cck(arg70),
+					FSharpFunc<string, ConnectionState>.InvokeFast<Unit>(new MtProto.Client.Client.ConnectionStateHandlerFactory(arg70),
 							this0.client.DisplayName, this0.client.ConnectionState);
 
 					// The state is set to Disconnected before dbl runs, and the old state has

@@ -29,9 +29,9 @@ namespace MtProto.Client
                 // ConnectAsync here takes no token, so a timeout or cancellation aborts the
                 // attempt by shutting down the socket's receive side. Disposing this registration
                 // after the connect stops a later timeout from shutting down a connected socket.
-                using (cts.Token.Register(() => { Trace("(%s) Invoke Socket.Shutdown", x.name); x.socket.Shutdown(SocketShutdown.Receive); })) {
+                using (cts.Token.Register(() => { Trace("(%s) Invoke Socket.Shutdown", x.name); x.socket.Value.Shutdown(SocketShutdown.Receive); })) {
                     Trace("(%s) Invoke ConnectAsync on socket", x.name);
-                    await x.socket.ConnectAsync(endpoint);
+                    await x.socket.Value.ConnectAsync(endpoint);
                 }
             }
         }

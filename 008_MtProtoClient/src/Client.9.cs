@@ -237,7 +237,7 @@ namespace MtProto.Client
             public override FSharpAsync<ConnectResult> Invoke(Unit unitVar)
             {
                 bool mediaOnly = x.MediaOnly;
-                cgr toEndpoint = new cgr();
+                DcOptionToEndPoint toEndpoint = new DcOptionToEndPoint();
                 FSharpOption<DcOption[]> configured = OptionModule.Map<Config, DcOption[]>(new cgs(), x.Config);
                 // A missing Config gives an empty option array, so the endpoint sequence is empty,
                 // not null.

@@ -15,10 +15,10 @@ namespace MtProto.Client {
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editPeerFolders(global::MtProto.Api.Scheme.Common.InputFolderPeer[] folderPeers) {
           var obj = new MtProto.Api.Scheme.Params.Folders_EditPeerFolders(folderPeers);
           // The msgId argument is ignored, so the same body goes out on every send and retry. The
-          // reply is decoded only against Updates.constructorsAll, and x => x passes the decoded
+          // reply is decoded only against MtProto.Api.Scheme.Common.Updates.constructorsAll, and x => x passes the decoded
           // value through unchanged. The 30000 and the three flags are the same for every request
           // in these files.
-          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -26,7 +26,7 @@ namespace MtProto.Client {
       /// the params object can send it without copying its fields.
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editPeerFoldersRaw(MtProto.Api.Scheme.Params.Folders_EditPeerFolders req) {
-          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -35,14 +35,14 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteFolder(int folderId) {
           var obj = new MtProto.Api.Scheme.Params.Folders_DeleteFolder(folderId);
-          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
       /// Same request as deleteFolder, built from a params object the caller made.
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteFolderRaw(MtProto.Api.Scheme.Params.Folders_DeleteFolder req) {
-          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), new PassError(), false, true, true);
       }
 
     }

@@ -24,7 +24,7 @@ namespace MtProto.Client {
       /// the body is built.
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Config, RequestError> getConfigRaw(MtProto.Api.Scheme.Params.Help_GetConfig req) {
-          return new Request<MtProto.Api.Scheme.Common.Config, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Config>.NewResponse(MtProto.Api.Scheme.Common.Config.constructorsAll, msg => MtProto.Api.Scheme.Common.Config.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Config, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Config>.NewResponse(MtProto.Api.Scheme.Common.Config.constructorsAll, msg => MtProto.Api.Scheme.Common.Config.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -35,7 +35,7 @@ namespace MtProto.Client {
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
       internal static MtProto.Api.Scheme.Params.Help_GetNearestDc getNearestDcReq { get { return d.l.Client.Api.GetNearestDcParams; } }
       public static Request<MtProto.Api.Scheme.Common.NearestDc, RequestError> getNearestDcRaw(MtProto.Api.Scheme.Params.Help_GetNearestDc req) {
-          return new Request<MtProto.Api.Scheme.Common.NearestDc, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.NearestDc>.NewResponse(MtProto.Api.Scheme.Common.NearestDc.constructorsAll, msg => MtProto.Api.Scheme.Common.NearestDc.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.NearestDc, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.NearestDc>.NewResponse(MtProto.Api.Scheme.Common.NearestDc.constructorsAll, msg => MtProto.Api.Scheme.Common.NearestDc.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -43,11 +43,11 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Help.AppUpdate, RequestError> getAppUpdate(string source) {
           var obj = new MtProto.Api.Scheme.Params.Help_GetAppUpdate(source);
-          return new Request<MtProto.Api.Scheme.Help.AppUpdate, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.AppUpdate>.NewResponse(MtProto.Api.Scheme.Help.AppUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.AppUpdate.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.AppUpdate, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.AppUpdate>.NewResponse(MtProto.Api.Scheme.Help.AppUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.AppUpdate.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Help.AppUpdate, RequestError> getAppUpdateRaw(MtProto.Api.Scheme.Params.Help_GetAppUpdate req) {
-          return new Request<MtProto.Api.Scheme.Help.AppUpdate, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.AppUpdate>.NewResponse(MtProto.Api.Scheme.Help.AppUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.AppUpdate.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.AppUpdate, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.AppUpdate>.NewResponse(MtProto.Api.Scheme.Help.AppUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.AppUpdate.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -58,7 +58,7 @@ namespace MtProto.Client {
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
       internal static MtProto.Api.Scheme.Params.Help_GetInviteText getInviteTextReq { get { return d.l.Client.Api.GetInviteTextParams; } }
       public static Request<MtProto.Api.Scheme.Help.InviteText, RequestError> getInviteTextRaw(MtProto.Api.Scheme.Params.Help_GetInviteText req) {
-          return new Request<MtProto.Api.Scheme.Help.InviteText, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.InviteText>.NewResponse(MtProto.Api.Scheme.Help.InviteText.constructorsAll, msg => MtProto.Api.Scheme.Help.InviteText.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.InviteText, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.InviteText>.NewResponse(MtProto.Api.Scheme.Help.InviteText.constructorsAll, msg => MtProto.Api.Scheme.Help.InviteText.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -70,7 +70,7 @@ namespace MtProto.Client {
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
       internal static MtProto.Api.Scheme.Params.Help_GetSupport getSupportReq { get { return d.l.Client.Api.GetSupportParams; } }
       public static Request<MtProto.Api.Scheme.Help.Support, RequestError> getSupportRaw(MtProto.Api.Scheme.Params.Help_GetSupport req) {
-          return new Request<MtProto.Api.Scheme.Help.Support, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.Support>.NewResponse(MtProto.Api.Scheme.Help.Support.constructorsAll, msg => MtProto.Api.Scheme.Help.Support.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.Support, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.Support>.NewResponse(MtProto.Api.Scheme.Help.Support.constructorsAll, msg => MtProto.Api.Scheme.Help.Support.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -79,11 +79,11 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAppChangelog(string prevAppVersion) {
           var obj = new MtProto.Api.Scheme.Params.Help_GetAppChangelog(prevAppVersion);
-          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAppChangelogRaw(MtProto.Api.Scheme.Params.Help_GetAppChangelog req) {
-          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, msg => MtProto.Api.Scheme.Common.Updates.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -95,11 +95,11 @@ namespace MtProto.Client {
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> setBotUpdatesStatus(int pendingUpdatesCount, string message) {
           // The count and message are stored in the params object without range or null checks.
           var obj = new MtProto.Api.Scheme.Params.Help_SetBotUpdatesStatus(pendingUpdatesCount, message);
-          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> setBotUpdatesStatusRaw(MtProto.Api.Scheme.Params.Help_SetBotUpdatesStatus req) {
-          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -110,7 +110,7 @@ namespace MtProto.Client {
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
       internal static MtProto.Api.Scheme.Params.Help_GetCdnConfig getCdnConfigReq { get { return d.l.Client.Api.GetCdnConfigParams; } }
       public static Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError> getCdnConfigRaw(MtProto.Api.Scheme.Params.Help_GetCdnConfig req) {
-          return new Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.CdnConfig>.NewResponse(MtProto.Api.Scheme.Common.CdnConfig.constructorsAll, msg => MtProto.Api.Scheme.Common.CdnConfig.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.CdnConfig>.NewResponse(MtProto.Api.Scheme.Common.CdnConfig.constructorsAll, msg => MtProto.Api.Scheme.Common.CdnConfig.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -119,11 +119,11 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Help.RecentMeUrls, RequestError> getRecentMeUrls(string referer) {
           var obj = new MtProto.Api.Scheme.Params.Help_GetRecentMeUrls(referer);
-          return new Request<MtProto.Api.Scheme.Help.RecentMeUrls, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.RecentMeUrls>.NewResponse(MtProto.Api.Scheme.Help.RecentMeUrls.constructorsAll, msg => MtProto.Api.Scheme.Help.RecentMeUrls.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.RecentMeUrls, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.RecentMeUrls>.NewResponse(MtProto.Api.Scheme.Help.RecentMeUrls.constructorsAll, msg => MtProto.Api.Scheme.Help.RecentMeUrls.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Help.RecentMeUrls, RequestError> getRecentMeUrlsRaw(MtProto.Api.Scheme.Params.Help_GetRecentMeUrls req) {
-          return new Request<MtProto.Api.Scheme.Help.RecentMeUrls, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.RecentMeUrls>.NewResponse(MtProto.Api.Scheme.Help.RecentMeUrls.constructorsAll, msg => MtProto.Api.Scheme.Help.RecentMeUrls.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.RecentMeUrls, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.RecentMeUrls>.NewResponse(MtProto.Api.Scheme.Help.RecentMeUrls.constructorsAll, msg => MtProto.Api.Scheme.Help.RecentMeUrls.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -134,7 +134,7 @@ namespace MtProto.Client {
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
       internal static MtProto.Api.Scheme.Params.Help_GetProxyData getProxyDataReq { get { return d.l.Client.Api.GetProxyDataParams; } }
       public static Request<MtProto.Api.Scheme.Help.ProxyData, RequestError> getProxyDataRaw(MtProto.Api.Scheme.Params.Help_GetProxyData req) {
-          return new Request<MtProto.Api.Scheme.Help.ProxyData, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.ProxyData>.NewResponse(MtProto.Api.Scheme.Help.ProxyData.constructorsAll, msg => MtProto.Api.Scheme.Help.ProxyData.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.ProxyData, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.ProxyData>.NewResponse(MtProto.Api.Scheme.Help.ProxyData.constructorsAll, msg => MtProto.Api.Scheme.Help.ProxyData.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -146,7 +146,7 @@ namespace MtProto.Client {
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
       internal static MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate getTermsOfServiceUpdateReq { get { return d.l.Client.Api.GetTermsOfServiceUpdateParams; } }
       public static Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError> getTermsOfServiceUpdateRaw(MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate req) {
-          return new Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.TermsOfServiceUpdate>.NewResponse(MtProto.Api.Scheme.Help.TermsOfServiceUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.TermsOfServiceUpdate.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.TermsOfServiceUpdate>.NewResponse(MtProto.Api.Scheme.Help.TermsOfServiceUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.TermsOfServiceUpdate.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -155,11 +155,11 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> acceptTermsOfService(MtProto.Api.Scheme.Common.DataJSON id) {
           var obj = new MtProto.Api.Scheme.Params.Help_AcceptTermsOfService(id);
-          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> acceptTermsOfServiceRaw(MtProto.Api.Scheme.Params.Help_AcceptTermsOfService req) {
-          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -168,11 +168,11 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Help.DeepLinkInfo, RequestError> getDeepLinkInfo(string path) {
           var obj = new MtProto.Api.Scheme.Params.Help_GetDeepLinkInfo(path);
-          return new Request<MtProto.Api.Scheme.Help.DeepLinkInfo, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.DeepLinkInfo>.NewResponse(MtProto.Api.Scheme.Help.DeepLinkInfo.constructorsAll, msg => MtProto.Api.Scheme.Help.DeepLinkInfo.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.DeepLinkInfo, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.DeepLinkInfo>.NewResponse(MtProto.Api.Scheme.Help.DeepLinkInfo.constructorsAll, msg => MtProto.Api.Scheme.Help.DeepLinkInfo.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Help.DeepLinkInfo, RequestError> getDeepLinkInfoRaw(MtProto.Api.Scheme.Params.Help_GetDeepLinkInfo req) {
-          return new Request<MtProto.Api.Scheme.Help.DeepLinkInfo, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.DeepLinkInfo>.NewResponse(MtProto.Api.Scheme.Help.DeepLinkInfo.constructorsAll, msg => MtProto.Api.Scheme.Help.DeepLinkInfo.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.DeepLinkInfo, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.DeepLinkInfo>.NewResponse(MtProto.Api.Scheme.Help.DeepLinkInfo.constructorsAll, msg => MtProto.Api.Scheme.Help.DeepLinkInfo.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -184,7 +184,7 @@ namespace MtProto.Client {
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
       internal static MtProto.Api.Scheme.Params.Help_GetAppConfig getAppConfigReq { get { return d.l.Client.Api.GetAppConfigParams; } }
       public static Request<MtProto.Api.Scheme.Common.JSONValue, RequestError> getAppConfigRaw(MtProto.Api.Scheme.Params.Help_GetAppConfig req) {
-          return new Request<MtProto.Api.Scheme.Common.JSONValue, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.JSONValue>.NewResponse(MtProto.Api.Scheme.Common.JSONValue.constructorsAll, msg => MtProto.Api.Scheme.Common.JSONValue.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.JSONValue, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.JSONValue>.NewResponse(MtProto.Api.Scheme.Common.JSONValue.constructorsAll, msg => MtProto.Api.Scheme.Common.JSONValue.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -193,11 +193,11 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> saveAppLog(MtProto.Api.Scheme.Common.InputAppEvent[] events) {
           var obj = new MtProto.Api.Scheme.Params.Help_SaveAppLog(events);
-          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> saveAppLogRaw(MtProto.Api.Scheme.Params.Help_SaveAppLog req) {
-          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, msg => MtProto.Api.Scheme.Common.Bool.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>
@@ -206,11 +206,11 @@ namespace MtProto.Client {
       /// </summary>
       public static Request<MtProto.Api.Scheme.Help.PassportConfig, RequestError> getPassportConfig(int hash) {
           var obj = new MtProto.Api.Scheme.Params.Help_GetPassportConfig(hash);
-          return new Request<MtProto.Api.Scheme.Help.PassportConfig, RequestError>(msgId => new SerializedType(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.PassportConfig>.NewResponse(MtProto.Api.Scheme.Help.PassportConfig.constructorsAll, msg => MtProto.Api.Scheme.Help.PassportConfig.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.PassportConfig, RequestError>(new SerializeParams(obj), 30000, Client.RequestType<MtProto.Api.Scheme.Help.PassportConfig>.NewResponse(MtProto.Api.Scheme.Help.PassportConfig.constructorsAll, msg => MtProto.Api.Scheme.Help.PassportConfig.decode(msg)), new PassError(), false, true, true);
       }
 
       public static Request<MtProto.Api.Scheme.Help.PassportConfig, RequestError> getPassportConfigRaw(MtProto.Api.Scheme.Params.Help_GetPassportConfig req) {
-          return new Request<MtProto.Api.Scheme.Help.PassportConfig, RequestError>(msgId => new SerializedType(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.PassportConfig>.NewResponse(MtProto.Api.Scheme.Help.PassportConfig.constructorsAll, msg => MtProto.Api.Scheme.Help.PassportConfig.decode(msg)), x => x, false, true, true);
+          return new Request<MtProto.Api.Scheme.Help.PassportConfig, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.PassportConfig>.NewResponse(MtProto.Api.Scheme.Help.PassportConfig.constructorsAll, msg => MtProto.Api.Scheme.Help.PassportConfig.decode(msg)), new PassError(), false, true, true);
       }
 
       /// <summary>

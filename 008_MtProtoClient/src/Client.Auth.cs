@@ -19,8 +19,21 @@ namespace MtProto.Client
     {
         public static class AuthKeyExchange
         {
-            /// <summary>Keys tried besides Defaults.ServerKeys (a test or a setting adds the local server's key here).</summary>
-            public static readonly List<ServerKey> ExtraKeys = new List<ServerKey>();
+            /// <summary>Keys tried besides Defaults.ServerKeys (a test or a setting adds the local server's key here;
+            /// MTPROTO_SERVER_KEY="fingerprint:modulus-hex" in the environment adds one at start).</summary>
+            public static readonly List<ServerKey> ExtraKeys = FromEnvironment();
+
+            static List<ServerKey> FromEnvironment()
+            {
+                var keys = new List<ServerKey>();
+                var v = Environment.GetEnvironmentVariable("MTPROTO_SERVER_KEY");
+                if (!string.IsNullOrEmpty(v) && v.Split(':') is { Length: 2 } p)
+                {
+                    var n = new BigInteger(Convert.FromHexString(p[1]), true, true);
+                    keys.Add(new ServerKey(long.Parse(p[0]), new Lazy<BigInteger>(() => n)));
+                }
+                return keys;
+            }
 
             static ServerKey FindKey(long[] fingerprints)
             {
@@ -45,7 +58,7 @@ namespace MtProto.Client
             }
 
             static byte[] Sha1(params byte[][] parts) => SHA1.HashData(parts.SelectMany(x => x).ToArray());
-            internal static byte[] BigBytes(BigInteger v, int size)
+            public static byte[] BigBytes(BigInteger v, int size)
             {
                 var b = v.ToByteArray(true, true);
                 if (b.Length >= size) return b;
@@ -53,7 +66,7 @@ namespace MtProto.Client
             }
 
             /// <summary>Splits pq into its two prime factors (Pollard's rho), smaller first.</summary>
-            internal static Tuple<BigInteger, BigInteger> Factor(BigInteger pq)
+            public static Tuple<BigInteger, BigInteger> Factor(BigInteger pq)
             {
                 var rnd = new Random(1);
                 for (int c = 1; ; c++)
@@ -69,13 +82,13 @@ namespace MtProto.Client
             }
 
             /// <summary>AES key and iv for the DH answer, from new_nonce and server_nonce.</summary>
-            internal static Tuple<byte[], byte[]> TmpKey(byte[] newNonce, byte[] serverNonce)
+            public static Tuple<byte[], byte[]> TmpKey(byte[] newNonce, byte[] serverNonce)
             {
                 var a = Sha1(newNonce, serverNonce); var b = Sha1(serverNonce, newNonce); var c = Sha1(newNonce, newNonce);
                 return Tuple.Create(a.Concat(b.Take(12)).ToArray(), b.Skip(12).Take(8).Concat(c).Concat(newNonce.Take(4)).ToArray());
             }
 
-            internal static byte[] Pad16(byte[] data)
+            public static byte[] Pad16(byte[] data)
             {
                 var r = new byte[(data.Length + 15) / 16 * 16];
                 data.CopyTo(r, 0); RandomNumberGenerator.Fill(r.AsSpan(data.Length)); return r;

@@ -188,6 +188,10 @@ namespace MtProto.Client
             public bool IsDisconnected => Tag == 3;
             public bool IsClosed => Tag == 4;
             public bool IsFailed => Tag == 5;
+            internal static readonly EventStream<ConnectionState> changes = new EventStream<ConnectionState>();
+            /// <summary>The connection states of all clients as they change.</summary>
+            public IObservable<ConnectionState> Observe() => changes.Stream;
+            public bool Equals(object other, System.Collections.IEqualityComparer comparer) => Equals(other);
         }
 
         /// <summary>A sent request waiting for its reply (keyed by msg id in MtProtoClient.AwaitingRequests).</summary>
@@ -258,11 +262,16 @@ namespace MtProto.Client
             public string DisplayName => name;
             public IPEndPoint EndPoint { get; set; }
             public FSharpOption<Socket> Socket { get => socket; set => socket = value; }
-            public ConnectionState ConnectionState { get; set; } = ConnectionState.New;
+            ConnectionState connectionState = ConnectionState.New;
+            public ConnectionState ConnectionState { get => connectionState; set { connectionState = value; ConnectionState.changes.Pub(value); } }
             public byte[] AuthKey { get; set; }
             public byte[] AuthId => AuthKey == null ? new byte[8] : SHA1.HashData(AuthKey).AsSpan(12, 8).ToArray();
             public long AuthKeyId => BinaryPrimitives.ReadInt64LittleEndian(AuthId);
-            public bool IsAuthorized { get; set; }
+            bool isAuthorized;
+            public bool IsAuthorized { get => isAuthorized; set { isAuthorized = value; authKeyEventStream.Pub(null); } }
+            readonly EventStream<Unit> authKeyEventStream = new EventStream<Unit>();
+            internal IObservable<Unit> authKeyEventStreamObservable => authKeyEventStream.Stream;
+            public FSharpOption<string> RollbackHostname { get; set; }
             public long SessionId { get; set; } = BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0);
             public int SeqNo { get; set; }
             public int MsgSeqNo { get; set; }
@@ -276,7 +285,7 @@ namespace MtProto.Client
             public FSharpOption<int> PreviousDcId { get; set; }
             public bool MediaOnly { get; set; }
             public FSharpOption<Config> Config { get; set; }
-            public long ClientId { get; set; }
+            public FSharpOption<Guid> ClientId { get; set; }
             public ConcurrentDictionary<long, AwaitingRequest> AwaitingRequests { get; } = new ConcurrentDictionary<long, AwaitingRequest>();
             public EventStream<Tuple<long, int, ArraySegment<byte>>> MessageStream { get; } = new EventStream<Tuple<long, int, ArraySegment<byte>>>();
             public EventStream<MsgsAck> msgsAckStream { get; } = new EventStream<MsgsAck>();
@@ -310,7 +319,7 @@ namespace MtProto.Client
                     AuthKey = made.Item1; Salt = made.Item2; TimeDelta = made.Item3;
                 }
                 ConnectionState = ConnectionState.Connected;
-                FSharpAsync.Start(BeginReceivingAsync<Unit>(ct), FSharpOption<CancellationToken>.Some(ct));
+                FSharpAsync.Start(FSharpAsync.Ignore(BeginReceivingAsync<Unit>(ct)), FSharpOption<CancellationToken>.Some(ct));
             }
 
             public FSharpAsync<Unit> DisconnectAsync(FSharpOption<Exception> error) =>
@@ -375,7 +384,7 @@ namespace MtProto.Client
             }
 
             public static FSharpAsync<Unit> sendAsync(ArraySegment<byte> data, Socket socket) =>
-                FSharpAsync.AwaitTask(socket.SendAsync(data, SocketFlags.None));
+                FSharpAsync.Ignore(FSharpAsync.AwaitTask(socket.SendAsync(data, SocketFlags.None)));
 
             public static class Abridged
             {
@@ -464,12 +473,12 @@ namespace MtProto.Client
     }
 }
 
-namespace MtProto
+namespace MtProto.Client
 {
     /// <summary>Message encryption (MTProto 2.0 style: SHA-256 msg key, AES-256-IGE).</summary>
-    internal static partial class Crypto
+    public static class MessageCrypto
     {
-        internal static byte[] plainMessage(long msgId, byte[] body)
+        public static byte[] plainMessage(long msgId, byte[] body)
         {
             var r = new byte[20 + body.Length];
             BinaryPrimitives.WriteInt64LittleEndian(r.AsSpan(8), msgId);
@@ -479,7 +488,7 @@ namespace MtProto
         }
 
         /// <summary>aes key and iv from the auth key and msg key; x = 0 client to server, 8 server to client.</summary>
-        internal static Tuple<byte[], byte[]> kdf(byte[] authKey, ReadOnlySpan<byte> msgKey, int x)
+        public static Tuple<byte[], byte[]> kdf(byte[] authKey, ReadOnlySpan<byte> msgKey, int x)
         {
             var a = SHA256.HashData(Concat(msgKey.ToArray(), authKey.AsSpan(x, 36).ToArray()));
             var b = SHA256.HashData(Concat(authKey.AsSpan(40 + x, 36).ToArray(), msgKey.ToArray()));
@@ -488,21 +497,21 @@ namespace MtProto
             return Tuple.Create(key, iv);
         }
 
-        internal static byte[] msgKey(byte[] authKey, ReadOnlySpan<byte> plain, int x) =>
+        public static byte[] msgKey(byte[] authKey, ReadOnlySpan<byte> plain, int x) =>
             SHA256.HashData(Concat(authKey[(88 + x)..(120 + x)], plain.ToArray()))[8..24];
 
-        internal static byte[] Concat(params byte[][] parts)
+        public static byte[] Concat(params byte[][] parts)
         {
             var r = new byte[parts.Sum(p => p.Length)]; int o = 0;
             foreach (var p in parts) { p.CopyTo(r, o); o += p.Length; }
             return r;
         }
 
-        internal static byte[] encryptMessage(byte[] authKey, long salt, long sessionId, long msgId, int seqNo, byte[] body) =>
+        public static byte[] encryptMessage(byte[] authKey, long salt, long sessionId, long msgId, int seqNo, byte[] body) =>
             encryptMessageX(authKey, salt, sessionId, msgId, seqNo, body, 0);
 
         /// <summary>auth_key_id, msg_key, then the AES-IGE encrypted (salt, session, msg id, seq no, length, body, padding).</summary>
-        internal static byte[] encryptMessageX(byte[] authKey, long salt, long sessionId, long msgId, int seqNo, byte[] body, int x)
+        public static byte[] encryptMessageX(byte[] authKey, long salt, long sessionId, long msgId, int seqNo, byte[] body, int x)
         {
             int len = 32 + body.Length;
             int pad = 12 + (16 - (len + 12) % 16) % 16;
@@ -520,7 +529,7 @@ namespace MtProto
         }
 
         /// <summary>AES-256 in IGE mode.</summary>
-        internal static byte[] aesIge(ReadOnlySpan<byte> data, byte[] key, byte[] iv, bool encrypt)
+        public static byte[] aesIge(ReadOnlySpan<byte> data, byte[] key, byte[] iv, bool encrypt)
         {
             using var aes = Aes.Create();
             aes.Key = key;
@@ -541,7 +550,7 @@ namespace MtProto
         }
 
         /// <summary>Decrypts msg_key (16 bytes) + ciphertext with the key for direction x; the plaintext in a rented buffer.</summary>
-        internal static MtProto.Api.Utils.RentedBuffer decryptPayload(CancellationToken token, byte[] authKey, ArraySegment<byte> encrypted, int x, SHA256 sha256)
+        public static MtProto.Api.Utils.RentedBuffer decryptPayload(CancellationToken token, byte[] authKey, ArraySegment<byte> encrypted, int x, SHA256 sha256)
         {
             var mk = encrypted.AsSpan(0, 16);
             var kv = kdf(authKey, mk, x);
@@ -549,5 +558,18 @@ namespace MtProto
             return new MtProto.Api.Utils.RentedBuffer(new ArraySegment<byte>(plain), null);
         }
     }
+}
 
+namespace MtProto
+{
+    /// <summary>The crypto entry points the receive path names; the work is in MessageCrypto.</summary>
+    internal static partial class Crypto
+    {
+        internal static byte[] plainMessage(long msgId, byte[] body) => MtProto.Client.MessageCrypto.plainMessage(msgId, body);
+        internal static byte[] encryptMessage(byte[] authKey, long salt, long sessionId, long msgId, int seqNo, byte[] body) =>
+            MtProto.Client.MessageCrypto.encryptMessageX(authKey, salt, sessionId, msgId, seqNo, body, 0);
+        internal static byte[] aesIge(System.ReadOnlySpan<byte> data, byte[] key, byte[] iv, bool encrypt) => MtProto.Client.MessageCrypto.aesIge(data, key, iv, encrypt);
+        internal static MtProto.Api.Utils.RentedBuffer decryptPayload(System.Threading.CancellationToken token, byte[] authKey, System.ArraySegment<byte> encrypted, int x, System.Security.Cryptography.SHA256 sha256) =>
+            MtProto.Client.MessageCrypto.decryptPayload(token, authKey, encrypted, x, sha256);
+    }
 }

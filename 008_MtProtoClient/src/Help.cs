@@ -16,14 +16,11 @@ namespace MtProto.Client {
             /// and 30000 is the timeout in milliseconds, so 30 seconds.
             /// </summary>
             public static Request<MtProto.Api.Scheme.Help.SupportName, RequestError> getSupportNameRaw(MtProto.Api.Scheme.Params.Help_GetSupportName req) =>
-                new Request<MtProto.Api.Scheme.Help.SupportName, RequestError>(
-                    (() => RequestType<MtProto.Api.Scheme.Help.SupportName>.NewProduce(
-                        MtData.produce(MtProto.Api.Scheme.Help.SupportName.encode(req)))),
+                new Request<MtProto.Api.Scheme.Help.SupportName, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Help.SupportName>.NewResponse(
                         MtProto.Api.Scheme.Help.SupportName.constructorsAll,
-                        (msg => MtProto.Api.Scheme.Help.SupportName.decode(msg))),
-                    (x => x),
+                        (msg => MtProto.Api.Scheme.Help.SupportName.decode(msg))),new PassError(),
                     false,
                     true,
                     true);
@@ -40,14 +37,11 @@ namespace MtProto.Client {
             /// same constructor list, so a reply read this way cannot tell a lookup from an edit.
             /// </summary>
             public static Request<MtProto.Api.Scheme.Help.UserInfo, RequestError> getUserInfoRaw(MtProto.Api.Scheme.Params.Help_GetUserInfo req) =>
-                new Request<MtProto.Api.Scheme.Help.UserInfo, RequestError>(
-                    (() => RequestType<MtProto.Api.Scheme.Help.UserInfo>.NewProduce(
-                        MtData.produce(MtProto.Api.Scheme.Help.UserInfo.encode(req)))),
+                new Request<MtProto.Api.Scheme.Help.UserInfo, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Help.UserInfo>.NewResponse(
                         MtProto.Api.Scheme.Help.UserInfo.constructorsAll,
-                        (msg => MtProto.Api.Scheme.Help.UserInfo.decode(msg))),
-                    (x => x),
+                        (msg => MtProto.Api.Scheme.Help.UserInfo.decode(msg))),new PassError(),
                     false,
                     true,
                     true);
@@ -60,14 +54,11 @@ namespace MtProto.Client {
                 editUserInfoRaw(new MtProto.Api.Scheme.Params.Help_EditUserInfo(userId, message, entities));
 
             public static Request<MtProto.Api.Scheme.Help.UserInfo, RequestError> editUserInfoRaw(MtProto.Api.Scheme.Params.Help_EditUserInfo req) =>
-                new Request<MtProto.Api.Scheme.Help.UserInfo, RequestError>(
-                    (() => RequestType<MtProto.Api.Scheme.Help.UserInfo>.NewProduce(
-                        MtData.produce(MtProto.Api.Scheme.Help.UserInfo.encode(req)))),
+                new Request<MtProto.Api.Scheme.Help.UserInfo, RequestError>(new SerializeParams(req),
                     30000,
                     RequestType<MtProto.Api.Scheme.Help.UserInfo>.NewResponse(
                         MtProto.Api.Scheme.Help.UserInfo.constructorsAll,
-                        (msg => MtProto.Api.Scheme.Help.UserInfo.decode(msg))),
-                    (x => x),
+                        (msg => MtProto.Api.Scheme.Help.UserInfo.decode(msg))),new PassError(),
                     false,
                     true,
                     true);

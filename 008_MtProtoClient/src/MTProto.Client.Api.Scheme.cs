@@ -33,9 +33,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @buw : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ReportEncryptedSpamReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @buw()
+        internal ReportEncryptedSpamReq()
         {
         }
         /// <summary>
@@ -76,9 +76,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @buz : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ReportEncryptedSpamRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @buz()
+        internal ReportEncryptedSpamRawReq()
         {
         }
         /// <summary>
@@ -118,9 +118,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvc : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ReadMessageContentsReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvc()
+        internal ReadMessageContentsReq()
         {
         }
         /// <summary>
@@ -161,9 +161,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvf : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ReadMessageContentsRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvf()
+        internal ReadMessageContentsRawReq()
         {
         }
         /// <summary>
@@ -175,12 +175,12 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvg : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
+      internal sealed partial class @bjs : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Takes no request object, so there is nothing to store before serialization.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvg()
+        internal bjs()
         {
         }
         public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Messages_GetSplitRanges());
@@ -241,9 +241,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvi : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @GetStickersReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvi()
+        internal GetStickersReq()
         {
         }
         /// <summary>
@@ -310,9 +310,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvl : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @GetStickersRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvl()
+        internal GetStickersRawReq()
         {
         }
         /// <summary>
@@ -338,9 +338,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
-      internal sealed class @bvn : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
+      internal sealed class @SetInlineGameScoreParser : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvn()
+        internal SetInlineGameScoreParser()
         {
         }
         /// <summary>
@@ -352,9 +352,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvo : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @GetAllStickersReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvo()
+        internal GetAllStickersReq()
         {
         }
         /// <summary>
@@ -379,9 +379,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
-      internal sealed class @bvq : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
+      internal sealed class @SetInlineGameScoreRawParser : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvq()
+        internal SetInlineGameScoreRawParser()
         {
         }
         /// <summary>
@@ -393,9 +393,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvr : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @GetAllStickersRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvr()
+        internal GetAllStickersRawReq()
         {
         }
         /// <summary>
@@ -407,12 +407,12 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvs : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
+      internal sealed partial class @bjv : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// No request state: this holder serializes without any stored parameters.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvs()
+        internal bjv()
         {
         }
         public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Messages_GetDialogUnreadMarks());
@@ -462,9 +462,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvu : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @GetWebPagePreviewReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvu()
+        internal GetWebPagePreviewReq()
         {
         }
         /// <summary>
@@ -531,9 +531,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bvx : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @GetWebPagePreviewRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvx()
+        internal GetWebPagePreviewRawReq()
         {
         }
         /// <summary>
@@ -545,20 +545,20 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed partial class @bvy : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
+      internal sealed partial class @bjy : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::MtProto.Client.Client.SerializedType> {
         /// <summary>
         /// Stores nothing; the request it stands for needs no parameters here.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvy()
+        internal bjy()
         {
         }
         public override global::MtProto.Client.Client.SerializedType Invoke(global::Microsoft.FSharp.Core.Unit _) => global::MtProto.Client.Client.SerializedType.NewLib(new global::MtProto.Api.Scheme.Params.Messages_ClearAllDrafts());
       }
       [global::System.Serializable]
-      internal sealed class @bvz : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
+      internal sealed class @ToggleDialogPinParser : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bvz()
+        internal ToggleDialogPinParser()
         {
         }
         /// <summary>
@@ -570,9 +570,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwa : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ExportChatInviteReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwa()
+        internal ExportChatInviteReq()
         {
         }
         /// <summary>
@@ -597,9 +597,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
-      internal sealed class @bwc : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
+      internal sealed class @ToggleDialogPinRawParser : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Bool> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwc()
+        internal ToggleDialogPinRawParser()
         {
         }
         /// <summary>
@@ -611,9 +611,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwd : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ExportChatInviteRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwd()
+        internal ExportChatInviteRawReq()
         {
         }
         /// <summary>
@@ -639,9 +639,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
-      internal sealed class @bwf : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed class @ImportChatInviteFromBytes : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwf()
+        internal ImportChatInviteFromBytes()
         {
         }
         /// <summary>
@@ -653,9 +653,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwg : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @CheckChatInviteReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwg()
+        internal CheckChatInviteReq()
         {
         }
         /// <summary>
@@ -680,9 +680,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
-      internal sealed class @bwi : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed class @ImportChatInviteRawFromBytes : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwi()
+        internal ImportChatInviteRawFromBytes()
         {
         }
         /// <summary>
@@ -694,9 +694,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwj : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @CheckChatInviteRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwj()
+        internal CheckChatInviteRawReq()
         {
         }
         /// <summary>
@@ -722,9 +722,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
-      internal sealed class @bwl : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed class @StartBotFromBytes : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwl()
+        internal StartBotFromBytes()
         {
         }
         /// <summary>
@@ -737,9 +737,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwm : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ImportChatInviteReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwm()
+        internal ImportChatInviteReq()
         {
         }
         /// <summary>
@@ -764,9 +764,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
-      internal sealed class @bwo : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed class @StartBotRawFromBytes : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwo()
+        internal StartBotRawFromBytes()
         {
         }
         /// <summary>
@@ -778,9 +778,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bwp : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @ImportChatInviteRawReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwp()
+        internal ImportChatInviteRawReq()
         {
         }
         /// <summary>
@@ -806,9 +806,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
-      internal sealed class @bwr : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed class @bkd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwr()
+        internal bkd()
         {
         }
         /// <summary>
@@ -820,9 +820,9 @@ namespace MtProto.Client {
         }
       }
       [global::System.Serializable]
-      internal sealed class @bws : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
+      internal sealed class @GetStickerSetReq : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Client.Client.RequestError, global::MtProto.Client.Client.RequestError> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bws()
+        internal GetStickerSetReq()
         {
         }
         /// <summary>
@@ -847,12 +847,12 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
-      internal sealed partial class @bwu : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed partial class @bkg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         /// <summary>
         /// Takes no arguments; it keeps no state of its own.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal @bwu()
+        internal bkg()
         {
         }
           public override MtProto.Api.Scheme.Common.Updates Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.Updates.decode(msg);

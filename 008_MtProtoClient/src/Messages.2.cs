@@ -29,7 +29,7 @@ namespace MtProto.Client
             // Every builder in this class passes 30000 and the flags false, true, true in this
             // order. Change them here and in the matching Raw method together, or the two entry
             // points of one call will act differently.
-            return new Request<TlVector<TlInt32>, RequestError>(new bjq(req), 30000, response, new bjs(), false, true, true);
+            return new Request<TlVector<TlInt32>, RequestError>(new bjq(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -42,7 +42,7 @@ namespace MtProto.Client
             // getMessagesViews, so each Request gets separate instances.
             RequestType<TlVector<TlInt32>> response = RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, new bju());
             
-            return new Request<TlVector<TlInt32>, RequestError>(new bjt(req), 30000, response, new bjv(), false, true, true);
+            return new Request<TlVector<TlInt32>, RequestError>(new bjt(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -56,14 +56,14 @@ namespace MtProto.Client
             // is accepted.
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bjx());
             
-            return new Request<Bool, RequestError>(new bjw(req), 30000, response, new bjy(), false, true, true);
+            return new Request<Bool, RequestError>(new bjw(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> editChatAdminRaw(Messages_EditChatAdmin req)
          {
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bka());
             
-            return new Request<Bool, RequestError>(new bjz(req), 30000, response, new bkb(), false, true, true);
+            return new Request<Bool, RequestError>(new bjz(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -76,16 +76,16 @@ namespace MtProto.Client
             Messages_MigrateChat req = new Messages_MigrateChat(chatId);
             // The reply is read as Updates, so the caller gets update objects here rather than a
             // plain success flag.
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bkd());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bkd());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkc(req), 30000, response, new bke(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkc(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> migrateChatRaw(Messages_MigrateChat req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bkg());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bkg());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkf(req), 30000, response, new bkh(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkf(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -103,14 +103,14 @@ namespace MtProto.Client
             // type.
             RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkj());
             
-            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bki(req), 30000, response, new bkk(), false, true, true);
+            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bki(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError> searchGlobalRaw(Messages_SearchGlobal req)
          {
             RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkm());
             
-            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bkl(req), 30000, response, new bkn(), false, true, true);
+            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bkl(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -124,14 +124,14 @@ namespace MtProto.Client
             Messages_ReorderStickerSets req = new Messages_ReorderStickerSets(masks, order);
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bkp());
             
-            return new Request<Bool, RequestError>(new bko(req), 30000, response, new bkq(), false, true, true);
+            return new Request<Bool, RequestError>(new bko(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> reorderStickerSetsRaw(Messages_ReorderStickerSets req)
          {
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bks());
             
-            return new Request<Bool, RequestError>(new bkr(req), 30000, response, new bkt(), false, true, true);
+            return new Request<Bool, RequestError>(new bkr(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -145,14 +145,14 @@ namespace MtProto.Client
             Messages_GetDocumentByHash req = new Messages_GetDocumentByHash(sha256, size, mimeType);
             RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new bkv());
             
-            return new Request<Document, RequestError>(new bku(req), 30000, response, new bkw(), false, true, true);
+            return new Request<Document, RequestError>(new bku(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Document, RequestError> getDocumentByHashRaw(Messages_GetDocumentByHash req)
          {
             RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new bky());
             
-            return new Request<Document, RequestError>(new bkx(req), 30000, response, new bkz(), false, true, true);
+            return new Request<Document, RequestError>(new bkx(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -164,14 +164,14 @@ namespace MtProto.Client
             Messages_SearchGifs req = new Messages_SearchGifs(q, offset);
             RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new blb());
             
-            return new Request<FoundGifs, RequestError>(new bla(req), 30000, response, new blc(), false, true, true);
+            return new Request<FoundGifs, RequestError>(new bla(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<FoundGifs, RequestError> searchGifsRaw(Messages_SearchGifs req)
          {
             RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new ble());
             
-            return new Request<FoundGifs, RequestError>(new bld(req), 30000, response, new blf(), false, true, true);
+            return new Request<FoundGifs, RequestError>(new bld(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -183,14 +183,14 @@ namespace MtProto.Client
             Messages_GetSavedGifs req = new Messages_GetSavedGifs(hash);
             RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new blh());
             
-            return new Request<SavedGifs, RequestError>(new blg(req), 30000, response, new bli(), false, true, true);
+            return new Request<SavedGifs, RequestError>(new blg(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<SavedGifs, RequestError> getSavedGifsRaw(Messages_GetSavedGifs req)
          {
             RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new blk());
             
-            return new Request<SavedGifs, RequestError>(new blj(req), 30000, response, new bll(), false, true, true);
+            return new Request<SavedGifs, RequestError>(new blj(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -204,14 +204,14 @@ namespace MtProto.Client
             Messages_SaveGif req = new Messages_SaveGif(id, unsave);
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bln());
             
-            return new Request<Bool, RequestError>(new blm(req), 30000, response, new blo(), false, true, true);
+            return new Request<Bool, RequestError>(new blm(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> saveGifRaw(Messages_SaveGif req)
          {
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new blq());
             
-            return new Request<Bool, RequestError>(new blp(req), 30000, response, new blr(), false, true, true);
+            return new Request<Bool, RequestError>(new blp(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -225,14 +225,14 @@ namespace MtProto.Client
             Messages_GetInlineBotResults req = new Messages_GetInlineBotResults(bot, peer, geoPoint, query, offset);
             RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new blt());
             
-            return new Request<BotResults, RequestError>(new bls(req), 30000, response, new blu(), false, true, true);
+            return new Request<BotResults, RequestError>(new bls(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<BotResults, RequestError> getInlineBotResultsRaw(Messages_GetInlineBotResults req)
          {
             RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new blw());
             
-            return new Request<BotResults, RequestError>(new blv(req), 30000, response, new blx(), false, true, true);
+            return new Request<BotResults, RequestError>(new blv(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -246,14 +246,14 @@ namespace MtProto.Client
             Messages_SetInlineBotResults req = new Messages_SetInlineBotResults(gallery, @private, queryId, results, cacheTime, nextOffset, switchPm);
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new blz());
             
-            return new Request<Bool, RequestError>(new bly(req), 30000, response, new bma(), false, true, true);
+            return new Request<Bool, RequestError>(new bly(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> setInlineBotResultsRaw(Messages_SetInlineBotResults req)
          {
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bmc());
             
-            return new Request<Bool, RequestError>(new bmb(req), 30000, response, new bmd(), false, true, true);
+            return new Request<Bool, RequestError>(new bmb(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -266,16 +266,16 @@ namespace MtProto.Client
             // type, swapping any two of them still compiles, so keep the argument order in step
             // with the constructor.
             Messages_SendInlineBotResult req = new Messages_SendInlineBotResult(silent, background, clearDraft, hideVia, peer, replyToMsgId, randomId, queryId, id, scheduleDate);
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmf());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmf());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bme(req), 30000, response, new bmg(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bme(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendInlineBotResultRaw(Messages_SendInlineBotResult req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmi());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmi());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmh(req), 30000, response, new bmj(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmh(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -287,14 +287,14 @@ namespace MtProto.Client
             Messages_GetMessageEditData req = new Messages_GetMessageEditData(peer, id);
             RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new bml());
             
-            return new Request<MessageEditData, RequestError>(new bmk(req), 30000, response, new bmm(), false, true, true);
+            return new Request<MessageEditData, RequestError>(new bmk(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MessageEditData, RequestError> getMessageEditDataRaw(Messages_GetMessageEditData req)
          {
             RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new bmo());
             
-            return new Request<MessageEditData, RequestError>(new bmn(req), 30000, response, new bmp(), false, true, true);
+            return new Request<MessageEditData, RequestError>(new bmn(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -307,16 +307,16 @@ namespace MtProto.Client
             // own, so any subset can be given. With all of them set to None, only noWebpage, peer
             // and id are passed.
             Messages_EditMessage req = new Messages_EditMessage(noWebpage, peer, id, message, media, replyMarkup, entities, scheduleDate);
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmr());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmr());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmq(req), 30000, response, new bms(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmq(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editMessageRaw(Messages_EditMessage req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new bmu());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmu());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmt(req), 30000, response, new bmv(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmt(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -331,14 +331,14 @@ namespace MtProto.Client
             Messages_EditInlineBotMessage req = new Messages_EditInlineBotMessage(noWebpage, id, message, media, replyMarkup, entities);
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bmx());
             
-            return new Request<Bool, RequestError>(new bmw(req), 30000, response, new bmy(), false, true, true);
+            return new Request<Bool, RequestError>(new bmw(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> editInlineBotMessageRaw(Messages_EditInlineBotMessage req)
          {
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bna());
             
-            return new Request<Bool, RequestError>(new bmz(req), 30000, response, new bnb(), false, true, true);
+            return new Request<Bool, RequestError>(new bmz(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -352,14 +352,14 @@ namespace MtProto.Client
             Messages_GetBotCallbackAnswer req = new Messages_GetBotCallbackAnswer(game, peer, msgId, data);
             RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new bnd());
             
-            return new Request<BotCallbackAnswer, RequestError>(new bnc(req), 30000, response, new bne(), false, true, true);
+            return new Request<BotCallbackAnswer, RequestError>(new bnc(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<BotCallbackAnswer, RequestError> getBotCallbackAnswerRaw(Messages_GetBotCallbackAnswer req)
          {
             RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new bng());
             
-            return new Request<BotCallbackAnswer, RequestError>(new bnf(req), 30000, response, new bnh(), false, true, true);
+            return new Request<BotCallbackAnswer, RequestError>(new bnf(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -373,14 +373,14 @@ namespace MtProto.Client
             Messages_SetBotCallbackAnswer req = new Messages_SetBotCallbackAnswer(alert, queryId, message, url, cacheTime);
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnj());
             
-            return new Request<Bool, RequestError>(new bni(req), 30000, response, new bnk(), false, true, true);
+            return new Request<Bool, RequestError>(new bni(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> setBotCallbackAnswerRaw(Messages_SetBotCallbackAnswer req)
          {
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnm());
             
-            return new Request<Bool, RequestError>(new bnl(req), 30000, response, new bnn(), false, true, true);
+            return new Request<Bool, RequestError>(new bnl(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -392,14 +392,14 @@ namespace MtProto.Client
             Messages_GetPeerDialogs req = new Messages_GetPeerDialogs(peers);
             RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new bnp());
             
-            return new Request<PeerDialogs, RequestError>(new bno(req), 30000, response, new bnq(), false, true, true);
+            return new Request<PeerDialogs, RequestError>(new bno(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<PeerDialogs, RequestError> getPeerDialogsRaw(Messages_GetPeerDialogs req)
          {
             RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new bns());
             
-            return new Request<PeerDialogs, RequestError>(new bnr(req), 30000, response, new bnt(), false, true, true);
+            return new Request<PeerDialogs, RequestError>(new bnr(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -413,36 +413,36 @@ namespace MtProto.Client
             Messages_SaveDraft req = new Messages_SaveDraft(noWebpage, replyToMsgId, peer, message, entities);
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnv());
             
-            return new Request<Bool, RequestError>(new bnu(req), 30000, response, new bnw(), false, true, true);
+            return new Request<Bool, RequestError>(new bnu(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> saveDraftRaw(Messages_SaveDraft req)
          {
             RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bny());
             
-            return new Request<Bool, RequestError>(new bnx(req), 30000, response, new bnz(), false, true, true);
+            return new Request<Bool, RequestError>(new bnx(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
          /// getAllDrafts is a property, not a method. It builds no request per call and returns
-         /// whatever Api.cyo holds.
+         /// whatever d.l.Client.Api.GetAllDraftsRequest holds.
          /// </summary>
-         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDrafts { get { return Api.cyo; } }
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDrafts { get { return d.l.Client.Api.GetAllDraftsRequest; } }
          
          /// <summary>
-         /// This is internal and returns whatever Api.cyp holds. It gives callers inside the
+         /// This is internal and returns whatever d.l.Client.Api.GetAllDraftsParams holds. It gives callers inside the
          /// assembly the parameter object for getAllDraftsRaw.
          /// </summary>
-         internal static Messages_GetAllDrafts getAllDraftsParams { get { return Api.cyp; } }
+         internal static Messages_GetAllDrafts getAllDraftsParams { get { return d.l.Client.Api.GetAllDraftsParams; } }
          
          /// <summary>
          /// getAllDraftsRaw builds a new Request on each call, unlike the getAllDrafts property.
          /// </summary>
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDraftsRaw(Messages_GetAllDrafts req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(Updates.constructorsAll, new boe());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new boe());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bod(req), 30000, response, new bof(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bod(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -454,7 +454,7 @@ namespace MtProto.Client
             Messages_GetFeaturedStickers req = new Messages_GetFeaturedStickers(hash);
             RequestType<FeaturedStickers> response = RequestType<FeaturedStickers>.NewResponse(FeaturedStickers.constructorsAll, new boh());
             
-            return new Request<FeaturedStickers, RequestError>(new bog(req), 30000, response, new boi(), false, true, true);
+            return new Request<FeaturedStickers, RequestError>(new bog(req), 30000, response, new PassError(), false, true, true);
          }
       }
    }

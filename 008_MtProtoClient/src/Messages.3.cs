@@ -48,7 +48,7 @@ namespace MtProto.Client
                 return new AsyncResult<Updates, RequestError>
                 {
                     New = () => new SerializedType(() => Messages_SendInlineBotResult.encode(req)),
-                    Decode = msg => Updates.decode(msg),
+                    Decode = msg => MtProto.Api.Scheme.Common.Updates.decode(msg),
                     Correct = x => x
                 };
             }
@@ -72,7 +72,7 @@ namespace MtProto.Client
                 return new AsyncResult<Updates, RequestError>
                 {
                     New = () => new SerializedType(() => Messages_EditMessage.encode(req)),
-                    Decode = msg => Updates.decode(msg),
+                    Decode = msg => MtProto.Api.Scheme.Common.Updates.decode(msg),
                     Correct = x => x
                 };
             }
@@ -143,7 +143,7 @@ namespace MtProto.Client
                 return new AsyncResult<Updates, RequestError>
                 {
                     New = () => new SerializedType(() => Messages_GetAllDrafts.encode()),
-                    Decode = msg => Updates.decode(msg),
+                    Decode = msg => MtProto.Api.Scheme.Common.Updates.decode(msg),
                     Correct = x => x
                 };
             }

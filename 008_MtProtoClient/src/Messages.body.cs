@@ -11,7 +11,7 @@ namespace MtProto.Client
     {
         public static partial class Messages
         {
-            internal sealed partial class UpdatesReqDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+            internal sealed partial class bmf : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
                 /// <summary>
                 /// Decodes the whole reply segment as one Updates value; the segment must start at
@@ -19,14 +19,14 @@ namespace MtProto.Client
                 /// </summary>
                 public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                 {
-                    return Updates.decode(msg);
+                    return MtProto.Api.Scheme.Common.Updates.decode(msg);
                 }
             }
 
             [Serializable]
-            internal sealed class UpdatesReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class GetStickerSetRawReq : FSharpFunc<RequestError, RequestError>
             {
-                internal UpdatesReqErrorMapper() { }
+                internal GetStickerSetRawReq() { }
 
                 /// <summary>
                 /// Errors are returned unchanged, so callers see the request error exactly as
@@ -74,9 +74,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetOnlinesErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class InstallStickerSetReq : FSharpFunc<RequestError, RequestError>
             {
-                internal GetOnlinesErrorMapper() { }
+                internal InstallStickerSetReq() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -115,9 +115,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetOnlinesReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class InstallStickerSetRawReq : FSharpFunc<RequestError, RequestError>
             {
-                internal GetOnlinesReqErrorMapper() { }
+                internal InstallStickerSetRawReq() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -152,9 +152,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetStatsURLErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class UninstallStickerSetReq : FSharpFunc<RequestError, RequestError>
             {
-                internal GetStatsURLErrorMapper() { }
+                internal UninstallStickerSetReq() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -189,9 +189,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetStatsURLReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class UninstallStickerSetRawReq : FSharpFunc<RequestError, RequestError>
             {
-                internal GetStatsURLReqErrorMapper() { }
+                internal UninstallStickerSetRawReq() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -212,9 +212,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class EditChatAboutDecoder : FSharpFunc<ArraySegment<byte>, Bool>
+            internal sealed class ReorderPinnedDialogsParser : FSharpFunc<ArraySegment<byte>, Bool>
             {
-                internal EditChatAboutDecoder() { }
+                internal ReorderPinnedDialogsParser() { }
 
                 /// <summary>
                 /// Editing a chat description replies with only a Bool, not an Updates value.
@@ -226,9 +226,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class EditChatAboutErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class StartBotReq : FSharpFunc<RequestError, RequestError>
             {
-                internal EditChatAboutErrorMapper() { }
+                internal StartBotReq() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -249,9 +249,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class EditChatAboutReqDecoder : FSharpFunc<ArraySegment<byte>, Bool>
+            internal sealed class ReorderPinnedDialogsRawParser : FSharpFunc<ArraySegment<byte>, Bool>
             {
-                internal EditChatAboutReqDecoder() { }
+                internal ReorderPinnedDialogsRawParser() { }
 
                 /// <summary>
                 /// Mirrors EditChatAboutDecoder and must keep the Bool result type.
@@ -263,9 +263,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class EditChatAboutReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class StartBotRawReq : FSharpFunc<RequestError, RequestError>
             {
-                internal EditChatAboutReqErrorMapper() { }
+                internal StartBotRawReq() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -286,9 +286,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class EditChatDefaultBannedRightsDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+            internal sealed class bmi : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
-                internal EditChatDefaultBannedRightsDecoder() { }
+                internal bmi() { }
 
                 /// <summary>
                 /// Changing default restrictions replies with Updates rather than a Bool, unlike
@@ -296,14 +296,14 @@ namespace MtProto.Client
                 /// </summary>
                 public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                 {
-                    return Updates.decode(msg);
+                    return MtProto.Api.Scheme.Common.Updates.decode(msg);
                 }
             }
 
             [Serializable]
-            internal sealed class EditChatDefaultBannedRightsErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkb : FSharpFunc<RequestError, RequestError>
             {
-                internal EditChatDefaultBannedRightsErrorMapper() { }
+                internal bkb() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -324,23 +324,23 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class EditChatDefaultBannedRightsReqDecoder : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+            internal sealed class bmr : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
-                internal EditChatDefaultBannedRightsReqDecoder() { }
+                internal bmr() { }
 
                 /// <summary>
                 /// Mirrors EditChatDefaultBannedRightsDecoder for the same Updates reply.
                 /// </summary>
                 public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                 {
-                    return Updates.decode(msg);
+                    return MtProto.Api.Scheme.Common.Updates.decode(msg);
                 }
             }
 
             [Serializable]
-            internal sealed class EditChatDefaultBannedRightsReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bke : FSharpFunc<RequestError, RequestError>
             {
-                internal EditChatDefaultBannedRightsReqErrorMapper() { }
+                internal bke() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -376,9 +376,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiKeywordsErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkh : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiKeywordsErrorMapper() { }
+                internal bkh() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -413,9 +413,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiKeywordsReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkk : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiKeywordsReqErrorMapper() { }
+                internal bkk() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -450,9 +450,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiKeywordsDifferenceErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkn : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiKeywordsDifferenceErrorMapper() { }
+                internal bkn() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -487,9 +487,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiKeywordsDifferenceReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkq : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiKeywordsDifferenceReqErrorMapper() { }
+                internal bkq() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -555,9 +555,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiKeywordsLanguagesErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkt : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiKeywordsLanguagesErrorMapper() { }
+                internal bkt() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -611,9 +611,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiKeywordsLanguagesReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkw : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiKeywordsLanguagesReqErrorMapper() { }
+                internal bkw() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -648,9 +648,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiURLErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class bkz : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiURLErrorMapper() { }
+                internal bkz() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -685,9 +685,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class GetEmojiURLReqErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class blc : FSharpFunc<RequestError, RequestError>
             {
-                internal GetEmojiURLReqErrorMapper() { }
+                internal blc() { }
 
                 public override RequestError Invoke(RequestError x)
                 {
@@ -722,9 +722,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class RequestUrlAuthErrorMapper : FSharpFunc<RequestError, RequestError>
+            internal sealed class blf : FSharpFunc<RequestError, RequestError>
             {
-                internal RequestUrlAuthErrorMapper() { }
+                internal blf() { }
 
                 public override RequestError Invoke(RequestError x)
                 {

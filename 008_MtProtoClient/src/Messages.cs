@@ -23,8 +23,7 @@ namespace MtProto.Client
 
         // call_serializer yields a function from an int to a pair of byte arrays; wrap_serializer
         // adapts it to the form Request expects.
-        Func<int, Tuple<byte[], byte[]>> bytes = logged_schema.call_serializer(obj);
-        var serializer = logged_schema.wrap_serializer(bytes);
+        var serializer = new SerializeParams(obj);
 
         // The three trailing flags are passed positionally and their meaning lives in the Request
         // constructor, so keep them in step with getMessagesRaw; 30000 is the resend timeout in
@@ -33,8 +32,7 @@ namespace MtProto.Client
             serializer,
             30000,
             RequestType<MtProto.Api.Scheme.Messages.Messages>.NewResponse(MtProto.Api.Scheme.Messages.Messages.constructorsAll,
-                FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>.FromConverter(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),
-            FSharpFunc<RequestError, RequestError>.FromConverter(x => x),
+                FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>.FromConverter(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),new PassError(),
             false,
             true,
             true);
@@ -46,8 +44,7 @@ namespace MtProto.Client
       /// </summary>
       public static Request<MtProto.Api.Scheme.Messages.Messages, RequestError> getMessagesRaw(Params.Messages_GetMessages req)
       {
-        Func<int, Tuple<byte[], byte[]>> bytes = logged_schema.call_serializer(req);
-        var serializer = logged_schema.wrap_serializer(bytes);
+        var serializer = new SerializeParams(req);
 
         // The reply decoder accepts any Messages constructor, and the error mapping passes
         // RequestError through unchanged.
@@ -55,8 +52,7 @@ namespace MtProto.Client
             serializer,
             30000,
             RequestType<MtProto.Api.Scheme.Messages.Messages>.NewResponse(MtProto.Api.Scheme.Messages.Messages.constructorsAll,
-                FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>.FromConverter(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),
-            FSharpFunc<RequestError, RequestError>.FromConverter(x => x),
+                FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Messages>.FromConverter(msg => MtProto.Api.Scheme.Messages.Messages.decode(msg))),new PassError(),
             false,
             true,
             true);

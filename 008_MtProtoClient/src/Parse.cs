@@ -154,7 +154,7 @@ namespace MtProto.Client
                     check = builder.Zero();
                 }
 
-                var result = builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(next => Parse.processBody(authId, sessionId, msgId, o, reqId, processed, abort)));
+                var result = builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(next => Parse.processBody(authId, sessionId, msgId, msg, reqId, processed, abort)));
                 return builder.Combine(check, result);
             }));
         }

@@ -32,7 +32,7 @@ namespace MtProto.Client
           // The 30000 timeout is in milliseconds, which is 30 seconds. Errors go through an
           // identity mapper, so the caller sees the RequestError as it was raised. Replies are
           // matched against the vector constructor set and not a User constructor.
-          return new Request<TlVector<MtProto.Api.Scheme.Common.User>, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(TlVector<MtProto.Api.Scheme.Common.User>); serializedType.value = obj; return serializedType; }), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.User>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.User>>.FromConverter((ArraySegment<byte> msg) => {
+          return new Request<TlVector<MtProto.Api.Scheme.Common.User>, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => SerializedType.NewLib(obj)), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.User>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.User>>.FromConverter((ArraySegment<byte> msg) => {
               Decoder decoder = new Decoder(msg);
               TlVector<MtProto.Api.Scheme.Common.User> result;
               // The element count comes first in the reply. A count of zero yields an empty
@@ -72,7 +72,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<TlVector<MtProto.Api.Scheme.Common.User>, RequestError> getUsersRaw(Users_GetUsers req)
         {
-          return new Request<TlVector<MtProto.Api.Scheme.Common.User>, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(TlVector<MtProto.Api.Scheme.Common.User>); serializedType.value = req; return serializedType; }), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.User>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.User>>.FromConverter((ArraySegment<byte> msg) => {
+          return new Request<TlVector<MtProto.Api.Scheme.Common.User>, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => SerializedType.NewLib(req)), 30000, RequestType<TlVector<MtProto.Api.Scheme.Common.User>>.NewResponse(TypeConstructors.tlVectorSet, FSharpFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.User>>.FromConverter((ArraySegment<byte> msg) => {
               Decoder decoder = new Decoder(msg);
               TlVector<MtProto.Api.Scheme.Common.User> result;
               int num = decoder.ReadVectorSize();
@@ -106,7 +106,7 @@ namespace MtProto.Client
           Users_GetFullUser obj = new Users_GetFullUser(id);
           // UserFull.decode takes the whole reply segment. UserFull.constructorsAll lists every
           // constructor the reply may start with.
-          return new Request<UserFull, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(UserFull); serializedType.value = obj; return serializedType; }), 30000, RequestType<UserFull>.NewResponse(UserFull.constructorsAll, FSharpFunc<ArraySegment<byte>, UserFull>.FromConverter((ArraySegment<byte> msg) => UserFull.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<UserFull, RequestError>(new SerializeParams(obj), 30000, RequestType<UserFull>.NewResponse(UserFull.constructorsAll, FSharpFunc<ArraySegment<byte>, UserFull>.FromConverter((ArraySegment<byte> msg) => UserFull.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<UserFull, RequestError> getFullUserRaw(Users_GetFullUser req)
         {
-          return new Request<UserFull, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(UserFull); serializedType.value = req; return serializedType; }), 30000, RequestType<UserFull>.NewResponse(UserFull.constructorsAll, FSharpFunc<ArraySegment<byte>, UserFull>.FromConverter((ArraySegment<byte> msg) => UserFull.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<UserFull, RequestError>(new SerializeParams(req), 30000, RequestType<UserFull>.NewResponse(UserFull.constructorsAll, FSharpFunc<ArraySegment<byte>, UserFull>.FromConverter((ArraySegment<byte> msg) => UserFull.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -130,7 +130,7 @@ namespace MtProto.Client
           Users_SetSecureValueErrors obj = new Users_SetSecureValueErrors(id, errors);
           // The errors array is stored as passed. The reply is decoded as a Bool, accepting any of
           // Bool.constructorsAll.
-          return new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Bool); serializedType.value = obj; return serializedType; }), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Bool, RequestError>(new SerializeParams(obj), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), new PassError(), false, true, true);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace MtProto.Client
         /// </summary>
         public static Request<Bool, RequestError> setSecureValueErrorsRaw(Users_SetSecureValueErrors req)
         {
-          return new Request<Bool, RequestError>(FSharpFunc<Unit, SerializedType>.FromConverter((Unit u) => { SerializedType serializedType = default(SerializedType); serializedType.type = typeof(Bool); serializedType.value = req; return serializedType; }), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), FSharpFunc<RequestError, RequestError>.FromConverter((RequestError x) => x), false, true, true);
+          return new Request<Bool, RequestError>(new SerializeParams(req), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, FSharpFunc<ArraySegment<byte>, Bool>.FromConverter((ArraySegment<byte> msg) => Bool.decode(msg))), new PassError(), false, true, true);
         }
       }
     }

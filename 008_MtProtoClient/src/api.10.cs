@@ -21,7 +21,7 @@ namespace MtProto.Client
                 // With retryOnFail set, one Request can be serialized and sent more than once. The
                 // serializer therefore has to give the same bytes on each call.
                 return new Request<TlVector<TlInt32>, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                    FuncConvert.FromFunc<Unit, SerializedType>(_ => SerializedType.NewLib(req)),
                     30000,
                     RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, FuncConvert.FromFunc<ArraySegment<byte>, TlVector<TlInt32>>(msg =>
                     {
@@ -43,9 +43,7 @@ namespace MtProto.Client
                         }
                     })),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    false, true, true);
             }
 
             // [<Contacts.getContactIDs hash>] -> [<vector<int>>]
@@ -56,7 +54,7 @@ namespace MtProto.Client
                 // request is sent, not when this method runs, so changes made to req before
                 // sending end up in the bytes.
                 return new Request<TlVector<TlInt32>, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => req.serialize()),
+                    FuncConvert.FromFunc<Unit, SerializedType>(_ => SerializedType.NewLib(req)),
                     30000,
                     RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, FuncConvert.FromFunc<ArraySegment<byte>, TlVector<TlInt32>>(msg =>
                     {
@@ -73,9 +71,7 @@ namespace MtProto.Client
                         }
                     })),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    false, true, true);
             }
 
             // [<Contacts.getStatuses>] -> [<vector<ContactStatus>>]
@@ -88,7 +84,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<TlVector<MtProto.Api.Scheme.Common.ContactStatus>, RequestError> getStatuses { get; } =
                 new Request<TlVector<MtProto.Api.Scheme.Common.ContactStatus>, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(getStatusesReq)),
+                    FuncConvert.FromFunc<Unit, SerializedType>(_ => SerializedType.NewLib(getStatusesReq)),
                     30000,
                     RequestType<TlVector<MtProto.Api.Scheme.Common.ContactStatus>>.NewResponse(TypeConstructors.tlVectorSet, FuncConvert.FromFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.ContactStatus>>(msg =>
                     {
@@ -109,9 +105,7 @@ namespace MtProto.Client
                         }
                     })),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    false, true, true);
 
             // [<Contacts.getStatuses>] -> [<vector<ContactStatus>>]
             public static Request<TlVector<MtProto.Api.Scheme.Common.ContactStatus>, RequestError> getStatusesRaw(MtProto.Api.Scheme.Params.Contacts_GetStatuses req)
@@ -119,7 +113,7 @@ namespace MtProto.Client
                 // This is the same response handling as getStatuses, but req comes from the caller
                 // and is not the shared static instance.
                 return new Request<TlVector<MtProto.Api.Scheme.Common.ContactStatus>, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                    FuncConvert.FromFunc<Unit, SerializedType>(_ => SerializedType.NewLib(req)),
                     30000,
                     RequestType<TlVector<MtProto.Api.Scheme.Common.ContactStatus>>.NewResponse(TypeConstructors.tlVectorSet, FuncConvert.FromFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.ContactStatus>>(msg =>
                     {
@@ -136,9 +130,7 @@ namespace MtProto.Client
                         }
                     })),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    false, true, true);
             }
 
             // [<Contacts.getContacts hash>] -> [<Contacts>]
@@ -149,14 +141,9 @@ namespace MtProto.Client
                 // constructor listed in constructorsAll, so the response can take more than one
                 // shape.
                 var req = new MtProto.Api.Scheme.Params.Contacts_GetContacts(hash);
-                return new Request<MtProto.Api.Scheme.Contacts.Contacts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.Contacts, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.Contacts>.NewResponse(MtProto.Api.Scheme.Contacts.Contacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Contacts>(msg => MtProto.Api.Scheme.Contacts.Contacts.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.Contacts>.NewResponse(MtProto.Api.Scheme.Contacts.Contacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Contacts>(msg => MtProto.Api.Scheme.Contacts.Contacts.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getContacts hash>] -> [<Contacts>]
@@ -165,14 +152,9 @@ namespace MtProto.Client
             {
                 // Decoding goes through Contacts.decode, which picks the variant from the response
                 // constructor. The caller must not assume a full contact list comes back.
-                return new Request<MtProto.Api.Scheme.Contacts.Contacts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.Contacts, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.Contacts>.NewResponse(MtProto.Api.Scheme.Contacts.Contacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Contacts>(msg => MtProto.Api.Scheme.Contacts.Contacts.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.Contacts>.NewResponse(MtProto.Api.Scheme.Contacts.Contacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Contacts>(msg => MtProto.Api.Scheme.Contacts.Contacts.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.importContacts contacts>] -> [<ImportedContacts>]
@@ -182,14 +164,9 @@ namespace MtProto.Client
                 // The contacts array is passed to the parameters object as is. An empty array is
                 // still serialized and sent as a vector with zero entries.
                 var req = new MtProto.Api.Scheme.Params.Contacts_ImportContacts(contacts);
-                return new Request<MtProto.Api.Scheme.Contacts.ImportedContacts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.ImportedContacts, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.ImportedContacts>.NewResponse(MtProto.Api.Scheme.Contacts.ImportedContacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ImportedContacts>(msg => MtProto.Api.Scheme.Contacts.ImportedContacts.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.ImportedContacts>.NewResponse(MtProto.Api.Scheme.Contacts.ImportedContacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ImportedContacts>(msg => MtProto.Api.Scheme.Contacts.ImportedContacts.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.importContacts contacts>] -> [<ImportedContacts>]
@@ -198,14 +175,9 @@ namespace MtProto.Client
             {
                 // Because retries are on, an import built from req can reach the service more than
                 // once for a single call from the caller.
-                return new Request<MtProto.Api.Scheme.Contacts.ImportedContacts, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.ImportedContacts, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.ImportedContacts>.NewResponse(MtProto.Api.Scheme.Contacts.ImportedContacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ImportedContacts>(msg => MtProto.Api.Scheme.Contacts.ImportedContacts.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.ImportedContacts>.NewResponse(MtProto.Api.Scheme.Contacts.ImportedContacts.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ImportedContacts>(msg => MtProto.Api.Scheme.Contacts.ImportedContacts.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.deleteContacts id>] -> [<Bool>]
@@ -215,30 +187,20 @@ namespace MtProto.Client
                 // The id array is handed over without checks. Null or empty input is handled, if
                 // at all, by the parameters type and the serializer.
                 var req = new MtProto.Api.Scheme.Params.Contacts_DeleteContacts(id);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.deleteContacts id>] -> [<Updates>]
             // id:vector<InputUser> = Updates;
             public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> deleteContactsRaw(MtProto.Api.Scheme.Params.Contacts_DeleteContacts req)
             {
-                // This decodes the response as Updates through Updates.constructorsAll, so callers
+                // This decodes the response as Updates through MtProto.Api.Scheme.Common.Updates.constructorsAll, so callers
                 // get an update set rather than a Bool.
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.deleteByPhones phones>] -> [<Bool>]
@@ -248,14 +210,9 @@ namespace MtProto.Client
                 // Phone strings are sent exactly as given, with no normalizing of format, no
                 // removal of duplicates and no null checks in this method.
                 var req = new MtProto.Api.Scheme.Params.Contacts_DeleteByPhones(phones);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.deleteByPhones phones>] -> [<Bool>]
@@ -264,14 +221,9 @@ namespace MtProto.Client
             {
                 // The result is a Bool decoded from the response constructor, so a decoded false
                 // still means the call succeeded at the transport level.
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.block id>] -> [<Bool>]
@@ -281,28 +233,18 @@ namespace MtProto.Client
                 // A single InputUser is wrapped here. Blocking and unblocking use separate
                 // parameter types but return the same Bool.
                 var req = new MtProto.Api.Scheme.Params.Contacts_Block(id);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.block id>] -> [<Bool>]
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> blockRaw(MtProto.Api.Scheme.Params.Contacts_Block req)
             {
                 // Apart from the caller supplying req, this matches block.
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.unblock id>] -> [<Bool>]
@@ -311,28 +253,18 @@ namespace MtProto.Client
             {
                 // Unblock is built the same way as block, and both are retried on failure.
                 var req = new MtProto.Api.Scheme.Params.Contacts_Unblock(id);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.unblock id>] -> [<Bool>]
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> unblockRaw(MtProto.Api.Scheme.Params.Contacts_Unblock req)
             {
                 // The caller supplies req. The serializer captures it and reads it at send time.
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getBlocked offset limit>] -> [<Contacts_Blocked>]
@@ -342,28 +274,18 @@ namespace MtProto.Client
                 // offset and limit are passed through unchecked. Zero or negative values reach the
                 // serializer as they are.
                 var req = new MtProto.Api.Scheme.Params.Contacts_GetBlocked(offset, limit);
-                return new Request<MtProto.Api.Scheme.Contacts.Blocked, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.Blocked, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.Blocked>.NewResponse(MtProto.Api.Scheme.Contacts.Blocked.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Blocked>(msg => MtProto.Api.Scheme.Contacts.Blocked.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.Blocked>.NewResponse(MtProto.Api.Scheme.Contacts.Blocked.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Blocked>(msg => MtProto.Api.Scheme.Contacts.Blocked.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getBlocked offset limit>] -> [<Contacts_Blocked>]
             public static Request<MtProto.Api.Scheme.Contacts.Blocked, RequestError> getBlockedRaw(MtProto.Api.Scheme.Params.Contacts_GetBlocked req)
             {
                 // The caller-built Contacts_GetBlocked is serialized on each send attempt.
-                return new Request<MtProto.Api.Scheme.Contacts.Blocked, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.Blocked, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.Blocked>.NewResponse(MtProto.Api.Scheme.Contacts.Blocked.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Blocked>(msg => MtProto.Api.Scheme.Contacts.Blocked.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.Blocked>.NewResponse(MtProto.Api.Scheme.Contacts.Blocked.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Blocked>(msg => MtProto.Api.Scheme.Contacts.Blocked.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.search q limit>] -> [<Contacts_Found>]
@@ -373,28 +295,18 @@ namespace MtProto.Client
                 // The query string and limit are passed through unchanged. An empty q is still
                 // sent.
                 var req = new MtProto.Api.Scheme.Params.Contacts_Search(q, limit);
-                return new Request<MtProto.Api.Scheme.Contacts.Found, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.Found, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.Found>.NewResponse(MtProto.Api.Scheme.Contacts.Found.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Found>(msg => MtProto.Api.Scheme.Contacts.Found.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.Found>.NewResponse(MtProto.Api.Scheme.Contacts.Found.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Found>(msg => MtProto.Api.Scheme.Contacts.Found.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.search q limit>] -> [<Contacts_Found>]
             public static Request<MtProto.Api.Scheme.Contacts.Found, RequestError> searchRaw(MtProto.Api.Scheme.Params.Contacts_Search req)
             {
                 // The result decodes through Found.constructorsAll, the same as search.
-                return new Request<MtProto.Api.Scheme.Contacts.Found, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.Found, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.Found>.NewResponse(MtProto.Api.Scheme.Contacts.Found.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Found>(msg => MtProto.Api.Scheme.Contacts.Found.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.Found>.NewResponse(MtProto.Api.Scheme.Contacts.Found.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.Found>(msg => MtProto.Api.Scheme.Contacts.Found.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.resolveUsername username>] -> [<Contacts_ResolvedPeer>]
@@ -404,28 +316,18 @@ namespace MtProto.Client
                 // The username is sent exactly as given. Any trimming or prefix handling is left
                 // to the caller.
                 var req = new MtProto.Api.Scheme.Params.Contacts_ResolveUsername(username);
-                return new Request<MtProto.Api.Scheme.Contacts.ResolvedPeer, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.ResolvedPeer, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.ResolvedPeer>.NewResponse(MtProto.Api.Scheme.Contacts.ResolvedPeer.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ResolvedPeer>(msg => MtProto.Api.Scheme.Contacts.ResolvedPeer.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.ResolvedPeer>.NewResponse(MtProto.Api.Scheme.Contacts.ResolvedPeer.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ResolvedPeer>(msg => MtProto.Api.Scheme.Contacts.ResolvedPeer.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.resolveUsername username>] -> [<Contacts_ResolvedPeer>]
             public static Request<MtProto.Api.Scheme.Contacts.ResolvedPeer, RequestError> resolveUsernameRaw(MtProto.Api.Scheme.Params.Contacts_ResolveUsername req)
             {
                 // The caller-supplied Contacts_ResolveUsername is serialized lazily on each send.
-                return new Request<MtProto.Api.Scheme.Contacts.ResolvedPeer, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.ResolvedPeer, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.ResolvedPeer>.NewResponse(MtProto.Api.Scheme.Contacts.ResolvedPeer.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ResolvedPeer>(msg => MtProto.Api.Scheme.Contacts.ResolvedPeer.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.ResolvedPeer>.NewResponse(MtProto.Api.Scheme.Contacts.ResolvedPeer.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.ResolvedPeer>(msg => MtProto.Api.Scheme.Contacts.ResolvedPeer.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getTopPeers correspondents bots_pm bots_inline phone_calls forward_users forward_chats groups channels offset limit hash>] -> [<Contacts_TopPeers>]
@@ -438,14 +340,9 @@ namespace MtProto.Client
                 var req = new MtProto.Api.Scheme.Params.Contacts_GetTopPeers(correspondents, botsPm, botsInline, phoneCalls, forwardUsers, forwardChats, groups, channels, offset, limit, hash);
                 // The boolean arguments must stay in the same order as the parameters constructor
                 // expects. Swapping two of them would set the wrong flag bit without any error.
-                return new Request<MtProto.Api.Scheme.Contacts.TopPeers, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.TopPeers, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.TopPeers>.NewResponse(MtProto.Api.Scheme.Contacts.TopPeers.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.TopPeers>(msg => MtProto.Api.Scheme.Contacts.TopPeers.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.TopPeers>.NewResponse(MtProto.Api.Scheme.Contacts.TopPeers.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.TopPeers>(msg => MtProto.Api.Scheme.Contacts.TopPeers.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getTopPeers correspondents bots_pm bots_inline phone_calls forward_users forward_chats groups channels offset limit hash>] -> [<Contacts_TopPeers>]
@@ -453,14 +350,9 @@ namespace MtProto.Client
             {
                 // Flag bits for a caller-built Contacts_GetTopPeers come from that object when it
                 // is serialized, not from this method.
-                return new Request<MtProto.Api.Scheme.Contacts.TopPeers, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Contacts.TopPeers, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Contacts.TopPeers>.NewResponse(MtProto.Api.Scheme.Contacts.TopPeers.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.TopPeers>(msg => MtProto.Api.Scheme.Contacts.TopPeers.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Contacts.TopPeers>.NewResponse(MtProto.Api.Scheme.Contacts.TopPeers.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Contacts.TopPeers>(msg => MtProto.Api.Scheme.Contacts.TopPeers.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.resetTopPeerRating category peer>] -> [<Bool>]
@@ -469,14 +361,9 @@ namespace MtProto.Client
             {
                 // category and peer are written in this order, matching the scheme line above.
                 var req = new MtProto.Api.Scheme.Params.Contacts_ResetTopPeerRating(category, peer);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.resetTopPeerRating category peer>] -> [<Bool>]
@@ -484,14 +371,9 @@ namespace MtProto.Client
             {
                 // The caller supplies req. The Bool response decodes the same way as in
                 // resetTopPeerRating.
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.resetSaved>] -> [<Bool>]
@@ -503,28 +385,18 @@ namespace MtProto.Client
             /// parameters, so every send gives the same bytes.
             /// </summary>
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetSaved { get; } =
-                new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(resetSavedReq)),
+                new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(resetSavedReq),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
 
             // [<Contacts.resetSaved>] -> [<Bool>]
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetSavedRaw(MtProto.Api.Scheme.Params.Contacts_ResetSaved req)
             {
                 // The caller-built Contacts_ResetSaved is serialized on each send. This request
                 // carries no fields.
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getSaved>] -> [<Vector_Contacts_Saved>]
@@ -537,7 +409,7 @@ namespace MtProto.Client
             /// </summary>
             public static Request<TlVector<MtProto.Api.Scheme.Common.SavedContact>, RequestError> getSaved { get; } =
                 new Request<TlVector<MtProto.Api.Scheme.Common.SavedContact>, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(getSavedReq)),
+                    FuncConvert.FromFunc<Unit, SerializedType>(_ => SerializedType.NewLib(getSavedReq)),
                     30000,
                     RequestType<TlVector<MtProto.Api.Scheme.Common.SavedContact>>.NewResponse(TypeConstructors.tlVectorSet, FuncConvert.FromFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.SavedContact>>(msg =>
                     {
@@ -557,16 +429,14 @@ namespace MtProto.Client
                         }
                     })),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    false, true, true);
 
             // [<Contacts.getSaved>] -> [<Vector_Contacts_Saved>]
             public static Request<TlVector<MtProto.Api.Scheme.Common.SavedContact>, RequestError> getSavedRaw(MtProto.Api.Scheme.Params.Contacts_GetSaved req)
             {
                 // This is the same vector decoding as getSaved, with req supplied by the caller.
                 return new Request<TlVector<MtProto.Api.Scheme.Common.SavedContact>, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                    FuncConvert.FromFunc<Unit, SerializedType>(_ => SerializedType.NewLib(req)),
                     30000,
                     RequestType<TlVector<MtProto.Api.Scheme.Common.SavedContact>>.NewResponse(TypeConstructors.tlVectorSet, FuncConvert.FromFunc<ArraySegment<byte>, TlVector<MtProto.Api.Scheme.Common.SavedContact>>(msg =>
                     {
@@ -582,9 +452,7 @@ namespace MtProto.Client
                         }
                     })),
                     FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    false, true, true);
             }
 
             // [<Contacts.toggleTopPeers enabled>] -> [<Bool>]
@@ -593,28 +461,18 @@ namespace MtProto.Client
             {
                 // enabled is a scheme Bool, not a C# bool, and is serialized as its constructor.
                 var req = new MtProto.Api.Scheme.Params.Contacts_ToggleTopPeers(enabled);
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.toggleTopPeers enabled>] -> [<Bool>]
             public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> toggleTopPeersRaw(MtProto.Api.Scheme.Params.Contacts_ToggleTopPeers req)
             {
                 // The caller-built Contacts_ToggleTopPeers is serialized when the request is sent.
-                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>(msg => MtProto.Api.Scheme.Common.Bool.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.addContact add_phone_privacy_exception id first_name last_name phone>] -> [<Updates>]
@@ -624,14 +482,9 @@ namespace MtProto.Client
                 // Per the scheme line above, addPhonePrivacyException is carried only as flag bit
                 // 0, and the strings follow id in the order first name, last name, phone.
                 var req = new MtProto.Api.Scheme.Params.Contacts_AddContact(addPhonePrivacyException, id, firstName, lastName, phone);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.addContact add_phone_privacy_exception id first_name last_name phone>] -> [<Updates>]
@@ -639,14 +492,9 @@ namespace MtProto.Client
             {
                 // The result decodes as Updates. The caller-built Contacts_AddContact is read at
                 // send time.
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.acceptContact id>] -> [<Updates>]
@@ -655,14 +503,9 @@ namespace MtProto.Client
             {
                 // One InputUser is sent. The result decodes as Updates, not as a Bool.
                 var req = new MtProto.Api.Scheme.Params.Contacts_AcceptContact(id);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.acceptContact id>] -> [<Updates>]
@@ -670,14 +513,9 @@ namespace MtProto.Client
             {
                 // The caller supplies req. Its response is handled the same way as in
                 // acceptContact.
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getLocated geo_point>] -> [<Updates>]
@@ -687,14 +525,9 @@ namespace MtProto.Client
                 // The geo point is passed as given. The response decodes as Updates, so nearby
                 // results come back as updates, not as a dedicated result type.
                 var req = new MtProto.Api.Scheme.Params.Contacts_GetLocated(geoPoint);
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(),false,true,true);
             }
 
             // [<Contacts.getLocated geo_point>] -> [<Updates>]
@@ -702,14 +535,9 @@ namespace MtProto.Client
             {
                 // The caller-built Contacts_GetLocated is serialized on each send and retried on
                 // failure like every other request here.
-                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(
-                    FuncConvert.FromFunc<Unit, SerializedType>(_ => serialize(req)),
+                return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SerializeParams(req),
                     30000,
-                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),
-                    FuncConvert.FromFunc<RequestError, RequestError>(x => x),
-                    inScope: false,
-                    callDropSession: true,
-                    retryOnFail: true);
+                    RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, FuncConvert.FromFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>(msg => MtProto.Api.Scheme.Common.Updates.decode(msg))),new PassError(),false,true,true);
             }
         }
     }

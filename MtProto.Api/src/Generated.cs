@@ -38,12 +38,23 @@ namespace MtProto.Api.Scheme.Common
     public abstract partial record Chat : TlObject<Chat>
     {
         public abstract int Tag { get; }
-        public global::MtProto.Api.Scheme.Common.ChatEntry Item { get; init; }
-        [TlCtor(-216891786)] public sealed record ChatEntry : Chat { public ChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        [TlCtor(-280871174)] public sealed record _ChatEmpty() : Chat { public override int Tag => 0; }
+        public static Chat ChatEmpty { get; } = new _ChatEmpty();
+        public bool IsChatEmpty => Tag == 0;
+        [TlCtor(1608567710)] public sealed record ChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry Item) : Chat { public override int Tag => 1; }
         public static Chat NewChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry item) => new ChatEntry(item);
-        public bool IsChatEntry => Tag == 0;
-        public static class Tags { public const int ChatEntry = 0; }
-        public static class constructors { public const int ChatEntry = -216891786; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public bool IsChatEntry => Tag == 1;
+        [TlCtor(-744413585)] public sealed record ChatForbidden(global::MtProto.Api.Scheme.Common.ChatForbidden Item) : Chat { public override int Tag => 2; }
+        public static Chat NewChatForbidden(global::MtProto.Api.Scheme.Common.ChatForbidden item) => new ChatForbidden(item);
+        public bool IsChatForbidden => Tag == 2;
+        [TlCtor(427945532)] public sealed record Channel(global::MtProto.Api.Scheme.Common.Channel Item) : Chat { public override int Tag => 3; }
+        public static Chat NewChannel(global::MtProto.Api.Scheme.Common.Channel item) => new Channel(item);
+        public bool IsChannel => Tag == 3;
+        [TlCtor(210179642)] public sealed record ChannelForbidden(global::MtProto.Api.Scheme.Common.ChannelForbidden Item) : Chat { public override int Tag => 4; }
+        public static Chat NewChannelForbidden(global::MtProto.Api.Scheme.Common.ChannelForbidden item) => new ChannelForbidden(item);
+        public bool IsChannelForbidden => Tag == 4;
+        public static class Tags { public const int ChatEmpty = 0; public const int ChatEntry = 1; public const int ChatForbidden = 2; public const int Channel = 3; public const int ChannelForbidden = 4; }
+        public static class constructors { public const int ChatEmpty = -280871174; public const int ChatEntry = 1608567710; public const int ChatForbidden = -744413585; public const int Channel = 427945532; public const int ChannelForbidden = 210179642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-185094522)] public sealed partial record ChatAdminRights() : TlObject<ChatAdminRights>;
     [TlCtor(-738939012)] public sealed partial record ChatBannedRights() : TlObject<ChatBannedRights>;
@@ -120,17 +131,26 @@ namespace MtProto.Api.Scheme.Common
     public abstract partial record DocumentAttribute : TlObject<DocumentAttribute>
     {
         public abstract int Tag { get; }
-        [TlCtor(-472170857)] public sealed record DocumentAttributeFilename(global::MtProto.Api.Scheme.Common.DocumentAttributeFilename Item) : DocumentAttribute { public override int Tag => 0; }
-        public static DocumentAttribute NewDocumentAttributeFilename(global::MtProto.Api.Scheme.Common.DocumentAttributeFilename item) => new DocumentAttributeFilename(item);
-        public bool IsDocumentAttributeFilename => Tag == 0;
-        [TlCtor(834190754)] public sealed record DocumentAttributeVideo(global::MtProto.Api.Scheme.Common.DocumentAttributeVideo Item) : DocumentAttribute { public override int Tag => 1; }
+        [TlCtor(2081666118)] public sealed record DocumentAttributeImageSize(global::MtProto.Api.Scheme.Common.DocumentAttributeImageSize Item) : DocumentAttribute { public override int Tag => 0; }
+        public static DocumentAttribute NewDocumentAttributeImageSize(global::MtProto.Api.Scheme.Common.DocumentAttributeImageSize item) => new DocumentAttributeImageSize(item);
+        public bool IsDocumentAttributeImageSize => Tag == 0;
+        [TlCtor(1660896018)] public sealed record _DocumentAttributeAnimated() : DocumentAttribute { public override int Tag => 1; }
+        public static DocumentAttribute DocumentAttributeAnimated { get; } = new _DocumentAttributeAnimated();
+        public bool IsDocumentAttributeAnimated => Tag == 1;
+        [TlCtor(1634063316)] public sealed record DocumentAttributeSticker(global::MtProto.Api.Scheme.Common.DocumentAttributeSticker Item) : DocumentAttribute { public override int Tag => 2; }
+        public static DocumentAttribute NewDocumentAttributeSticker(global::MtProto.Api.Scheme.Common.DocumentAttributeSticker item) => new DocumentAttributeSticker(item);
+        public bool IsDocumentAttributeSticker => Tag == 2;
+        [TlCtor(834190754)] public sealed record DocumentAttributeVideo(global::MtProto.Api.Scheme.Common.DocumentAttributeVideo Item) : DocumentAttribute { public override int Tag => 3; }
         public static DocumentAttribute NewDocumentAttributeVideo(global::MtProto.Api.Scheme.Common.DocumentAttributeVideo item) => new DocumentAttributeVideo(item);
-        public bool IsDocumentAttributeVideo => Tag == 1;
-        [TlCtor(537935469)] public sealed record DocumentAttributeAudio(global::MtProto.Api.Scheme.Common.DocumentAttributeAudio Item) : DocumentAttribute { public override int Tag => 2; }
+        public bool IsDocumentAttributeVideo => Tag == 3;
+        [TlCtor(537935469)] public sealed record DocumentAttributeAudio(global::MtProto.Api.Scheme.Common.DocumentAttributeAudio Item) : DocumentAttribute { public override int Tag => 4; }
         public static DocumentAttribute NewDocumentAttributeAudio(global::MtProto.Api.Scheme.Common.DocumentAttributeAudio item) => new DocumentAttributeAudio(item);
-        public bool IsDocumentAttributeAudio => Tag == 2;
-        public static class Tags { public const int DocumentAttributeFilename = 0; public const int DocumentAttributeVideo = 1; public const int DocumentAttributeAudio = 2; }
-        public static class constructors { public const int DocumentAttributeFilename = -472170857; public const int DocumentAttributeVideo = 834190754; public const int DocumentAttributeAudio = 537935469; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public bool IsDocumentAttributeAudio => Tag == 4;
+        [TlCtor(-472170857)] public sealed record DocumentAttributeFilename(global::MtProto.Api.Scheme.Common.DocumentAttributeFilename Item) : DocumentAttribute { public override int Tag => 5; }
+        public static DocumentAttribute NewDocumentAttributeFilename(global::MtProto.Api.Scheme.Common.DocumentAttributeFilename item) => new DocumentAttributeFilename(item);
+        public bool IsDocumentAttributeFilename => Tag == 5;
+        public static class Tags { public const int DocumentAttributeImageSize = 0; public const int DocumentAttributeAnimated = 1; public const int DocumentAttributeSticker = 2; public const int DocumentAttributeVideo = 3; public const int DocumentAttributeAudio = 4; public const int DocumentAttributeFilename = 5; }
+        public static class constructors { public const int DocumentAttributeImageSize = 2081666118; public const int DocumentAttributeAnimated = 1660896018; public const int DocumentAttributeSticker = 1634063316; public const int DocumentAttributeVideo = 834190754; public const int DocumentAttributeAudio = 537935469; public const int DocumentAttributeFilename = -472170857; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-472170857)] public sealed partial record DocumentAttributeFilename(string FileName) : TlObject<DocumentAttributeFilename>;
     [TlCtor(-1094559185)] public sealed partial record DocumentEntry(long Id, long AccessHash, byte[] FileReference, int Date, string MimeType, int Size, FSharpOption<global::MtProto.Api.Scheme.Common.PhotoSize[]> Thumbs, int DcId, global::MtProto.Api.Scheme.Common.DocumentAttribute[] Attributes) : TlObject<DocumentEntry>;
@@ -233,11 +253,20 @@ namespace MtProto.Api.Scheme.Common
         [TlCtor(862323861)] public sealed record InputFileLocationEntry(global::MtProto.Api.Scheme.Common.InputFileLocationEntry Item) : InputFileLocation { public override int Tag => 0; }
         public static InputFileLocation NewInputFileLocationEntry(global::MtProto.Api.Scheme.Common.InputFileLocationEntry item) => new InputFileLocationEntry(item);
         public bool IsInputFileLocationEntry => Tag == 0;
-        [TlCtor(-1978808791)] public sealed record InputPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPhotoFileLocation Item) : InputFileLocation { public override int Tag => 1; }
+        [TlCtor(-1707843099)] public sealed record InputDocumentFileLocation(global::MtProto.Api.Scheme.Common.InputDocumentFileLocation Item) : InputFileLocation { public override int Tag => 1; }
+        public static InputFileLocation NewInputDocumentFileLocation(global::MtProto.Api.Scheme.Common.InputDocumentFileLocation item) => new InputDocumentFileLocation(item);
+        public bool IsInputDocumentFileLocation => Tag == 1;
+        [TlCtor(-1978808791)] public sealed record InputPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPhotoFileLocation Item) : InputFileLocation { public override int Tag => 2; }
         public static InputFileLocation NewInputPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPhotoFileLocation item) => new InputPhotoFileLocation(item);
-        public bool IsInputPhotoFileLocation => Tag == 1;
-        public static class Tags { public const int InputFileLocationEntry = 0; public const int InputPhotoFileLocation = 1; }
-        public static class constructors { public const int InputFileLocationEntry = 862323861; public const int InputPhotoFileLocation = -1978808791; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public bool IsInputPhotoFileLocation => Tag == 2;
+        [TlCtor(204610580)] public sealed record InputPeerPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPeerPhotoFileLocation Item) : InputFileLocation { public override int Tag => 3; }
+        public static InputFileLocation NewInputPeerPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPeerPhotoFileLocation item) => new InputPeerPhotoFileLocation(item);
+        public bool IsInputPeerPhotoFileLocation => Tag == 3;
+        [TlCtor(96344256)] public sealed record InputStickerSetThumb(global::MtProto.Api.Scheme.Common.InputStickerSetThumb Item) : InputFileLocation { public override int Tag => 4; }
+        public static InputFileLocation NewInputStickerSetThumb(global::MtProto.Api.Scheme.Common.InputStickerSetThumb item) => new InputStickerSetThumb(item);
+        public bool IsInputStickerSetThumb => Tag == 4;
+        public static class Tags { public const int InputFileLocationEntry = 0; public const int InputDocumentFileLocation = 1; public const int InputPhotoFileLocation = 2; public const int InputPeerPhotoFileLocation = 3; public const int InputStickerSetThumb = 4; }
+        public static class constructors { public const int InputFileLocationEntry = 862323861; public const int InputDocumentFileLocation = -1707843099; public const int InputPhotoFileLocation = -1978808791; public const int InputPeerPhotoFileLocation = 204610580; public const int InputStickerSetThumb = 96344256; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(105396034)] public sealed partial record InputFolderPeer() : TlObject<InputFolderPeer>;
     public abstract partial record InputGame : TlObject<InputGame>
@@ -537,11 +566,14 @@ namespace MtProto.Api.Scheme.Common
     public abstract partial record PasswordKdfAlgo : TlObject<PasswordKdfAlgo>
     {
         public abstract int Tag { get; }
-        [TlCtor(-784079948)] public sealed record _PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow() : PasswordKdfAlgo { public override int Tag => 0; }
-        public static PasswordKdfAlgo PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow { get; } = new _PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow();
-        public bool IsPasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow => Tag == 0;
-        public static class Tags { public const int PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow = 0; }
-        public static class constructors { public const int PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow = -784079948; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        [TlCtor(-2077172517)] public sealed record _PasswordKdfAlgoUnknown() : PasswordKdfAlgo { public override int Tag => 0; }
+        public static PasswordKdfAlgo PasswordKdfAlgoUnknown { get; } = new _PasswordKdfAlgoUnknown();
+        public bool IsPasswordKdfAlgoUnknown => Tag == 0;
+        [TlCtor(-216096318)] public sealed record PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow(global::MtProto.Api.Scheme.Common.PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow Item) : PasswordKdfAlgo { public override int Tag => 1; }
+        public static PasswordKdfAlgo NewPasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow(global::MtProto.Api.Scheme.Common.PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow item) => new PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow(item);
+        public bool IsPasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow => Tag == 1;
+        public static class Tags { public const int PasswordKdfAlgoUnknown = 0; public const int PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow = 1; }
+        public static class constructors { public const int PasswordKdfAlgoUnknown = -2077172517; public const int PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow = -216096318; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     public abstract partial record Peer : TlObject<Peer>
     {
@@ -806,7 +838,7 @@ namespace MtProto.Api.Scheme.Common
         public static class constructors { public const int ChatFullEntry = 282845930; public const int ChannelFull = 1854443753; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-1127499322)] public sealed partial record ChatInviteExported(string Link) : TlObject<ChatInviteExported>;
-    [TlCtor(-216891786)] public sealed partial record ChatEntry() : TlObject<ChatEntry>;
+    [TlCtor(1608567710)] public sealed partial record ChatEntry(int Id, string Title, int ParticipantsCount, int Date) : TlObject<ChatEntry>;
     [TlCtor(1574653077)] public sealed partial record ChatParticipantsForbidden() : TlObject<ChatParticipantsForbidden>;
     [TlCtor(650798300)] public sealed partial record ChatParticipantsEntry() : TlObject<ChatParticipantsEntry>;
     [TlCtor(283260977)] public sealed partial record DialogEntry() : TlObject<DialogEntry>;
@@ -850,6 +882,17 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(1852762086)] public sealed partial record InputPaymentCredentials() : TlObject<InputPaymentCredentials>;
     [TlCtor(1755089412)] public sealed partial record PaymentRequestedInfo() : TlObject<PaymentRequestedInfo>;
     [TlCtor(-1274764667)] public sealed partial record AutoDownloadSettings() : TlObject<AutoDownloadSettings>;
+    [TlCtor(-1817600592)] public sealed partial record StickerSet(long Id, long AccessHash, string Title, string ShortName, int Count, int Hash) : TlObject<StickerSet>;
+    [TlCtor(940622188)] public sealed partial record StickerPack(string Emoticon, long[] Documents) : TlObject<StickerPack>;
+    [TlCtor(1634063316)] public sealed partial record DocumentAttributeSticker(string Alt, global::MtProto.Api.Scheme.Common.InputStickerSet Stickerset) : TlObject<DocumentAttributeSticker>;
+    [TlCtor(2081666118)] public sealed partial record DocumentAttributeImageSize(int W, int H) : TlObject<DocumentAttributeImageSize>;
+    [TlCtor(-744413585)] public sealed partial record ChatForbidden(int Id, string Title) : TlObject<ChatForbidden>;
+    [TlCtor(427945532)] public sealed partial record Channel(int Id, FSharpOption<long> AccessHash, string Title, FSharpOption<string> Username, int Date) : TlObject<Channel>;
+    [TlCtor(210179642)] public sealed partial record ChannelForbidden(int Id, long AccessHash, string Title) : TlObject<ChannelForbidden>;
+    [TlCtor(204610580)] public sealed partial record InputPeerPhotoFileLocation(bool Big, global::MtProto.Api.Scheme.Common.InputPeer Peer, long VolumeId, int LocalId) : TlObject<InputPeerPhotoFileLocation>;
+    [TlCtor(-1707843099)] public sealed partial record InputDocumentFileLocation(long Id, long AccessHash, byte[] FileReference, string ThumbSize) : TlObject<InputDocumentFileLocation>;
+    [TlCtor(96344256)] public sealed partial record InputStickerSetThumb(global::MtProto.Api.Scheme.Common.InputStickerSet Stickerset, long VolumeId, int LocalId) : TlObject<InputStickerSetThumb>;
+    [TlCtor(-216096318)] public sealed partial record PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow(byte[] Salt1, byte[] Salt2, int G, byte[] P) : TlObject<PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow>;
 }
 
 namespace MtProto.Api.Scheme.Account
@@ -966,7 +1009,7 @@ namespace MtProto.Api.Scheme.Messages
     [TlCtor(-175470053)] public sealed partial record RecentStickers() : TlObject<RecentStickers>;
     [TlCtor(-70395451)] public sealed partial record SavedGifs() : TlObject<SavedGifs>;
     [TlCtor(528359963)] public sealed partial record SentEncryptedMessage() : TlObject<SentEncryptedMessage>;
-    [TlCtor(-1108067250)] public sealed partial record StickerSet() : TlObject<StickerSet>;
+    [TlCtor(-2011050605)] public sealed partial record StickerSet(global::MtProto.Api.Scheme.Messages.StickerSet Set, global::MtProto.Api.Scheme.Common.StickerPack[] Packs, global::MtProto.Api.Scheme.Common.Document[] Documents) : TlObject<StickerSet>;
     [TlCtor(1568268858)] public sealed partial record StickerSetInstallResult() : TlObject<StickerSetInstallResult>;
     [TlCtor(-107443420)] public sealed partial record Stickers() : TlObject<Stickers>;
     [TlCtor(358514891)] public sealed partial record MessagesEntry() : TlObject<MessagesEntry>;
@@ -997,7 +1040,7 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(-418491214)] public sealed partial record Account_GetPassword() : TlObject<Account_GetPassword>;
     [TlCtor(170214007)] public sealed partial record Account_GetPasswordSettings(global::MtProto.Api.Scheme.Common.InputCheckPasswordSRP Password) : TlObject<Account_GetPasswordSettings>;
     [TlCtor(166842467)] public sealed partial record Account_GetPrivacy(global::MtProto.Api.Scheme.Common.InputPrivacyKey Key) : TlObject<Account_GetPrivacy>;
-    [TlCtor(331302022)] public sealed partial record Account_GetSecureValue(global::MtProto.Api.Core.TlVector<global::MtProto.Api.Scheme.Common.SecureValueType> Types) : TlObject<Account_GetSecureValue>;
+    [TlCtor(-1525616836)] public sealed partial record Account_GetSecureValue(global::MtProto.Api.Scheme.Common.SecureValueType[] Types) : TlObject<Account_GetSecureValue>;
     [TlCtor(1036747670)] public sealed partial record Account_GetTheme(string Format, global::MtProto.Api.Scheme.Common.InputTheme Theme, long DocumentId) : TlObject<Account_GetTheme>;
     [TlCtor(91750501)] public sealed partial record Account_GetThemes(string Format, int Hash) : TlObject<Account_GetThemes>;
     [TlCtor(950100629)] public sealed partial record Account_GetTmpPassword(global::MtProto.Api.Scheme.Common.InputCheckPasswordSRP Password, int Period) : TlObject<Account_GetTmpPassword>;
@@ -1020,7 +1063,7 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(-324952741)] public sealed partial record Account_SaveTheme(global::MtProto.Api.Scheme.Common.InputTheme Theme, global::MtProto.Api.Scheme.Common.Bool Unsave) : TlObject<Account_SaveTheme>;
     [TlCtor(-454573936)] public sealed partial record Account_SaveWallPaper(global::MtProto.Api.Scheme.Common.InputWallPaper Wallpaper, global::MtProto.Api.Scheme.Common.Bool Unsave, global::MtProto.Api.Scheme.Common.WallPaperSettings Settings) : TlObject<Account_SaveWallPaper>;
     [TlCtor(1704896342)] public sealed partial record Account_SendChangePhoneCode(string PhoneNumber, global::MtProto.Api.Scheme.Common.CodeSettings Settings) : TlObject<Account_SendChangePhoneCode>;
-    [TlCtor(-1977907208)] public sealed partial record Account_SendConfirmPhoneCode(string Hash, global::MtProto.Api.Scheme.Common.AuthenticationCodeSettings Settings) : TlObject<Account_SendConfirmPhoneCode>;
+    [TlCtor(-649032203)] public sealed partial record Account_SendConfirmPhoneCode(string Hash, global::MtProto.Api.Scheme.Common.CodeSettings Settings) : TlObject<Account_SendConfirmPhoneCode>;
     [TlCtor(1651628373)] public sealed partial record Account_SendVerifyEmailCode(string Email) : TlObject<Account_SendVerifyEmailCode>;
     [TlCtor(-743183452)] public sealed partial record Account_SendVerifyPhoneCode(string PhoneNumber, global::MtProto.Api.Scheme.Common.CodeSettings Settings) : TlObject<Account_SendVerifyPhoneCode>;
     [TlCtor(-1959985033)] public sealed partial record Account_SetAccountTTL(global::MtProto.Api.Scheme.Common.AccountDaysTTL Ttl) : TlObject<Account_SetAccountTTL>;
@@ -1068,8 +1111,8 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(-1015008522)] public sealed partial record Channels_DeleteUserHistory(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputUser UserId) : TlObject<Channels_DeleteUserHistory>;
     [TlCtor(-1700419623)] public sealed partial record Channels_EditAdmin(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputUser UserId, global::MtProto.Api.Scheme.Common.ChatAdminRights AdminRights, string Rank) : TlObject<Channels_EditAdmin>;
     [TlCtor(1211270668)] public sealed partial record Channels_EditBanned(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputUser UserId, global::MtProto.Api.Scheme.Common.ChatBannedRights BannedRights) : TlObject<Channels_EditBanned>;
-    [TlCtor(2116401400)] public sealed partial record Channels_EditCreator(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputUser UserId, global::MtProto.Api.Scheme.Common.TL2faPassword Password) : TlObject<Channels_EditCreator>;
-    [TlCtor(-1995370888)] public sealed partial record Channels_EditLocation(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputGroupLocation GeoPoint, string Address) : TlObject<Channels_EditLocation>;
+    [TlCtor(192811406)] public sealed partial record Channels_EditCreator(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputUser UserId, global::MtProto.Api.Scheme.Common.InputCheckPasswordSRP Password) : TlObject<Channels_EditCreator>;
+    [TlCtor(-1276452940)] public sealed partial record Channels_EditLocation(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputGeoPoint GeoPoint, string Address) : TlObject<Channels_EditLocation>;
     [TlCtor(-675730806)] public sealed partial record Channels_EditPhoto(global::MtProto.Api.Scheme.Common.InputChannel Channel, global::MtProto.Api.Scheme.Common.InputChatPhoto Photo) : TlObject<Channels_EditPhoto>;
     [TlCtor(-1558275167)] public sealed partial record Channels_EditTitle(global::MtProto.Api.Scheme.Common.InputChannel Channel, string Title) : TlObject<Channels_EditTitle>;
     [TlCtor(1025548436)] public sealed partial record Channels_ExportMessageLink(global::MtProto.Api.Scheme.Common.InputChannel Channel, int Id, global::MtProto.Api.Scheme.Common.Bool Grouped) : TlObject<Channels_ExportMessageLink>;
@@ -1260,15 +1303,15 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(-605963341)] public sealed partial record Messages_UploadMedia(global::MtProto.Api.Scheme.Common.InputPeer Peer, global::MtProto.Api.Scheme.Common.InputMedia Media) : TlObject<Messages_UploadMedia>;
     [TlCtor(-461633821)] public sealed partial record Payments_ClearSavedInfo(bool Credentials, bool Info) : TlObject<Payments_ClearSavedInfo>;
     [TlCtor(-588787354)] public sealed partial record Payments_GetSavedInfo() : TlObject<Payments_GetSavedInfo>;
-    [TlCtor(1922239888)] public sealed partial record Payments_SendPaymentForm(int MsgId, FSharpOption<string> RequestedInfoId, FSharpOption<string> ShippingOptionId, global::MtProto.Api.Scheme.Payments.InputPaymentCredentials Credentials) : TlObject<Payments_SendPaymentForm>;
+    [TlCtor(812674590)] public sealed partial record Payments_SendPaymentForm(int MsgId, FSharpOption<string> RequestedInfoId, FSharpOption<string> ShippingOptionId, global::MtProto.Api.Scheme.Common.InputPaymentCredentials Credentials) : TlObject<Payments_SendPaymentForm>;
     [TlCtor(-1515140024)] public sealed partial record Phone_AcceptCall(global::MtProto.Api.Scheme.Common.InputPhoneCall Peer, System.Numerics.BigInteger GB, global::MtProto.Api.Scheme.Common.PhoneCallProtocol Protocol) : TlObject<Phone_AcceptCall>;
     [TlCtor(907874101)] public sealed partial record Phone_ConfirmCall(global::MtProto.Api.Scheme.Common.InputPhoneCall Peer, System.Numerics.BigInteger GA, long KeyFingerprint, global::MtProto.Api.Scheme.Common.PhoneCallProtocol Protocol) : TlObject<Phone_ConfirmCall>;
-    [TlCtor(1675283797)] public sealed partial record Phone_DiscardCall(bool Video, global::MtProto.Api.Scheme.Common.InputPhoneCall Peer, int Duration, global::MtProto.Api.Scheme.Common.PhoneCallDiscardReason Reason, long ConnectionId) : TlObject<Phone_DiscardCall>;
+    [TlCtor(720128405)] public sealed partial record Phone_DiscardCall(string PeerId, global::MtProto.Api.Scheme.Call.DisconnectReason Reason) : TlObject<Phone_DiscardCall>;
     [TlCtor(-962348395)] public sealed partial record Phone_GetCallConfig() : TlObject<Phone_GetCallConfig>;
-    [TlCtor(1647243168)] public sealed partial record Phone_ReceivedCall(global::MtProto.Api.Scheme.Common.InputPhoneCall Peer) : TlObject<Phone_ReceivedCall>;
+    [TlCtor(-284750233)] public sealed partial record Phone_ReceivedCall(string PeerId) : TlObject<Phone_ReceivedCall>;
     [TlCtor(-1328546643)] public sealed partial record Phone_RequestCall(bool Video, global::MtProto.Api.Scheme.Common.InputUser UserId, int RandomId, byte[] GAHash, global::MtProto.Api.Scheme.Common.PhoneCallProtocol Protocol) : TlObject<Phone_RequestCall>;
-    [TlCtor(-1343440349)] public sealed partial record Phone_SaveCallDebug(global::MtProto.Api.Scheme.Common.InputPhoneCall Peer, global::MtProto.Api.Scheme.Common.DataJSON Debug) : TlObject<Phone_SaveCallDebug>;
-    [TlCtor(609132760)] public sealed partial record Phone_SetCallRating(bool UserInitiative, global::MtProto.Api.Scheme.Common.InputPhoneCall Peer, int Rating, string Comment) : TlObject<Phone_SetCallRating>;
+    [TlCtor(-1622791912)] public sealed partial record Phone_SaveCallDebug(string PeerId, string Data) : TlObject<Phone_SaveCallDebug>;
+    [TlCtor(-722980785)] public sealed partial record Phone_SetCallRating(string PeerId, int Rating, string Comment) : TlObject<Phone_SetCallRating>;
     [TlCtor(1285536113)] public sealed partial record Photos_DeletePhotos(global::MtProto.Api.Scheme.Common.InputPhoto[] Id) : TlObject<Photos_DeletePhotos>;
     [TlCtor(-242355200)] public sealed partial record Photos_GetUserPhotos(global::MtProto.Api.Scheme.Common.InputUser UserId, int Offset, long MaxId, int Limit) : TlObject<Photos_GetUserPhotos>;
     [TlCtor(1977883044)] public sealed partial record Photos_UpdateProfilePhoto(global::MtProto.Api.Scheme.Common.InputPhoto Id) : TlObject<Photos_UpdateProfilePhoto>;
@@ -1304,6 +1347,7 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(-1765563727)] public sealed partial record Payments_GetPaymentForm(int MsgId) : TlObject<Payments_GetPaymentForm>;
     [TlCtor(-1438700723)] public sealed partial record Payments_GetPaymentReceipt(int MsgId) : TlObject<Payments_GetPaymentReceipt>;
     [TlCtor(852933255)] public sealed partial record Payments_ValidateRequestedInfo(bool Save, int MsgId, global::MtProto.Api.Scheme.Common.PaymentRequestedInfo Info) : TlObject<Payments_ValidateRequestedInfo>;
+    [TlCtor(798001709)] public sealed partial record InitConnection(int ApiId, string DeviceModel, string SystemVersion, string AppVersion, string SystemLangCode, string LangPack, string LangCode, byte[] Query) : TlObject<InitConnection>;
 }
 
 namespace MtProto.Api.Scheme.Payments

@@ -16,7 +16,18 @@ namespace Messenger
     internal AppStartData data;
     internal FSharpRef<App> app;
     internal int initializationStage;
-    public override void OnStart ()
+    /// <summary>
+    /// Builds the app and starts its program at once (init); only then does the stage reach 1.
+    /// </summary>
+    public App (AppStartData data)
+    {
+      app = new FSharpRef<App>(null);
+      this.data = data;
+      app.contents = this;
+      init ();
+      initializationStage = 1;
+    }
+    protected override void OnStart ()
     {
       // FailInit throws while the initialization stage is below 1, so a start that arrives before
       // construction has finished fails rather than running on a half-built app.
@@ -25,7 +36,7 @@ namespace Messenger
         LanguagePrimitives.IntrinsicFunctions.FailInit ();
       }
     }
-    public override void OnResume ()
+    protected override void OnResume ()
     {
       if (initializationStage < 1)
       {

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 using System;
 using Xamarin.Forms;
 using Microsoft.FSharp.Collections;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Shared;
 using Messenger.Core;
 

@@ -8,7 +8,7 @@ namespace Messenger
   using Fabulous;
   using Fabulous.Messenger.ExtendedContentPage;
   using Fabulous.XamarinForms;
-  using Fabulous.XamarinForms.InputTypes;
+  using static Fabulous.XamarinForms.InputTypes;
   using FabulousLoop;
   using global::Xamarin.Forms;
   using Messenger.Xamarin.ExtendedContentPage;

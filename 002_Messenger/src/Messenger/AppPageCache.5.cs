@@ -1,6 +1,6 @@
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

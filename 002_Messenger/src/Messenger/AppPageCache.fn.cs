@@ -60,7 +60,7 @@ namespace Messenger
     /// Renders the web page from the loop's current model. The state is read through two refs at
     /// call time, so each call sees the latest model rather than one captured earlier.
     /// </summary>
-    internal static global::Fabulous.ViewElement BuildWebPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.WebPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::Messenger.FabulousLoop.LoopProgram<global::Messenger.WebPage.Model, global::Messenger.WebPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
+    internal static global::Fabulous.ViewElement BuildWebPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.WebPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::FabulousLoop.LoopProgram<global::Messenger.WebPage.Model, global::Messenger.WebPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
       global::Fabulous.ViewElement content;
       global::Fabulous.ViewElement pageView = global::Messenger.WebPage.view(loop.contents.state.contents, dispatch);
       global::Fabulous.ViewElement framedView;
@@ -134,7 +134,7 @@ namespace Messenger
     /// Same shape as the web page view. The navigation panel, when present, is built with
     /// BuildNavigationGridSecond around the image view.
     /// </summary>
-    internal static global::Fabulous.ViewElement BuildFullImagePageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.SettingsPage.FullImagePage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::Messenger.FabulousLoop.LoopProgram<global::Messenger.SettingsPage.FullImagePage.Model, global::Messenger.SettingsPage.FullImagePage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
+    internal static global::Fabulous.ViewElement BuildFullImagePageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.SettingsPage.FullImagePage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::FabulousLoop.LoopProgram<global::Messenger.SettingsPage.FullImagePage.Model, global::Messenger.SettingsPage.FullImagePage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
       global::Fabulous.ViewElement content;
       global::Fabulous.ViewElement pageView = global::Messenger.SettingsPage.FullImagePage.view(loop.contents.state.contents, dispatch);
       global::Fabulous.ViewElement framedView;
@@ -205,7 +205,7 @@ namespace Messenger
     /// Renders the settings page from the loop's live state. It is framed with
     /// BuildNavigationGridThird2 only when a panel is supplied.
     /// </summary>
-    internal static global::Fabulous.ViewElement BuildSettingsPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.SettingsPage.SettingsPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::Messenger.FabulousLoop.LoopProgram<global::Messenger.SettingsPage.SettingsPage.Model, global::Messenger.SettingsPage.SettingsPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
+    internal static global::Fabulous.ViewElement BuildSettingsPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.SettingsPage.SettingsPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::FabulousLoop.LoopProgram<global::Messenger.SettingsPage.SettingsPage.Model, global::Messenger.SettingsPage.SettingsPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
       global::Fabulous.ViewElement content;
       global::Fabulous.ViewElement pageView = global::Messenger.SettingsPage.SettingsPage.view(loop.contents.state.contents, dispatch);
       global::Fabulous.ViewElement framedView;
@@ -273,7 +273,7 @@ namespace Messenger
     /// Renders the profile page from the loop's live state. It is framed with
     /// BuildNavigationGridFourth2 only when a panel is supplied.
     /// </summary>
-    internal static global::Fabulous.ViewElement BuildProfilePageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.SettingsPage.ProfilePage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::Messenger.FabulousLoop.LoopProgram<global::Messenger.SettingsPage.ProfilePage.Model, global::Messenger.SettingsPage.ProfilePage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
+    internal static global::Fabulous.ViewElement BuildProfilePageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.SettingsPage.ProfilePage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::FabulousLoop.LoopProgram<global::Messenger.SettingsPage.ProfilePage.Model, global::Messenger.SettingsPage.ProfilePage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
       global::Fabulous.ViewElement content;
       global::Fabulous.ViewElement pageView = global::Messenger.SettingsPage.ProfilePage.view(loop.contents.state.contents, dispatch);
       global::Fabulous.ViewElement framedView;
@@ -341,7 +341,7 @@ namespace Messenger
     /// Renders channel info from the loop's live state. It is framed with BuildNavigationGridFifth
     /// only when a panel is supplied.
     /// </summary>
-    internal static global::Fabulous.ViewElement BuildChannelInfoPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.ChannelInfoPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::Messenger.FabulousLoop.LoopProgram<global::Messenger.ChannelInfoPage.Model, global::Messenger.ChannelInfoPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
+    internal static global::Fabulous.ViewElement BuildChannelInfoPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.ChannelInfoPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::FabulousLoop.LoopProgram<global::Messenger.ChannelInfoPage.Model, global::Messenger.ChannelInfoPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
       global::Fabulous.ViewElement content;
       global::Fabulous.ViewElement pageView = global::Messenger.ChannelInfoPage.view(loop.contents.state.contents, dispatch);
       global::Fabulous.ViewElement framedView;
@@ -409,7 +409,7 @@ namespace Messenger
     /// Renders chat info from the loop's live state. It is framed with BuildNavigationGridSixth
     /// only when a panel is supplied.
     /// </summary>
-    internal static global::Fabulous.ViewElement BuildChatsInfoPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.ChatsInfoPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::Messenger.FabulousLoop.LoopProgram<global::Messenger.ChatsInfoPage.Model, global::Messenger.ChatsInfoPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
+    internal static global::Fabulous.ViewElement BuildChatsInfoPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.ChatsInfoPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::FabulousLoop.LoopProgram<global::Messenger.ChatsInfoPage.Model, global::Messenger.ChatsInfoPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
       global::Fabulous.ViewElement content;
       global::Fabulous.ViewElement pageView = global::Messenger.ChatsInfoPage.view(loop.contents.state.contents, dispatch);
       global::Fabulous.ViewElement framedView;
@@ -477,7 +477,7 @@ namespace Messenger
     /// Renders the edit page from the loop's live state. It is framed with
     /// BuildNavigationGridSeventh only when a panel is supplied.
     /// </summary>
-    internal static global::Fabulous.ViewElement BuildCommunicationEditPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.CommunicationProfile.CommunicationEditPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::Messenger.FabulousLoop.LoopProgram<global::Messenger.CommunicationProfile.CommunicationEditPage.Model, global::Messenger.CommunicationProfile.CommunicationEditPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
+    internal static global::Fabulous.ViewElement BuildCommunicationEditPageView(FSharpOption<global::System.Tuple<global::Messenger.NavigationPanelPage, FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>>> navigationPanelPage, FSharpFunc<global::Messenger.CommunicationProfile.CommunicationEditPage.Message, global::Microsoft.FSharp.Core.Unit> dispatch, FSharpRef<bool> addContentSafeAreaPadding, FSharpRef<global::FabulousLoop.LoopProgram<global::Messenger.CommunicationProfile.CommunicationEditPage.Model, global::Messenger.CommunicationProfile.CommunicationEditPage.Message>> loop, global::Microsoft.FSharp.Core.Unit unitVar0) {
       global::Fabulous.ViewElement content;
       global::Fabulous.ViewElement pageView = global::Messenger.CommunicationProfile.CommunicationEditPage.view(loop.contents.state.contents, dispatch);
       global::Fabulous.ViewElement framedView;

@@ -5,6 +5,7 @@ using Fabulous.XamarinForms;
 using Fabulous.Messenger.Effects.CustomizableTapEffect;
 using Messenger.Xamarin.Effects;
 using Xamarin.Forms;
+using View = Xamarin.Forms.View;
 
 namespace Messenger
 {

@@ -197,7 +197,7 @@ namespace Messenger
             if (keyOpt != null)
                 builder.Add(ViewElement.KeyAttribKey, keyOpt.Value);
             if (tagOpt != null)
-                builder.Add((AttributeKey<object>)ViewExtensions.TagAttribKey, tagOpt.Value);
+                builder.Add((AttributeKey<object>)Fabulous.XamarinForms.ViewExtensions.TagAttribKey, tagOpt.Value);
             if (createdObjOpt != null)
                 builder.Add((AttributeKey<FSharpFunc<object, Unit>>)ViewElement.CreatedAttribKey, createdObjOpt.Value);
 

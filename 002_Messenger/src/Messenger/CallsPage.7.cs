@@ -3,7 +3,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Xamarin.Forms;
 using MtProto.Api.Scheme.Common;
 using Messenger;

@@ -1,7 +1,7 @@
 using System;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Models.ChatsInfoPage;
 using Messenger.Shared.SystemTypes;
 using Messenger.Xamarin;

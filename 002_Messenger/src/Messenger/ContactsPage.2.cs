@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Fabulous.Messenger.ExtendedSearchBar;
 using Localization;
 using Messenger.Models.ChatsInfoPage;

@@ -3,6 +3,7 @@ using Fabulous.XamarinForms;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
+using GradientStopCollection = Xamarin.Forms.PancakeView.GradientStopCollection;
 
 namespace Messenger
 {

@@ -5,7 +5,7 @@ using Fabulous;
 using Fabulous.XamarinForms;
 using Xamarin.Forms;
 using Messenger.Xamarin.ExtendedImage;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 
 namespace Messenger {
     public static partial class CreateChannelPage {

@@ -9,6 +9,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using static Fabulous.Messenger.PancakeView.PancakeViewExtensions;
 using static MtProto.Api.Scheme.Common;
+using GradientStopCollection = Xamarin.Forms.PancakeView.GradientStopCollection;
 
 namespace Messenger
 {

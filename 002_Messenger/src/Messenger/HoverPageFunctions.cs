@@ -157,6 +157,16 @@ namespace Messenger
                 this.down = down;
                 this.obj = obj;
             }
+
+            /// <summary>
+            /// One pan event at a time: the flags are shared by every event of the gesture.
+            /// </summary>
+            public override Unit Invoke(PanUpdatedEventArgs e)
+            {
+                lock (obj)
+                    HandlePanStatus(element, doneFn, e, up, down, null);
+                return null;
+            }
         }
     }
 }

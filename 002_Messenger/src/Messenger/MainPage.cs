@@ -128,7 +128,7 @@ namespace Messenger
                 Log.LogType.Trace);
             FSharpFunc<AppMode, int>.InvokeFast<Unit>(logModeChanged, mode, Shared.Config.Current.SelfId);
 
-            if (mode.IsExperimental)
+            if (mode.IsBackground)
             {
                 FSharpOption<AppPage> head = ListModule.TryHead(model.pages);
                 // With an empty page list the key is "". It then matches no cached state, so
@@ -227,6 +227,15 @@ namespace Messenger
             // This does not wait for the switch. UpdatePageView returns while the switch is still
             // queued.
             FSharpAsync.Start(switchPage, null);
+        }
+
+        /// <summary>
+        /// The page the container starts with: the page on top of the stack (created and cached
+        /// like any other), or an empty page when the stack is empty.
+        /// </summary>
+        internal static Page navContainer(Model model, FSharpOption<AppPage> pageModel, ViewElement pageView, Unit unitVar)
+        {
+            return pageModel != null ? GetOrCreatePage(pageView, pageModel.Value).Item1 : new ContentPage();
         }
 
         internal static Tuple<Page, bool> GetOrCreatePage(ViewElement view, AppPage appPage)

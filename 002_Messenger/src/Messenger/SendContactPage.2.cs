@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Xamarin.Forms;
+using View = Xamarin.Forms.View;
 
 namespace Messenger
 {

@@ -406,7 +406,7 @@ namespace Messenger.Android
 {
     [RequireQualifiedAccess]
     [CompilationMapping(SourceConstructFlags.Module)]
-    public static class StaticModule
+    public static partial class StaticModule
     {
       [CompilationMapping(SourceConstructFlags.Value)]
       public static List<TaskCompletionSource<AppCompatActivity>> taskCompletionSources

@@ -3,11 +3,11 @@ using System.Security.Cryptography;
 using System.Threading;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Messenger.Shared.Client;
-using Messenger.Shared.Client.Media;
+using static Messenger.Shared.Client;
+using static Messenger.Shared.Client.Media;
 
 namespace AsyncSupport{
-    internal static class SyncHub
+    internal static partial class SyncHub
     {
         /// <summary>
         /// Curried callback taking a flag, three byte arrays, two ints and a final byte array; None

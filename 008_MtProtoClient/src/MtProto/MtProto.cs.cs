@@ -41,10 +41,10 @@ namespace MtProto
                 /// carries no reply data with it.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhm : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Stickers>
+                internal sealed class GetStickersFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Messages.Stickers>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhm()
+                    internal GetStickersFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Messages.Stickers Invoke(ArraySegment<byte> msg)
@@ -54,7 +54,7 @@ namespace MtProto
                         // not here, so whatever that decoder does on bad input is what the
                         // request's caller sees. The segment is passed straight through, so its
                         // offset and count, not the whole underlying array, define the reply.
-                        return Stickers.decode(msg);
+                        return MtProto.Api.Scheme.Messages.Stickers.decode(msg);
                     }
                 }
                 /// <summary>
@@ -63,10 +63,10 @@ namespace MtProto
                 /// are meant to be used together.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhn : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bli : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhn()
+                    internal bli()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -85,10 +85,10 @@ namespace MtProto
                 /// name and its debugger visibility.
                 /// </summary>
                 [Serializable]
-                internal sealed class bho : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class GetAllStickersInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bho(Params.Messages_GetAllStickers obj)
+                    internal GetAllStickersInit(Params.Messages_GetAllStickers obj)
                     {
                         // The request object is held until the closure runs, not copied at
                         // construction time.
@@ -111,10 +111,10 @@ namespace MtProto
                 /// identical result.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhp : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, AllStickers>
+                internal sealed class GetMaskStickersParser : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, AllStickers>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhp()
+                    internal GetMaskStickersParser()
                     {
                     }
                     public override AllStickers Invoke(ArraySegment<byte> msg)
@@ -127,10 +127,10 @@ namespace MtProto
                 /// Errors for get-all-stickers pass through as is.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhq : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bll : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhq()
+                    internal bll()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -143,10 +143,10 @@ namespace MtProto
                 /// public and visible in the debugger.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhr : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class GetAllStickersRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhr(Params.Messages_GetAllStickers req)
+                    internal GetAllStickersRawInit(Params.Messages_GetAllStickers req)
                     {
                         // The closure keeps a reference to the request, so later edits to the
                         // request affect the bytes that are sent.
@@ -160,10 +160,10 @@ namespace MtProto
                 /// decodes the same reply type.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhs : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, AllStickers>
+                internal sealed class GetMaskStickersRawParser : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, AllStickers>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhs()
+                    internal GetMaskStickersRawParser()
                     {
                     }
                     public override AllStickers Invoke(ArraySegment<byte> msg)
@@ -175,10 +175,10 @@ namespace MtProto
                 /// Errors pass through for the second get-all-stickers path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bht : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class blo : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bht()
+                    internal blo()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -191,10 +191,10 @@ namespace MtProto
                 /// from the debugger.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhu : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class GetWebPagePreviewInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhu(Params.Messages_GetWebPagePreview obj)
+                    internal GetWebPagePreviewInit(Params.Messages_GetWebPagePreview obj)
                     {
                         this.obj = obj;
                     }
@@ -207,25 +207,25 @@ namespace MtProto
                 /// whichever media form the decoder returns.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhv : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.MessageMedia>
+                internal sealed class GetWebPagePreviewFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.MessageMedia>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhv()
+                    internal GetWebPagePreviewFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.MessageMedia Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.MessageMedia.decode(msg);
+                        return MtProto.Api.Scheme.Common.MessageMedia.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors from the preview request pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhw : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class blr : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhw()
+                    internal blr()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -237,10 +237,10 @@ namespace MtProto
                 /// This is the second serializer for the web page preview request.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhx : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class GetWebPagePreviewRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhx(Params.Messages_GetWebPagePreview req)
+                    internal GetWebPagePreviewRawInit(Params.Messages_GetWebPagePreview req)
                     {
                         this.req = req;
                     }
@@ -252,25 +252,25 @@ namespace MtProto
                 /// MessageMedia type.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhy : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.MessageMedia>
+                internal sealed class GetWebPagePreviewRawFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.MessageMedia>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhy()
+                    internal GetWebPagePreviewRawFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.MessageMedia Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.MessageMedia.decode(msg);
+                        return MtProto.Api.Scheme.Common.MessageMedia.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors pass through for the second preview path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bhz : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class blu : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bhz()
+                    internal blu()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -282,10 +282,10 @@ namespace MtProto
                 /// This closure serializes the request that exports a chat invite.
                 /// </summary>
                 [Serializable]
-                internal sealed class bia : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class ExportChatInviteInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bia(Params.Messages_ExportChatInvite obj)
+                    internal ExportChatInviteInit(Params.Messages_ExportChatInvite obj)
                     {
                         this.obj = obj;
                     }
@@ -297,25 +297,25 @@ namespace MtProto
                 /// The reply decodes to an ExportedChatInvite value.
                 /// </summary>
                 [Serializable]
-                internal sealed class bib : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ExportedChatInvite>
+                internal sealed class ExportChatInviteFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ExportedChatInvite>
                 {
                     [DebuggerNonUserCode()]
-                    internal bib()
+                    internal ExportChatInviteFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.ExportedChatInvite Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.ExportedChatInvite.decode(msg);
+                        return MtProto.Api.Scheme.Common.ExportedChatInvite.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors from exporting an invite pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class bic : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class blx : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bic()
+                    internal blx()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -328,10 +328,10 @@ namespace MtProto
                 /// visible in the debugger.
                 /// </summary>
                 [Serializable]
-                internal sealed class bid : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class ExportChatInviteRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bid(Params.Messages_ExportChatInvite req)
+                    internal ExportChatInviteRawInit(Params.Messages_ExportChatInvite req)
                     {
                         this.req = req;
                     }
@@ -342,25 +342,25 @@ namespace MtProto
                 /// This decoder reads the exported invite for the second path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bie : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ExportedChatInvite>
+                internal sealed class ExportChatInviteRawFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ExportedChatInvite>
                 {
                     [DebuggerNonUserCode()]
-                    internal bie()
+                    internal ExportChatInviteRawFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.ExportedChatInvite Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.ExportedChatInvite.decode(msg);
+                        return MtProto.Api.Scheme.Common.ExportedChatInvite.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors pass through for the second export path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bif : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bma : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bif()
+                    internal bma()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -372,10 +372,10 @@ namespace MtProto
                 /// This closure serializes the request that checks a chat invite.
                 /// </summary>
                 [Serializable]
-                internal sealed class big : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class CheckChatInviteInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal big(Params.Messages_CheckChatInvite obj)
+                    internal CheckChatInviteInit(Params.Messages_CheckChatInvite obj)
                     {
                         this.obj = obj;
                     }
@@ -387,25 +387,25 @@ namespace MtProto
                 /// The check reply decodes to a ChatInvite value.
                 /// </summary>
                 [Serializable]
-                internal sealed class bih : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ChatInvite>
+                internal sealed class CheckChatInviteFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ChatInvite>
                 {
                     [DebuggerNonUserCode()]
-                    internal bih()
+                    internal CheckChatInviteFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.ChatInvite Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.ChatInvite.decode(msg);
+                        return MtProto.Api.Scheme.Common.ChatInvite.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors from checking an invite pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class bii : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bmd : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bii()
+                    internal bmd()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -417,10 +417,10 @@ namespace MtProto
                 /// This is the second serializer for checking a chat invite.
                 /// </summary>
                 [Serializable]
-                internal sealed class bij : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class CheckChatInviteRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bij(Params.Messages_CheckChatInvite req)
+                    internal CheckChatInviteRawInit(Params.Messages_CheckChatInvite req)
                     {
                         this.req = req;
                     }
@@ -431,25 +431,25 @@ namespace MtProto
                 /// This decoder reads the ChatInvite reply for the second check path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bik : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ChatInvite>
+                internal sealed class CheckChatInviteRawFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.ChatInvite>
                 {
                     [DebuggerNonUserCode()]
-                    internal bik()
+                    internal CheckChatInviteRawFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.ChatInvite Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.ChatInvite.decode(msg);
+                        return MtProto.Api.Scheme.Common.ChatInvite.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors pass through for the second check path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bil : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bmg : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bil()
+                    internal bmg()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -461,10 +461,10 @@ namespace MtProto
                 /// This closure serializes the request that imports a chat invite.
                 /// </summary>
                 [Serializable]
-                internal sealed class bim : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class ImportChatInviteInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bim(Params.Messages_ImportChatInvite obj)
+                    internal ImportChatInviteInit(Params.Messages_ImportChatInvite obj)
                     {
                         this.obj = obj;
                     }
@@ -477,25 +477,25 @@ namespace MtProto
                 /// result has to be read as a general update set.
                 /// </summary>
                 [Serializable]
-                internal sealed class bin : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+                internal sealed class bmu : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
-                    internal bin()
+                    internal bmu()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.Updates.decode(msg);
+                        return MtProto.Api.Scheme.Common.Updates.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors from importing an invite pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class bio : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bmj : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bio()
+                    internal bmj()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -507,10 +507,10 @@ namespace MtProto
                 /// This is the second serializer for importing a chat invite.
                 /// </summary>
                 [Serializable]
-                internal sealed class bip : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class ImportChatInviteRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bip(Params.Messages_ImportChatInvite req)
+                    internal ImportChatInviteRawInit(Params.Messages_ImportChatInvite req)
                     {
                         this.req = req;
                     }
@@ -521,25 +521,25 @@ namespace MtProto
                 /// This decoder reads the Updates reply for the second import path.
                 /// </summary>
                 [Serializable]
-                internal sealed class biq : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+                internal sealed class boe : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
-                    internal biq()
+                    internal boe()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.Updates.decode(msg);
+                        return MtProto.Api.Scheme.Common.Updates.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors pass through for the second import path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bir : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bmm : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bir()
+                    internal bmm()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -551,10 +551,10 @@ namespace MtProto
                 /// This closure serializes the request that fetches a sticker set.
                 /// </summary>
                 [Serializable]
-                internal sealed class bis : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class GetStickerSetInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bis(Params.Messages_GetStickerSet obj)
+                    internal GetStickerSetInit(Params.Messages_GetStickerSet obj)
                     {
                         this.obj = obj;
                     }
@@ -566,10 +566,10 @@ namespace MtProto
                 /// The reply decodes to a StickerSet value.
                 /// </summary>
                 [Serializable]
-                internal sealed class bit : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSet>
+                internal sealed class GetStickerSetFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSet>
                 {
                     [DebuggerNonUserCode()]
-                    internal bit()
+                    internal GetStickerSetFromBytes()
                     {
                     }
                     public override StickerSet Invoke(ArraySegment<byte> msg)
@@ -581,10 +581,10 @@ namespace MtProto
                 /// Errors from fetching a sticker set pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class biu : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bmp : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal biu()
+                    internal bmp()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -596,10 +596,10 @@ namespace MtProto
                 /// This is the second serializer for fetching a sticker set.
                 /// </summary>
                 [Serializable]
-                internal sealed class biv : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class GetStickerSetRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal biv(Params.Messages_GetStickerSet req)
+                    internal GetStickerSetRawInit(Params.Messages_GetStickerSet req)
                     {
                         this.req = req;
                     }
@@ -610,10 +610,10 @@ namespace MtProto
                 /// This decoder reads the StickerSet reply for the second fetch path.
                 /// </summary>
                 [Serializable]
-                internal sealed class biw : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSet>
+                internal sealed class GetStickerSetRawFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSet>
                 {
                     [DebuggerNonUserCode()]
-                    internal biw()
+                    internal GetStickerSetRawFromBytes()
                     {
                     }
                     public override StickerSet Invoke(ArraySegment<byte> msg)
@@ -625,10 +625,10 @@ namespace MtProto
                 /// Errors pass through for the second sticker-set fetch path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bix : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bms : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bix()
+                    internal bms()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -640,10 +640,10 @@ namespace MtProto
                 /// This closure serializes the request that installs a sticker set.
                 /// </summary>
                 [Serializable]
-                internal sealed class biy : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class InstallStickerSetInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal biy(Params.Messages_InstallStickerSet obj)
+                    internal InstallStickerSetInit(Params.Messages_InstallStickerSet obj)
                     {
                         this.obj = obj;
                     }
@@ -656,10 +656,10 @@ namespace MtProto
                 /// uninstall request below.
                 /// </summary>
                 [Serializable]
-                internal sealed class biz : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSetInstallResult>
+                internal sealed class InstallStickerSetFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSetInstallResult>
                 {
                     [DebuggerNonUserCode()]
-                    internal biz()
+                    internal InstallStickerSetFromBytes()
                     {
                     }
                     public override StickerSetInstallResult Invoke(ArraySegment<byte> msg)
@@ -671,10 +671,10 @@ namespace MtProto
                 /// Errors from installing a sticker set pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class bja : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bmv : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bja()
+                    internal bmv()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -686,10 +686,10 @@ namespace MtProto
                 /// This is the second serializer for installing a sticker set.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjb : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class InstallStickerSetRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjb(Params.Messages_InstallStickerSet req)
+                    internal InstallStickerSetRawInit(Params.Messages_InstallStickerSet req)
                     {
                         this.req = req;
                     }
@@ -700,10 +700,10 @@ namespace MtProto
                 /// This decoder reads the install result for the second install path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjc : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSetInstallResult>
+                internal sealed class InstallStickerSetRawFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, StickerSetInstallResult>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjc()
+                    internal InstallStickerSetRawFromBytes()
                     {
                     }
                     public override StickerSetInstallResult Invoke(ArraySegment<byte> msg)
@@ -715,10 +715,10 @@ namespace MtProto
                 /// Errors pass through for the second install path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjd : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bmy : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjd()
+                    internal bmy()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -730,10 +730,10 @@ namespace MtProto
                 /// This closure serializes the request that uninstalls a sticker set.
                 /// </summary>
                 [Serializable]
-                internal sealed class bje : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class UninstallStickerSetInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bje(Params.Messages_UninstallStickerSet obj)
+                    internal UninstallStickerSetInit(Params.Messages_UninstallStickerSet obj)
                     {
                         this.obj = obj;
                     }
@@ -746,25 +746,25 @@ namespace MtProto
                 /// that decoder yields.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjf : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+                internal sealed class SetBotShippingResultsParser : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjf()
+                    internal SetBotShippingResultsParser()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.Bool.decode(msg);
+                        return MtProto.Api.Scheme.Common.Bool.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors from uninstalling pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjg : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bnb : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjg()
+                    internal bnb()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -776,10 +776,10 @@ namespace MtProto
                 /// This is the second serializer for uninstalling a sticker set.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjh : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class UninstallStickerSetRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjh(Params.Messages_UninstallStickerSet req)
+                    internal UninstallStickerSetRawInit(Params.Messages_UninstallStickerSet req)
                     {
                         this.req = req;
                     }
@@ -790,25 +790,25 @@ namespace MtProto
                 /// This decoder reads the Bool reply for the second uninstall path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bji : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+                internal sealed class SetBotShippingResultsRawParser : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
                 {
                     [DebuggerNonUserCode()]
-                    internal bji()
+                    internal SetBotShippingResultsRawParser()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.Bool.decode(msg);
+                        return MtProto.Api.Scheme.Common.Bool.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors pass through for the second uninstall path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjj : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bne : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjj()
+                    internal bne()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -820,10 +820,10 @@ namespace MtProto
                 /// This closure serializes the request that starts a bot.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjk : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class StartBotInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjk(Params.Messages_StartBot obj)
+                    internal StartBotInit(Params.Messages_StartBot obj)
                     {
                         this.obj = obj;
                     }
@@ -843,17 +843,17 @@ namespace MtProto
                     }
                     public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.Updates.decode(msg);
+                        return MtProto.Api.Scheme.Common.Updates.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors from starting a bot pass through unchanged.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjm : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bnh : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjm()
+                    internal bnh()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)
@@ -865,10 +865,10 @@ namespace MtProto
                 /// This is the second serializer for starting a bot.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjn : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class StartBotRawInit : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjn(Params.Messages_StartBot req)
+                    internal StartBotRawInit(Params.Messages_StartBot req)
                     {
                         this.req = req;
                     }
@@ -887,17 +887,17 @@ namespace MtProto
                     }
                     public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
                     {
-                        return Common.Updates.decode(msg);
+                        return MtProto.Api.Scheme.Common.Updates.decode(msg);
                     }
                 }
                 /// <summary>
                 /// Errors pass through for the second start-bot path.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjp : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
+                internal sealed class bnk : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError, Client.RequestError>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjp()
+                    internal bnk()
                     {
                     }
                     public override Client.RequestError Invoke(Client.RequestError x)

@@ -1,7 +1,7 @@
 using System;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

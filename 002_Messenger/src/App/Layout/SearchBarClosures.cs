@@ -3,7 +3,7 @@ namespace App.Layout
     using Fabulous;
     using Fabulous.Messenger.ExtendedSearchBar;
     using Fabulous.XamarinForms;
-    using Fabulous.XamarinForms.InputTypes;
+    using static Fabulous.XamarinForms.InputTypes;
     using Messenger.Models.ChatsInfoPage;
     using Messenger.Xamarin.ExtendedSearchBar;
     using Microsoft.FSharp.Collections;

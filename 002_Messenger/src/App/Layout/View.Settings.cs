@@ -7,7 +7,7 @@ using Icons = Messenger.Icons;
 using Fonts = Messenger.Fonts;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Xamarin.Forms;
 using static Messenger.Runtime;
 

@@ -5,11 +5,12 @@ namespace Messenger.ChatPage
     using System.Diagnostics;
     using Fabulous;
     using Fabulous.XamarinForms;
-    using Fabulous.XamarinForms.InputTypes;
+    using static Fabulous.XamarinForms.InputTypes;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Core;
     using Messenger.Xamarin.TextEditor;
     using global::Xamarin.Forms;
+    using View = global::Xamarin.Forms.View;
 
     public static partial class ChatPage
     {

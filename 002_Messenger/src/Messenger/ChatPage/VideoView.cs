@@ -11,6 +11,7 @@ using Xamarin.Forms.PancakeView;
 using Messenger.Models.Media;
 using Messenger.Models.ChatPage;
 using Messenger.Storage;
+using GradientStopCollection = Xamarin.Forms.PancakeView.GradientStopCollection;
 
 namespace Messenger.ChatPage
 {

@@ -1,6 +1,6 @@
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Messenger.InputTypes;
 using Messenger.Strings;
 using Microsoft.FSharp.Core;

@@ -9,7 +9,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Microsoft.FSharp.Collections;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Models;
 using Messenger.Xamarin.ExtendedSearchBar;
 

@@ -6,6 +6,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Dimension = Fabulous.XamarinForms.InputTypes.Dimension;
+using View = Xamarin.Forms.View;
 
 namespace Messenger.ShareExtension;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Localization;
 using Messenger.Core;
 using Messenger.Shared;
@@ -11,6 +11,7 @@ using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using OctaneSysEnv = Octane.Xamarin.Forms.VideoPlayer.SystemEnvironment;
+using View = Fabulous.XamarinForms.View;
 
 namespace Messenger.ShareExtension {
     public static partial class App

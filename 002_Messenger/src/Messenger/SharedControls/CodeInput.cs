@@ -1,6 +1,6 @@
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Xamarin.InputField;
 using Microsoft.FSharp.Core;
 using System;

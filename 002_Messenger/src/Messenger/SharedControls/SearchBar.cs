@@ -4,7 +4,7 @@ namespace Messenger.SharedControls
 	using System.Linq;
 	using Fabulous;
 	using Fabulous.XamarinForms;
-	using Fabulous.XamarinForms.InputTypes;
+	using static Fabulous.XamarinForms.InputTypes;
 	using Messenger.Models.ChatsInfoPage;
 	using global::Xamarin.Forms;
 	using global::Localization;

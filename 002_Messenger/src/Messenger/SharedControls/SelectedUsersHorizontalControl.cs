@@ -6,6 +6,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Messenger.Core;
+using View = Fabulous.XamarinForms.View;
 
 namespace Messenger.SharedControls
 {

@@ -1,11 +1,12 @@
 using System;
 using Fabulous;
 using Microsoft.FSharp.Core;
-using Models;
 using Xamarin.Forms;
 
 namespace Messenger.StartPage
 {
+    using Messenger.StartPage.Models;
+    using Messenger.StartPage.Models;
     public static partial class Phone
     {
         /// <summary>
@@ -214,7 +215,7 @@ namespace Messenger.StartPage
             /// </summary>
             public override Unit Invoke(string _arg1)
             {
-                return dispatch.Invoke(Message.NewNext(PageType.SendCode));
+                return dispatch.Invoke(Message.NewNext(PageType.Code));
             }
         }
 

@@ -106,7 +106,7 @@ namespace Messenger.StartPage
                     // Otherwise the text stays and nothing is dispatched. Assigning Text can raise
                     // TextChanged again, and the shorter text is then checked against the same
                     // rules.
-                    OptionModule.Iterate<InputFieldControl>(new InputBackspaceHandler(), model.EntryRef.TryValue);
+                    OptionModule.Iterate<InputFieldControl>(new InputBackspaceHandler(), model.allPhoneCodes.TryValue);
                 }
                 return null;
             }

@@ -4,17 +4,18 @@ using Fabulous.XamarinForms;
 using Messenger.Xamarin.InputField;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
-using Models;
 using Xamarin.Forms;
 using StyleSheet = Xamarin.Forms.StyleSheets.StyleSheet;
 
 namespace Messenger.StartPage
 {
+    using Messenger.StartPage.Models;
+    using Messenger.StartPage.Models;
     public static partial class Phone
     {
         /// <summary>
         /// Builds the arguments for a horizontal row: a "+" label followed by a bold numeric field
-        /// of up to four digits. Its text is bound to model.abed, and edits are reported to
+        /// of up to four digits. Its text is bound to model.codeText, and edits are reported to
         /// dispatch through a debounced handler. The result is returned as one flat list of
         /// optional settings packed in nested tuples, where almost every slot is None.
         /// </summary>
@@ -56,7 +57,7 @@ namespace Messenger.StartPage
             // The fixed "+" label. Its text, color, font and alignment never depend on the model,
             // so it is identical on every render.
             ViewElement raised = ViewElement.Create<Label>(new Phone.LabelFactory(), new Phone.LabelUpdater(), new Phone.CanReuseLabel(), attributesBuilder);
-            string codeText = model.abed;
+            string codeText = model.codeText;
             FSharpOption<FlowDirection> some = FSharpOption<FlowDirection>.Some(Local.flowDirection);
             var size2 = Fonts.size(18);
             var fromLengthScale2 = LayoutOptions.Center;
@@ -65,7 +66,7 @@ namespace Messenger.StartPage
             // right, and the same 4 top and 6 bottom as the label.
             var thickness2 = new Thickness(0, 4, 4, 6);
             var value = FSharpOption<double>.None;
-            ViewRef<InputFieldControl> inputRef = model.abeh;
+            ViewRef<InputFieldControl> inputRef = model.allPhoneCodes;
             // The handler is wrapped in a 500 ms debounce, so bursts of keystrokes within that
             // window reach dispatch as one later call rather than one per keystroke. A new
             // debounced function is built on every call to CreateView.
@@ -77,9 +78,9 @@ namespace Messenger.StartPage
             FSharpOption<bool> none2 = null;
             FSharpOption<bool> none3 = null;
             // This is true both for null and for an empty string. It is the only optional flag set
-            // on the field, and it tracks the same model.abed text that is bound as the field's
+            // on the field, and it tracks the same model.codeText text that is bound as the field's
             // Text.
-            FSharpOption<bool> some2 = FSharpOption<bool>.Some(string.IsNullOrEmpty(model.abed));
+            FSharpOption<bool> some2 = FSharpOption<bool>.Some(string.IsNullOrEmpty(model.codeText));
             // Each entry counts the attributes one optional value adds, in the order of the
             // Iterate calls further down: none2, none, value, some2, none3. Only some2 is Some, so
             // only its entry is 1. If another of these options becomes Some, set its entry to 1
@@ -96,7 +97,7 @@ namespace Messenger.StartPage
             // plus the 1 summed from attributeCounts. Adding or removing an Add call means
             // changing the 15.
             var builder2 = new AttributesBuilder(attributeCount + 15);
-            // The element is tied to the ref held in model.abeh, so code holding the model can
+            // The element is tied to the ref held in model.allPhoneCodes, so code holding the model can
             // reach the live InputFieldControl. It is added first and counts toward the fifteen
             // fixed attributes.
             builder2.Add(ViewElement.RefAttribKey, inputRef.Unbox);

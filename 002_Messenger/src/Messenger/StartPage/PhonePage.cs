@@ -9,10 +9,11 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Localization;
 using Messenger.Xamarin.InputField;
-using Models;
 
 namespace Messenger.StartPage
 {
+    using Messenger.StartPage.Models;
+    using Messenger.StartPage.Models;
     // MARK: page definition
 
     public static partial class Phone
@@ -119,11 +120,11 @@ namespace Messenger.StartPage
             {
                 // Builds the full international number, e.g. code "44" and phone "123" give
                 // "+44123".
-                var phoneCodeWithPlus = $"+{model.phoneInfo.phoneCode}{model.phoneInfo.phone}";
+                var phoneCodeWithPlus = $"+{model.phoneInfo.code}{model.phoneInfo.phoneNumber}";
 
                 // The code hash from the earlier send must be present or the resend is tied to no
                 // request.
-                var resCommadRequest = MtProto.Client.Api.Auth.resendCode(phoneCodeWithPlus, model.phoneInfo.phoneCodeHash);
+                var resCommadRequest = MtProto.Client.Api.Auth.resendCode(phoneCodeWithPlus, model.sendCodeModel.phoneCodeHash);
 
                 var res = MtProto.Client.Client.Request.executeAsync<SentCode, MtProto.Client.Client.RequestError>(Messenger.Shared.Client.current, resCommadRequest);
 
@@ -174,7 +175,7 @@ namespace Messenger.StartPage
                 // The field already holds "+" and the country code, so only the local number is
                 // appended.
                 var sendCodeCommadRequest = MtProto.Client.Api.Auth.sendCodeRaw(new Auth_SendCode(
-                    $"{phoneCodeWithPlus}{model.phoneInfo.phone}",
+                    $"{phoneCodeWithPlus}{model.phoneInfo.phoneNumber}",
                     0, "",
                     new MtProto.Api.Scheme.Common.CodeSettings(
                         true,

@@ -12,7 +12,7 @@ namespace Messenger.StartPage {
         /// setting that is present becomes an attribute, and the layout is placed on an
         /// AbsoluteLayout parent. The result is always Some.
         /// </summary>
-        internal static FSharpOption<ViewElement> CreateView2(FSharpFunc<Messenger.Models.Message, Unit> dispatch, Unit unitVar) {
+        internal static FSharpOption<ViewElement> CreateView2(FSharpFunc<Models.Message, Unit> dispatch, Unit unitVar) {
             // .NET tuples hold at most seven items plus Rest, so the 71 settings are chained
             // across eleven levels. Reordering or adding a setting in CreateView shifts every Item
             // position read below.

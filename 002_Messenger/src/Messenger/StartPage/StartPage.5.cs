@@ -23,7 +23,7 @@ namespace Messenger.StartPage
                 // The cast always succeeds because AbsoluteLayout derives from Layout<View>. The
                 // view builder needs the generic layout type so it can reconcile the child
                 // collection.
-                Fabulous.XamarinForms.ViewBuilders.UpdateLayoutOfT<Xamarin.Forms.View>(prev, curr, (Layout<Xamarin.Forms.View>)target);
+                Fabulous.XamarinForms.ViewBuilders.UpdateLayoutOfT<global::Xamarin.Forms.View>(prev, curr, (Layout<global::Xamarin.Forms.View>)target);
                 // Unit is represented as null in .NET, so returning null is returning the unit
                 // value.
                 return null;
@@ -136,7 +136,7 @@ namespace Messenger.StartPage
         {
             public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, AbsoluteLayout target)
             {
-                Fabulous.XamarinForms.ViewBuilders.UpdateLayoutOfT<Xamarin.Forms.View>(prev, curr, (Layout<Xamarin.Forms.View>)target);
+                Fabulous.XamarinForms.ViewBuilders.UpdateLayoutOfT<global::Xamarin.Forms.View>(prev, curr, (Layout<global::Xamarin.Forms.View>)target);
                 return null;
             }
         }
@@ -217,7 +217,7 @@ namespace Messenger.StartPage
         {
             public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, AbsoluteLayout target)
             {
-                Fabulous.XamarinForms.ViewBuilders.UpdateLayoutOfT<Xamarin.Forms.View>(prev, curr, (Layout<Xamarin.Forms.View>)target);
+                Fabulous.XamarinForms.ViewBuilders.UpdateLayoutOfT<global::Xamarin.Forms.View>(prev, curr, (Layout<global::Xamarin.Forms.View>)target);
                 return null;
             }
         }
@@ -428,7 +428,7 @@ namespace Messenger.StartPage
                 ContentView contentView = (ContentView)target;
                 // The cast throws InvalidCastException if target is not a ContentView. The setting
                 // is an iOS platform configuration, and only the iOS renderer reads it.
-                Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder(contentView, true);
+                global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder(contentView, true);
                 return null;
             }
         }

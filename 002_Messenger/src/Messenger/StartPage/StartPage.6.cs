@@ -1,10 +1,8 @@
 using Fabulous;
 using Fabulous.XamarinForms;
-using Messenger.Models;
 using Messenger.Platform;
 using Messenger.StartPage;
 using Messenger.StartPage.Models;
-using Messenger.UI;
 using Messenger.Xamarin.InputField;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -14,6 +12,7 @@ using System.Timers;
 using Xamarin.Forms;
 
 namespace Messenger.StartPage {
+	using Messenger.StartPage.Models;
 	public static partial class StartPage {
 		[Serializable]
 		internal sealed class FormattedTextAttacher : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit> {
@@ -151,20 +150,21 @@ namespace Messenger.StartPage {
 
 namespace App.Layout {
 	internal static class StartPageDefaults {
-		internal static readonly PhoneInfo defaultPhoneInfo = new PhoneInfo(CountryCode.InitialCountry, CountryCode.InitialCode, String.Empty, String.Empty, false, new ViewRef<InputFieldControl>(), new ViewRef<InputFieldControl>());
-		internal static readonly SendCodeModel defaultSendCodeModel = new SendCodeModel(new ViewRef<InputFieldControl>(),
+		internal static readonly PhoneInfo DefaultPhoneInfo = new PhoneInfo(CountryCode.InitialCountry, CountryCode.InitialCode, String.Empty, String.Empty, false, new ViewRef<InputFieldControl>(), new ViewRef<InputFieldControl>());
+		internal static readonly SendCodeModel DefaultSendCodeModel = new SendCodeModel(new ViewRef<InputFieldControl>(),
 			SeqModule.ToArray<ViewRef<Label>>(new StartPage.PlaceholderLabelSequence(null, 0, null)), String.Empty, false, DateTime.MinValue, false, 60);
 		internal static readonly PageType InitialPageType = PageType.Start;
 		/// <summary>
 		/// F# represents None as null, so each of these null options starts out as None rather than
 		/// holding a missing value.
 		/// </summary>
-		internal static readonly FSharpOption<string> defaultToken = null;
-		internal static readonly FSharpOption<string> defaultLanguage = null;
+		internal static readonly FSharpOption<string> NullableTextFirst = null;
+		internal static readonly FSharpOption<string> NullableTextSecond = null;
 		internal static readonly FSharpOption<string> NullableTextThird = null;
-		internal static readonly FSharpOption<string> defaultTermsOfService = null;
-		internal static readonly FSharpOption<string> defaultServiceConfig = null;
-		internal static readonly FSharpOption<MediaPath> NullableMediaPath = null;
+		internal static readonly FSharpOption<string> NullableTextFourth = null;
+		internal static readonly FSharpOption<string> NullableTextFifth = null;
+		internal static readonly FSharpOption<UI.MediaPath> NullableMediaPath = null;
+		internal static readonly ViewRef<IndicatorView> IndicatorViewRef = new ViewRef<IndicatorView>();
 		/// <summary>
 		/// The ConcurrentDictionary is built once for the life of the type, not once per read of
 		/// DefaultModel.
@@ -172,11 +172,10 @@ namespace App.Layout {
 		internal static readonly Model DefaultModel = new Model(StartPage.CurrentPageType, StartPage.defaultPhoneInfo, StartPage.CodeText, StartPage.NameText, StartPage.ProfileText, StartPage.PhoneNumberText,
 			StartPage.CountryCodeText, StartPage.ProfilePhoto, new ConcurrentDictionary<Field, string>(), StartPage.defaultSendCodeModel, StartPage.PageIndicator, false, CodeType.Sms,
 			false, 0);
-		internal static readonly ViewRef<IndicatorView> IndicatorViewRef = new ViewRef<IndicatorView>();
 		/// <summary>
 		/// This starts with no timer and is left writable so a timer can be assigned later.
 		/// </summary>
-		internal static Timer resendCodeTimer = null;
+		internal static Timer ResendTimer = null;
 		/// <summary>
 		/// A static readonly field is read once, when StartPageDefaults is first used, so later
 		/// changes to the screen size are not reflected here.

@@ -9,7 +9,6 @@ using Messenger.Shared;
 using Messenger.StartPage;
 using Messenger.Xamarin.Effects;
 using Microsoft.FSharp.Core;
-using Models;
 using Octane.Xamarin.Forms.VideoPlayer;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -17,6 +16,7 @@ using Xamarin.Forms.Maps;
 using Xamarin.Forms.PancakeView;
 
 namespace Messenger.StartPage {
+    using Messenger.StartPage.Models;
     public static partial class StartPage {
         internal sealed partial class GridAttachedKeyedUpdater : OptimizedClosures.FSharpFunc<int,
             FSharpValueOption<ViewElement>, ViewElement, object, Unit> {
@@ -328,7 +328,7 @@ namespace Messenger.StartPage {
         }
 
         [Serializable]
-        internal sealed class PageNavigationAction : FSharpFunc<Unit, Unit> {
+        internal sealed partial class PageNavigationAction : FSharpFunc<Unit, Unit> {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)] public FSharpFunc<Message, Unit> dispatch;
             public PageType page;
 

@@ -14,8 +14,7 @@ namespace Messenger.Xamarin
     /// <summary>
     /// Holds the animation configuration types and the bindable properties of the view.
     /// </summary>
-    [CompilationMapping(SourceConstructFlags.Module)]
-    public static class LottieView
+    namespace LottieView
     {
         /// <summary>
         /// A closed set of three cases naming where the animation comes from: no source, inline

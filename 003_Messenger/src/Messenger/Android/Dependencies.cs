@@ -10,7 +10,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Messenger.Platform;
 using Messenger.Platform.Dependency;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using StreamResult = Microsoft.FSharp.Core.FSharpResult<System.IO.Stream, System.Exception>;
 using PermissionResult = Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, Messenger.Platform.Permissions.RequestError>;
 using PermissionRequest = Microsoft.FSharp.Core.FSharpFunc<Messenger.Platform.Permissions.Permission, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, Messenger.Platform.Permissions.RequestError>>>;
@@ -103,8 +103,8 @@ namespace Messenger.Android
                 {
                     // The cipher is assigned before the client is constructed, so it is already in
                     // place when the client is created.
-                    Client.processAes = FSharpOption<AesProcessor>.Some(new AesIgeCipher());
-                    Messenger.Shared.Config.Current = new Config();
+                    Messenger.Shared.Client.processAes = FSharpOption<AesProcessor>.Some(new AesIgeCipher());
+                    Messenger.Shared.Config.Current = new Messenger.Shared.Config();
                     Messenger.Shared.Client.setCurrentClient(
                         new Messenger.Shared.Client.Client(
                             Messenger.Shared.Config.Current,
@@ -247,7 +247,7 @@ namespace Messenger.Android
             }
         }
 
-        internal sealed class ShareImplementation : IShare
+        internal sealed partial class ShareImplementation : IShare
         {
             private const string SharingOutTag = "Messenger/Dependencies/SharingOut";
 
@@ -266,7 +266,7 @@ namespace Messenger.Android
                     global::Log.LogType.Trace).Invoke(value);
             }
 
-            void IShare.OpenShare(FSharpList<DialogMessage> dialogMessages)
+            void IShare.OpenShare(FSharpList<Messenger.Shared.SystemTypes.DialogMessage> dialogMessages)
             {
                 var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
 

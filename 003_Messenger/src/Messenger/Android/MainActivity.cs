@@ -76,7 +76,7 @@ namespace Messenger.Android {
 
         // Returns null only while a touch is being dispatched for a KeepFocus field, and returns
         // the real focus at all other times.
-        public override View CurrentFocus
+        public override global::Android.Views.View CurrentFocus
             => lieAboutCurrentFocus ? null : base.CurrentFocus;
 
         public override void OnAttachedToWindow() {
@@ -90,7 +90,7 @@ namespace Messenger.Android {
             // assumes the culture name is at least two characters long; an invariant culture with
             // an empty name would throw here.
             var language = CultureInfo.CurrentCulture.Name.Substring(0, 2);
-            var locale = new Locale(language);
+            var locale = new Java.Util.Locale(language);
             var wrapper = ContextWrapperExt.Wrap(context, locale);
             updateInsets();
             // Forwards the wrapped context's configuration instead of the incoming one, so the
@@ -114,17 +114,17 @@ namespace Messenger.Android {
 
         // Wraps the base context in the current culture's two-letter language before anything else
         // uses it, so resources resolve in the app language rather than the system one.
-        public override void AttachBaseContext(Context context) {
+        protected override void AttachBaseContext(Context context) {
             var language = CultureInfo.CurrentCulture.Name.Substring(0, 2);
-            var locale = new Locale(language);
+            var locale = new Java.Util.Locale(language);
             var wrapper = ContextWrapperExt.Wrap(context, locale);
             base.AttachBaseContext(wrapper);
         }
 
-        public override void OnPause()
+        protected override void OnPause()
             => base.OnPause();
 
-        public override void OnResume() {
+        protected override void OnResume() {
             // Reloads the shared application only when Forms has none and an earlier one was kept.
             // This covers the activity being recreated after the Forms app was torn down.
             if (global::Xamarin.Forms.Application.Current is null && !(StaticModule.CurrentApp is null))
@@ -137,7 +137,7 @@ namespace Messenger.Android {
             tryReadOpenChatBundle();
         }
 
-        public override void OnDestroy() {
+        protected override void OnDestroy() {
             // A share launch runs with its own temporary app (see OnCreate), so the shared
             // context, current activity and digest renderer are left alone. Otherwise a share
             // would tear down state that belongs to the main chat session.
@@ -153,7 +153,7 @@ namespace Messenger.Android {
             Dispose();
         }
 
-        public override void OnNewIntent(Intent intent) {
+        protected override void OnNewIntent(Intent intent) {
             base.OnNewIntent(intent);
             // SingleTop delivers repeat launches here instead of creating a new activity. Portrait
             // is reapplied and the new intent is stored so the bundle readers see it.
@@ -169,7 +169,7 @@ namespace Messenger.Android {
             }
         }
 
-        public override void OnStart() {
+        protected override void OnStart() {
             base.OnStart();
             var internalCall = Intent.GetStringExtra("InternalCall");
             // Notifications are cleared only on a plain start. A start that carries a call, or
@@ -181,12 +181,13 @@ namespace Messenger.Android {
             }
         }
 
-        public override void OnStop() {
+        protected override void OnStop() {
             base.OnStop();
         }
 
-        public override void OnCreate(Bundle bundle) {
+        protected override void OnCreate(Bundle bundle) {
             #region "DI"
+            Dependencies.init();
             OnBackPressedDispatcher.AddCallback(new BackPressedCallback(this));
             // The call extra is read before base.OnCreate so the default app factory below can
             // start on the call.

@@ -10,7 +10,7 @@ using AsyncSupport;
 namespace Messenger.Shared{
 	[Serializable]
 	
-	public class AsyncQueue : IDisposable{
+	public partial class AsyncQueue : IDisposable{
 		internal bool isDisposed;
 
 		internal FSharpMailboxProcessor<FSharpAsync<Unit>> mailbox;

@@ -5,7 +5,8 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 
 using MtProto;
-using MtProto.Utils;
+using MtProto.Api.Utils;
+using Messenger.Core;
 using MtProto.Api.Scheme.Common;
 
 namespace Messenger.Shared

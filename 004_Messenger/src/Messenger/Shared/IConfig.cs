@@ -22,7 +22,7 @@ namespace Messenger.Shared{
 
         int DefaultConnectionHash { get; set; }
 
-        FSharpOption<Config> Configuration { get; set; }
+        FSharpOption<MtProto.Api.Scheme.Common.Config> Configuration { get; set; }
 
         /// <summary>
         /// Byte array returned by reference, so callers can change the stored key in place.

@@ -79,7 +79,7 @@ namespace Messenger.Shared
 
             return padBytes(y.ToByteArray(isUnsigned: true, isBigEndian: true));
         }
-        public static Microsoft.FSharp.Core.FSharpResult<InputCheckPasswordSRP, string> computeCheck(Account.Password request, string password)
+        public static Microsoft.FSharp.Core.FSharpResult<InputCheckPasswordSRP, string> computeCheck(MtProto.Api.Scheme.Account.Password request, string password)
         {
             PasswordKdfAlgo algo;
             // CurrentAlgo is None

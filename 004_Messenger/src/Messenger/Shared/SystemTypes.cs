@@ -119,7 +119,10 @@ namespace Messenger.Shared
         /// <summary>
         /// A stored message: Id is the server id (or the random id while unsent), Peer the peer id.
         /// </summary>
-        public sealed record DialogMessage(long Id, FSharpOption<long> RandomId, long Peer, SentStatus SentStatus, Message Message);
+        public sealed record DialogMessage(long Id, FSharpOption<long> RandomId, long Peer, SentStatus SentStatus, Message Message)
+        {
+            public int Date => Message switch { Message.MessageEntry m => m.Item.Date, Message.MessageService s => s.Item.Date, _ => 0 };
+        }
 
         public static class DialogMessageModule
         {
@@ -164,7 +167,7 @@ namespace Messenger.Shared
             public static DialogMessage mapUnsent(long randomId, Message message) =>
                 new DialogMessage(randomId, FSharpOption<long>.Some(randomId), peerOf(message), SentStatus.Pending, message);
 
-            public static DialogMessage createUnsentReply(int selfId, long peerId, string text, int replyToMsgId, FSharpOption<MessageEntity[]> entities)
+            public static DialogMessage createUnsentReply(int selfId, long peerId, string text, int replyToMsgId, FSharpOption<MtProto.Api.Scheme.Common.MessageEntity[]> entities)
             {
                 var randomId = BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0);
                 var d = defaultMessageEntry;

@@ -7,7 +7,7 @@ namespace Android.Content
 	[Register ("android/content/ContextWrapper", DoNotGenerateAcw = true)]
 	public partial class ContextWrapper : Context
 	{
-		public ContextWrapper (Context context) { }
+		public ContextWrapper (Context context) { baseContext = context; }
 		protected ContextWrapper (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

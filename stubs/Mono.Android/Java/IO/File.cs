@@ -7,7 +7,7 @@ namespace Java.IO
 	[Register ("java/io/File", DoNotGenerateAcw = true)]
 	public partial class File : Java.Lang.Object
 	{
-		public File (string pathname) { }
+		public File (string pathname) { Path = pathname; }
 		protected File (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 	}
 }

@@ -7,7 +7,8 @@ using Microsoft.FSharp.Collections;
 using Xamarin.Forms;
 using Xamarin.Forms.StyleSheets;
 using App.Layout;
-using Messenger.Xamarin.AnimatedStickerView;
+using AnimatedStickerControl = Messenger.Xamarin.AnimatedStickerView.AnimatedStickerView;
+using AnimatedStickerViewModule = Messenger.Xamarin.AnimatedStickerView.AnimatedStickerViewModule;
 using Messenger.Xamarin.LottieView;
 
 namespace Fabulous.Messenger.AnimatedStickerView

@@ -30,7 +30,7 @@ namespace Fabulous.Messenger.BarsProgressBar
         {
             get
             {
-                return BarsAttributeKeys.BarsAttribKey;
+                return BarsAttributeKeys.BarsKey;
             }
         }
 

@@ -7,7 +7,7 @@ namespace Fabulous.Messenger.BubbleFrame {
             get {
                 // The attribute adder and the updater both go through this property. A value
                 // stored at creation is then found under the same key when the update looks it up.
-                return global::App.Layout.CacheKeys.LeftAttribKey;
+                return global::App.Layout.CacheKeys.LeftAttribute;
             }
         }
 

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using App.Layout;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Messenger.Xamarin.CopyAwareLabel;
+using static Messenger.Xamarin.CopyAwareLabel;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
@@ -18,11 +18,11 @@ namespace Fabulous.Messenger.CopyAwareLabel
         /// read and write through the same key objects. A value stored under any other key would
         /// not be found by TryGetAttributeKeyed.
         /// </summary>
-        public static AttributeKey<string> TextProp => CopyAwareLabelKeys.TextKey;
-        public static AttributeKey<Color> TextColorProp => CopyAwareLabelKeys.TextColorKey;
+        public static AttributeKey<string> TextProp => CopyAwareLabelKeys.TextAttributeKey;
+        public static AttributeKey<Color> TextColorProp => CopyAwareLabelKeys.TextColorAttributeKey;
         public static AttributeKey<double> FontSizeProp => CopyAwareLabelKeys.FontSizeKey;
         public static AttributeKey<FontAttributes> FontAttributesProp => CopyAwareLabelKeys.FontAttributesKey;
-        public static AttributeKey<string> FontFamilyProp => CopyAwareLabelKeys.FontFamilyKey;
+        public static AttributeKey<string> FontFamilyProp => CopyAwareLabelKeys.FontFamilyAttributeKey;
         /// <summary>
         /// Every argument is optional. A null option means the attribute is left out of the element
         /// entirely, not set to a default value.
@@ -1140,7 +1140,7 @@ namespace Fabulous.Messenger.CopyAwareLabel
             // The tag key is used as an object-typed key because the tag value is stored as a
             // plain object.
             if (this.tag != null)
-                attributesBuilder.Add<object>((AttributeKey<object>) ViewExtensions.TagAttribKey,
+                attributesBuilder.Add<object>((AttributeKey<object>) Fabulous.XamarinForms.ViewExtensions.TagAttribKey,
                   (object) this.tag.Value);
             if (this.automationId != null)
             {

@@ -2,7 +2,7 @@ using Fabulous.XamarinForms;
 using Xamarin.Forms;
 
 using System;
-using Messenger.Xamarin.Digest;
+using DigestModel = Messenger.Xamarin.Digest.Digest;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms.StyleSheets;
@@ -634,7 +634,7 @@ namespace Fabulous.Messenger.Digest {
                 if (tag != null) {
                     var inDu_4 = tag;
                     var value_1 = inDu_4.Value;
-                    attribBuilder.Add(ViewExtensions.TagAttribKey, value_1);
+                    attribBuilder.Add(Fabulous.XamarinForms.ViewExtensions.TagAttribKey, value_1);
                 }
 
                 if (FSharpOption<FSharpFunc<object, Unit>>.get_IsSome(unboxedProperty_1)) {

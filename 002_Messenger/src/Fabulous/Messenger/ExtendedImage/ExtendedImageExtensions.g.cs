@@ -163,7 +163,7 @@ namespace Fabulous.Messenger.ExtendedImage
             if (@ref != null)
                 attribBuilder.Add(ViewElement.RefAttribKey, @ref.Value.Unbox);
             if (tag != null)
-                attribBuilder.Add(ViewExtensions.TagAttribKey, tag.Value);
+                attribBuilder.Add(Fabulous.XamarinForms.ViewExtensions.TagAttribKey, tag.Value);
             if (created != null)
                 attribBuilder.Add<FSharpFunc<object, Unit>>(ViewElement.CreatedAttribKey, new CreatedHandler(created.Value));
             if (automationId != null)
@@ -439,7 +439,7 @@ namespace Fabulous.Messenger.ExtendedImage
         {
             public static AttributeKey<FSharpList<Transformation>> Transformations => ImageAttributeKeys.Transformations;
 
-            public static AttributeKey<Func<int, FSharpAsync<FSharpOption<string>>>> FetchFullImage => ImageAttributeKeys.FetchFullImage;
+            public static AttributeKey<Func<int, FSharpAsync<FSharpOption<string>>>> FetchFullImage => ImageAttributeKeys.FullImage;
 
             public static AttributeKey<string> LocalFilePath => ImageAttributeKeys.LocalFilePath;
 

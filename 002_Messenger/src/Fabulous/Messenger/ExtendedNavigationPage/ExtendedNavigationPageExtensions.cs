@@ -21,7 +21,7 @@ namespace Fabulous.Messenger.ExtendedNavigationPage
         /// Reuses the key from NavigationKeys, so that the builder and PageUpdater read and write
         /// the same attribute.
         /// </summary>
-        public static AttributeKey<Func<bool>> OnBackButtonPressed => NavigationKeys.OnBackButtonPressed;
+        public static AttributeKey<Func<bool>> OnBackButtonPressed => NavigationKeys.OnBackButtonPressedAttribKey;
 
         public static ViewElement CreateExtendedNavigationPage(
             [OptionalArgument] FSharpOption<FSharpList<ViewElement>> pages,

@@ -18,7 +18,7 @@ namespace Fabulous.Messenger.GifImage
         /// Exposes the same key used to store and read the source. Code that inspects the element
         /// can look up the attribute with it.
         /// </summary>
-        public static AttributeKey<string> GifImageSource => ViewAttributeKeys.GifImageSource;
+        public static AttributeKey<string> GifImageSource => ViewAttributeKeys.GifImageSourceKey;
 
         /// <summary>
         /// Builds a view element for the GIF control. Every argument is optional, and an omitted
@@ -126,7 +126,7 @@ namespace Fabulous.Messenger.GifImage
             if (tag != null)
             {
                 var value = tag.Value;
-                attribs.Add(ViewExtensions.TagAttribKey, value);
+                attribs.Add(Fabulous.XamarinForms.ViewExtensions.TagAttribKey, value);
             }
             if (created != null)
             {

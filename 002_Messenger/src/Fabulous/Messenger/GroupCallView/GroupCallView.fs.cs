@@ -42,16 +42,16 @@ namespace Fabulous.Messenger.GroupCallView {
 
         [Serializable]
         internal sealed class CreatedInvoker : FSharpFunc<object, Unit> {
-            public FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, Unit> createdFunc;
+            public FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, Unit> createdFunc;
 
             [DebuggerNonUserCode]
-            internal CreatedInvoker(FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, Unit> createdFunc)
+            internal CreatedInvoker(FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, Unit> createdFunc)
             {
                 this.createdFunc = createdFunc;
             }
 
             public override Unit Invoke(object target) {
-                return this.createdFunc.Invoke(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Messenger.Xamarin.GroupCallView.GroupCallControl>(target));
+                return this.createdFunc.Invoke(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<global::Messenger.Xamarin.GroupCallView.GroupCallView>(target));
             }
         }
 
@@ -156,14 +156,14 @@ namespace Fabulous.Messenger.GroupCallView {
         }
 
         [Serializable]
-        internal sealed class GroupCallViewFactory : FSharpFunc<Unit, global::Messenger.Xamarin.GroupCallView.GroupCallControl> {
+        internal sealed class GroupCallViewFactory : FSharpFunc<Unit, global::Messenger.Xamarin.GroupCallView.GroupCallView> {
             [DebuggerNonUserCode]
             internal GroupCallViewFactory()
             {
             }
 
-            public override global::Messenger.Xamarin.GroupCallView.GroupCallControl Invoke(Unit unitVar0) {
-                return new global::Messenger.Xamarin.GroupCallView.GroupCallControl();
+            public override global::Messenger.Xamarin.GroupCallView.GroupCallView Invoke(Unit unitVar0) {
+                return new global::Messenger.Xamarin.GroupCallView.GroupCallView();
             }
         }
 
@@ -171,55 +171,55 @@ namespace Fabulous.Messenger.GroupCallView {
         /// Property writer, passed to the updater as a curried function of control and value.
         /// </summary>
         [Serializable]
-        internal sealed class GroupNameAssigner : OptimizedClosures.FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, string, Unit> {
+        internal sealed class GroupNameAssigner : OptimizedClosures.FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, string, Unit> {
             [DebuggerNonUserCode]
             internal GroupNameAssigner()
             {
             }
 
-            public override Unit Invoke(global::Messenger.Xamarin.GroupCallView.GroupCallControl t, string v) {
+            public override Unit Invoke(global::Messenger.Xamarin.GroupCallView.GroupCallView t, string v) {
                 t.GroupName = v;
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class UsernameAssigner : OptimizedClosures.FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, string, Unit> {
+        internal sealed class UsernameAssigner : OptimizedClosures.FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, string, Unit> {
             [DebuggerNonUserCode]
             internal UsernameAssigner()
             {
             }
 
-            public override Unit Invoke(global::Messenger.Xamarin.GroupCallView.GroupCallControl t, string v) {
+            public override Unit Invoke(global::Messenger.Xamarin.GroupCallView.GroupCallView t, string v) {
                 t.Username = v;
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class ConferenceEndedAssigner : OptimizedClosures.FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, Action<Unit>, Unit> {
+        internal sealed class ConferenceEndedAssigner : OptimizedClosures.FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, Action<Unit>, Unit> {
             [DebuggerNonUserCode]
             internal ConferenceEndedAssigner()
             {
             }
 
-            public override Unit Invoke(global::Messenger.Xamarin.GroupCallView.GroupCallControl t, Action<Unit> v) {
+            public override Unit Invoke(global::Messenger.Xamarin.GroupCallView.GroupCallView t, Action<Unit> v) {
                 t.ConferenceEnded = v;
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class GroupCallViewUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, global::Messenger.Xamarin.GroupCallView.GroupCallControl, Unit> {
+        internal sealed class GroupCallViewUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, global::Messenger.Xamarin.GroupCallView.GroupCallView, Unit> {
             [DebuggerNonUserCode]
             internal GroupCallViewUpdater()
             {
             }
 
-            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement source, global::Messenger.Xamarin.GroupCallView.GroupCallControl target) {
+            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement source, global::Messenger.Xamarin.GroupCallView.GroupCallView target) {
                 // Base view attributes are applied first, before the three group call properties.
                 Fabulous.XamarinForms.ViewBuilders.UpdateView(prev, source, (View)target);
-                FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, FSharpFunc<string, Unit>> setter = new GroupCallViewExtensions.GroupNameAssigner();
+                FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, FSharpFunc<string, Unit>> setter = new GroupCallViewExtensions.GroupNameAssigner();
                 FSharpOption<string> defaultValue = FSharpOption<string>.Some("");
                 FSharpValueOption<string> prevOpt;
                 // On first creation there is no previous element, so any attribute present counts
@@ -241,15 +241,15 @@ namespace Fabulous.Messenger.GroupCallView {
                         if (previousName.IsValueSome) {
                             // DefaultArg of Some "" yields "", so a removed group name becomes an
                             // empty string, never null.
-                            FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, string>.InvokeFast<Unit>(setter, target, Operators.DefaultArg<string>(defaultValue, null));
+                            FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, string>.InvokeFast<Unit>(setter, target, Operators.DefaultArg<string>(defaultValue, null));
                         }
                     }
                     else {
-                        FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, string>.InvokeFast<Unit>(setter, target, currentName.Value);
+                        FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, string>.InvokeFast<Unit>(setter, target, currentName.Value);
                     }
                 }
 
-                FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, FSharpFunc<string, Unit>> setter2 = new GroupCallViewExtensions.UsernameAssigner();
+                FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, FSharpFunc<string, Unit>> setter2 = new GroupCallViewExtensions.UsernameAssigner();
                 FSharpOption<string> defaultValue2 = FSharpOption<string>.Some("");
                 FSharpValueOption<string> prevOpt2;
                 if (prev.IsValueSome) {
@@ -264,15 +264,15 @@ namespace Fabulous.Messenger.GroupCallView {
                 if (!(previousUser.IsValueSome && currentUser.IsValueSome && string.Equals(previousUser.Value, currentUser.Value))) {
                     if (currentUser.IsValueNone) {
                         if (previousUser.IsValueSome) {
-                            FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, string>.InvokeFast<Unit>(setter2, target, Operators.DefaultArg<string>(defaultValue2, null));
+                            FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, string>.InvokeFast<Unit>(setter2, target, Operators.DefaultArg<string>(defaultValue2, null));
                         }
                     }
                     else {
-                        FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, string>.InvokeFast<Unit>(setter2, target, currentUser.Value);
+                        FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, string>.InvokeFast<Unit>(setter2, target, currentUser.Value);
                     }
                 }
 
-                FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, FSharpFunc<Action<Unit>, Unit>> setter3 = new GroupCallViewExtensions.ConferenceEndedAssigner();
+                FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, FSharpFunc<Action<Unit>, Unit>> setter3 = new GroupCallViewExtensions.ConferenceEndedAssigner();
                 // Null is F# None here, so removing the handler sets ConferenceEnded to null.
                 FSharpOption<Action<Unit>> defaultValue3 = null;
                 FSharpValueOption<Action<Unit>> prevOpt3;
@@ -293,9 +293,9 @@ namespace Fabulous.Messenger.GroupCallView {
                     if (previousHandler.IsValueNone) {
                         return null;
                     }
-                    return FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, Action<Unit>>.InvokeFast<Unit>(setter3, target, Operators.DefaultArg<Action<Unit>>(defaultValue3, null));
+                    return FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, Action<Unit>>.InvokeFast<Unit>(setter3, target, Operators.DefaultArg<Action<Unit>>(defaultValue3, null));
                 }
-                return FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallControl, Action<Unit>>.InvokeFast<Unit>(setter3, target, currentHandler.Value);
+                return FSharpFunc<global::Messenger.Xamarin.GroupCallView.GroupCallView, Action<Unit>>.InvokeFast<Unit>(setter3, target, currentHandler.Value);
             }
         }
 

@@ -3,7 +3,7 @@ using App.Layout;
 using Fabulous;
 using Fabulous.XamarinForms;
 using Messenger.Platform.Calls.WebRtc;
-using Messenger.Xamarin.RtcVideoFrame;
+using RtcVideoFrameView = Messenger.Xamarin.RtcVideoFrame.RtcVideoFrame;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 

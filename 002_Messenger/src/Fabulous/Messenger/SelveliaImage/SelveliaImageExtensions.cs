@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.StyleSheets;
 using ImageControl = Messenger.Xamarin.SelveliaImage.ImageControl;
+using View = Xamarin.Forms.View;
 
 namespace Fabulous.Messenger.SelveliaImage
 {
@@ -18,7 +19,7 @@ namespace Fabulous.Messenger.SelveliaImage
         /// CreateImage stores the source under this key and SourceUpdater reads it back, so both
         /// must use this same property.
         /// </summary>
-        public static AttributeKey<string> SelveliaImageSource => global::App.Layout.App2.ImageSourceKeys.SelveliaImageSource;
+        public static AttributeKey<string> SelveliaImageSource => global::App.Layout.ImageSourceKeys.ImageSource;
 
         public static ViewElement CreateImage(
             [OptionalArgument] FSharpOption<string> source,

@@ -2,7 +2,7 @@ using System;
 using App.Layout;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Xamarin.TextEditor;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -19,7 +19,7 @@ namespace Fabulous.Messenger.TextEditor
         /// </summary>
         public static AttributeKey<int> MaxLinesAttribKey {
             get {
-                return EditorAttributeKeys.MaxLinesKey;
+                return EditorAttributeKeys.MaxLines;
             }
         }
 
@@ -29,7 +29,7 @@ namespace Fabulous.Messenger.TextEditor
         /// </summary>
         public static AttributeKey<bool> KeepFocusAttribKey {
             get {
-                return EditorAttributeKeys.KeepFocusKey;
+                return EditorAttributeKeys.KeepFocus;
             }
         }
 

@@ -2,7 +2,7 @@ using System;
 using Fabulous;
 using Fabulous.Messenger.Effects.ClickEffect;
 using Fabulous.XamarinForms;
-using Fabulous.XamarinForms.InputTypes;
+using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Shared;
 using Messenger.Xamarin.CopyAwareLabel;
 using Messenger.Xamarin.Effects;

@@ -36,14 +36,14 @@ namespace j.ab.Xamarin
         /// </summary>
         static FastList()
         {
-            Items = BindableProperty.Create("Items", typeof(ViewElement[]), typeof(use), FastListModule.DefaultItems, BindingMode.OneWay);
-            ReverseLayoutProperty = BindableProperty.Create("ReverseLayout", typeof(bool), typeof(use), false, BindingMode.OneWay);
+            Items = BindableProperty.Create("Items", typeof(ViewElement[]), typeof(FastListView), FastListModule.DefaultItems, BindingMode.OneWay);
+            ReverseLayoutProperty = BindableProperty.Create("ReverseLayout", typeof(bool), typeof(FastListView), false, BindingMode.OneWay);
             // ValueNone by default, so unless a height is given no fixed item height is set.
-            FixedItemHeight = BindableProperty.Create("FixedItemHeight", typeof(FSharpValueOption<double>), typeof(use), FSharpValueOption<double>.ValueNone, BindingMode.OneWay);
-            Padding = BindableProperty.Create("Padding", typeof(global::Xamarin.Forms.Thickness), typeof(use), new global::Xamarin.Forms.Thickness(0), BindingMode.OneWay);
+            FixedItemHeight = BindableProperty.Create("FixedItemHeight", typeof(FSharpValueOption<double>), typeof(FastListView), FSharpValueOption<double>.ValueNone, BindingMode.OneWay);
+            Padding = BindableProperty.Create("Padding", typeof(global::Xamarin.Forms.Thickness), typeof(FastListView), new global::Xamarin.Forms.Thickness(0), BindingMode.OneWay);
             // F# represents None as null, so the null default means no saved scroll state to
             // restore.
-            ScrollStateToRestoreProperty = BindableProperty.Create("ScrollStateToRestore", typeof(FSharpOption<FastListScrollState>), typeof(use), null, BindingMode.OneWay);
+            ScrollStateToRestoreProperty = BindableProperty.Create("ScrollStateToRestore", typeof(FSharpOption<FastListScrollState>), typeof(FastListView), null, BindingMode.OneWay);
         }
     }
 }

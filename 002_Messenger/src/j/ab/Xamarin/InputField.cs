@@ -1,5 +1,7 @@
+using System;
 using System.Diagnostics;
-using Xamarin.Forms;
+using global::Xamarin.Forms;
+using InputFieldControl = Messenger.Xamarin.InputField.InputFieldControl;
 
 namespace j.ab.Xamarin; 
 
@@ -10,25 +12,28 @@ internal static class InputField
     /// like any static field.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty EntryProperty1;
+    internal static readonly BindableProperty UseBorderProperty = BindableProperty.Create("UseBorder", typeof(bool), typeof(InputFieldControl), false);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty EntryProperty2;
+    internal static readonly BindableProperty KeepFocusProperty = BindableProperty.Create("KeepFocus", typeof(bool), typeof(InputFieldControl), false);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty EntryProperty3;
+    internal static readonly BindableProperty CornerRadiusProperty = BindableProperty.Create("CornerRadius", typeof(double), typeof(InputFieldControl), 0d);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty EntryProperty4;
+    internal static readonly BindableProperty FocusByDefaultProperty = BindableProperty.Create("FocusByDefault", typeof(bool), typeof(InputFieldControl), false);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty EntryProperty5;
+    internal static readonly BindableProperty IsOTPInputProperty = BindableProperty.Create("IsOTPInput", typeof(bool), typeof(InputFieldControl), false);
+    
+    /// <summary>
+    /// Set by the platform renderer to an Action that focuses the native field.
+    /// </summary>
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly BindableProperty BecomeFirstResponderProperty = BindableProperty.Create("BecomeFirstResponder", typeof(Action), typeof(InputFieldControl), null);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty EntryProperty6;
-    
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty EntryProperty7;
+    internal static readonly BindableProperty ResignFirstResponderProperty = BindableProperty.Create("ResignFirstResponder", typeof(Action), typeof(InputFieldControl), null);
     
     /// <summary>
     /// Unlike the properties, this field is writable from anywhere in the assembly.

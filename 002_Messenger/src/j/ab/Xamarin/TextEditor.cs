@@ -1,5 +1,7 @@
+using System;
 using System.Diagnostics;
-using Xamarin.Forms;
+using global::Xamarin.Forms;
+using TextEditorView = Messenger.Xamarin.TextEditor.TextEditorView;
 
 namespace j.ab.Xamarin; 
 
@@ -10,19 +12,22 @@ internal static class TextEditor
     /// initialization.
     /// </summary>
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty TextEditorProperty1;
+    internal static readonly BindableProperty MaxLinesProperty = BindableProperty.Create("MaxLines", typeof(int), typeof(TextEditorView), 0);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty TextEditorProperty2;
+    internal static readonly BindableProperty KeepFocusProperty = BindableProperty.Create("KeepFocus", typeof(bool), typeof(TextEditorView), false);
+    
+    /// <summary>
+    /// The next three are set by the platform renderer to Actions on the native editor.
+    /// </summary>
+    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+    internal static readonly BindableProperty BecomeFirstResponderProperty = BindableProperty.Create("BecomeFirstResponder", typeof(Action), typeof(TextEditorView), null);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty TextEditorProperty3;
+    internal static readonly BindableProperty ResignFirstResponderProperty = BindableProperty.Create("ResignFirstResponder", typeof(Action), typeof(TextEditorView), null);
     
     [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty TextEditorProperty4;
-    
-    [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-    internal static readonly BindableProperty TextEditorProperty5;
+    internal static readonly BindableProperty HideInputKeyboardProperty = BindableProperty.Create("HideInputKeyboard", typeof(Action), typeof(TextEditorView), null);
     
     /// <summary>
     /// Writable from anywhere in the assembly, unlike the properties above.

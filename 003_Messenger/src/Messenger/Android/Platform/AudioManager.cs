@@ -25,8 +25,8 @@ namespace Messenger.Android.Platform
         {
             // Both the context and the app must be present. Otherwise the call does nothing, and
             // no focus is requested or released.
-            var current = global::Messenger.Android.Platform.Static.CurrentContext;
-            var app = global::Messenger.Android.Platform.Static.CurrentAndroidApp;
+            var current = global::Messenger.Android.Static.CurrentContext;
+            var app = global::Messenger.Android.Static.CurrentAndroidApp;
 
             if (current != null)
             {

@@ -16,6 +16,8 @@ using DocumentUploadOutcome = Microsoft.FSharp.Core.FSharpResult<Messenger.Share
 
 namespace Messenger.Shared.ApiExtensions
 {
+    using MessageEntity = MtProto.Api.Scheme.Common.MessageEntity;
+
     public static partial class MediaApi
     {
         /// <summary>

@@ -1,6 +1,6 @@
 namespace Messenger.Shared.ApiExtensions {
   [Microsoft.FSharp.Core.RequireQualifiedAccess]
-  public static class MimeTypes {
+  public static partial class MimeTypes {
     /// <summary>
     /// Expression-bodied property: re-reads the shared table on each access, never caches.
     /// </summary>

@@ -18,6 +18,8 @@ using PhotoUploadOutcome = Microsoft.FSharp.Core.FSharpResult<Messenger.Shared.A
 
 namespace Messenger.Shared.ApiExtensions
 {
+    using MessageEntity = MtProto.Api.Scheme.Common.MessageEntity;
+
     public static partial class MediaApi
     {
         public static partial class Photo

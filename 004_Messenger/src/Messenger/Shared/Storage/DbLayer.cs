@@ -72,11 +72,11 @@ namespace Messenger.Shared
         {
             public static readonly LockMessage Unlock = new LockMessage(null);
 
-            public readonly AsyncReplyChannel<Unit> Reply;
+            public readonly FSharpAsyncReplyChannel<Unit> Reply;
 
-            LockMessage(AsyncReplyChannel<Unit> reply) { Reply = reply; }
+            LockMessage(FSharpAsyncReplyChannel<Unit> reply) { Reply = reply; }
 
-            public static LockMessage NewLock(AsyncReplyChannel<Unit> reply) => new LockMessage(reply);
+            public static LockMessage NewLock(FSharpAsyncReplyChannel<Unit> reply) => new LockMessage(reply);
 
             public bool IsLock => Reply != null;
         }
@@ -90,7 +90,7 @@ namespace Messenger.Shared
 
         static async Task lockLoop(FSharpMailboxProcessor<LockMessage> inbox)
         {
-            var waiting = new Queue<AsyncReplyChannel<Unit>>();
+            var waiting = new Queue<FSharpAsyncReplyChannel<Unit>>();
             var locked = false;
             while (true)
             {
@@ -118,7 +118,7 @@ namespace Messenger.Shared
 
         /// <summary>Takes the write lock and hands back the open write connection.</summary>
         public static FSharpAsync<SqliteConnection> getWriteConnectionAsync() =>
-            DefaultAsyncBuilder.Bind(writerLock.PostAndAsyncReply(FuncConvert.FromFunc<AsyncReplyChannel<Unit>, LockMessage>(LockMessage.NewLock), null),
+            DefaultAsyncBuilder.Bind(writerLock.PostAndAsyncReply(FuncConvert.FromFunc<FSharpAsyncReplyChannel<Unit>, LockMessage>(LockMessage.NewLock), null),
                 FuncConvert.FromFunc<Unit, FSharpAsync<SqliteConnection>>(_ => {
                     try
                     {
@@ -177,11 +177,9 @@ namespace Messenger.Shared
 
         internal static FSharpAsync<Unit> bzx(Exception e)
         {
-            writerLock().Post(DbLayer.LockMessage.Unlock);
+            DbLayer.writerLock.Post(DbLayer.LockMessage.Unlock);
             return rethrow<Unit>(e);
         }
-
-        static FSharpMailboxProcessor<DbLayer.LockMessage> writerLock() => DbLayer.writerLock;
 
         internal static FSharpAsync<object> bzy(SqliteCommand command, Exception e) => failed<object>(command, false, e);
 

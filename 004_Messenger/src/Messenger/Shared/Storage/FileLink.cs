@@ -6,11 +6,11 @@ using Microsoft.Data.Sqlite;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Types = Messenger.Shared.Types;
+using Types = Messenger.Shared.Storage.Types;
 
 namespace Messenger.Shared.Storage
 {
-    public static class FileLink
+    public static partial class FileLink
     {
         public const string TempTable = "FileLinkTemporary";
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
-using static Messenger.Shared.Storage.Db;
+using static Messenger.Shared.Db;
 using Microsoft.Data.Sqlite;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;

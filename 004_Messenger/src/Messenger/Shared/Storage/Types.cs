@@ -39,7 +39,7 @@ namespace Messenger.Shared.Storage.Types
         public bool IsUser => this is User;
         public bool IsChat => this is Chat;
 
-        public string Text => this is User u ? string.Join(" ", new[] { u.FirstName, u.LastName }).Trim() : ((Chat)this).Item;
+        public string Fullname => this is User u ? string.Join(" ", new[] { u.FirstName, u.LastName }).Trim() : ((Chat)this).Item;
     }
 
     /// <summary>What an avatar is drawn from: the title (for initials) and the picture file, if any.</summary>
@@ -60,10 +60,10 @@ namespace Messenger.Shared.Storage.Types
                 u.Username, u.Photo == null ? null : avatarOf(u.Photo.Value), false);
 
         public static PeerData OfChatEntry(ChatEntry c) =>
-            new PeerData(SystemTypes.Peer.ofChat(c), PeerTitle.NewChat(SystemTypes.Peer.chatTitle(c)), SystemTypes.Peer.chatUsername(c), null, false);
+            new PeerData((long)(uint)c.Id | SystemTypes.Peer.ChatFlag, PeerTitle.NewChat(c.Title), null, null, false);
     }
 
-    public sealed record PeerInfo(long Id, FSharpOption<long> LastMessageId, int LastMessageDate, FSharpOption<long> LastFocusedMessageId, int LastFocusedOffset,
+    public sealed record PeerInfo(long Id, FSharpOption<long> LastMessageId, int LastMessageDate, FSharpOption<long> LastFocusedMessageId, double LastFocusedOffset,
         bool LastFocusedMessageAtStart, FSharpOption<int> ReadInbox, FSharpOption<int> ReadOutbox, int UnreadCount, bool UnreadMark, bool Opened)
     {
         public static PeerInfo Empty(long id) => new PeerInfo(id, null, 0, null, 0, false, null, null, 0, false, false);

@@ -249,9 +249,9 @@ namespace Messenger.Shared.Storage
       {
         get
         {
-          User obj = this.userFull.User;
+          MtProto.Api.Scheme.Common.User obj = this.userFull.User;
           if (obj.IsUserEntry)
-            return FSharpOption<UserEntry>.Some(((User.UserEntry) obj).Item);
+            return FSharpOption<UserEntry>.Some(((MtProto.Api.Scheme.Common.User.UserEntry) obj).Item);
           else
             return (FSharpOption<UserEntry>) null;
         }
@@ -302,7 +302,7 @@ namespace Messenger.Shared.Storage
 
       public override FSharpAsync<Unit> Invoke(Unit unitVar)
       {
-        User obj = this.user.User;
+        MtProto.Api.Scheme.Common.User obj = this.user.User;
         // Empty profiles are skipped with a completed result. Nothing is written and no error is
         // logged.
         if (obj.IsUserEmpty)

@@ -25,7 +25,7 @@ namespace d.l.Client
     /// Ready-made requests that take no arguments. Callers pass the paired Request and Params
     /// fields to the client instead of building new ones per call.
     /// </summary>
-    internal static class Api
+    internal static partial class Api
     {
         /// <summary>
         /// Fields come in pairs: a Request that knows how to write, time and decode a call, and the
@@ -115,103 +115,103 @@ namespace d.l.Client
             // Each Params field holds the single case of a fieldless union, so one shared value
             // stands for the whole call. It is assigned just before its Request so each pair reads
             // together. Neither value depends on the other in this constructor.
-            GetAllDraftsParams = Messages_GetAllDrafts.Messages_GetAllDrafts;
+            GetAllDraftsParams = new Messages_GetAllDrafts();
             // The second argument is the timeout in milliseconds, so 30000 gives 30 seconds. Every
             // request in this class uses the same value and the same trailing flags false, true,
             // true. Keep a changed entry consistent with the others unless a different behaviour
             // is meant for that request alone.
             GetAllDraftsRequest = new Request<Updates, RequestError>(new GetAllDraftsWriter(), 30000, RequestType<Updates>.NewResponse(Updates.constructorsAll, new GetAllDraftsReader()), new GetAllDraftsErrorReader(), false, true, true);
-            GetSplitRangesParams = Messages_GetSplitRanges.Messages_GetSplitRanges;
+            GetSplitRangesParams = new Messages_GetSplitRanges();
             // Vector results are matched against TypeConstructors.tlVectorSet, not against a
             // per-type constructorsAll. The element type is decoded by GetSplitRangesReader
             // itself. Any new request returning TlVector<T> should follow this shape, or the
             // vector header will not be recognised.
             GetSplitRangesRequest = new Request<TlVector<MessageRange>, RequestError>(new GetSplitRangesWriter(), 30000, RequestType<TlVector<MessageRange>>.NewResponse(TypeConstructors.tlVectorSet, new GetSplitRangesReader()), new GetSplitRangesErrorReader(), false, true, true);
-            GetDialogUnreadMarksParams = Messages_GetDialogUnreadMarks.Messages_GetDialogUnreadMarks;
+            GetDialogUnreadMarksParams = new Messages_GetDialogUnreadMarks();
             GetDialogUnreadMarksRequest = new Request<TlVector<DialogPeer>, RequestError>(new GetDialogUnreadMarksWriter(), 30000, RequestType<TlVector<DialogPeer>>.NewResponse(TypeConstructors.tlVectorSet, new GetDialogUnreadMarksReader()), new GetDialogUnreadMarksErrorReader(), false, true, true);
-            ClearAllDraftsParams = Messages_ClearAllDrafts.Messages_ClearAllDrafts;
+            ClearAllDraftsParams = new Messages_ClearAllDrafts();
             // Requests returning Bool share Bool.constructorsAll, so a reader only sees the
             // boolean constructors. A reply of any other shape goes to the error path or is
             // rejected, never to the reader.
             ClearAllDraftsRequest = new Request<Bool, RequestError>(new ClearAllDraftsWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ClearAllDraftsReader()), new ClearAllDraftsErrorReader(), false, true, true);
-            LogOutParams = Auth_LogOut.Auth_LogOut;
+            LogOutParams = new Auth_LogOut();
             // Sign-out uses the same timeout and flags as read-only requests. Nothing here marks
             // it as special.
             LogOutRequest = new Request<Bool, RequestError>(new LogOutWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new LogOutReader()), new LogOutErrorReader(), false, true, true);
-            ResetAuthorizationsParams = Auth_ResetAuthorizations.Auth_ResetAuthorizations;
+            ResetAuthorizationsParams = new Auth_ResetAuthorizations();
             ResetAuthorizationsRequest = new Request<Bool, RequestError>(new ResetAuthorizationsWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ResetAuthorizationsReader()), new ResetAuthorizationsErrorReader(), false, true, true);
-            RequestPasswordRecoveryParams = Auth_RequestPasswordRecovery.Auth_RequestPasswordRecovery;
+            RequestPasswordRecoveryParams = new Auth_RequestPasswordRecovery();
             RequestPasswordRecoveryRequest = new Request<MtProto.Api.Scheme.Auth.PasswordRecovery, RequestError>(new RequestPasswordRecoveryWriter(), 30000, RequestType<MtProto.Api.Scheme.Auth.PasswordRecovery>.NewResponse(MtProto.Api.Scheme.Auth.PasswordRecovery.constructorsAll, new RequestPasswordRecoveryReader()), new RequestPasswordRecoveryErrorReader(), false, true, true);
-            GetContactStatusesParams = Contacts_GetStatuses.Contacts_GetStatuses;
+            GetContactStatusesParams = new Contacts_GetStatuses();
             // Contact statuses come back as a vector, so the vector constructor set is used here,
             // as with split ranges and unread marks.
             GetContactStatusesRequest = new Request<TlVector<ContactStatus>, RequestError>(new GetContactStatusesWriter(), 30000, RequestType<TlVector<ContactStatus>>.NewResponse(TypeConstructors.tlVectorSet, new GetContactStatusesReader()), new GetContactStatusesErrorReader(), false, true, true);
-            ResetSavedContactsParams = Contacts_ResetSaved.Contacts_ResetSaved;
+            ResetSavedContactsParams = new Contacts_ResetSaved();
             ResetSavedContactsRequest = new Request<Bool, RequestError>(new ResetSavedContactsWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ResetSavedContactsReader()), new ResetSavedContactsErrorReader(), false, true, true);
-            GetSavedContactsParams = Contacts_GetSaved.Contacts_GetSaved;
+            GetSavedContactsParams = new Contacts_GetSaved();
             // Saved contacts arrive as a vector, read element by element by
             // GetSavedContactsReader.
             GetSavedContactsRequest = new Request<TlVector<SavedContact>, RequestError>(new GetSavedContactsWriter(), 30000, RequestType<TlVector<SavedContact>>.NewResponse(TypeConstructors.tlVectorSet, new GetSavedContactsReader()), new GetSavedContactsErrorReader(), false, true, true);
-            GetConfigParams = Help_GetConfig.Help_GetConfig;
+            GetConfigParams = new Help_GetConfig();
             GetConfigRequest = new Request<Config, RequestError>(new GetConfigWriter(), 30000, RequestType<Config>.NewResponse(Config.constructorsAll, new GetConfigReader()), new GetConfigErrorReader(), false, true, true);
-            GetNearestDcParams = Help_GetNearestDc.Help_GetNearestDc;
+            GetNearestDcParams = new Help_GetNearestDc();
             GetNearestDcRequest = new Request<NearestDc, RequestError>(new GetNearestDcWriter(), 30000, RequestType<NearestDc>.NewResponse(NearestDc.constructorsAll, new GetNearestDcReader()), new GetNearestDcErrorReader(), false, true, true);
-            GetInviteTextParams = Help_GetInviteText.Help_GetInviteText;
+            GetInviteTextParams = new Help_GetInviteText();
             GetInviteTextRequest = new Request<Help.InviteText, RequestError>(new GetInviteTextWriter(), 30000, RequestType<Help.InviteText>.NewResponse(Help.InviteText.constructorsAll, new GetInviteTextReader()), new GetInviteTextErrorReader(), false, true, true);
-            GetSupportParams = Help_GetSupport.Help_GetSupport;
+            GetSupportParams = new Help_GetSupport();
             GetSupportRequest = new Request<Help.Support, RequestError>(new GetSupportWriter(), 30000, RequestType<Help.Support>.NewResponse(Help.Support.constructorsAll, new GetSupportReader()), new GetSupportErrorReader(), false, true, true);
-            GetCdnConfigParams = Help_GetCdnConfig.Help_GetCdnConfig;
+            GetCdnConfigParams = new Help_GetCdnConfig();
             GetCdnConfigRequest = new Request<CdnConfig, RequestError>(new GetCdnConfigWriter(), 30000, RequestType<CdnConfig>.NewResponse(CdnConfig.constructorsAll, new GetCdnConfigReader()), new GetCdnConfigErrorReader(), false, true, true);
-            GetProxyDataParams = Help_GetProxyData.Help_GetProxyData;
+            GetProxyDataParams = new Help_GetProxyData();
             GetProxyDataRequest = new Request<Help.ProxyData, RequestError>(new GetProxyDataWriter(), 30000, RequestType<Help.ProxyData>.NewResponse(Help.ProxyData.constructorsAll, new GetProxyDataReader()), new GetProxyDataErrorReader(), false, true, true);
-            GetTermsOfServiceUpdateParams = Help_GetTermsOfServiceUpdate.Help_GetTermsOfServiceUpdate;
+            GetTermsOfServiceUpdateParams = new Help_GetTermsOfServiceUpdate();
             GetTermsOfServiceUpdateRequest = new Request<Help.TermsOfServiceUpdate, RequestError>(new GetTermsOfServiceUpdateWriter(), 30000, RequestType<Help.TermsOfServiceUpdate>.NewResponse(Help.TermsOfServiceUpdate.constructorsAll, new GetTermsOfServiceUpdateReader()), new GetTermsOfServiceUpdateErrorReader(), false, true, true);
-            GetAppConfigParams = Help_GetAppConfig.Help_GetAppConfig;
+            GetAppConfigParams = new Help_GetAppConfig();
             // The application config is decoded as a generic JSONValue tree. Callers must walk it
             // by key, because no fixed type is imposed on it here.
             GetAppConfigRequest = new Request<JSONValue, RequestError>(new GetAppConfigWriter(), 30000, RequestType<JSONValue>.NewResponse(JSONValue.constructorsAll, new GetAppConfigReader()), new GetAppConfigErrorReader(), false, true, true);
-            GetSupportNameParams = Help_GetSupportName.Help_GetSupportName;
+            GetSupportNameParams = new Help_GetSupportName();
             GetSupportNameRequest = new Request<Help.SupportName, RequestError>(new GetSupportNameWriter(), 30000, RequestType<Help.SupportName>.NewResponse(Help.SupportName.constructorsAll, new GetSupportNameReader()), new GetSupportNameErrorReader(), false, true, true);
-            ResetNotifySettingsParams = Account_ResetNotifySettings.Account_ResetNotifySettings;
+            ResetNotifySettingsParams = new Account_ResetNotifySettings();
             ResetNotifySettingsRequest = new Request<Bool, RequestError>(new ResetNotifySettingsWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ResetNotifySettingsReader()), new ResetNotifySettingsErrorReader(), false, true, true);
-            GetAccountTTLParams = Account_GetAccountTTL.Account_GetAccountTTL;
+            GetAccountTTLParams = new Account_GetAccountTTL();
             GetAccountTTLRequest = new Request<AccountDaysTTL, RequestError>(new GetAccountTTLWriter(), 30000, RequestType<AccountDaysTTL>.NewResponse(AccountDaysTTL.constructorsAll, new GetAccountTTLReader()), new GetAccountTTLErrorReader(), false, true, true);
-            GetAuthorizationsParams = Account_GetAuthorizations.Account_GetAuthorizations;
+            GetAuthorizationsParams = new Account_GetAuthorizations();
             GetAuthorizationsRequest = new Request<Account.Authorizations, RequestError>(new GetAuthorizationsWriter(), 30000, RequestType<Account.Authorizations>.NewResponse(Account.Authorizations.constructorsAll, new GetAuthorizationsReader()), new GetAuthorizationsErrorReader(), false, true, true);
-            GetPasswordParams = Account_GetPassword.Account_GetPassword;
+            GetPasswordParams = new Account_GetPassword();
             GetPasswordRequest = new Request<Account.Password, RequestError>(new GetPasswordWriter(), 30000, RequestType<Account.Password>.NewResponse(Account.Password.constructorsAll, new GetPasswordReader()), new GetPasswordErrorReader(), false, true, true);
-            GetWebAuthorizationsParams = Account_GetWebAuthorizations.Account_GetWebAuthorizations;
+            GetWebAuthorizationsParams = new Account_GetWebAuthorizations();
             GetWebAuthorizationsRequest = new Request<Account.WebAuthorizations, RequestError>(new GetWebAuthorizationsWriter(), 30000, RequestType<Account.WebAuthorizations>.NewResponse(Account.WebAuthorizations.constructorsAll, new GetWebAuthorizationsReader()), new GetWebAuthorizationsErrorReader(), false, true, true);
-            ResetWebAuthorizationsParams = Account_ResetWebAuthorizations.Account_ResetWebAuthorizations;
+            ResetWebAuthorizationsParams = new Account_ResetWebAuthorizations();
             ResetWebAuthorizationsRequest = new Request<Bool, RequestError>(new ResetWebAuthorizationsWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ResetWebAuthorizationsReader()), new ResetWebAuthorizationsErrorReader(), false, true, true);
-            GetAllSecureValuesParams = Account_GetAllSecureValues.Account_GetAllSecureValues;
+            GetAllSecureValuesParams = new Account_GetAllSecureValues();
             // Secure values also arrive as a vector and take the vector constructor set.
             GetAllSecureValuesRequest = new Request<TlVector<SecureValue>, RequestError>(new GetAllSecureValuesWriter(), 30000, RequestType<TlVector<SecureValue>>.NewResponse(TypeConstructors.tlVectorSet, new GetAllSecureValuesReader()), new GetAllSecureValuesErrorReader(), false, true, true);
-            ResendPasswordEmailParams = Account_ResendPasswordEmail.Account_ResendPasswordEmail;
+            ResendPasswordEmailParams = new Account_ResendPasswordEmail();
             ResendPasswordEmailRequest = new Request<Bool, RequestError>(new ResendPasswordEmailWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ResendPasswordEmailReader()), new ResendPasswordEmailErrorReader(), false, true, true);
-            CancelPasswordEmailParams = Account_CancelPasswordEmail.Account_CancelPasswordEmail;
+            CancelPasswordEmailParams = new Account_CancelPasswordEmail();
             CancelPasswordEmailRequest = new Request<Bool, RequestError>(new CancelPasswordEmailWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new CancelPasswordEmailReader()), new CancelPasswordEmailErrorReader(), false, true, true);
-            GetContactSignUpNotificationParams = Account_GetContactSignUpNotification.Account_GetContactSignUpNotification;
+            GetContactSignUpNotificationParams = new Account_GetContactSignUpNotification();
             GetContactSignUpNotificationRequest = new Request<Bool, RequestError>(new GetContactSignUpNotificationWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new GetContactSignUpNotificationReader()), new GetContactSignUpNotificationErrorReader(), false, true, true);
-            ResetWallPapersParams = Account_ResetWallPapers.Account_ResetWallPapers;
+            ResetWallPapersParams = new Account_ResetWallPapers();
             ResetWallPapersRequest = new Request<Bool, RequestError>(new ResetWallPapersWriter(), 30000, RequestType<Bool>.NewResponse(Bool.constructorsAll, new ResetWallPapersReader()), new ResetWallPapersErrorReader(), false, true, true);
-            GetAutoDownloadSettingsParams = Account_GetAutoDownloadSettings.Account_GetAutoDownloadSettings;
+            GetAutoDownloadSettingsParams = new Account_GetAutoDownloadSettings();
             GetAutoDownloadSettingsRequest = new Request<Account.AutoDownloadSettings, RequestError>(new GetAutoDownloadSettingsWriter(), 30000, RequestType<Account.AutoDownloadSettings>.NewResponse(Account.AutoDownloadSettings.constructorsAll, new GetAutoDownloadSettingsReader()), new GetAutoDownloadSettingsErrorReader(), false, true, true);
-            GetCallConfigParams = Phone_GetCallConfig.Phone_GetCallConfig;
+            GetCallConfigParams = new Phone_GetCallConfig();
             // The call config arrives as DataJSON, a wrapper around JSON text. Parsing that text
             // is left to the caller.
             GetCallConfigRequest = new Request<DataJSON, RequestError>(new GetCallConfigWriter(), 30000, RequestType<DataJSON>.NewResponse(DataJSON.constructorsAll, new GetCallConfigReader()), new GetCallConfigErrorReader(), false, true, true);
-            GetGroupsForDiscussionParams = Channels_GetGroupsForDiscussion.Channels_GetGroupsForDiscussion;
+            GetGroupsForDiscussionParams = new Channels_GetGroupsForDiscussion();
             // The fully qualified Messages.Chats name avoids a clash with the Chats type under the
             // other imported namespaces.
             GetGroupsForDiscussionRequest = new Request<MtProto.Api.Scheme.Messages.Chats, RequestError>(new GetGroupsForDiscussionWriter(), 30000, RequestType<MtProto.Api.Scheme.Messages.Chats>.NewResponse(MtProto.Api.Scheme.Messages.Chats.constructorsAll, new GetGroupsForDiscussionReader()), new GetGroupsForDiscussionErrorReader(), false, true, true);
-            GetSavedPaymentInfoParams = Payments_GetSavedInfo.Payments_GetSavedInfo;
+            GetSavedPaymentInfoParams = new Payments_GetSavedInfo();
             GetSavedPaymentInfoRequest = new Request<Payments.SavedInfo, RequestError>(new GetSavedPaymentInfoWriter(), 30000, RequestType<Payments.SavedInfo>.NewResponse(Payments.SavedInfo.constructorsAll, new GetSavedPaymentInfoReader()), new GetSavedPaymentInfoErrorReader(), false, true, true);
-            DestroyAuthKeyParams = DestroyAuthKey.DestroyAuthKey;
+            DestroyAuthKeyParams = new DestroyAuthKey();
             // Unlike the others, DestroyAuthKey is not under an API namespace prefix. Its result
             // type DestroyAuthKeyRes has its own constructor set.
             DestroyAuthKeyRequest = new Request<DestroyAuthKeyRes, RequestError>(new DestroyAuthKeyWriter(), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, new DestroyAuthKeyReader()), new DestroyAuthKeyErrorReader(), false, true, true);
-            GetUpdatesStateParams = Updates_GetState.Updates_GetState;
+            GetUpdatesStateParams = new Updates_GetState();
             // Updates.State is written in full because the Updates type from
             // MtProto.Api.Scheme.Common is also in scope. A short name would bind to that type
             // instead.

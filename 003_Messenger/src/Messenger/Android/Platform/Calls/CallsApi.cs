@@ -18,7 +18,7 @@ namespace Messenger.Android.Platform.Calls
     using ConnectionResult = FSharpResult<FSharpOption<Service.Connection>, Exception>;
     using CallApiResult = FSharpResult<ICallApi, Exception>;
 
-    public static class CallsApi
+    public static partial class CallsApi
     {
         public static FSharpOption<FSharpResult<Service.Connection, Exception>> matchAddIncoming(Service.ConnectionEventType eventType)
         {

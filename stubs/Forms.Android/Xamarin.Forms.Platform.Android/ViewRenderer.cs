@@ -1,0 +1,19 @@
+// Xamarin.Forms.Platform.Android stand-in: ViewRenderer<TView, TNativeView>, a renderer wrapping one native control.
+using Android.Content;
+using AView = Android.Views.View;
+
+namespace Xamarin.Forms.Platform.Android
+{
+	public abstract partial class ViewRenderer<TView, TNativeView> : VisualElementRenderer<TView> where TView : View where TNativeView : AView
+	{
+		protected ViewRenderer (Context context) : base (context) { }
+		public TNativeView Control { get; private set; }
+		protected virtual TNativeView CreateNativeControl () => default;
+		protected void SetNativeControl (TNativeView control) => Control = control;
+	}
+
+	public abstract partial class ViewRenderer : ViewRenderer<View, AView>
+	{
+		protected ViewRenderer (Context context) : base (context) { }
+	}
+}

@@ -1,0 +1,15 @@
+// Android host stand-in: plain replacement of android.app.NotificationManager; keeps nothing, calls answer defaults.
+using System;
+using Android.Runtime;
+
+namespace Android.App
+{
+	[Register ("android/app/NotificationManager", DoNotGenerateAcw = true)]
+	public partial class NotificationManager : Java.Lang.Object
+	{
+		public NotificationManager () { }
+		protected NotificationManager (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
+		public virtual void CancelAll () { }
+		public virtual void Cancel (int id) { }
+	}
+}

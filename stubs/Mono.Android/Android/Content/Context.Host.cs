@@ -1,0 +1,55 @@
+// Android host stand-in: android.content.Context's resources, system services, files and activity start; calls answer defaults.
+using System;
+using Android.Content.Res;
+
+namespace Android.Content
+{
+	public abstract partial class Context
+	{
+		public const string NotificationService = "notification";
+		public const string InputMethodService = "input_method";
+		public const string SensorService = "sensor";
+		public const string PowerService = "power";
+		public const string AudioService = "audio";
+		public const string VibratorService = "vibrator";
+		public const string ClipboardService = "clipboard";
+		public const string ConnectivityService = "connectivity";
+
+		static Resources defaultResources;
+		public virtual Resources Resources => defaultResources ??= new Resources (new Configuration ());
+		public virtual ContentResolver ContentResolver => null;
+		public virtual string PackageName => "com.meldenex.messenger";
+		public virtual Context ApplicationContext => Android.App.Application.Context;
+		public virtual Java.IO.File FilesDir => Dir ("files");
+		public virtual Java.IO.File CacheDir => Dir ("cache");
+		public virtual Java.IO.File GetExternalFilesDir (string type) => Dir (type == null ? "external" : "external/" + type);
+		public virtual void StartActivity (Intent intent) { }
+		public virtual ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode) => FileSharedPreferences.Open (FilesDir.Path, name);
+		public virtual Context CreateConfigurationContext (Configuration overrideConfiguration) => new ConfiguredContext (this, overrideConfiguration);
+
+		public virtual Java.Lang.Object GetSystemService (string name) => name switch {
+			NotificationService => new Android.App.NotificationManager (),
+			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
+			SensorService => new Android.Hardware.SensorManager (),
+			PowerService => new Android.OS.PowerManager (),
+			_ => null,
+		};
+
+		// The app's storage: a folder under the user's local data (MESSENGER_DATA overrides it).
+		static Java.IO.File Dir (string name)
+		{
+			var root = Environment.GetEnvironmentVariable ("MESSENGER_DATA")
+				?? System.IO.Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "messenger");
+			var path = System.IO.Path.Combine (root, name);
+			System.IO.Directory.CreateDirectory (path);
+			return new Java.IO.File (path);
+		}
+
+		sealed class ConfiguredContext : ContextWrapper
+		{
+			readonly Resources resources;
+			public ConfiguredContext (Context context, Configuration configuration) : base (context) { resources = new Resources (configuration); }
+			public override Resources Resources => resources;
+		}
+	}
+}

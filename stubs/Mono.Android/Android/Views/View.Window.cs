@@ -1,0 +1,16 @@
+// Android host stand-in: android.view.View's window side (parent, insets, system-window fitting, focus).
+namespace Android.Views
+{
+	public partial class View
+	{
+		public IViewParent Parent { get; internal set; }
+		public WindowInsets RootWindowInsets => new WindowInsets ();
+		public bool FitsSystemWindows { get; set; }
+		public void SetFitsSystemWindows (bool fitSystemWindows) => FitsSystemWindows = fitSystemWindows;
+		public bool IsFocused { get; internal set; }
+		public virtual bool RequestFocus () => IsFocused = true;
+		public virtual void ClearFocus () => IsFocused = false;
+	}
+
+	public partial interface IViewParent : Android.Runtime.IJavaObject { }
+}
