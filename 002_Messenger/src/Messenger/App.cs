@@ -59,7 +59,7 @@ namespace Messenger
         var arg20 = (global::Xamarin.Forms.Application)LanguagePrimitives.IntrinsicFunctions.CheckThis(app.contents);
         var arg30 = (Program <Unit, Model, AppMessage>)ret;
         var runner = XamarinFormsProgramModule.runWith(arg20, default(Unit), arg30);
-        Shared.Client.Client client;
+        Shared.Client.MessengerClient client;
         // The queues and status updates start only after the program is attached. The message
         // queue agent receives Init with the client that is current at this point.
         AppModule.sub.Invoke(null);

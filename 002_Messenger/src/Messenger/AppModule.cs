@@ -342,7 +342,7 @@ namespace Messenger
                 // subscribers see the new mode before the client is started or stopped.
                 Log.kprintf<FSharpFunc<AppMode, Unit>>(AppModule.Tag, new PrintfFormat<FSharpFunc<AppMode, Unit>, Unit, string, Unit, AppMode>("App goes to %A"), Log.LogType.Trace).Invoke(this.mode);
                 AppEvents.stream.Pub(AppMessage.NewModeChanged(this.mode));
-                Messenger.Shared.Client.Client client = Messenger.Shared.Client.current;
+                Messenger.Shared.Client.MessengerClient client = Messenger.Shared.Client.current;
                 FSharpAsync<Unit> modeComputation;
                 switch (this.mode.Tag)
                 {

@@ -19,7 +19,7 @@ namespace Messenger
             registerDeviceForPushNotifications(Shared.Client.current);
         }
 
-        public static void registerDeviceForPushNotifications(Shared.Client.Client client)
+        public static void registerDeviceForPushNotifications(Shared.Client.MessengerClient client)
         {
             FSharpOption<string> token = Config.Current.TryGetPushToken(TokenType.FCM);
             if (client == null || token == null)

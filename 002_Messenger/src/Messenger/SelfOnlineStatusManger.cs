@@ -17,7 +17,7 @@ namespace Messenger
 
         static void send(bool offline)
         {
-            Shared.Client.Client client = Shared.Client.current;
+            Shared.Client.MessengerClient client = Shared.Client.current;
             if (client == null)
                 return;
             MtProto.Api.Scheme.Common.Bool value = offline ? MtProto.Api.Scheme.Common.Bool.BoolTrue : MtProto.Api.Scheme.Common.Bool.BoolFalse;

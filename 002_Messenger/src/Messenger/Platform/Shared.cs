@@ -95,7 +95,7 @@ public interface INotificationPresenter
 [CompilationMapping(SourceConstructFlags.ObjectType)]
 public interface INotificationSoundPlayer
 {
-    void Play(Notification.Sound sound);
+    void Play(Messenger.Shared.Storage.Types.Notification.Sound sound);
 }
 
 /// <summary>

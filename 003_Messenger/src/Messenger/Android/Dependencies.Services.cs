@@ -44,6 +44,11 @@ namespace Messenger.Android
             public void Dispose() { }
         }
 
+        public class AudioPlayerDependency : IDependency<IAudioPlayer>
+        {
+            IAudioPlayer IDependency<IAudioPlayer>.Dependency => new Messenger.Android.Platform.AudioPlayer();
+        }
+
         public class AppInfoDependency : IDependency<IAppInfo>
         {
             IAppInfo IDependency<IAppInfo>.Dependency => new AppInfo();
@@ -93,7 +98,7 @@ namespace Messenger.Android
                 subscription = global::Log.logStream.Sub(FSharpFunc<Tuple<global::Log.LogType, string, string>, Unit>.FromConverter(entry =>
                 {
                     lock (path)
-                        File.AppendAllText(path, $"{DateTime.Now:O} {entry.Item1} {entry.Item2}: {entry.Item3}{System.Environment.NewLine}");
+                        System.IO.File.AppendAllText(path, $"{DateTime.Now:O} {entry.Item1} {entry.Item2}: {entry.Item3}{System.Environment.NewLine}");
                     return null;
                 }));
             }
@@ -176,7 +181,7 @@ namespace Messenger.Android
                 {
                     try
                     {
-                        File.Copy(sourcePath, destinationPath, true);
+                        System.IO.File.Copy(sourcePath, destinationPath, true);
                         notifyProgress.Invoke(100);
                         return builder.Return(FSharpResult<string, string>.NewOk(destinationPath));
                     }
@@ -206,6 +211,72 @@ namespace Messenger.Android
                 new NativeNotificationSettings.PlatformNativeNotificationSettings();
         }
 
+        public class AudioManagerDependency : IDependency<Messenger.Platform.AudioManager.AudioManagerImpl>
+        {
+            Messenger.Platform.AudioManager.AudioManagerImpl IDependency<Messenger.Platform.AudioManager.AudioManagerImpl>.Dependency =>
+                Messenger.Android.Platform.AudioManager.impl;
+        }
+
+        public class AudioRecorderDependency : IDependency<Messenger.Platform.AudioRecorder.Api>
+        {
+            Messenger.Platform.AudioRecorder.Api IDependency<Messenger.Platform.AudioRecorder.Api>.Dependency =>
+                AudioState.RecorderState.RecorderApi;
+        }
+
+        public class PlatformAddressBookContactsDependency : IDependency<Messenger.Platform.AddressBookContacts.IAddressBookContacts>
+        {
+            Messenger.Platform.AddressBookContacts.IAddressBookContacts IDependency<Messenger.Platform.AddressBookContacts.IAddressBookContacts>.Dependency =>
+                new PlatformAddressBookContacts();
+        }
+
+        /// <summary>
+        /// No member of IAddressBookContacts is called by the shared code.
+        /// </summary>
+        internal sealed class PlatformAddressBookContacts : Messenger.Platform.AddressBookContacts.IAddressBookContacts
+        {
+        }
+
+        public class SystemNavigationDependency : IDependency<ISystemNavigation>
+        {
+            ISystemNavigation IDependency<ISystemNavigation>.Dependency => new SystemNavigation();
+        }
+
+        /// <summary>
+        /// No member of ISystemNavigation is called by the shared code.
+        /// </summary>
+        internal sealed class SystemNavigation : ISystemNavigation
+        {
+        }
+
+        public class FileSystemDependency : IDependency<IFileSystem>
+        {
+            IFileSystem IDependency<IFileSystem>.Dependency => new AppFileSystem();
+        }
+
+        /// <summary>
+        /// No member of IFileSystem is called by the shared code.
+        /// </summary>
+        internal sealed class AppFileSystem : IFileSystem
+        {
+        }
+
+        public class ActionSheetDependency : IDependency<IActionSheet>
+        {
+            IActionSheet IDependency<IActionSheet>.Dependency => new ActionSheet();
+        }
+
+        /// <summary>
+        /// No member of IActionSheet is called by the shared code.
+        /// </summary>
+        internal sealed class ActionSheet : IActionSheet
+        {
+        }
+
+        public class NotificationSoundPlayerDependency : IDependency<INotificationSoundPlayer>
+        {
+            INotificationSoundPlayer IDependency<INotificationSoundPlayer>.Dependency => new Messenger.Android.Platform.NotificationSoundPlayer();
+        }
+
         internal sealed class FileGetByUriFunc : FSharpFunc<string, FSharpAsync<StreamResult>>
         {
             public override FSharpAsync<StreamResult> Invoke(string uri) => getFileStreamByUriAsync(uri);
@@ -213,7 +284,7 @@ namespace Messenger.Android
 
         internal sealed class FileExistsFunc : FSharpFunc<string, bool>
         {
-            public override bool Invoke(string path) => File.Exists(path);
+            public override bool Invoke(string path) => System.IO.File.Exists(path);
         }
     }
 }

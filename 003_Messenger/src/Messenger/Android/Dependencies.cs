@@ -106,7 +106,7 @@ namespace Messenger.Android
                     Messenger.Shared.Client.processAes = FSharpOption<AesProcessor>.Some(new AesIgeCipher());
                     Messenger.Shared.Config.Current = new Messenger.Shared.Config();
                     Messenger.Shared.Client.setCurrentClient(
-                        new Messenger.Shared.Client.Client(
+                        new Messenger.Shared.Client.MessengerClient(
                             Messenger.Shared.Config.Current,
                             FSharpFunc<byte[], MtProto.Api.Scheme.Params.InitConnection>.FromConverter(
                                 query => Messenger.Platform.DeviceModule.getInitConnection(query)),
@@ -341,7 +341,7 @@ namespace Messenger.Android
                             .Select(shareable =>
                                 FileProvider.GetUriForFile(
                                     global::Android.App.Application.Context,
-                                    $"{global::Android.App.Application.Context.PackageName}.fileprovider",
+                                    $"{(global::Android.App.Application.Context.PackageName)}.fileprovider",
                                     shareable.file));
 
                     LogTrace("maybeIntentAndMime: %A", maybeIntentAndMime);

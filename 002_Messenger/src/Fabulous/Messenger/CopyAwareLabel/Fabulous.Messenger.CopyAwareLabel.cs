@@ -720,6 +720,30 @@ namespace Fabulous.Messenger.CopyAwareLabel
                 this.focused = focused;
                 this.unfocused = unfocused;
             }
+
+            /// <summary>
+            /// Builds the iOS element: the label settings go under the CopyAwareLabel keys that
+            /// CopyAwareLabelViewUpdater reads, the layout settings under the usual view keys.
+            /// </summary>
+            public override ViewElement Invoke(Unit unitVar)
+            {
+                var attribs = new AttributesBuilder(0);
+                OptionModule.Iterate(new TextAttributeSetter(attribs), text);
+                OptionModule.Iterate(new TextColorAttributeSetter(attribs), textColor);
+                OptionModule.Iterate(new FontAttributesAttributeSetter(attribs), fontAttributes);
+                OptionModule.Iterate(new FontSizeAttributeSetter(attribs), fontSize);
+                OptionModule.Iterate(new FontFamilyAttributeSetter(attribs), fontFamily);
+                if (gestureRecognizers != null) attribs.Add(ViewAttributes.GestureRecognizersAttribKey, ArrayModule.OfList(gestureRecognizers.Value));
+                if (horizontalOptions != null) attribs.Add(ViewAttributes.HorizontalOptionsAttribKey, horizontalOptions.Value);
+                if (verticalOptions != null) attribs.Add(ViewAttributes.VerticalOptionsAttribKey, verticalOptions.Value);
+                if (margin != null) attribs.Add(ViewAttributes.MarginAttribKey, margin.Value);
+                if (backgroundColor != null) attribs.Add(ViewAttributes.BackgroundColorAttribKey, backgroundColor.Value);
+                if (isVisible != null) attribs.Add(ViewAttributes.IsVisibleAttribKey, isVisible.Value);
+                if (effects != null) attribs.Add(ViewAttributes.EffectsAttribKey, ArrayModule.OfList(effects.Value));
+                if (automationId != null) attribs.Add(ViewAttributes.AutomationIdAttribKey, automationId.Value);
+                return ViewElement.Create<CopyAwareLabelControl>(new CopyAwareLabelControlFactory(), new CopyAwareLabelViewUpdater(),
+                    (FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<object, Unit>>>>)new EffectAttachedPropertiesSpecializer().Specialize<object>(), attribs);
+            }
         }
 
         /// <summary>

@@ -1195,6 +1195,33 @@ namespace Fabulous.Messenger.Digest {
         internal sealed partial class NoOpUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, DigestModel, Unit> {
             internal NoOpUpdater() {
             }
+
+            /// <summary>
+            /// Applies the view attributes, then each digest setting that changed since the
+            /// previous element; a removed setting goes back to its default.
+            /// </summary>
+            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement source, DigestModel target) {
+                ViewBuilders.UpdateView(prev, source, target);
+                Apply(prev, source, target, AttributeKeys.UserId, 0, new UserIdAssigner());
+                Apply(prev, source, target, AttributeKeys.FullName, null, new FullNameAssigner());
+                Apply(prev, source, target, AttributeKeys.Phone, null, new PhoneAssigner());
+                Apply(prev, source, target, AttributeKeys.NewsBackendUrl, null, new NewsBackendUrlAssigner());
+                Apply(prev, source, target, AttributeKeys.SportBackendUrl, null, new SportBackendUrlAssigner());
+                Apply(prev, source, target, AttributeKeys.TopBarAction, IgnoreBoolHandler.Invoke, new TopBarActionAssigner());
+                return null;
+            }
+
+            private static void Apply<T>(FSharpValueOption<ViewElement> prev, ViewElement source, DigestModel target, AttributeKey<T> key, T defaultValue, OptimizedClosures.FSharpFunc<DigestModel, T, Unit> assign) {
+                var prevValue = prev.IsSome ? prev.Value.TryGetAttributeKeyed(key) : FSharpValueOption<T>.ValueNone;
+                var currValue = source.TryGetAttributeKeyed(key);
+                if (currValue.IsSome) {
+                    if (!(prevValue.IsSome && Equals(prevValue.Value, currValue.Value)))
+                        assign.Invoke(target, currValue.Value);
+                }
+                else if (prevValue.IsSome) {
+                    assign.Invoke(target, defaultValue);
+                }
+            }
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.StyleSheets;
-using ImageControl = Messenger.Xamarin.SelveliaImage.ImageControl;
+using ImageControl = Messenger.Xamarin.SelveliaImage.SelveliaImage;
 using View = Xamarin.Forms.View;
 
 namespace Fabulous.Messenger.SelveliaImage

@@ -805,6 +805,33 @@ namespace Fabulous.Messenger.SwipeContentView
             [DebuggerNonUserCode]
             internal ViewUpdater() {
             }
+
+            /// <summary>
+            /// Applies the content view attributes, then writes the swipe directions and action
+            /// only when they changed; a removed attribute resets to no directions / a no-op action.
+            /// </summary>
+            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement source, global::Messenger.Xamarin.SwipeContentView.SwipeContentView target) {
+                Fabulous.XamarinForms.ViewBuilders.UpdateContentView(prev, source, target);
+                var prevDirections = prev.IsSome ? prev.Value.TryGetAttributeKeyed(AttributeKeys.SwipeDirections) : FSharpValueOption<FSharpList<global::Messenger.Xamarin.SwipeContentView.Direction>>.ValueNone;
+                var currDirections = source.TryGetAttributeKeyed(AttributeKeys.SwipeDirections);
+                if (currDirections.IsSome) {
+                    if (!(prevDirections.IsSome && prevDirections.Value.Equals(currDirections.Value)))
+                        new SwipeDirectionsSetter().Invoke(target, currDirections.Value);
+                }
+                else if (prevDirections.IsSome) {
+                    new SwipeDirectionsSetter().Invoke(target, FSharpList<global::Messenger.Xamarin.SwipeContentView.Direction>.Empty);
+                }
+                var prevAction = prev.IsSome ? prev.Value.TryGetAttributeKeyed(AttributeKeys.SwipeAction) : FSharpValueOption<Action<global::Messenger.Xamarin.SwipeContentView.Direction>>.ValueNone;
+                var currAction = source.TryGetAttributeKeyed(AttributeKeys.SwipeAction);
+                if (currAction.IsSome) {
+                    if (!(prevAction.IsSome && ViewHelpers.identical(prevAction.Value, currAction.Value)))
+                        new SwipeActionSetter().Invoke(target, currAction.Value);
+                }
+                else if (prevAction.IsSome) {
+                    new SwipeActionSetter().Invoke(target, EmptyDirectionHandler.Invoke);
+                }
+                return null;
+            }
         }
         
         [Serializable]

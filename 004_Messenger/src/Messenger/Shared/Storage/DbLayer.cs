@@ -142,18 +142,19 @@ namespace Messenger.Shared
             DefaultAsyncBuilder.Return(FuncConvert.FromFunc<Unit, SqliteConnection>(_ => new SqliteConnection(DBPath.connectionString)));
 
         /// <summary>
-        /// Clears every table when the stored database version is not the current one, then
-        /// records the current version.
+        /// Clears every table when the database file was made by another version (its
+        /// user_version), then records the current version in the file and in the config.
         /// </summary>
         public static void checkDbAndClearIfNeeded()
         {
-            var config = Config.Current;
-            if (config == null) return;
-            var stored = config.DbVersion;
-            if (stored != null && stored.Value == dbVersion) return;
-            Log.kprintf<FSharpFunc<int, Unit>>(Tag, new PrintfFormat<FSharpFunc<int, Unit>, Unit, string, Unit, int>("Clearing database for version %i"), Log.LogType.Info).Invoke(dbVersion);
-            Storage.Tables.clear();
-            config.DbVersion = FSharpOption<int>.Some(dbVersion);
+            var stored = Convert.ToInt32(FSharpAsync.RunSynchronously(Db.executeScalarAsync(new SqliteCommand("PRAGMA user_version")), null, null));
+            if (stored != dbVersion)
+            {
+                Log.kprintf<FSharpFunc<int, FSharpFunc<int, Unit>>>(Tag, new PrintfFormat<FSharpFunc<int, FSharpFunc<int, Unit>>, Unit, string, Unit, Tuple<int, int>>("Clearing database of version %i for version %i"), Log.LogType.Info).Invoke(stored).Invoke(dbVersion);
+                Storage.Tables.clear();
+                Db.executeWrite(new SqliteCommand($"PRAGMA user_version = {dbVersion}"));
+            }
+            if (Config.Current != null) Config.Current.DbVersion = FSharpOption<int>.Some(dbVersion);
         }
     }
 

@@ -1,0 +1,14 @@
+using System.Diagnostics;
+using global::Xamarin.Forms;
+
+namespace j.ab.Xamarin
+{
+    internal static class ExtendedMediaPlayer
+    {
+        /// <summary>
+        /// The media player's source: the path of the file to play.
+        /// </summary>
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        internal static readonly BindableProperty adkf = BindableProperty.Create("Source", typeof(string), typeof(Messenger.Xamarin.ExtendedMediaPlayerView), null);
+    }
+}

@@ -1,0 +1,16 @@
+using Messenger.Platform;
+using Messenger.Shared.Storage.Types;
+
+namespace Messenger.Android.Platform
+{
+    /// <summary>
+    /// Plays a notification's sound. The host has no speaker: the sound played is written to the log.
+    /// </summary>
+    public partial class NotificationSoundPlayer : INotificationSoundPlayer
+    {
+        public void Play(Notification.Sound sound)
+        {
+            global::Log.trace("Messenger/Android/NotificationSoundPlayer").Invoke("Play " + sound);
+        }
+    }
+}
