@@ -2,13 +2,10 @@
 // (OnCreate, OnStart, OnResume) on the main looper, prints the shown Xamarin.Forms page as text each time it changes, and
 // reads commands:  tap <text> | type <placeholder-or-index> <text> | back | quit
 using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Text;
+using System.Globalization;
 using System.Threading;
 using Android.OS;
 using Messenger.Android;
-using Xamarin.Forms;
 
 namespace Messenger.Start
 {
@@ -18,10 +15,12 @@ namespace Messenger.Start
         static MessengerApplication application;
         static MainActivity activity;
         static string shown;
-        static List<Element> inputs = new List<Element>();
 
         static int Main()
         {
+            // An Android device always has a locale; a machine without one (invariant culture) runs as en-US.
+            if (CultureInfo.CurrentCulture.Name == "")
+                CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("en-US");
             OnMain(() =>
             {
                 application = new MessengerApplication();
@@ -70,161 +69,21 @@ namespace Messenger.Start
             var arg = parts.Length > 1 ? parts[1].Trim() : "";
             switch (parts[0])
             {
-                case "tap": Tap(arg); break;
-                case "type": Type(arg); break;
+                case "tap": Screen.Tap(arg); break;
+                case "type": Screen.Type(arg); break;
                 case "back": activity.OnBackPressed(); break;
                 default: Console.WriteLine("? commands: tap <text> | type <placeholder-or-index> <text> | back | quit"); break;
             }
         }
 
-        static Page CurrentPage()
-        {
-            var page = Xamarin.Forms.Application.Current?.MainPage;
-            if (page == null)
-                return null;
-            var modal = page.Navigation.ModalStack.LastOrDefault();
-            if (modal != null)
-                page = modal;
-            while (true)
-            {
-                switch (page)
-                {
-                    case NavigationPage n when n.CurrentPage != null: page = n.CurrentPage; continue;
-                    case FlyoutPage f when f.Detail != null: page = f.Detail; continue;
-                    case TabbedPage t when t.CurrentPage != null: page = t.CurrentPage; continue;
-                    case CarouselPage c when c.CurrentPage != null: page = c.CurrentPage; continue;
-                }
-                return page;
-            }
-        }
-
-        static IEnumerable<Element> Children(Element e) => ((IElementController)e).LogicalChildren;
-
-        static IEnumerable<Element> Visible(Element e)
-        {
-            if (e is VisualElement v && !v.IsVisible)
-                yield break;
-            yield return e;
-            foreach (var c in Children(e))
-                foreach (var d in Visible(c))
-                    yield return d;
-        }
-
-        static string Prop(Element e, string name) => e.GetType().GetProperty(name)?.GetValue(e) as string;
-
-        static string TextOf(Element e) => e switch
-        {
-            Label l => l.FormattedText?.ToString() ?? l.Text,
-            Button b => b.Text,
-            _ => Prop(e, "Text"),
-        };
-
-        static bool IsInput(Element e) => e is InputView || e.GetType().GetProperty("Placeholder") != null && e.GetType().GetProperty("Text")?.CanWrite == true;
-
-        static bool IsTappable(Element e) => e is Button || e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
-
-        static string Render()
-        {
-            var page = CurrentPage();
-            if (page == null)
-                return "(no page)";
-            var sb = new StringBuilder();
-            sb.AppendLine($"=== {page.Title ?? page.GetType().Name} ===");
-            inputs = new List<Element>();
-            foreach (var e in Visible(page))
-            {
-                if (IsInput(e))
-                {
-                    inputs.Add(e);
-                    sb.AppendLine($"  [{inputs.Count}] {Prop(e, "Placeholder")}: {Prop(e, "Text")}");
-                }
-                else if (e is Button b)
-                    sb.AppendLine($"  < {b.Text} >");
-                else if (e is Page p && p != page && !string.IsNullOrEmpty(p.Title))
-                    sb.AppendLine($"  -- {p.Title} --");
-                else
-                {
-                    var text = e is Label || e.GetType().GetProperty("Text")?.PropertyType == typeof(string) ? TextOf(e) : null;
-                    if (!string.IsNullOrWhiteSpace(text))
-                        sb.AppendLine(IsTappable(e) ? $"  < {text} >" : $"  {text}");
-                }
-            }
-            return sb.ToString();
-        }
-
         static void ShowIfChanged()
         {
-            var screen = Render();
+            var screen = Screen.Render();
             if (screen == shown)
                 return;
             shown = screen;
             Console.Write(screen);
             Console.WriteLine("> ");
-        }
-
-        static void Tap(string text)
-        {
-            var page = CurrentPage();
-            var all = page == null ? new List<Element>() : Visible(page).ToList();
-            var target = all.FirstOrDefault(e => string.Equals(TextOf(e), text, StringComparison.OrdinalIgnoreCase))
-                ?? all.FirstOrDefault(e => TextOf(e)?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
-            if (target == null)
-            {
-                Console.WriteLine($"! nothing shows \"{text}\"");
-                return;
-            }
-            // The view itself or the nearest container that reacts to a tap.
-            for (var e = target; e != null; e = e.Parent)
-            {
-                if (e is Button button)
-                {
-                    ((IButtonController)button).SendClicked();
-                    return;
-                }
-                if (e is View view)
-                {
-                    var tap = view.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
-                    if (tap != null)
-                    {
-                        tap.SendTapped(view);
-                        return;
-                    }
-                }
-            }
-            Console.WriteLine($"! \"{text}\" does not react to a tap");
-        }
-
-        static void Type(string arg)
-        {
-            Render();
-            Element input = null;
-            var value = "";
-            var parts = arg.Split(' ', 2);
-            if (int.TryParse(parts[0], out var index) && index >= 1 && index <= inputs.Count)
-            {
-                input = inputs[index - 1];
-                value = parts.Length > 1 ? parts[1] : "";
-            }
-            else
-            {
-                // The longest placeholder the argument starts with.
-                foreach (var e in inputs.OrderByDescending(e => Prop(e, "Placeholder")?.Length ?? 0))
-                {
-                    var placeholder = Prop(e, "Placeholder");
-                    if (!string.IsNullOrEmpty(placeholder) && arg.StartsWith(placeholder, StringComparison.OrdinalIgnoreCase))
-                    {
-                        input = e;
-                        value = arg.Substring(placeholder.Length).Trim();
-                        break;
-                    }
-                }
-            }
-            if (input == null)
-            {
-                Console.WriteLine("! no such entry; use its number or its placeholder");
-                return;
-            }
-            input.GetType().GetProperty("Text").SetValue(input, value);
         }
     }
 }

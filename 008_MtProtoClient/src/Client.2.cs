@@ -160,6 +160,12 @@ namespace MtProto.Client
                                             // above.
                                             onAck.Invoke(null);
                                         }
+                                        else if (decoded is BadMsgNotification.BadServerSalt badSalt)
+                                        {
+                                            // The server names the salt to use: adopt it and resend (onAck).
+                                            Salt = badSalt.Item.NewServerSalt;
+                                            onAck.Invoke(null);
+                                        }
                                         else
                                         {
                                             // Actually, error

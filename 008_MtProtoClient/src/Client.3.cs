@@ -16,6 +16,8 @@ namespace MtProto.Client
   {
     public abstract partial class MtProtoClient : IDisposable
     {
+      Socket receivingOn;
+
       public FSharpAsync<FSharpResult<TResult, Exception>> BeginReceivingAsync<TResult>(CancellationToken ct)
       {
         MtProtoClient client = this;
@@ -33,6 +35,12 @@ namespace MtProto.Client
         if (current != null)
         {
           Socket socket = current.Value;
+          // One receive loop per socket: ConnectAsync starts it, and a second caller (004's
+          // connection-state handler) gets an error result instead of a racing reader.
+          if (Interlocked.Exchange(ref receivingOn, socket) == socket)
+          {
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<TResult, Exception>.NewError(new InvalidOperationException("already receiving on this socket")));
+          }
           // restart is handed to cly so the receive loop can call back into this client.
           return Transport.Abridged.startReceivingAsync<TResult>(new cly(this, restart), ct, socket);
         }

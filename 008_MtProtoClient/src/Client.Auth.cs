@@ -1,6 +1,7 @@
 // Client core written for issue 4: the auth-key exchange (req_pq_multi, req_DH_params with RSA over a
 // ServerKeys entry, set_client_DH_params), run on a fresh socket before the receive loop starts.
 using System;
+using System.IO;
 using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,15 +20,18 @@ namespace MtProto.Client
     {
         public static class AuthKeyExchange
         {
-            /// <summary>Keys tried besides Defaults.ServerKeys (a test or a setting adds the local server's key here;
-            /// MTPROTO_SERVER_KEY="fingerprint:modulus-hex" in the environment adds one at start).</summary>
+            /// <summary>Keys tried besides Defaults.ServerKeys (a test or a setting adds the local server's key here).
+            /// MESSENGER_SERVER_KEY in the environment names the server replacement's public key file (the line
+            /// "<fingerprint> <modulus hex>", exponent 65537, that stubs/Server writes), or holds that line itself.</summary>
             public static readonly List<ServerKey> ExtraKeys = FromEnvironment();
 
             static List<ServerKey> FromEnvironment()
             {
                 var keys = new List<ServerKey>();
-                var v = Environment.GetEnvironmentVariable("MTPROTO_SERVER_KEY");
-                if (!string.IsNullOrEmpty(v) && v.Split(':') is { Length: 2 } p)
+                var v = Environment.GetEnvironmentVariable("MESSENGER_SERVER_KEY");
+                if (string.IsNullOrEmpty(v)) return keys;
+                var p = (File.Exists(v) ? File.ReadAllText(v) : v).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (p.Length == 2)
                 {
                     var n = new BigInteger(Convert.FromHexString(p[1]), true, true);
                     keys.Add(new ServerKey(long.Parse(p[0]), new Lazy<BigInteger>(() => n)));

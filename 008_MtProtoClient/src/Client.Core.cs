@@ -188,6 +188,8 @@ namespace MtProto.Client
             public bool IsDisconnected => Tag == 3;
             public bool IsClosed => Tag == 4;
             public bool IsFailed => Tag == 5;
+            /// <summary>The connection failed or dropped (Failed or Disconnected); a reconnect follows.</summary>
+            public bool IsFaulted => Tag == 5 || Tag == 3;
             internal static readonly EventStream<ConnectionState> changes = new EventStream<ConnectionState>();
             /// <summary>The connection states of all clients as they change.</summary>
             public IObservable<ConnectionState> Observe() => changes.Stream;
@@ -321,6 +323,9 @@ namespace MtProto.Client
                 ConnectionState = ConnectionState.Connected;
                 FSharpAsync.Start(FSharpAsync.Ignore(BeginReceivingAsync<Unit>(ct)), FSharpOption<CancellationToken>.Some(ct));
             }
+
+            /// <summary>Drops the connection and returns to New, so the next ConnectAsync starts afresh (the auth key stays).</summary>
+            public void Reset() { DisconnectNoLock(); ConnectionState = ConnectionState.New; }
 
             public FSharpAsync<Unit> DisconnectAsync(FSharpOption<Exception> error) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ => { DisconnectNoLock(); return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero(); }));

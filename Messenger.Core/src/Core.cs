@@ -46,3 +46,13 @@ namespace Messenger.Core
         public static readonly FSharpFunc<Unit, Unit> Nop = FuncConvert.FromFunc<Unit, Unit>(_ => null);
     }
 }
+
+/// <summary>Date as most callers name it, with no `using Messenger.Core` (like Log): the same functions.</summary>
+public static class Date
+{
+    public static DateTime unixDate => Messenger.Core.Date.unixDate;
+    public static int getUnixTimestamp() => Messenger.Core.Date.getUnixTimestamp();
+    public static int fromDate(DateTime date) => Messenger.Core.Date.fromDate(date);
+    public static DateTime fromUnixDate(int unixDate) => Messenger.Core.Date.fromUnixDate(unixDate);
+    public static DateTime fromUnixDate(long unixDate) => Messenger.Core.Date.fromUnixDate(unixDate);
+}

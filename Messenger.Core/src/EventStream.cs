@@ -1,11 +1,11 @@
 // Messenger.Core: a hot event stream (publish to all current subscribers), written from its callers.
+// In the global namespace like Log: callers name it plainly, with or without `using Messenger.Core`.
 using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 
-namespace Messenger.Core
-{
-    public class EventStream<T>
+// (global namespace)
+    public class EventStream<T> : IObservable<T>
     {
         readonly object gate = new object();
         readonly List<IObserver<T>> observers = new List<IObserver<T>>();
@@ -23,12 +23,17 @@ namespace Messenger.Core
         public EventStream() : this(null) { }
 
         public IObservable<T> Stream { get; }
+        public IDisposable Subscribe(IObserver<T> observer) => Stream.Subscribe(observer);
+
+        /// <summary>Raised on every Pub, after the subscribers.</summary>
+        public event Action<T> onEvent;
 
         public void Pub(T value)
         {
             IObserver<T>[] now;
             lock (gate) { last = value; hasLast = true; now = observers.ToArray(); }
             foreach (var o in now) o.OnNext(value);
+            onEvent?.Invoke(value);
         }
 
         public IDisposable Sub(FSharpFunc<T, Unit> handler) => Stream.Subscribe(new Observer(handler));
@@ -62,4 +67,8 @@ namespace Messenger.Core
             public void Dispose() { lock (s.gate) s.observers.Remove(o); }
         }
     }
-}
+
+    public static class EventStreamModule
+    {
+        public static EventStream<T> empty<T>() => new EventStream<T>();
+    }

@@ -61,8 +61,11 @@ for ns, names in byns.items():
             rec = ns + '.' + c
             if rec in records:
                 cid_ = cid(records[rec][1]); full = 'global::MtProto.Api.Scheme.' + rec
-                if len(cases) == 1:  # a single-case union shows the case's record on itself too
+                if len(cases) == 1:  # a single-case union shows the case's record (and its fields) on itself too
                     out.append('        public %s Item { get; init; }' % full)
+                    for f, t in records[rec][0]:
+                        if f not in ('Item', 'Tag', 'Tags', short, c):
+                            out.append('        public %s %s => Item.%s;' % (cs(t, ns), f, f))
                     out.append('        [TlCtor(%d)] public sealed record %s : %s { public %s(%s Item) { this.Item = Item; } public override int Tag => %d; }' % (cid_, c, short, c, full, i))
                 else:
                     out.append('        [TlCtor(%d)] public sealed record %s(%s Item) : %s { public override int Tag => %d; }' % (cid_, c, full, short, i))

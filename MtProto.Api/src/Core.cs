@@ -29,8 +29,12 @@ namespace MtProto.Api.Core
         void encode(Enc e);
     }
 
-    public abstract record TlObject<TSelf> : ITlObject where TSelf : TlObject<TSelf>
+    public abstract record TlObject<TSelf> : ITlObject, IStructuralEquatable, IStructuralComparable where TSelf : TlObject<TSelf>
     {
+        // F#-style structural members (callers pass a comparer): compare the encoded values.
+        public bool Equals(object other, IEqualityComparer comparer) => other is ITlObject o && Tl.Bytes(this).AsSpan().SequenceEqual(Tl.Bytes(o));
+        public int GetHashCode(IEqualityComparer comparer) { var h = new HashCode(); h.AddBytes(Tl.Bytes(this)); return h.ToHashCode(); }
+        public int CompareTo(object other, IComparer comparer) => other is ITlObject o ? Tl.Bytes(this).AsSpan().SequenceCompareTo(Tl.Bytes(o)) : 1;
         public static TSelf decode(ArraySegment<byte> buffer) { using var d = new Dec(buffer); return decodeFrom(d); }
         public static TSelf decodeFrom(Dec d) => (TSelf)Tl.ReadBoxed(typeof(TSelf), d);
         public static FSharpSet<int> constructorsAll => Tl.Ids(typeof(TSelf));
@@ -114,6 +118,7 @@ namespace MtProto.Api.Core
         public static FSharpSet<int> Ids(Type t) => SetModule.OfSeq(CasesOf(t).Keys);
 
         public static int IdOf(object o) => PlanOf(o.GetType()).Id;
+        public static byte[] Bytes(ITlObject o) { var e = new Enc(); o.encode(e); return e.ToArray(); }
         public static int IdOfType(Type t) => PlanOf(t).Id;
 
         public static void WriteBoxed(Enc e, object o)

@@ -41,40 +41,51 @@ namespace MtProto.Api.Scheme.Common
         [TlCtor(-280871174)] public sealed record _ChatEmpty() : Chat { public override int Tag => 0; }
         public static Chat ChatEmpty { get; } = new _ChatEmpty();
         public bool IsChatEmpty => Tag == 0;
-        [TlCtor(1608567710)] public sealed record ChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry Item) : Chat { public override int Tag => 1; }
+        [TlCtor(-1226541204)] public sealed record ChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry Item) : Chat { public override int Tag => 1; }
         public static Chat NewChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry item) => new ChatEntry(item);
         public bool IsChatEntry => Tag == 1;
         [TlCtor(-744413585)] public sealed record ChatForbidden(global::MtProto.Api.Scheme.Common.ChatForbidden Item) : Chat { public override int Tag => 2; }
         public static Chat NewChatForbidden(global::MtProto.Api.Scheme.Common.ChatForbidden item) => new ChatForbidden(item);
         public bool IsChatForbidden => Tag == 2;
-        [TlCtor(427945532)] public sealed record Channel(global::MtProto.Api.Scheme.Common.Channel Item) : Chat { public override int Tag => 3; }
+        [TlCtor(-1666754515)] public sealed record Channel(global::MtProto.Api.Scheme.Common.Channel Item) : Chat { public override int Tag => 3; }
         public static Chat NewChannel(global::MtProto.Api.Scheme.Common.Channel item) => new Channel(item);
         public bool IsChannel => Tag == 3;
         [TlCtor(210179642)] public sealed record ChannelForbidden(global::MtProto.Api.Scheme.Common.ChannelForbidden Item) : Chat { public override int Tag => 4; }
         public static Chat NewChannelForbidden(global::MtProto.Api.Scheme.Common.ChannelForbidden item) => new ChannelForbidden(item);
         public bool IsChannelForbidden => Tag == 4;
         public static class Tags { public const int ChatEmpty = 0; public const int ChatEntry = 1; public const int ChatForbidden = 2; public const int Channel = 3; public const int ChannelForbidden = 4; }
-        public static class constructors { public const int ChatEmpty = -280871174; public const int ChatEntry = 1608567710; public const int ChatForbidden = -744413585; public const int Channel = 427945532; public const int ChannelForbidden = 210179642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int ChatEmpty = -280871174; public const int ChatEntry = -1226541204; public const int ChatForbidden = -744413585; public const int Channel = -1666754515; public const int ChannelForbidden = 210179642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-185094522)] public sealed partial record ChatAdminRights() : TlObject<ChatAdminRights>;
     [TlCtor(-738939012)] public sealed partial record ChatBannedRights() : TlObject<ChatBannedRights>;
     [TlCtor(282845930)] public sealed partial record ChatFullEntry(bool CanSetUsername, bool HasScheduled, int Id, string About, global::MtProto.Api.Scheme.Common.ChatParticipants Participants, FSharpOption<global::MtProto.Api.Scheme.Common.Photo> ChatPhoto, global::MtProto.Api.Scheme.Common.PeerNotifySettings NotifySettings, global::MtProto.Api.Scheme.Common.ExportedChatInvite ExportedInvite, FSharpOption<global::MtProto.Api.Scheme.Common.BotInfo[]> BotInfo, FSharpOption<int> PinnedMsgId, FSharpOption<int> FolderId) : TlObject<ChatFullEntry>;
-    [TlCtor(777618945)] public sealed partial record ChatInvite() : TlObject<ChatInvite>;
+    public abstract partial record ChatInvite : TlObject<ChatInvite>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(957124485)] public sealed record ChatInviteAlready(global::MtProto.Api.Scheme.Common.ChatInviteAlready Item) : ChatInvite { public override int Tag => 0; }
+        public static ChatInvite NewChatInviteAlready(global::MtProto.Api.Scheme.Common.ChatInviteAlready item) => new ChatInviteAlready(item);
+        public bool IsChatInviteAlready => Tag == 0;
+        [TlCtor(1925025247)] public sealed record ChatInviteEntry(global::MtProto.Api.Scheme.Common.ChatInviteEntry Item) : ChatInvite { public override int Tag => 1; }
+        public static ChatInvite NewChatInviteEntry(global::MtProto.Api.Scheme.Common.ChatInviteEntry item) => new ChatInviteEntry(item);
+        public bool IsChatInviteEntry => Tag == 1;
+        public static class Tags { public const int ChatInviteAlready = 0; public const int ChatInviteEntry = 1; }
+        public static class constructors { public const int ChatInviteAlready = 957124485; public const int ChatInviteEntry = 1925025247; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(873872036)] public sealed partial record ChatOnlines() : TlObject<ChatOnlines>;
     public abstract partial record ChatParticipants : TlObject<ChatParticipants>
     {
         public abstract int Tag { get; }
-        [TlCtor(1574653077)] public sealed record ChatParticipantsForbidden(global::MtProto.Api.Scheme.Common.ChatParticipantsForbidden Item) : ChatParticipants { public override int Tag => 0; }
+        [TlCtor(-41307783)] public sealed record ChatParticipantsForbidden(global::MtProto.Api.Scheme.Common.ChatParticipantsForbidden Item) : ChatParticipants { public override int Tag => 0; }
         public static ChatParticipants NewChatParticipantsForbidden(global::MtProto.Api.Scheme.Common.ChatParticipantsForbidden item) => new ChatParticipantsForbidden(item);
         public bool IsChatParticipantsForbidden => Tag == 0;
-        [TlCtor(650798300)] public sealed record ChatParticipantsEntry(global::MtProto.Api.Scheme.Common.ChatParticipantsEntry Item) : ChatParticipants { public override int Tag => 1; }
+        [TlCtor(69625398)] public sealed record ChatParticipantsEntry(global::MtProto.Api.Scheme.Common.ChatParticipantsEntry Item) : ChatParticipants { public override int Tag => 1; }
         public static ChatParticipants NewChatParticipantsEntry(global::MtProto.Api.Scheme.Common.ChatParticipantsEntry item) => new ChatParticipantsEntry(item);
         public bool IsChatParticipantsEntry => Tag == 1;
         public static class Tags { public const int ChatParticipantsForbidden = 0; public const int ChatParticipantsEntry = 1; }
-        public static class constructors { public const int ChatParticipantsForbidden = 1574653077; public const int ChatParticipantsEntry = 650798300; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int ChatParticipantsForbidden = -41307783; public const int ChatParticipantsEntry = 69625398; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(426678604)] public sealed partial record CodeSettings(bool AllowFlashcall, bool CurrentNumber, bool AllowAppHash) : TlObject<CodeSettings>;
-    [TlCtor(429286461)] public sealed partial record Config(int Date, int Expires, bool TestMode, int ThisDc, global::MtProto.Api.Scheme.Common.DcOption[] DcOptions, int ChatSizeMax, int MegagroupSizeMax) : TlObject<Config>;
+    [TlCtor(-944505336)] public sealed partial record Config(int Date, int Expires, bool TestMode, int ThisDc, global::MtProto.Api.Scheme.Common.DcOption[] DcOptions, int ChatSizeMax, int MegagroupSizeMax, string MeUrlPrefix) : TlObject<Config>;
     [TlCtor(-1325301063)] public sealed partial record ContactStatus() : TlObject<ContactStatus>;
     [TlCtor(-1490125705)] public sealed partial record DataJSON() : TlObject<DataJSON>;
     public abstract partial record DestroyAuthKeyRes : TlObject<DestroyAuthKeyRes>
@@ -109,13 +120,35 @@ namespace MtProto.Api.Scheme.Common
     {
         public abstract int Tag { get; }
         public global::MtProto.Api.Scheme.Common.DialogEntry Item { get; init; }
-        [TlCtor(283260977)] public sealed record DialogEntry : Dialog { public DialogEntry(global::MtProto.Api.Scheme.Common.DialogEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public bool Pinned => Item.Pinned;
+        public bool UnreadMark => Item.UnreadMark;
+        public global::MtProto.Api.Scheme.Common.Peer Peer => Item.Peer;
+        public int TopMessage => Item.TopMessage;
+        public int ReadInboxMaxId => Item.ReadInboxMaxId;
+        public int ReadOutboxMaxId => Item.ReadOutboxMaxId;
+        public int UnreadCount => Item.UnreadCount;
+        public int UnreadMentionsCount => Item.UnreadMentionsCount;
+        public global::MtProto.Api.Scheme.Common.PeerNotifySettings NotifySettings => Item.NotifySettings;
+        public FSharpOption<int> Pts => Item.Pts;
+        public FSharpOption<global::MtProto.Api.Scheme.Common.DraftMessage> Draft => Item.Draft;
+        public FSharpOption<int> FolderId => Item.FolderId;
+        [TlCtor(-1120360765)] public sealed record DialogEntry : Dialog { public DialogEntry(global::MtProto.Api.Scheme.Common.DialogEntry Item) { this.Item = Item; } public override int Tag => 0; }
         public static Dialog NewDialogEntry(global::MtProto.Api.Scheme.Common.DialogEntry item) => new DialogEntry(item);
         public bool IsDialogEntry => Tag == 0;
         public static class Tags { public const int DialogEntry = 0; }
-        public static class constructors { public const int DialogEntry = 283260977; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int DialogEntry = -1120360765; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
-    [TlCtor(258175129)] public sealed partial record DialogPeer() : TlObject<DialogPeer>;
+    public abstract partial record DialogPeer : TlObject<DialogPeer>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.DialogPeerEntry Item { get; init; }
+        public global::MtProto.Api.Scheme.Common.Peer Peer => Item.Peer;
+        [TlCtor(-74542651)] public sealed record DialogPeerEntry : DialogPeer { public DialogPeerEntry(global::MtProto.Api.Scheme.Common.DialogPeerEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public static DialogPeer NewDialogPeerEntry(global::MtProto.Api.Scheme.Common.DialogPeerEntry item) => new DialogPeerEntry(item);
+        public bool IsDialogPeerEntry => Tag == 0;
+        public static class Tags { public const int DialogPeerEntry = 0; }
+        public static class constructors { public const int DialogPeerEntry = -74542651; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     public abstract partial record Document : TlObject<Document>
     {
         public abstract int Tag { get; }
@@ -219,8 +252,31 @@ namespace MtProto.Api.Scheme.Common
         public static class constructors { public const int InputCheckPasswordEmpty = 2146784399; public const int InputCheckPasswordSRPEntry = 628291794; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(628291794)] public sealed partial record InputCheckPasswordSRPEntry(long SrpId, byte[] A, byte[] M1) : TlObject<InputCheckPasswordSRPEntry>;
-    [TlCtor(-1184480405)] public sealed partial record InputContact() : TlObject<InputContact>;
-    [TlCtor(-791216425)] public sealed partial record InputDialogPeer() : TlObject<InputDialogPeer>;
+    public abstract partial record InputContact : TlObject<InputContact>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.InputPhoneContact Item { get; init; }
+        public long ClientId => Item.ClientId;
+        public string Phone => Item.Phone;
+        public string FirstName => Item.FirstName;
+        public string LastName => Item.LastName;
+        [TlCtor(249978461)] public sealed record InputPhoneContact : InputContact { public InputPhoneContact(global::MtProto.Api.Scheme.Common.InputPhoneContact Item) { this.Item = Item; } public override int Tag => 0; }
+        public static InputContact NewInputPhoneContact(global::MtProto.Api.Scheme.Common.InputPhoneContact item) => new InputPhoneContact(item);
+        public bool IsInputPhoneContact => Tag == 0;
+        public static class Tags { public const int InputPhoneContact = 0; }
+        public static class constructors { public const int InputPhoneContact = 249978461; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    public abstract partial record InputDialogPeer : TlObject<InputDialogPeer>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.InputDialogPeerEntry Item { get; init; }
+        public global::MtProto.Api.Scheme.Common.InputPeer Peer => Item.Peer;
+        [TlCtor(-1981677825)] public sealed record InputDialogPeerEntry : InputDialogPeer { public InputDialogPeerEntry(global::MtProto.Api.Scheme.Common.InputDialogPeerEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public static InputDialogPeer NewInputDialogPeerEntry(global::MtProto.Api.Scheme.Common.InputDialogPeerEntry item) => new InputDialogPeerEntry(item);
+        public bool IsInputDialogPeerEntry => Tag == 0;
+        public static class Tags { public const int InputDialogPeerEntry = 0; }
+        public static class constructors { public const int InputDialogPeerEntry = -1981677825; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     public abstract partial record InputDocument : TlObject<InputDocument>
     {
         public abstract int Tag { get; }
@@ -250,23 +306,32 @@ namespace MtProto.Api.Scheme.Common
     public abstract partial record InputFileLocation : TlObject<InputFileLocation>
     {
         public abstract int Tag { get; }
-        [TlCtor(862323861)] public sealed record InputFileLocationEntry(global::MtProto.Api.Scheme.Common.InputFileLocationEntry Item) : InputFileLocation { public override int Tag => 0; }
+        [TlCtor(1905490187)] public sealed record InputFileLocationEntry(global::MtProto.Api.Scheme.Common.InputFileLocationEntry Item) : InputFileLocation { public override int Tag => 0; }
         public static InputFileLocation NewInputFileLocationEntry(global::MtProto.Api.Scheme.Common.InputFileLocationEntry item) => new InputFileLocationEntry(item);
         public bool IsInputFileLocationEntry => Tag == 0;
-        [TlCtor(-1707843099)] public sealed record InputDocumentFileLocation(global::MtProto.Api.Scheme.Common.InputDocumentFileLocation Item) : InputFileLocation { public override int Tag => 1; }
+        [TlCtor(-1350347241)] public sealed record InputEncryptedFileLocation(global::MtProto.Api.Scheme.Common.InputEncryptedFileLocation Item) : InputFileLocation { public override int Tag => 1; }
+        public static InputFileLocation NewInputEncryptedFileLocation(global::MtProto.Api.Scheme.Common.InputEncryptedFileLocation item) => new InputEncryptedFileLocation(item);
+        public bool IsInputEncryptedFileLocation => Tag == 1;
+        [TlCtor(-1707843099)] public sealed record InputDocumentFileLocation(global::MtProto.Api.Scheme.Common.InputDocumentFileLocation Item) : InputFileLocation { public override int Tag => 2; }
         public static InputFileLocation NewInputDocumentFileLocation(global::MtProto.Api.Scheme.Common.InputDocumentFileLocation item) => new InputDocumentFileLocation(item);
-        public bool IsInputDocumentFileLocation => Tag == 1;
-        [TlCtor(-1978808791)] public sealed record InputPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPhotoFileLocation Item) : InputFileLocation { public override int Tag => 2; }
+        public bool IsInputDocumentFileLocation => Tag == 2;
+        [TlCtor(1342011599)] public sealed record InputSecureFileLocation(global::MtProto.Api.Scheme.Common.InputSecureFileLocation Item) : InputFileLocation { public override int Tag => 3; }
+        public static InputFileLocation NewInputSecureFileLocation(global::MtProto.Api.Scheme.Common.InputSecureFileLocation item) => new InputSecureFileLocation(item);
+        public bool IsInputSecureFileLocation => Tag == 3;
+        [TlCtor(-1090247120)] public sealed record _InputTakeoutFileLocation() : InputFileLocation { public override int Tag => 4; }
+        public static InputFileLocation InputTakeoutFileLocation { get; } = new _InputTakeoutFileLocation();
+        public bool IsInputTakeoutFileLocation => Tag == 4;
+        [TlCtor(-1978808791)] public sealed record InputPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPhotoFileLocation Item) : InputFileLocation { public override int Tag => 5; }
         public static InputFileLocation NewInputPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPhotoFileLocation item) => new InputPhotoFileLocation(item);
-        public bool IsInputPhotoFileLocation => Tag == 2;
-        [TlCtor(204610580)] public sealed record InputPeerPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPeerPhotoFileLocation Item) : InputFileLocation { public override int Tag => 3; }
+        public bool IsInputPhotoFileLocation => Tag == 5;
+        [TlCtor(204610580)] public sealed record InputPeerPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPeerPhotoFileLocation Item) : InputFileLocation { public override int Tag => 6; }
         public static InputFileLocation NewInputPeerPhotoFileLocation(global::MtProto.Api.Scheme.Common.InputPeerPhotoFileLocation item) => new InputPeerPhotoFileLocation(item);
-        public bool IsInputPeerPhotoFileLocation => Tag == 3;
-        [TlCtor(96344256)] public sealed record InputStickerSetThumb(global::MtProto.Api.Scheme.Common.InputStickerSetThumb Item) : InputFileLocation { public override int Tag => 4; }
+        public bool IsInputPeerPhotoFileLocation => Tag == 6;
+        [TlCtor(96344256)] public sealed record InputStickerSetThumb(global::MtProto.Api.Scheme.Common.InputStickerSetThumb Item) : InputFileLocation { public override int Tag => 7; }
         public static InputFileLocation NewInputStickerSetThumb(global::MtProto.Api.Scheme.Common.InputStickerSetThumb item) => new InputStickerSetThumb(item);
-        public bool IsInputStickerSetThumb => Tag == 4;
-        public static class Tags { public const int InputFileLocationEntry = 0; public const int InputDocumentFileLocation = 1; public const int InputPhotoFileLocation = 2; public const int InputPeerPhotoFileLocation = 3; public const int InputStickerSetThumb = 4; }
-        public static class constructors { public const int InputFileLocationEntry = 862323861; public const int InputDocumentFileLocation = -1707843099; public const int InputPhotoFileLocation = -1978808791; public const int InputPeerPhotoFileLocation = 204610580; public const int InputStickerSetThumb = 96344256; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public bool IsInputStickerSetThumb => Tag == 7;
+        public static class Tags { public const int InputFileLocationEntry = 0; public const int InputEncryptedFileLocation = 1; public const int InputDocumentFileLocation = 2; public const int InputSecureFileLocation = 3; public const int InputTakeoutFileLocation = 4; public const int InputPhotoFileLocation = 5; public const int InputPeerPhotoFileLocation = 6; public const int InputStickerSetThumb = 7; }
+        public static class constructors { public const int InputFileLocationEntry = 1905490187; public const int InputEncryptedFileLocation = -1350347241; public const int InputDocumentFileLocation = -1707843099; public const int InputSecureFileLocation = 1342011599; public const int InputTakeoutFileLocation = -1090247120; public const int InputPhotoFileLocation = -1978808791; public const int InputPeerPhotoFileLocation = 204610580; public const int InputStickerSetThumb = 96344256; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(105396034)] public sealed partial record InputFolderPeer() : TlObject<InputFolderPeer>;
     public abstract partial record InputGame : TlObject<InputGame>
@@ -283,45 +348,64 @@ namespace MtProto.Api.Scheme.Common
     {
         public abstract int Tag { get; }
         public global::MtProto.Api.Scheme.Common.InputGeoPointEntry Item { get; init; }
-        [TlCtor(-1827938022)] public sealed record InputGeoPointEntry : InputGeoPoint { public InputGeoPointEntry(global::MtProto.Api.Scheme.Common.InputGeoPointEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public double Lat => Item.Lat;
+        public double Long => Item.Long;
+        [TlCtor(-2002985175)] public sealed record InputGeoPointEntry : InputGeoPoint { public InputGeoPointEntry(global::MtProto.Api.Scheme.Common.InputGeoPointEntry Item) { this.Item = Item; } public override int Tag => 0; }
         public static InputGeoPoint NewInputGeoPointEntry(global::MtProto.Api.Scheme.Common.InputGeoPointEntry item) => new InputGeoPointEntry(item);
         public bool IsInputGeoPointEntry => Tag == 0;
         public static class Tags { public const int InputGeoPointEntry = 0; }
-        public static class constructors { public const int InputGeoPointEntry = -1827938022; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int InputGeoPointEntry = -2002985175; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(1527779903)] public sealed partial record InputGroupLocation() : TlObject<InputGroupLocation>;
     public abstract partial record InputMedia : TlObject<InputMedia>
     {
         public abstract int Tag { get; }
-        [TlCtor(1952425992)] public sealed record InputMediaUploadedPhoto(global::MtProto.Api.Scheme.Common.InputMediaUploadedPhoto Item) : InputMedia { public override int Tag => 0; }
+        [TlCtor(-1935643697)] public sealed record InputMediaUploadedPhoto(global::MtProto.Api.Scheme.Common.InputMediaUploadedPhoto Item) : InputMedia { public override int Tag => 0; }
         public static InputMedia NewInputMediaUploadedPhoto(global::MtProto.Api.Scheme.Common.InputMediaUploadedPhoto item) => new InputMediaUploadedPhoto(item);
         public bool IsInputMediaUploadedPhoto => Tag == 0;
-        [TlCtor(-235726723)] public sealed record InputMediaPhoto(global::MtProto.Api.Scheme.Common.InputMediaPhoto Item) : InputMedia { public override int Tag => 1; }
+        [TlCtor(-503369500)] public sealed record InputMediaPhoto(global::MtProto.Api.Scheme.Common.InputMediaPhoto Item) : InputMedia { public override int Tag => 1; }
         public static InputMedia NewInputMediaPhoto(global::MtProto.Api.Scheme.Common.InputMediaPhoto item) => new InputMediaPhoto(item);
         public bool IsInputMediaPhoto => Tag == 1;
-        [TlCtor(1403988098)] public sealed record InputMediaUploadedDocument(global::MtProto.Api.Scheme.Common.InputMediaUploadedDocument Item) : InputMedia { public override int Tag => 2; }
+        [TlCtor(1358256424)] public sealed record InputMediaUploadedDocument(global::MtProto.Api.Scheme.Common.InputMediaUploadedDocument Item) : InputMedia { public override int Tag => 2; }
         public static InputMedia NewInputMediaUploadedDocument(global::MtProto.Api.Scheme.Common.InputMediaUploadedDocument item) => new InputMediaUploadedDocument(item);
         public bool IsInputMediaUploadedDocument => Tag == 2;
-        [TlCtor(-1387183119)] public sealed record InputMediaContact(global::MtProto.Api.Scheme.Common.InputMediaContact Item) : InputMedia { public override int Tag => 3; }
+        [TlCtor(713176827)] public sealed record InputMediaContact(global::MtProto.Api.Scheme.Common.InputMediaContact Item) : InputMedia { public override int Tag => 3; }
         public static InputMedia NewInputMediaContact(global::MtProto.Api.Scheme.Common.InputMediaContact item) => new InputMediaContact(item);
         public bool IsInputMediaContact => Tag == 3;
-        [TlCtor(-851457398)] public sealed record InputMediaGeoPoint(global::MtProto.Api.Scheme.Common.InputMediaGeoPoint Item) : InputMedia { public override int Tag => 4; }
+        [TlCtor(1422036323)] public sealed record InputMediaGeoPoint(global::MtProto.Api.Scheme.Common.InputMediaGeoPoint Item) : InputMedia { public override int Tag => 4; }
         public static InputMedia NewInputMediaGeoPoint(global::MtProto.Api.Scheme.Common.InputMediaGeoPoint item) => new InputMediaGeoPoint(item);
         public bool IsInputMediaGeoPoint => Tag == 4;
-        [TlCtor(976274375)] public sealed record InputMediaDocument(global::MtProto.Api.Scheme.Common.InputMediaDocument Item) : InputMedia { public override int Tag => 5; }
+        [TlCtor(1895062131)] public sealed record InputMediaDocument(global::MtProto.Api.Scheme.Common.InputMediaDocument Item) : InputMedia { public override int Tag => 5; }
         public static InputMedia NewInputMediaDocument(global::MtProto.Api.Scheme.Common.InputMediaDocument item) => new InputMediaDocument(item);
         public bool IsInputMediaDocument => Tag == 5;
-        [TlCtor(1960150888)] public sealed record InputMediaVenue(global::MtProto.Api.Scheme.Common.InputMediaVenue Item) : InputMedia { public override int Tag => 6; }
+        [TlCtor(408962176)] public sealed record InputMediaVenue(global::MtProto.Api.Scheme.Common.InputMediaVenue Item) : InputMedia { public override int Tag => 6; }
         public static InputMedia NewInputMediaVenue(global::MtProto.Api.Scheme.Common.InputMediaVenue item) => new InputMediaVenue(item);
         public bool IsInputMediaVenue => Tag == 6;
-        [TlCtor(-1308010175)] public sealed record InputMediaGame(global::MtProto.Api.Scheme.Common.InputMediaGame Item) : InputMedia { public override int Tag => 7; }
+        [TlCtor(272856642)] public sealed record InputMediaGame(global::MtProto.Api.Scheme.Common.InputMediaGame Item) : InputMedia { public override int Tag => 7; }
         public static InputMedia NewInputMediaGame(global::MtProto.Api.Scheme.Common.InputMediaGame item) => new InputMediaGame(item);
         public bool IsInputMediaGame => Tag == 7;
         public static class Tags { public const int InputMediaUploadedPhoto = 0; public const int InputMediaPhoto = 1; public const int InputMediaUploadedDocument = 2; public const int InputMediaContact = 3; public const int InputMediaGeoPoint = 4; public const int InputMediaDocument = 5; public const int InputMediaVenue = 6; public const int InputMediaGame = 7; }
-        public static class constructors { public const int InputMediaUploadedPhoto = 1952425992; public const int InputMediaPhoto = -235726723; public const int InputMediaUploadedDocument = 1403988098; public const int InputMediaContact = -1387183119; public const int InputMediaGeoPoint = -851457398; public const int InputMediaDocument = 976274375; public const int InputMediaVenue = 1960150888; public const int InputMediaGame = -1308010175; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int InputMediaUploadedPhoto = -1935643697; public const int InputMediaPhoto = -503369500; public const int InputMediaUploadedDocument = 1358256424; public const int InputMediaContact = 713176827; public const int InputMediaGeoPoint = 1422036323; public const int InputMediaDocument = 1895062131; public const int InputMediaVenue = 408962176; public const int InputMediaGame = 272856642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(1136235820)] public sealed partial record InputMessage() : TlObject<InputMessage>;
-    [TlCtor(710049623)] public sealed partial record InputNotifyPeer() : TlObject<InputNotifyPeer>;
+    public abstract partial record InputNotifyPeer : TlObject<InputNotifyPeer>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-432796258)] public sealed record InputNotifyPeerEntry(global::MtProto.Api.Scheme.Common.InputNotifyPeerEntry Item) : InputNotifyPeer { public override int Tag => 0; }
+        public static InputNotifyPeer NewInputNotifyPeerEntry(global::MtProto.Api.Scheme.Common.InputNotifyPeerEntry item) => new InputNotifyPeerEntry(item);
+        public bool IsInputNotifyPeerEntry => Tag == 0;
+        [TlCtor(-2087721152)] public sealed record _InputNotifyUsers() : InputNotifyPeer { public override int Tag => 1; }
+        public static InputNotifyPeer InputNotifyUsers { get; } = new _InputNotifyUsers();
+        public bool IsInputNotifyUsers => Tag == 1;
+        [TlCtor(-1167828314)] public sealed record _InputNotifyChats() : InputNotifyPeer { public override int Tag => 2; }
+        public static InputNotifyPeer InputNotifyChats { get; } = new _InputNotifyChats();
+        public bool IsInputNotifyChats => Tag == 2;
+        [TlCtor(-1384992756)] public sealed record _InputNotifyBroadcasts() : InputNotifyPeer { public override int Tag => 3; }
+        public static InputNotifyPeer InputNotifyBroadcasts { get; } = new _InputNotifyBroadcasts();
+        public bool IsInputNotifyBroadcasts => Tag == 3;
+        public static class Tags { public const int InputNotifyPeerEntry = 0; public const int InputNotifyUsers = 1; public const int InputNotifyChats = 2; public const int InputNotifyBroadcasts = 3; }
+        public static class constructors { public const int InputNotifyPeerEntry = -432796258; public const int InputNotifyUsers = -2087721152; public const int InputNotifyChats = -1167828314; public const int InputNotifyBroadcasts = -1384992756; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     public abstract partial record InputPeer : TlObject<InputPeer>
     {
         public abstract int Tag { get; }
@@ -343,7 +427,7 @@ namespace MtProto.Api.Scheme.Common
         public static class Tags { public const int InputPeerEmpty = 0; public const int InputPeerSelf = 1; public const int InputPeerChat = 2; public const int InputPeerUser = 3; public const int InputPeerChannel = 4; }
         public static class constructors { public const int InputPeerEmpty = 1358377888; public const int InputPeerSelf = -1819829823; public const int InputPeerChat = -793003874; public const int InputPeerUser = 1876609955; public const int InputPeerChannel = -19826719; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
-    [TlCtor(-701740586)] public sealed partial record InputPeerNotifySettings() : TlObject<InputPeerNotifySettings>;
+    [TlCtor(1780942232)] public sealed partial record InputPeerNotifySettings(FSharpOption<global::MtProto.Api.Scheme.Common.Bool> ShowPreviews, FSharpOption<global::MtProto.Api.Scheme.Common.Bool> Silent, FSharpOption<int> MuteUntil, FSharpOption<string> Sound) : TlObject<InputPeerNotifySettings>;
     [TlCtor(1906587014)] public sealed partial record InputPhoneCall() : TlObject<InputPhoneCall>;
     public abstract partial record InputPhoto : TlObject<InputPhoto>
     {
@@ -422,81 +506,90 @@ namespace MtProto.Api.Scheme.Common
     public abstract partial record MessageAction : TlObject<MessageAction>
     {
         public abstract int Tag { get; }
-        [TlCtor(-1460857469)] public sealed record MessageActionChatAddUser(global::MtProto.Api.Scheme.Common.MessageActionChatAddUser Item) : MessageAction { public override int Tag => 0; }
+        [TlCtor(-222469653)] public sealed record MessageActionChatAddUser(global::MtProto.Api.Scheme.Common.MessageActionChatAddUser Item) : MessageAction { public override int Tag => 0; }
         public static MessageAction NewMessageActionChatAddUser(global::MtProto.Api.Scheme.Common.MessageActionChatAddUser item) => new MessageActionChatAddUser(item);
         public bool IsMessageActionChatAddUser => Tag == 0;
-        [TlCtor(-1354851434)] public sealed record MessageActionChatDeleteUser(global::MtProto.Api.Scheme.Common.MessageActionChatDeleteUser Item) : MessageAction { public override int Tag => 1; }
+        [TlCtor(903927004)] public sealed record MessageActionChatDeleteUser(global::MtProto.Api.Scheme.Common.MessageActionChatDeleteUser Item) : MessageAction { public override int Tag => 1; }
         public static MessageAction NewMessageActionChatDeleteUser(global::MtProto.Api.Scheme.Common.MessageActionChatDeleteUser item) => new MessageActionChatDeleteUser(item);
         public bool IsMessageActionChatDeleteUser => Tag == 1;
-        [TlCtor(-1062254899)] public sealed record MessageActionChatJoinedByLink(global::MtProto.Api.Scheme.Common.MessageActionChatJoinedByLink Item) : MessageAction { public override int Tag => 2; }
+        [TlCtor(1635966764)] public sealed record MessageActionChatJoinedByLink(global::MtProto.Api.Scheme.Common.MessageActionChatJoinedByLink Item) : MessageAction { public override int Tag => 2; }
         public static MessageAction NewMessageActionChatJoinedByLink(global::MtProto.Api.Scheme.Common.MessageActionChatJoinedByLink item) => new MessageActionChatJoinedByLink(item);
         public bool IsMessageActionChatJoinedByLink => Tag == 2;
         [TlCtor(-522864192)] public sealed record MessageActionContactSignUp(global::MtProto.Api.Scheme.Common.MessageActionContactSignUp Item) : MessageAction { public override int Tag => 3; }
         public static MessageAction NewMessageActionContactSignUp(global::MtProto.Api.Scheme.Common.MessageActionContactSignUp item) => new MessageActionContactSignUp(item);
         public bool IsMessageActionContactSignUp => Tag == 3;
-        [TlCtor(555756002)] public sealed record MessageActionPhoneCall(global::MtProto.Api.Scheme.Common.MessageActionPhoneCall Item) : MessageAction { public override int Tag => 4; }
+        [TlCtor(540695075)] public sealed record MessageActionPhoneCall(global::MtProto.Api.Scheme.Common.MessageActionPhoneCall Item) : MessageAction { public override int Tag => 4; }
         public static MessageAction NewMessageActionPhoneCall(global::MtProto.Api.Scheme.Common.MessageActionPhoneCall item) => new MessageActionPhoneCall(item);
         public bool IsMessageActionPhoneCall => Tag == 4;
-        public static class Tags { public const int MessageActionChatAddUser = 0; public const int MessageActionChatDeleteUser = 1; public const int MessageActionChatJoinedByLink = 2; public const int MessageActionContactSignUp = 3; public const int MessageActionPhoneCall = 4; }
-        public static class constructors { public const int MessageActionChatAddUser = -1460857469; public const int MessageActionChatDeleteUser = -1354851434; public const int MessageActionChatJoinedByLink = -1062254899; public const int MessageActionContactSignUp = -522864192; public const int MessageActionPhoneCall = 555756002; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        [TlCtor(-304184016)] public sealed record MessageActionChatCreate(global::MtProto.Api.Scheme.Common.MessageActionChatCreate Item) : MessageAction { public override int Tag => 5; }
+        public static MessageAction NewMessageActionChatCreate(global::MtProto.Api.Scheme.Common.MessageActionChatCreate item) => new MessageActionChatCreate(item);
+        public bool IsMessageActionChatCreate => Tag == 5;
+        [TlCtor(878223206)] public sealed record MessageActionChannelCreate(global::MtProto.Api.Scheme.Common.MessageActionChannelCreate Item) : MessageAction { public override int Tag => 6; }
+        public static MessageAction NewMessageActionChannelCreate(global::MtProto.Api.Scheme.Common.MessageActionChannelCreate item) => new MessageActionChannelCreate(item);
+        public bool IsMessageActionChannelCreate => Tag == 6;
+        public static class Tags { public const int MessageActionChatAddUser = 0; public const int MessageActionChatDeleteUser = 1; public const int MessageActionChatJoinedByLink = 2; public const int MessageActionContactSignUp = 3; public const int MessageActionPhoneCall = 4; public const int MessageActionChatCreate = 5; public const int MessageActionChannelCreate = 6; }
+        public static class constructors { public const int MessageActionChatAddUser = -222469653; public const int MessageActionChatDeleteUser = 903927004; public const int MessageActionChatJoinedByLink = 1635966764; public const int MessageActionContactSignUp = -522864192; public const int MessageActionPhoneCall = 540695075; public const int MessageActionChatCreate = -304184016; public const int MessageActionChannelCreate = 878223206; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(1782934631)] public sealed partial record MessageEditData() : TlObject<MessageEditData>;
     public abstract partial record MessageEntity : TlObject<MessageEntity>
     {
         public abstract int Tag { get; }
-        [TlCtor(193269028)] public sealed record _MessageEntityUnknown() : MessageEntity { public override int Tag => 0; }
-        public static MessageEntity MessageEntityUnknown { get; } = new _MessageEntityUnknown();
+        [TlCtor(-929959245)] public sealed record MessageEntityUnknown(global::MtProto.Api.Scheme.Common.MessageEntityUnknown Item) : MessageEntity { public override int Tag => 0; }
+        public static MessageEntity NewMessageEntityUnknown(global::MtProto.Api.Scheme.Common.MessageEntityUnknown item) => new MessageEntityUnknown(item);
         public bool IsMessageEntityUnknown => Tag == 0;
-        [TlCtor(-1028272468)] public sealed record MessageEntityMention(global::MtProto.Api.Scheme.Common.MessageEntityMention Item) : MessageEntity { public override int Tag => 1; }
+        [TlCtor(-860539055)] public sealed record MessageEntityMention(global::MtProto.Api.Scheme.Common.MessageEntityMention Item) : MessageEntity { public override int Tag => 1; }
         public static MessageEntity NewMessageEntityMention(global::MtProto.Api.Scheme.Common.MessageEntityMention item) => new MessageEntityMention(item);
         public bool IsMessageEntityMention => Tag == 1;
-        [TlCtor(2046999808)] public sealed record MessageEntityHashtag(global::MtProto.Api.Scheme.Common.MessageEntityHashtag Item) : MessageEntity { public override int Tag => 2; }
+        [TlCtor(1796160545)] public sealed record MessageEntityHashtag(global::MtProto.Api.Scheme.Common.MessageEntityHashtag Item) : MessageEntity { public override int Tag => 2; }
         public static MessageEntity NewMessageEntityHashtag(global::MtProto.Api.Scheme.Common.MessageEntityHashtag item) => new MessageEntityHashtag(item);
         public bool IsMessageEntityHashtag => Tag == 2;
-        [TlCtor(1666448087)] public sealed record MessageEntityBotCommand(global::MtProto.Api.Scheme.Common.MessageEntityBotCommand Item) : MessageEntity { public override int Tag => 3; }
+        [TlCtor(-1025738973)] public sealed record MessageEntityBotCommand(global::MtProto.Api.Scheme.Common.MessageEntityBotCommand Item) : MessageEntity { public override int Tag => 3; }
         public static MessageEntity NewMessageEntityBotCommand(global::MtProto.Api.Scheme.Common.MessageEntityBotCommand item) => new MessageEntityBotCommand(item);
         public bool IsMessageEntityBotCommand => Tag == 3;
-        [TlCtor(-127151140)] public sealed record MessageEntityEmail(global::MtProto.Api.Scheme.Common.MessageEntityEmail Item) : MessageEntity { public override int Tag => 4; }
-        public static MessageEntity NewMessageEntityEmail(global::MtProto.Api.Scheme.Common.MessageEntityEmail item) => new MessageEntityEmail(item);
-        public bool IsMessageEntityEmail => Tag == 4;
-        [TlCtor(1398483888)] public sealed record MessageEntityBold(global::MtProto.Api.Scheme.Common.MessageEntityBold Item) : MessageEntity { public override int Tag => 5; }
-        public static MessageEntity NewMessageEntityBold(global::MtProto.Api.Scheme.Common.MessageEntityBold item) => new MessageEntityBold(item);
-        public bool IsMessageEntityBold => Tag == 5;
-        [TlCtor(-391501467)] public sealed record MessageEntityItalic(global::MtProto.Api.Scheme.Common.MessageEntityItalic Item) : MessageEntity { public override int Tag => 6; }
-        public static MessageEntity NewMessageEntityItalic(global::MtProto.Api.Scheme.Common.MessageEntityItalic item) => new MessageEntityItalic(item);
-        public bool IsMessageEntityItalic => Tag == 6;
-        [TlCtor(1413084747)] public sealed record MessageEntityCode(global::MtProto.Api.Scheme.Common.MessageEntityCode Item) : MessageEntity { public override int Tag => 7; }
-        public static MessageEntity NewMessageEntityCode(global::MtProto.Api.Scheme.Common.MessageEntityCode item) => new MessageEntityCode(item);
-        public bool IsMessageEntityCode => Tag == 7;
-        [TlCtor(2126533398)] public sealed record MessageEntityPre(global::MtProto.Api.Scheme.Common.MessageEntityPre Item) : MessageEntity { public override int Tag => 8; }
-        public static MessageEntity NewMessageEntityPre(global::MtProto.Api.Scheme.Common.MessageEntityPre item) => new MessageEntityPre(item);
-        public bool IsMessageEntityPre => Tag == 8;
-        [TlCtor(-482319273)] public sealed record MessageEntityTextUrl(global::MtProto.Api.Scheme.Common.MessageEntityTextUrl Item) : MessageEntity { public override int Tag => 9; }
-        public static MessageEntity NewMessageEntityTextUrl(global::MtProto.Api.Scheme.Common.MessageEntityTextUrl item) => new MessageEntityTextUrl(item);
-        public bool IsMessageEntityTextUrl => Tag == 9;
-        [TlCtor(-1908066898)] public sealed record MessageEntityMentionName(global::MtProto.Api.Scheme.Common.MessageEntityMentionName Item) : MessageEntity { public override int Tag => 10; }
-        public static MessageEntity NewMessageEntityMentionName(global::MtProto.Api.Scheme.Common.MessageEntityMentionName item) => new MessageEntityMentionName(item);
-        public bool IsMessageEntityMentionName => Tag == 10;
-        [TlCtor(1538668661)] public sealed record MessageEntityPhone(global::MtProto.Api.Scheme.Common.MessageEntityPhone Item) : MessageEntity { public override int Tag => 11; }
-        public static MessageEntity NewMessageEntityPhone(global::MtProto.Api.Scheme.Common.MessageEntityPhone item) => new MessageEntityPhone(item);
-        public bool IsMessageEntityPhone => Tag == 11;
-        [TlCtor(2013653498)] public sealed record MessageEntityCashtag(global::MtProto.Api.Scheme.Common.MessageEntityCashtag Item) : MessageEntity { public override int Tag => 12; }
-        public static MessageEntity NewMessageEntityCashtag(global::MtProto.Api.Scheme.Common.MessageEntityCashtag item) => new MessageEntityCashtag(item);
-        public bool IsMessageEntityCashtag => Tag == 12;
-        [TlCtor(-548179375)] public sealed record MessageEntityUnderline(global::MtProto.Api.Scheme.Common.MessageEntityUnderline Item) : MessageEntity { public override int Tag => 13; }
-        public static MessageEntity NewMessageEntityUnderline(global::MtProto.Api.Scheme.Common.MessageEntityUnderline item) => new MessageEntityUnderline(item);
-        public bool IsMessageEntityUnderline => Tag == 13;
-        [TlCtor(-707398219)] public sealed record MessageEntityStrike(global::MtProto.Api.Scheme.Common.MessageEntityStrike Item) : MessageEntity { public override int Tag => 14; }
-        public static MessageEntity NewMessageEntityStrike(global::MtProto.Api.Scheme.Common.MessageEntityStrike item) => new MessageEntityStrike(item);
-        public bool IsMessageEntityStrike => Tag == 14;
-        [TlCtor(-768970159)] public sealed record MessageEntityBlockquote(global::MtProto.Api.Scheme.Common.MessageEntityBlockquote Item) : MessageEntity { public override int Tag => 15; }
-        public static MessageEntity NewMessageEntityBlockquote(global::MtProto.Api.Scheme.Common.MessageEntityBlockquote item) => new MessageEntityBlockquote(item);
-        public bool IsMessageEntityBlockquote => Tag == 15;
-        [TlCtor(30878041)] public sealed record MessageEntityUrl(global::MtProto.Api.Scheme.Common.MessageEntityUrl Item) : MessageEntity { public override int Tag => 16; }
+        [TlCtor(-1978712695)] public sealed record MessageEntityUrl(global::MtProto.Api.Scheme.Common.MessageEntityUrl Item) : MessageEntity { public override int Tag => 4; }
         public static MessageEntity NewMessageEntityUrl(global::MtProto.Api.Scheme.Common.MessageEntityUrl item) => new MessageEntityUrl(item);
-        public bool IsMessageEntityUrl => Tag == 16;
-        public static class Tags { public const int MessageEntityUnknown = 0; public const int MessageEntityMention = 1; public const int MessageEntityHashtag = 2; public const int MessageEntityBotCommand = 3; public const int MessageEntityEmail = 4; public const int MessageEntityBold = 5; public const int MessageEntityItalic = 6; public const int MessageEntityCode = 7; public const int MessageEntityPre = 8; public const int MessageEntityTextUrl = 9; public const int MessageEntityMentionName = 10; public const int MessageEntityPhone = 11; public const int MessageEntityCashtag = 12; public const int MessageEntityUnderline = 13; public const int MessageEntityStrike = 14; public const int MessageEntityBlockquote = 15; public const int MessageEntityUrl = 16; }
-        public static class constructors { public const int MessageEntityUnknown = 193269028; public const int MessageEntityMention = -1028272468; public const int MessageEntityHashtag = 2046999808; public const int MessageEntityBotCommand = 1666448087; public const int MessageEntityEmail = -127151140; public const int MessageEntityBold = 1398483888; public const int MessageEntityItalic = -391501467; public const int MessageEntityCode = 1413084747; public const int MessageEntityPre = 2126533398; public const int MessageEntityTextUrl = -482319273; public const int MessageEntityMentionName = -1908066898; public const int MessageEntityPhone = 1538668661; public const int MessageEntityCashtag = 2013653498; public const int MessageEntityUnderline = -548179375; public const int MessageEntityStrike = -707398219; public const int MessageEntityBlockquote = -768970159; public const int MessageEntityUrl = 30878041; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public bool IsMessageEntityUrl => Tag == 4;
+        [TlCtor(725747385)] public sealed record MessageEntityEmail(global::MtProto.Api.Scheme.Common.MessageEntityEmail Item) : MessageEntity { public override int Tag => 5; }
+        public static MessageEntity NewMessageEntityEmail(global::MtProto.Api.Scheme.Common.MessageEntityEmail item) => new MessageEntityEmail(item);
+        public bool IsMessageEntityEmail => Tag == 5;
+        [TlCtor(1604657899)] public sealed record MessageEntityBold(global::MtProto.Api.Scheme.Common.MessageEntityBold Item) : MessageEntity { public override int Tag => 6; }
+        public static MessageEntity NewMessageEntityBold(global::MtProto.Api.Scheme.Common.MessageEntityBold item) => new MessageEntityBold(item);
+        public bool IsMessageEntityBold => Tag == 6;
+        [TlCtor(415814191)] public sealed record MessageEntityItalic(global::MtProto.Api.Scheme.Common.MessageEntityItalic Item) : MessageEntity { public override int Tag => 7; }
+        public static MessageEntity NewMessageEntityItalic(global::MtProto.Api.Scheme.Common.MessageEntityItalic item) => new MessageEntityItalic(item);
+        public bool IsMessageEntityItalic => Tag == 7;
+        [TlCtor(-238661098)] public sealed record MessageEntityCode(global::MtProto.Api.Scheme.Common.MessageEntityCode Item) : MessageEntity { public override int Tag => 8; }
+        public static MessageEntity NewMessageEntityCode(global::MtProto.Api.Scheme.Common.MessageEntityCode item) => new MessageEntityCode(item);
+        public bool IsMessageEntityCode => Tag == 8;
+        [TlCtor(1341345422)] public sealed record MessageEntityPre(global::MtProto.Api.Scheme.Common.MessageEntityPre Item) : MessageEntity { public override int Tag => 9; }
+        public static MessageEntity NewMessageEntityPre(global::MtProto.Api.Scheme.Common.MessageEntityPre item) => new MessageEntityPre(item);
+        public bool IsMessageEntityPre => Tag == 9;
+        [TlCtor(-220755028)] public sealed record MessageEntityTextUrl(global::MtProto.Api.Scheme.Common.MessageEntityTextUrl Item) : MessageEntity { public override int Tag => 10; }
+        public static MessageEntity NewMessageEntityTextUrl(global::MtProto.Api.Scheme.Common.MessageEntityTextUrl item) => new MessageEntityTextUrl(item);
+        public bool IsMessageEntityTextUrl => Tag == 10;
+        [TlCtor(1647829055)] public sealed record MessageEntityMentionName(global::MtProto.Api.Scheme.Common.MessageEntityMentionName Item) : MessageEntity { public override int Tag => 11; }
+        public static MessageEntity NewMessageEntityMentionName(global::MtProto.Api.Scheme.Common.MessageEntityMentionName item) => new MessageEntityMentionName(item);
+        public bool IsMessageEntityMentionName => Tag == 11;
+        [TlCtor(-2087599669)] public sealed record InputMessageEntityMentionName(global::MtProto.Api.Scheme.Common.InputMessageEntityMentionName Item) : MessageEntity { public override int Tag => 12; }
+        public static MessageEntity NewInputMessageEntityMentionName(global::MtProto.Api.Scheme.Common.InputMessageEntityMentionName item) => new InputMessageEntityMentionName(item);
+        public bool IsInputMessageEntityMentionName => Tag == 12;
+        [TlCtor(1517325365)] public sealed record MessageEntityPhone(global::MtProto.Api.Scheme.Common.MessageEntityPhone Item) : MessageEntity { public override int Tag => 13; }
+        public static MessageEntity NewMessageEntityPhone(global::MtProto.Api.Scheme.Common.MessageEntityPhone item) => new MessageEntityPhone(item);
+        public bool IsMessageEntityPhone => Tag == 13;
+        [TlCtor(1625002735)] public sealed record MessageEntityCashtag(global::MtProto.Api.Scheme.Common.MessageEntityCashtag Item) : MessageEntity { public override int Tag => 14; }
+        public static MessageEntity NewMessageEntityCashtag(global::MtProto.Api.Scheme.Common.MessageEntityCashtag item) => new MessageEntityCashtag(item);
+        public bool IsMessageEntityCashtag => Tag == 14;
+        [TlCtor(-1482719856)] public sealed record MessageEntityUnderline(global::MtProto.Api.Scheme.Common.MessageEntityUnderline Item) : MessageEntity { public override int Tag => 15; }
+        public static MessageEntity NewMessageEntityUnderline(global::MtProto.Api.Scheme.Common.MessageEntityUnderline item) => new MessageEntityUnderline(item);
+        public bool IsMessageEntityUnderline => Tag == 15;
+        [TlCtor(1066517293)] public sealed record MessageEntityStrike(global::MtProto.Api.Scheme.Common.MessageEntityStrike Item) : MessageEntity { public override int Tag => 16; }
+        public static MessageEntity NewMessageEntityStrike(global::MtProto.Api.Scheme.Common.MessageEntityStrike item) => new MessageEntityStrike(item);
+        public bool IsMessageEntityStrike => Tag == 16;
+        [TlCtor(-1479910557)] public sealed record MessageEntityBlockquote(global::MtProto.Api.Scheme.Common.MessageEntityBlockquote Item) : MessageEntity { public override int Tag => 17; }
+        public static MessageEntity NewMessageEntityBlockquote(global::MtProto.Api.Scheme.Common.MessageEntityBlockquote item) => new MessageEntityBlockquote(item);
+        public bool IsMessageEntityBlockquote => Tag == 17;
+        public static class Tags { public const int MessageEntityUnknown = 0; public const int MessageEntityMention = 1; public const int MessageEntityHashtag = 2; public const int MessageEntityBotCommand = 3; public const int MessageEntityUrl = 4; public const int MessageEntityEmail = 5; public const int MessageEntityBold = 6; public const int MessageEntityItalic = 7; public const int MessageEntityCode = 8; public const int MessageEntityPre = 9; public const int MessageEntityTextUrl = 10; public const int MessageEntityMentionName = 11; public const int InputMessageEntityMentionName = 12; public const int MessageEntityPhone = 13; public const int MessageEntityCashtag = 14; public const int MessageEntityUnderline = 15; public const int MessageEntityStrike = 16; public const int MessageEntityBlockquote = 17; }
+        public static class constructors { public const int MessageEntityUnknown = -929959245; public const int MessageEntityMention = -860539055; public const int MessageEntityHashtag = 1796160545; public const int MessageEntityBotCommand = -1025738973; public const int MessageEntityUrl = -1978712695; public const int MessageEntityEmail = 725747385; public const int MessageEntityBold = 1604657899; public const int MessageEntityItalic = 415814191; public const int MessageEntityCode = -238661098; public const int MessageEntityPre = 1341345422; public const int MessageEntityTextUrl = -220755028; public const int MessageEntityMentionName = 1647829055; public const int InputMessageEntityMentionName = -2087599669; public const int MessageEntityPhone = 1517325365; public const int MessageEntityCashtag = 1625002735; public const int MessageEntityUnderline = -1482719856; public const int MessageEntityStrike = 1066517293; public const int MessageEntityBlockquote = -1479910557; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-979623795)] public sealed partial record MessageEntry(bool Out, bool Mentioned, bool MediaUnread, bool Silent, bool Post, bool FromScheduled, bool Legacy, bool EditHide, int Id, FSharpOption<int> FromId, global::MtProto.Api.Scheme.Common.Peer ToId, FSharpOption<global::MtProto.Api.Scheme.Common.MessageFwdHeader> FwdFrom, FSharpOption<int> ViaBotId, FSharpOption<int> ReplyToMsgId, int Date, string Message, FSharpOption<global::MtProto.Api.Scheme.Common.MessageMedia> Media, FSharpOption<global::MtProto.Api.Scheme.Common.ReplyMarkup> ReplyMarkup, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities, FSharpOption<int> Views, FSharpOption<int> EditDate, FSharpOption<string> PostAuthor, FSharpOption<long> GroupedId, FSharpOption<global::MtProto.Api.Scheme.Common.RestrictionReason[]> RestrictionReason) : TlObject<MessageEntry>;
     public abstract partial record MessageMedia : TlObject<MessageMedia>
@@ -535,11 +628,13 @@ namespace MtProto.Api.Scheme.Common
     public abstract partial record MessagesFilter : TlObject<MessagesFilter>
     {
         public abstract int Tag { get; }
-        [TlCtor(70017392)] public sealed record _InputMessagesFilterPhoneCalls() : MessagesFilter { public override int Tag => 0; }
-        public static MessagesFilter InputMessagesFilterPhoneCalls { get; } = new _InputMessagesFilterPhoneCalls();
+        public global::MtProto.Api.Scheme.Common.InputMessagesFilterPhoneCalls Item { get; init; }
+        public bool Missed => Item.Missed;
+        [TlCtor(-1186801809)] public sealed record InputMessagesFilterPhoneCalls : MessagesFilter { public InputMessagesFilterPhoneCalls(global::MtProto.Api.Scheme.Common.InputMessagesFilterPhoneCalls Item) { this.Item = Item; } public override int Tag => 0; }
+        public static MessagesFilter NewInputMessagesFilterPhoneCalls(global::MtProto.Api.Scheme.Common.InputMessagesFilterPhoneCalls item) => new InputMessagesFilterPhoneCalls(item);
         public bool IsInputMessagesFilterPhoneCalls => Tag == 0;
         public static class Tags { public const int InputMessagesFilterPhoneCalls = 0; }
-        public static class constructors { public const int InputMessagesFilterPhoneCalls = 70017392; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int InputMessagesFilterPhoneCalls = -1186801809; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(1596269247)] public sealed partial record MsgsAck(long[] MsgIds) : TlObject<MsgsAck>;
     [TlCtor(130438543)] public sealed partial record NearestDc(string Country, int ThisDc, int Nearest) : TlObject<NearestDc>;
@@ -547,6 +642,9 @@ namespace MtProto.Api.Scheme.Common
     {
         public abstract int Tag { get; }
         public global::MtProto.Api.Scheme.Common.NewSessionCreated Item { get; init; }
+        public long FirstMsgId => Item.FirstMsgId;
+        public long UniqueId => Item.UniqueId;
+        public long ServerSalt => Item.ServerSalt;
         [TlCtor(263099186)] public sealed record NewSessionCreated : NewSession { public NewSessionCreated(global::MtProto.Api.Scheme.Common.NewSessionCreated Item) { this.Item = Item; } public override int Tag => 0; }
         public static NewSession NewNewSessionCreated(global::MtProto.Api.Scheme.Common.NewSessionCreated item) => new NewSessionCreated(item);
         public bool IsNewSessionCreated => Tag == 0;
@@ -557,11 +655,12 @@ namespace MtProto.Api.Scheme.Common
     {
         public abstract int Tag { get; }
         public global::MtProto.Api.Scheme.Common.NotifyPeerEntry Item { get; init; }
-        [TlCtor(2091705752)] public sealed record NotifyPeerEntry : NotifyPeer { public NotifyPeerEntry(global::MtProto.Api.Scheme.Common.NotifyPeerEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public global::MtProto.Api.Scheme.Common.Peer Peer => Item.Peer;
+        [TlCtor(1696343582)] public sealed record NotifyPeerEntry : NotifyPeer { public NotifyPeerEntry(global::MtProto.Api.Scheme.Common.NotifyPeerEntry Item) { this.Item = Item; } public override int Tag => 0; }
         public static NotifyPeer NewNotifyPeerEntry(global::MtProto.Api.Scheme.Common.NotifyPeerEntry item) => new NotifyPeerEntry(item);
         public bool IsNotifyPeerEntry => Tag == 0;
         public static class Tags { public const int NotifyPeerEntry = 0; }
-        public static class constructors { public const int NotifyPeerEntry = 2091705752; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int NotifyPeerEntry = 1696343582; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     public abstract partial record PasswordKdfAlgo : TlObject<PasswordKdfAlgo>
     {
@@ -593,7 +692,24 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(-2042470536)] public sealed partial record PeerNotifySettings(FSharpOption<bool> ShowPreviews, FSharpOption<bool> Silent, FSharpOption<int> MuteUntil, FSharpOption<string> Sound) : TlObject<PeerNotifySettings>;
     [TlCtor(-509036947)] public sealed partial record PeerSettings() : TlObject<PeerSettings>;
     [TlCtor(-1530546134)] public sealed partial record PhoneCall() : TlObject<PhoneCall>;
-    [TlCtor(1181159314)] public sealed partial record PhoneCallDiscardReason() : TlObject<PhoneCallDiscardReason>;
+    public abstract partial record PhoneCallDiscardReason : TlObject<PhoneCallDiscardReason>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-1020796736)] public sealed record _PhoneCallDiscardReasonMissed() : PhoneCallDiscardReason { public override int Tag => 0; }
+        public static PhoneCallDiscardReason PhoneCallDiscardReasonMissed { get; } = new _PhoneCallDiscardReasonMissed();
+        public bool IsPhoneCallDiscardReasonMissed => Tag == 0;
+        [TlCtor(-620869460)] public sealed record _PhoneCallDiscardReasonDisconnect() : PhoneCallDiscardReason { public override int Tag => 1; }
+        public static PhoneCallDiscardReason PhoneCallDiscardReasonDisconnect { get; } = new _PhoneCallDiscardReasonDisconnect();
+        public bool IsPhoneCallDiscardReasonDisconnect => Tag == 1;
+        [TlCtor(1256093808)] public sealed record _PhoneCallDiscardReasonHangup() : PhoneCallDiscardReason { public override int Tag => 2; }
+        public static PhoneCallDiscardReason PhoneCallDiscardReasonHangup { get; } = new _PhoneCallDiscardReasonHangup();
+        public bool IsPhoneCallDiscardReasonHangup => Tag == 2;
+        [TlCtor(307415788)] public sealed record _PhoneCallDiscardReasonBusy() : PhoneCallDiscardReason { public override int Tag => 3; }
+        public static PhoneCallDiscardReason PhoneCallDiscardReasonBusy { get; } = new _PhoneCallDiscardReasonBusy();
+        public bool IsPhoneCallDiscardReasonBusy => Tag == 3;
+        public static class Tags { public const int PhoneCallDiscardReasonMissed = 0; public const int PhoneCallDiscardReasonDisconnect = 1; public const int PhoneCallDiscardReasonHangup = 2; public const int PhoneCallDiscardReasonBusy = 3; }
+        public static class constructors { public const int PhoneCallDiscardReasonMissed = -1020796736; public const int PhoneCallDiscardReasonDisconnect = -620869460; public const int PhoneCallDiscardReasonHangup = 1256093808; public const int PhoneCallDiscardReasonBusy = 307415788; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(-1911023854)] public sealed partial record PhoneCallProtocol() : TlObject<PhoneCallProtocol>;
     public abstract partial record Photo : TlObject<Photo>
     {
@@ -649,7 +765,21 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(-1633176293)] public sealed partial record SecureValueError() : TlObject<SecureValueError>;
     [TlCtor(-1489000123)] public sealed partial record SecureValueHash() : TlObject<SecureValueHash>;
     [TlCtor(-94790444)] public sealed partial record SecureValueType() : TlObject<SecureValueType>;
-    [TlCtor(-694990192)] public sealed partial record SendMessageAction() : TlObject<SendMessageAction>;
+    public abstract partial record SendMessageAction : TlObject<SendMessageAction>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-1809750682)] public sealed record _SendMessageTypingAction() : SendMessageAction { public override int Tag => 0; }
+        public static SendMessageAction SendMessageTypingAction { get; } = new _SendMessageTypingAction();
+        public bool IsSendMessageTypingAction => Tag == 0;
+        [TlCtor(196098034)] public sealed record _SendMessageCancelAction() : SendMessageAction { public override int Tag => 1; }
+        public static SendMessageAction SendMessageCancelAction { get; } = new _SendMessageCancelAction();
+        public bool IsSendMessageCancelAction => Tag == 1;
+        [TlCtor(-1477849612)] public sealed record _SendMessageRecordAudioAction() : SendMessageAction { public override int Tag => 2; }
+        public static SendMessageAction SendMessageRecordAudioAction { get; } = new _SendMessageRecordAudioAction();
+        public bool IsSendMessageRecordAudioAction => Tag == 2;
+        public static class Tags { public const int SendMessageTypingAction = 0; public const int SendMessageCancelAction = 1; public const int SendMessageRecordAudioAction = 2; }
+        public static class constructors { public const int SendMessageTypingAction = -1809750682; public const int SendMessageCancelAction = 196098034; public const int SendMessageRecordAudioAction = -1477849612; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     public abstract partial record ServerDHParams : TlObject<ServerDHParams>
     {
         public abstract int Tag { get; }
@@ -682,7 +812,78 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(1688099846)] public sealed partial record TL2faPassword() : TlObject<TL2faPassword>;
     [TlCtor(155448922)] public sealed partial record Theme() : TlObject<Theme>;
     [TlCtor(-1355133888)] public sealed partial record TopPeerCategory() : TlObject<TopPeerCategory>;
-    [TlCtor(501101489)] public sealed partial record Update() : TlObject<Update>;
+    public abstract partial record Update : TlObject<Update>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(315314387)] public sealed record UpdateNewMessage(global::MtProto.Api.Scheme.Common.UpdateNewMessage Item) : Update { public override int Tag => 0; }
+        public static Update NewUpdateNewMessage(global::MtProto.Api.Scheme.Common.UpdateNewMessage item) => new UpdateNewMessage(item);
+        public bool IsUpdateNewMessage => Tag == 0;
+        [TlCtor(1339479555)] public sealed record UpdateMessageID(global::MtProto.Api.Scheme.Common.UpdateMessageID Item) : Update { public override int Tag => 1; }
+        public static Update NewUpdateMessageID(global::MtProto.Api.Scheme.Common.UpdateMessageID item) => new UpdateMessageID(item);
+        public bool IsUpdateMessageID => Tag == 1;
+        [TlCtor(1508837652)] public sealed record UpdateDeleteMessages(global::MtProto.Api.Scheme.Common.UpdateDeleteMessages Item) : Update { public override int Tag => 2; }
+        public static Update NewUpdateDeleteMessages(global::MtProto.Api.Scheme.Common.UpdateDeleteMessages item) => new UpdateDeleteMessages(item);
+        public bool IsUpdateDeleteMessages => Tag == 2;
+        [TlCtor(1882814927)] public sealed record UpdateReadHistoryInbox(global::MtProto.Api.Scheme.Common.UpdateReadHistoryInbox Item) : Update { public override int Tag => 3; }
+        public static Update NewUpdateReadHistoryInbox(global::MtProto.Api.Scheme.Common.UpdateReadHistoryInbox item) => new UpdateReadHistoryInbox(item);
+        public bool IsUpdateReadHistoryInbox => Tag == 3;
+        [TlCtor(2021155933)] public sealed record UpdateReadHistoryOutbox(global::MtProto.Api.Scheme.Common.UpdateReadHistoryOutbox Item) : Update { public override int Tag => 4; }
+        public static Update NewUpdateReadHistoryOutbox(global::MtProto.Api.Scheme.Common.UpdateReadHistoryOutbox item) => new UpdateReadHistoryOutbox(item);
+        public bool IsUpdateReadHistoryOutbox => Tag == 4;
+        [TlCtor(1092529575)] public sealed record UpdateDraftMessage(global::MtProto.Api.Scheme.Common.UpdateDraftMessage Item) : Update { public override int Tag => 5; }
+        public static Update NewUpdateDraftMessage(global::MtProto.Api.Scheme.Common.UpdateDraftMessage item) => new UpdateDraftMessage(item);
+        public bool IsUpdateDraftMessage => Tag == 5;
+        [TlCtor(475984468)] public sealed record UpdateDialogPinned(global::MtProto.Api.Scheme.Common.UpdateDialogPinned Item) : Update { public override int Tag => 6; }
+        public static Update NewUpdateDialogPinned(global::MtProto.Api.Scheme.Common.UpdateDialogPinned item) => new UpdateDialogPinned(item);
+        public bool IsUpdateDialogPinned => Tag == 6;
+        [TlCtor(-1894331207)] public sealed record UpdateNotifySettings(global::MtProto.Api.Scheme.Common.UpdateNotifySettings Item) : Update { public override int Tag => 7; }
+        public static Update NewUpdateNotifySettings(global::MtProto.Api.Scheme.Common.UpdateNotifySettings item) => new UpdateNotifySettings(item);
+        public bool IsUpdateNotifySettings => Tag == 7;
+        [TlCtor(702519786)] public sealed record UpdateNewChannelMessage(global::MtProto.Api.Scheme.Common.UpdateNewChannelMessage Item) : Update { public override int Tag => 8; }
+        public static Update NewUpdateNewChannelMessage(global::MtProto.Api.Scheme.Common.UpdateNewChannelMessage item) => new UpdateNewChannelMessage(item);
+        public bool IsUpdateNewChannelMessage => Tag == 8;
+        [TlCtor(747653944)] public sealed record UpdateChannel(global::MtProto.Api.Scheme.Common.UpdateChannel Item) : Update { public override int Tag => 9; }
+        public static Update NewUpdateChannel(global::MtProto.Api.Scheme.Common.UpdateChannel item) => new UpdateChannel(item);
+        public bool IsUpdateChannel => Tag == 9;
+        [TlCtor(-1603914770)] public sealed record UpdateChannelTooLong(global::MtProto.Api.Scheme.Common.UpdateChannelTooLong Item) : Update { public override int Tag => 10; }
+        public static Update NewUpdateChannelTooLong(global::MtProto.Api.Scheme.Common.UpdateChannelTooLong item) => new UpdateChannelTooLong(item);
+        public bool IsUpdateChannelTooLong => Tag == 10;
+        [TlCtor(1463858409)] public sealed record UpdateEditMessage(global::MtProto.Api.Scheme.Common.UpdateEditMessage Item) : Update { public override int Tag => 11; }
+        public static Update NewUpdateEditMessage(global::MtProto.Api.Scheme.Common.UpdateEditMessage item) => new UpdateEditMessage(item);
+        public bool IsUpdateEditMessage => Tag == 11;
+        [TlCtor(470339806)] public sealed record UpdateChatParticipants(global::MtProto.Api.Scheme.Common.UpdateChatParticipants Item) : Update { public override int Tag => 12; }
+        public static Update NewUpdateChatParticipants(global::MtProto.Api.Scheme.Common.UpdateChatParticipants item) => new UpdateChatParticipants(item);
+        public bool IsUpdateChatParticipants => Tag == 12;
+        [TlCtor(-1896539124)] public sealed record UpdateChatParticipantDelete(global::MtProto.Api.Scheme.Common.UpdateChatParticipantDelete Item) : Update { public override int Tag => 13; }
+        public static Update NewUpdateChatParticipantDelete(global::MtProto.Api.Scheme.Common.UpdateChatParticipantDelete item) => new UpdateChatParticipantDelete(item);
+        public bool IsUpdateChatParticipantDelete => Tag == 13;
+        [TlCtor(639799943)] public sealed record UpdateUserStatus(global::MtProto.Api.Scheme.Common.UpdateUserStatus Item) : Update { public override int Tag => 14; }
+        public static Update NewUpdateUserStatus(global::MtProto.Api.Scheme.Common.UpdateUserStatus item) => new UpdateUserStatus(item);
+        public bool IsUpdateUserStatus => Tag == 14;
+        [TlCtor(-596132244)] public sealed record UpdateUserTyping(global::MtProto.Api.Scheme.Common.UpdateUserTyping Item) : Update { public override int Tag => 15; }
+        public static Update NewUpdateUserTyping(global::MtProto.Api.Scheme.Common.UpdateUserTyping item) => new UpdateUserTyping(item);
+        public bool IsUpdateUserTyping => Tag == 15;
+        [TlCtor(1608234388)] public sealed record UpdateChatUserTyping(global::MtProto.Api.Scheme.Common.UpdateChatUserTyping Item) : Update { public override int Tag => 16; }
+        public static Update NewUpdateChatUserTyping(global::MtProto.Api.Scheme.Common.UpdateChatUserTyping item) => new UpdateChatUserTyping(item);
+        public bool IsUpdateChatUserTyping => Tag == 16;
+        [TlCtor(911343065)] public sealed record UpdateUserName(global::MtProto.Api.Scheme.Common.UpdateUserName Item) : Update { public override int Tag => 17; }
+        public static Update NewUpdateUserName(global::MtProto.Api.Scheme.Common.UpdateUserName item) => new UpdateUserName(item);
+        public bool IsUpdateUserName => Tag == 17;
+        [TlCtor(-524296804)] public sealed record UpdateUserPhoto(global::MtProto.Api.Scheme.Common.UpdateUserPhoto Item) : Update { public override int Tag => 18; }
+        public static Update NewUpdateUserPhoto(global::MtProto.Api.Scheme.Common.UpdateUserPhoto item) => new UpdateUserPhoto(item);
+        public bool IsUpdateUserPhoto => Tag == 18;
+        [TlCtor(-2112407077)] public sealed record UpdateChatParticipantAdmin(global::MtProto.Api.Scheme.Common.UpdateChatParticipantAdmin Item) : Update { public override int Tag => 19; }
+        public static Update NewUpdateChatParticipantAdmin(global::MtProto.Api.Scheme.Common.UpdateChatParticipantAdmin item) => new UpdateChatParticipantAdmin(item);
+        public bool IsUpdateChatParticipantAdmin => Tag == 19;
+        [TlCtor(384144742)] public sealed record UpdateUserBlocked(global::MtProto.Api.Scheme.Common.UpdateUserBlocked Item) : Update { public override int Tag => 20; }
+        public static Update NewUpdateUserBlocked(global::MtProto.Api.Scheme.Common.UpdateUserBlocked item) => new UpdateUserBlocked(item);
+        public bool IsUpdateUserBlocked => Tag == 20;
+        [TlCtor(-895995049)] public sealed record UpdateNewStickerSet(global::MtProto.Api.Scheme.Common.UpdateNewStickerSet Item) : Update { public override int Tag => 21; }
+        public static Update NewUpdateNewStickerSet(global::MtProto.Api.Scheme.Common.UpdateNewStickerSet item) => new UpdateNewStickerSet(item);
+        public bool IsUpdateNewStickerSet => Tag == 21;
+        public static class Tags { public const int UpdateNewMessage = 0; public const int UpdateMessageID = 1; public const int UpdateDeleteMessages = 2; public const int UpdateReadHistoryInbox = 3; public const int UpdateReadHistoryOutbox = 4; public const int UpdateDraftMessage = 5; public const int UpdateDialogPinned = 6; public const int UpdateNotifySettings = 7; public const int UpdateNewChannelMessage = 8; public const int UpdateChannel = 9; public const int UpdateChannelTooLong = 10; public const int UpdateEditMessage = 11; public const int UpdateChatParticipants = 12; public const int UpdateChatParticipantDelete = 13; public const int UpdateUserStatus = 14; public const int UpdateUserTyping = 15; public const int UpdateChatUserTyping = 16; public const int UpdateUserName = 17; public const int UpdateUserPhoto = 18; public const int UpdateChatParticipantAdmin = 19; public const int UpdateUserBlocked = 20; public const int UpdateNewStickerSet = 21; }
+        public static class constructors { public const int UpdateNewMessage = 315314387; public const int UpdateMessageID = 1339479555; public const int UpdateDeleteMessages = 1508837652; public const int UpdateReadHistoryInbox = 1882814927; public const int UpdateReadHistoryOutbox = 2021155933; public const int UpdateDraftMessage = 1092529575; public const int UpdateDialogPinned = 475984468; public const int UpdateNotifySettings = -1894331207; public const int UpdateNewChannelMessage = 702519786; public const int UpdateChannel = 747653944; public const int UpdateChannelTooLong = -1603914770; public const int UpdateEditMessage = 1463858409; public const int UpdateChatParticipants = 470339806; public const int UpdateChatParticipantDelete = -1896539124; public const int UpdateUserStatus = 639799943; public const int UpdateUserTyping = -596132244; public const int UpdateChatUserTyping = 1608234388; public const int UpdateUserName = 911343065; public const int UpdateUserPhoto = -524296804; public const int UpdateChatParticipantAdmin = -2112407077; public const int UpdateUserBlocked = 384144742; public const int UpdateNewStickerSet = -895995049; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(-2146179212)] public sealed partial record UpdateShortMessage(bool Out, bool Mentioned, bool MediaUnread, bool Silent, int Id, int UserId, string Message, int Pts, int PtsCount, int Date, FSharpOption<global::MtProto.Api.Scheme.Common.MessageFwdHeader> FwdFrom, FSharpOption<int> ViaBotId, FSharpOption<int> ReplyToMsgId, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities) : TlObject<UpdateShortMessage>;
     public abstract partial record Updates : TlObject<Updates>
     {
@@ -764,7 +965,18 @@ namespace MtProto.Api.Scheme.Common
     }
     [TlCtor(-166172048)] public sealed partial record WallPaper() : TlObject<WallPaper>;
     [TlCtor(-1219205725)] public sealed partial record WallPaperSettings() : TlObject<WallPaperSettings>;
-    [TlCtor(2016005135)] public sealed partial record WebPage() : TlObject<WebPage>;
+    public abstract partial record WebPage : TlObject<WebPage>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-2028961563)] public sealed record _WebPageEmpty() : WebPage { public override int Tag => 0; }
+        public static WebPage WebPageEmpty { get; } = new _WebPageEmpty();
+        public bool IsWebPageEmpty => Tag == 0;
+        [TlCtor(2026198375)] public sealed record WebPageEntry(global::MtProto.Api.Scheme.Common.WebPageEntry Item) : WebPage { public override int Tag => 1; }
+        public static WebPage NewWebPageEntry(global::MtProto.Api.Scheme.Common.WebPageEntry item) => new WebPageEntry(item);
+        public bool IsWebPageEntry => Tag == 1;
+        public static class Tags { public const int WebPageEmpty = 0; public const int WebPageEntry = 1; }
+        public static class constructors { public const int WebPageEmpty = -2028961563; public const int WebPageEntry = 2026198375; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(1666453291)] public sealed partial record PQInnerData(byte[] Pq, System.Numerics.BigInteger P, System.Numerics.BigInteger Q, byte[] Nonce, byte[] ServerNonce, byte[] NewNonce) : TlObject<PQInnerData>;
     [TlCtor(1176433000)] public sealed partial record ServerDHParamsFail(byte[] Nonce, byte[] ServerNonce, byte[] NewNonceHash) : TlObject<ServerDHParamsFail>;
     [TlCtor(-2072016232)] public sealed partial record ServerDHParamsOk(byte[] Nonce, byte[] ServerNonce, byte[] EncryptedAnswer) : TlObject<ServerDHParamsOk>;
@@ -809,12 +1021,23 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(2033290871)] public sealed partial record MessageMediaWebPage(global::MtProto.Api.Scheme.Common.WebPage Webpage) : TlObject<MessageMediaWebPage>;
     [TlCtor(-1093583545)] public sealed partial record MessageEmpty(int Id) : TlObject<MessageEmpty>;
     [TlCtor(-1312394755)] public sealed partial record MessageService(bool Out, bool Mentioned, bool MediaUnread, bool Silent, bool Post, bool Legacy, int Id, FSharpOption<int> FromId, global::MtProto.Api.Scheme.Common.Peer ToId, FSharpOption<int> ReplyToMsgId, int Date, global::MtProto.Api.Scheme.Common.MessageAction Action) : TlObject<MessageService>;
-    [TlCtor(-2040643378)] public sealed partial record MessageFwdHeader(FSharpOption<int> FromId, FSharpOption<string> FromName, int Date, FSharpOption<int> ChannelId, FSharpOption<int> ChannelPost, FSharpOption<string> PostAuthor) : TlObject<MessageFwdHeader>;
+    [TlCtor(1217851101)] public sealed partial record MessageFwdHeader(FSharpOption<int> FromId, FSharpOption<string> FromName, int Date, FSharpOption<int> ChannelId, FSharpOption<int> ChannelPost, FSharpOption<string> PostAuthor, FSharpOption<global::MtProto.Api.Scheme.Common.Peer> SavedFromPeer, FSharpOption<int> SavedFromMsgId) : TlObject<MessageFwdHeader>;
     [TlCtor(219521461)] public sealed partial record RestrictionReason(string Platform, string Reason, string Text) : TlObject<RestrictionReason>;
     [TlCtor(982496182)] public sealed partial record PhotoEmpty(long Id) : TlObject<PhotoEmpty>;
     [TlCtor(1741311398)] public sealed partial record PhotoSizeEntry(string Type, global::MtProto.Api.Scheme.Common.FileLocation Location, int W, int H, int Size) : TlObject<PhotoSizeEntry>;
     [TlCtor(2001123693)] public sealed partial record PhotoCachedSize(string Type, global::MtProto.Api.Scheme.Common.FileLocation Location, int W, int H, byte[] Bytes) : TlObject<PhotoCachedSize>;
-    [TlCtor(1598445544)] public sealed partial record FileLocation(long VolumeId, int LocalId) : TlObject<FileLocation>;
+    public abstract partial record FileLocation : TlObject<FileLocation>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.FileLocationToBeDeprecated Item { get; init; }
+        public long VolumeId => Item.VolumeId;
+        public int LocalId => Item.LocalId;
+        [TlCtor(860657944)] public sealed record FileLocationToBeDeprecated : FileLocation { public FileLocationToBeDeprecated(global::MtProto.Api.Scheme.Common.FileLocationToBeDeprecated Item) { this.Item = Item; } public override int Tag => 0; }
+        public static FileLocation NewFileLocationToBeDeprecated(global::MtProto.Api.Scheme.Common.FileLocationToBeDeprecated item) => new FileLocationToBeDeprecated(item);
+        public bool IsFileLocationToBeDeprecated => Tag == 0;
+        public static class Tags { public const int FileLocationToBeDeprecated = 0; }
+        public static class constructors { public const int FileLocationToBeDeprecated = 860657944; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(-522538362)] public sealed partial record UpdateShortChatMessage(bool Out, bool Mentioned, bool MediaUnread, bool Silent, int Id, int FromId, int ChatId, string Message, int Pts, int PtsCount, int Date, FSharpOption<global::MtProto.Api.Scheme.Common.MessageFwdHeader> FwdFrom, FSharpOption<int> ViaBotId, FSharpOption<int> ReplyToMsgId, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities) : TlObject<UpdateShortChatMessage>;
     [TlCtor(-2089877269)] public sealed partial record UpdateShortSentMessage(bool Out, int Id, int Pts, int PtsCount, int Date, FSharpOption<global::MtProto.Api.Scheme.Common.MessageMedia> Media, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities) : TlObject<UpdateShortSentMessage>;
     [TlCtor(1136794163)] public sealed partial record UpdateShort(global::MtProto.Api.Scheme.Common.Update Update, int Date) : TlObject<UpdateShort>;
@@ -831,68 +1054,161 @@ namespace MtProto.Api.Scheme.Common
         [TlCtor(282845930)] public sealed record ChatFullEntry(global::MtProto.Api.Scheme.Common.ChatFullEntry Item) : ChatFull { public override int Tag => 0; }
         public static ChatFull NewChatFullEntry(global::MtProto.Api.Scheme.Common.ChatFullEntry item) => new ChatFullEntry(item);
         public bool IsChatFullEntry => Tag == 0;
-        [TlCtor(1854443753)] public sealed record ChannelFull(global::MtProto.Api.Scheme.Common.ChannelFull Item) : ChatFull { public override int Tag => 1; }
+        [TlCtor(-2116846804)] public sealed record ChannelFull(global::MtProto.Api.Scheme.Common.ChannelFull Item) : ChatFull { public override int Tag => 1; }
         public static ChatFull NewChannelFull(global::MtProto.Api.Scheme.Common.ChannelFull item) => new ChannelFull(item);
         public bool IsChannelFull => Tag == 1;
         public static class Tags { public const int ChatFullEntry = 0; public const int ChannelFull = 1; }
-        public static class constructors { public const int ChatFullEntry = 282845930; public const int ChannelFull = 1854443753; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int ChatFullEntry = 282845930; public const int ChannelFull = -2116846804; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-1127499322)] public sealed partial record ChatInviteExported(string Link) : TlObject<ChatInviteExported>;
-    [TlCtor(1608567710)] public sealed partial record ChatEntry(int Id, string Title, int ParticipantsCount, int Date) : TlObject<ChatEntry>;
-    [TlCtor(1574653077)] public sealed partial record ChatParticipantsForbidden() : TlObject<ChatParticipantsForbidden>;
-    [TlCtor(650798300)] public sealed partial record ChatParticipantsEntry() : TlObject<ChatParticipantsEntry>;
-    [TlCtor(283260977)] public sealed partial record DialogEntry() : TlObject<DialogEntry>;
+    [TlCtor(-1226541204)] public sealed partial record ChatEntry(bool Creator, bool Kicked, bool Left, bool Deactivated, int Id, string Title, int ParticipantsCount, int Date, int Version, FSharpOption<global::MtProto.Api.Scheme.Common.ChatAdminRights> AdminRights) : TlObject<ChatEntry>;
+    [TlCtor(-41307783)] public sealed partial record ChatParticipantsForbidden(int ChatId, FSharpOption<global::MtProto.Api.Scheme.Common.ChatParticipant> SelfParticipant) : TlObject<ChatParticipantsForbidden>;
+    [TlCtor(69625398)] public sealed partial record ChatParticipantsEntry(int ChatId, global::MtProto.Api.Scheme.Common.ChatParticipant[] Participants, int Version) : TlObject<ChatParticipantsEntry>;
+    [TlCtor(-1120360765)] public sealed partial record DialogEntry(bool Pinned, bool UnreadMark, global::MtProto.Api.Scheme.Common.Peer Peer, int TopMessage, int ReadInboxMaxId, int ReadOutboxMaxId, int UnreadCount, int UnreadMentionsCount, global::MtProto.Api.Scheme.Common.PeerNotifySettings NotifySettings, FSharpOption<int> Pts, FSharpOption<global::MtProto.Api.Scheme.Common.DraftMessage> Draft, FSharpOption<int> FolderId) : TlObject<DialogEntry>;
     [TlCtor(515965487)] public sealed partial record InputDocumentEntry() : TlObject<InputDocumentEntry>;
-    [TlCtor(862323861)] public sealed partial record InputFileLocationEntry() : TlObject<InputFileLocationEntry>;
+    [TlCtor(1905490187)] public sealed partial record InputFileLocationEntry(long VolumeId, int LocalId, long Secret, byte[] FileReference) : TlObject<InputFileLocationEntry>;
     [TlCtor(-838861717)] public sealed partial record InputGameShortName() : TlObject<InputGameShortName>;
-    [TlCtor(-1827938022)] public sealed partial record InputGeoPointEntry() : TlObject<InputGeoPointEntry>;
-    [TlCtor(1952425992)] public sealed partial record InputMediaUploadedPhoto() : TlObject<InputMediaUploadedPhoto>;
-    [TlCtor(-235726723)] public sealed partial record InputMediaPhoto() : TlObject<InputMediaPhoto>;
-    [TlCtor(1403988098)] public sealed partial record InputMediaUploadedDocument() : TlObject<InputMediaUploadedDocument>;
-    [TlCtor(-1387183119)] public sealed partial record InputMediaContact() : TlObject<InputMediaContact>;
-    [TlCtor(-851457398)] public sealed partial record InputMediaGeoPoint() : TlObject<InputMediaGeoPoint>;
-    [TlCtor(976274375)] public sealed partial record InputMediaDocument() : TlObject<InputMediaDocument>;
-    [TlCtor(1960150888)] public sealed partial record InputMediaVenue() : TlObject<InputMediaVenue>;
-    [TlCtor(-1308010175)] public sealed partial record InputMediaGame() : TlObject<InputMediaGame>;
-    [TlCtor(-1460857469)] public sealed partial record MessageActionChatAddUser() : TlObject<MessageActionChatAddUser>;
-    [TlCtor(-1354851434)] public sealed partial record MessageActionChatDeleteUser() : TlObject<MessageActionChatDeleteUser>;
-    [TlCtor(-1062254899)] public sealed partial record MessageActionChatJoinedByLink() : TlObject<MessageActionChatJoinedByLink>;
+    [TlCtor(-2002985175)] public sealed partial record InputGeoPointEntry(double Lat, double Long) : TlObject<InputGeoPointEntry>;
+    [TlCtor(-1935643697)] public sealed partial record InputMediaUploadedPhoto(global::MtProto.Api.Scheme.Common.InputFile File, FSharpOption<global::MtProto.Api.Scheme.Common.InputDocument[]> Stickers, FSharpOption<int> TtlSeconds) : TlObject<InputMediaUploadedPhoto>;
+    [TlCtor(-503369500)] public sealed partial record InputMediaPhoto(global::MtProto.Api.Scheme.Common.InputPhoto Id, FSharpOption<int> TtlSeconds) : TlObject<InputMediaPhoto>;
+    [TlCtor(1358256424)] public sealed partial record InputMediaUploadedDocument(bool NosoundVideo, global::MtProto.Api.Scheme.Common.InputFile File, FSharpOption<global::MtProto.Api.Scheme.Common.InputFile> Thumb, string MimeType, global::MtProto.Api.Scheme.Common.DocumentAttribute[] Attributes, FSharpOption<global::MtProto.Api.Scheme.Common.InputDocument[]> Stickers, FSharpOption<int> TtlSeconds) : TlObject<InputMediaUploadedDocument>;
+    [TlCtor(713176827)] public sealed partial record InputMediaContact(string PhoneNumber, string FirstName, string LastName, string Vcard) : TlObject<InputMediaContact>;
+    [TlCtor(1422036323)] public sealed partial record InputMediaGeoPoint(global::MtProto.Api.Scheme.Common.InputGeoPoint GeoPoint) : TlObject<InputMediaGeoPoint>;
+    [TlCtor(1895062131)] public sealed partial record InputMediaDocument(global::MtProto.Api.Scheme.Common.InputDocument Id) : TlObject<InputMediaDocument>;
+    [TlCtor(408962176)] public sealed partial record InputMediaVenue(global::MtProto.Api.Scheme.Common.InputGeoPoint GeoPoint, string Title, string Address, string Provider, string VenueId, string VenueType) : TlObject<InputMediaVenue>;
+    [TlCtor(272856642)] public sealed partial record InputMediaGame(global::MtProto.Api.Scheme.Common.InputGame Id) : TlObject<InputMediaGame>;
+    [TlCtor(-222469653)] public sealed partial record MessageActionChatAddUser(int[] Users) : TlObject<MessageActionChatAddUser>;
+    [TlCtor(903927004)] public sealed partial record MessageActionChatDeleteUser(int UserId) : TlObject<MessageActionChatDeleteUser>;
+    [TlCtor(1635966764)] public sealed partial record MessageActionChatJoinedByLink(int InviterId) : TlObject<MessageActionChatJoinedByLink>;
     [TlCtor(-522864192)] public sealed partial record MessageActionContactSignUp() : TlObject<MessageActionContactSignUp>;
-    [TlCtor(555756002)] public sealed partial record MessageActionPhoneCall() : TlObject<MessageActionPhoneCall>;
-    [TlCtor(-1028272468)] public sealed partial record MessageEntityMention() : TlObject<MessageEntityMention>;
-    [TlCtor(2046999808)] public sealed partial record MessageEntityHashtag() : TlObject<MessageEntityHashtag>;
-    [TlCtor(1666448087)] public sealed partial record MessageEntityBotCommand() : TlObject<MessageEntityBotCommand>;
-    [TlCtor(-127151140)] public sealed partial record MessageEntityEmail() : TlObject<MessageEntityEmail>;
-    [TlCtor(1398483888)] public sealed partial record MessageEntityBold() : TlObject<MessageEntityBold>;
-    [TlCtor(-391501467)] public sealed partial record MessageEntityItalic() : TlObject<MessageEntityItalic>;
-    [TlCtor(1413084747)] public sealed partial record MessageEntityCode() : TlObject<MessageEntityCode>;
-    [TlCtor(2126533398)] public sealed partial record MessageEntityPre() : TlObject<MessageEntityPre>;
-    [TlCtor(-482319273)] public sealed partial record MessageEntityTextUrl() : TlObject<MessageEntityTextUrl>;
-    [TlCtor(-1908066898)] public sealed partial record MessageEntityMentionName() : TlObject<MessageEntityMentionName>;
-    [TlCtor(1538668661)] public sealed partial record MessageEntityPhone() : TlObject<MessageEntityPhone>;
-    [TlCtor(2013653498)] public sealed partial record MessageEntityCashtag() : TlObject<MessageEntityCashtag>;
-    [TlCtor(-548179375)] public sealed partial record MessageEntityUnderline() : TlObject<MessageEntityUnderline>;
-    [TlCtor(-707398219)] public sealed partial record MessageEntityStrike() : TlObject<MessageEntityStrike>;
-    [TlCtor(-768970159)] public sealed partial record MessageEntityBlockquote() : TlObject<MessageEntityBlockquote>;
-    [TlCtor(30878041)] public sealed partial record MessageEntityUrl() : TlObject<MessageEntityUrl>;
-    [TlCtor(2091705752)] public sealed partial record NotifyPeerEntry() : TlObject<NotifyPeerEntry>;
-    [TlCtor(1854443753)] public sealed partial record ChannelFull() : TlObject<ChannelFull>;
+    [TlCtor(540695075)] public sealed partial record MessageActionPhoneCall(FSharpOption<global::MtProto.Api.Scheme.Common.PhoneCallDiscardReason> Reason, FSharpOption<int> Duration) : TlObject<MessageActionPhoneCall>;
+    [TlCtor(-860539055)] public sealed partial record MessageEntityMention(int Offset, int Length) : TlObject<MessageEntityMention>;
+    [TlCtor(1796160545)] public sealed partial record MessageEntityHashtag(int Offset, int Length) : TlObject<MessageEntityHashtag>;
+    [TlCtor(-1025738973)] public sealed partial record MessageEntityBotCommand(int Offset, int Length) : TlObject<MessageEntityBotCommand>;
+    [TlCtor(725747385)] public sealed partial record MessageEntityEmail(int Offset, int Length) : TlObject<MessageEntityEmail>;
+    [TlCtor(1604657899)] public sealed partial record MessageEntityBold(int Offset, int Length) : TlObject<MessageEntityBold>;
+    [TlCtor(415814191)] public sealed partial record MessageEntityItalic(int Offset, int Length) : TlObject<MessageEntityItalic>;
+    [TlCtor(-238661098)] public sealed partial record MessageEntityCode(int Offset, int Length) : TlObject<MessageEntityCode>;
+    [TlCtor(1341345422)] public sealed partial record MessageEntityPre(int Offset, int Length) : TlObject<MessageEntityPre>;
+    [TlCtor(-220755028)] public sealed partial record MessageEntityTextUrl(int Offset, int Length) : TlObject<MessageEntityTextUrl>;
+    [TlCtor(1647829055)] public sealed partial record MessageEntityMentionName(int Offset, int Length, int UserId) : TlObject<MessageEntityMentionName>;
+    [TlCtor(1517325365)] public sealed partial record MessageEntityPhone(int Offset, int Length) : TlObject<MessageEntityPhone>;
+    [TlCtor(1625002735)] public sealed partial record MessageEntityCashtag(int Offset, int Length) : TlObject<MessageEntityCashtag>;
+    [TlCtor(-1482719856)] public sealed partial record MessageEntityUnderline(int Offset, int Length) : TlObject<MessageEntityUnderline>;
+    [TlCtor(1066517293)] public sealed partial record MessageEntityStrike(int Offset, int Length) : TlObject<MessageEntityStrike>;
+    [TlCtor(-1479910557)] public sealed partial record MessageEntityBlockquote(int Offset, int Length) : TlObject<MessageEntityBlockquote>;
+    [TlCtor(-1978712695)] public sealed partial record MessageEntityUrl(int Offset, int Length) : TlObject<MessageEntityUrl>;
+    [TlCtor(1696343582)] public sealed partial record NotifyPeerEntry(global::MtProto.Api.Scheme.Common.Peer Peer) : TlObject<NotifyPeerEntry>;
+    [TlCtor(-2116846804)] public sealed partial record ChannelFull(int Id, string About, FSharpOption<int> ParticipantsCount, int ReadInboxMaxId, int ReadOutboxMaxId, int UnreadCount, FSharpOption<global::MtProto.Api.Scheme.Common.Photo> ChatPhoto, global::MtProto.Api.Scheme.Common.PeerNotifySettings NotifySettings, global::MtProto.Api.Scheme.Common.ExportedChatInvite ExportedInvite, int Pts) : TlObject<ChannelFull>;
     [TlCtor(-330820159)] public sealed partial record ReceivedNotifyMessage(int Id, int Flags) : TlObject<ReceivedNotifyMessage>;
     [TlCtor(153025223)] public sealed partial record StickerSetCovered(global::MtProto.Api.Scheme.Messages.StickerSet Set, global::MtProto.Api.Scheme.Common.Document Cover) : TlObject<StickerSetCovered>;
     [TlCtor(1852762086)] public sealed partial record InputPaymentCredentials() : TlObject<InputPaymentCredentials>;
     [TlCtor(1755089412)] public sealed partial record PaymentRequestedInfo() : TlObject<PaymentRequestedInfo>;
     [TlCtor(-1274764667)] public sealed partial record AutoDownloadSettings() : TlObject<AutoDownloadSettings>;
-    [TlCtor(-1817600592)] public sealed partial record StickerSet(long Id, long AccessHash, string Title, string ShortName, int Count, int Hash) : TlObject<StickerSet>;
+    public abstract partial record StickerSet : TlObject<StickerSet>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.StickerSetEntry Item { get; init; }
+        public FSharpOption<int> InstalledDate => Item.InstalledDate;
+        public long Id => Item.Id;
+        public long AccessHash => Item.AccessHash;
+        public string Title => Item.Title;
+        public string ShortName => Item.ShortName;
+        public int Count => Item.Count;
+        public int Hash => Item.Hash;
+        [TlCtor(1925003483)] public sealed record StickerSetEntry : StickerSet { public StickerSetEntry(global::MtProto.Api.Scheme.Common.StickerSetEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public static StickerSet NewStickerSetEntry(global::MtProto.Api.Scheme.Common.StickerSetEntry item) => new StickerSetEntry(item);
+        public bool IsStickerSetEntry => Tag == 0;
+        public static class Tags { public const int StickerSetEntry = 0; }
+        public static class constructors { public const int StickerSetEntry = 1925003483; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(940622188)] public sealed partial record StickerPack(string Emoticon, long[] Documents) : TlObject<StickerPack>;
     [TlCtor(1634063316)] public sealed partial record DocumentAttributeSticker(string Alt, global::MtProto.Api.Scheme.Common.InputStickerSet Stickerset) : TlObject<DocumentAttributeSticker>;
     [TlCtor(2081666118)] public sealed partial record DocumentAttributeImageSize(int W, int H) : TlObject<DocumentAttributeImageSize>;
     [TlCtor(-744413585)] public sealed partial record ChatForbidden(int Id, string Title) : TlObject<ChatForbidden>;
-    [TlCtor(427945532)] public sealed partial record Channel(int Id, FSharpOption<long> AccessHash, string Title, FSharpOption<string> Username, int Date) : TlObject<Channel>;
+    [TlCtor(-1666754515)] public sealed partial record Channel(bool Creator, bool Left, bool Broadcast, bool Megagroup, int Id, FSharpOption<long> AccessHash, string Title, FSharpOption<string> Username, int Date, FSharpOption<int> ParticipantsCount, FSharpOption<global::MtProto.Api.Scheme.Common.ChatAdminRights> AdminRights) : TlObject<Channel>;
     [TlCtor(210179642)] public sealed partial record ChannelForbidden(int Id, long AccessHash, string Title) : TlObject<ChannelForbidden>;
     [TlCtor(204610580)] public sealed partial record InputPeerPhotoFileLocation(bool Big, global::MtProto.Api.Scheme.Common.InputPeer Peer, long VolumeId, int LocalId) : TlObject<InputPeerPhotoFileLocation>;
     [TlCtor(-1707843099)] public sealed partial record InputDocumentFileLocation(long Id, long AccessHash, byte[] FileReference, string ThumbSize) : TlObject<InputDocumentFileLocation>;
     [TlCtor(96344256)] public sealed partial record InputStickerSetThumb(global::MtProto.Api.Scheme.Common.InputStickerSet Stickerset, long VolumeId, int LocalId) : TlObject<InputStickerSetThumb>;
     [TlCtor(-216096318)] public sealed partial record PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow(byte[] Salt1, byte[] Salt2, int G, byte[] P) : TlObject<PasswordKdfAlgoSHA256SHA256PBKDF2HMACSHA512iter100000SHA256ModPow>;
+    [TlCtor(-929959245)] public sealed partial record MessageEntityUnknown(int Offset, int Length) : TlObject<MessageEntityUnknown>;
+    [TlCtor(-2087599669)] public sealed partial record InputMessageEntityMentionName(int Offset, int Length) : TlObject<InputMessageEntityMentionName>;
+    public abstract partial record ChatParticipant : TlObject<ChatParticipant>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(2056712391)] public sealed record ChatParticipantEntry(global::MtProto.Api.Scheme.Common.ChatParticipantEntry Item) : ChatParticipant { public override int Tag => 0; }
+        public static ChatParticipant NewChatParticipantEntry(global::MtProto.Api.Scheme.Common.ChatParticipantEntry item) => new ChatParticipantEntry(item);
+        public bool IsChatParticipantEntry => Tag == 0;
+        [TlCtor(-52237849)] public sealed record ChatParticipantCreator(global::MtProto.Api.Scheme.Common.ChatParticipantCreator Item) : ChatParticipant { public override int Tag => 1; }
+        public static ChatParticipant NewChatParticipantCreator(global::MtProto.Api.Scheme.Common.ChatParticipantCreator item) => new ChatParticipantCreator(item);
+        public bool IsChatParticipantCreator => Tag == 1;
+        [TlCtor(1796913297)] public sealed record ChatParticipantAdmin(global::MtProto.Api.Scheme.Common.ChatParticipantAdmin Item) : ChatParticipant { public override int Tag => 2; }
+        public static ChatParticipant NewChatParticipantAdmin(global::MtProto.Api.Scheme.Common.ChatParticipantAdmin item) => new ChatParticipantAdmin(item);
+        public bool IsChatParticipantAdmin => Tag == 2;
+        public static class Tags { public const int ChatParticipantEntry = 0; public const int ChatParticipantCreator = 1; public const int ChatParticipantAdmin = 2; }
+        public static class constructors { public const int ChatParticipantEntry = 2056712391; public const int ChatParticipantCreator = -52237849; public const int ChatParticipantAdmin = 1796913297; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(2056712391)] public sealed partial record ChatParticipantEntry(int UserId, int InviterId, int Date) : TlObject<ChatParticipantEntry>;
+    [TlCtor(-52237849)] public sealed partial record ChatParticipantCreator(int UserId) : TlObject<ChatParticipantCreator>;
+    [TlCtor(1796913297)] public sealed partial record ChatParticipantAdmin(int UserId, int InviterId, int Date) : TlObject<ChatParticipantAdmin>;
+    [TlCtor(1925003483)] public sealed partial record StickerSetEntry(FSharpOption<int> InstalledDate, long Id, long AccessHash, string Title, string ShortName, int Count, int Hash) : TlObject<StickerSetEntry>;
+    [TlCtor(860657944)] public sealed partial record FileLocationToBeDeprecated(long VolumeId, int LocalId) : TlObject<FileLocationToBeDeprecated>;
+    [TlCtor(-1350347241)] public sealed partial record InputEncryptedFileLocation(long Id, long AccessHash) : TlObject<InputEncryptedFileLocation>;
+    [TlCtor(1342011599)] public sealed partial record InputSecureFileLocation(long Id, long AccessHash) : TlObject<InputSecureFileLocation>;
+    [TlCtor(-1186801809)] public sealed partial record InputMessagesFilterPhoneCalls(bool Missed) : TlObject<InputMessagesFilterPhoneCalls>;
+    [TlCtor(-1975453698)] public sealed partial record IceServer(string Uri, string Username, string Password) : TlObject<IceServer>;
+    [TlCtor(1925025247)] public sealed partial record ChatInviteEntry(bool Channel, bool Broadcast, bool Public, bool Megagroup, string Title, global::MtProto.Api.Scheme.Common.Photo Photo, int ParticipantsCount, FSharpOption<global::MtProto.Api.Scheme.Common.User[]> Participants) : TlObject<ChatInviteEntry>;
+    [TlCtor(957124485)] public sealed partial record ChatInviteAlready(global::MtProto.Api.Scheme.Common.Chat Chat) : TlObject<ChatInviteAlready>;
+    [TlCtor(2026198375)] public sealed partial record WebPageEntry(string DisplayUrl) : TlObject<WebPageEntry>;
+    [TlCtor(315314387)] public sealed partial record UpdateNewMessage(global::MtProto.Api.Scheme.Common.Message Message, int Pts, int PtsCount) : TlObject<UpdateNewMessage>;
+    [TlCtor(1339479555)] public sealed partial record UpdateMessageID(int Id, long RandomId) : TlObject<UpdateMessageID>;
+    [TlCtor(1508837652)] public sealed partial record UpdateDeleteMessages(int[] Messages, int Pts, int PtsCount) : TlObject<UpdateDeleteMessages>;
+    [TlCtor(-596132244)] public sealed partial record UpdateUserTyping(int UserId, global::MtProto.Api.Scheme.Common.SendMessageAction Action) : TlObject<UpdateUserTyping>;
+    [TlCtor(1608234388)] public sealed partial record UpdateChatUserTyping(int ChatId, int UserId, global::MtProto.Api.Scheme.Common.SendMessageAction Action) : TlObject<UpdateChatUserTyping>;
+    [TlCtor(470339806)] public sealed partial record UpdateChatParticipants(global::MtProto.Api.Scheme.Common.ChatParticipants Participants) : TlObject<UpdateChatParticipants>;
+    [TlCtor(639799943)] public sealed partial record UpdateUserStatus(int UserId, global::MtProto.Api.Scheme.Common.UserStatus Status) : TlObject<UpdateUserStatus>;
+    [TlCtor(911343065)] public sealed partial record UpdateUserName(int UserId, string FirstName, string LastName, string Username) : TlObject<UpdateUserName>;
+    [TlCtor(-524296804)] public sealed partial record UpdateUserPhoto(int UserId, int Date, global::MtProto.Api.Scheme.Common.UserProfilePhoto Photo) : TlObject<UpdateUserPhoto>;
+    [TlCtor(1463858409)] public sealed partial record UpdateEditMessage(global::MtProto.Api.Scheme.Common.Message Message, int Pts, int PtsCount) : TlObject<UpdateEditMessage>;
+    [TlCtor(-1603914770)] public sealed partial record UpdateChannelTooLong(int ChannelId, FSharpOption<int> Pts) : TlObject<UpdateChannelTooLong>;
+    [TlCtor(-2112407077)] public sealed partial record UpdateChatParticipantAdmin(int ChatId, int UserId, global::MtProto.Api.Scheme.Common.Bool IsAdmin) : TlObject<UpdateChatParticipantAdmin>;
+    [TlCtor(-1896539124)] public sealed partial record UpdateChatParticipantDelete(int ChatId, int UserId, int Version) : TlObject<UpdateChatParticipantDelete>;
+    [TlCtor(-1894331207)] public sealed partial record UpdateNotifySettings(global::MtProto.Api.Scheme.Common.NotifyPeer Peer, global::MtProto.Api.Scheme.Common.PeerNotifySettings NotifySettings) : TlObject<UpdateNotifySettings>;
+    [TlCtor(384144742)] public sealed partial record UpdateUserBlocked(int UserId, global::MtProto.Api.Scheme.Common.Bool Blocked) : TlObject<UpdateUserBlocked>;
+    [TlCtor(-895995049)] public sealed partial record UpdateNewStickerSet(global::MtProto.Api.Scheme.Messages.StickerSet Stickerset) : TlObject<UpdateNewStickerSet>;
+    [TlCtor(1882814927)] public sealed partial record UpdateReadHistoryInbox(FSharpOption<int> FolderId, global::MtProto.Api.Scheme.Common.Peer Peer, int MaxId, int StillUnreadCount, int Pts, int PtsCount) : TlObject<UpdateReadHistoryInbox>;
+    [TlCtor(2021155933)] public sealed partial record UpdateReadHistoryOutbox(global::MtProto.Api.Scheme.Common.Peer Peer, int MaxId, int Pts, int PtsCount) : TlObject<UpdateReadHistoryOutbox>;
+    [TlCtor(1092529575)] public sealed partial record UpdateDraftMessage(global::MtProto.Api.Scheme.Common.Peer Peer, global::MtProto.Api.Scheme.Common.DraftMessage Draft) : TlObject<UpdateDraftMessage>;
+    [TlCtor(475984468)] public sealed partial record UpdateDialogPinned(bool Pinned, FSharpOption<int> FolderId, global::MtProto.Api.Scheme.Common.DialogPeer Peer) : TlObject<UpdateDialogPinned>;
+    [TlCtor(702519786)] public sealed partial record UpdateNewChannelMessage(global::MtProto.Api.Scheme.Common.Message Message, int Pts, int PtsCount) : TlObject<UpdateNewChannelMessage>;
+    [TlCtor(747653944)] public sealed partial record UpdateChannel(int ChannelId) : TlObject<UpdateChannel>;
+    [TlCtor(-74542651)] public sealed partial record DialogPeerEntry(global::MtProto.Api.Scheme.Common.Peer Peer) : TlObject<DialogPeerEntry>;
+    [TlCtor(-1981677825)] public sealed partial record InputDialogPeerEntry(global::MtProto.Api.Scheme.Common.InputPeer Peer) : TlObject<InputDialogPeerEntry>;
+    [TlCtor(-432796258)] public sealed partial record InputNotifyPeerEntry(global::MtProto.Api.Scheme.Common.InputPeer Peer) : TlObject<InputNotifyPeerEntry>;
+    [TlCtor(790203051)] public sealed partial record Contact(int UserId, global::MtProto.Api.Scheme.Common.Bool Mutual) : TlObject<Contact>;
+    [TlCtor(249978461)] public sealed partial record InputPhoneContact(long ClientId, string Phone, string FirstName, string LastName) : TlObject<InputPhoneContact>;
+    [TlCtor(-1910348578)] public sealed partial record ImportedContact(int UserId, long ClientId) : TlObject<ImportedContact>;
+    public abstract partial record ChannelParticipant : TlObject<ChannelParticipant>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-1672485311)] public sealed record ChannelParticipantEntry(global::MtProto.Api.Scheme.Common.ChannelParticipantEntry Item) : ChannelParticipant { public override int Tag => 0; }
+        public static ChannelParticipant NewChannelParticipantEntry(global::MtProto.Api.Scheme.Common.ChannelParticipantEntry item) => new ChannelParticipantEntry(item);
+        public bool IsChannelParticipantEntry => Tag == 0;
+        [TlCtor(765761020)] public sealed record ChannelParticipantSelf(global::MtProto.Api.Scheme.Common.ChannelParticipantSelf Item) : ChannelParticipant { public override int Tag => 1; }
+        public static ChannelParticipant NewChannelParticipantSelf(global::MtProto.Api.Scheme.Common.ChannelParticipantSelf item) => new ChannelParticipantSelf(item);
+        public bool IsChannelParticipantSelf => Tag == 1;
+        [TlCtor(76407687)] public sealed record ChannelParticipantCreator(global::MtProto.Api.Scheme.Common.ChannelParticipantCreator Item) : ChannelParticipant { public override int Tag => 2; }
+        public static ChannelParticipant NewChannelParticipantCreator(global::MtProto.Api.Scheme.Common.ChannelParticipantCreator item) => new ChannelParticipantCreator(item);
+        public bool IsChannelParticipantCreator => Tag == 2;
+        public static class Tags { public const int ChannelParticipantEntry = 0; public const int ChannelParticipantSelf = 1; public const int ChannelParticipantCreator = 2; }
+        public static class constructors { public const int ChannelParticipantEntry = -1672485311; public const int ChannelParticipantSelf = 765761020; public const int ChannelParticipantCreator = 76407687; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(-1672485311)] public sealed partial record ChannelParticipantEntry(int UserId, int Date) : TlObject<ChannelParticipantEntry>;
+    [TlCtor(765761020)] public sealed partial record ChannelParticipantSelf(int UserId, int InviterId, int Date) : TlObject<ChannelParticipantSelf>;
+    [TlCtor(76407687)] public sealed partial record ChannelParticipantCreator(int UserId) : TlObject<ChannelParticipantCreator>;
+    [TlCtor(-304184016)] public sealed partial record MessageActionChatCreate(string Title, int[] Users) : TlObject<MessageActionChatCreate>;
+    [TlCtor(878223206)] public sealed partial record MessageActionChannelCreate(string Title) : TlObject<MessageActionChannelCreate>;
 }
 
 namespace MtProto.Api.Scheme.Account
@@ -900,7 +1216,7 @@ namespace MtProto.Api.Scheme.Account
     [TlCtor(-936717240)] public sealed partial record AuthorizationForm() : TlObject<AuthorizationForm>;
     [TlCtor(-2090175940)] public sealed partial record Authorizations() : TlObject<Authorizations>;
     [TlCtor(419953281)] public sealed partial record AutoDownloadSettings() : TlObject<AutoDownloadSettings>;
-    [TlCtor(1151167198)] public sealed partial record Password() : TlObject<Password>;
+    [TlCtor(1752658721)] public sealed partial record Password(FSharpOption<global::MtProto.Api.Scheme.Common.PasswordKdfAlgo> CurrentAlgo, FSharpOption<byte[]> SrpB, FSharpOption<long> SrpId) : TlObject<Password>;
     [TlCtor(-626888467)] public sealed partial record PasswordInputSettings() : TlObject<PasswordInputSettings>;
     [TlCtor(753487362)] public sealed partial record PasswordSettings() : TlObject<PasswordSettings>;
     [TlCtor(-1348015479)] public sealed partial record PrivacyRules() : TlObject<PrivacyRules>;
@@ -914,10 +1230,24 @@ namespace MtProto.Api.Scheme.Account
 
 namespace MtProto.Api.Scheme.Auth
 {
-    [TlCtor(-458820087)] public sealed partial record Authorization() : TlObject<Authorization>;
-    [TlCtor(9285620)] public sealed partial record CodeType() : TlObject<CodeType>;
+    [TlCtor(1290391037)] public sealed partial record Authorization(global::MtProto.Api.Scheme.Common.User User) : TlObject<Authorization>;
+    public abstract partial record CodeType : TlObject<CodeType>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(869948015)] public sealed record _CodeTypeSms() : CodeType { public override int Tag => 0; }
+        public static CodeType CodeTypeSms { get; } = new _CodeTypeSms();
+        public bool IsCodeTypeSms => Tag == 0;
+        [TlCtor(-547240952)] public sealed record _CodeTypeCall() : CodeType { public override int Tag => 1; }
+        public static CodeType CodeTypeCall { get; } = new _CodeTypeCall();
+        public bool IsCodeTypeCall => Tag == 1;
+        [TlCtor(-424190006)] public sealed record _CodeTypeFlashCall() : CodeType { public override int Tag => 2; }
+        public static CodeType CodeTypeFlashCall { get; } = new _CodeTypeFlashCall();
+        public bool IsCodeTypeFlashCall => Tag == 2;
+        public static class Tags { public const int CodeTypeSms = 0; public const int CodeTypeCall = 1; public const int CodeTypeFlashCall = 2; }
+        public static class constructors { public const int CodeTypeSms = 869948015; public const int CodeTypeCall = -547240952; public const int CodeTypeFlashCall = -424190006; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(1840968162)] public sealed partial record PasswordRecovery() : TlObject<PasswordRecovery>;
-    [TlCtor(-543802508)] public sealed partial record SentCode() : TlObject<SentCode>;
+    [TlCtor(2100797459)] public sealed partial record SentCode(string PhoneCodeHash, FSharpOption<global::MtProto.Api.Scheme.Auth.CodeType> NextType, FSharpOption<int> Timeout) : TlObject<SentCode>;
     [TlCtor(-1976409950)] public sealed partial record ExportedAuthorization(int Id, byte[] Bytes) : TlObject<ExportedAuthorization>;
 }
 
@@ -925,7 +1255,18 @@ namespace MtProto.Api.Scheme.Call
 {
     [TlCtor(-266195828)] public sealed partial record CallDescription() : TlObject<CallDescription>;
     [TlCtor(980892102)] public sealed partial record DisconnectReason() : TlObject<DisconnectReason>;
-    [TlCtor(1159755039)] public sealed partial record SdpType() : TlObject<SdpType>;
+    public abstract partial record SdpType : TlObject<SdpType>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-1216305882)] public sealed record _Offer() : SdpType { public override int Tag => 0; }
+        public static SdpType Offer { get; } = new _Offer();
+        public bool IsOffer => Tag == 0;
+        [TlCtor(-919632815)] public sealed record _Answer() : SdpType { public override int Tag => 1; }
+        public static SdpType Answer { get; } = new _Answer();
+        public bool IsAnswer => Tag == 1;
+        public static class Tags { public const int Offer = 0; public const int Answer = 1; }
+        public static class constructors { public const int Offer = -1216305882; public const int Answer = -919632815; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(1033421721)] public sealed partial record SignalingMessage() : TlObject<SignalingMessage>;
 }
 
@@ -933,7 +1274,19 @@ namespace MtProto.Api.Scheme.Channels
 {
     [TlCtor(-1356429114)] public sealed partial record AdminLogResults() : TlObject<AdminLogResults>;
     [TlCtor(-625917008)] public sealed partial record ChannelParticipant() : TlObject<ChannelParticipant>;
-    [TlCtor(-793391676)] public sealed partial record ChannelParticipants() : TlObject<ChannelParticipants>;
+    public abstract partial record ChannelParticipants : TlObject<ChannelParticipants>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(244173948)] public sealed record ChannelParticipantsEntry(global::MtProto.Api.Scheme.Channels.ChannelParticipantsEntry Item) : ChannelParticipants { public override int Tag => 0; }
+        public static ChannelParticipants NewChannelParticipantsEntry(global::MtProto.Api.Scheme.Channels.ChannelParticipantsEntry item) => new ChannelParticipantsEntry(item);
+        public bool IsChannelParticipantsEntry => Tag == 0;
+        [TlCtor(-1512422439)] public sealed record _ChannelParticipantsNotModified() : ChannelParticipants { public override int Tag => 1; }
+        public static ChannelParticipants ChannelParticipantsNotModified { get; } = new _ChannelParticipantsNotModified();
+        public bool IsChannelParticipantsNotModified => Tag == 1;
+        public static class Tags { public const int ChannelParticipantsEntry = 0; public const int ChannelParticipantsNotModified = 1; }
+        public static class constructors { public const int ChannelParticipantsEntry = 244173948; public const int ChannelParticipantsNotModified = -1512422439; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(244173948)] public sealed partial record ChannelParticipantsEntry(int Count, global::MtProto.Api.Scheme.Common.ChannelParticipant[] Participants, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<ChannelParticipantsEntry>;
 }
 
 namespace MtProto.Api.Scheme.Contacts
@@ -945,17 +1298,17 @@ namespace MtProto.Api.Scheme.Contacts
         [TlCtor(-976700989)] public sealed record _ContactsNotModified() : Contacts { public override int Tag => 0; }
         public static Contacts ContactsNotModified { get; } = new _ContactsNotModified();
         public bool IsContactsNotModified => Tag == 0;
-        [TlCtor(-356993625)] public sealed record ContactsEntry(global::MtProto.Api.Scheme.Contacts.ContactsEntry Item) : Contacts { public override int Tag => 1; }
+        [TlCtor(-1757582571)] public sealed record ContactsEntry(global::MtProto.Api.Scheme.Contacts.ContactsEntry Item) : Contacts { public override int Tag => 1; }
         public static Contacts NewContactsEntry(global::MtProto.Api.Scheme.Contacts.ContactsEntry item) => new ContactsEntry(item);
         public bool IsContactsEntry => Tag == 1;
         public static class Tags { public const int ContactsNotModified = 0; public const int ContactsEntry = 1; }
-        public static class constructors { public const int ContactsNotModified = -976700989; public const int ContactsEntry = -356993625; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int ContactsNotModified = -976700989; public const int ContactsEntry = -1757582571; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
-    [TlCtor(-1897735621)] public sealed partial record Found() : TlObject<Found>;
-    [TlCtor(828171087)] public sealed partial record ImportedContacts() : TlObject<ImportedContacts>;
+    [TlCtor(1179011380)] public sealed partial record Found(global::MtProto.Api.Scheme.Common.Peer[] MyResults, global::MtProto.Api.Scheme.Common.Peer[] Results, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<Found>;
+    [TlCtor(-1021820814)] public sealed partial record ImportedContacts(global::MtProto.Api.Scheme.Common.ImportedContact[] Imported, long[] RetryContacts, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<ImportedContacts>;
     [TlCtor(1739429488)] public sealed partial record ResolvedPeer() : TlObject<ResolvedPeer>;
     [TlCtor(-1337226894)] public sealed partial record TopPeers() : TlObject<TopPeers>;
-    [TlCtor(-356993625)] public sealed partial record ContactsEntry() : TlObject<ContactsEntry>;
+    [TlCtor(-1757582571)] public sealed partial record ContactsEntry(global::MtProto.Api.Scheme.Common.Contact[] Contacts, int SavedCount, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<ContactsEntry>;
 }
 
 namespace MtProto.Api.Scheme.Help
@@ -974,47 +1327,88 @@ namespace MtProto.Api.Scheme.Help
 
 namespace MtProto.Api.Scheme.Messages
 {
-    [TlCtor(-761315476)] public sealed partial record AffectedHistory() : TlObject<AffectedHistory>;
-    [TlCtor(2130546354)] public sealed partial record AffectedMessages() : TlObject<AffectedMessages>;
-    [TlCtor(1602164770)] public sealed partial record AllStickers() : TlObject<AllStickers>;
+    [TlCtor(-1833965470)] public sealed partial record AffectedHistory(int Pts, int PtsCount, int Offset) : TlObject<AffectedHistory>;
+    [TlCtor(-1189275423)] public sealed partial record AffectedMessages(int Pts, int PtsCount) : TlObject<AffectedMessages>;
+    [TlCtor(413651680)] public sealed partial record AllStickers(int Hash, global::MtProto.Api.Scheme.Common.StickerSet[] Sets) : TlObject<AllStickers>;
     [TlCtor(-1028089427)] public sealed partial record ArchivedStickers() : TlObject<ArchivedStickers>;
     [TlCtor(407941085)] public sealed partial record BotResults() : TlObject<BotResults>;
     [TlCtor(2099572825)] public sealed partial record ChatFull(global::MtProto.Api.Scheme.Messages.ChatFull FullChat, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<ChatFull>;
-    [TlCtor(1420932044)] public sealed partial record Chats() : TlObject<Chats>;
-    [TlCtor(421800339)] public sealed partial record Dialogs() : TlObject<Dialogs>;
+    public abstract partial record Chats : TlObject<Chats>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Messages.ChatsEntry Item { get; init; }
+        [TlCtor(717336609)] public sealed record ChatsEntry : Chats { public ChatsEntry(global::MtProto.Api.Scheme.Messages.ChatsEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public static Chats NewChatsEntry(global::MtProto.Api.Scheme.Messages.ChatsEntry item) => new ChatsEntry(item);
+        public bool IsChatsEntry => Tag == 0;
+        public static class Tags { public const int ChatsEntry = 0; }
+        public static class constructors { public const int ChatsEntry = 717336609; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    public abstract partial record Dialogs : TlObject<Dialogs>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-1551942936)] public sealed record DialogsEntry(global::MtProto.Api.Scheme.Messages.DialogsEntry Item) : Dialogs { public override int Tag => 0; }
+        public static Dialogs NewDialogsEntry(global::MtProto.Api.Scheme.Messages.DialogsEntry item) => new DialogsEntry(item);
+        public bool IsDialogsEntry => Tag == 0;
+        [TlCtor(262619266)] public sealed record DialogsSlice(global::MtProto.Api.Scheme.Messages.DialogsSlice Item) : Dialogs { public override int Tag => 1; }
+        public static Dialogs NewDialogsSlice(global::MtProto.Api.Scheme.Messages.DialogsSlice item) => new DialogsSlice(item);
+        public bool IsDialogsSlice => Tag == 1;
+        [TlCtor(-2141599761)] public sealed record DialogsNotModified(global::MtProto.Api.Scheme.Messages.DialogsNotModified Item) : Dialogs { public override int Tag => 2; }
+        public static Dialogs NewDialogsNotModified(global::MtProto.Api.Scheme.Messages.DialogsNotModified item) => new DialogsNotModified(item);
+        public bool IsDialogsNotModified => Tag == 2;
+        public static class Tags { public const int DialogsEntry = 0; public const int DialogsSlice = 1; public const int DialogsNotModified = 2; }
+        public static class constructors { public const int DialogsEntry = -1551942936; public const int DialogsSlice = 262619266; public const int DialogsNotModified = -2141599761; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(116194682)] public sealed partial record FavedStickers() : TlObject<FavedStickers>;
-    [TlCtor(-1774519810)] public sealed partial record FeaturedStickers() : TlObject<FeaturedStickers>;
+    [TlCtor(581401308)] public sealed partial record FeaturedStickers(int Hash, global::MtProto.Api.Scheme.Common.StickerSetCovered[] Sets, long[] Unread) : TlObject<FeaturedStickers>;
     [TlCtor(1396647575)] public sealed partial record FoundGifs() : TlObject<FoundGifs>;
     [TlCtor(-1272726083)] public sealed partial record FoundStickerSets() : TlObject<FoundStickerSets>;
     [TlCtor(1246356457)] public sealed partial record HighScores() : TlObject<HighScores>;
     public abstract partial record Messages : TlObject<Messages>
     {
         public abstract int Tag { get; }
-        [TlCtor(358514891)] public sealed record MessagesEntry(global::MtProto.Api.Scheme.Messages.MessagesEntry Item) : Messages { public override int Tag => 0; }
+        [TlCtor(-696143533)] public sealed record MessagesEntry(global::MtProto.Api.Scheme.Messages.MessagesEntry Item) : Messages { public override int Tag => 0; }
         public static Messages NewMessagesEntry(global::MtProto.Api.Scheme.Messages.MessagesEntry item) => new MessagesEntry(item);
         public bool IsMessagesEntry => Tag == 0;
-        [TlCtor(64054558)] public sealed record MessagesSlice(global::MtProto.Api.Scheme.Messages.MessagesSlice Item) : Messages { public override int Tag => 1; }
+        [TlCtor(-2094695975)] public sealed record MessagesSlice(global::MtProto.Api.Scheme.Messages.MessagesSlice Item) : Messages { public override int Tag => 1; }
         public static Messages NewMessagesSlice(global::MtProto.Api.Scheme.Messages.MessagesSlice item) => new MessagesSlice(item);
         public bool IsMessagesSlice => Tag == 1;
-        [TlCtor(1956967392)] public sealed record ChannelMessages(global::MtProto.Api.Scheme.Messages.ChannelMessages Item) : Messages { public override int Tag => 2; }
+        [TlCtor(-674327294)] public sealed record ChannelMessages(global::MtProto.Api.Scheme.Messages.ChannelMessages Item) : Messages { public override int Tag => 2; }
         public static Messages NewChannelMessages(global::MtProto.Api.Scheme.Messages.ChannelMessages item) => new ChannelMessages(item);
         public bool IsChannelMessages => Tag == 2;
-        [TlCtor(-608120917)] public sealed record _MessagesNotModified() : Messages { public override int Tag => 3; }
-        public static Messages MessagesNotModified { get; } = new _MessagesNotModified();
+        [TlCtor(-522000990)] public sealed record MessagesNotModified(global::MtProto.Api.Scheme.Messages.MessagesNotModified Item) : Messages { public override int Tag => 3; }
+        public static Messages NewMessagesNotModified(global::MtProto.Api.Scheme.Messages.MessagesNotModified item) => new MessagesNotModified(item);
         public bool IsMessagesNotModified => Tag == 3;
         public static class Tags { public const int MessagesEntry = 0; public const int MessagesSlice = 1; public const int ChannelMessages = 2; public const int MessagesNotModified = 3; }
-        public static class constructors { public const int MessagesEntry = 358514891; public const int MessagesSlice = 64054558; public const int ChannelMessages = 1956967392; public const int MessagesNotModified = -608120917; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int MessagesEntry = -696143533; public const int MessagesSlice = -2094695975; public const int ChannelMessages = -674327294; public const int MessagesNotModified = -522000990; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
-    [TlCtor(540758329)] public sealed partial record PeerDialogs() : TlObject<PeerDialogs>;
+    [TlCtor(560661120)] public sealed partial record PeerDialogs(global::MtProto.Api.Scheme.Common.Dialog[] Dialogs, global::MtProto.Api.Scheme.Common.Message[] Messages, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users, global::MtProto.Api.Scheme.Updates.State State) : TlObject<PeerDialogs>;
     [TlCtor(-175470053)] public sealed partial record RecentStickers() : TlObject<RecentStickers>;
     [TlCtor(-70395451)] public sealed partial record SavedGifs() : TlObject<SavedGifs>;
     [TlCtor(528359963)] public sealed partial record SentEncryptedMessage() : TlObject<SentEncryptedMessage>;
-    [TlCtor(-2011050605)] public sealed partial record StickerSet(global::MtProto.Api.Scheme.Messages.StickerSet Set, global::MtProto.Api.Scheme.Common.StickerPack[] Packs, global::MtProto.Api.Scheme.Common.Document[] Documents) : TlObject<StickerSet>;
+    public abstract partial record StickerSet : TlObject<StickerSet>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Messages.StickerSetEntry Item { get; init; }
+        public global::MtProto.Api.Scheme.Common.StickerSet Set => Item.Set;
+        public global::MtProto.Api.Scheme.Common.StickerPack[] Packs => Item.Packs;
+        public global::MtProto.Api.Scheme.Common.Document[] Documents => Item.Documents;
+        [TlCtor(28897844)] public sealed record StickerSetEntry : StickerSet { public StickerSetEntry(global::MtProto.Api.Scheme.Messages.StickerSetEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public static StickerSet NewStickerSetEntry(global::MtProto.Api.Scheme.Messages.StickerSetEntry item) => new StickerSetEntry(item);
+        public bool IsStickerSetEntry => Tag == 0;
+        public static class Tags { public const int StickerSetEntry = 0; }
+        public static class constructors { public const int StickerSetEntry = 28897844; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     [TlCtor(1568268858)] public sealed partial record StickerSetInstallResult() : TlObject<StickerSetInstallResult>;
     [TlCtor(-107443420)] public sealed partial record Stickers() : TlObject<Stickers>;
-    [TlCtor(358514891)] public sealed partial record MessagesEntry() : TlObject<MessagesEntry>;
-    [TlCtor(64054558)] public sealed partial record MessagesSlice() : TlObject<MessagesSlice>;
-    [TlCtor(1956967392)] public sealed partial record ChannelMessages() : TlObject<ChannelMessages>;
+    [TlCtor(-696143533)] public sealed partial record MessagesEntry(global::MtProto.Api.Scheme.Common.Message[] Messages, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<MessagesEntry>;
+    [TlCtor(-2094695975)] public sealed partial record MessagesSlice(bool Inexact, int Count, FSharpOption<int> NextRate, global::MtProto.Api.Scheme.Common.Message[] Messages, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<MessagesSlice>;
+    [TlCtor(-674327294)] public sealed partial record ChannelMessages(bool Inexact, int Pts, int Count, global::MtProto.Api.Scheme.Common.Message[] Messages, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<ChannelMessages>;
+    [TlCtor(-522000990)] public sealed partial record MessagesNotModified(int Count) : TlObject<MessagesNotModified>;
+    [TlCtor(28897844)] public sealed partial record StickerSetEntry(global::MtProto.Api.Scheme.Common.StickerSet Set, global::MtProto.Api.Scheme.Common.StickerPack[] Packs, global::MtProto.Api.Scheme.Common.Document[] Documents) : TlObject<StickerSetEntry>;
+    [TlCtor(-1551942936)] public sealed partial record DialogsEntry(global::MtProto.Api.Scheme.Common.Dialog[] Dialogs, global::MtProto.Api.Scheme.Common.Message[] Messages, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<DialogsEntry>;
+    [TlCtor(262619266)] public sealed partial record DialogsSlice(int Count, global::MtProto.Api.Scheme.Common.Dialog[] Dialogs, global::MtProto.Api.Scheme.Common.Message[] Messages, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<DialogsSlice>;
+    [TlCtor(-2141599761)] public sealed partial record DialogsNotModified(int Count) : TlObject<DialogsNotModified>;
+    [TlCtor(717336609)] public sealed partial record ChatsEntry(global::MtProto.Api.Scheme.Common.Chat[] Chats) : TlObject<ChatsEntry>;
 }
 
 namespace MtProto.Api.Scheme.Params
@@ -1348,6 +1742,7 @@ namespace MtProto.Api.Scheme.Params
     [TlCtor(-1438700723)] public sealed partial record Payments_GetPaymentReceipt(int MsgId) : TlObject<Payments_GetPaymentReceipt>;
     [TlCtor(852933255)] public sealed partial record Payments_ValidateRequestedInfo(bool Save, int MsgId, global::MtProto.Api.Scheme.Common.PaymentRequestedInfo Info) : TlObject<Payments_ValidateRequestedInfo>;
     [TlCtor(798001709)] public sealed partial record InitConnection(int ApiId, string DeviceModel, string SystemVersion, string AppVersion, string SystemLangCode, string LangPack, string LangCode, byte[] Query) : TlObject<InitConnection>;
+    [TlCtor(-56970457)] public sealed partial record InvokeWithLayer(int Layer, byte[] Query) : TlObject<InvokeWithLayer>;
 }
 
 namespace MtProto.Api.Scheme.Payments
@@ -1362,7 +1757,17 @@ namespace MtProto.Api.Scheme.Payments
 
 namespace MtProto.Api.Scheme.Photos
 {
-    [TlCtor(-626825508)] public sealed partial record Photo() : TlObject<Photo>;
+    public abstract partial record Photo : TlObject<Photo>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Photos.PhotoEntry Item { get; init; }
+        public global::MtProto.Api.Scheme.Common.User[] Users => Item.Users;
+        [TlCtor(1424929867)] public sealed record PhotoEntry : Photo { public PhotoEntry(global::MtProto.Api.Scheme.Photos.PhotoEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public static Photo NewPhotoEntry(global::MtProto.Api.Scheme.Photos.PhotoEntry item) => new PhotoEntry(item);
+        public bool IsPhotoEntry => Tag == 0;
+        public static class Tags { public const int PhotoEntry = 0; }
+        public static class constructors { public const int PhotoEntry = 1424929867; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     public abstract partial record Photos : TlObject<Photos>
     {
         public abstract int Tag { get; }
@@ -1377,6 +1782,7 @@ namespace MtProto.Api.Scheme.Photos
     }
     [TlCtor(-1124547823)] public sealed partial record PhotosEntry() : TlObject<PhotosEntry>;
     [TlCtor(-1435031868)] public sealed partial record PhotosSlice() : TlObject<PhotosSlice>;
+    [TlCtor(1424929867)] public sealed partial record PhotoEntry(global::MtProto.Api.Scheme.Common.Photo Photo, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<PhotoEntry>;
 }
 
 namespace MtProto.Api.Scheme.Updates
@@ -1385,26 +1791,27 @@ namespace MtProto.Api.Scheme.Updates
     public abstract partial record Difference : TlObject<Difference>
     {
         public abstract int Tag { get; }
-        [TlCtor(1792837608)] public sealed record DifferenceEntry(global::MtProto.Api.Scheme.Updates.DifferenceEntry Item) : Difference { public override int Tag => 0; }
+        [TlCtor(-1002232497)] public sealed record DifferenceEntry(global::MtProto.Api.Scheme.Updates.DifferenceEntry Item) : Difference { public override int Tag => 0; }
         public static Difference NewDifferenceEntry(global::MtProto.Api.Scheme.Updates.DifferenceEntry item) => new DifferenceEntry(item);
         public bool IsDifferenceEntry => Tag == 0;
-        [TlCtor(2085839421)] public sealed record DifferenceSlice(global::MtProto.Api.Scheme.Updates.DifferenceSlice Item) : Difference { public override int Tag => 1; }
+        [TlCtor(463486628)] public sealed record DifferenceSlice(global::MtProto.Api.Scheme.Updates.DifferenceSlice Item) : Difference { public override int Tag => 1; }
         public static Difference NewDifferenceSlice(global::MtProto.Api.Scheme.Updates.DifferenceSlice item) => new DifferenceSlice(item);
         public bool IsDifferenceSlice => Tag == 1;
-        [TlCtor(2091481148)] public sealed record _DifferenceTooLong() : Difference { public override int Tag => 2; }
-        public static Difference DifferenceTooLong { get; } = new _DifferenceTooLong();
+        [TlCtor(1144320598)] public sealed record DifferenceTooLong(global::MtProto.Api.Scheme.Updates.DifferenceTooLong Item) : Difference { public override int Tag => 2; }
+        public static Difference NewDifferenceTooLong(global::MtProto.Api.Scheme.Updates.DifferenceTooLong item) => new DifferenceTooLong(item);
         public bool IsDifferenceTooLong => Tag == 2;
         public static class Tags { public const int DifferenceEntry = 0; public const int DifferenceSlice = 1; public const int DifferenceTooLong = 2; }
-        public static class constructors { public const int DifferenceEntry = 1792837608; public const int DifferenceSlice = 2085839421; public const int DifferenceTooLong = 2091481148; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int DifferenceEntry = -1002232497; public const int DifferenceSlice = 463486628; public const int DifferenceTooLong = 1144320598; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
-    [TlCtor(1792837608)] public sealed partial record DifferenceEntry() : TlObject<DifferenceEntry>;
-    [TlCtor(2085839421)] public sealed partial record DifferenceSlice() : TlObject<DifferenceSlice>;
+    [TlCtor(-1002232497)] public sealed partial record DifferenceEntry(global::MtProto.Api.Scheme.Common.Message[] NewMessages, global::MtProto.Api.Scheme.Common.Update[] OtherUpdates, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users, global::MtProto.Api.Scheme.Updates.State State) : TlObject<DifferenceEntry>;
+    [TlCtor(463486628)] public sealed partial record DifferenceSlice(global::MtProto.Api.Scheme.Common.Message[] NewMessages, global::MtProto.Api.Scheme.Common.Update[] OtherUpdates, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users, global::MtProto.Api.Scheme.Updates.State IntermediateState) : TlObject<DifferenceSlice>;
     [TlCtor(1202908606)] public sealed partial record State(int Pts, int Qts, int Date, int Seq, int UnreadCount) : TlObject<State>;
+    [TlCtor(1144320598)] public sealed partial record DifferenceTooLong(int Pts) : TlObject<DifferenceTooLong>;
 }
 
 namespace MtProto.Api.Scheme.Upload
 {
     [TlCtor(950567408)] public sealed partial record CdnFile() : TlObject<CdnFile>;
     [TlCtor(-1516959863)] public sealed partial record WebFile() : TlObject<WebFile>;
-    [TlCtor(-368617217)] public sealed partial record File() : TlObject<File>;
+    [TlCtor(-31706426)] public sealed partial record File(int Mtime, byte[] Bytes) : TlObject<File>;
 }

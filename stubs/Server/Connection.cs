@@ -27,6 +27,8 @@ namespace Messenger.Server
         readonly Socket socket;
         readonly KeyExchange kx;
         readonly object sendGate = new object();
+        /// <summary>Updates for other sessions, collected while a packet is handled and sent after it (no nested session locks).</summary>
+        internal readonly List<(Session, object)> Pushes = new List<(Session, object)>();
 
         public Connection(MessengerServer server, Socket socket)
         {
@@ -52,7 +54,11 @@ namespace Messenger.Server
             }
             catch (Exception e) when (e is SocketException || e is OperationCanceledException || e is IOException || e is ObjectDisposedException) { }
             catch (Exception e) { server.Log("connection error: " + e); }
-            finally { socket.Dispose(); }
+            finally
+            {
+                socket.Dispose();
+                foreach (var s in server.Store.Sessions.Values) if (s.Connection == this) s.Connection = null;
+            }
         }
 
         async Task<byte[]> ReadExactly(int n, CancellationToken ct)
@@ -134,6 +140,10 @@ namespace Messenger.Server
             }
             if (acks.Count > 0) replies.Add((new MsgsAck(acks.ToArray()).toBytes(), false));
             Send(session, replies);
+            foreach (var (target, updates) in Pushes.ToArray())
+                try { target.Connection?.Send(target, new List<(byte[], bool)> { (Bytes(updates), true) }); }
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException) { }
+            Pushes.Clear();
             return true;
         }
 
@@ -158,15 +168,15 @@ namespace Messenger.Server
             if (error != 0) { replies.Add((Result(msgId, new BadMsgNotificationEntry(msgId, seqNo, error)), false)); return; }
             if (!session.Seen.Add(msgId)) { if (content) acks.Add(msgId); return; }
             if (!content) return;
-            object answer;
+            byte[] result;
             try
             {
                 var request = Decode(new ArraySegment<byte>(body));
-                answer = request == null ? new RpcError(400, "INPUT_CONSTRUCTOR_INVALID") : server.Rpc.Answer(new RpcContext(this, session, msgId), request);
+                result = Result(msgId, request == null ? new RpcError(400, "INPUT_CONSTRUCTOR_INVALID") : server.Rpc.Answer(new RpcContext(this, session, msgId), request));
             }
-            catch (MtProto.Api.Decoder.DecodeException) { answer = new RpcError(400, "INPUT_REQUEST_INVALID"); }
-            catch (Exception e) { server.Log("rpc error: " + e); answer = new RpcError(500, "INTERNAL"); }
-            replies.Add((Result(msgId, answer), true));
+            catch (MtProto.Api.Decoder.DecodeException) { result = Result(msgId, new RpcError(400, "INPUT_REQUEST_INVALID")); }
+            catch (Exception e) { server.Log("rpc error: " + e); result = Result(msgId, new RpcError(500, "INTERNAL")); }
+            replies.Add((result, true));
         }
 
         /// <summary>bad_msg_notification codes: 16/17 msg id too low/high, 18 not a client id (divisible by 4), 34/35 seqno parity.</summary>
@@ -179,6 +189,13 @@ namespace Messenger.Server
             if (content && seqNo % 2 == 0) return 34;
             if (!content && seqNo % 2 == 1) return 35;
             return 0;
+        }
+
+        static byte[] Bytes(object value)
+        {
+            var e = new Enc();
+            Tl.WriteBoxed(e, value);
+            return e.ToArray();
         }
 
         /// <summary>rpc_result: the request's msg id, then the answer (a schema object or a vector).</summary>

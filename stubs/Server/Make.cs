@@ -14,6 +14,32 @@ namespace Messenger.Server
         /// <summary>T from the properties of values (an anonymous object), matched to the fields by name.</summary>
         public static T Of<T>(object values = null) => (T)Build(typeof(T), Fields(values), 0);
 
+        /// <summary>The case named caseName of union T (a singleton, or its record built from values); T itself when the
+        /// schema has no such case yet.</summary>
+        public static T Case<T>(string caseName, object values = null)
+        {
+            var c = typeof(T).GetNestedTypes().FirstOrDefault(n => n.IsSubclassOf(typeof(T)) && (n.Name == caseName || n.Name == "_" + caseName));
+            if (c == null) return Of<T>(values);
+            var k = c.GetConstructors().FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].Name == "Item");
+            if (k == null) return (T)Activator.CreateInstance(c);
+            return (T)k.Invoke(new[] { Build(k.GetParameters()[0].ParameterType, Fields(values), 0) });
+        }
+
+        /// <summary>The field name of o, looked up by name also inside a union case's Item (null when the schema lacks it).</summary>
+        public static object Get(object o, string name)
+        {
+            for (int i = 0; o != null && i < 3; i++)
+            {
+                var p = o.GetType().GetProperty(name);
+                if (p != null) return p.GetValue(o);
+                o = o.GetType().GetProperty("Item")?.GetValue(o);
+            }
+            return null;
+        }
+
+        /// <summary>The name of o's union case (without the leading "_" of a singleton).</summary>
+        public static string CaseName(object o) => o?.GetType().Name.TrimStart('_');
+
         static Dictionary<string, object> Fields(object values) =>
             values == null ? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
             : values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values), StringComparer.OrdinalIgnoreCase);
@@ -44,6 +70,7 @@ namespace Messenger.Server
         {
             if (v == null) return Default(t, depth);
             if (t.IsInstanceOfType(v)) return v;
+            if (t == typeof(MtProto.Api.Scheme.Common.Bool) && v is bool b) return b ? MtProto.Api.Scheme.Common.Bool.BoolTrue : MtProto.Api.Scheme.Common.Bool.BoolFalse;
             if (IsOption(t)) return Activator.CreateInstance(t, Convert(v, t.GetGenericArguments()[0], depth));
             if ((t.IsArray || IsVector(t)) && v is System.Collections.IEnumerable items && !(v is string))
             {

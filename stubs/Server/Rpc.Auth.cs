@@ -36,13 +36,10 @@ namespace Messenger.Server
             {
                 case Auth_LogOut _: c.AuthKey.UserId = 0; return Bool.BoolTrue;
                 case Updates_GetState _: return State(me);
-                case Updates_GetDifference _: return Make.Of<MtProto.Api.Scheme.Updates.Difference>(new { State = State(me), Date = Date.getUnixTimestamp() });
                 case Users_GetUsers r: return r.Id.Select(x => UserOf(InputUserOf(x, me), me)).ToArray();
                 case Users_GetFullUser r: return Make.Of<UserFull>(new { User = UserOf(InputUserOf(r.Id, me), me) });
-                case Messages_GetDialogs _: return Make.Of<MtProto.Api.Scheme.Messages.Dialogs>(new { Users = new[] { UserOf(me, me) } });
-                case Contacts_GetContacts _: return Make.Of<MtProto.Api.Scheme.Contacts.Contacts>(new { Users = new User[0] });
                 case Account_GetPassword _: return Password(me);
-                default: return null;
+                default: return AnswerMessages(c, me, request);
             }
         }
 
@@ -135,8 +132,8 @@ namespace Messenger.Server
 
         static User UserOf(UserRecord u, UserRecord me) => u == null ? User.NewUserEmpty(new UserEmpty(0)) : Make.Of<User>(new
         {
-            Self = u.Id == me.Id, Id = u.Id, AccessHash = u.AccessHash, FirstName = u.FirstName, LastName = u.LastName,
-            Phone = u.Phone, Status = UserStatus.UserStatusRecently,
+            Self = u.Id == me.Id, Contact = me.Contacts.Contains(u.Id), MutualContact = me.Contacts.Contains(u.Id) && u.Contacts.Contains(me.Id), Id = u.Id, AccessHash = u.AccessHash, FirstName = u.FirstName, LastName = u.LastName,
+            Phone = u.Phone, Status = StatusOf(u),
         });
     }
 }

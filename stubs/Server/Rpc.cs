@@ -13,6 +13,8 @@ namespace Messenger.Server
         public readonly long MsgId;
         public RpcContext(Connection connection, Session session, long msgId) { Connection = connection; Session = session; MsgId = msgId; }
         public AuthKeyEntry AuthKey => Session.AuthKey;
+        /// <summary>Sends updates (an Updates object) to another session once this request is answered.</summary>
+        public void Push(Session to, object updates) => Connection.Pushes.Add((to, updates));
     }
 
     public sealed partial class Rpc

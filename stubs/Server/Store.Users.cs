@@ -1,4 +1,5 @@
-// Messenger server replacement: users, sign-in codes and update state in the in-memory store (issue 8).
+// Messenger server replacement: users, sign-in codes and update state in the in-memory store (issue 8); each user's
+// dialogs, pts log and contacts (issues 9, 10, 12).
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -16,6 +17,13 @@ namespace Messenger.Server
         public int Pts = 1, Qts, Seq;
         /// <summary>The account password (null: none).</summary>
         public PasswordRecord Password;
+        /// <summary>Dialogs, the pts log, sent random ids and contacts (under Store.Gate).</summary>
+        public readonly System.Collections.Generic.Dictionary<PeerKey, DialogRecord> Dialogs = new System.Collections.Generic.Dictionary<PeerKey, DialogRecord>();
+        public readonly System.Collections.Generic.List<PtsEntry> Log = new System.Collections.Generic.List<PtsEntry>();
+        public readonly System.Collections.Generic.Dictionary<long, MessageRecord> RandomIds = new System.Collections.Generic.Dictionary<long, MessageRecord>();
+        public readonly System.Collections.Generic.HashSet<int> Contacts = new System.Collections.Generic.HashSet<int>();
+        /// <summary>Online until this time (account.updateStatus), else last seen at WasOnline (0: never told).</summary>
+        public int OnlineUntil, WasOnline;
     }
 
     /// <summary>A code sent for a phone number; Verified once sign-in checked it for a number with no account yet.</summary>

@@ -47,11 +47,17 @@ namespace Messenger.Server
         public int ChatSizeMax = 200;
         public int MegagroupSizeMax = 200000;
 
+        /// <summary>The prefix of public links (help.getConfig's MeUrlPrefix; invite links are MeUrl + "joinchat/" + hash).</summary>
+        public string MeUrl => $"http://127.0.0.1:{Port}/";
+
         public Config GetConfig()
         {
             int now = Date.getUnixTimestamp();
             var dc = new DcOption(false, false, false, false, false, DcId, "127.0.0.1", Port, null);
-            return new Config(now, now + ConfigLifetime, false, DcId, new[] { dc }, ChatSizeMax, MegagroupSizeMax);
+            return Make.Of<Config>(new
+            {
+                Date = now, Expires = now + ConfigLifetime, ThisDc = DcId, DcOptions = new[] { dc }, ChatSizeMax, MegagroupSizeMax, MeUrlPrefix = MeUrl,
+            });
         }
     }
 }

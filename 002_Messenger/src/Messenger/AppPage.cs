@@ -40,6 +40,11 @@ namespace Messenger
 
         public override string ToString() => Key;
 
+        /// <summary>
+        /// The key of the chat page of a peer.
+        /// </summary>
+        internal static string ChatKey(long peerId) => "chat_page_" + peerId;
+
         public static AppPage Start { get; } = new Simple(Tags.Start, "start_page");
         public static AppPage AudioPanel { get; } = new Simple(Tags.AudioPanel, "audio_panel");
         public static AppPage BackToCallPanel { get; } = new Simple(Tags.BackToCallPanel, "back_to_call_panel");

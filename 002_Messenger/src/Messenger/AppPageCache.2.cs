@@ -25,7 +25,7 @@ namespace Messenger {
             {
                 case 0:
                     {
-                        Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
+                        Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
                         return true;
                     }
                 default:
@@ -36,7 +36,7 @@ namespace Messenger {
                         // here.
                         if ((stackLength > 1))
                         {
-                            Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
+                            Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
                             // The Pop request is published before false is returned. False tells
                             // the caller the back press is handled, so this request is what closes
                             // the top page. A length of 3 logs "Pop invoked on page length 3" and
@@ -95,14 +95,14 @@ namespace Messenger {
             {
                 case 0:
                     {
-                        Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
+                        Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
                         return true;
                     }
                 default:
                     {
                         if ((stackLength > 1))
                         {
-                            Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
+                            Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.Pop));
                             return false;
                         }
@@ -146,14 +146,14 @@ namespace Messenger {
             {
                 case 0:
                     {
-                        Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
+                        Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
                         return true;
                     }
                 default:
                     {
                         if ((stackLength > 1))
                         {
-                            Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
+                            Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.Pop));
                             return false;
                         }
@@ -199,14 +199,14 @@ namespace Messenger {
             {
                 case 0:
                     {
-                        Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
+                        Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
                         return true;
                     }
                 default:
                     {
                         if ((stackLength > 1))
                         {
-                            Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
+                            Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.Pop));
                             return false;
                         }
@@ -249,14 +249,14 @@ namespace Messenger {
             {
                 case 0:
                     {
-                        Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
+                        Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Unit, Unit, string, Unit, Unit>("there is 1 item in backstack"), Log.LogType.Trace);
                         return true;
                     }
                 default:
                     {
                         if ((stackLength > 1))
                         {
-                            Messenger.Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
+                            Log.kprintf(pageId, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<int, Unit>, Unit, string, Unit, int>("Pop invoked on page length %i"), Log.LogType.Trace).Invoke(stackLength);
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.Pop));
                             return false;
                         }

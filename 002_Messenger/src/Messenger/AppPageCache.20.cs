@@ -493,7 +493,7 @@ namespace Messenger
       {
         // Publishing goes onto the app-wide stream, so the padding change is applied through the
         // loop and not right here.
-        AppEvents.stream.Pub<AppMessage>(AppMessage.NewLoop(new AppPageCache.SafeAreaPaddingMessage(this.addContentSafeAreaPadding, msg)));
+        AppEvents.stream.Pub(AppMessage.NewLoop(new AppPageCache.SafeAreaPaddingMessage(this.addContentSafeAreaPadding, msg)));
         return null;
       }
     }

@@ -8,7 +8,6 @@ using Fabulous.XamarinForms;
 using System.Collections.Concurrent;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Log = Messenger.Log.Log;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Messenger {

@@ -47,16 +47,28 @@ namespace Messenger
                 return pageModels.TryGetValue(page.Key, out PageModel model) ? FSharpOption<PageModel>.Some(model) : null;
         }
 
-        public static void clearPageCache(AppPage page)
+        public static void clearPageCache(AppPage page) => clearPageCacheByKey(page.Key);
+
+        static void clearPageCacheByKey(string key)
         {
             PageModel model;
             lock (pageModels)
             {
-                if (!pageModels.TryGetValue(page.Key, out model))
+                if (!pageModels.TryGetValue(key, out model))
                     return;
-                pageModels.Remove(page.Key);
+                pageModels.Remove(key);
             }
             model.dispose.Invoke(null);
+        }
+
+        /// <summary>
+        /// Drops the chat page of a peer, so the next visit builds it again.
+        /// </summary>
+        internal static void resetChatPageCache(long peerId) => clearPageCacheByKey(AppPage.ChatKey(peerId));
+
+        internal sealed partial class PageModelLookup
+        {
+            public override FSharpOption<PageModel> Invoke(Unit unitVar) => getAnyType(page);
         }
 
         /// <summary>

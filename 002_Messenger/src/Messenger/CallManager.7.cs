@@ -6,8 +6,7 @@ using Messenger.Shared;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using MtProto.Client.Client;
-using MtProto.Schema;
+using static MtProto.Client.Client;
 
 namespace Messenger
 {

@@ -3,8 +3,8 @@ using MtProto.Api.Scheme.Common;
 using System;
 using System.Collections.Generic;
 
-using Messenger.Shared.SystemTypes;
-using Messenger.Shared.Storage.DraftMessage;
+using static Messenger.Shared.SystemTypes;
+using static Messenger.Shared.Storage.DraftMessage;
 using Messenger.Shared.Storage.Types;
 
 namespace Messenger

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 
 using StoredDraftMessage = Messenger.Shared.Storage.DraftMessage.StoredDraftMessage;
 

@@ -3,7 +3,7 @@ using Fabulous;
 using Fabulous.XamarinForms;
 using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Models.ChatsInfoPage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Messenger.Xamarin;
 using Messenger.Xamarin.Effects;
 using Microsoft.FSharp.Collections;

@@ -1,16 +1,13 @@
 using MtProto;
 using Fabulous;
-using MtProto.Mtproto;
 using Fabulous.XamarinForms;
 using Messenger.Shared.Logic;
 using Messenger.Shared.Styles;
 using Messenger.Shared.Storage;
-using Messenger.Core.Chats.Models;
 using static Messenger.Common.EventBus;
 using Messenger.Shared.SystemTypes.Draft;
 
 using static Fabulous.XamarinForms.View;
-using static MtProto.Runtime.Schema.ApiSchema;
 using static Messenger.Shared.SystemTypes.Events;
 using Plugin.Media.Abstractions;
 using Plugin.Media;

@@ -25,7 +25,7 @@ namespace Messenger
             {
                 // Outgoing messages use the localized "You" format, and the sender name is never
                 // looked up.
-                return string.Format(global::Localization.Resources.ChatsInfoPage_You, DialogMessage.getUIText(message));
+                return string.Format(global::Localization.Resources.ChatsInfoPage_You, DialogMessageText.getUIText(message));
             }
 
             // When the peer resolves to a user id, the sender name is left empty, so only the
@@ -43,7 +43,7 @@ namespace Messenger
             // no leading ": ".
             FSharpList<string> parts = ListModule.Choose<FSharpOption<string>, string>(
                 new NonEmptyTextSelector(),
-                ListModule.OfArray(new[] { firstName, FSharpOption<string>.Some(DialogMessage.getUIText(message)) }));
+                ListModule.OfArray(new[] { firstName, FSharpOption<string>.Some(DialogMessageText.getUIText(message)) }));
 
             return string.Join(": ", parts);
         }

@@ -119,7 +119,7 @@ namespace Messenger {
           }
           MtProto.Api.Scheme.Common.Bool result = checkResult.ResultValue;
           // A true reply from the server means the name is still free.
-          if (MtProto.Api.Core.Bool.toBoolean(result)) {
+          if (MtProto.Api.Scheme.Common.Bool.toBoolean(result)) {
             // Only this message carries the name: string.Format puts it wherever the resource text
             // has {0}.
             text = string.Format(global::Localization.Resources.CreateChannelPage_IsAvailable, this.username);

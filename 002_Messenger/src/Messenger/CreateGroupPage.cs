@@ -8,7 +8,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
 using static Fabulous.Messenger.PancakeView.PancakeViewExtensions;
-using static MtProto.Api.Scheme.Common;
+using MtProto.Api.Scheme.Common;
 using GradientStopCollection = Xamarin.Forms.PancakeView.GradientStopCollection;
 
 namespace Messenger

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Common = MtProto.Api.Scheme.Common;
 using Storage = Messenger.Shared.Storage;
 using UnitAsync = Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>;

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
-using MtProto.Client.Client;
+using static MtProto.Client.Client;
 using Messenger.Platform;
 using Difference = MtProto.Api.Scheme.Updates.Difference;
 using PeerData = Messenger.Shared.Storage.Types.PeerData;

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
-using MtProto.Client.Client;
+using static MtProto.Client.Client;
 using Messenger.Shared.MessageEntity;
 
 namespace Messenger
@@ -253,7 +253,7 @@ namespace Messenger
                                 }
 
                                 Log.kprintf<FSharpFunc<bool, Unit>>(DraftApi.Tag, new PrintfFormat<FSharpFunc<bool, Unit>, Unit, string, Unit, bool>("Cleared draft: %b"), Log.LogType.Trace)
-                                    .Invoke(MtProto.Api.Core.Bool.toBoolean(res.ResultValue));
+                                    .Invoke(MtProto.Api.Scheme.Common.Bool.toBoolean(res.ResultValue));
                                 return AsyncBuilder.Zero();
                             });
                         });
@@ -279,7 +279,7 @@ namespace Messenger
                             // The text is swapped for "<private>" so message content never reaches
                             // the log.
                             Log.kprintf<FSharpFunc<bool, FSharpFunc<DraftMessageEntry, Unit>>>(DraftApi.Tag, new PrintfFormat<FSharpFunc<bool, FSharpFunc<DraftMessageEntry, Unit>>, Unit, string, Unit, Tuple<bool, DraftMessageEntry>>("Set draft: %b, %A"), Log.LogType.Trace)
-                                .Invoke(MtProto.Api.Core.Bool.toBoolean(saved))
+                                .Invoke(MtProto.Api.Scheme.Common.Bool.toBoolean(saved))
                                 .Invoke(new DraftMessageEntry(draft.NoWebpage, draft.ReplyToMsgId, "<private>", draft.Entities, draft.Date));
                             return AsyncBuilder.Zero();
                         });

@@ -3,8 +3,8 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
-using MtProto.Client.Api;
-using MtProto.Client.Client;
+using static MtProto.Client.Api;
+using static MtProto.Client.Client;
 using Messenger.Shared.SystemTypes;
 
 namespace Messenger

@@ -37,5 +37,10 @@ namespace Messenger
         public static string mainBold => MainBold;
 
         public static string mainSemibold => MainSemibold;
+
+        /// <summary>
+        /// Fabulous' font size of a number (InputTypes.Fonts.size), under the name the views use.
+        /// </summary>
+        public static Fabulous.XamarinForms.InputTypes.FontSize.Value size(double size) => Fabulous.XamarinForms.InputTypes.Fonts.size(size);
     }
 }

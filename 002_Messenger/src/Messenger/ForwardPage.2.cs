@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 using Messenger.Models;
 using Messenger.Shared.Storage;
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using MtProto.Api.Scheme.Common;
 using Fabulous;
 

@@ -37,7 +37,7 @@ using Messenger.Shared.Cache;
 
 using Messenger.Shared.Storage.Types;
 
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 
 using Messenger.Shared;
 

@@ -49,7 +49,7 @@ namespace Messenger
         }
     }
 
-    public static partial class DialogMessage
+    public static partial class DialogMessageText
     {
         public static string getUITextInternal(MessageMedia media)
         {

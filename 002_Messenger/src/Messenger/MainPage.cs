@@ -215,7 +215,7 @@ namespace Messenger
                                 {
                                     // The renderer is disposed only after the container has let go
                                     // of the page.
-                                    DependencyService.Resolve<Platform.Dependency.IDependency<Platform.IViewDisposer>>().Dependency.DisposeRenderer(prevPageElement);
+                                    ((FSharpFunc<Unit, Platform.Dependency.IDependency<Platform.IViewDisposer>>)Platform.Dependency.Container.deps[typeof(Platform.IViewDisposer)]).Invoke(null).Dependency.DisposeRenderer(prevPageElement);
                                     return builder.Zero();
                                 }));
                             }

@@ -2,7 +2,6 @@ using App.Layout;
 using Fabulous;
 using Localization;
 using Messenger.Core;
-using Messenger.Shared.Layouts;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

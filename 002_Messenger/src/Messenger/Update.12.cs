@@ -3,12 +3,11 @@
 namespace Messenger
 {
     using MtProto.Api.Scheme.Common;
-    using Messenger.Shared.SystemTypes;
+    using static Messenger.Shared.SystemTypes;
     using Messenger.Shared.Storage.Types;
     using Messenger.Shared.Network;
     using Messenger.Shared;
     using System;
-    using MtProto.Api.Scheme.Native;
     using MtProto;
     using Microsoft.FSharp.Core;
     using Microsoft.FSharp.Control;

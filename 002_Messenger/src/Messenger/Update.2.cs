@@ -1,7 +1,7 @@
 using System;
 using Messenger.Core;
 using Messenger.Shared;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 

@@ -1,5 +1,5 @@
 using Messenger.Shared.Storage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using System;
@@ -67,7 +67,7 @@ namespace Messenger
                 {
                     // Only the admin flag is replaced; id, creator flag, date and inviter are
                     // copied from the stored record.
-                    var participant = OptionModule.Map(FSharpFunc<CommunicationParticipant, CommunicationParticipant>.FromConverter(p => new CommunicationParticipant(p.Id, MtProto.Api.Core.Bool.toBoolean(x.IsAdmin), p.IsCreator, p.Date, p.InviterId)), found);
+                    var participant = OptionModule.Map(FSharpFunc<CommunicationParticipant, CommunicationParticipant>.FromConverter(p => new CommunicationParticipant(p.Id, MtProto.Api.Scheme.Common.Bool.toBoolean(x.IsAdmin), p.IsCreator, p.Date, p.InviterId)), found);
                     // F# represents None as null, so this check means no stored membership was
                     // found, and nothing is written.
                     if (participant != null)

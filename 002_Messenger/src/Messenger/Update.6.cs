@@ -6,7 +6,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using Messenger.Shared.Storage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using ChatParticipant = MtProto.Api.Scheme.Common.ChatParticipant;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 

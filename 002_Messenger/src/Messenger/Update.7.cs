@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using MtProto.Api.Scheme.Common;
 using Messenger.Shared;
 using Messenger.Core;
-using Messenger.Core.MTProtoClient;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;

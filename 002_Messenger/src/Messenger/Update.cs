@@ -2,8 +2,8 @@ using System;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
-using Messenger.Shared.SystemTypes;
-using Messenger.Shared.Storage.PeerInfo;
+using static Messenger.Shared.SystemTypes;
+using static Messenger.Shared.Storage.PeerInfo;
 using Settings = Messenger.Shared.Storage.Types.Notification.Settings;
 using Sound = Messenger.Shared.Storage.Types.Notification.Sound;
 using SoundModule = Messenger.Shared.Storage.Types.Notification.SoundModule;
@@ -142,7 +142,7 @@ namespace Messenger
             internal ApiBoolToBool() { }
             public override bool Invoke(Bool b)
             {
-                return MtProto.Api.Core.Bool.toBoolean(b);
+                return MtProto.Api.Scheme.Common.Bool.toBoolean(b);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Messenger
             internal ApiBoolToBoolAlt() { }
             public override bool Invoke(Bool b)
             {
-                return MtProto.Api.Core.Bool.toBoolean(b);
+                return MtProto.Api.Scheme.Common.Bool.toBoolean(b);
             }
         }
 

@@ -323,7 +323,7 @@ namespace Messenger
                     // update, and every other field copied from the stored value. The arguments
                     // are positional, so a change to the constructor's parameters must keep this
                     // order. The profile is upserted as a one-element list.
-                    FSharpAsync<Unit> upsert = UsersFull.upsertAsync(FSharpList<UserFull>.Cons(new UserFull(MtProto.Api.Core.Bool.toBoolean(UserBlocked.Blocked), full.PhoneCallsAvailable, full.PhoneCallsPrivate, full.CanPinMessage, full.HasScheduled, full.User, full.About, full.Settings, full.ProfilePhoto, full.NotifySettings, full.BotInfo, full.PinnedMsgId, full.CommonChatsCount, full.FolderId), FSharpList<UserFull>.Empty));
+                    FSharpAsync<Unit> upsert = UsersFull.upsertAsync(FSharpList<UserFull>.Cons(new UserFull(MtProto.Api.Scheme.Common.Bool.toBoolean(UserBlocked.Blocked), full.PhoneCallsAvailable, full.PhoneCallsPrivate, full.CanPinMessage, full.HasScheduled, full.User, full.About, full.Settings, full.ProfilePhoto, full.NotifySettings, full.BotInfo, full.PinnedMsgId, full.CommonChatsCount, full.FolderId), FSharpList<UserFull>.Empty));
                     FSharpFunc<Unit, FSharpAsync<Unit>> done = new UnitAsyncFactory();
                     storeStep = AsyncPrimitives.MakeAsync<Unit>(new BindAsyncFifth(upsert, done));
                 } else {

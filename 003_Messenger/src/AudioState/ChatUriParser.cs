@@ -53,8 +53,8 @@ namespace AudioState
             string msg = "Messenger/Android/MainActivity";
             string @val = error.Message;
             Log.error(msg).Invoke(@val);
-            object appInfo = Dependency.Container.deps[typeof(IAppInfo)];
-            ((FSharpFunc<Unit, Dependency.IDependency<IAppInfo>>)appInfo).Invoke(null).Dependency.RecordException(error, null);
+            object appInfo = Messenger.Platform.Dependency.Container.deps[typeof(IAppInfo)];
+            ((FSharpFunc<Unit, Messenger.Platform.Dependency.IDependency<IAppInfo>>)appInfo).Invoke(null).Dependency.RecordException(error, null);
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
 
@@ -754,7 +754,7 @@ namespace AudioState
                 // Probes name(1), name(2) and so on until no file of that name exists. With
                 // "report.pdf" and "report(1).pdf" already present, the result is "report(2).pdf".
                 // A name without an extension, such as "notes", becomes "notes(1)".
-                while (File.Exists(downloadsDir + "/" + targetName))
+                while (System.IO.File.Exists(downloadsDir + "/" + targetName))
                 {
                     string extension = Path.GetExtension(targetName).Trim();
                     FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, string>>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, string>>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, string>>>, Unit, string, string, Tuple<string, int, string>>("%s(%i)%s"));
@@ -869,7 +869,7 @@ namespace AudioState
 
             public override Stream Invoke(Unit unitVar)
             {
-                return File.OpenRead(this.uri.Trim('"'));
+                return System.IO.File.OpenRead(this.uri.Trim('"'));
             }
         }
 
@@ -913,7 +913,7 @@ namespace AudioState
                 if (page is AppPage.CallScreen callScreen)
                 {
                     string internalId = callScreen.internalId;
-                    if (string.Equals(internalId, this.call.awg))
+                    if (string.Equals(internalId, this.call.internalId))
                     {
                         return null;
                     }
@@ -939,7 +939,7 @@ namespace AudioState
                 if (session != null)
                 {
                     Log.kprintf<FSharpFunc<InternalCall, Unit>>("Messenger/Android/MainActivity", new PrintfFormat<FSharpFunc<InternalCall, Unit>, Unit, string, Unit, InternalCall>("OnNewIntent call: %A"), Log.LogType.Trace).Invoke(this.call);
-                    AppPage callPage = AppPage.NewCallScreen(this.call.awg, this.call.awh);
+                    AppPage callPage = AppPage.NewCallScreen(this.call.internalId, this.call.call);
                     AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.NewPushOrUpdate(callPage, new CallChangedPage(this.call, callPage))));
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
@@ -976,7 +976,7 @@ namespace AudioState
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                FSharpAsync<FSharpOption<CallSession.Session>> session = CallSession.getSessionAsync(this.call.awg);
+                FSharpAsync<FSharpOption<CallSession.Session>> session = CallSession.getSessionAsync(this.call.internalId);
                 FSharpFunc<FSharpOption<CallSession.Session>, FSharpAsync<Unit>> openPage = new OpenCallPageAsync(this.call);
                 return AsyncPrimitives.MakeAsync<Unit>(new BindCallSession(session, openPage));
             }
@@ -1027,13 +1027,13 @@ namespace AudioState
                 if (this.call != null)
                 {
                     InternalCall incoming = this.call.Value;
-                    startData = AppStartData.NewIncomingCall(incoming.awg, incoming.awh);
+                    startData = AppStartData.NewIncomingCall(incoming.internalId, incoming.call);
                 }
                 else
                 {
                     startData = AppStartData.NoData;
                 }
-                return new App(startData);
+                return new Messenger.App(startData);
             }
         }
 
@@ -1193,7 +1193,7 @@ namespace AudioState
                 IInstanceIdResult result = res.JavaCast<IInstanceIdResult>();
                 if (!string.IsNullOrWhiteSpace(result.Token))
                 {
-                    PushTokenApi.setNewToken(TokenType.Fcm, result.Token);
+                    PushTokenApi.setNewToken(Messenger.Shared.TokenType.Fcm, result.Token);
                     return null;
                 }
                 return null;

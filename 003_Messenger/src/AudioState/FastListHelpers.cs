@@ -620,10 +620,10 @@ namespace AudioState
             public RecyclerView recycler;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FastList fastList;
+            public FastListView fastList;
 
             [DebuggerNonUserCode]
-            internal VisibleIndicesLogger(RecyclerView recycler, FastList fastList)
+            internal VisibleIndicesLogger(RecyclerView recycler, FastListView fastList)
             {
                 this.recycler = recycler;
                 this.fastList = fastList;

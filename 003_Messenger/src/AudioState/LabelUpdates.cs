@@ -2,7 +2,7 @@ using System;
 using Android.Content;
 using Android.Widget;
 using Messenger.Core;
-using Messenger.Xamarin.ProgressLabel;
+using static Messenger.Xamarin.ProgressLabel;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -14,10 +14,10 @@ namespace AudioState
         [Serializable]
         internal sealed class SetLabelTextAction
         {
-            public ProgressLabel progressLabel;
+            public ProgressLabelView progressLabel;
             public string text;
 
-            public SetLabelTextAction(ProgressLabel progressLabel, string text)
+            public SetLabelTextAction(ProgressLabelView progressLabel, string text)
             {
                 this.progressLabel = progressLabel;
                 this.text = text;
@@ -32,10 +32,10 @@ namespace AudioState
         [Serializable]
         internal sealed class ProgressValueHandler : FSharpFunc<string, Unit>
         {
-            public ProgressLabel progressLabel;
+            public ProgressLabelView progressLabel;
 
             [System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal ProgressValueHandler(ProgressLabel progressLabel)
+            internal ProgressValueHandler(ProgressLabelView progressLabel)
             {
                 this.progressLabel = progressLabel;
             }

@@ -10,9 +10,9 @@ namespace AudioState {
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
 		internal static readonly System.Collections.Generic.List<TaskCompletionSource<AppCompatActivity>> PendingActivityResults = new System.Collections.Generic.List<TaskCompletionSource<AppCompatActivity>> ();
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
-		internal static readonly Task<AppCompatActivity> ActivityTask = RegisterCurrentActivitySource ();
-		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
 		internal static readonly TaskCompletionSource<AppCompatActivity> ActivitySource = new TaskCompletionSource<AppCompatActivity> ();
+		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
+		internal static readonly Task<AppCompatActivity> ActivityTask = RegisterCurrentActivitySource ();
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
 		internal static Microsoft.FSharp.Core.FSharpOption<Xamarin.Forms.Application> CurrentApplication;
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]

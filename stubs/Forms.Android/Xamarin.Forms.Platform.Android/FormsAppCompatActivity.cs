@@ -28,6 +28,8 @@ namespace Xamarin.Forms.Platform.Android
 			this.application = application;
 			Xamarin.Forms.Application.Current = application;
 			application.PropertyChanged += AppOnPropertyChanged;
+			PlatformDialog.Unsubscribe (this);
+			PlatformDialog.Subscribe (this);
 			SetMainPage ();
 		}
 
@@ -46,8 +48,7 @@ namespace Xamarin.Forms.Platform.Android
 			shownPage = page;
 			if (page == null)
 				return;
-			var renderer = Platform.CreateRendererWithContext (page, this);
-			Platform.SetRenderer (page, renderer);
+			var renderer = Platform.GetRenderer (page) ?? Platform.CreateRendererWithContext (page, this);
 			SetContentView (renderer.View);
 			page.SendAppearing ();
 		}
@@ -84,6 +85,12 @@ namespace Xamarin.Forms.Platform.Android
 
 		public override void OnBackPressed ()
 		{
+			// Back cancels a shown dialog first.
+			var dialog = PlatformDialog.Current;
+			if (dialog != null) {
+				dialog.Choose (null);
+				return;
+			}
 			if (shownPage != null && shownPage.SendBackButtonPressed ())
 				return;
 			base.OnBackPressed ();

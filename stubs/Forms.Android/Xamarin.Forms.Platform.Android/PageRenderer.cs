@@ -6,5 +6,7 @@ namespace Xamarin.Forms.Platform.Android
 	public partial class PageRenderer : VisualElementRenderer<Page>
 	{
 		public PageRenderer (Context context) : base (context) { }
+		[System.Obsolete ("Use PageRenderer(Context) instead.")]
+		public PageRenderer () : base (Forms.Context) { }
 	}
 }

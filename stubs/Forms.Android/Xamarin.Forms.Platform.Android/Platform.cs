@@ -1,5 +1,6 @@
 // Xamarin.Forms.Platform.Android stand-in: Platform's renderer lookup: the registered renderer of an element's type
-// (ExportRenderer), else PageRenderer for a page, else DefaultRenderer; the renderer is attached to the element.
+// (ExportRenderer), else PageRenderer for a page, else DefaultRenderer; the renderer is attached to the element, and each
+// renderer makes the renderers of its element's children (VisualElementRenderer's packager).
 using Android.Content;
 using Xamarin.Forms.Internals;
 
@@ -11,12 +12,18 @@ namespace Xamarin.Forms.Platform.Android
 
 		public static IVisualElementRenderer GetRenderer (VisualElement bindable) => (IVisualElementRenderer) bindable?.GetValue (RendererProperty);
 
-		public static void SetRenderer (VisualElement bindable, IVisualElementRenderer value) => bindable.SetValue (RendererProperty, value);
+		// As on Android, an element with a renderer is platform-enabled (it lays out, shows its dialogs).
+		public static void SetRenderer (VisualElement bindable, IVisualElementRenderer value)
+		{
+			bindable.SetValue (RendererProperty, value);
+			bindable.IsPlatformEnabled = value != null;
+		}
 
 		public static IVisualElementRenderer CreateRendererWithContext (VisualElement element, Context context)
 		{
 			var renderer = Registrar.Registered.GetHandlerForObject<IVisualElementRenderer> (element, context)
 				?? (element is Page ? new PageRenderer (context) : new DefaultRenderer (context));
+			SetRenderer (element, renderer);
 			renderer.SetElement (element);
 			return renderer;
 		}

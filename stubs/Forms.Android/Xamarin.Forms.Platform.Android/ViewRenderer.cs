@@ -10,6 +10,7 @@ namespace Xamarin.Forms.Platform.Android
 		public TNativeView Control { get; private set; }
 		protected virtual TNativeView CreateNativeControl () => default;
 		protected void SetNativeControl (TNativeView control) => Control = control;
+		protected override AView NativeControl => Control;
 	}
 
 	public abstract partial class ViewRenderer : ViewRenderer<View, AView>

@@ -7,7 +7,7 @@ using AView = Android.Views.View;
 
 namespace Xamarin.Forms.Platform.Android
 {
-	public abstract partial class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer where TElement : VisualElement
+	public abstract partial class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer, IEffectControlProvider where TElement : VisualElement
 	{
 		VisualElementTracker tracker;
 
@@ -29,14 +29,50 @@ namespace Xamarin.Forms.Platform.Android
 		public void SetElement (TElement element)
 		{
 			var oldElement = Element;
-			if (oldElement != null)
+			if (oldElement != null) {
 				oldElement.PropertyChanged -= OnElementPropertyChanged;
+				oldElement.ChildAdded -= OnChildAdded;
+				oldElement.ChildRemoved -= OnChildRemoved;
+			}
 			Element = element;
 			if (element != null)
 				element.PropertyChanged += OnElementPropertyChanged;
 			OnElementChanged (new ElementChangedEventArgs<TElement> (oldElement, element));
 			ElementChanged?.Invoke (this, new VisualElementChangedEventArgs (oldElement, element));
+			if (element != null) {
+				// The element's effects attach to this renderer now that its control exists.
+				((IElementController) element).EffectControlProvider = this;
+				element.ChildAdded += OnChildAdded;
+				element.ChildRemoved += OnChildRemoved;
+				foreach (var child in ((IElementController) element).LogicalChildren)
+					AddChild (child);
+			}
 		}
+
+		void OnChildAdded (object sender, ElementEventArgs e) => AddChild (e.Element);
+
+		void OnChildRemoved (object sender, ElementEventArgs e)
+		{
+			if (e.Element is VisualElement child)
+				Platform.GetRenderer (child)?.Dispose ();
+		}
+
+		void AddChild (Element child)
+		{
+			if (child is VisualElement visual && Platform.GetRenderer (visual) == null)
+				Platform.CreateRendererWithContext (visual, Context);
+		}
+
+		// An effect works on the renderer (container) and its native control (the renderer itself when it has none).
+		void IEffectControlProvider.RegisterEffect (Effect effect)
+		{
+			if (effect is PlatformEffect platformEffect) {
+				platformEffect.SetContainer (this);
+				platformEffect.SetControl (NativeControl ?? this);
+			}
+		}
+
+		protected virtual global::Android.Views.View NativeControl => null;
 
 		public void SetLabelFor (int? id) { }
 		public void UpdateLayout () => Tracker.UpdateLayout ();
@@ -50,6 +86,12 @@ namespace Xamarin.Forms.Platform.Android
 		{
 			if (disposing && Element != null) {
 				Element.PropertyChanged -= OnElementPropertyChanged;
+				Element.ChildAdded -= OnChildAdded;
+				Element.ChildRemoved -= OnChildRemoved;
+				// The children's renderers go with it (VisualElementPackager).
+				foreach (var child in ((IElementController) Element).LogicalChildren)
+					if (child is VisualElement visual)
+						Platform.GetRenderer (visual)?.Dispose ();
 				Platform.SetRenderer (Element, null);
 			}
 			base.Dispose (disposing);

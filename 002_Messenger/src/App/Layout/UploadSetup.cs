@@ -18,9 +18,9 @@ namespace App.Layout
 
         static UploadSetup()
         {
-            FSharpFunc<FSharpFunc<Unit, Messenger.Shared.Client.Client>, FSharpFunc<FSharpFunc<Messenger.Shared.Client.Client, FSharpAsync<FSharpResult<bool, string>>>, FSharpAsync<FSharpResult<bool, string>>>> useClient =
+            FSharpFunc<FSharpFunc<Unit, Messenger.Shared.Client.MessengerClient>, FSharpFunc<FSharpFunc<Messenger.Shared.Client.MessengerClient, FSharpAsync<FSharpResult<bool, string>>>, FSharpAsync<FSharpResult<bool, string>>>> useClient =
                 new Messenger.Server.Upload.UseMediaClientFunc();
-            FSharpFunc<Unit, Messenger.Shared.Client.Client> getClient = new Messenger.Server.Upload.GetMediaClientFunc();
+            FSharpFunc<Unit, Messenger.Shared.Client.MessengerClient> getClient = new Messenger.Server.Upload.GetMediaClientFunc();
             UploadInputFile = new Messenger.Server.Upload.UploadInputFileWithClient(useClient, getClient);
         }
     }

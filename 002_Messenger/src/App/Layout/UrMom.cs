@@ -5,6 +5,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 using Xamarin.Forms;
 using Messenger.Xamarin;
+using NavigationContainer = Messenger.Xamarin.NavigationContainer;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 #nullable enable
 namespace App.Layout {
@@ -351,7 +352,7 @@ namespace j.ab.Xamarin {
     }
     static class ProgressLabel {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly BindableProperty ValueChangedBindable = BindableProperty.Create("ValueChanged", typeof(IObservable<string>), typeof(Messenger.Xamarin.ProgressLabel.usc), null, BindingMode.OneWay, null, null, null, null, null);
+        internal static readonly BindableProperty ValueChangedBindable = BindableProperty.Create("ValueChanged", typeof(IObservable<string>), typeof(Messenger.Xamarin.ProgressLabel.ProgressLabelView), null, BindingMode.OneWay, null, null, null, null, null);
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int ViewInstanceCount;
     }

@@ -1,6 +1,6 @@
 using Messenger.Models.ChatPage;
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

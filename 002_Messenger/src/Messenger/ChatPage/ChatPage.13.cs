@@ -15,7 +15,7 @@ namespace Messenger.ChatPage {
 
     using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
     using static Messenger.Core.Core;
-    using static Messenger.Core.Log;
+    using static Log;
 
     using StorageDraftMessage = Messenger.Shared.Storage.DraftMessage;
     using StoragePeer = Messenger.Shared.Storage.Peer;

@@ -12,13 +12,14 @@ namespace Messenger.ChatPage {
   using UI;
 
   using PageModel = Messenger.Models.ChatPage.Model;
+  using Resources = global::Localization.Resources;
   using Message = Messenger.ChatPage.Model.Message;
   using UploadedMedia = System.Tuple<MtProto.Api.Scheme.Common.InputMedia, long, string, long>;
 
   using Platform;
   using Platform.Permissions;
 
-  using Xamarin.Forms;
+  using global::Xamarin.Forms;
 
   public static partial class ChatPage {
     partial class MediaSendContinuation {

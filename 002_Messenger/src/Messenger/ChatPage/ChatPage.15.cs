@@ -3,9 +3,9 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 using MtProto.Api.Scheme.Common;
-using MtProto.Client.Client;
-using MtProto.Client.Api;
-using Messenger.Shared.SystemTypes;
+using static MtProto.Client.Client;
+using static MtProto.Client.Api;
+using static Messenger.Shared.SystemTypes;
 
 namespace Messenger.ChatPage
 {

@@ -1,5 +1,6 @@
 using System;
 using Localization;
+using Resources = global::Localization.Resources;
 using Messenger.Platform;
 using Messenger.Platform.Calls;
 using Microsoft.FSharp.Control;

@@ -4,7 +4,7 @@ using Messenger.Models;
 using Messenger.Models.ChatPage;
 using Messenger.Shared.Storage;
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Messenger.Xamarin.FastList;
 using Messenger.Xamarin.TextEditor;
 using Microsoft.FSharp.Collections;

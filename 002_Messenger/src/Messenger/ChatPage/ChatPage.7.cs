@@ -5,7 +5,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Messenger.Shared;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Messenger.Shared.Storage.Types;
 using Message = Messenger.ChatPage.Model.Message;
 

@@ -232,14 +232,14 @@ namespace Messenger.ChatPage {
         this.msgId = msgId;
       }
       public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar) {
-        double a = state.adkn;
+        double a = state.Offset;
         // The format is curried over int64, int64 and double. Its three placeholders must keep
         // that order to match the InvokeFast arguments below.
         Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Double,Microsoft.FSharp.Core.Unit>>> b = Log.kprintf<Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Double,Microsoft.FSharp.Core.Unit>>>>(ChatPage.Tag, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Double,Microsoft.FSharp.Core.Unit>>>,Microsoft.FSharp.Core.Unit,System.String,Microsoft.FSharp.Core.Unit,System.Tuple<System.Int64,System.Int64,System.Double>>("Leaving page save %A %A %A"), Log.LogType.Trace);
         Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Int64,Microsoft.FSharp.Core.FSharpFunc<System.Double,Microsoft.FSharp.Core.Unit>>> c = new ChatPage.LongLongToDoubleAction(b);
         // Logging runs before the save, so the trace appears even if setFocusAsync later fails.
         Microsoft.FSharp.Core.FSharpFunc<System.Int64,System.Int64>.InvokeFast<System.Double,Microsoft.FSharp.Core.Unit>(c, model.peerInfo.Id, msgId, a);
-        // The saved state is the peer id, the message id, the same state.adkn value that was
+        // The saved state is the peer id, the message id, the same state.Offset value that was
         // logged, and model.onTop.
         Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> e = Messenger.Shared.Storage.PeerInfo.setFocusAsync((model.peerInfo.Id), msgId, a, model.onTop);
         Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit,Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> f = new ChatPage.UnitToUnitAsync();
@@ -301,11 +301,11 @@ namespace Messenger.ChatPage {
       public override Microsoft.FSharp.Core.Unit Invoke(Messenger.Xamarin.FastList.FastListView chatsView) {
         // The scroll state is read once and shared by the log line and the save, so both always
         // report the same position.
-        Messenger.Xamarin.FastList.FastListScrollState a = chatsView.adky.CurrentScrollState;
+        Messenger.Xamarin.FastList.FastListScrollState a = chatsView.Interface.CurrentScrollState;
         Log.kprintf<Microsoft.FSharp.Core.FSharpFunc<Messenger.Xamarin.FastList.FastListScrollState,Microsoft.FSharp.Core.Unit>>(ChatPage.Tag, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<Messenger.Xamarin.FastList.FastListScrollState,Microsoft.FSharp.Core.Unit>,Microsoft.FSharp.Core.Unit,System.String,Microsoft.FSharp.Core.Unit,Messenger.Xamarin.FastList.FastListScrollState>("Leaving page with state %A"), Log.LogType.Trace).Invoke(a);
         // Focus is saved only when the item at the current scroll position is a sent message. An
         // empty option or an unsent message saves nothing and keeps the previous focus.
-        Microsoft.FSharp.Core.OptionModule.Iterate<System.Int64>(new ChatPage.SaveFocusOnMessage(model, a), Microsoft.FSharp.Core.OptionModule.Bind<Messenger.Models.ChatPage.ChatMessage,System.Int64>(new ChatPage.ChatMessageToSentId(), model.messages.Item((a.adkm)))); 
+        Microsoft.FSharp.Core.OptionModule.Iterate<System.Int64>(new ChatPage.SaveFocusOnMessage(model, a), Microsoft.FSharp.Core.OptionModule.Bind<Messenger.Models.ChatPage.ChatMessage,System.Int64>(new ChatPage.ChatMessageToSentId(), model.messages.Item((a.Index)))); 
         return null;
       }
     }

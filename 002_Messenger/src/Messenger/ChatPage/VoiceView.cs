@@ -13,7 +13,7 @@ using Messenger.Shared;
 using Messenger.SharedControls;
 using Messenger.Storage;
 using Messenger.Xamarin.BarsProgressBar;
-using Messenger.Xamarin.ProgressLabel;
+using static Messenger.Xamarin.ProgressLabel;
 
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -166,9 +166,9 @@ namespace Messenger.ChatPage
             attribs.Add(ViewAttributes.TextColorAttribKey, Colors.basic_dark87);
             attribs.Add(ProgressLabelExtensions.ValueChangedAttribKey, progressChanged);
 
-            var progressLabel = ViewElement.Create<ProgressLabelTarget>(
-                FuncConvert.FromFunc(() => new ProgressLabelTarget()),
-                FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, ProgressLabelTarget>(UpdateProgressLabel),
+            var progressLabel = ViewElement.Create<ProgressLabelView>(
+                FuncConvert.FromFunc(() => new ProgressLabelView()),
+                FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, ProgressLabelView>(UpdateProgressLabel),
                 CreateObjectNoOpUpdater<object>(),
                 attribs);
 
@@ -196,7 +196,7 @@ namespace Messenger.ChatPage
         /// Runs the stock label update first, then binds the progress stream, which the stock
         /// updater does not know about.
         /// </summary>
-        private static void UpdateProgressLabel(FSharpValueOption<ViewElement> prev, ViewElement source, ProgressLabelTarget target)
+        private static void UpdateProgressLabel(FSharpValueOption<ViewElement> prev, ViewElement source, ProgressLabelView target)
         {
             ViewBuilders.UpdateLabel(prev, source, target);
 

@@ -2,7 +2,6 @@ using Fabulous;
 using Fabulous.XamarinForms;
 using Localization;
 using Messenger.CommonUI;
-using Messenger.Core.Models.Profile;
 using Messenger.Xamarin;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;

@@ -1,6 +1,6 @@
 using Microsoft.FSharp.Core;
 
-namespace Messenger.Localization
+namespace Localization
 {
     public static class LocaleManager
     {

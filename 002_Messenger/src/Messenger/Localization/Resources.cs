@@ -30,6 +30,8 @@ namespace Localization
         public static string AttachRound => Get("AttachRound");
         public static string AttachSticker => Get("AttachSticker");
         public static string AttachVideo => Get("AttachVideo");
+        public static string AudioPanel_Close => Get("AudioPanel_Close");
+        public static string BackToCallPanel_ReturnToCall => Get("BackToCallPanel_ReturnToCall");
         public static string CallMessageIncomingMissed => Get("CallMessageIncomingMissed");
         public static string CallsPage_All => Get("CallsPage_All");
         public static string CallsPage_Busy => Get("CallsPage_Busy");
@@ -158,6 +160,8 @@ namespace Localization
         public static string CommunicationProfilePage_No => Get("CommunicationProfilePage_No");
         public static string CommunicationProfilePage_Notice => Get("CommunicationProfilePage_Notice");
         public static string CommunicationProfilePage_Yes => Get("CommunicationProfilePage_Yes");
+        public static string ConnectingPanel_Connecting => Get("ConnectingPanel_Connecting");
+        public static string ConnectingPanel_WaitingForNetwork => Get("ConnectingPanel_WaitingForNetwork");
         public static string ContactsPage_EmptyContacts => Get("ContactsPage_EmptyContacts");
         public static string CreateChannelPage_AboutLink => Get("CreateChannelPage_AboutLink");
         public static string CreateChannelPage_AlreadyTaken => Get("CreateChannelPage_AlreadyTaken");
@@ -318,6 +322,7 @@ namespace Localization
         public static string StartPage_Privacy => Get("StartPage_Privacy");
         public static string StartPage_StartMessaging => Get("StartPage_StartMessaging");
         public static string StartPage_Terms => Get("StartPage_Terms");
+        public static string SyncPage_Syncing => Get("SyncPage_Syncing");
         public static string UserStatus_LastMonth => Get("UserStatus_LastMonth");
         public static string UserStatus_LastSeenAlt_Old => Get("UserStatus_LastSeenAlt_Old");
         public static string UserStatus_LastSeenAlt_Prefix => Get("UserStatus_LastSeenAlt_Prefix");

@@ -5,7 +5,7 @@
   using Media;
   using Messenger.Platform;
   using Messenger.Shared.Storage.Types;
-  using Messenger.Shared.SystemTypes;
+  using static Messenger.Shared.SystemTypes;
   using Messenger.Xamarin.FastList;
   using Messenger.Xamarin.LottieView;
   using Messenger.Xamarin.TextEditor;
@@ -15,8 +15,7 @@
   using UI;
   using Xamarin.Forms;
 
-  namespace Messenger.Models {
-    public static partial class ChatPage {
+  namespace Messenger.Models.ChatPage {
       [Serializable]
       public sealed partial class Model : IEquatable<ChatPage.Model>, System.Collections.IStructuralEquatable {
 /// <summary>
@@ -169,5 +168,4 @@ public bool               SendButtonEnabled      => sendButtonEnabled;
         return ExtraTopLevelOperators.PrintFormatToString<FSharpFunc<Model, string>>(new PrintfFormat<FSharpFunc<Model, string>, Unit, string, string, Model>("%+A")).Invoke(this);
       }
     }
-  }
 }

@@ -6,12 +6,8 @@ using System.Runtime.CompilerServices;
 using Microsoft.FSharp.Core;
 
 
-namespace Messenger.Models{
+namespace Messenger.Models.ChatPage.State{
   
-  public static partial class ChatPage
-  {
-    public static partial class State
-    {
       public sealed partial class InputPanelState : IEquatable<InputPanelState>, IStructuralEquatable, IComparable<InputPanelState>, IComparable, IStructuralComparable
       {
         /// <summary>
@@ -216,7 +212,4 @@ namespace Messenger.Models{
           return this.Equals(obj as InputPanelState);
         }
       }
-
-    }
-  }
 }

@@ -2,14 +2,12 @@ using Microsoft.FSharp.Core;
 using Messenger.Shared;
 using MtProto;
 using MtProto.Api.Scheme;
-using MtProto.Api.Scheme.Base;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
-using MtProto.Messaging;
 using System.Diagnostics;
 using System.Collections.Generic;
 using Microsoft.FSharp.Collections;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Control;
 using System;
 namespace Messenger.Server

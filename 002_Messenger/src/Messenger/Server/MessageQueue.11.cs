@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Messenger.Shared;
 using Messenger.Shared.MessageQueue;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

@@ -4,7 +4,7 @@ using System.Threading;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using SchemeCommon = MtProto.Api.Scheme.Common;
 using MessageStore = Messenger.Shared.Storage.Message;
 using UnsentMediaStore = Messenger.Shared.Storage.UnsentMedia;

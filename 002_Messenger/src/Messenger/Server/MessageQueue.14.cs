@@ -4,7 +4,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Messenger.Shared.Storage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using Client = Messenger.Shared.Client.Client;

@@ -6,11 +6,10 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
-using MtProto.Client.Client;
-using Log = Messenger.Shared.Log;
+using static MtProto.Client.Client;
 using Unsent = Messenger.Shared.Storage.Unsent;
 using Messenger.Shared;
-using Messenger.Shared.Client;
+using static Messenger.Shared.Client;
 using Messenger.Shared.Storage.Types;
 
 namespace Messenger.Server

@@ -1,6 +1,6 @@
 using MtProto.Api.Scheme;
 using Messenger.Shared.MessageQueue;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using System;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;

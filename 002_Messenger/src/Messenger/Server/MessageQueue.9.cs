@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using Microsoft.FSharp.Core;

@@ -4,7 +4,7 @@ namespace Messenger.SettingsPage {
   using Microsoft.FSharp.Core;
   using MtProto.Api.Scheme.Common;
   using MtProto.Client;
-  using MtProto.Client.Client;
+  using static MtProto.Client.Client;
   using Messenger.Shared.Storage.Types;
   using ImageSource = global::Xamarin.Forms.ImageSource;
   using ProfilePhoto = MtProto.Api.Scheme.Photos.Photo;

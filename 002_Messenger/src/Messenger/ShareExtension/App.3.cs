@@ -13,7 +13,6 @@ using Microsoft.FSharp.Collections;
 using Messenger.Shared.Storage.Types;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Messages;
-using MtProto.Api.SchemeAbstract.Common;
 using FileLink = Messenger.Shared.Storage.Types.FileLink;
 using InputMedia = MtProto.Api.Scheme.Common.InputMedia;
 using Unit = Microsoft.FSharp.Core.Unit;

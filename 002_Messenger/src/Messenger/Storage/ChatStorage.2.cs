@@ -2,9 +2,9 @@ namespace Messenger.Storage
 {
     using System;
     using System.Collections.Generic;
-    using Messenger.Models.ChatPage;
-    using Messenger.Shared.SystemTypes;
-    using MtProto.Client.Client;
+    using static Messenger.Models.ChatPage;
+    using static Messenger.Shared.SystemTypes;
+    using static MtProto.Client.Client;
     using Microsoft.FSharp.Collections;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;

@@ -7,8 +7,8 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
-using Messenger.Models.ChatPage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Models.ChatPage;
+using static Messenger.Shared.SystemTypes;
 using MtProtoClient = MtProto.Client.Client.MtProtoClient;
 
 namespace Messenger.Storage

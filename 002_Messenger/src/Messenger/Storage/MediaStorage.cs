@@ -7,7 +7,7 @@ namespace Messenger.Storage
     using Models.Media;
     using MtProto.Api.Scheme.Common;
     using MtProto.Api.Scheme.Upload;
-    using MtProto.Client.Client;
+    using static MtProto.Client.Client;
     using Shared.Storage;
 
 

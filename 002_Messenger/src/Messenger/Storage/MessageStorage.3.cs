@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using MtProto.Api.Scheme.Common;
-using MtProto.Client.Client;
-using Messenger.Shared.SystemTypes;
+using static MtProto.Client.Client;
+using static Messenger.Shared.SystemTypes;
 using Messenger.Common;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;

@@ -1,13 +1,13 @@
 using Fabulous;
 using Localization;
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Messenger.Storage;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Client;
-using MtProto.Client.Client;
+using static MtProto.Client.Client;
 using System;
 using System.Collections.Generic;
 using System.Linq;

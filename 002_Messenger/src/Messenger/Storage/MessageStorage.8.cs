@@ -5,13 +5,13 @@ using Messenger.Shared.Storage.Types;
 using Messenger.Shared.Logs;
 using Messenger.Shared.Storage;
 using Microsoft.FSharp.Core;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using System;
 using System.Diagnostics;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 using System.Collections;
-using MtProto.Client.Client;
+using static MtProto.Client.Client;
 using Messages = MtProto.Api.Scheme.Messages.Messages;
 
 namespace Messenger.Storage {

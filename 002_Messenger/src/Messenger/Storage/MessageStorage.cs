@@ -142,7 +142,7 @@ namespace Messenger.Storage
     /// Loads messages and push as events to the stream.
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] {1, 1, 1, 1, 1, 1})]
-    public static global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> loadMessagesAndPushToStream(global::Messenger.Shared.Storage.Types.PeerInfo peer, long offsetId, int loadSize, global::Messenger.Shared.SystemTypes.Direction direction, global::Messenger.EventStream<global::System.Collections.Generic.IEnumerable<global::Messenger.Shared.SystemTypes.DialogMessage>> stream, global::Microsoft.FSharp.Core.FSharpOption<global::MtProto.Client.Client.MtProtoClient> client) {
+    public static global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> loadMessagesAndPushToStream(global::Messenger.Shared.Storage.Types.PeerInfo peer, long offsetId, int loadSize, global::Messenger.Shared.SystemTypes.Direction direction, global::EventStream<global::System.Collections.Generic.IEnumerable<global::Messenger.Shared.SystemTypes.DialogMessage>> stream, global::Microsoft.FSharp.Core.FSharpOption<global::MtProto.Client.Client.MtProtoClient> client) {
       // This is deferred, so nothing is read, fetched or pushed until the returned async is
       // started. Each start repeats the whole load and push.
       return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Microsoft.FSharp.Core.Unit>(((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>)(new global::Messenger.Storage.MessageStorage.LoadMessagesStep(peer, offsetId, loadSize, direction, stream, client))));
@@ -179,7 +179,7 @@ namespace Messenger.Storage
     /// Загрузка истории звонков
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] {1, 1})]
-    public static global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> loadCallHistory(int offset, global::Messenger.EventStream<global::System.Collections.Generic.IEnumerable<global::Messenger.Shared.Storage.Types.Call>> stream) {
+    public static global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> loadCallHistory(int offset, global::EventStream<global::System.Collections.Generic.IEnumerable<global::Messenger.Shared.Storage.Types.Call>> stream) {
       // This is deferred like the other loaders. Each start loads from the given offset and pushes
       // to the stream again.
       return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Microsoft.FSharp.Core.Unit>(((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>)(new global::Messenger.Storage.MessageStorage.CallHistoryLoadWorkflow(offset, stream))));
@@ -188,7 +188,7 @@ namespace Messenger.Storage
     /// Загрузка пропущенных вызовов
     /// </summary>
     [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] {1, 1})]
-    public static global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> loadMissedHistory(int offset, global::Messenger.EventStream<global::System.Collections.Generic.IEnumerable<global::Messenger.Shared.Storage.Types.Call>> stream) {
+    public static global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> loadMissedHistory(int offset, global::EventStream<global::System.Collections.Generic.IEnumerable<global::Messenger.Shared.Storage.Types.Call>> stream) {
       // This follows the same rules as loadCallHistory, with its own workflow for missed calls.
       return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Microsoft.FSharp.Core.Unit>(((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>)(new global::Messenger.Storage.MessageStorage.MissedCallHistoryWorkflow(offset, stream))));
     }

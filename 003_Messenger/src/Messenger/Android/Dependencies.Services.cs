@@ -277,6 +277,36 @@ namespace Messenger.Android
             INotificationSoundPlayer IDependency<INotificationSoundPlayer>.Dependency => new Messenger.Android.Platform.NotificationSoundPlayer();
         }
 
+        /// <summary>
+        /// No member of IVideoAttributeProvider is called by the shared code.
+        /// </summary>
+        internal sealed class VideoAttributeProviderImpl : IVideoAttributeProvider
+        {
+        }
+
+        /// <summary>
+        /// No member of IAudioAttributeProvider is called by the shared code.
+        /// </summary>
+        internal sealed class AudioAttributeProviderImpl : IAudioAttributeProvider
+        {
+        }
+
+        public class ViewDisposerDependency : IDependency<IViewDisposer>
+        {
+            IViewDisposer IDependency<IViewDisposer>.Dependency => new ViewDisposer();
+        }
+
+        /// <summary>
+        /// Disposing a page's renderer frees the renderers made for its children as well.
+        /// </summary>
+        internal sealed class ViewDisposer : IViewDisposer
+        {
+            public void DisposeRenderer(global::Xamarin.Forms.Page page)
+            {
+                global::Xamarin.Forms.Platform.Android.Platform.GetRenderer(page)?.Dispose();
+            }
+        }
+
         internal sealed class FileGetByUriFunc : FSharpFunc<string, FSharpAsync<StreamResult>>
         {
             public override FSharpAsync<StreamResult> Invoke(string uri) => getFileStreamByUriAsync(uri);

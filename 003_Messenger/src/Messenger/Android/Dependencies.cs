@@ -51,6 +51,8 @@ namespace Messenger.Android
         {
             ((Dictionary<Type, object>)Container.deps)[typeof(T)] =
                 FSharpFunc<Unit, IDependency<T>>.FromConverter(_ => create());
+            // Shared pages that resolve a service through Xamarin.Forms' DependencyService find it there too.
+            global::Xamarin.Forms.DependencyService.RegisterSingleton<IDependency<T>>(create());
         }
 
         public static void init()
@@ -95,6 +97,7 @@ namespace Messenger.Android
                 Register<Messenger.Platform.NativeNotificationSettings.INativeNotificationSettings>(
                     () => new PlatformNativeNotificationSettingsDependency());
                 Register<IActionSheet>(() => new ActionSheetDependency());
+                Register<IViewDisposer>(() => new ViewDisposerDependency());
 
                 // The shared config, client and log capture are set up only when no other entry
                 // point has already built them, so one process never ends up with two main

@@ -40,7 +40,7 @@ namespace Messenger.Android {
     [Activity(Theme = "@style/MainTheme", ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation | ConfigChanges.Locale, LaunchMode = LaunchMode.SingleTop, WindowSoftInputMode = SoftInput.AdjustResize)]
     [IntentFilter(new[] { Intent.ActionView }, Categories = new[] { Intent.ActionView, Intent.CategoryDefault, Intent.CategoryBrowsable }, DataPathPrefix = "/", DataScheme = "twl", AutoVerify = true)]
     [Serializable]
-    public class MainActivity : BaseActivity, ISensorEventListener, Models.ICallActivity {
+    public partial class MainActivity : BaseActivity, ISensorEventListener, Models.ICallActivity {
         internal FSharpOption<PowerManager.WakeLock> proximityWakelock;
         internal int defaultNavigationBarColor;
         internal int defaultStatusBarColor;
@@ -56,11 +56,11 @@ namespace Messenger.Android {
             var v = CurrentFocus;
             lieAboutCurrentFocus = v switch {
                 null => false,
-                InputFieldRenderer fieldRenderer => ((InputField)fieldRenderer.Element).KeepFocus,
-                TextEditorRenderer editorRenderer => ((TextEditor)editorRenderer.Element).KeepFocus,
+                InputFieldRenderer fieldRenderer => ((InputFieldControl)fieldRenderer.Element).KeepFocus,
+                TextEditorRenderer editorRenderer => ((TextEditorView)editorRenderer.Element).KeepFocus,
                 _ => v.Parent switch {
-                    InputFieldRenderer fieldRenderer2 => ((InputField)fieldRenderer2.Element).KeepFocus,
-                    TextEditorRenderer editorRenderer2 => ((TextEditor)editorRenderer2.Element).KeepFocus,
+                    InputFieldRenderer fieldRenderer2 => ((InputFieldControl)fieldRenderer2.Element).KeepFocus,
+                    TextEditorRenderer editorRenderer2 => ((TextEditorView)editorRenderer2.Element).KeepFocus,
                     _ => false
                 }
             };

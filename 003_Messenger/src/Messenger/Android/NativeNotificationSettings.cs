@@ -7,10 +7,10 @@ namespace Messenger.Android
     public static class NativeNotificationSettings
     {
         [Serializable]
-        public class PlatformNativeNotificationSettings : Platform.NativeNotificationSettings.INativeNotificationSettings
+        public class PlatformNativeNotificationSettings : global::Messenger.Platform.NativeNotificationSettings.INativeNotificationSettings
         {
             [CompilationArgumentCounts(new[] { 1, 1 })]
-            void Platform.NativeNotificationSettings.INativeNotificationSettings.ShowChannelNotificationSettings(int userId, Platform.NativeNotificationSettings.NotificationChannel channel)
+            void global::Messenger.Platform.NativeNotificationSettings.INativeNotificationSettings.ShowChannelNotificationSettings(int userId, global::Messenger.Platform.NativeNotificationSettings.NotificationChannel channel)
             {
                 // Any kind that is neither chat nor group maps to the channel key, so a new kind
                 // added later would fall through to it.

@@ -201,7 +201,7 @@ namespace Messenger.Android
         {
             // With no activity or a backgrounded app, the request fails immediately. Nothing is
             // posted and no code is used.
-            if (global::Static.CurrentActivity == null || global::Global.isAppInBackground)
+            if (Static.CurrentActivity == null || StaticModule.IsAppInBackground)
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(
                     PermissionResult.NewError(RequestError.AppInBackground));
 

@@ -39,28 +39,6 @@ namespace Messenger.Shared
             request(MtProto.Client.Api.Messages.getStickerSet(set), client, x => FSharpOption<MtProto.Api.Scheme.Messages.StickerSet>.Some(x), null);
     }
 
-    /// <summary>The device's push token: kept in the config and registered with the server.</summary>
-    public static class PushTokenApi
-    {
-        /// <summary>The server's number for the token kind (2: FCM).</summary>
-        static int serverType(TokenType type) => 2;
-
-        static FSharpAsync<Unit> register(TokenType type, string token, MtProtoClient client) =>
-            FSharpAsync.Ignore(RequestApi.executeAsync(client, MtProto.Client.Api.Account.registerDevice(false, serverType(type), token, Bool.BoolFalse, new byte[0], new int[0])));
-
-        public static void registerDeviceForPushNotifications(MtProtoClient client)
-        {
-            var token = Config.Current.TryGetPushToken(TokenType.FCM);
-            if (token != null && client != null) FSharpAsync.Start(register(TokenType.FCM, token.Value, client), null);
-        }
-
-        public static void setNewToken(TokenType type, string token)
-        {
-            Config.Current.SetPushToken(type, token);
-            if (Client.current != null && Client.current.IsAuthorized) FSharpAsync.Start(register(type, token, Client.current), null);
-        }
-    }
-
     public static class InputUser
     {
         /// <summary>The schema user for an id: the signed-in user as InputUserSelf, others with their stored access hash.</summary>

@@ -57,6 +57,25 @@ namespace Messenger.Shared
                 FutureSalts = config.FutureSalts;
                 TimeDelta = config.TimeDelta;
                 SessionId = config.GetSessionId(name);
+                TransportErrorStream.Sub(FuncConvert.FromFunc<MtProto.Client.Client.Transport.TransportError, Unit>(e =>
+                {
+                    if (e == MtProto.Client.Client.Transport.TransportError.AuthKeyNotFound && StateHandler != null) forgetKey();
+                    return null;
+                }));
+            }
+
+            /// <summary>The server no longer knows the key (-404): drop it and reconnect, which makes a new one.</summary>
+            void forgetKey()
+            {
+                Log.kprintf<FSharpFunc<string, Unit>>(Tag, new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("(%s) Auth key not found on the server, making a new one"), Log.LogType.Warn).Invoke(DisplayName);
+                AuthKey = null;
+                Save();
+                FSharpAsync.Start(DefaultAsyncBuilder.Bind(DisconnectAsync(null), FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ =>
+                {
+                    ConnectionState = ConnectionState.Failed;
+                    StateHandler.Invoke(ConnectionState.Failed);
+                    return DefaultAsyncBuilder.Zero();
+                })), null);
             }
 
             /// <summary>Keeps what the session learned (key, salt, clock) for the next start.</summary>
@@ -228,8 +247,9 @@ namespace Messenger.Shared
                     if (client is MessengerClient c)
                     {
                         var config = await FSharpAsync.StartAsTask(c.initAsync(), null, FSharpOption<CancellationToken>.Some(ct));
-                        if (config.IsError) throw new Exception($"initConnection failed: {config.ErrorValue}");
-                        if (!client.MediaOnly) client.Configuration.Configuration = FSharpOption<MtProto.Api.Scheme.Common.Config>.Some(config.ResultValue);
+                        // An answer of rpc_error still means the session works; no answer at all does not.
+                        if (config.IsError && !(config.ErrorValue is RequestError.RpcError)) throw new Exception($"initConnection failed: {config.ErrorValue}");
+                        if (config.IsOk && !client.MediaOnly) client.Configuration.Configuration = FSharpOption<MtProto.Api.Scheme.Common.Config>.Some(config.ResultValue);
                     }
                     client.Save();
                     reconnectIn.Value = 1000;

@@ -122,6 +122,9 @@ namespace Messenger.Shared
         public sealed record DialogMessage(long Id, FSharpOption<long> RandomId, long Peer, SentStatus SentStatus, Message Message)
         {
             public int Date => Message switch { Message.MessageEntry m => m.Item.Date, Message.MessageService s => s.Item.Date, _ => 0 };
+
+            /// <summary>The message's text ("" for service and empty messages).</summary>
+            public string Text => Message is Message.MessageEntry m ? m.Item.Message : "";
         }
 
         public static class DialogMessageModule

@@ -19,6 +19,10 @@ namespace Android.App
 		public Application Application => Application.Current;
 		public bool IsFinishing { get; private set; }
 		public virtual bool RequestWindowFeature (WindowFeatures featureId) => true;
+		public bool ShowWhenLocked { get; private set; }
+		public bool TurnScreenOn { get; private set; }
+		public void SetShowWhenLocked (bool showWhenLocked) => ShowWhenLocked = showWhenLocked;
+		public void SetTurnScreenOn (bool turnScreenOn) => TurnScreenOn = turnScreenOn;
 
 		protected virtual void OnCreate (Bundle savedInstanceState) { }
 		protected virtual void OnStart () { }

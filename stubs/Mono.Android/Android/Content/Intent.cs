@@ -42,6 +42,7 @@ namespace Android.Content
 		public Intent SetAction (string action) { Action = action; return this; }
 		public Intent SetType (string type) { Type = type; return this; }
 		public Intent SetData (Android.Net.Uri data) { Data = data; return this; }
+		public Intent SetDataAndType (Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
 		public Intent SetFlags (ActivityFlags flags) { Flags = flags; return this; }
 		public Intent AddFlags (ActivityFlags flags) { Flags |= flags; return this; }
 		public bool HasExtra (string name) => extras != null && extras.ContainsKey (name);

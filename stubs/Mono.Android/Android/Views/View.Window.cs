@@ -5,7 +5,9 @@ namespace Android.Views
 	{
 		public IViewParent Parent { get; internal set; }
 		public WindowInsets RootWindowInsets => new WindowInsets ();
+		public Android.OS.IBinder WindowToken => null;
 		public bool FitsSystemWindows { get; set; }
+		public StatusBarVisibility SystemUiVisibility { get; set; }
 		public void SetFitsSystemWindows (bool fitSystemWindows) => FitsSystemWindows = fitSystemWindows;
 		public bool IsFocused { get; internal set; }
 		public virtual bool RequestFocus () => IsFocused = true;

@@ -20,6 +20,8 @@ namespace Android.Views
 		public void ClearFlags (WindowManagerFlags flags) => Attributes.Flags &= ~flags;
 		public void SetFlags (WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
 		public void SetSoftInputMode (SoftInput mode) => Attributes.SoftInputMode = mode;
+		public void SetNavigationBarColor (Android.Graphics.Color color) => NavigationBarColor = color.ToArgb ();
+		public void SetStatusBarColor (Android.Graphics.Color color) => StatusBarColor = color.ToArgb ();
 	}
 
 	[Register ("android/view/WindowManager$LayoutParams", DoNotGenerateAcw = true)]
@@ -44,6 +46,9 @@ namespace Android.Views
 		ShowWallpaper = 1048576, TurnScreenOn = 2097152, DismissKeyguard = 4194304, TranslucentStatus = 67108864,
 		TranslucentNavigation = 134217728, DrawsSystemBarBackgrounds = int.MinValue,
 	}
+
+	[Flags]
+	public enum SystemUiFlags { Visible = 0, LowProfile = 1, HideNavigation = 2, Fullscreen = 4, LayoutStable = 256, LayoutHideNavigation = 512, LayoutFullscreen = 1024, Immersive = 2048, ImmersiveSticky = 4096, LightStatusBar = 8192, LightNavigationBar = 16 }
 
 	[Flags]
 	public enum StatusBarVisibility { Visible = 0, Hidden = 1, LowProfile = 1 }

@@ -2,7 +2,7 @@ using System;
 using App.Layout;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Messenger.Platform.Calls.WebRtc;
+using IVideoSink = Messenger.Platform.Calls.WebRtc.IVideoSink;
 using RtcVideoFrameView = Messenger.Xamarin.RtcVideoFrame.RtcVideoFrame;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;

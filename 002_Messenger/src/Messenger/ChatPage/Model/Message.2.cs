@@ -4,7 +4,7 @@ using Messenger.Models.ChatPage;
 using Messenger.Models.ChatPage.State;
 using Messenger.Models.Media;
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Messenger.Xamarin.Effects;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

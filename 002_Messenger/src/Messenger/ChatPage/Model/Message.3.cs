@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using Messenger.Models.Media;
 using Messenger.Models.ChatPage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 
 namespace Messenger.ChatPage.Model
 {

@@ -5,7 +5,7 @@ namespace Messenger.ChatPage.Model
     using Messenger.Models.ChatPage;
     using Messenger.Models.ChatPage.State;
     using Messenger.Models.Media;
-    using Messenger.Shared.SystemTypes;
+    using static Messenger.Shared.SystemTypes;
     using MtProto.Api.Scheme.Common;
 
     public partial class Message

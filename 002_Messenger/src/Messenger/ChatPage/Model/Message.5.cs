@@ -11,7 +11,7 @@ using Messenger.Shared.Storage.Types;
 
 using Tuple2 = System.Tuple<MtProto.Api.Scheme.Common.MessageMedia, Messenger.Models.Media.MediaFile>;
 using MediaFileSource = System.Tuple<UI.MediaPath, Microsoft.FSharp.Core.FSharpOption<Messenger.Shared.Storage.Types.FileLink>>;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 
 namespace Messenger.ChatPage.Model
 {

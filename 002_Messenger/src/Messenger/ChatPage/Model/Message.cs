@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using Messenger.Models.ChatPage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Messages;
 using Microsoft.FSharp.Core;

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using Fabulous;
 using Fabulous.Messenger.ExtendedImage;
 using Messenger.Xamarin.ExtendedImage;
-using MtProto.Api.Profile;
 using MtProto.Api.Scheme;
 using MtProto.Api.Scheme.Common;
 using Xamarin.Forms;

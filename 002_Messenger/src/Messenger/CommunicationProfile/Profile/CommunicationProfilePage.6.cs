@@ -26,7 +26,7 @@ namespace Messenger.CommunicationProfile.Profile
                 Bool deleted = result.ResultValue;
                 // A successful request can still carry a false Bool. In that case nothing is
                 // stored locally and the call is only logged.
-                if (MtProto.Api.Core.Bool.toBoolean(deleted))
+                if (MtProto.Api.Scheme.Common.Bool.toBoolean(deleted))
                 {
                     // Rebuilds the entry with every field copied from user except the second
                     // constructor argument, which is forced to false. The store must finish before

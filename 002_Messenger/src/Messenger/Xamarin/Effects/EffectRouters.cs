@@ -65,6 +65,21 @@ namespace Messenger.Xamarin.Effects
     }
 
     /// <summary>
+    /// Shows a context menu for the view (after a long tap or a tap): Items gives the entries for
+    /// the attached object, Clicked is called with the chosen entry and that object.
+    /// </summary>
+    public class ContextMenuEffectRouter : RoutingEffect
+    {
+        public ContextMenuEffectRouter() : base("Messenger.ContextMenuEffect") { }
+        public Func<object, FSharpList<Tuple<ContextMenuItem, FSharpOption<FSharpList<ContextMenuItem>>>>> Items { get; set; }
+        public Action<Tuple<ContextMenuItem, object>> Clicked { get; set; }
+        public ContextMenuShowAfterEnum ShowAfter { get; set; }
+        public Color TextColor { get; set; }
+        public string IconFont { get; set; }
+        public object AttachedObject { get; set; }
+    }
+
+    /// <summary>
     /// One entry of a context menu: its title, an optional icon, whether it is enabled and
     /// whether it is shown as destructive.
     /// </summary>

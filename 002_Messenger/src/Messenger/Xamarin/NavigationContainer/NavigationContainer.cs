@@ -49,7 +49,7 @@ namespace Messenger.Xamarin.NavigationContainer
         {
             wfj = startPage;
             children.Add(startPage);
-            startPage.Parent = this;
+            InternalChildren.Add(startPage);
         }
 
         public Page CurrentPage => wfj;
@@ -66,12 +66,17 @@ namespace Messenger.Xamarin.NavigationContainer
         /// </summary>
         public FSharpAsync<Unit> SwitchPageAsync(Page page, FSharpOption<PageAnimation> animation)
         {
-            page.Parent = this;
+            // The shown pages are this page's logical children, so they get this page as parent.
+            if (!InternalChildren.Contains(page))
+                InternalChildren.Add(page);
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new AsyncClosures.PushPageAsync(this, page, animation));
         }
 
-        public FSharpAsync<Unit> RemoveChildPageAsync(Page page) =>
-            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new AsyncClosures.RemoveChildPageAsync(this, page));
+        public FSharpAsync<Unit> RemoveChildPageAsync(Page page)
+        {
+            InternalChildren.Remove(page);
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new AsyncClosures.RemoveChildPageAsync(this, page));
+        }
 
         protected override bool OnBackButtonPressed() => onBackPressed.Invoke(null);
     }

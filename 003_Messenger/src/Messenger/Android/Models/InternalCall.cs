@@ -1,13 +1,23 @@
 namespace Messenger.Android.Models
 {
     /// <summary>
-    /// A call handed to the activity in its intent ("InternalCall" extra): the call's internal id and
-    /// its call info.
+    /// A call as the activity knows it: a fresh internal id (what screens and notification actions
+    /// match on) and the call's info. It travels in intents as the "InternalCall" extra (JSON).
     /// </summary>
     public sealed class InternalCall
     {
-        public string awg { get; set; }
+        public InternalCall()
+        {
+        }
 
-        public Messenger.Platform.Calls.CallsApi.CallInfo awh { get; set; }
+        public InternalCall(string internalId, Messenger.Platform.Calls.CallsApi.CallInfo call)
+        {
+            this.internalId = internalId;
+            this.call = call;
+        }
+
+        public string internalId { get; set; }
+
+        public Messenger.Platform.Calls.CallsApi.CallInfo call { get; set; }
     }
 }

@@ -1,5 +1,4 @@
 using Messenger.Platform;
-using Messenger.Shared.Storage.Types;
 
 namespace Messenger.Android.Platform
 {
@@ -8,7 +7,7 @@ namespace Messenger.Android.Platform
     /// </summary>
     public partial class NotificationSoundPlayer : INotificationSoundPlayer
     {
-        public void Play(Notification.Sound sound)
+        public void Play(Messenger.Shared.Storage.Types.Notification.Sound sound)
         {
             global::Log.trace("Messenger/Android/NotificationSoundPlayer").Invoke("Play " + sound);
         }

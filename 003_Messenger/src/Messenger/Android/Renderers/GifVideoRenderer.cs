@@ -11,11 +11,11 @@ using Xamarin.Forms.Platform.Android;
 namespace Messenger.Android.Renderers
 {
     [System.Serializable]
-    public class GifVideoRenderer : ViewRenderer<GifVideo, RelativeLayout>, global::Android.Views.ISurfaceHolderCallback
+    public class GifVideoRenderer : ViewRenderer<GifVideoView, RelativeLayout>, global::Android.Views.ISurfaceHolderCallback
     {
         internal VideoView gifView = null;
 
-        protected override void OnElementChanged(ElementChangedEventArgs<GifVideo> args)
+        protected override void OnElementChanged(ElementChangedEventArgs<GifVideoView> args)
         {
             if (args.NewElement != null)
             {

@@ -44,7 +44,14 @@ namespace Messenger.Shared.Storage
             return r.IsDBNull(o) ? null : FSharpOption<long>.Some((long)r.GetValue(o));
         }
 
-        internal static string ids<a>(IEnumerable<a> xs) => string.Join(",", xs);
+        /// <summary>A command whose "{ids}" becomes one parameter per value (NULL for none, which matches nothing).</summary>
+        internal static SqliteCommand cmdIn<a>(string sql, IEnumerable<a> xs, params (string, object)[] ps)
+        {
+            var values = xs.ToList();
+            var c = cmd(sql.Replace("{ids}", values.Count == 0 ? "NULL" : string.Join(",", values.Select((_, i) => ":in" + i))), ps);
+            for (var i = 0; i < values.Count; i++) c.Parameters.Add(new SqliteParameter("in" + i, values[i]));
+            return c;
+        }
 
         /// <summary>Runs the writes one after another; nothing runs for an empty list.</summary>
         internal static FSharpAsync<Unit> all<a>(IEnumerable<a> xs, Func<a, FSharpAsync<Unit>> f) =>
@@ -55,6 +62,8 @@ namespace Messenger.Shared.Storage
             DefaultAsyncBuilder.Bind(x, FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ => { after(); return DefaultAsyncBuilder.Zero(); }));
 
         internal static FSharpAsync<Unit> write(string sql, params (string, object)[] ps) => Db.executeWriteAsync(cmd(sql, ps));
+
+        internal static FSharpAsync<Unit> writeIn<a>(string sql, IEnumerable<a> xs, params (string, object)[] ps) => Db.executeWriteAsync(cmdIn(sql, xs, ps));
     }
 
     public static class User
@@ -69,7 +78,7 @@ namespace Messenger.Shared.Storage
             Sql.readOne(readUser, Sql.cmd("SELECT Raw FROM Users WHERE Id = :id", ("id", id)));
 
         public static FSharpAsync<FSharpList<UserEntry>> getUsersAsync(IEnumerable<int> ids) =>
-            Sql.read(readUser, Sql.cmd($"SELECT Raw FROM Users WHERE Id IN ({Sql.ids(ids)})"));
+            Sql.read(readUser, Sql.cmdIn("SELECT Raw FROM Users WHERE Id IN ({ids})", ids));
 
         static FSharpAsync<Unit> writeAsync(UserEntry u) =>
             Sql.write(Helpers.upsert("Users", new[] { Tuple.Create("Id", ":id"), Tuple.Create("Contact", ":contact"), Tuple.Create("AccessHash", ":hash"), Tuple.Create("Raw", ":raw") }, new[] { "Id" }),
@@ -119,7 +128,7 @@ namespace Messenger.Shared.Storage
                 text(r, "Username"), text(r, "AvatarLocation"), Sql.int64(r, "IsAvatarLoaded") == 1);
 
         public static FSharpAsync<FSharpList<Types.PeerData>> getAsync(IEnumerable<long> ids) =>
-            Sql.read(readData, Sql.cmd($"SELECT * FROM PeerData WHERE Id IN ({Sql.ids(ids)})"));
+            Sql.read(readData, Sql.cmdIn("SELECT * FROM PeerData WHERE Id IN ({ids})", ids));
 
         public static FSharpAsync<FSharpList<Tuple<long, Types.PeerTitle>>> getTitlesAsync(IEnumerable<long> ids) =>
             Async.map(FuncConvert.FromFunc<FSharpList<Types.PeerData>, FSharpList<Tuple<long, Types.PeerTitle>>>(ps => ListModule.Map(FuncConvert.FromFunc<Types.PeerData, Tuple<long, Types.PeerTitle>>(p => Tuple.Create(p.Id, p.Title)), ps)), getAsync(ids));
@@ -141,11 +150,11 @@ namespace Messenger.Shared.Storage
 
         /// <summary>Stores only the peers not stored yet (known peers keep their data); nothing is published.</summary>
         public static FSharpAsync<Unit> storeNotExistsAsync(IEnumerable<Types.PeerData> peers) =>
-            DefaultAsyncBuilder.Bind(Sql.read(r => (long)r.GetValue(0), Sql.cmd($"SELECT Id FROM PeerData WHERE Id IN ({Sql.ids(peers.Select(p => p.Id))})")),
+            DefaultAsyncBuilder.Bind(Sql.read(r => (long)r.GetValue(0), Sql.cmdIn("SELECT Id FROM PeerData WHERE Id IN ({ids})", peers.Select(p => p.Id))),
                 FuncConvert.FromFunc<FSharpList<long>, FSharpAsync<Unit>>(known => Sql.all(peers.Where(p => !known.Contains(p.Id)), writeAsync)));
 
         public static FSharpAsync<Unit> removePeersDataAsync<a>(IEnumerable<a> ids) =>
-            Sql.write($"DELETE FROM PeerData WHERE Id IN ({Sql.ids(ids)})");
+            Sql.writeIn("DELETE FROM PeerData WHERE Id IN ({ids})", ids);
     }
 
     /// <summary>Changes announced by the storage modules.</summary>
@@ -212,7 +221,7 @@ namespace Messenger.Shared.Storage
             Sql.all(ids, id => Sql.write("INSERT OR IGNORE INTO PeerInfo (Id, LastMessageDate, LastFocusedOffset, LastFocusedMessageAtStart, UnreadCount, UnreadMark, Opened) VALUES (:id, 0, 0, 0, 0, 0, 0)", ("id", id)));
 
         public static FSharpAsync<FSharpSet<long>> getPeersExistInDbByIdsAsync(IEnumerable<long> ids) =>
-            Async.map(FuncConvert.FromFunc<FSharpList<long>, FSharpSet<long>>(SetModule.OfList), Sql.read(r => (long)r.GetValue(0), Sql.cmd($"SELECT Id FROM PeerInfo WHERE Id IN ({Sql.ids(ids)})")));
+            Async.map(FuncConvert.FromFunc<FSharpList<long>, FSharpSet<long>>(SetModule.OfList), Sql.read(r => (long)r.GetValue(0), Sql.cmdIn("SELECT Id FROM PeerInfo WHERE Id IN ({ids})", ids)));
 
         public static FSharpFunc<long, FSharpAsync<Unit>> removeAsync =>
             FuncConvert.FromFunc<long, FSharpAsync<Unit>>(id => Sql.then(Sql.write("DELETE FROM PeerInfo WHERE Id = :id", ("id", id)), () => stream.Pub(new Streams.PeerInfo.Operation.Removed(id))));
@@ -310,17 +319,17 @@ namespace Messenger.Shared.Storage
             Sql.readOne(readData, Sql.cmd("SELECT * FROM Messages WHERE Id = :id LIMIT 1", ("id", id)));
 
         public static FSharpAsync<FSharpList<DialogMessage>> getByIdsAsync(long peerId, IEnumerable<long> ids) =>
-            Sql.read(readData, Sql.cmd($"SELECT * FROM Messages WHERE Peer = :peer AND Id IN ({Sql.ids(ids)})", ("peer", peerId)));
+            Sql.read(readData, Sql.cmdIn("SELECT * FROM Messages WHERE Peer = :peer AND Id IN ({ids})", ids, ("peer", peerId)));
 
         /// <summary>Messages of one batch of a peer; query is the rest of the WHERE clause (ordering, limits).</summary>
         public static FSharpAsync<FSharpList<DialogMessage>> getByBatchId(long peerId, long batchId, string query) =>
             Sql.read(readData, Sql.cmd("SELECT * FROM Messages WHERE Peer = :peer AND BatchId = :batch " + query, ("peer", peerId), ("batch", batchId)));
 
         public static FSharpAsync<FSharpList<DialogMessage>> getLastMessagesForPeers(IEnumerable<long> peerIds) =>
-            Sql.read(readData, Sql.cmd($"SELECT m.* FROM Messages m JOIN PeerInfo p ON p.Id = m.Peer AND p.LastMessageId = m.Id WHERE m.Peer IN ({Sql.ids(peerIds)})"));
+            Sql.read(readData, Sql.cmdIn("SELECT m.* FROM Messages m JOIN PeerInfo p ON p.Id = m.Peer AND p.LastMessageId = m.Id WHERE m.Peer IN ({ids})", peerIds));
 
         public static FSharpAsync<Unit> setSentStatuses(IEnumerable<long> ids, SentStatus status) =>
-            Sql.then(Sql.write($"UPDATE Messages SET SentStatus = :status WHERE Id IN ({Sql.ids(ids)})", ("status", (int)status)),
+            Sql.then(Sql.writeIn("UPDATE Messages SET SentStatus = :status WHERE Id IN ({ids})", ids, ("status", (int)status)),
                 () => stream.Pub(new Operation.FieldsChanged(ids.Select(id => Tuple.Create(id, (MessageField)new MessageField.SentStatus(status))).ToList())));
 
         /// <summary>The server answered an unsent message: its row moves from the random id to the server id.</summary>
@@ -333,10 +342,10 @@ namespace Messenger.Shared.Storage
             Sql.then(delete, () => stream.Pub(new Operation.Deleted(peers.ToList(), ids.ToList())));
 
         public static FSharpAsync<Unit> deleteByIdsAsync(IEnumerable<long> ids) =>
-            deleted(Sql.write($"DELETE FROM Messages WHERE Id IN ({Sql.ids(ids)})"), new long[0], ids);
+            deleted(Sql.writeIn("DELETE FROM Messages WHERE Id IN ({ids})", ids), new long[0], ids);
 
         public static FSharpAsync<Unit> deleteFromPeerAsync(long peerId, IEnumerable<long> ids) =>
-            deleted(Sql.write($"DELETE FROM Messages WHERE Peer = :peer AND Id IN ({Sql.ids(ids)})", ("peer", peerId)), new[] { peerId }, ids);
+            deleted(Sql.writeIn("DELETE FROM Messages WHERE Peer = :peer AND Id IN ({ids})", ids, ("peer", peerId)), new[] { peerId }, ids);
 
         public static FSharpAsync<Unit> deleteAllAsync(long peerId) =>
             deleted(Sql.write("DELETE FROM Messages WHERE Peer = :peer", ("peer", peerId)), new[] { peerId }, new long[0]);
@@ -354,17 +363,17 @@ namespace Messenger.Shared.Storage
             public static FSharpAsync<FSharpMap<long, Tuple<long, long>>> getCurrentBatchesForPeers(IEnumerable<long> peerIds) =>
                 Async.map(FuncConvert.FromFunc<FSharpList<Tuple<long, long>>, FSharpMap<long, Tuple<long, long>>>(xs => MapModule.OfSeq(xs.Select(x => Tuple.Create(x.Item1, x)))),
                     Sql.read(r => Tuple.Create((long)r.GetValue(0), (long)r.GetValue(1)),
-                        Sql.cmd($"SELECT Peer, BatchId FROM Messages m WHERE Peer IN ({Sql.ids(peerIds)}) AND BatchId IS NOT NULL AND Date = (SELECT MAX(Date) FROM Messages WHERE Peer = m.Peer AND BatchId IS NOT NULL)")));
+                        Sql.cmdIn("SELECT Peer, BatchId FROM Messages m WHERE Peer IN ({ids}) AND BatchId IS NOT NULL AND Date = (SELECT MAX(Date) FROM Messages WHERE Peer = m.Peer AND BatchId IS NOT NULL)", peerIds)));
 
             public static FSharpAsync<FSharpOption<long>> getBatchId(long peerId, long messageId) =>
                 Sql.readOne(r => (long)r.GetValue(0), Sql.cmd("SELECT BatchId FROM Messages WHERE Peer = :peer AND Id = :id AND BatchId IS NOT NULL", ("peer", peerId), ("id", messageId)));
 
             public static FSharpAsync<FSharpList<long>> getBatchIds(long peerId, IEnumerable<long> messageIds) =>
-                Sql.read(r => (long)r.GetValue(0), Sql.cmd($"SELECT DISTINCT BatchId FROM Messages WHERE Peer = :peer AND BatchId IS NOT NULL AND Id IN ({Sql.ids(messageIds)})", ("peer", peerId)));
+                Sql.read(r => (long)r.GetValue(0), Sql.cmdIn("SELECT DISTINCT BatchId FROM Messages WHERE Peer = :peer AND BatchId IS NOT NULL AND Id IN ({ids})", messageIds, ("peer", peerId)));
 
             /// <summary>Joins the given batches into batchId (they met in loaded history).</summary>
             public static FSharpAsync<Unit> updateBatchIds(long peerId, IEnumerable<long> batchIds, long batchId) =>
-                Sql.write($"UPDATE Messages SET BatchId = :batch WHERE Peer = :peer AND BatchId IN ({Sql.ids(batchIds)})", ("batch", batchId), ("peer", peerId));
+                Sql.writeIn("UPDATE Messages SET BatchId = :batch WHERE Peer = :peer AND BatchId IN ({ids})", batchIds, ("batch", batchId), ("peer", peerId));
         }
     }
 
@@ -382,7 +391,7 @@ namespace Messenger.Shared.Storage
             new StoredDraftMessage(Sql.int64(r, "Peer"), DraftMessageEntry.decode(new ArraySegment<byte>(Sql.blob(r, "Raw"))), Sql.int64(r, "Sent") == 1);
 
         public static FSharpAsync<FSharpList<StoredDraftMessage>> getForPeers(IEnumerable<long> peerIds) =>
-            Sql.read(readData, Sql.cmd($"SELECT * FROM DraftMessage WHERE Peer IN ({Sql.ids(peerIds)})"));
+            Sql.read(readData, Sql.cmdIn("SELECT * FROM DraftMessage WHERE Peer IN ({ids})", peerIds));
 
         /// <summary>The drafts not yet saved on the server.</summary>
         public static FSharpAsync<FSharpList<StoredDraftMessage>> getUnsentAsync() =>

@@ -73,53 +73,57 @@ namespace Messenger.Shared.Storage.Types
     public sealed record Call(int Id, MessageActionPhoneCall Action, long PeerId, int Date, bool Out);
 }
 
-namespace Messenger.Shared.Storage.Types.Notification
+namespace Messenger.Shared.Storage.Types
 {
-    public abstract record PlatformSpecificSound
+    /// <summary>Notification settings and sounds (an F# module: callers write Notification.Sound).</summary>
+    public static class Notification
     {
-        public sealed record IOS(string Item) : PlatformSpecificSound;
-        public sealed record Android(string Item) : PlatformSpecificSound;
-    }
-
-    public abstract record Sound
-    {
-        sealed record _NoSound() : Sound { public override string ToString() => "NoSound"; }
-        sealed record _Default() : Sound { public override string ToString() => "Default"; }
-        public sealed record Specific(PlatformSpecificSound Item) : Sound
+        public abstract record PlatformSpecificSound
         {
-            public override string ToString() => Item is PlatformSpecificSound.Android a ? a.Item : ((PlatformSpecificSound.IOS)Item).Item;
+            public sealed record IOS(string Item) : PlatformSpecificSound;
+            public sealed record Android(string Item) : PlatformSpecificSound;
         }
 
-        public static Sound NoSound { get; } = new _NoSound();
-        public static Sound Default { get; } = new _Default();
-        public static Sound NewSpecific(PlatformSpecificSound item) => new Specific(item);
+        public abstract record Sound
+        {
+            sealed record _NoSound() : Sound { public override string ToString() => "NoSound"; }
+            sealed record _Default() : Sound { public override string ToString() => "Default"; }
+            public sealed record Specific(PlatformSpecificSound Item) : Sound
+            {
+                public override string ToString() => Item is PlatformSpecificSound.Android a ? a.Item : ((PlatformSpecificSound.IOS)Item).Item;
+            }
 
-        public bool IsNoSound => this is _NoSound;
-        public bool IsDefault => this is _Default;
-        public bool IsSpecific => this is Specific;
-    }
+            public static Sound NoSound { get; } = new _NoSound();
+            public static Sound Default { get; } = new _Default();
+            public static Sound NewSpecific(PlatformSpecificSound item) => new Specific(item);
 
-    public static class SoundModule
-    {
-        /// <summary>The stored form of a sound: "" is no sound, "default" the default one, any other name a sound file.</summary>
-        public static Sound fromString(string value) =>
-            string.IsNullOrEmpty(value) ? Sound.NoSound
-            : value == "default" ? Sound.Default
-            : Sound.NewSpecific(new PlatformSpecificSound.Android(value));
+            public bool IsNoSound => this is _NoSound;
+            public bool IsDefault => this is _Default;
+            public bool IsSpecific => this is Specific;
+        }
 
-        public static string toString(Sound sound) => sound.IsNoSound ? "" : sound.IsDefault ? "default" : sound.ToString();
-    }
+        public static class SoundModule
+        {
+            /// <summary>The stored form of a sound: "" is no sound, "default" the default one, any other name a sound file.</summary>
+            public static Sound fromString(string value) =>
+                string.IsNullOrEmpty(value) ? Sound.NoSound
+                : value == "default" ? Sound.Default
+                : Sound.NewSpecific(new PlatformSpecificSound.Android(value));
 
-    public sealed record MessageSettings(bool ShowNotifications, bool ShowPreview, Sound Sound, FSharpOption<int> MuteUntil);
+            public static string toString(Sound sound) => sound.IsNoSound ? "" : sound.IsDefault ? "default" : sound.ToString();
+        }
 
-    public sealed record TypedMessageSettings(MessageSettings Settings, FSharpOption<int> PeerId);
+        public sealed record MessageSettings(bool ShowNotifications, bool ShowPreview, Sound Sound, FSharpOption<int> MuteUntil);
 
-    public sealed record Settings(MessageSettings User, MessageSettings Group, MessageSettings Channel, bool InAppSounds, bool InAppVibrate, bool InAppPreview);
+        public sealed record TypedMessageSettings(MessageSettings Settings, FSharpOption<int> PeerId);
 
-    public static class SettingsModule
-    {
-        public static MessageSettings defaultMessageSettings => new MessageSettings(true, true, Sound.Default, null);
+        public sealed record Settings(MessageSettings User, MessageSettings Group, MessageSettings Channel, bool InAppSounds, bool InAppVibrate, bool InAppPreview);
 
-        public static Settings create => new Settings(defaultMessageSettings, defaultMessageSettings, defaultMessageSettings, true, true, true);
+        public static class SettingsModule
+        {
+            public static MessageSettings defaultMessageSettings => new MessageSettings(true, true, Sound.Default, null);
+
+            public static Settings create => new Settings(defaultMessageSettings, defaultMessageSettings, defaultMessageSettings, true, true, true);
+        }
     }
 }

@@ -21,6 +21,8 @@ namespace AndroidX.Emoji.Text
 		public void UnregisterInitCallback (InitCallback initCallback) { }
 		public Java.Lang.ICharSequence Process (Java.Lang.ICharSequence charSequence) => charSequence;
 		public string Process (string text) => text;
+		// Without the emoji font there is nothing to mark: the text comes back as it is, with no EmojiSpan.
+		public Java.Lang.ICharSequence ProcessFormatted (Java.Lang.ICharSequence charSequence) => charSequence;
 
 		[Register ("androidx/emoji/text/EmojiCompat$Config", DoNotGenerateAcw = true)]
 		public abstract partial class Config : Java.Lang.Object

@@ -10,7 +10,7 @@ namespace Messenger.Android.Xamarin.Renderers
     public class Adapter : RecyclerView.Adapter
     {
         internal RecyclerView recycler;
-        internal Messenger.Xamarin.FastList.FastList list;
+        internal Messenger.Xamarin.FastList.FastListView list;
         internal ViewElement[] items = new ViewElement[0];
         internal FSharpRef<long> currentItemId;
         internal ConcurrentDictionary<string, long> itemIds;

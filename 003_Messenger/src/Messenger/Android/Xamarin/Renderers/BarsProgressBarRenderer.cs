@@ -37,7 +37,7 @@ namespace Messenger.Android.Xamarin.Renderers
 
         public override void Draw(Canvas canvas)
         {
-            var progressBar = (BarsProgressBar)Element;
+            var progressBar = (ProgressBarTarget)Element;
             var height = Height;
             var width = Width;
             var barWidth = Core.Graphics.dp(3);

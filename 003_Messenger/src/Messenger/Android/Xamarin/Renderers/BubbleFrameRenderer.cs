@@ -9,7 +9,7 @@ namespace Messenger.Android.Xamarin.Renderers
 	/// <summary>
 	/// Clips the frame and its children to a rounded bubble path that has a tail on one side.
 	/// </summary>
-	public class BubbleFrameRenderer : global::Xamarin.Forms.Platform.Android.ViewRenderer<BubbleFrame, ViewGroup>
+	public class BubbleFrameRenderer : global::Xamarin.Forms.Platform.Android.ViewRenderer<BubbleFrameControl, ViewGroup>
 	{
 		internal Path path;
 

@@ -29,7 +29,7 @@ namespace Messenger.Android.Xamarin.Renderers
                 var view = this.Control;
                 if (view != null)
                 {
-                    var extendedView = (ExtendedMapView)this.Element;
+                    var extendedView = (ExtendedMapBindings)this.Element;
                     // A single flag drives both the zoom buttons and pinch zoom.
                     map.UiSettings.ZoomControlsEnabled = extendedView.ZoomButtonsEnabled;
                     map.UiSettings.ZoomGesturesEnabled = extendedView.ZoomButtonsEnabled;

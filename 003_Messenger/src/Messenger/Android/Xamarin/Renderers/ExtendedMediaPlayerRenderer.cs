@@ -11,10 +11,9 @@ namespace Messenger.Android.Xamarin.Renderers
   using Java.IO;
   using Microsoft.FSharp.Collections;
   using Microsoft.FSharp.Core;
-  using Messenger.Xamarin.ExtendedMediaPlayer;
   using global::Xamarin.Forms;
   using global::Xamarin.Forms.Platform.Android;
-  using ExtendedMediaPlayer = global::Messenger.Xamarin.ExtendedMediaPlayer.ExtendedMediaPlayer;
+  using ExtendedMediaPlayer = global::Messenger.Xamarin.ExtendedMediaPlayerView;
 
   /// <summary>
   /// Renders an ExtendedMediaPlayer with one ExoPlayer held in a static field, so every renderer

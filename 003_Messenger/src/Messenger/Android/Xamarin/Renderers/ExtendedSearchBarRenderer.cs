@@ -31,7 +31,7 @@ namespace Messenger.Android.Xamarin.Renderers
             {
                 // Assumes the element is an ExtendedSearchBar and that a child tagged "search_bar"
                 // exists; otherwise this throws.
-                var control = (ExtendedSearchBar)this.Element;
+                var control = (SearchBarMessage)this.Element;
                 var layout1 = this.Control.FindViewWithTag("search_bar");
 
                 // Alignment and text direction are set together so that text starts on the reading

@@ -13,7 +13,7 @@ namespace Messenger.Android.Xamarin.Renderers
     using View = Fabulous.ViewElement;
 
     [Serializable]
-    public class FastListRenderer : ViewRenderer<FastList, AndroidX.RecyclerView.Widget.RecyclerView>, FastListInterface
+    public class FastListRenderer : ViewRenderer<FastListView, AndroidX.RecyclerView.Widget.RecyclerView>, FastListInterface
     {
         internal global::Android.Content.Context ctx;
         internal FSharpRef<FastListRenderer> @this;
@@ -82,7 +82,7 @@ namespace Messenger.Android.Xamarin.Renderers
 
         /// <summary>Sets the native control for this element.</summary>
         /// <param name="e"></param>
-        protected override void OnElementChanged(global::Xamarin.Forms.Platform.Android.ElementChangedEventArgs<FastList> e)
+        protected override void OnElementChanged(global::Xamarin.Forms.Platform.Android.ElementChangedEventArgs<FastListView> e)
         {
             base.OnElementChanged(e);
 

@@ -200,7 +200,7 @@ namespace Messenger.Android.Xamarin.Renderers
     /// Each argument is its own curried group.
     /// </summary>
     [CompilationArgumentCounts(new int[] { 1, 1, 1, 1 })]
-    public static Messenger.Xamarin.FastList.FastListScrollState getScrollState(RecyclerView recycler, Messenger.Xamarin.FastList.FastList fastList, FSharpValueOption<int> verticalOffset, FSharpValueOption<int> lastVisibleIndex)
+    public static Messenger.Xamarin.FastList.FastListScrollState getScrollState(RecyclerView recycler, Messenger.Xamarin.FastList.FastListView fastList, FSharpValueOption<int> verticalOffset, FSharpValueOption<int> lastVisibleIndex)
     {
       try
       {
@@ -269,7 +269,7 @@ namespace Messenger.Android.Xamarin.Renderers
     /// Each argument is its own curried group.
     /// </summary>
     [CompilationArgumentCounts(new int[] { 1, 1, 1, 1, 1, 1 })]
-    public static void scrolled(RecyclerView recycler, Messenger.Xamarin.FastList.FastList fastList, int w, int h, int dx, int dy)
+    public static void scrolled(RecyclerView recycler, Messenger.Xamarin.FastList.FastListView fastList, int w, int h, int dx, int dy)
     {
       try
       {

@@ -18,7 +18,7 @@ namespace Messenger.Android.Xamarin.Renderers
 	/// Hosts a looping Lottie animation as the native control, sized to the element's requested
 	/// size times AnimationScale, with 2.0 used when no scale is set.
 	/// </summary>
-	public class LottieViewRenderer : global::Xamarin.Forms.Platform.Android.ViewRenderer<LottieView, View>
+	public class LottieViewRenderer : global::Xamarin.Forms.Platform.Android.ViewRenderer<LottieAnimationView, View>
 	{
 		internal AXrLottieImageView animationView;
 
@@ -27,9 +27,9 @@ namespace Messenger.Android.Xamarin.Renderers
 		/// failures are logged rather than thrown, and that leaves the renderer without a native
 		/// control.
 		/// </summary>
-		protected override void OnElementChanged(ElementChangedEventArgs<LottieView> e)
+		protected override void OnElementChanged(ElementChangedEventArgs<LottieAnimationView> e)
 		{
-			LottieView newElement = e.NewElement;
+			LottieAnimationView newElement = e.NewElement;
 			if (!object.ReferenceEquals(newElement, null))
 			{
 				int obj;
@@ -118,8 +118,8 @@ namespace Messenger.Android.Xamarin.Renderers
 						// arrive wrapped. They are unwrapped so the log shows the real cause.
 						object obj2 = (!(ex is RuntimeWrappedException ex2)) ? ((object)ex) : ((object)ex2.WrappedException);
 						Exception ex3 = (Exception)obj2;
-						FSharpFunc<Exception, FSharpFunc<LottieView, Unit>> logFailure = Log.kprintf<FSharpFunc<Exception, FSharpFunc<LottieView, Unit>>>("Android_AnimationViewRenderer", new PrintfFormat<FSharpFunc<Exception, FSharpFunc<LottieView, Unit>>, Unit, string, Unit, Tuple<Exception, LottieView>>("Failed to setup animation view: %A; %A"), Log.LogType.Error);
-						FSharpFunc<Exception, LottieView>.InvokeFast<Unit>(logFailure, ex3, base.Element);
+						FSharpFunc<Exception, FSharpFunc<LottieAnimationView, Unit>> logFailure = Log.kprintf<FSharpFunc<Exception, FSharpFunc<LottieAnimationView, Unit>>>("Android_AnimationViewRenderer", new PrintfFormat<FSharpFunc<Exception, FSharpFunc<LottieAnimationView, Unit>>, Unit, string, Unit, Tuple<Exception, LottieAnimationView>>("Failed to setup animation view: %A; %A"), Log.LogType.Error);
+						FSharpFunc<Exception, LottieAnimationView>.InvokeFast<Unit>(logFailure, ex3, base.Element);
 					}
 				}
 			}

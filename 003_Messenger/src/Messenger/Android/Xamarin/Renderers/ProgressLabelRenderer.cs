@@ -5,10 +5,10 @@ namespace Messenger.Android.Xamarin.Renderers
   using System.ComponentModel;
   using global::Android.Content;
   using global::Android.Widget;
-  using Messenger.Xamarin.ProgressLabel;
+  using static Messenger.Xamarin.ProgressLabel;
   using Microsoft.FSharp.Control;
   using Microsoft.FSharp.Core;
-  using ProgressLabel = global::Messenger.Xamarin.ProgressLabel.ProgressLabel;
+  using ProgressLabel = global::Messenger.Xamarin.ProgressLabel.ProgressLabelView;
   using global::Xamarin.Forms.Platform.Android;
 
   /// <summary>
@@ -66,7 +66,7 @@ namespace Messenger.Android.Xamarin.Renderers
       // The old subscription is disposed before the new one is made, so two streams never write to
       // the label.
       progressLabelRenderer.disposeSub();
-      this.sub = CommonExtensions.SubscribeToObservable<string>(((ProgressLabel) progressLabel).ValueChanged, (FSharpFunc<string, Unit>) new ProgressValueHandler(progressLabel));
+      this.sub = CommonExtensions.SubscribeToObservable<string>(((ProgressLabel) progressLabel).ValueChanged, (FSharpFunc<string, Unit>) new AudioState.LabelUpdates.ProgressValueHandler(progressLabel));
     }
   }
 }

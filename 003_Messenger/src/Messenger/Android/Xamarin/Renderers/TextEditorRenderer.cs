@@ -14,7 +14,7 @@ namespace Messenger.Android.Xamarin.Renderers
         /// <summary>
         /// The cast throws if the renderer is attached to an element that is not a TextEditor.
         /// </summary>
-        public TextEditor CustomElement => (TextEditor)this.Element;
+        public TextEditorView CustomElement => (TextEditorView)this.Element;
 
         protected override FormsEditText CreateNativeControl()
         {

@@ -1,0 +1,28 @@
+using System;
+using Fabulous;
+using Microsoft.FSharp.Core;
+using Xamarin.Forms;
+
+namespace Fabulous.Messenger.RecordingVoice
+{
+    [AutoOpen]
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static class RecordingVoiceViewExtensions
+    {
+        /// <summary>
+        /// The attribute keys of the microphone button (Messenger.Xamarin.RecordingVoice.RecordingVoiceView).
+        /// </summary>
+        [CompilationMapping(SourceConstructFlags.Module)]
+        public static class AttributeKeys
+        {
+            public static readonly AttributeKey<Action> PressStartedCommand = new AttributeKey<Action>("RecordingVoice_PressStartedCommand");
+            public static readonly AttributeKey<Action> PressReleasedCommand = new AttributeKey<Action>("RecordingVoice_PressReleasedCommand");
+            public static readonly AttributeKey<Action> SwipeUpCommand = new AttributeKey<Action>("RecordingVoice_SwipeUpCommand");
+            public static readonly AttributeKey<Action> SwipeLeftCommand = new AttributeKey<Action>("RecordingVoice_SwipeLeftCommand");
+            public static readonly AttributeKey<bool> IsRecording = new AttributeKey<bool>("RecordingVoice_IsRecording");
+            public static readonly AttributeKey<bool> IsInfiniteRecording = new AttributeKey<bool>("RecordingVoice_IsInfiniteRecording");
+            public static readonly AttributeKey<ViewRef<Frame>> SwipeUpViewRef = new AttributeKey<ViewRef<Frame>>("RecordingVoice_SwipeUpViewRef");
+            public static readonly AttributeKey<ViewRef<Label>> SwipeLeftViewRef = new AttributeKey<ViewRef<Label>>("RecordingVoice_SwipeLeftViewRef");
+        }
+    }
+}

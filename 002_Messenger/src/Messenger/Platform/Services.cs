@@ -1,0 +1,57 @@
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+
+namespace Messenger.Platform
+{
+    // Platform services the head registers in Container.deps; 002 calls no member of the empty ones yet.
+
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface ISystemNavigation
+    {
+    }
+
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface IFileSystem
+    {
+    }
+
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface IActionSheet
+    {
+    }
+
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface IVideoAttributeProvider
+    {
+    }
+
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface IAudioAttributeProvider
+    {
+    }
+
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface ICancelShare
+    {
+        void Cancel();
+    }
+
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface IShare
+    {
+        void OpenShare(FSharpList<Messenger.Shared.SystemTypes.DialogMessage> dialogMessages);
+    }
+
+    /// <summary>
+    /// Tells whether a text is made of emoji only (and how many).
+    /// </summary>
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static class Emoji
+    {
+        [CompilationMapping(SourceConstructFlags.ObjectType)]
+        public interface IEmojiChecker
+        {
+            bool ContainsEmojiOnly(string str, out int emojiCount);
+        }
+    }
+}
