@@ -40,7 +40,9 @@ namespace Messenger.Start
             if (e is VisualElement v && !v.IsVisible)
                 yield break;
             yield return e;
-            foreach (var c in Children(e))
+            // A container of pages (NavigationContainer, NavigationPage, TabbedPage, ...) shows only the page in front.
+            var children = e.GetType().GetProperty("CurrentPage")?.GetValue(e) is Page front ? new Element[] { front } : Children(e);
+            foreach (var c in children)
                 foreach (var d in Visible(c))
                     yield return d;
         }

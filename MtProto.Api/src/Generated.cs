@@ -360,32 +360,44 @@ namespace MtProto.Api.Scheme.Common
     public abstract partial record InputMedia : TlObject<InputMedia>
     {
         public abstract int Tag { get; }
-        [TlCtor(-1935643697)] public sealed record InputMediaUploadedPhoto(global::MtProto.Api.Scheme.Common.InputMediaUploadedPhoto Item) : InputMedia { public override int Tag => 0; }
+        [TlCtor(1459183081)] public sealed record _InputMediaEmpty() : InputMedia { public override int Tag => 0; }
+        public static InputMedia InputMediaEmpty { get; } = new _InputMediaEmpty();
+        public bool IsInputMediaEmpty => Tag == 0;
+        [TlCtor(-1935643697)] public sealed record InputMediaUploadedPhoto(global::MtProto.Api.Scheme.Common.InputMediaUploadedPhoto Item) : InputMedia { public override int Tag => 1; }
         public static InputMedia NewInputMediaUploadedPhoto(global::MtProto.Api.Scheme.Common.InputMediaUploadedPhoto item) => new InputMediaUploadedPhoto(item);
-        public bool IsInputMediaUploadedPhoto => Tag == 0;
-        [TlCtor(-503369500)] public sealed record InputMediaPhoto(global::MtProto.Api.Scheme.Common.InputMediaPhoto Item) : InputMedia { public override int Tag => 1; }
+        public bool IsInputMediaUploadedPhoto => Tag == 1;
+        [TlCtor(-503369500)] public sealed record InputMediaPhoto(global::MtProto.Api.Scheme.Common.InputMediaPhoto Item) : InputMedia { public override int Tag => 2; }
         public static InputMedia NewInputMediaPhoto(global::MtProto.Api.Scheme.Common.InputMediaPhoto item) => new InputMediaPhoto(item);
-        public bool IsInputMediaPhoto => Tag == 1;
-        [TlCtor(1358256424)] public sealed record InputMediaUploadedDocument(global::MtProto.Api.Scheme.Common.InputMediaUploadedDocument Item) : InputMedia { public override int Tag => 2; }
-        public static InputMedia NewInputMediaUploadedDocument(global::MtProto.Api.Scheme.Common.InputMediaUploadedDocument item) => new InputMediaUploadedDocument(item);
-        public bool IsInputMediaUploadedDocument => Tag == 2;
-        [TlCtor(713176827)] public sealed record InputMediaContact(global::MtProto.Api.Scheme.Common.InputMediaContact Item) : InputMedia { public override int Tag => 3; }
-        public static InputMedia NewInputMediaContact(global::MtProto.Api.Scheme.Common.InputMediaContact item) => new InputMediaContact(item);
-        public bool IsInputMediaContact => Tag == 3;
-        [TlCtor(1422036323)] public sealed record InputMediaGeoPoint(global::MtProto.Api.Scheme.Common.InputMediaGeoPoint Item) : InputMedia { public override int Tag => 4; }
+        public bool IsInputMediaPhoto => Tag == 2;
+        [TlCtor(1422036323)] public sealed record InputMediaGeoPoint(global::MtProto.Api.Scheme.Common.InputMediaGeoPoint Item) : InputMedia { public override int Tag => 3; }
         public static InputMedia NewInputMediaGeoPoint(global::MtProto.Api.Scheme.Common.InputMediaGeoPoint item) => new InputMediaGeoPoint(item);
-        public bool IsInputMediaGeoPoint => Tag == 4;
-        [TlCtor(1895062131)] public sealed record InputMediaDocument(global::MtProto.Api.Scheme.Common.InputMediaDocument Item) : InputMedia { public override int Tag => 5; }
+        public bool IsInputMediaGeoPoint => Tag == 3;
+        [TlCtor(713176827)] public sealed record InputMediaContact(global::MtProto.Api.Scheme.Common.InputMediaContact Item) : InputMedia { public override int Tag => 4; }
+        public static InputMedia NewInputMediaContact(global::MtProto.Api.Scheme.Common.InputMediaContact item) => new InputMediaContact(item);
+        public bool IsInputMediaContact => Tag == 4;
+        [TlCtor(1358256424)] public sealed record InputMediaUploadedDocument(global::MtProto.Api.Scheme.Common.InputMediaUploadedDocument Item) : InputMedia { public override int Tag => 5; }
+        public static InputMedia NewInputMediaUploadedDocument(global::MtProto.Api.Scheme.Common.InputMediaUploadedDocument item) => new InputMediaUploadedDocument(item);
+        public bool IsInputMediaUploadedDocument => Tag == 5;
+        [TlCtor(1895062131)] public sealed record InputMediaDocument(global::MtProto.Api.Scheme.Common.InputMediaDocument Item) : InputMedia { public override int Tag => 6; }
         public static InputMedia NewInputMediaDocument(global::MtProto.Api.Scheme.Common.InputMediaDocument item) => new InputMediaDocument(item);
-        public bool IsInputMediaDocument => Tag == 5;
-        [TlCtor(408962176)] public sealed record InputMediaVenue(global::MtProto.Api.Scheme.Common.InputMediaVenue Item) : InputMedia { public override int Tag => 6; }
+        public bool IsInputMediaDocument => Tag == 6;
+        [TlCtor(408962176)] public sealed record InputMediaVenue(global::MtProto.Api.Scheme.Common.InputMediaVenue Item) : InputMedia { public override int Tag => 7; }
         public static InputMedia NewInputMediaVenue(global::MtProto.Api.Scheme.Common.InputMediaVenue item) => new InputMediaVenue(item);
-        public bool IsInputMediaVenue => Tag == 6;
-        [TlCtor(272856642)] public sealed record InputMediaGame(global::MtProto.Api.Scheme.Common.InputMediaGame Item) : InputMedia { public override int Tag => 7; }
+        public bool IsInputMediaVenue => Tag == 7;
+        [TlCtor(-924524567)] public sealed record _InputMediaGifExternal() : InputMedia { public override int Tag => 8; }
+        public static InputMedia InputMediaGifExternal { get; } = new _InputMediaGifExternal();
+        public bool IsInputMediaGifExternal => Tag == 8;
+        [TlCtor(690515526)] public sealed record _InputMediaPhotoExternal() : InputMedia { public override int Tag => 9; }
+        public static InputMedia InputMediaPhotoExternal { get; } = new _InputMediaPhotoExternal();
+        public bool IsInputMediaPhotoExternal => Tag == 9;
+        [TlCtor(-1688725280)] public sealed record _InputMediaDocumentExternal() : InputMedia { public override int Tag => 10; }
+        public static InputMedia InputMediaDocumentExternal { get; } = new _InputMediaDocumentExternal();
+        public bool IsInputMediaDocumentExternal => Tag == 10;
+        [TlCtor(272856642)] public sealed record InputMediaGame(global::MtProto.Api.Scheme.Common.InputMediaGame Item) : InputMedia { public override int Tag => 11; }
         public static InputMedia NewInputMediaGame(global::MtProto.Api.Scheme.Common.InputMediaGame item) => new InputMediaGame(item);
-        public bool IsInputMediaGame => Tag == 7;
-        public static class Tags { public const int InputMediaUploadedPhoto = 0; public const int InputMediaPhoto = 1; public const int InputMediaUploadedDocument = 2; public const int InputMediaContact = 3; public const int InputMediaGeoPoint = 4; public const int InputMediaDocument = 5; public const int InputMediaVenue = 6; public const int InputMediaGame = 7; }
-        public static class constructors { public const int InputMediaUploadedPhoto = -1935643697; public const int InputMediaPhoto = -503369500; public const int InputMediaUploadedDocument = 1358256424; public const int InputMediaContact = 713176827; public const int InputMediaGeoPoint = 1422036323; public const int InputMediaDocument = 1895062131; public const int InputMediaVenue = 408962176; public const int InputMediaGame = 272856642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public bool IsInputMediaGame => Tag == 11;
+        public static class Tags { public const int InputMediaEmpty = 0; public const int InputMediaUploadedPhoto = 1; public const int InputMediaPhoto = 2; public const int InputMediaGeoPoint = 3; public const int InputMediaContact = 4; public const int InputMediaUploadedDocument = 5; public const int InputMediaDocument = 6; public const int InputMediaVenue = 7; public const int InputMediaGifExternal = 8; public const int InputMediaPhotoExternal = 9; public const int InputMediaDocumentExternal = 10; public const int InputMediaGame = 11; }
+        public static class constructors { public const int InputMediaEmpty = 1459183081; public const int InputMediaUploadedPhoto = -1935643697; public const int InputMediaPhoto = -503369500; public const int InputMediaGeoPoint = 1422036323; public const int InputMediaContact = 713176827; public const int InputMediaUploadedDocument = 1358256424; public const int InputMediaDocument = 1895062131; public const int InputMediaVenue = 408962176; public const int InputMediaGifExternal = -924524567; public const int InputMediaPhotoExternal = 690515526; public const int InputMediaDocumentExternal = -1688725280; public const int InputMediaGame = 272856642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(1136235820)] public sealed partial record InputMessage() : TlObject<InputMessage>;
     public abstract partial record InputNotifyPeer : TlObject<InputNotifyPeer>
@@ -601,23 +613,26 @@ namespace MtProto.Api.Scheme.Common
         [TlCtor(1191932899)] public sealed record MessageMediaPhoto(global::MtProto.Api.Scheme.Common.MessageMediaPhoto Item) : MessageMedia { public override int Tag => 1; }
         public static MessageMedia NewMessageMediaPhoto(global::MtProto.Api.Scheme.Common.MessageMediaPhoto item) => new MessageMediaPhoto(item);
         public bool IsMessageMediaPhoto => Tag == 1;
-        [TlCtor(35179022)] public sealed record MessageMediaDocument(global::MtProto.Api.Scheme.Common.MessageMediaDocument Item) : MessageMedia { public override int Tag => 2; }
-        public static MessageMedia NewMessageMediaDocument(global::MtProto.Api.Scheme.Common.MessageMediaDocument item) => new MessageMediaDocument(item);
-        public bool IsMessageMediaDocument => Tag == 2;
-        [TlCtor(-861506968)] public sealed record MessageMediaGeo(global::MtProto.Api.Scheme.Common.MessageMediaGeo Item) : MessageMedia { public override int Tag => 3; }
+        [TlCtor(-861506968)] public sealed record MessageMediaGeo(global::MtProto.Api.Scheme.Common.MessageMediaGeo Item) : MessageMedia { public override int Tag => 2; }
         public static MessageMedia NewMessageMediaGeo(global::MtProto.Api.Scheme.Common.MessageMediaGeo item) => new MessageMediaGeo(item);
-        public bool IsMessageMediaGeo => Tag == 3;
-        [TlCtor(-1096140653)] public sealed record MessageMediaContact(global::MtProto.Api.Scheme.Common.MessageMediaContact Item) : MessageMedia { public override int Tag => 4; }
+        public bool IsMessageMediaGeo => Tag == 2;
+        [TlCtor(-1096140653)] public sealed record MessageMediaContact(global::MtProto.Api.Scheme.Common.MessageMediaContact Item) : MessageMedia { public override int Tag => 3; }
         public static MessageMedia NewMessageMediaContact(global::MtProto.Api.Scheme.Common.MessageMediaContact item) => new MessageMediaContact(item);
-        public bool IsMessageMediaContact => Tag == 4;
-        [TlCtor(1355460888)] public sealed record MessageMediaVenue(global::MtProto.Api.Scheme.Common.MessageMediaVenue Item) : MessageMedia { public override int Tag => 5; }
-        public static MessageMedia NewMessageMediaVenue(global::MtProto.Api.Scheme.Common.MessageMediaVenue item) => new MessageMediaVenue(item);
-        public bool IsMessageMediaVenue => Tag == 5;
+        public bool IsMessageMediaContact => Tag == 3;
+        [TlCtor(-1372438609)] public sealed record _MessageMediaUnsupported() : MessageMedia { public override int Tag => 4; }
+        public static MessageMedia MessageMediaUnsupported { get; } = new _MessageMediaUnsupported();
+        public bool IsMessageMediaUnsupported => Tag == 4;
+        [TlCtor(35179022)] public sealed record MessageMediaDocument(global::MtProto.Api.Scheme.Common.MessageMediaDocument Item) : MessageMedia { public override int Tag => 5; }
+        public static MessageMedia NewMessageMediaDocument(global::MtProto.Api.Scheme.Common.MessageMediaDocument item) => new MessageMediaDocument(item);
+        public bool IsMessageMediaDocument => Tag == 5;
         [TlCtor(2033290871)] public sealed record MessageMediaWebPage(global::MtProto.Api.Scheme.Common.MessageMediaWebPage Item) : MessageMedia { public override int Tag => 6; }
         public static MessageMedia NewMessageMediaWebPage(global::MtProto.Api.Scheme.Common.MessageMediaWebPage item) => new MessageMediaWebPage(item);
         public bool IsMessageMediaWebPage => Tag == 6;
-        public static class Tags { public const int MessageMediaEmpty = 0; public const int MessageMediaPhoto = 1; public const int MessageMediaDocument = 2; public const int MessageMediaGeo = 3; public const int MessageMediaContact = 4; public const int MessageMediaVenue = 5; public const int MessageMediaWebPage = 6; }
-        public static class constructors { public const int MessageMediaEmpty = 1340994894; public const int MessageMediaPhoto = 1191932899; public const int MessageMediaDocument = 35179022; public const int MessageMediaGeo = -861506968; public const int MessageMediaContact = -1096140653; public const int MessageMediaVenue = 1355460888; public const int MessageMediaWebPage = 2033290871; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        [TlCtor(1355460888)] public sealed record MessageMediaVenue(global::MtProto.Api.Scheme.Common.MessageMediaVenue Item) : MessageMedia { public override int Tag => 7; }
+        public static MessageMedia NewMessageMediaVenue(global::MtProto.Api.Scheme.Common.MessageMediaVenue item) => new MessageMediaVenue(item);
+        public bool IsMessageMediaVenue => Tag == 7;
+        public static class Tags { public const int MessageMediaEmpty = 0; public const int MessageMediaPhoto = 1; public const int MessageMediaGeo = 2; public const int MessageMediaContact = 3; public const int MessageMediaUnsupported = 4; public const int MessageMediaDocument = 5; public const int MessageMediaWebPage = 6; public const int MessageMediaVenue = 7; }
+        public static class constructors { public const int MessageMediaEmpty = 1340994894; public const int MessageMediaPhoto = 1191932899; public const int MessageMediaGeo = -861506968; public const int MessageMediaContact = -1096140653; public const int MessageMediaUnsupported = -1372438609; public const int MessageMediaDocument = 35179022; public const int MessageMediaWebPage = 2033290871; public const int MessageMediaVenue = 1355460888; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-1096140653)] public sealed partial record MessageMediaContact(string PhoneNumber, string FirstName, string LastName, string Vcard, int UserId) : TlObject<MessageMediaContact>;
     [TlCtor(35179022)] public sealed partial record MessageMediaDocument(FSharpOption<global::MtProto.Api.Scheme.Common.Document> Document, FSharpOption<int> TtlSeconds) : TlObject<MessageMediaDocument>;

@@ -9,7 +9,8 @@ namespace Messenger
     /// <summary>
     /// The app's mode agent (foreground, background, suspended): one mailbox takes the mode
     /// messages (AppMessages.Message) in order; a mode change runs its side effects, a lock keeps
-    /// the mode until unlocked. initProgram wires the app program to the app event stream.
+    /// the mode until unlocked. It starts as Suspended (nothing runs yet), so the platform's first
+    /// Foreground starts the client. initProgram wires the app program to the app event stream.
     /// </summary>
     public static partial class AppModule
     {
@@ -51,7 +52,7 @@ namespace Messenger
                 : null;
             return FSharpMailboxProcessor<AppMessages.Message>.Start(
                 FuncConvert.FromFunc((FSharpMailboxProcessor<AppMessages.Message> inbox) =>
-                    RunAgentLoop<Unit>(inbox, backgroundSync, new State(AppMode.Foreground, null))),
+                    RunAgentLoop<Unit>(inbox, backgroundSync, new State(AppMode.Suspended, null))),
                 null);
         });
 

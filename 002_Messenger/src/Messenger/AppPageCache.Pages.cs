@@ -90,6 +90,21 @@ namespace Messenger
         internal static bool GoBackFromStickersStore(string pageId, int stackLength, Unit unitVar0) => GoBackFromStartPage(pageId, stackLength, unitVar0);
         internal static bool GoBackFromProfilePage(string pageId, int stackLength, Unit unitVar0) => GoBackFromStartPage(pageId, stackLength, unitVar0);
         internal static bool GoBackFromChatPage(string pageId, int stackLength, Unit unitVar0) => GoBackFromStartPage(pageId, stackLength, unitVar0);
+        internal static bool TryPopBackstackSixth(string pageId, int stackLength, Unit unitVar0) => GoBackFromStartPage(pageId, stackLength, unitVar0);
+        internal static bool TryPopBackstackSeventh(string pageId, int stackLength, Unit unitVar0) => GoBackFromStartPage(pageId, stackLength, unitVar0);
+
+        /// <summary>
+        /// The page over the navigation panel, for every page that has one: the layout of
+        /// BuildNavigationGrid3 (content row, panel row).
+        /// </summary>
+        internal static ViewElement WithStartNavigationPanel(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
+        internal static ViewElement WithSyncNavigationPanel(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
+        internal static ViewElement WithStickersStoreNavigationPanel(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
+        internal static ViewElement WithProfileNavigationPanel(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
+        internal static ViewElement WithChatNavigationPanel(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
+        internal static ViewElement BuildNavigationGridFifth(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
+        internal static ViewElement BuildNavigationGridSixth(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
+        internal static ViewElement BuildNavigationGridSeventh(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildNavigationGrid3(navigationPanelPage, arg, unitVar);
 
         /// <summary>
         /// A page of the app: the page's own view, over it the visible panels (PageExtensions),

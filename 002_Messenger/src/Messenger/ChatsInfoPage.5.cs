@@ -202,7 +202,7 @@ namespace Messenger
                 new SearchIconSizeApplier(searchBarAttributes).Invoke(searchIconSize);
                 new SearchIconColorApplier(searchBarAttributes).Invoke(searchIconColor);
 
-                ViewElement searchBar = ViewElement.Create<ExtendedSearchBar.SearchBarMessage>(
+                ViewElement searchBar = ViewElement.Create<global::Messenger.Xamarin.ExtendedSearchBar.SearchBarMessage>(
                         new SearchBarFactory(),
                         new SearchBarUpdater(),
                         CreateContextMenuItemUpdater<object>(),

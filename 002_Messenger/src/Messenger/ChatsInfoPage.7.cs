@@ -1,14 +1,9 @@
 using MtProto;
 using Fabulous;
 using Fabulous.XamarinForms;
-using Messenger.Shared.Logic;
-using Messenger.Shared.Styles;
 using Messenger.Shared.Storage;
-using static Messenger.Common.EventBus;
-using Messenger.Shared.SystemTypes.Draft;
 
 using static Fabulous.XamarinForms.View;
-using static Messenger.Shared.SystemTypes.Events;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
 using System.Linq;
@@ -20,7 +15,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using Microsoft.FSharp.Core;
-using Messenger.Common;
 using Xamarin.Forms.Shapes;
 using Xamarin.Forms.PancakeView;
 using System.Collections.Generic;
@@ -46,12 +40,12 @@ namespace Messenger
                     {
                         // State 1 is reached right after the avatar has been yielded.
                         case 1:
-                            if (this.chat.CanShowStatus)
+                            if (this.chat.CanShowStatus && this.chat.IsOnline)
                             {
                                 this.StateIndex = 2;
                                 // The nested sequence is spliced in at this point. Once it is
                                 // exhausted, the base class calls back here with StateIndex 2.
-                                next = ChatsInfoPage.Views.aasz(this.folderColor, null);
+                                next = ChatsInfoPage.Views.StatusDotView(this.folderColor, null);
                                 return 2;
                             }
                             // Without status, the sequence ends after the avatar alone, so the
@@ -76,7 +70,7 @@ namespace Messenger
                             // same string whatever the device culture. Bounds of (0,0,1,1) with
                             // AbsoluteLayoutFlags.All are proportional, so the avatar fills the
                             // whole absolute layout and any status element is placed over it.
-                            this.current = Messenger.Shared.Logic.Avatars.drawAvatar(52d * (Messenger.Shared.Config.Current.FontSize / 12d), this.peer.Id, this.chat.aarv.PeerAvatar, "avatar_" + this.peer.Id.ToString(System.Globalization.CultureInfo.InvariantCulture))
+                            this.current = Avatars.drawAvatar(52d * (Messenger.Shared.Config.Current.FontSize / 12d), this.peer.Id, this.chat.PeerData.PeerAvatar, "avatar_" + this.peer.Id.ToString(System.Globalization.CultureInfo.InvariantCulture))
                                 .WithAttribute<global::Xamarin.Forms.Rectangle>(Fabulous.XamarinForms.ViewAttributes.LayoutBoundsAttribKey, new global::Xamarin.Forms.Rectangle(0d, 0d, 1d, 1d))
                                 .WithAttribute<global::Xamarin.Forms.AbsoluteLayoutFlags>(Fabulous.XamarinForms.ViewAttributes.LayoutFlagsAttribKey, global::Xamarin.Forms.AbsoluteLayoutFlags.All);
                             return 1;
@@ -495,7 +489,7 @@ namespace Messenger
                 /// </summary>
                 public override Microsoft.FSharp.Core.FSharpOption<bool> Invoke(Microsoft.FSharp.Core.Unit _arg2)
                 {
-                    return Microsoft.FSharp.Core.OptionModule.Map<Messenger.Shared.SystemTypes.DialogMessage, bool>((Microsoft.FSharp.Core.FSharpFunc<Messenger.Shared.SystemTypes.DialogMessage, bool>)new ChatsInfoPage.Views.DialogMessageOutFilter(), this.chat.aarx);
+                    return Microsoft.FSharp.Core.OptionModule.Map<Messenger.Shared.SystemTypes.DialogMessage, bool>((Microsoft.FSharp.Core.FSharpFunc<Messenger.Shared.SystemTypes.DialogMessage, bool>)new ChatsInfoPage.Views.DialogMessageOutFilter(), this.chat.LastMessage);
                 }
             }
             /// <summary>

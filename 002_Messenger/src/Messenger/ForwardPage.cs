@@ -183,7 +183,7 @@ namespace Messenger
                     if (Runtime.isiOS)
                     {
                         // iOS only. The margin reset runs only when an input wrapper is present.
-                        OptionModule.Iterate<Xamarin.Forms.PancakeView.PancakeView>(new ForwardPage.ResetMarginAnimation(), model.inputWrapper.TryValue);
+                        OptionModule.Iterate<global::Xamarin.Forms.PancakeView.PancakeView>(new ForwardPage.ResetMarginAnimation(), model.inputWrapper.TryValue);
                         // This mutates the shared ref cell in place, so the same model instance is
                         // returned.
                         model.messageFieldFocused2.contents = false;

@@ -37,10 +37,10 @@ namespace Messenger
         public static Tuple<string, string> playCircuit => global::App.Layout.SelveliaIconSet.SelveliaIcon26;
         public static Tuple<string, string> selveliaPlayFilled => global::App.Layout.SelveliaIconSet.SelveliaIcon27;
         public static Tuple<string, string> selveliaSearch => global::App.Layout.SelveliaIconSet.SelveliaIcon28;
-        public static Tuple<string, string> selveliaSendCircuit => global::App.Layout.SelveliaIconSet.SelveliaIcon29;
+        public static Tuple<string, string> selveliaSendCircuit2 => global::App.Layout.SelveliaIconSet.SelveliaIcon29;
         public static Tuple<string, string> shareCircuit => global::App.Layout.SelveliaIconSet.SelveliaIcon30;
         public static Tuple<string, string> shareFilled => global::App.Layout.SelveliaIconSet.SelveliaIcon31;
-        public static Tuple<string, string> stickersCircuit => global::App.Layout.SelveliaIconSet.SelveliaIcon32;
+        public static Tuple<string, string> stickersCircuit2 => global::App.Layout.SelveliaIconSet.SelveliaIcon32;
         public static Tuple<string, string> unlockCircuit => global::App.Layout.SelveliaIconSet.SelveliaIcon33;
         public static Tuple<string, string> upArrow => global::App.Layout.SelveliaIconSet.SelveliaIcon34;
     }

@@ -98,11 +98,28 @@ namespace Messenger
         public FSharpOption<StickerPanelPageModel> StickerPanelModel => whk;
         public bool IsOpen => whl;
         public bool IsShown => whl;
+        public bool appearingView => whl;
+        public bool IsMascotVisible => whl;
     }
 
+    /// <summary>
+    /// The sticker panel page open under a chat: its view, init and dispose, and which page it is.
+    /// </summary>
     [Serializable]
     public sealed partial class StickerPanelPageModel
     {
+        public readonly FSharpFunc<Unit, ViewElement> view;
+        public readonly FSharpFunc<Unit, Unit> init;
+        public readonly StickersPanelPage page;
+        public readonly FSharpFunc<Unit, Unit> dispose;
+
+        public StickerPanelPageModel(FSharpFunc<Unit, ViewElement> view, FSharpFunc<Unit, Unit> init, StickersPanelPage page, FSharpFunc<Unit, Unit> dispose)
+        {
+            this.view = view;
+            this.init = init;
+            this.page = page;
+            this.dispose = dispose;
+        }
     }
 
     /// <summary>
@@ -159,5 +176,7 @@ namespace Messenger
             this.init = init;
             this.isVisible = isVisible;
         }
+
+        public FSharpFunc<Unit, ViewElement> createView => whm;
     }
 }

@@ -10,10 +10,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LocalizationResources = Localization.Resources;
-using PageModel = Messenger.Models.ChatPage.Model;
 
 namespace Messenger.ChatPage
 {
+    using PageModel = Messenger.Models.ChatPage.Model;
     public static partial class ChatPage
     {
         internal sealed partial class MessageIdHandler : FSharpFunc<long, Unit>

@@ -3,13 +3,13 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Message = Messenger.ChatPage.Model.Message;
-using PageModel = Messenger.Models.ChatPage.Model;
 using PeerData = Messenger.Shared.Storage.Types.PeerData;
 using Permissions = Messenger.Platform.Permissions;
 using PermissionResult = Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, Messenger.Platform.Permissions.RequestError>;
 
 namespace Messenger.ChatPage
 {
+    using PageModel = Messenger.Models.ChatPage.Model;
 	public static partial class ChatPage
 	{
 		internal sealed partial class GroupCallNavigation : FSharpFunc<FSharpOption<PeerData>, FSharpAsync<FSharpOption<Message>>>

@@ -27,8 +27,8 @@ namespace Messenger.ChatPage
             var dep = DependencyService.Resolve<IDependency<IUserInteractions>>();
             dep.Dependency.PerformHapticFeedback(HapticFeedbackType.HapticFeedbackCommon);
             VoiceRecordingModel voice = model.voiceRecording;
-            return new Tuple<ChatPageModel, FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>, NavigationMessage>(new ChatPageModel(model.chatId, model.peerInfo, model.peerData, model.scrollState, model.selectionEnabled, model.chatMessages, model.chatParticipants, model.draft, model.selectedImagesToSend, model.messages, model.latestMessagesFetched, model.messagesCache, model.loadedMessages, model.inputPanelState, model.scrollPosition, model.chatModelState, model.inputRef, model.fetchNextId, model.fetchPrevId, model.replyTo, model.chatsViewRef, model.peersData, model.version, model.unread, model.onTop, model.media, model.messageRefCache, model.mediaVersion, model.expandMentions, model.progressSaveFile, model.messagePanelRef, model.replyPanelRef, model.notifySettings, model.info,
-                model.members, model.userActivity, model.logManager, model.lastStartCallDate, model.helloFormRef, model.helloMascotRef, model.selectionMode, model.deselectAllItems, model.gridRef, model.contentViewRef, model.scrollPosSet, model.isStickersLoadRunning, model.chatLoadTimeStopped, model.pendingScroll, model.scrollTarget, new VoiceRecordingModel(voice.textEditor,
+            return new Tuple<ChatPageModel, FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>, NavigationMessage>(new ChatPageModel(model.chatId, model.peerInfo, model.peerData, model.scrollStateToRestore, model.selectionEnabled, model.selectedMessages, model.participants, model.draftMessage, model.selectedImagesToSend, model.messages, model.latestMessagesFetched, model.messagesCache, model.dialogsReplyReferences, model.inputPanelState, model.scrollPosition, model.chatModelState, model.inputRef, model.fetchNextId, model.fetchPrevId, model.replyTo, model.chatsViewRef, model.peersData, model.version, model.unread, model.onTop, model.media, model.messageRefCache, model.mediaVersion, model.expandMentions, model.progressSaveFile, model.messagePanelRef, model.replyPanelRef, model.notifySettings, model.info,
+                model.mentionSuggestions, model.userActivity, model.logManager, model.lastStartCallDate, model.helloFormRef, model.helloMascotRef, model.mascotEnabled, model.stickerPanelEnabled, model.filesPanelRef, model.filesPanelArrowRef, model.isMediaPanelVisible, model.isStickersIconVisibile, model.isHiddenSymbolAdded, model.isAfterReply, model.isPlayingAudioMessage, new VoiceRecordingModel(voice.textEditor,
                     voice.recorder,
                     voice.startButton,
                     voice.timeCounter,
@@ -42,7 +42,7 @@ namespace Messenger.ChatPage
                     voice.timeCounterTimer,
                     voice.durationDisposableTimer,
                     voice.resetRequested),
-                    model.networkIndicatorVisibility), FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>.Empty, NavigationMessage.NoOp);
+                    model.sendButtonEnabled), FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>.Empty, NavigationMessage.NoOp);
         }
 
         internal static Tuple<ChatPageModel, FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>, NavigationMessage>
@@ -172,8 +172,8 @@ namespace Messenger.ChatPage
             ResetVoiceRecording(ChatPageModel model, Unit _arg1)
         {
             VoiceRecordingModel voice = model.voiceRecording;
-            return new Tuple<ChatPageModel, FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>, NavigationMessage>(new ChatPageModel(model.chatId, model.peerInfo, model.peerData, model.scrollState, model.selectionEnabled, model.chatMessages, model.chatParticipants, model.draft, model.selectedImagesToSend, model.messages, model.latestMessagesFetched, model.messagesCache, model.loadedMessages, model.inputPanelState, model.scrollPosition, model.chatModelState, model.inputRef, model.fetchNextId, model.fetchPrevId, model.replyTo, model.chatsViewRef, model.peersData, model.version, model.unread, model.onTop, model.media, model.messageRefCache, model.mediaVersion, model.expandMentions, model.progressSaveFile, model.messagePanelRef, model.replyPanelRef, model.notifySettings, model.info,
-                model.members, model.userActivity, model.logManager, model.lastStartCallDate, model.helloFormRef, model.helloMascotRef, model.selectionMode, model.deselectAllItems, model.gridRef, model.contentViewRef, model.scrollPosSet, model.isStickersLoadRunning, model.chatLoadTimeStopped, model.pendingScroll, model.scrollTarget, new VoiceRecordingModel(voice.textEditor,
+            return new Tuple<ChatPageModel, FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>, NavigationMessage>(new ChatPageModel(model.chatId, model.peerInfo, model.peerData, model.scrollStateToRestore, model.selectionEnabled, model.selectedMessages, model.participants, model.draftMessage, model.selectedImagesToSend, model.messages, model.latestMessagesFetched, model.messagesCache, model.dialogsReplyReferences, model.inputPanelState, model.scrollPosition, model.chatModelState, model.inputRef, model.fetchNextId, model.fetchPrevId, model.replyTo, model.chatsViewRef, model.peersData, model.version, model.unread, model.onTop, model.media, model.messageRefCache, model.mediaVersion, model.expandMentions, model.progressSaveFile, model.messagePanelRef, model.replyPanelRef, model.notifySettings, model.info,
+                model.mentionSuggestions, model.userActivity, model.logManager, model.lastStartCallDate, model.helloFormRef, model.helloMascotRef, model.mascotEnabled, model.stickerPanelEnabled, model.filesPanelRef, model.filesPanelArrowRef, model.isMediaPanelVisible, model.isStickersIconVisibile, model.isHiddenSymbolAdded, model.isAfterReply, model.isPlayingAudioMessage, new VoiceRecordingModel(voice.textEditor,
                     voice.recorder,
                     voice.startButton,
                     voice.timeCounter,
@@ -187,7 +187,7 @@ namespace Messenger.ChatPage
                     voice.timeCounterTimer,
                     voice.durationDisposableTimer,
                     true),
-                    model.networkIndicatorVisibility), FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>.Empty, NavigationMessage.NoOp);
+                    model.sendButtonEnabled), FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>.Empty, NavigationMessage.NoOp);
         }
 
         internal static Tuple<ChatPageModel, FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>, NavigationMessage>

@@ -640,28 +640,28 @@ namespace Messenger.ChatPage
         /// Every call returns a new StackLayout, and no instance is reused.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class StackLayoutFactory : FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.StackLayout>
+        internal sealed class StackLayoutFactory : FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.StackLayout>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal StackLayoutFactory()
             {
             }
 
-            public sealed override Xamarin.Forms.StackLayout Invoke(Microsoft.FSharp.Core.Unit unitVar)
+            public sealed override global::Xamarin.Forms.StackLayout Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.StackLayout();
             }
         }
 
         [global::System.Serializable]
-        internal sealed class StackLayoutUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.StackLayout, Microsoft.FSharp.Core.Unit>
+        internal sealed class StackLayoutUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.StackLayout, Microsoft.FSharp.Core.Unit>
         {
             [global::System.Diagnostics.DebuggerNonUserCode]
             internal StackLayoutUpdater()
             {
             }
 
-            public sealed override Microsoft.FSharp.Core.Unit Invoke(FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.StackLayout target)
+            public sealed override Microsoft.FSharp.Core.Unit Invoke(FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.StackLayout target)
             {
                 // All attribute handling is left to UpdateStackLayout, which gets prev and curr
                 // unchanged.

@@ -160,7 +160,7 @@ namespace Messenger.ChatPage
 			AttributesBuilder _arg22 = _arg21;
 			_arg22.Add(ViewAttributes.ChildrenAttribKey, SeqModule.ToArray<ViewElement>(_arg9));
 			_arg20 = _arg22;
-			thumbView = ViewElement.Create<Xamarin.Forms.AbsoluteLayout>(new AbsoluteLayoutFactory(), new AbsoluteLayoutUpdater(), new AbsoluteLayoutChildNoOp(), _arg20);
+			thumbView = ViewElement.Create<global::Xamarin.Forms.AbsoluteLayout>(new AbsoluteLayoutFactory(), new AbsoluteLayoutUpdater(), new AbsoluteLayoutChildNoOp(), _arg20);
 
 			// The margins differ by platform. On Android they are 12, 12 and 0; elsewhere they are
 			// 16, 6 and 8.
@@ -241,7 +241,7 @@ namespace Messenger.ChatPage
 			int allocSize = attribCount;
 			AttributesBuilder attribBuilder = new AttributesBuilder(allocSize);
 			_arg41_1 = attribBuilder;
-			return ViewElement.Create<Xamarin.Forms.ContentView>(new ContentViewFactory(), new ContentViewUpdater(), new ContentViewChildNoOp(), _arg41_1);
+			return ViewElement.Create<global::Xamarin.Forms.ContentView>(new ContentViewFactory(), new ContentViewUpdater(), new ContentViewChildNoOp(), _arg41_1);
 		}
 		/// <summary>
 		/// Creates a fresh Frame each time Fabulous needs a new native control.

@@ -1,10 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using Fabulous;
 using Messenger.Xamarin.LottieView;
 using Messenger.Xamarin.RecordingVoice;
 using Microsoft.FSharp.Core;
+using Messenger.Shared.Storage.Types;
 using MtProto.Api.Scheme.Common;
+using static Messenger.Shared.SystemTypes;
 using Xamarin.Forms;
 
 namespace Messenger.Models.ChatPage
@@ -78,7 +81,7 @@ namespace Messenger.Models.ChatPage
         public bool acpl => resetRequested;
     }
 
-    /// <summary>One row of the chat: a message (Common) or a service line.</summary>
+    /// <summary>One row of the chat: a message (Common) or a service line (Service: its text).</summary>
     [Serializable]
     public partial class ChatMessage
     {
@@ -86,14 +89,66 @@ namespace Messenger.Models.ChatPage
         public int Tag { get; }
         ChatMessage(int tag) { Tag = tag; }
         public sealed partial class Common : ChatMessage { public readonly ChatMessageCommon item; public Common(ChatMessageCommon item) : base(Tags.Common) { this.item = item; } public ChatMessageCommon Item => item; }
+        public sealed partial class Service : ChatMessage { public readonly DialogMessage item1; public readonly string item2; public Service(DialogMessage item1, string item2) : base(Tags.Service) { this.item1 = item1; this.item2 = item2; } public DialogMessage Item1 => item1; public string Item2 => item2; }
         public static ChatMessage NewCommon(ChatMessageCommon item) => new Common(item);
+        public static ChatMessage NewService(DialogMessage item1, string item2) => new Service(item1, item2);
         public bool IsCommon => Tag == Tags.Common;
+        public bool IsService => Tag == Tags.Service;
+        public DialogMessage Raw => this is Common c ? c.item.Raw : ((Service)this).item1;
+        /// <summary>The stored id (the random id while unsent); Sent once the server has answered.</summary>
+        public long Id => Raw.Id;
+        public bool Sent => Raw.SentStatus != SentStatus.Pending && Raw.SentStatus != SentStatus.Failed;
     }
 
-    /// <summary>A message as the chat shows it.</summary>
+    /// <summary>A message as the chat shows it: the stored message and what the views need of it.</summary>
     [Serializable]
     public sealed partial class ChatMessageCommon
     {
+        public readonly DialogMessage Raw;
+        public readonly PeerData Sender;
+        public readonly FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> Media;
+        public readonly Dictionary<string, Messenger.Models.Media.MediaFile> Files;
+        public readonly FSharpOption<string> ForwardInfo;
+        public readonly FSharpOption<bool> Selected;
+        public readonly bool IsPlaying;
+        public readonly bool IsDownloading;
+        public readonly bool IsDownloaded;
+
+        public ChatMessageCommon(DialogMessage raw, PeerData sender, FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> media, Dictionary<string, Messenger.Models.Media.MediaFile> files, FSharpOption<string> forwardInfo, FSharpOption<bool> selected, bool isPlaying, bool isDownloading, bool isDownloaded)
+        {
+            Raw = raw; Sender = sender; Media = media; Files = files; ForwardInfo = forwardInfo; Selected = selected; IsPlaying = isPlaying; IsDownloading = isDownloading; IsDownloaded = isDownloaded;
+        }
+
+        MessageEntry Entry => Raw.Message is Message.MessageEntry m ? m.Item : null;
+        public long Id => Raw.Id;
+        public long PeerId => Raw.Peer;
+        public int MessageId => (int)Raw.Id;
+        public int Date => Raw.Date;
+        public string Text => Raw.Text;
+        public SentStatus SentStatus => Raw.SentStatus;
+        public bool IsOutgoing => Entry != null && Entry.Out;
+        public FSharpOption<int> ViewsCount => Entry?.Views;
+        public FSharpOption<string> AuthorSignature => Entry?.PostAuthor;
+        public FSharpOption<MessageMedia> MediaLayout => Entry?.Media;
+        public FSharpOption<MessageMedia> WebPagePreview => Entry?.Media is { Value: MessageMedia.MessageMediaWebPage } ? Entry.Media : null;
+        public bool IsForwarded => ForwardInfo != null;
+        public bool forwGiven => Entry?.FwdFrom != null;
+        public bool forwChn => forwGiven && Raw.Peer != 0 && Peer.TryGetChannelId(Raw.Peer) != null;
+
+        // The same fields under the names other callers read.
+        public long acnt => Id;
+        public long peer => PeerId;
+        public int acnw => Date;
+        public FSharpOption<string> acnx => AuthorSignature;
+        public bool IsOut => IsOutgoing;
+        public bool acny => IsOutgoing;
+        public SentStatus status => SentStatus;
+        public SentStatus acnz => SentStatus;
+        public string acoa => Text;
+        public FSharpOption<int> acoe => ViewsCount;
+        public FSharpOption<bool> acoj => Selected;
+        public FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> media => Media;
+        public FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> AttachedMedia => Media;
     }
 
     public sealed partial class Model

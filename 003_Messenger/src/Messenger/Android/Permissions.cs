@@ -208,47 +208,47 @@ namespace Messenger.Android
             var tcs = new TaskCompletionSource<PermissionResult>();
             string message;
             string[] permissions;
-            if (permission.IsAndroid_Call)
+            if (permission.IsCall)
             {
                 message = global::Localization.Resources.Permission_Call_Android;
                 permissions = new[] { AndroidPermission.RecordAudio, AndroidPermission.ReadPhoneState };
             }
-            else if (permission.IsAndroid_VideoCall)
+            else if (permission.IsVideoCall)
             {
                 message = global::Localization.Resources.Permission_VideoCall_Android;
                 permissions = new[] { AndroidPermission.RecordAudio, AndroidPermission.ReadPhoneState, AndroidPermission.Camera };
             }
-            else if (permission.IsAndroid_Gallery)
+            else if (permission.IsGallery)
             {
                 message = global::Localization.Resources.Permission_Gallery;
                 permissions = new[] { AndroidPermission.ReadExternalStorage, AndroidPermission.WriteExternalStorage };
             }
-            else if (permission.IsAndroid_RecordVoice)
+            else if (permission.IsRecordVoice)
             {
                 message = global::Localization.Resources.Permission_RecordVoice;
                 permissions = new[] { AndroidPermission.RecordAudio };
             }
-            else if (permission.IsAndroid_Download)
+            else if (permission.IsWriteToDownloads)
             {
                 message = global::Localization.Resources.Permission_WriteToDownloads;
                 permissions = new[] { AndroidPermission.WriteExternalStorage };
             }
-            else if (permission.IsAndroid_ReadDownloads)
+            else if (permission.IsReadDownloads)
             {
                 message = global::Localization.Resources.Permission_ReadDownloads;
                 permissions = new[] { AndroidPermission.ReadExternalStorage };
             }
-            else if (permission.IsAndroid_Camera)
+            else if (permission.IsCamera)
             {
                 message = global::Localization.Resources.Permission_Camera;
                 permissions = new[] { AndroidPermission.Camera, AndroidPermission.WriteExternalStorage, AndroidPermission.ReadExternalStorage };
             }
-            else if (permission.IsAndroid_GeoPosition)
+            else if (permission.IsGeoPosition)
             {
                 message = global::Localization.Resources.Permission_GeoPosition;
                 permissions = new[] { AndroidPermission.AccessFineLocation };
             }
-            else if (permission.IsAndroid_Contacts)
+            else if (permission.IsContacts)
             {
                 message = global::Localization.Resources.Permission_Contacts;
                 permissions = new[] { AndroidPermission.ReadContacts, AndroidPermission.WriteContacts };

@@ -4,6 +4,7 @@ namespace Android.Views
 	public partial class View
 	{
 		public Java.Lang.Object Tag { get; set; }
+		public bool VerticalScrollBarEnabled { get; set; }
 		protected virtual void OnLayout (bool changed, int left, int top, int right, int bottom) { }
 		public virtual void Draw (Android.Graphics.Canvas canvas) { }
 		public virtual void Invalidate () { }

@@ -14,6 +14,7 @@ namespace Android.Widget
 		public virtual string Hint { get; set; }
 		public void SetText (string text, BufferType type) => Text = text;
 		public bool TextIsSelectable { get; private set; }
+		public int LineCount => string.IsNullOrEmpty (Text) ? 0 : Text.Split ('\n').Length;
 		public bool AllCaps { get; private set; }
 		public Android.Text.IInputFilter [] Filters { get; private set; } = new Android.Text.IInputFilter [0];
 		public void SetTextIsSelectable (bool selectable) => TextIsSelectable = selectable;

@@ -13,11 +13,11 @@ namespace Messenger.ChatPage.Stickers
         /// represents unit as null.
         /// </summary>
         [Serializable]
-        internal sealed class LabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit> {
+        internal sealed class LabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal LabelUpdater() {
             }
-            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.Label target) {
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.Label target) {
                 Fabulous.XamarinForms.ViewBuilders.UpdateLabel(prev, curr, target);
                 return null;
             }
@@ -42,12 +42,12 @@ namespace Messenger.ChatPage.Stickers
         /// Xamarin.Forms view can have only one parent.
         /// </summary>
         [Serializable]
-        internal sealed class StickerContentFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.ContentView> {
+        internal sealed class StickerContentFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.ContentView> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal StickerContentFactory() {
             }
-            public override Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
-                return new Xamarin.Forms.ContentView();
+            public override global::Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
+                return new global::Xamarin.Forms.ContentView();
             }
         }
 
@@ -56,11 +56,11 @@ namespace Messenger.ChatPage.Stickers
         /// and grid placement.
         /// </summary>
         [Serializable]
-        internal sealed class StickerContentUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit> {
+        internal sealed class StickerContentUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal StickerContentUpdater() {
             }
-            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.ContentView target) {
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.ContentView target) {
                 Fabulous.XamarinForms.ViewBuilders.UpdateContentView(prev, curr, target);
                 return null;
             }
@@ -95,28 +95,28 @@ namespace Messenger.ChatPage.Stickers
                 int count = tupledArg.Item2;
                 string text = string.Format(format, (object)count);
                 Fabulous.XamarinForms.InputTypes.FontSize.Value fontSize = Fonts.size(12);
-                Xamarin.Forms.Color textColor = Xamarin.Forms.Color.FromHex("#3c3c43");
+                global::Xamarin.Forms.Color textColor = global::Xamarin.Forms.Color.FromHex("#3c3c43");
 
                 // The capacity equals the number of Add calls that follow.
                 Fabulous.AttributesBuilder labelAttribs = new Fabulous.AttributesBuilder(6);
                 labelAttribs.Add<string>(Fabulous.XamarinForms.ViewAttributes.FontFamilyAttribKey, Fonts.mainRegular);
                 labelAttribs.Add<Fabulous.XamarinForms.InputTypes.FontSize.Value>(Fabulous.XamarinForms.ViewAttributes.FontSizeAttribKey, fontSize);
-                labelAttribs.Add<Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.HorizontalTextAlignmentAttribKey, Xamarin.Forms.TextAlignment.Start);
+                labelAttribs.Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.HorizontalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Start);
                 labelAttribs.Add<string>(Fabulous.XamarinForms.ViewAttributes.TextAttribKey, text);
-                labelAttribs.Add<Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, textColor);
-                labelAttribs.Add<Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.VerticalTextAlignmentAttribKey, Xamarin.Forms.TextAlignment.Center);
+                labelAttribs.Add<global::Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, textColor);
+                labelAttribs.Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.VerticalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Center);
                 // The keyed no-op goes with the label, so only the regular updater changes it.
-                Fabulous.ViewElement label = Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new LabelFactory(), new LabelUpdater(), new StickerKeyedNoOp(), labelAttribs);
+                Fabulous.ViewElement label = Fabulous.ViewElement.Create<global::Xamarin.Forms.Label>(new LabelFactory(), new LabelUpdater(), new StickerKeyedNoOp(), labelAttribs);
 
                 Fabulous.AttributesBuilder contentAttribs = new Fabulous.AttributesBuilder(2);
                 // Thickness order is left, top, right, bottom. That gives a 16 indent on the left,
                 // 4 above and below, and nothing on the right.
-                contentAttribs.Add<Xamarin.Forms.Thickness>(Fabulous.XamarinForms.ViewAttributes.MarginAttribKey, new Xamarin.Forms.Thickness(16, 4, 0, 4));
+                contentAttribs.Add<global::Xamarin.Forms.Thickness>(Fabulous.XamarinForms.ViewAttributes.MarginAttribKey, new global::Xamarin.Forms.Thickness(16, 4, 0, 4));
                 contentAttribs.Add<Fabulous.ViewElement>(Fabulous.XamarinForms.ViewAttributes.ContentAttribKey, label);
                 // Row 1, column 0 put the caption in the second row of the parent grid, below
                 // whatever sits in row 0. These attributes are set on the ContentView rather than
                 // the inner label because the grid reads them from its direct child.
-                return Fabulous.ViewElement.Create<Xamarin.Forms.ContentView>(new StickerContentFactory(), new StickerContentUpdater(), new ContentKeyedNoOp(), contentAttribs)
+                return Fabulous.ViewElement.Create<global::Xamarin.Forms.ContentView>(new StickerContentFactory(), new StickerContentUpdater(), new ContentKeyedNoOp(), contentAttribs)
                     .WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1)
                     .WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.ColumnAttribKey, 0);
             }
@@ -126,12 +126,12 @@ namespace Messenger.ChatPage.Stickers
         /// Returns a new ContentView per placeholder element and never a shared instance.
         /// </summary>
         [Serializable]
-        internal sealed class PlaceholderContentFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.ContentView> {
+        internal sealed class PlaceholderContentFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.ContentView> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal PlaceholderContentFactory() {
             }
-            public override Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
-                return new Xamarin.Forms.ContentView();
+            public override global::Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
+                return new global::Xamarin.Forms.ContentView();
             }
         }
 
@@ -140,11 +140,11 @@ namespace Messenger.ChatPage.Stickers
         /// there is nothing for it to change after creation.
         /// </summary>
         [Serializable]
-        internal sealed class PlaceholderContentUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit> {
+        internal sealed class PlaceholderContentUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal PlaceholderContentUpdater() {
             }
-            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.ContentView target) {
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.ContentView target) {
                 Fabulous.XamarinForms.ViewBuilders.UpdateContentView(prev, curr, target);
                 return null;
             }
@@ -172,7 +172,7 @@ namespace Messenger.ChatPage.Stickers
                 // With no attributes the placeholder is an empty ContentView with no content. It
                 // only fills the sticker's slot until media exists.
                 Fabulous.AttributesBuilder attribs = new Fabulous.AttributesBuilder(0);
-                return Fabulous.ViewElement.Create<Xamarin.Forms.ContentView>(new PlaceholderContentFactory(), new PlaceholderContentUpdater(), new PlaceholderKeyedNoOp(), attribs);
+                return Fabulous.ViewElement.Create<global::Xamarin.Forms.ContentView>(new PlaceholderContentFactory(), new PlaceholderContentUpdater(), new PlaceholderKeyedNoOp(), attribs);
             }
         }
 
@@ -215,12 +215,12 @@ namespace Messenger.ChatPage.Stickers
         /// single-parent reason as above.
         /// </summary>
         [Serializable]
-        internal sealed class ContentWrapperFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.ContentView> {
+        internal sealed class ContentWrapperFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.ContentView> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal ContentWrapperFactory() {
             }
-            public override Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
-                return new Xamarin.Forms.ContentView();
+            public override global::Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
+                return new global::Xamarin.Forms.ContentView();
             }
         }
 
@@ -228,11 +228,11 @@ namespace Messenger.ChatPage.Stickers
         /// Applies the wrapper's content change when a sticker moves from placeholder to media.
         /// </summary>
         [Serializable]
-        internal sealed class ContentWrapperUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit> {
+        internal sealed class ContentWrapperUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal ContentWrapperUpdater() {
             }
-            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.ContentView target) {
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.ContentView target) {
                 Fabulous.XamarinForms.ViewBuilders.UpdateContentView(prev, curr, target);
                 return null;
             }
@@ -276,7 +276,7 @@ namespace Messenger.ChatPage.Stickers
                 attribs.Add<Fabulous.ViewElement>(Fabulous.XamarinForms.ViewAttributes.ContentAttribKey, content);
                 // The outer ContentView has the same type whether it holds a placeholder or a
                 // loaded sticker. Only its content differs between the two states.
-                return Fabulous.ViewElement.Create<Xamarin.Forms.ContentView>(new ContentWrapperFactory(), new ContentWrapperUpdater(), new ContentWrapperKeyedNoOp(), attribs);
+                return Fabulous.ViewElement.Create<global::Xamarin.Forms.ContentView>(new ContentWrapperFactory(), new ContentWrapperUpdater(), new ContentWrapperKeyedNoOp(), attribs);
             }
         }
 
@@ -311,11 +311,11 @@ namespace Messenger.ChatPage.Stickers
         }
 
         [Serializable]
-        internal sealed class StickerCollectionFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.CollectionView> {
+        internal sealed class StickerCollectionFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.CollectionView> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal StickerCollectionFactory() {
             }
-            public override Xamarin.Forms.CollectionView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
+            public override global::Xamarin.Forms.CollectionView Invoke(Microsoft.FSharp.Core.Unit unitVar) {
                 // A CustomCollectionView is returned where a CollectionView is expected. The
                 // updater below reaches it through its base types.
                 return new Fabulous.XamarinForms.CustomCollectionView();
@@ -323,11 +323,11 @@ namespace Messenger.ChatPage.Stickers
         }
 
         [Serializable]
-        internal sealed class CollectionViewUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.CollectionView, Microsoft.FSharp.Core.Unit> {
+        internal sealed class CollectionViewUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.CollectionView, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal CollectionViewUpdater() {
             }
-            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.CollectionView target) {
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.CollectionView target) {
                 // CollectionView derives from GroupableItemsView, which is why that base type's
                 // updater is used here.
                 Fabulous.XamarinForms.ViewBuilders.UpdateGroupableItemsView(prev, curr, target);
@@ -352,21 +352,21 @@ namespace Messenger.ChatPage.Stickers
         /// Creates the control for the error label, a new Label on every call.
         /// </summary>
         [Serializable]
-        internal sealed class StickerLabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.Label> {
+        internal sealed class StickerLabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal StickerLabelFactory() {
             }
-            public override Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar) {
-                return new Xamarin.Forms.Label();
+            public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar) {
+                return new global::Xamarin.Forms.Label();
             }
         }
 
         [Serializable]
-        internal sealed class StickerLabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit> {
+        internal sealed class StickerLabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal StickerLabelUpdater() {
             }
-            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.Label target) {
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.Label target) {
                 Fabulous.XamarinForms.ViewBuilders.UpdateLabel(prev, curr, target);
                 return null;
             }
@@ -396,36 +396,36 @@ namespace Messenger.ChatPage.Stickers
             /// </summary>
             public override Fabulous.ViewElement Invoke(Fabulous.SimplerHelpers.DoNotUseModelInsideDependsOn dependency, string text) {
                 Fabulous.XamarinForms.InputTypes.FontSize.Value fontSize = Fonts.size(17);
-                Xamarin.Forms.Color textColor = Xamarin.Forms.Color.FromHex("#FF3A45");
+                global::Xamarin.Forms.Color textColor = global::Xamarin.Forms.Color.FromHex("#FF3A45");
 
                 // The capacity equals the number of Add calls that follow.
                 Fabulous.AttributesBuilder attribs = new Fabulous.AttributesBuilder(6);
                 attribs.Add<string>(Fabulous.XamarinForms.ViewAttributes.FontFamilyAttribKey, Fonts.mainRegular);
                 attribs.Add<Fabulous.XamarinForms.InputTypes.FontSize.Value>(Fabulous.XamarinForms.ViewAttributes.FontSizeAttribKey, fontSize);
-                attribs.Add<Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.HorizontalTextAlignmentAttribKey, Xamarin.Forms.TextAlignment.Center);
+                attribs.Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.HorizontalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Center);
                 attribs.Add<string>(Fabulous.XamarinForms.ViewAttributes.TextAttribKey, text);
-                attribs.Add<Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, textColor);
-                attribs.Add<Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.VerticalTextAlignmentAttribKey, Xamarin.Forms.TextAlignment.Center);
-                return Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new StickerLabelFactory(), new StickerLabelUpdater(), new LabelKeyedNoOp(), attribs);
+                attribs.Add<global::Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, textColor);
+                attribs.Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.VerticalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Center);
+                return Fabulous.ViewElement.Create<global::Xamarin.Forms.Label>(new StickerLabelFactory(), new StickerLabelUpdater(), new LabelKeyedNoOp(), attribs);
             }
         }
 
         [Serializable]
-        internal sealed class TextLabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.Label> {
+        internal sealed class TextLabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal TextLabelFactory() {
             }
-            public override Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar) {
-                return new Xamarin.Forms.Label();
+            public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar) {
+                return new global::Xamarin.Forms.Label();
             }
         }
 
         [Serializable]
-        internal sealed class TextLabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit> {
+        internal sealed class TextLabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit> {
             [System.Diagnostics.DebuggerNonUserCode()]
             internal TextLabelUpdater() {
             }
-            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.Label target) {
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.Label target) {
                 Fabulous.XamarinForms.ViewBuilders.UpdateLabel(prev, curr, target);
                 return null;
             }

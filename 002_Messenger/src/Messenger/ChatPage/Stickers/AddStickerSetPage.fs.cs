@@ -3,7 +3,7 @@ namespace Messenger.ChatPage.Stickers
     using System;
     using Fabulous;
     using Fabulous.XamarinForms;
-    using Xamarin.Forms;
+    using global::Xamarin.Forms;
     using Xamarin.Essentials;
     using Microsoft.FSharp.Core;
     using prop=Fabulous.XamarinForms.View;

@@ -1,0 +1,11 @@
+using Android.Content;
+
+namespace Messenger.Android.Xamarin.Renderers
+{
+    partial class CustomFormsEditText
+    {
+        internal CustomFormsEditText(Context context) : base(context)
+        {
+        }
+    }
+}
