@@ -22,7 +22,6 @@ namespace Messenger.Tests
         [Fact]
         public async Task ClientMakesNewAuthKeyAfterServerRestart()
         {
-            Log.logStream.Sub(FuncConvert.FromAction<Tuple<Log.LogType,string,string>>(l => File.AppendAllText("/tmp/store2-log.txt", $"{DateTime.UtcNow:HH:mm:ss.fff} {l.Item2} {l.Item3}\n"))); //DEBUG
             var key = ServerRsaKey.Generate();
             Client.AuthKeyExchange.ExtraKeys.Add(new Client.ServerKey(key.Fingerprint, new Lazy<BigInteger>(() => key.Modulus)));
             var server = new MessengerServer(key) { Log = _ => { } };
@@ -39,7 +38,6 @@ namespace Messenger.Tests
                 Assert.True(Known(server));
                 var first = client.AuthKey;
 
-                File.AppendAllText("/tmp/store2-log.txt", $"{DateTime.UtcNow:HH:mm:ss.fff} RESTART\n"); //DEBUG
                 server.Dispose();
                 server = new MessengerServer(key) { Log = _ => { } };
                 server.Start(port);

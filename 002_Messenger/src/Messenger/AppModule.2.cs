@@ -98,22 +98,16 @@ namespace Messenger
             }
         });
 
+        static partial void sendDraftsWith(ref FSharpAsync<Unit> send);
+
         /// <summary>
-        /// Sends every stored draft that is not sent yet, one after another.
+        /// Sends the drafts not sent yet (AppModule.Drafts.cs; without it there is nothing to send).
         /// </summary>
         internal static FSharpAsync<Unit> sendDrafts()
         {
-            FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-            return builder.Bind(Shared.Storage.DraftMessage.getUnsentAsync(), FuncConvert.FromFunc((FSharpList<Shared.Storage.DraftMessage.StoredDraftMessage> drafts) =>
-            {
-                FSharpAsync<Unit> all = builder.Zero();
-                foreach (Shared.Storage.DraftMessage.StoredDraftMessage stored in drafts)
-                {
-                    FSharpAsync<Unit> before = all;
-                    all = builder.Bind(before, FuncConvert.FromFunc((Unit _) => DraftApi.sendDraft(stored.Peer, stored.Draft, Shared.Client.current)));
-                }
-                return all;
-            }));
+            FSharpAsync<Unit> send = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+            sendDraftsWith(ref send);
+            return send;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.Storage.Types.Notification;
 
 namespace Messenger
 {
@@ -13,7 +12,7 @@ namespace Messenger
         public static AppPage NewChatProfile(PeerData item) => new ChatProfile(item);
         public static AppPage NewCalls(long item) => new Calls(item);
         public static AppPage NewDataStorage(long item) => new DataStorage(item);
-        public static AppPage NewSoundSelection(TypedMessageSettings item) => new SoundSelection(item);
+        public static AppPage NewSoundSelection(Notification.TypedMessageSettings item) => new SoundSelection(item);
 
         public sealed class Avatar : AppPage
         {
@@ -43,8 +42,8 @@ namespace Messenger
 
         public sealed class SoundSelection : AppPage
         {
-            public readonly TypedMessageSettings item;
-            internal SoundSelection(TypedMessageSettings item) : base(Tags.SoundSelection, "sound_selection_page") { this.item = item; }
+            public readonly Notification.TypedMessageSettings item;
+            internal SoundSelection(Notification.TypedMessageSettings item) : base(Tags.SoundSelection, "sound_selection_page") { this.item = item; }
         }
     }
 }

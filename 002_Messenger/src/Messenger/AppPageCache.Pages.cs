@@ -14,7 +14,7 @@ namespace Messenger
     /// <summary>
     /// The page models of the pages on the app's stack, by page key: getOrCreate builds a page's
     /// model the first time it is asked for and keeps it until clearPageCache drops (and disposes)
-    /// it. Pages built here: the start and sync pages; every other page comes from createOtherPage (the
+    /// it. Pages built here: the start page (the sync page in AppPageCache.Sync.cs); every other page comes from createOtherPage (the
     /// factories of the other pages), and a page without one shows NotImplementedPage.
     /// </summary>
     public static partial class AppPageCache
@@ -22,6 +22,8 @@ namespace Messenger
         static readonly Dictionary<string, PageModel> pageModels = new Dictionary<string, PageModel>();
 
         static partial void createOtherPage(AppPage page, ref PageModel model);
+
+        static partial void createSyncPage(AppPage page, ref PageModel model);
 
         public static PageModel getOrCreate(AppPage page)
         {
@@ -32,7 +34,7 @@ namespace Messenger
                 if (page.Tag == AppPage.Tags.Start)
                     model = CreateStartPageModel(page, null);
                 else if (page.Tag == AppPage.Tags.Sync)
-                    model = CreateSyncPageModel(page, null);
+                    createSyncPage(page, ref model);
                 else
                     createOtherPage(page, ref model);
                 model = model ?? CreateNotImplementedPageModel(page);
@@ -201,20 +203,6 @@ namespace Messenger
                 StartPage.StartPage.view,
                 StartPage.StartPage.init<StartModels.Message>,
                 StartPage.StartPage.onBackButtonPressed);
-        }
-
-        /// <summary>
-        /// The first load after signing in (SyncPage).
-        /// </summary>
-        internal static PageModel CreateSyncPageModel(AppPage page, Unit unitVar)
-        {
-            return CreateLoopPageModel<SyncPage.Model, SyncPage.Message>(
-                page,
-                SyncPage.initModel(((AppPage.Sync)page).item),
-                FuncConvert.FromFunc((SyncPage.Message msg) => FuncConvert.FromFunc((SyncPage.Model model) => SyncPage.update(msg, model))),
-                SyncPage.view,
-                d => Tuple.Create(SyncPage.init(d), FSharpList<IDisposable>.Empty),
-                null);
         }
 
         /// <summary>

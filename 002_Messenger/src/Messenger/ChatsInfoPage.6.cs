@@ -5,6 +5,7 @@ using Fabulous.XamarinForms;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
+using Messenger.Models.ChatsInfoPage;
 using Xamarin.Forms;
 
 namespace Messenger

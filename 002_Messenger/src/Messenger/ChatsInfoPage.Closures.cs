@@ -29,7 +29,7 @@ namespace Messenger
 
         static FSharpAsync<T> AValue<T>(T value) => ExtraTopLevelOperators.DefaultAsyncBuilder.Return(value);
 
-        static FSharpAsync<FSharpResult<T, RequestError>> Execute<T>(MtProto.Client.Request<T, RequestError> request) =>
+        static FSharpAsync<FSharpResult<T, RequestError>> Execute<T>(global::MtProto.Client.Client.Request<T, RequestError> request) =>
             global::MtProto.Client.Client.Request.executeAsync(Messenger.Shared.Client.current, request);
 
         /// <summary>The moment the app's process started (the page logs the time it took to get here).</summary>

@@ -6,6 +6,7 @@ using Fabulous.XamarinForms;
 using Messenger.Models.ChatsInfoPage;
 using Messenger.Xamarin.Effects;
 using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Prev = Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>;

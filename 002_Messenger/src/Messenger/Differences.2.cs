@@ -114,7 +114,7 @@ namespace Messenger
                 {
                     // during gap filling, we need to just store messages, consider there is no existing messages as we tried
                     // to delete gap at the beggining
-                    UnitAsync store = Storage.Message.storeAsync(messages);
+                    UnitAsync store = Messenger.Shared.Storage.Message.storeAsync(messages);
                     messagesStored = AsyncPrimitives.MakeAsync<Unit>(new AsyncBindContinuation(store, new UnitAsyncFactory()));
                 }
                 else
@@ -125,7 +125,7 @@ namespace Messenger
                     IEnumerable<Tuple<long, IEnumerable<DialogMessage>>> grouped = SeqModule.GroupBy<DialogMessage, long>(new DialogMessagePeerKeySelector(), messages);
                     // Looked up for every peer of the diff. The map is keyed by peer id and handed
                     // to the per-peer save together with the grouped messages.
-                    FSharpAsync<FSharpMap<long, Tuple<long, long>>> messagesContainers = Storage.Message.Batch.getCurrentBatchesForPeers(peers);
+                    FSharpAsync<FSharpMap<long, Tuple<long, long>>> messagesContainers = Messenger.Shared.Storage.Message.Batch.getCurrentBatchesForPeers(peers);
                     FSharpFunc<FSharpMap<long, Tuple<long, long>>, UnitAsync> saveMessages = new SaveMessagesByPeerAsync(messages, grouped);
                     messagesStored = AsyncPrimitives.MakeAsync<Unit>(new BindPeerMapAsync(messagesContainers, saveMessages));
                 }
@@ -252,7 +252,7 @@ namespace Messenger
 
                 // The result feeds EntityDiffProcessor, which stores only the peers missing from
                 // this set.
-                FSharpAsync<FSharpSet<long>> existingPeers = Storage.PeerInfo.getPeersExistInDbByIdsAsync(peers);
+                FSharpAsync<FSharpSet<long>> existingPeers = Messenger.Shared.Storage.PeerInfo.getPeersExistInDbByIdsAsync(peers);
                 FSharpFunc<FSharpSet<long>, UnitAsync> processEntities = new EntityDiffProcessor(updates, isGapFilling, dialogMessages, chatEntries, userEntries, peers);
                 return AsyncPrimitives.MakeAsync<Unit>(new PeerSetBinder(existingPeers, processEntities));
             }

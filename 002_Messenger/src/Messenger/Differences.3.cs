@@ -158,11 +158,11 @@ namespace Messenger
         internal sealed class DifferenceCollector : FSharpFunc<Difference, FSharpAsync<Unit>>
         {
             public List<Message> messages;
-            public List<Update> otherUpdates;
-            public Dictionary<int, User> users;
+            public List<global::MtProto.Api.Scheme.Common.Update> otherUpdates;
+            public Dictionary<int, global::MtProto.Api.Scheme.Common.User> users;
             public Dictionary<int, Chat> chats;
 
-            internal DifferenceCollector(List<Message> messages, List<Update> otherUpdates, Dictionary<int, User> users, Dictionary<int, Chat> chats)
+            internal DifferenceCollector(List<Message> messages, List<global::MtProto.Api.Scheme.Common.Update> otherUpdates, Dictionary<int, global::MtProto.Api.Scheme.Common.User> users, Dictionary<int, Chat> chats)
             {
                 this.messages = messages;
                 this.otherUpdates = otherUpdates;
@@ -202,13 +202,13 @@ namespace Messenger
             }
         }
 
-        internal sealed class IdentityUserFunc : FSharpFunc<User, User>
+        internal sealed class IdentityUserFunc : FSharpFunc<global::MtProto.Api.Scheme.Common.User, global::MtProto.Api.Scheme.Common.User>
         {
             internal IdentityUserFunc()
             {
             }
 
-            public override User Invoke(User x)
+            public override global::MtProto.Api.Scheme.Common.User Invoke(global::MtProto.Api.Scheme.Common.User x)
             {
                 return x;
             }
@@ -340,12 +340,12 @@ namespace Messenger
         {
             public bool isGapFilling;
             public List<Message> messages;
-            public List<Update> otherUpdates;
-            public IEnumerable<User> usersSeq;
+            public List<global::MtProto.Api.Scheme.Common.Update> otherUpdates;
+            public IEnumerable<global::MtProto.Api.Scheme.Common.User> usersSeq;
             public IEnumerable<Chat> chatsSeq;
             public bool needManualRefresh;
 
-            internal DiffsProcessingStep(bool isGapFilling, List<Message> messages, List<Update> otherUpdates, IEnumerable<User> usersSeq, IEnumerable<Chat> chatsSeq, bool needManualRefresh)
+            internal DiffsProcessingStep(bool isGapFilling, List<Message> messages, List<global::MtProto.Api.Scheme.Common.Update> otherUpdates, IEnumerable<global::MtProto.Api.Scheme.Common.User> usersSeq, IEnumerable<Chat> chatsSeq, bool needManualRefresh)
             {
                 this.isGapFilling = isGapFilling;
                 this.messages = messages;

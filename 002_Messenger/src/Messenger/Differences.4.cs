@@ -24,11 +24,11 @@ namespace Messenger
         {
             public bool isGapFilling;
             public List<Message> messages;
-            public List<Update> otherUpdates;
-            public Dictionary<int, User> users;
+            public List<global::MtProto.Api.Scheme.Common.Update> otherUpdates;
+            public Dictionary<int, global::MtProto.Api.Scheme.Common.User> users;
             public Dictionary<int, Chat> chats;
 
-            internal DiffsCollectedContinuation(bool isGapFilling, List<Message> messages, List<Update> otherUpdates, Dictionary<int, User> users, Dictionary<int, Chat> chats)
+            internal DiffsCollectedContinuation(bool isGapFilling, List<Message> messages, List<global::MtProto.Api.Scheme.Common.Update> otherUpdates, Dictionary<int, global::MtProto.Api.Scheme.Common.User> users, Dictionary<int, Chat> chats)
             {
                 this.isGapFilling = isGapFilling;
                 this.messages = messages;
@@ -41,7 +41,7 @@ namespace Messenger
             {
                 // SeqModule.Map is lazy, so these sequences read the dictionaries' values when
                 // they are enumerated, not here.
-                IEnumerable<User> mappedUsers = SeqModule.Map<User, User>(new IdentityUserFunc(), users.Values);
+                IEnumerable<global::MtProto.Api.Scheme.Common.User> mappedUsers = SeqModule.Map<global::MtProto.Api.Scheme.Common.User, global::MtProto.Api.Scheme.Common.User>(new IdentityUserFunc(), users.Values);
                 IEnumerable<Chat> mappedChats = SeqModule.Map<Chat, Chat>(new IdentityChatFunc(), chats.Values);
 
                 IntQuadFunc log = Log.kprintf<IntQuadFunc>(Tag, new PrintfFormat<IntQuadFunc, Unit, string, Unit, Tuple<int, int, int, int>>("Diffs collected! %i messages, %i users, %i chats, %i updates"), Log.LogType.Trace);
@@ -132,8 +132,8 @@ namespace Messenger
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 var messages = new List<Message>();
-                var otherUpdates = new List<Update>();
-                var users = new Dictionary<int, User>();
+                var otherUpdates = new List<global::MtProto.Api.Scheme.Common.Update>();
+                var users = new Dictionary<int, global::MtProto.Api.Scheme.Common.User>();
                 var chats = new Dictionary<int, Chat>();
 
                 // For walks the diffs one at a time, filling these shared lists and dictionaries

@@ -57,7 +57,7 @@ namespace Messenger
         /// <param name="updates">List of all the pending Updates.</param>
         /// <param name="chats">List of all the new chats.</param>
         /// <param name="isGapFilling">If used as filling gap.</param>
-        internal static FSharpAsync<Unit> processDiffs(IEnumerable<Message> messages, IEnumerable<User> users, IEnumerable<Update> updates, IEnumerable<Chat> chats, bool isGapFilling)
+        internal static FSharpAsync<Unit> processDiffs(IEnumerable<Message> messages, IEnumerable<global::MtProto.Api.Scheme.Common.User> users, IEnumerable<global::MtProto.Api.Scheme.Common.Update> updates, IEnumerable<Chat> chats, bool isGapFilling)
         {
             // Delay builds the pipeline without running it. Nothing is stored until the returned
             // async is started.
@@ -164,13 +164,13 @@ namespace Messenger
             }
         }
 
-        internal sealed class UserEntryConverter : FSharpFunc<User, FSharpOption<UserEntry>>
+        internal sealed class UserEntryConverter : FSharpFunc<global::MtProto.Api.Scheme.Common.User, FSharpOption<UserEntry>>
         {
             internal UserEntryConverter()
             {
             }
 
-            public override FSharpOption<UserEntry> Invoke(User user)
+            public override FSharpOption<UserEntry> Invoke(global::MtProto.Api.Scheme.Common.User user)
             {
                 return UserModule.toUserEntry(user);
             }
@@ -375,7 +375,7 @@ namespace Messenger
                     if (!SeqModule.IsEmpty(chats))
                     {
                         state = 1;
-                        current = Messenger.Shared.Storage.Chat.storeAsync(chats);
+                        current = Messenger.Shared.Storage.Chat.storeAsync(SeqModule.Map(FuncConvert.FromFunc<ChatEntry, Chat>(Chat.NewChatEntry), chats));
                         return 1;
                     }
                 }

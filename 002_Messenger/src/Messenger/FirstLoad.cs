@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using static MtProto.Client.Api;
 using static MtProto.Client.Client;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 
 namespace Messenger
 {
@@ -415,7 +415,7 @@ namespace Messenger
 
             public override FSharpOption<int> Invoke(Messenger.Shared.Storage.Types.PeerInfo peer)
             {
-                FSharpOption<int> userId = Peer.TryGetUserId(peer.Id);
+                FSharpOption<int> userId = Messenger.Shared.SystemTypes.Peer.TryGetUserId(peer.Id);
                 if (userId != null)
                 {
                     return FSharpOption<int>.Some(userId.Value);
@@ -437,7 +437,7 @@ namespace Messenger
 
             public override FSharpOption<int> Invoke(Messenger.Shared.Storage.Types.PeerInfo peer)
             {
-                FSharpOption<int> chatId = Peer.TryGetChatId(peer.Id);
+                FSharpOption<int> chatId = Messenger.Shared.SystemTypes.Peer.TryGetChatId(peer.Id);
                 if (chatId != null)
                 {
                     return FSharpOption<int>.Some(chatId.Value);

@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core;
 using Messenger.Models;
 using Messenger.Shared.Storage;
 using Messenger.Shared.Storage.Types;
+using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
 using static Messenger.Shared.SystemTypes;
 using MtProto.Api.Scheme.Common;
 using Fabulous;
@@ -37,7 +38,7 @@ namespace Messenger
             /// a change made through any of them.
             /// </summary>
             internal FSharpRef<bool> searchFocused;
-            internal ChatsInfoPage.SearchStatus searchStatus;
+            internal Models.ChatsInfoPage.SearchStatus searchStatus;
             internal bool showAuthor;
             /// <summary>
             /// None means no callback is set.
@@ -57,7 +58,7 @@ namespace Messenger
             public FSharpList<ForwardToPeer> Peers => peers;
             public FSharpList<ForwardToPeer> PeersToShow => peersToShow;
             public FSharpRef<bool> SearchFocused => searchFocused;
-            public ChatsInfoPage.SearchStatus SearchStatus => searchStatus;
+            public Models.ChatsInfoPage.SearchStatus SearchStatus => searchStatus;
             public bool ShowAuthor => showAuthor;
             public FSharpOption<FSharpFunc<Unit, Unit>> DoneFn => doneFn;
             public FSharpRef<bool> MessageFieldFocused => messageFieldFocused2;
@@ -75,7 +76,7 @@ namespace Messenger
                 FSharpList<ForwardToPeer> peers,
                 FSharpList<ForwardToPeer> peersToShow,
                 FSharpRef<bool> searchFocused,
-                ChatsInfoPage.SearchStatus searchStatus,
+                Models.ChatsInfoPage.SearchStatus searchStatus,
                 bool showAuthor,
                 FSharpOption<FSharpFunc<Unit, Unit>> doneFn,
                 FSharpRef<bool> messageFieldFocused,
@@ -164,7 +165,7 @@ namespace Messenger
                 {
                     // Only keys for which Peer.extractId gives a value are sent for counting. The
                     // key itself is yielded, not the extracted id.
-                    if (Peer.extractId(pair.Key) != null)
+                    if (Messenger.Shared.SystemTypes.Peer.extractId(pair.Key) != null)
                     {
                         yield return pair.Key;
                     }
@@ -265,7 +266,7 @@ namespace Messenger
                 {
                     // This yields the extracted int rather than the key. Keys without a user id
                     // are skipped, so an empty or user-free dictionary yields nothing.
-                    FSharpOption<int> id = Peer.extractUserId(pair.Key);
+                    FSharpOption<int> id = Messenger.Shared.SystemTypes.Peer.extractUserId(pair.Key);
                     if (id != null)
                     {
                         yield return id.Value;

@@ -44,6 +44,7 @@ using Messenger.Shared;
 using Messenger.Shared.Queries;
 
 using Messenger.Shared.Storage;
+using PeerData = Messenger.Shared.Storage.Types.PeerData;
 
 namespace Messenger
 {
@@ -206,7 +207,7 @@ namespace Messenger
                     default:
                         // Only the first call reaches this. It opens model.peers, so a fresh
                         // enumerator always starts from the first peer.
-                        @enum = model.peers.GetEnumerator();
+                        @enum = ((IEnumerable<ForwardPage.ForwardToPeer>)model.peers).GetEnumerator();
                         stateCounter = 1;
                         break;
                 }

@@ -6,20 +6,19 @@ using Fabulous.XamarinForms;
 using Xamarin.Forms;
 using Messenger.Shared;
 using Messenger.Shared.Storage;
-using FSharp = Microsoft.FSharp;
 
 namespace Messenger
 {
     public static partial class ForwardPage
     {
-        internal sealed partial class DelayedModelWork : FSharp.Core.FSharpFunc<FSharp.Core.Unit, FSharp.Control.FSharpAsync<FSharp.Core.Unit>>
+        internal sealed partial class DelayedModelWork : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>>
         {
             /// <summary>
             /// Builds the forwarding work as an async. The current user's id is read from
             /// Config.Current at this call. The original sender's InputPeer is resolved in the bind
             /// step, and the result is then handed to PeerForwardHandler.
             /// </summary>
-            public override FSharp.Control.FSharpAsync<FSharp.Core.Unit> Invoke(FSharp.Core.Unit unitVar)
+            public override Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 var this_SelfId = Messenger.Shared.Config.Current.SelfId;
                 // forwardedFromPeer is the original sender. Its conversion is asynchronous, so it
@@ -27,10 +26,10 @@ namespace Messenger
                 var inputPeer = Messenger.Shared.Storage.Peer.toInputPeerAsync(this.model.forwardedFromPeer);
                 // The handler keeps the model and the self id read above, so a later change to
                 // Config.Current does not reach this run.
-                FSharp.Core.FSharpFunc<InputPeer, FSharp.Control.FSharpAsync<FSharp.Core.Unit>> peerToUpdate = new Messenger.ForwardPage.PeerForwardHandler(this.model, this_SelfId);
+                Microsoft.FSharp.Core.FSharpFunc<InputPeer, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit>> peerToUpdate = new Messenger.ForwardPage.PeerForwardHandler(this.model, this_SelfId);
                 // The sender lookup completes before the handler runs, because the handler
                 // receives its result.
-                return FSharp.Control.AsyncPrimitives.MakeAsync<FSharp.Core.Unit>(new Messenger.ForwardPage.PeerBindStep(inputPeer, peerToUpdate));
+                return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.Unit>(new Messenger.ForwardPage.PeerBindStep(inputPeer, peerToUpdate));
             }
         }
         /// <summary>
@@ -38,7 +37,7 @@ namespace Messenger
         /// UserStatusManager.toString.
         /// </summary>
         [System.Serializable()]
-        internal sealed class UserStatusFormatter : FSharp.Core.FSharpFunc<UserStatus, string>
+        internal sealed class UserStatusFormatter : Microsoft.FSharp.Core.FSharpFunc<UserStatus, string>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal UserStatusFormatter() { }
             public override string Invoke(UserStatus status)
@@ -52,19 +51,19 @@ namespace Messenger
         /// previous and current attributes on every render.
         /// </summary>
         [System.Serializable()]
-        internal sealed class LabelFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.Label>
+        internal sealed class LabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal LabelFactory() { }
-            public override global::Xamarin.Forms.Label Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.Label();
             }
         }
         [System.Serializable()]
-        internal sealed class LabelUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, FSharp.Core.Unit>
+        internal sealed class LabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal LabelUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
             {
                 // F# unit is represented as null, so returning null returns unit.
                 ViewBuilders.UpdateLabel(prev, curr, target); return null;
@@ -75,46 +74,46 @@ namespace Messenger
         /// nothing.
         /// </summary>
         [System.Serializable()]
-        internal sealed class NoOpKeyedUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class NoOpKeyedUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal NoOpKeyedUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
         }
         [System.Serializable()]
-        internal sealed class TickLabelFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.Label>
+        internal sealed class TickLabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal TickLabelFactory() { }
-            public override global::Xamarin.Forms.Label Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.Label();
             }
         }
         [System.Serializable()]
-        internal sealed class TickLabelUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, FSharp.Core.Unit>
+        internal sealed class TickLabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal TickLabelUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
             {
                 ViewBuilders.UpdateLabel(prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class TickNoOpUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class TickNoOpUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal TickNoOpUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
         }
         [System.Runtime.CompilerServices.SpecialName()]
         [System.Serializable()]
-        [FSharp.Core.CompilationMapping(FSharp.Core.SourceConstructFlags.Closure)]
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-        internal sealed class PeerRowSequence : FSharp.Core.CompilerServices.GeneratedSequenceBase<ViewElement>
+        internal sealed class PeerRowSequence : Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<ViewElement>
         {
             /// <summary>
             /// Row inputs are fixed for the life of the sequence; nothing here changes them after
@@ -289,12 +288,12 @@ namespace Messenger
         /// </summary>
         [System.Runtime.CompilerServices.SpecialName()]
         [System.Serializable()]
-        [FSharp.Core.CompilationMapping(FSharp.Core.SourceConstructFlags.Closure)]
+        [Microsoft.FSharp.Core.CompilationMapping(Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
         internal sealed class PanGestureForwarder
         {
-            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] public FSharp.Core.FSharpFunc<global::Xamarin.Forms.PanUpdatedEventArgs, FSharp.Core.Unit> PanUpdatedHandler;
-            public PanGestureForwarder(FSharp.Core.FSharpFunc<global::Xamarin.Forms.PanUpdatedEventArgs, FSharp.Core.Unit> PanUpdatedHandler) : base()
+            [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)] public Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.PanUpdatedEventArgs, Microsoft.FSharp.Core.Unit> PanUpdatedHandler;
+            public PanGestureForwarder(Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.PanUpdatedEventArgs, Microsoft.FSharp.Core.Unit> PanUpdatedHandler) : base()
             {
                 this.PanUpdatedHandler = PanUpdatedHandler;
             }
@@ -308,20 +307,20 @@ namespace Messenger
         /// flags.
         /// </summary>
         [System.Serializable()]
-        internal sealed class UpdateSelectionHandler : FSharp.Core.FSharpFunc<FSharp.Core.Unit, FSharp.Core.Unit>
+        internal sealed class UpdateSelectionHandler : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
         {
-            public FSharp.Core.FSharpFunc<Message, FSharp.Core.Unit> dispatch;
+            public Microsoft.FSharp.Core.FSharpFunc<Message, Microsoft.FSharp.Core.Unit> dispatch;
             public Messenger.ForwardPage.ForwardToPeer peer;
-            public FSharp.Core.FSharpRef<bool> messageFieldFocused;
-            public FSharp.Core.FSharpRef<bool> searchFieldFocused;
-            [System.Diagnostics.DebuggerNonUserCode()] internal UpdateSelectionHandler(FSharp.Core.FSharpFunc<Message, FSharp.Core.Unit> dispatch, Messenger.ForwardPage.ForwardToPeer peer, FSharp.Core.FSharpRef<bool> messageFieldFocused, FSharp.Core.FSharpRef<bool> searchFieldFocused) : base()
+            public Microsoft.FSharp.Core.FSharpRef<bool> messageFieldFocused;
+            public Microsoft.FSharp.Core.FSharpRef<bool> searchFieldFocused;
+            [System.Diagnostics.DebuggerNonUserCode()] internal UpdateSelectionHandler(Microsoft.FSharp.Core.FSharpFunc<Message, Microsoft.FSharp.Core.Unit> dispatch, Messenger.ForwardPage.ForwardToPeer peer, Microsoft.FSharp.Core.FSharpRef<bool> messageFieldFocused, Microsoft.FSharp.Core.FSharpRef<bool> searchFieldFocused) : base()
             {
                 this.dispatch = dispatch;
                 this.peer = peer;
                 this.messageFieldFocused = messageFieldFocused;
                 this.searchFieldFocused = searchFieldFocused;
             }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.Unit unitVar0)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
                 // A tap while either the message field or the search field has focus does nothing
                 // and dispatches no message. The flags are shared ref cells, so they are read at
@@ -336,46 +335,46 @@ namespace Messenger
             }
         }
         [System.Serializable()]
-        internal sealed class TapGestureFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.TapGestureRecognizer>
+        internal sealed class TapGestureFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.TapGestureRecognizer>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal TapGestureFactory() { }
-            public override global::Xamarin.Forms.TapGestureRecognizer Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.TapGestureRecognizer();
             }
         }
         [System.Serializable()]
-        internal sealed class TapGestureUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.TapGestureRecognizer, FSharp.Core.Unit>
+        internal sealed class TapGestureUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal TapGestureUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.TapGestureRecognizer target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.TapGestureRecognizer target)
             {
                 ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class TapNoOpUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class TapNoOpUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal TapNoOpUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
         }
         [System.Serializable()]
-        internal sealed class GridFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.Grid>
+        internal sealed class GridFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Grid>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal GridFactory() { }
-            public override global::Xamarin.Forms.Grid Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.Grid Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.Grid();
             }
         }
         [System.Serializable()]
-        internal sealed class GridUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Grid, FSharp.Core.Unit>
+        internal sealed class GridUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Grid, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal GridUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Grid target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Grid target)
             {
                 ViewBuilders.UpdateGrid(prev, curr, target); return null;
             }
@@ -386,145 +385,145 @@ namespace Messenger
         /// UpdateGridAttachedProperties, and it passes key through unchanged.
         /// </summary>
         [System.Serializable()]
-        internal sealed class GridAttachedUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class GridAttachedUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal GridAttachedUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 ViewBuilders.UpdateGridAttachedProperties(key, prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class HeaderLabelFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.Label>
+        internal sealed class HeaderLabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal HeaderLabelFactory() { }
-            public override global::Xamarin.Forms.Label Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.Label();
             }
         }
         [System.Serializable()]
-        internal sealed class HeaderLabelUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, FSharp.Core.Unit>
+        internal sealed class HeaderLabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal HeaderLabelUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
             {
                 ViewBuilders.UpdateLabel(prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class HeaderNoOpUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class HeaderNoOpUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal HeaderNoOpUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
         }
         [System.Serializable()]
-        internal sealed class StackLayoutFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.StackLayout>
+        internal sealed class StackLayoutFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.StackLayout>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal StackLayoutFactory() { }
-            public override global::Xamarin.Forms.StackLayout Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.StackLayout Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.StackLayout();
             }
         }
         [System.Serializable()]
-        internal sealed class StackLayoutUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.StackLayout, FSharp.Core.Unit>
+        internal sealed class StackLayoutUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.StackLayout, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal StackLayoutUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.StackLayout target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.StackLayout target)
             {
                 ViewBuilders.UpdateStackLayout(prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class StackLayoutNoOpUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class StackLayoutNoOpUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal StackLayoutNoOpUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
         }
         [System.Serializable()]
-        internal sealed class BrushFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.SolidColorBrush>
+        internal sealed class BrushFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.SolidColorBrush>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal BrushFactory() { }
-            public override global::Xamarin.Forms.SolidColorBrush Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.SolidColorBrush Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.SolidColorBrush();
             }
         }
         [System.Serializable()]
-        internal sealed class BrushUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.SolidColorBrush, FSharp.Core.Unit>
+        internal sealed class BrushUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.SolidColorBrush, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal BrushUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.SolidColorBrush target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.SolidColorBrush target)
             {
                 ViewBuilders.UpdateSolidColorBrush(prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class BrushNoOpUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class BrushNoOpUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal BrushNoOpUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
         }
         [System.Serializable()]
-        internal sealed class PathFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.Shapes.Path>
+        internal sealed class PathFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Shapes.Path>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal PathFactory() { }
-            public override global::Xamarin.Forms.Shapes.Path Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.Shapes.Path Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.Shapes.Path();
             }
         }
         [System.Serializable()]
-        internal sealed class PathUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Shapes.Path, FSharp.Core.Unit>
+        internal sealed class PathUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Shapes.Path, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal PathUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Shapes.Path target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Shapes.Path target)
             {
                 ViewBuilders.UpdatePath(prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class PathNoOpUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class PathNoOpUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal PathNoOpUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
         }
         [System.Serializable()]
-        internal sealed class IconLabelFactory : FSharp.Core.FSharpFunc<FSharp.Core.Unit, global::Xamarin.Forms.Label>
+        internal sealed class IconLabelFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal IconLabelFactory() { }
-            public override global::Xamarin.Forms.Label Invoke(FSharp.Core.Unit unitVar)
+            public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
                 return new global::Xamarin.Forms.Label();
             }
         }
         [System.Serializable()]
-        internal sealed class IconLabelUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, FSharp.Core.Unit>
+        internal sealed class IconLabelUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal IconLabelUpdater() { }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, global::Xamarin.Forms.Label target)
             {
                 ViewBuilders.UpdateLabel(prev, curr, target); return null;
             }
         }
         [System.Serializable()]
-        internal sealed class IconNoOpUpdater : FSharp.Core.OptimizedClosures.FSharpFunc<int, FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, FSharp.Core.Unit>
+        internal sealed class IconNoOpUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<int, Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, ViewElement, object, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCode()] internal IconNoOpUpdater() { }
-            public override FSharp.Core.Unit Invoke(int key, FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
+            public override Microsoft.FSharp.Core.Unit Invoke(int key, Microsoft.FSharp.Core.FSharpValueOption<ViewElement> prev, ViewElement curr, object target)
             {
                 return null;
             }
@@ -533,14 +532,14 @@ namespace Messenger
         /// Back button handler. It sends Message.Return, which carries no data.
         /// </summary>
         [System.Serializable()]
-        internal sealed class ReturnHandler : FSharp.Core.FSharpFunc<FSharp.Core.Unit, FSharp.Core.Unit>
+        internal sealed class ReturnHandler : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>
         {
-            public FSharp.Core.FSharpFunc<Message, FSharp.Core.Unit> dispatch;
-            [System.Diagnostics.DebuggerNonUserCode()] internal ReturnHandler(FSharp.Core.FSharpFunc<Message, FSharp.Core.Unit> dispatch) : base()
+            public Microsoft.FSharp.Core.FSharpFunc<Message, Microsoft.FSharp.Core.Unit> dispatch;
+            [System.Diagnostics.DebuggerNonUserCode()] internal ReturnHandler(Microsoft.FSharp.Core.FSharpFunc<Message, Microsoft.FSharp.Core.Unit> dispatch) : base()
             {
                 this.dispatch = dispatch;
             }
-            public override FSharp.Core.Unit Invoke(FSharp.Core.Unit unitVar0)
+            public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.Unit unitVar0)
             {
                 var this_dispatch = this.dispatch;return this_dispatch.Invoke(Messenger.ForwardPage.Message.Return);
             }

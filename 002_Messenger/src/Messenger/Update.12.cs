@@ -5,7 +5,6 @@ namespace Messenger
     using MtProto.Api.Scheme.Common;
     using static Messenger.Shared.SystemTypes;
     using Messenger.Shared.Storage.Types;
-    using Messenger.Shared.Network;
     using Messenger.Shared;
     using System;
     using MtProto;

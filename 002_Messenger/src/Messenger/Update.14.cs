@@ -42,7 +42,7 @@ namespace Messenger
                             SeqModule.Cache(
                                 SeqModule.Choose<MtProto.Api.Scheme.Common.Chat, MtProto.Api.Scheme.Common.ChatEntry>(
                                     new ChatEntryFilter(), updatesEntry.Chats));
-                        FSharpAsync<Unit> computation = Chat.storeAsync(chats);
+                        FSharpAsync<Unit> computation = Chat.storeAsync(updatesEntry.Chats);
                         // The continuation is bound after storeAsync, so it runs only once the
                         // batch's chats are stored. If storing fails, the continuation is skipped.
                         FSharpFunc<Unit, FSharpAsync<Unit>> binder = new UpdatesEntryContinuation(fillGapFn, map, updatesEntry, chats);
@@ -84,7 +84,7 @@ namespace Messenger
                             SeqModule.Cache(
                                 SeqModule.Choose<MtProto.Api.Scheme.Common.Chat, MtProto.Api.Scheme.Common.ChatEntry>(
                                     new CombinedChatFilter(), updatesCombined.Chats));
-                        FSharpAsync<Unit> computation = Chat.storeAsync(chats);
+                        FSharpAsync<Unit> computation = Chat.storeAsync(updatesCombined.Chats);
                         FSharpFunc<Unit, FSharpAsync<Unit>> binder = new CombinedContinuation(fillGapFn, map, updatesCombined, chats);
                         return AsyncPrimitives.MakeAsync<Unit>(new BindStep(computation, binder));
                     }
@@ -196,12 +196,12 @@ namespace App.Layout
             // async has been handled.
             UpdateMailbox = FSharpMailboxProcessor<Tuple<FSharpAsync<Unit>, FSharpAsyncReplyChannel<Unit>>>.Start(
                 new Messenger.Update.UpdateMailboxLoop(), null);
-            PresenterEntry = Dependency.Container.deps[typeof(INotificationPresenter)];
+            PresenterEntry = Messenger.Update.presenterEntry;
             PresenterFactory = Messenger.Update.presenterEntry;
             // UnboxGeneric throws InvalidCastException if presenterFactory is not this exact
             // function type. That would fail the whole type initializer.
-            NotificationPresenter = LanguagePrimitives.IntrinsicFunctions
-                .UnboxGeneric<FSharpFunc<Unit, Dependency.IDependency<INotificationPresenter>>>(Messenger.Update.presenterFactory)
+            NotificationPresenter = PresenterFactory == null ? null : LanguagePrimitives.IntrinsicFunctions
+                .UnboxGeneric<FSharpFunc<Unit, Messenger.Platform.Dependency.IDependency<INotificationPresenter>>>(Messenger.Update.presenterFactory)
                 .Invoke(null)
                 .Dependency;
         }

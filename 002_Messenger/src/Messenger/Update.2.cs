@@ -226,7 +226,7 @@ namespace Messenger
                 // (randomId = 7)". Swapping them would mislabel the ids in the trace.
                 FSharpFunc<long, long>.InvokeFast<Unit>(new LongPairActionWrapper(log), id, randomId);
 
-                FSharpAsync<Unit> updateId = Messenger.Shared.Storage.Message.updateIdAsync(randomId, id, msg);
+                FSharpAsync<Unit> updateId = Messenger.Shared.Storage.Message.updateIdAsync(randomId, id, msg.Message);
                 // The file link step is the binder, so it starts only after updateIdAsync
                 // completes. If the id update throws or is cancelled, F# async bind skips the
                 // binder and the link is never touched.

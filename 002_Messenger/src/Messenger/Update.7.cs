@@ -25,7 +25,7 @@ namespace Messenger
             // are ignored.
             if (x.UserId == Client.Constants.userId)
             {
-                var peerId = Peer.toPeerId(new Peer.Chat(x.ChatId));
+                var peerId = Messenger.Shared.SystemTypes.Peer.toPeerId(new Messenger.Shared.SystemTypes.Peer.Chat(x.ChatId));
 
                 await AwaitFSharp(Messenger.Shared.Storage.PeerInfo.removeAsync.Invoke(peerId));
 

@@ -114,7 +114,7 @@ namespace Messenger
             {
                 // Settings are loaded first. The peer-existence check only starts after they
                 // arrive, and both results are handed on to qsf.
-                FSharpAsync<Settings> computation = NotificationSettings.getAsync();
+                FSharpAsync<Settings> computation = Messenger.Shared.Storage.NotificationSettings.getAsync();
                 FSharpFunc<Settings, FSharpAsync<Unit>> binder = new PeerNotifyStep(this.message, this.peer);
                 return AsyncPrimitives.MakeAsync<Unit>(new SettingsBind(computation, binder));
             }
@@ -254,7 +254,7 @@ namespace Messenger
                     // and a group wording, for abxw to choose between.
                     mediaTitle = Update.abxw(this.peerTitle, this.fromTitle, global::Localization.Resources.Notification_Photo, global::Localization.Resources.Notification_GroupPhoto);
                 }
-                else if (media != null && MessageMediaModule.DocumentSticker(media.Value) != null)
+                else if (media != null && Messenger.Shared.SystemTypes.StickerData(media.Value) != null)
                 {
                     mediaTitle = Update.abxw(this.peerTitle, this.fromTitle, global::Localization.Resources.Notification_Sticker, global::Localization.Resources.Notification_GroupSticker);
                 }

@@ -81,7 +81,7 @@ namespace Messenger
 
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
-                FSharpAsync<Unit> deleteChat = Chat.deleteChatAsync(ParticipantDelete.ChatId);
+                FSharpAsync<Unit> deleteChat = Messenger.Shared.Storage.Chat.deleteChatAsync(ParticipantDelete.ChatId);
                 FSharpFunc<Unit, FSharpAsync<Unit>> next = new DeleteParticipantsStep(ParticipantDelete, peerId);
                 return AsyncPrimitives.MakeAsync<Unit>(new BindAsyncSecond(deleteChat, next));
             }
@@ -178,7 +178,7 @@ namespace Messenger
                     // participants, then RemovePeerInfoAsync. Each step starts only after the
                     // previous one succeeds, so an exception skips every later deletion and leaves
                     // those rows in place.
-                    FSharpAsync<Unit> deleteMessages = Message.deleteAllAsync(peerId);
+                    FSharpAsync<Unit> deleteMessages = Messenger.Shared.Storage.Message.deleteAllAsync(peerId);
                     FSharpFunc<Unit, FSharpAsync<Unit>> next = new DeleteChatStep(ParticipantDelete, peerId);
                     return AsyncPrimitives.MakeAsync<Unit>(new BindAsyncThird(deleteMessages, next));
                 }

@@ -11,7 +11,6 @@ namespace Messenger
     using System.Linq;
     using System.Timers;
     using static Messenger.Shared.Utils;
-    using static Messenger.Utils.Utils;
     using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
     using Microsoft.FSharp.Reflection;
     using Resources = global::Localization.Resources;
@@ -229,7 +228,7 @@ namespace Messenger
                         .Where(u => u.Status != null)
                         .Select(u => Tuple.Create(u.Id, validateStatus(u.Status.Value)));
 
-                    return DefaultAsyncBuilder.Return(Dictionary.ofSeq<int, Tuple<UserStatus, SendMessageAction>>(statuses));
+                    return DefaultAsyncBuilder.Return(statuses.ToDictionary(t => t.Item1, t => t.Item2));
                 }));
             }));
         }

@@ -44,6 +44,16 @@ namespace Messenger
       var arg30 = ProgramModule.withSyncAction<a, b, c>(new XamarinFormsProgram.SyncActionInvoker(), arg40);
       return ProgramModule.withCanReuseView<a, b, c>(new XamarinFormsProgram.CanReuseViewComparer(), arg30);
     }
+    /// <summary>
+    /// Runs the program with a content page as its host: the root view becomes the page's content.
+    /// Dispatch and actions go to the UI thread as with the app's program.
+    /// </summary>
+    [CompilationArgumentCounts(new[] { 1, 1, 1 })]
+    public static ProgramRunner<a, b, c> runContentPageWith<a, b, c> (global::Xamarin.Forms.ContentPage page, a arg, Program<a, b, c> program)
+    {
+      var host = new XamarinFormsContentPageHost { page = page };
+      return ProgramModule.runWith<a, b, c>(host, arg, setXamarinFormsHandlers<a, b, c>(program));
+    }
     [Serializable]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
     internal sealed class MainThreadDispatch<T0>

@@ -668,6 +668,12 @@ namespace AudioState
             public NavigationContainerRenderer renderer;
             public Page page;
 
+            internal RendererFallback(NavigationContainerRenderer renderer, Page page)
+            {
+                this.renderer = renderer;
+                this.page = page;
+            }
+
             public override IVisualElementRenderer Invoke(Unit _)
             {
                 IVisualElementRenderer created = Xamarin.Forms.Platform.Android.Platform.CreateRendererWithContext(page, renderer.ctx);

@@ -1,6 +1,6 @@
 using System;
 using Android.Content;
-using Messenger.Android.Platform.Calls.WebRtc;
+using static Messenger.Android.Platform.Calls.WebRtc;
 using Microsoft.FSharp.Control;
 using Org.Webrtc;
 

@@ -12,6 +12,8 @@ namespace Xamarin.Forms.Platform.Android
 		VisualElementTracker tracker;
 
 		protected VisualElementRenderer (Context context) : base (context) { Context = context; }
+		// The old parameterless form (Registrar falls back to it): the context is the one Forms.Init was given.
+		protected VisualElementRenderer () : this (Forms.Context) { }
 
 		public new Context Context { get; }
 		public TElement Element { get; private set; }
@@ -53,14 +55,17 @@ namespace Xamarin.Forms.Platform.Android
 
 		void OnChildRemoved (object sender, ElementEventArgs e)
 		{
-			if (e.Element is VisualElement child)
-				Platform.GetRenderer (child)?.Dispose ();
+			if (e.Element is VisualElement child && Platform.GetRenderer (child) is IVisualElementRenderer renderer) {
+				RemoveView (renderer.View);
+				renderer.Dispose ();
+			}
 		}
 
+		// As the packager does: the child's renderer view becomes a child of this view.
 		void AddChild (Element child)
 		{
 			if (child is VisualElement visual && Platform.GetRenderer (visual) == null)
-				Platform.CreateRendererWithContext (visual, Context);
+				AddView (Platform.CreateRendererWithContext (visual, Context).View);
 		}
 
 		// An effect works on the renderer (container) and its native control (the renderer itself when it has none).

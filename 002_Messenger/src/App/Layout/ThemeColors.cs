@@ -7,7 +7,7 @@ namespace App.Layout
     /// computed once when the class is first used. Runtime must already report the platform by
     /// then.
     /// </summary>
-    static class ThemeColors
+    static partial class ThemeColors
     {
         private const double chatBubbleOpacity = 1d;
 

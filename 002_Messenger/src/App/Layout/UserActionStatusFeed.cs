@@ -22,7 +22,7 @@ namespace App.Layout
             Timer = new Timer(10000d);
             Timer.AutoReset = true;
             // Read once here; later config changes are not seen.
-            SelfId = Config.Current.SelfId;
+            SelfId = Messenger.Shared.Config.Current.SelfId;
             UserActionStatusManager.setupDictionary();
             ActionObservable = ActionStream.Stream;
             // Elapsed fires on a thread-pool thread, so a handler slower than ten seconds can

@@ -14,6 +14,9 @@ using MtProto.Api.Scheme.Common;
 using InputPanelState = Messenger.Models.ChatPage.State.InputPanelState;
 using PageCmd = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Messenger.ChatPage.Model.Message, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
 using PageMessage = Messenger.ChatPage.Model.Message;
+using PeerData = Messenger.Shared.Storage.Types.PeerData;
+using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
+using FileLink = Messenger.Shared.Storage.Types.FileLink;
 
 namespace Messenger.ChatPage
 {

@@ -12,6 +12,7 @@ using PeerDataStore = Messenger.Shared.Storage.PeerData;
 using PeerInfoStore = Messenger.Shared.Storage.PeerInfo;
 using DraftMessageStore = Messenger.Shared.Storage.DraftMessage;
 using StoredDraftMessage = Messenger.Shared.Storage.DraftMessage.StoredDraftMessage;
+using Message = Messenger.ChatPage.Model.Message;
 
 namespace Messenger.ChatPage
 {

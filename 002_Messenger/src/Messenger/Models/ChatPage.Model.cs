@@ -2,7 +2,7 @@
   using System.Collections.Concurrent;
   using System.Collections.Generic;
   using Fabulous;
-  using Media;
+  using Messenger.Models.Media;
   using Messenger.Platform;
   using Messenger.Shared.Storage.Types;
   using static Messenger.Shared.SystemTypes;

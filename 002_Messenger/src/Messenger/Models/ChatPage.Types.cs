@@ -133,7 +133,7 @@ namespace Messenger.Models.ChatPage
         public FSharpOption<MessageMedia> WebPagePreview => Entry?.Media is { Value: MessageMedia.MessageMediaWebPage } ? Entry.Media : null;
         public bool IsForwarded => ForwardInfo != null;
         public bool forwGiven => Entry?.FwdFrom != null;
-        public bool forwChn => forwGiven && Raw.Peer != 0 && Peer.TryGetChannelId(Raw.Peer) != null;
+        public bool forwChn => forwGiven && Raw.Peer != 0 && Messenger.Shared.SystemTypes.Peer.TryGetChannelId(Raw.Peer) != null;
 
         // The same fields under the names other callers read.
         public long acnt => Id;
@@ -149,6 +149,86 @@ namespace Messenger.Models.ChatPage
         public FSharpOption<bool> acoj => Selected;
         public FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> media => Media;
         public FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> AttachedMedia => Media;
+    }
+
+    /// <summary>The chat's messages, newest first, with an index by id (FastList shows them in reverse layout).</summary>
+    public sealed partial class ChatMessageList
+    {
+        public readonly FSharpFunc<long, FSharpFunc<MessageMedia, FSharpOption<string>>> getMediaHash;
+        public readonly List<ChatMessage> cachedValues = new List<ChatMessage>();
+        public readonly Dictionary<long, int> indexesByIds = new Dictionary<long, int>();
+        public ChatMessageList(FSharpFunc<long, FSharpFunc<MessageMedia, FSharpOption<string>>> getMediaHash) { this.getMediaHash = getMediaHash; }
+
+        public FSharpOption<int> ReadInbox { get; set; }
+        public int Count => cachedValues.Count;
+        public FSharpOption<ChatMessage> Item(int index) => index >= 0 && index < cachedValues.Count ? FSharpOption<ChatMessage>.Some(cachedValues[index]) : null;
+        public FSharpOption<int> IndexById(long id) => indexesByIds.TryGetValue(id, out var i) ? FSharpOption<int>.Some(i) : null;
+        public FSharpOption<ChatMessage> GetChatMessage(long id) => indexesByIds.TryGetValue(id, out var i) ? FSharpOption<ChatMessage>.Some(cachedValues[i]) : null;
+        long sentId(Func<IEnumerable<long>, long> pick) { var ids = new List<long>(); foreach (var m in cachedValues) if (m.Sent) ids.Add(m.Id); return ids.Count == 0 ? long.MinValue : pick(ids); }
+        public FSharpOption<long> LastMessageId { get { var v = sentId(System.Linq.Enumerable.Max); return v == long.MinValue ? null : FSharpOption<long>.Some(v); } }
+        public FSharpOption<long> FirstMessageId { get { var v = sentId(System.Linq.Enumerable.Min); return v == long.MinValue ? null : FSharpOption<long>.Some(v); } }
+
+        /// <summary>Adds or replaces messages; a sent message replaces its pending copy (found by the random id).</summary>
+        public void processMessages(IEnumerable<ChatMessage> messages)
+        {
+            foreach (var m in messages)
+            {
+                var random = m.Raw.RandomId;
+                if (random != null && m.Id != random.Value) cachedValues.RemoveAll(x => x.Id == random.Value);
+                var i = cachedValues.FindIndex(x => x.Id == m.Id);
+                if (i >= 0) cachedValues[i] = m; else cachedValues.Add(m);
+            }
+            cachedValues.Sort((a, b) => a.Raw.Date != b.Raw.Date ? b.Raw.Date.CompareTo(a.Raw.Date) : b.Id.CompareTo(a.Id));
+            reindex();
+        }
+
+        public void RemoveRange(IEnumerable<long> ids) { var set = new HashSet<long>(ids); cachedValues.RemoveAll(x => set.Contains(x.Id)); reindex(); }
+        void reindex() { indexesByIds.Clear(); for (var i = 0; i < cachedValues.Count; i++) indexesByIds[cachedValues[i].Id] = i; }
+    }
+
+    /// <summary>A chat's participants by user id.</summary>
+    public sealed partial class Participants<T>
+    {
+        public readonly FSharpFunc<T, int> getId;
+        public readonly Dictionary<int, T> dict = new Dictionary<int, T>();
+        public Participants(FSharpFunc<T, int> getId) { this.getId = getId; }
+        public void AddRange(IEnumerable<T> items) { foreach (var x in items) dict[getId.Invoke(x)] = x; }
+    }
+
+    /// <summary>Who is online (statusType) and who is typing (actionType): one user, several (a group) or none.</summary>
+    public sealed partial class UserActivityType
+    {
+        public readonly UserStatusType statusType;
+        public readonly UserActionType actionType;
+        public UserActivityType(UserStatusType statusType, UserActionType actionType) { this.statusType = statusType; this.actionType = actionType; }
+    }
+
+    public partial class UserStatusType
+    {
+        UserStatusType() { }
+        public sealed class Single : UserStatusType { public readonly UserStatus item; public Single(UserStatus item) { this.item = item; } public UserStatus Item => item; }
+        public sealed class Multiple : UserStatusType { public readonly HashSet<int> item; public Multiple(HashSet<int> item) { this.item = item; } public HashSet<int> Item => item; }
+        public static UserStatusType NewSingle(UserStatus item) => new Single(item);
+        public static UserStatusType NewMultiple(HashSet<int> item) => new Multiple(item);
+        public static UserStatusType NoStatus { get; } = new UserStatusType();
+    }
+
+    public partial class UserActionType
+    {
+        UserActionType() { }
+        public sealed class Single : UserActionType { public readonly SendMessageAction item; public Single(SendMessageAction item) { this.item = item; } public SendMessageAction Item => item; }
+        public sealed class Multiple : UserActionType { public readonly Dictionary<int, Tuple<string, SendMessageAction, int>> item; public Multiple(Dictionary<int, Tuple<string, SendMessageAction, int>> item) { this.item = item; } public Dictionary<int, Tuple<string, SendMessageAction, int>> Item => item; }
+        public static UserActionType NewSingle(SendMessageAction item) => new Single(item);
+        public static UserActionType NewMultiple(Dictionary<int, Tuple<string, SendMessageAction, int>> item) => new Multiple(item);
+        public static UserActionType NoAction { get; } = new UserActionType();
+    }
+
+    /// <summary>The "save to downloads" progress: shown or not, and its bar.</summary>
+    public sealed partial class SaveFileToDownloads
+    {
+        public readonly bool isVisible;
+        public readonly ViewRef<ProgressBar> progressBar;
+        public SaveFileToDownloads(bool isVisible, ViewRef<ProgressBar> progressBar) { this.isVisible = isVisible; this.progressBar = progressBar; }
     }
 
     public sealed partial class Model

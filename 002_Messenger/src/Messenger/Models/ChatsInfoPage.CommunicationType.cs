@@ -19,5 +19,13 @@ namespace Messenger.Models.ChatsInfoPage
         public static CommunicationType Dialogs { get; } = new CommunicationType(Tags.Dialogs);
 
         public bool IsDialogs => Tag == Tags.Dialogs;
+
+        public bool Equals(object obj, System.Collections.IEqualityComparer comp) => obj is CommunicationType other && other.Tag == Tag;
+
+        public override bool Equals(object obj) => obj is CommunicationType other && other.Tag == Tag;
+
+        public override int GetHashCode() => Tag;
+
+        public override string ToString() => "Dialogs";
     }
 }

@@ -29,6 +29,20 @@ namespace Messenger.Models.ChatsInfoPage
         public bool IsShowCurrentSearch => Tag == Tags.ShowCurrentSearch;
         public bool IsShowLatestSearch => Tag == Tags.ShowLatestSearch;
 
+        string Text => this is Enabled e ? e.item : this is Searching s ? s.item : this is ShowCurrentSearch c ? c.item : null;
+
+        public override bool Equals(object obj) => obj is SearchStatus other && other.Tag == Tag && other.Text == Text;
+
+        public bool Equals(object obj, System.Collections.IEqualityComparer comp) => Equals(obj);
+
+        public override int GetHashCode() => Tag ^ (Text ?? "").GetHashCode();
+
+        public override string ToString() =>
+            this is Enabled e ? "Enabled \"" + e.item + "\""
+            : this is Searching s ? "Searching \"" + s.item + "\""
+            : this is ShowCurrentSearch c ? "ShowCurrentSearch \"" + c.item + "\""
+            : IsDisabled ? "Disabled" : "ShowLatestSearch";
+
         internal sealed class Simple : SearchStatus
         {
             internal Simple(int tag) : base(tag) { }

@@ -2,7 +2,7 @@ namespace Messenger.Storage
 {
     using System;
     using System.Collections.Generic;
-    using static Messenger.Models.ChatPage;
+    using Messenger.Models.ChatPage;
     using static Messenger.Shared.SystemTypes;
     using static MtProto.Client.Client;
     using Microsoft.FSharp.Collections;

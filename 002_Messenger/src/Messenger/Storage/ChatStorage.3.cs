@@ -7,12 +7,13 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
-using static Messenger.Models.ChatPage;
+using Messenger.Models.ChatPage;
 using static Messenger.Shared.SystemTypes;
 using MtProtoClient = MtProto.Client.Client.MtProtoClient;
 
 namespace Messenger.Storage
 {
+    using Model = Messenger.Models.ChatPage.Model;
     public static partial class ChatStorage
     {
         //helpers

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using Messenger.Models;
-using static Messenger.Models.ChatPage;
+using Messenger.Models.ChatPage;
 using Messenger.Models.Media;
 using Messenger.Platform;
 using Messenger.Shared;
@@ -22,6 +22,7 @@ using UI;
 
 namespace Messenger.Storage
 {
+    using Model = Messenger.Models.ChatPage.Model;
     public static partial class ChatStorage
     {
         internal sealed partial class ModelRestoreBinder : FSharpFunc<FSharpAsync<List<Tuple<string, MediaFileUpdateField>>>, FSharpAsync<Model>>

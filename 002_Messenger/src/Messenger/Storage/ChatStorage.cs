@@ -1,4 +1,4 @@
-using static Messenger.Models.ChatPage;
+using Messenger.Models.ChatPage;
 using Messenger.Shared.Storage.Types;
 using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Collections;
@@ -15,6 +15,7 @@ using static Microsoft.FSharp.Core.LanguagePrimitives;
 
 namespace Messenger.Storage
 {
+    using Model = Messenger.Models.ChatPage.Model;
     public static partial class ChatStorage
     {
         internal sealed partial class ReplyIdSequence : GeneratedSequenceBase<long>

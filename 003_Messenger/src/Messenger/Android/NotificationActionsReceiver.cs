@@ -64,7 +64,7 @@ namespace Messenger.Android
                     // So all asynchronous operations (i.e. SendMessage) are going to be cancelled and completed partially
                     BroadcastReceiver.PendingResult pendingResult = GoAsync();
                     FSharpAsync<Unit> replyWorkflow = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-                        new NotificationActionsClosures.ReplyActionWorkflow(this, replyMessageText, actionPeerIdLong, actionMsgIdInt));
+                        new NotificationActionClosures.ReplyActionWorkflow(this, replyMessageText, actionPeerIdLong, actionMsgIdInt));
                     // RunSynchronously blocks OnReceive until the workflow ends, and Finish must
                     // follow it to release the receiver.
                     FSharpAsync.RunSynchronously<Unit>(replyWorkflow, null, null);
@@ -111,7 +111,7 @@ namespace Messenger.Android
                     // So all asynchronous operations are going to be cancelled and completed partially
                     BroadcastReceiver.PendingResult pendingResult = GoAsync();
                     FSharpAsync<Unit> markAsReadWorkflow = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-                        new NotificationActionsClosures.MarkAsReadWorkflow(this, actionPeerIdLong, actionMsgIdInt));
+                        new NotificationActionClosures.MarkAsReadWorkflow(this, actionPeerIdLong, actionMsgIdInt));
                     // Blocks until the workflow completes, then Finish releases the receiver.
                     FSharpAsync.RunSynchronously<Unit>(markAsReadWorkflow, null, null);
                     pendingResult.Finish();

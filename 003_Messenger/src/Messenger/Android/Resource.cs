@@ -10,6 +10,15 @@ namespace Messenger.Android
             public const int Tabbar = 0x7f0c0001;
             public const int Toolbar = 0x7f0c0002;
             public const int dropdown_item = 0x7f0c0003;
+            // The Digest tab's fragment layout (DigestFragment inflates it by this id).
+            public const int digest = 0x7f0d002f;
+        }
+
+        // The ids DigestFragment adds the news and sport fragments to.
+        public partial class Id
+        {
+            public const int news_container = 0x7f0a01a2;
+            public const int sport_container = 0x7f0a0217;
         }
 
         public partial class Drawable
@@ -29,7 +38,7 @@ namespace Messenger.Android
 
         public partial class Navigation
         {
-            public const int cross_nav = 0x7f0e0001;
+            public const int cross_nav = 0x7f150003; // the graph DigestRenderer's NavHostFragment is created with
         }
     }
 }

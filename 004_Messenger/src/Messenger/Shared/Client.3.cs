@@ -241,9 +241,11 @@ namespace Messenger.Shared
         internal static FSharpAsync<Unit> ConnectAsync(CancellationToken ct, ProtoConnection client, FSharpRef<int> reconnectIn, Unit unitVar) =>
             FSharpAsync.AwaitTask(Task.Run(async () =>
             {
+                System.Net.Sockets.Socket socket = null;
                 try
                 {
                     await client.ConnectAsync(ct);
+                    socket = client.Socket?.Value;
                     if (client is MessengerClient c)
                     {
                         var config = await FSharpAsync.StartAsTask(c.initAsync(), null, FSharpOption<CancellationToken>.Some(ct));
@@ -255,7 +257,8 @@ namespace Messenger.Shared
                     reconnectIn.Value = 1000;
                     client.StateHandler.Invoke(ConnectionState.Connected);
                 }
-                catch (Exception e) when (!ct.IsCancellationRequested)
+                // An attempt whose socket is gone (forgetKey dropped it, or a later attempt replaced it) is over: that one reports.
+                catch (Exception e) when (!ct.IsCancellationRequested && (socket == null || socket == client.Socket?.Value))
                 {
                     Log.kprintf<FSharpFunc<string, FSharpFunc<Exception, Unit>>>(Tag, new PrintfFormat<FSharpFunc<string, FSharpFunc<Exception, Unit>>, Unit, string, Unit, Tuple<string, Exception>>("(%s) Connect failed: %A"), Log.LogType.Warn).Invoke(client.DisplayName).Invoke(e);
                     reconnectIn.Value = Math.Min(reconnectIn.Value * 2, 30000);

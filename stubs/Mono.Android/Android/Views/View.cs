@@ -8,7 +8,7 @@ namespace Android.Views
 	[Register ("android/view/View", DoNotGenerateAcw = true)]
 	public partial class View : Java.Lang.Object
 	{
-		public View (Context context) { }
+		public View (Context context) { Context = context; }
 		protected View (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) { }
 	}
 }

@@ -70,7 +70,7 @@ namespace Java.Interop
 			ManagedPeerType = managedPeerType;
 			JniPeerType = new JniType (jniPeerTypeName);
 			InstanceMethods = new JniInstanceMethods ();
-			StaticMethods = new JniStaticMethods ();
+			StaticMethods = new JniStaticMethods (jniPeerTypeName);
 			InstanceFields = new JniInstanceFields ();
 			StaticFields = new JniStaticFields ();
 		}
@@ -123,8 +123,16 @@ namespace Java.Interop
 
 		public sealed partial class JniStaticMethods
 		{
+			readonly string declaringType;
+			internal JniStaticMethods (string declaringType) { this.declaringType = declaringType; }
+
 			public void InvokeVoidMethod (string encodedMember, JniArgumentValue* parameters) { }
-			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters) => default;
+			// A static factory of the class itself (newInstance(...) returning the declaring type) answers a new instance, as a
+			// constructor does (a fresh handle; the binding's GetObject makes its managed peer); other calls answer null.
+			public JniObjectReference InvokeObjectMethod (string encodedMember, JniArgumentValue* parameters)
+				=> encodedMember.StartsWith ("newInstance.", StringComparison.Ordinal) && encodedMember.EndsWith (")L" + declaringType + ";", StringComparison.Ordinal)
+					? new JniObjectReference (HandleTable.NewHandle ())
+					: default;
 			public bool InvokeBooleanMethod (string encodedMember, JniArgumentValue* parameters) => false;
 			public sbyte InvokeSByteMethod (string encodedMember, JniArgumentValue* parameters) => 0;
 			public char InvokeCharMethod (string encodedMember, JniArgumentValue* parameters) => '\0';

@@ -125,7 +125,7 @@ namespace Messenger.ChatPage.Model
     public static Message NewTapStickerSet(InputStickerSet item) => new TapStickerSet(item);
     public bool IsTapStickerSet => Tag == 3;
     [CompilationMapping(SourceConstructFlags.UnionCase, 4)]
-    public static Message NewOpenStickerSet(StickerSetEntry item) => new OpenStickerSet(item);
+    public static Message NewOpenStickerSet(MtProto.Api.Scheme.Messages.StickerSetEntry item) => new OpenStickerSet(item);
     public bool IsOpenStickerSet => Tag == 4;
     public static Message SendLocation { [CompilationMapping(SourceConstructFlags.UnionCase, 5)] get => _unique_SendLocation; }
     public bool IsSendLocation => Tag == 5;

@@ -38,13 +38,13 @@ namespace Messenger.Android.Effects {
                         // the menu is built and shown on detach. With no CreateMenu the option
                         // stays null and detach only disposes the detector.
                         detached =
-                            effect.CreateMenu == null
+                            effect.Items == null
                                 ? null
                                 : FSharpOption<FSharpFunc<Unit, Unit>>.Some(FuncConvert.FromAction(() => {
                                     // Guards against a second popup while one is still open; the
                                     // dismiss handler clears popupMenu to allow the next one.
                                     if (popupMenu == null) {
-                                        var createMenu = effect.CreateMenu.Value.ToArray();
+                                        var createMenu = effect.Items(effect.AttachedObject).Select(entry => entry.Item1).ToArray();
                                         // Anchored to Control, whereas show() anchors to
                                         // Container; Control can be null for effects on layouts,
                                         // which would throw into the catch below.
@@ -70,9 +70,7 @@ namespace Messenger.Android.Effects {
                                         }
 
                                         menu.MenuItemClick += (sender, args) => {
-                                            if (effect.OnMenuItemClicked != null) {
-                                                effect.OnMenuItemClicked.Execute(createMenu[args.Item.ItemId].Command);
-                                            }
+                                            effect.Clicked?.Invoke(Tuple.Create(createMenu[args.Item.ItemId], effect.AttachedObject));
                                         };
 
                                         menu.Show();
@@ -214,8 +212,8 @@ namespace Messenger.Android.Effects {
                     var found = Element.Effects.FirstOrDefault(candidate => candidate is ContextMenuEffectRouter);
                     if (found != null) {
                         var effect = (ContextMenuEffectRouter)found;
-                        if (effect.CreateMenu != null) {
-                            var createMenu = effect.CreateMenu.Value.ToArray();
+                        if (effect.Items != null) {
+                            var createMenu = effect.Items(effect.AttachedObject).Select(entry => entry.Item1).ToArray();
                             var menu = new PopupMenu(Container.Context, Container, GravityFlags.NoGravity, global::Android.Resource.Attribute.PopupMenuStyle, 0);
                             for (var i = 0; i < createMenu.Length; i++) {
                                 var contextMenuItemModel = createMenu[i];
@@ -231,9 +229,7 @@ namespace Messenger.Android.Effects {
                             }
 
                             menu.MenuItemClick += (sender, args) => {
-                                if (effect.OnMenuItemClicked != null) {
-                                    effect.OnMenuItemClicked.Execute(createMenu[args.Item.ItemId].Command);
-                                }
+                                effect.Clicked?.Invoke(Tuple.Create(createMenu[args.Item.ItemId], effect.AttachedObject));
                             };
 
                             menu.Show();
@@ -299,7 +295,7 @@ namespace Messenger.Android.Effects {
         /// </summary>
         protected override void OnAttached() {
             var autocomplete =
-                (Element.Effects.FirstOrDefault(candidate => candidate is EnableAutoCompleteEffectRouter) as EnableAutoCompleteEffectRouter)?.Enable ?? true;
+                (Element.Effects.FirstOrDefault(candidate => candidate is EnableAutoCompleteEffectRouter) as EnableAutoCompleteEffectRouter)?.Enabled ?? true;
 
             // The SearchView may be the control or the container depending on how the effect is
             // attached.
@@ -310,6 +306,9 @@ namespace Messenger.Android.Effects {
                 // other flags set earlier are dropped.
                 searchView.SetInputType(InputTypes.TextFlagAutoComplete);
             }
+        }
+
+        protected override void OnDetached() {
         }
     }
 }

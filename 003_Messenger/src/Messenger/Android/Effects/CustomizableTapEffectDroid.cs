@@ -13,7 +13,7 @@ namespace Messenger.Android.Effects
     [Serializable]
     public partial class CustomizableTapEffectDroid : PlatformEffect
     {
-        FSharpOption<FSharpFunc<Unit, Unit>> detached = null;
+        internal FSharpOption<FSharpFunc<Unit, Unit>> detached = null;
 
         protected override void OnAttached()
         {
@@ -22,7 +22,7 @@ namespace Messenger.Android.Effects
                 var effects = Element.Effects;
                 // Looks for a HoverTapEffect in the element's effects; when there is none nothing
                 // is attached.
-                var sfAvatar = Microsoft.FSharp.Collections.SeqModule.TryFind(FSharpFunc<Effect, bool>.FromConverter(v => v.GetType() == typeof(Effects.HoverTapEffect)), effects);
+                var sfAvatar = Microsoft.FSharp.Collections.SeqModule.TryFind(FSharpFunc<Effect, bool>.FromConverter(v => v.GetType() == typeof(global::Messenger.Xamarin.Effects.CustomizableTapEffect)), effects);
 
                 Microsoft.FSharp.Core.OptionModule.Iterate(FSharpFunc<Effect, Unit>.FromConverter(v =>
                 {

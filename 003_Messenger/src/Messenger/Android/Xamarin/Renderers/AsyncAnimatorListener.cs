@@ -17,6 +17,12 @@ namespace Messenger.Android.Xamarin.Renderers
 
     internal FSharpAsync<Unit> completion;
 
+    public AsyncAnimatorListener()
+    {
+      this.onSuccess = new global::AudioState.PageTransitions.NoOpAction();
+      this.completion = FSharpAsync.FromContinuations<Unit>(new global::AudioState.PageTransitions.OnSuccessSetter { listener = this });
+    }
+
     public FSharpAsync<Unit> Async
     {
       get

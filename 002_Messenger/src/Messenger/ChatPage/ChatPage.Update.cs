@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Fabulous;
+using Fabulous.XamarinForms;
+using Messenger.Models.ChatPage;
+using Messenger.Shared.Storage.Types;
+using Messenger.Xamarin.TextEditor;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using MtProto.Api.Scheme.Common;
+using static Messenger.Shared.SystemTypes;
+using Xamarin.Forms;
+
+namespace Messenger.ChatPage
+{
+    using PageModel = Messenger.Models.ChatPage.Model;
+    using Msg = Messenger.ChatPage.Model.Message;
+    using View = Fabulous.XamarinForms.View;
+    using PageCmd = FSharpList<FSharpFunc<FSharpFunc<Messenger.ChatPage.Model.Message, Unit>, Unit>>;
+
+    /// <summary>
+    /// The chat page's main update and view (the loop's program): history, send, reply, draft,
+    /// select, delete. The handlers of the other files do the work; media cases are a later issue.
+    /// </summary>
+    public static partial class ChatPage
+    {
+        /// <summary>Messages to the open chat page from outside its view (panels, the page cache).</summary>
+        public static readonly EventStream<Msg> commandStream = new EventStream<Msg>();
+
+        static Tuple<PageModel, PageCmd, NavigationMessage> Ret(PageModel m, PageCmd cmd) =>
+            Tuple.Create(m, cmd, NavigationMessage.NoOp);
+
+        /// <summary>A copy with a new version (the list changed in place) and the given reply, selection and selected messages.</summary>
+        static PageModel With(PageModel m, FSharpOption<ReplyContext> replyTo, bool selectionEnabled, List<ChatMessageCommon> selected) =>
+            new PageModel(m.chatId, m.peerInfo, m.peerData, m.scrollStateToRestore, selectionEnabled, selected, m.participants, m.draftMessage, m.selectedImagesToSend, m.messages, m.latestMessagesFetched, m.messagesCache, m.dialogsReplyReferences, m.inputPanelState, m.scrollPosition, m.chatModelState, m.inputRef, m.fetchNextId, m.fetchPrevId, replyTo, m.chatsViewRef, m.peersData, m.version + 1, m.unread, m.onTop, m.media, m.messageRefCache, m.mediaVersion, m.expandMentions, m.progressSaveFile, m.messagePanelRef, m.replyPanelRef, m.notifySettings, m.info, m.mentionSuggestions, m.userActivity, m.logManager, m.lastStartCallDate, m.helloFormRef, m.helloMascotRef, m.mascotEnabled, m.stickerPanelEnabled, m.filesPanelRef, m.filesPanelArrowRef, m.isMediaPanelVisible, m.isStickersIconVisibile, m.isHiddenSymbolAdded, m.isAfterReply, m.isPlayingAudioMessage, m.voiceRecording, m.sendButtonEnabled);
+
+        static PageModel Bump(PageModel m) => With(m, m.replyTo, m.selectionEnabled, m.selectedMessages);
+
+        /// <summary>A stored message as a chat row (sender from the peers known to the page).</summary>
+        internal static ChatMessage ToChatMessage(PageModel model, DialogMessage raw)
+        {
+            var e = raw.Message as MtProto.Api.Scheme.Common.Message.MessageEntry;
+            long senderId = e != null && e.Item.FromId != null ? (long)(uint)e.Item.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : raw.Peer;
+            PeerData sender = model.peersData.TryGetValue(senderId, out var pd) ? pd : PeerData.OfId(senderId);
+            if (raw.Message is MtProto.Api.Scheme.Common.Message.MessageService)
+                return ChatMessage.NewService(raw, string.Empty);
+            return ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, null, model.media, null, null, false, false, false));
+        }
+
+        static PageCmd Async(FSharpFunc<Unit, FSharpAsync<FSharpOption<Msg>>> work) =>
+            Cmd.ofAsyncMsgOption(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(work));
+
+        static PageCmd Async(FSharpFunc<Unit, FSharpAsync<Msg>> work) =>
+            Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(work));
+
+        internal const string Tag = "ChatPage";
+
+        /// <summary>Where the first page of history starts: the message to focus (0: the newest).</summary>
+        internal sealed class InitLoadingInfo
+        {
+            public readonly long FocusedMessageId;
+            public InitLoadingInfo(long focusedMessageId) { FocusedMessageId = focusedMessageId; }
+        }
+
+        internal sealed class FocusedMessageIdLoader : FSharpFunc<Unit, FSharpOption<long>>
+        {
+            readonly PeerInfo peer;
+            internal FocusedMessageIdLoader(PeerInfo peer, PageModel model) { this.peer = peer; }
+            public override FSharpOption<long> Invoke(Unit _) => peer.LastFocusedMessageId;
+        }
+
+        internal static InitLoadingInfo LoadingInfoFromReadInbox(Lazy<FSharpOption<long>> focused, int readInbox) => new InitLoadingInfo(readInbox);
+
+        internal static InitLoadingInfo DefaultLoadingInfo(PeerInfo peer, Lazy<FSharpOption<long>> focused, Unit _) =>
+            new InitLoadingInfo(focused.Value != null ? focused.Value.Value : 0L);
+
+        /// <summary>Called when a fetched page has been added; the page keeps the peer it was opened with.</summary>
+        internal sealed class PeerInfoUpdatedHandler : FSharpFunc<PeerInfo, Unit>
+        {
+            internal PeerInfoUpdatedHandler(PageModel model) { }
+            public override Unit Invoke(PeerInfo _) => null;
+        }
+
+        /// <summary>
+        /// The chat's start: follow the stored messages of this chat (new, deleted, sent/read marks),
+        /// load the newest page from the server, restore the draft and mark the chat read.
+        /// </summary>
+        internal sealed class InitCommandSequence : IEnumerable<PageCmd>
+        {
+            readonly PeerInfo peer; readonly FSharpFunc<PeerInfo, Unit> onDone;
+            internal InitCommandSequence(PeerInfo peer, InitLoadingInfo loadingInfo, FSharpFunc<PeerInfo, Unit> onDone, int state, object current) { this.peer = peer; this.onDone = onDone; }
+            public IEnumerator<PageCmd> GetEnumerator()
+            {
+                long peerId = peer.Id;
+                yield return FSharpList<FSharpFunc<FSharpFunc<Msg, Unit>, Unit>>.Cons(FSharpFunc<FSharpFunc<Msg, Unit>, Unit>.FromConverter(dispatch =>
+                {
+                    Messenger.Shared.Storage.Message.stream.Sub(FSharpFunc<Messenger.Shared.Storage.Message.Operation, Unit>.FromConverter(op =>
+                    {
+                        switch (op)
+                        {
+                            case Messenger.Shared.Storage.Message.Operation.Stored st:
+                                var mine = st.Item.Where(m => m.Peer == peerId).ToList();
+                                if (mine.Count > 0) dispatch.Invoke(Msg.NewAddUnprocessedBatch(mine));
+                                break;
+                            case Messenger.Shared.Storage.Message.Operation.Deleted d:
+                                dispatch.Invoke(Msg.NewDeleteSender(d.Item2.ToList()));
+                                break;
+                            case Messenger.Shared.Storage.Message.Operation.FieldsChanged f:
+                                dispatch.Invoke(Msg.NewMessagesFieldChanged(f.Item.ToList()));
+                                break;
+                        }
+                        return null;
+                    }));
+                    return null;
+                }), PageCmd.Empty);
+                yield return Cmd.ofMsg(Msg.NewFetch(0L, Direction.Backward, onDone));
+                yield return Cmd.ofAsyncMsg(Async.map(FSharpFunc<FSharpOption<Messenger.Shared.Storage.DraftMessage.StoredDraftMessage>, Msg>.FromConverter(d =>
+                    Msg.NewDraftMessage(d == null ? null : FSharpOption<DraftMessageEntry>.Some(d.Value.Draft))), Messenger.Shared.Storage.DraftMessage.getAsync(peerId)));
+                yield return MarkRead(peerId);
+            }
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+        }
+
+        static FSharpAsync<T> Then<S, T>(FSharpAsync<S> first, Func<S, FSharpAsync<T>> next) =>
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(first, FSharpFunc<S, FSharpAsync<T>>.FromConverter(x => next(x)));
+
+        /// <summary>Tells the server the chat is read up to its newest message (the sender then sees its read mark).</summary>
+        static PageCmd MarkRead(long peerId) =>
+            Cmd.ofAsyncMsgOption(Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), ip =>
+                Then(MtProto.Client.Client.Request.executeAsync((MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, MtProto.Client.Api.Messages.readHistory(ip, int.MaxValue)),
+                    _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null))));
+
+        /// <summary>A page of history from the server (offset 0: the newest), added to the chat.</summary>
+        static PageCmd FetchPage(long peerId, long offsetId, Direction direction, FSharpFunc<PeerInfo, Unit> onDone) =>
+            Cmd.ofAsyncMsg(Async.map(FSharpFunc<FSharpList<DialogMessage>, Msg>.FromConverter(list => Msg.NewAddUnprocessedBatch(list)),
+                Messenger.Storage.MessageStorage.loadFromServer(peerId, 30, offsetId, direction, (MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current)));
+
+        /// <summary>A changed send state (sent, read, failed) written into the row.</summary>
+        static void ApplyFields(PageModel model, IEnumerable<Tuple<long, Messenger.Shared.Storage.Message.MessageField>> fields)
+        {
+            var changed = new List<ChatMessage>();
+            foreach (var f in fields)
+                if (f.Item2 is Messenger.Shared.Storage.Message.MessageField.SentStatus s && model.messages.GetChatMessage(f.Item1) is { } row)
+                    changed.Add(ToChatMessage(model, row.Value.Raw with { SentStatus = s.Item }));
+            model.messages.processMessages(changed);
+        }
+
+        public static Tuple<PageModel, PageCmd, NavigationMessage> update(Msg msg, PageModel model)
+        {
+            var none = PageCmd.Empty;
+            switch (msg)
+            {
+                case Msg.InitContext x:
+                    return InitChat(model, x.Item2, x.Item1, null);
+                case Msg.AddBatch x:
+                    model.messages.processMessages(x.messages);
+                    if (x.onDone != null) x.onDone.Invoke(model.peerInfo);
+                    return Ret(Bump(model), none);
+                case Msg.AddUnprocessedBatch x:
+                {
+                    var mine = x.Item.Where(m => m.Peer == model.chatId).ToList();
+                    model.messages.processMessages(mine.Select(m => ToChatMessage(model, m)).ToList());
+                    bool incoming = mine.Any(m => m.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && !e.Item.Out);
+                    return Ret(Bump(model), incoming ? MarkRead(model.chatId) : none);
+                }
+                case Msg.Fetch x:
+                    return Ret(model, FetchPage(model.chatId, x.offsetId, x.Item2, x.onDone));
+                case Msg.MessagesFieldChanged x:
+                    ApplyFields(model, x.Item);
+                    return Ret(Bump(model), none);
+                case Msg.DeleteSender x:
+                    model.messages.RemoveRange(x.Item);
+                    return Ret(Bump(model), none);
+                case Msg.DraftInput x:
+                    return Ret(SaveDraftText(model, x.Item, null), none);
+                case Msg.DraftMessage x:
+                    return RestoreDraft(model, x.Item, null);
+                case Msg.SetReplyContext x:
+                    return SetReplyDraft(model, x.Item, null);
+                case Msg.SetSelectionEnabled x:
+                    return SetSelectionEnabled(model, x.Item2, x.enabled, null);
+                case Msg.SelectMessage x:
+                {
+                    var selected = new List<ChatMessageCommon>(model.selectedMessages.Where(m => m.Id != x.Item2.Id));
+                    if (x.selected) selected.Add(x.Item2);
+                    return Ret(With(model, model.replyTo, selected.Count > 0, selected), none);
+                }
+                case Msg.Delete x:
+                    return Ret(model, Async(new DeleteMessagesFromModel(model, x.revoke, new[] { x.id })));
+                case Msg.DeleteMultiple x:
+                    return Ret(With(model, model.replyTo, false, new List<ChatMessageCommon>()), Async(new DeleteMessagesFromModel(model, x.revoke, x.ids)));
+                case Msg.DeleteBatch x:
+                    model.messages.RemoveRange(x.ids);
+                    return Ret(Bump(model), none);
+                case Msg.SetReadHistory _:
+                    return Ret(Bump(model), none);
+                default:
+                    if (msg.IsSendMessage)
+                        return Ret(With(ClearDraft(model, null), null, model.selectionEnabled, model.selectedMessages), Async(new LoadDraftMessageAsync(model)));
+                    if (msg.IsCloseReply)
+                        return Ret(With(model, null, model.selectionEnabled, model.selectedMessages), none);
+                    // Media, stickers, calls, voice and the panels are a later issue.
+                    return Ret(model, none);
+            }
+        }
+
+        /// <summary>The chat: the title, the history (newest at the bottom), the reply line and the input with Send.</summary>
+        public static ViewElement view(PageModel model, FSharpFunc<Msg, Unit> dispatch)
+        {
+            var rows = new List<ViewElement>();
+            foreach (var m in Enumerable.Reverse(model.messages.cachedValues))
+                rows.Add(messageRow(model, m, dispatch));
+            if (model.messages.FirstMessageId != null)
+                rows.Insert(0, View.Button(text: "…", command: () => dispatch.Invoke(Msg.NewFetch(model.messages.FirstMessageId.Value, Direction.Backward, new PeerInfoUpdatedHandler(model)))));
+            var bottom = new List<ViewElement>();
+            if (model.replyTo != null)
+                bottom.Add(View.Label(text: "↪ " + model.replyTo.Value.msg.Raw.Text, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.CloseReply)) }));
+            if (model.selectionEnabled)
+            {
+                var ids = model.selectedMessages.Select(m => m.Id).ToArray();
+                bottom.Add(View.StackLayout(orientation: StackOrientation.Horizontal, children: new[] {
+                    View.Button(text: global::Localization.Resources.ChatPage_DeleteForMe, command: () => dispatch.Invoke(Msg.NewDeleteMultiple(ids, false))),
+                    View.Button(text: global::Localization.Resources.ChatPage_DeleteForEveryone, command: () => dispatch.Invoke(Msg.NewDeleteMultiple(ids, true))),
+                    View.Button(text: global::Localization.Resources.Common_Cancel, command: () => dispatch.Invoke(Msg.NewSetSelectionEnabled(false, null))) }));
+            }
+            else
+            {
+                var editorAttribs = new AttributesBuilder(5);
+                editorAttribs.Add(ViewAttributes.HorizontalOptionsAttribKey, LayoutOptions.FillAndExpand);
+                editorAttribs.Add(ViewAttributes.PlaceholderAttribKey, global::Localization.Resources.ChatPage_Message);
+                editorAttribs.Add(ViewAttributes.TextAttribKey, model.draftMessage == null ? string.Empty : model.draftMessage.Value.Message);
+                editorAttribs.Add(ViewAttributes.TextChangedAttribKey, new EventHandler<TextChangedEventArgs>((_, e) => dispatch.Invoke(Msg.NewDraftInput(e.NewTextValue ?? string.Empty))));
+                editorAttribs.Add(ViewElement.RefAttribKey, model.inputRef.Unbox);
+                var editor = ViewElement.Create<TextEditorView>(FuncConvert.FromFunc(() => new TextEditorView()),
+                    FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, TextEditorView>((p, c, t) => ViewBuilders.UpdateEditor(p, c, t)),
+                    FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<object, Unit>>>>.FromConverter(k => FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, object>((p, c, t) => ViewBuilders.UpdateEditorAttachedProperties(k, p, c, t))),
+                    editorAttribs);
+                bottom.Add(View.StackLayout(orientation: StackOrientation.Horizontal, children: new[] {
+                    editor,
+                    View.Button(text: global::Localization.Resources.ChatPage_Send, command: () => dispatch.Invoke(Msg.SendMessage)) }));
+            }
+            return View.StackLayout(children: new[] {
+                View.Label(text: model.peerData.Title.Fullname, fontAttributes: FontAttributes.Bold, margin: new Thickness(12, 8)),
+                View.ScrollView(content: View.StackLayout(children: rows, padding: new Thickness(8)), verticalOptions: LayoutOptions.FillAndExpand),
+                View.StackLayout(children: bottom, padding: new Thickness(8)) });
+        }
+
+        /// <summary>One row: who wrote it, its text and state, a reply line; tap selects while selecting, long press offers reply/select/delete.</summary>
+        static ViewElement messageRow(PageModel model, ChatMessage m, FSharpFunc<Msg, Unit> dispatch)
+        {
+            if (!(m is ChatMessage.Common common))
+                return View.Label(text: ((ChatMessage.Service)m).item2, horizontalTextAlignment: TextAlignment.Center);
+            var c = common.item;
+            bool selected = model.selectedMessages.Any(x => x.Id == c.Id);
+            string state = c.SentStatus == SentStatus.Pending ? " ⏱" : c.SentStatus == SentStatus.Failed ? " !" : c.SentStatus == SentStatus.Read ? " ✓✓" : c.IsOutgoing ? " ✓" : "";
+            var replyTo = c.Raw.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && e.Item.ReplyToMsgId != null
+                ? model.messages.GetChatMessage(e.Item.ReplyToMsgId.Value) : null;
+            var lines = new List<ViewElement>();
+            if (!c.IsOutgoing) lines.Add(View.Label(text: c.Sender.Title.Fullname, fontAttributes: FontAttributes.Bold));
+            if (replyTo != null) lines.Add(View.Label(text: "↪ " + replyTo.Value.Raw.Text));
+            lines.Add(View.Label(text: c.Text + state));
+            Action tap = () => dispatch.Invoke(model.selectionEnabled ? Msg.NewSelectMessage(!selected, c) : Msg.NewSetReplyContext(new ReplyContext(m)));
+            Action press = () => dispatch.Invoke(Msg.NewSetSelectionEnabled(true, FSharpOption<ChatMessageCommon>.Some(c)));
+            return View.StackLayout(children: lines, padding: new Thickness(8, 4),
+                horizontalOptions: c.IsOutgoing ? LayoutOptions.End : LayoutOptions.Start,
+                backgroundColor: selected ? Color.LightBlue : Color.Transparent,
+                gestureRecognizers: new[] { View.TapGestureRecognizer(tap), View.TapGestureRecognizer(press, numberOfTapsRequired: 2) });
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Messenger.Shared.Storage.Types;
+using static Messenger.Shared.SystemTypes;
+using MtProto.Api.Scheme.Common;
+
+namespace Messenger
+{
+    public static partial class ForwardPage
+    {
+        /// <summary>A chat the messages can be forwarded to, with its rank (the last message date) for ordering.</summary>
+        [Serializable]
+        public sealed partial class ForwardToPeer
+        {
+            public readonly PeerData peer;
+            public readonly int Messages;
+            public ForwardToPeer(PeerData peer, int messages) { this.peer = peer; Messages = messages; }
+            public PeerData peerInfo => peer;
+            public int aaag => Messages;
+            public PeerData Peer => peer;
+        }
+
+        /// <summary>The forward page's messages.</summary>
+        [Serializable]
+        public abstract partial class Message
+        {
+            public static class Tags
+            {
+                public const int Init = 0; public const int Close = 1; public const int Return = 2; public const int UpdateKeyboardHeight = 3;
+                public const int UpdateSearchStatus = 4; public const int CheckParticipants = 5; public const int UpdateParticipants = 6;
+                public const int UpdateUserStatus = 7; public const int Draft = 8; public const int Forward = 9; public const int UpdateSelection = 10;
+                public const int PeersDataChanged = 11; public const int LoadPeers = 12;
+            }
+            public abstract int Tag { get; }
+            sealed class Simple : Message { readonly int tag; internal Simple(int tag) { this.tag = tag; } public override int Tag => tag; }
+
+            public sealed class Init : Message { public readonly FSharpList<DialogMessage> _messages; public readonly FSharpOption<FSharpFunc<Unit, Unit>> _doneFn; public Init(FSharpList<DialogMessage> messages, FSharpOption<FSharpFunc<Unit, Unit>> doneFn) { _messages = messages; _doneFn = doneFn; } public override int Tag => Tags.Init; }
+            public sealed class UpdateKeyboardHeight : Message { public readonly double item; public UpdateKeyboardHeight(double item) { this.item = item; } public override int Tag => Tags.UpdateKeyboardHeight; }
+            public sealed class UpdateSearchStatus : Message { public readonly Models.ChatsInfoPage.SearchStatus _status; public UpdateSearchStatus(Models.ChatsInfoPage.SearchStatus status) { _status = status; } public override int Tag => Tags.UpdateSearchStatus; }
+            public sealed class CheckParticipants : Message { public readonly FSharpList<ForwardToPeer> item; public CheckParticipants(FSharpList<ForwardToPeer> item) { this.item = item; } public override int Tag => Tags.CheckParticipants; }
+            public sealed class UpdateParticipants : Message { public readonly Tuple<long, int>[] item; public UpdateParticipants(Tuple<long, int>[] item) { this.item = item; } public override int Tag => Tags.UpdateParticipants; }
+            public sealed class UpdateUserStatus : Message { public readonly Tuple<int, UserStatus>[] item; public UpdateUserStatus(Tuple<int, UserStatus>[] item) { this.item = item; } public override int Tag => Tags.UpdateUserStatus; }
+            public sealed class Draft : Message { public readonly string _text; public Draft(string text) { _text = text; } public override int Tag => Tags.Draft; }
+            public sealed class UpdateSelection : Message { public readonly long _peer; public UpdateSelection(long peer) { _peer = peer; } public override int Tag => Tags.UpdateSelection; }
+            public sealed class PeersDataChanged : Message { public readonly IEnumerable<PeerData> item; public PeersDataChanged(IEnumerable<PeerData> item) { this.item = item; } public override int Tag => Tags.PeersDataChanged; }
+            public sealed class LoadPeers : Message { public readonly FSharpList<ForwardToPeer> item1; public readonly Dictionary<int, UserStatus> item2; public readonly Dictionary<long, int> _participantCount; public LoadPeers(FSharpList<ForwardToPeer> item1, Dictionary<int, UserStatus> item2, Dictionary<long, int> participantCount) { this.item1 = item1; this.item2 = item2; _participantCount = participantCount; } public override int Tag => Tags.LoadPeers; }
+
+            public static Message NewInit(FSharpList<DialogMessage> messages, FSharpOption<FSharpFunc<Unit, Unit>> doneFn) => new Init(messages, doneFn);
+            public static Message Close { get; } = new Simple(Tags.Close);
+            public static Message Return { get; } = new Simple(Tags.Return);
+            public static Message NewUpdateKeyboardHeight(double item) => new UpdateKeyboardHeight(item);
+            public static Message NewUpdateSearchStatus(Models.ChatsInfoPage.SearchStatus status) => new UpdateSearchStatus(status);
+            public static Message NewCheckParticipants(FSharpList<ForwardToPeer> item) => new CheckParticipants(item);
+            public static Message NewUpdateParticipants(Tuple<long, int>[] item) => new UpdateParticipants(item);
+            public static Message NewUpdateUserStatus(Tuple<int, UserStatus>[] item) => new UpdateUserStatus(item);
+            public static Message NewDraft(string text) => new Draft(text);
+            public static Message Forward { get; } = new Simple(Tags.Forward);
+            public static Message NewUpdateSelection(long peer) => new UpdateSelection(peer);
+            public static Message NewPeersDataChanged(IEnumerable<PeerData> item) => new PeersDataChanged(item);
+            public static Message NewLoadPeers(FSharpList<ForwardToPeer> item1, Dictionary<int, UserStatus> item2, Dictionary<long, int> participantCount) => new LoadPeers(item1, item2, participantCount);
+        }
+    }
+}

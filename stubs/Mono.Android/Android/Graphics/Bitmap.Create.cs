@@ -1,0 +1,19 @@
+// Android host stand-in: android.graphics.Bitmap.createBitmap (a bitmap of that size; no pixels are kept).
+namespace Android.Graphics
+{
+	public sealed partial class Bitmap
+	{
+		public int Width { get; private set; }
+		public int Height { get; private set; }
+
+		public static Bitmap CreateBitmap (int width, int height, Config config)
+			=> new Bitmap (Java.Interop.HandleTable.NewHandle (), Android.Runtime.JniHandleOwnership.TransferLocalRef) { Width = width, Height = height };
+
+		public sealed partial class Config : Java.Lang.Object
+		{
+			Config () { }
+			public static Config Argb8888 { get; } = new Config ();
+			public static Config Rgb565 { get; } = new Config ();
+		}
+	}
+}
