@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Numerics;
 using Microsoft.FSharp.Core;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -2,6 +2,7 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme;
 using MtProto.Api.Scheme.Params;
 using MtProto.Api.Core;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -8,6 +8,7 @@ using MtProto.Api.Types;
 using static MtProto.Api.Core.TypeConstructors;
 using Common = MtProto.Api.Scheme.Common;
 using SchemeMessages = MtProto.Api.Scheme.Messages;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

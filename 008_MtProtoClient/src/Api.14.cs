@@ -2,6 +2,7 @@
 using MtProto.Api.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
+using static MtProto.Client.Client;
 namespace MtProto.Client
 {
     public static partial class Api

@@ -3,6 +3,7 @@ using MtProto.Api.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Messages;
 using Params = MtProto.Api.Scheme.Params;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client;
 

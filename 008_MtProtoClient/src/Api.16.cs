@@ -6,6 +6,7 @@ using SchemeMessages = MtProto.Api.Scheme.Messages;
 using System;
 using System.Numerics;
 using Microsoft.FSharp.Core;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -1,3 +1,4 @@
+using static MtProto.Client.Client;
 namespace MtProto.Client
 {
     using FSharp = global::Microsoft.FSharp;

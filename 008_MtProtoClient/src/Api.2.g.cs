@@ -3,6 +3,7 @@ using MtProto.Api.Scheme.Account;
 using MtProto.Api.Scheme.Common;
 using MtProto.Client;
 using System;
+using static MtProto.Client.Client;
 
 #nullable disable
 namespace MtProto.Client

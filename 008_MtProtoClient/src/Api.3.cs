@@ -1,5 +1,6 @@
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Params;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

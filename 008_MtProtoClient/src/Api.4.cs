@@ -1,6 +1,7 @@
 using System;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client {
     public static partial class Api {

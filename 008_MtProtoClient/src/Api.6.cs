@@ -1,5 +1,6 @@
 using System;
 using Microsoft.FSharp.Core;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

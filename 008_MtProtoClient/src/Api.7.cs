@@ -6,6 +6,7 @@ using Microsoft.FSharp.Core;
 using MtProto;
 using MtProto.Client;
 using MtProto.Api.Scheme;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -3,6 +3,7 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Help;
 using MtProto.Api.Scheme.Params;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

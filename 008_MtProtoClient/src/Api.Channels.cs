@@ -3,6 +3,7 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme;
 using MtProto.Api.Scheme.Params;
 using MtProto.Api.Scheme.Common;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

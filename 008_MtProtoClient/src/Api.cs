@@ -6,6 +6,7 @@ using MtProto.Api.Types;
 using MtProto.Api.Core;
 using MtProto.Api.Decoder;
 using Microsoft.FSharp.Core;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

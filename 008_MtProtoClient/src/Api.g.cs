@@ -8,6 +8,7 @@ using MtProto.Api.Scheme.Messages;
 using MtProto.Api.Scheme.Params;
 using MtProto.Api.Scheme.Updates;
 using MtProto.Api.Scheme.Upload;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client {
     public static partial class Api {

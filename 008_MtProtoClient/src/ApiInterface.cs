@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
 using Scheme = MtProto.Api.Scheme;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

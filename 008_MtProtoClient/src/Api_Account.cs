@@ -1,3 +1,4 @@
+using static MtProto.Client.Client;
 namespace MtProto.Client
 {
   ///<summary>Generated client methods for type id: account</summary>

@@ -8,6 +8,7 @@ using MtProto.Api.Scheme.Auth;
 using MtProto.Api.Scheme.Params;
 using MtProto.Api.Decoder;
 using Authorization = MtProto.Api.Scheme.Auth.Authorization;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -6,6 +6,7 @@ using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using System;
 using System.Numerics;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -42,7 +42,14 @@ namespace MtProto.Client
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<TResult, Exception>.NewError(new InvalidOperationException("already receiving on this socket")));
           }
           // restart is handed to cly so the receive loop can call back into this client.
-          return Transport.Abridged.startReceivingAsync<TResult>(new cly(this, restart), ct, socket);
+          // When the loop ends (the server closed the socket) and that socket is still ours, the
+          // connection is Disconnected, so the wrapper reconnects without waiting for its pings.
+          return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Transport.Abridged.startReceivingAsync<TResult>(new cly(this, restart), ct, socket),
+            FuncConvert.FromFunc<FSharpResult<TResult, Exception>, FSharpAsync<FSharpResult<TResult, Exception>>>(r =>
+            {
+              if (r.IsError && client.Socket != null && client.Socket.Value == socket) client.DisconnectNoLock();
+              return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(r);
+            }));
         }
         else
         {
@@ -61,7 +68,7 @@ namespace MtProto.Client
         // swallowed; a throw from either Dispose call still reaches the caller.
         if (disposing)
         {
-          ((IDisposable)client.SendQueueMailbox.mailbox).Dispose();
+          ((IDisposable)client.SendQueueMailbox.mailbox)?.Dispose();
           ((IDisposable)client.SendQueueMailbox).Dispose();
           try
           {

@@ -1,5 +1,6 @@
 using type_Chat = MtProto.Api.Scheme.Common.Chat;
 using Microsoft.FSharp.Core;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client {
   public static partial class Api {

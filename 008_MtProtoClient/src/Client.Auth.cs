@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Buffers.Binary;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
@@ -23,11 +24,11 @@ namespace MtProto.Client
             /// <summary>Keys tried besides Defaults.ServerKeys (a test or a setting adds the local server's key here).
             /// MESSENGER_SERVER_KEY in the environment names the server replacement's public key file (the line
             /// "<fingerprint> <modulus hex>", exponent 65537, that stubs/Server writes), or holds that line itself.</summary>
-            public static readonly List<ServerKey> ExtraKeys = FromEnvironment();
+            public static readonly ConcurrentBag<ServerKey> ExtraKeys = FromEnvironment();
 
-            static List<ServerKey> FromEnvironment()
+            static ConcurrentBag<ServerKey> FromEnvironment()
             {
-                var keys = new List<ServerKey>();
+                var keys = new ConcurrentBag<ServerKey>();
                 var v = Environment.GetEnvironmentVariable("MESSENGER_SERVER_KEY");
                 if (string.IsNullOrEmpty(v)) return keys;
                 var p = (File.Exists(v) ? File.ReadAllText(v) : v).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);

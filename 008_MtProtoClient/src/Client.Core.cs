@@ -343,6 +343,9 @@ namespace MtProto.Client
                 FSharpFunc<Unit, Unit> send = null;
                 send = FuncConvert.FromFunc<Unit, Unit>(_ =>
                 {
+                    // A resend goes on the socket of the moment (none after a drop: the request fails).
+                    var cur = socket?.Value;
+                    if (cur == null) { done.TrySetResult(FSharpResult<ArraySegment<byte>, RequestError>.NewError(RequestError.SocketError)); return null; }
                     msgId = NextMessageId();
                     AwaitingRequests[msgId] = new AwaitingRequest(
                         FSharpOption<FSharpFunc<FSharpResult<ArraySegment<byte>, RequestError>, Unit>>.Some(FuncConvert.FromFunc<FSharpResult<ArraySegment<byte>, RequestError>, Unit>(r => { done.TrySetResult(r); return null; })),
@@ -350,7 +353,7 @@ namespace MtProto.Client
                     byte[] packet = AuthKey == null || request.allowUnencrypted && !IsAuthorized && AuthKey == null
                         ? Crypto.plainMessage(msgId, body)
                         : Crypto.encryptMessage(AuthKey, Salt, SessionId, msgId, NextSeqNo(true), body);
-                    lock (sendGate) Transport.Abridged.sendPacket(s, packet);
+                    lock (sendGate) Transport.Abridged.sendPacket(cur, packet);
                     return null;
                 });
                 try { send.Invoke(null); }

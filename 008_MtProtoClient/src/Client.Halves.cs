@@ -10,6 +10,7 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using MtProto.Api.Utils;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -35,6 +35,13 @@ namespace MtProto.Client
                     this.ConnectionState = Client.ConnectionState.Disconnected;
                 }
 
+                // No reply can come for a request sent on this connection: fail them now, not at their timeout.
+                foreach (var id in this.AwaitingRequests.Keys)
+                {
+                    if (this.AwaitingRequests.TryRemove(id, out var r) && r.onResult != null)
+                        r.onResult.Value.Invoke(FSharpResult<ArraySegment<byte>, Client.RequestError>.NewError(Client.RequestError.SocketError));
+                }
+
                 FSharpOption<Socket> current = this.Socket;
                 // In F#, an empty option (None) is a null reference, so a null here means no
                 // socket is held.

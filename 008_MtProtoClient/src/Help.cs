@@ -4,6 +4,7 @@ using MtProto.Client;
 using Microsoft.FSharp.Core;
 using System.Numerics;
 using MtProto.Api.Scheme.Help;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client {
     public static partial class Api {

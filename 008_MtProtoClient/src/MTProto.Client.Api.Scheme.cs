@@ -1,3 +1,4 @@
+using static MtProto.Client.Client;
 namespace MtProto.Client {
   public static partial class Api {
     public static partial class Messages {

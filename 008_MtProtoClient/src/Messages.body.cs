@@ -4,6 +4,7 @@ using MtProto.Api.Core;
 using MtProto.Api.Decoder;
 using MtProto.Api.Scheme.Common;
 using Params = MtProto.Api.Scheme.Params;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -5,6 +5,7 @@ using MtProto.Api.Scheme.Common;
 using Params = MtProto.Api.Scheme.Params;
 using Microsoft.FSharp.Core;
 using MtProto;
+using static MtProto.Client.Client;
 
 
 namespace MtProto.Client

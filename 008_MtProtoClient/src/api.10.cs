@@ -2,6 +2,7 @@ using System;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Core;
 using MtProto.Api.Types;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -5,6 +5,7 @@ using MtProto.Client;
 using M = MtProto.Api.Scheme;
 using Common = MtProto.Api.Scheme.Common;
 using Params = MtProto.Api.Scheme.Params;
+using static MtProto.Client.Client;
 
 namespace MtProto.Client
 {

@@ -4,6 +4,7 @@ using System.IO;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
+using static MtProto.Client.Client;
 namespace MtProto.Client
 {
     public static partial class Api

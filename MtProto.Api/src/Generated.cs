@@ -1347,7 +1347,7 @@ namespace MtProto.Api.Scheme.Messages
     [TlCtor(413651680)] public sealed partial record AllStickers(int Hash, global::MtProto.Api.Scheme.Common.StickerSet[] Sets) : TlObject<AllStickers>;
     [TlCtor(-1028089427)] public sealed partial record ArchivedStickers() : TlObject<ArchivedStickers>;
     [TlCtor(407941085)] public sealed partial record BotResults() : TlObject<BotResults>;
-    [TlCtor(2099572825)] public sealed partial record ChatFull(global::MtProto.Api.Scheme.Messages.ChatFull FullChat, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<ChatFull>;
+    [TlCtor(-1521174316)] public sealed partial record ChatFull(global::MtProto.Api.Scheme.Common.ChatFull FullChat, global::MtProto.Api.Scheme.Common.Chat[] Chats, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<ChatFull>;
     public abstract partial record Chats : TlObject<Chats>
     {
         public abstract int Tag { get; }

@@ -146,7 +146,8 @@ namespace Messenger.Server
         object FullChat(UserRecord me, ChatRecord g)
         {
             me.Dialogs.TryGetValue(g.Key, out var d);
-            var participants = g.Members.Select(p => new { UserId = p.Key, InviterId = p.Value.Inviter, Date = p.Value.Date }).ToArray();
+            var participants = g.Members.Select(p => Make.Case<ChatParticipant>(p.Key == g.CreatorId ? "ChatParticipantCreator" : "ChatParticipantEntry",
+                new { UserId = p.Key, InviterId = p.Value.Inviter, Date = p.Value.Date })).ToArray();
             var full = g.IsChannel
                 ? Make.Case<ChatFull>("ChannelFull", new
                 {
@@ -167,7 +168,8 @@ namespace Messenger.Server
             var page = g.Members.OrderBy(p => p.Value.Date).Skip(Math.Max(0, offset)).Take(limit > 0 ? limit : 200).ToArray();
             return Make.Of<ChannelsNs.ChannelParticipants>(new
             {
-                Count = g.Members.Count, Participants = page.Select(p => new { UserId = p.Key, InviterId = p.Value.Inviter, Date = p.Value.Date }).ToArray(),
+                Count = g.Members.Count, Participants = page.Select(p => Make.Case<ChannelParticipant>(p.Key == g.CreatorId ? "ChannelParticipantCreator" : "ChannelParticipantEntry",
+                    new { UserId = p.Key, InviterId = p.Value.Inviter, Date = p.Value.Date })).ToArray(),
                 Users = UsersOf(me, page.Select(p => p.Key)),
             });
         }

@@ -41,6 +41,7 @@ namespace Messenger.Server
                     case Messages_GetDialogs r: return Dialogs(me, r);
                     case Messages_GetPeerDialogs r: return PeerDialogs(me, r.Peers.Select(p => (p as InputDialogPeer.InputDialogPeerEntry)?.Item.Peer));
                     case Messages_GetHistory r: return History(me, r);
+                    case Messages_GetMessages r: return MessagesById(me, r.Id.Select(x => Make.Get(x, "Id") is int id ? id : 0).ToArray());
                     case Messages_SendMessage r: return SendMessage(c, me, r);
                     case Messages_ForwardMessages r: return Forward(c, me, r);
                     case Messages_DeleteMessages r: return DeleteMessages(c, me, r.Revoke, r.Id);
@@ -392,6 +393,18 @@ namespace Messenger.Server
                 Chats = ChatsOf(me, refs.Chats), Users = UsersOf(me, refs.Users),
             };
             return Make.Case<MessagesNs.Messages>(k.Kind == 2 ? "ChannelMessages" : page.Count == all.Count ? "MessagesEntry" : "MessagesSlice", f);
+        }
+
+        /// <summary>messages.getMessages: the messages with these ids in u's private and group dialogs.</summary>
+        object MessagesById(UserRecord me, int[] ids)
+        {
+            var found = me.Dialogs.Values.SelectMany(d => d.Messages.Values).Where(m => ids.Contains(m.Id)).OrderBy(m => m.Id).ToList();
+            var refs = new Refs();
+            foreach (var m in found) refs.Add(m);
+            return Make.Case<MessagesNs.Messages>("MessagesEntry", new
+            {
+                Messages = found.Select(m => MessageOf(m, me.Id)).ToArray(), Chats = ChatsOf(me, refs.Chats), Users = UsersOf(me, refs.Users),
+            });
         }
 
         /// <summary>What u missed since pts: the new messages still in u's boxes and the other logged updates; channels with

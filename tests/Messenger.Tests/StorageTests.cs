@@ -46,6 +46,8 @@ namespace Messenger.Tests
 			Assert.Equal (new[] { 10L, 11L }, read.Select (m => m.Id));
 			Assert.All (read, m => Assert.Equal (Peer, m.Peer));
 			Assert.Equal ("hello", ((SchemeMessage.MessageEntry) read[0].Message).Item.Message);
+			Assert.False (read[0].Out);
+			Assert.Equal (5, read[0].FromId.Value);
 			// The peer's last message is the newer one, and another peer has none.
 			Assert.Equal (11L, Assert.Single (Run (StorageMessage.getLastMessagesForPeers (new[] { Peer }))).Id);
 			Assert.Empty (Run (StorageMessage.getByIdsAsync (Peer + 1, new[] { 10L })));
@@ -61,6 +63,23 @@ namespace Messenger.Tests
 			Assert.Equal ("second", draft.Draft.Message);
 			Run (DraftMessage.delete (Peer, true));
 			Assert.Empty (Run (DraftMessage.getForPeers (new[] { Peer })));
+		}
+
+		[Fact]
+		public void ParticipantsAreKeptPerPeer ()
+		{
+			const long chat = 7L | 0x200000000L;
+			Run (CommunicationParticipants.addMultipleAsync (chat, new[] {
+				SystemTypes.CommunicationParticipantModule.ofChatParticipant (ChatParticipant.NewChatParticipantCreator (new ChatParticipantCreator (1))),
+				SystemTypes.CommunicationParticipantModule.ofChatParticipant (ChatParticipant.NewChatParticipantEntry (new ChatParticipantEntry (2, 1, 100))) }));
+			Run (CommunicationParticipants.addAsync (chat, new SystemTypes.CommunicationParticipant (2, true, false, 100, 1)));
+
+			Assert.True (Run (CommunicationParticipants.getParticipantAsync (chat, 2)).Value.IsAdmin);
+			Assert.Equal (Tuple.Create (chat, 2), Assert.Single (Run (CommunicationParticipants.getPeersParticipantCount (new[] { chat, Peer }))));
+			Run (CommunicationParticipants.deleteAsync (chat, 1));
+			Assert.Equal (2, Assert.Single (Run (CommunicationParticipants.getAllAsync (chat))).Id);
+			// Nothing stored yet: the default notification settings.
+			Assert.True (Run (NotificationSettings.getAsync ()).Group.ShowNotifications);
 		}
 
 		[Fact]

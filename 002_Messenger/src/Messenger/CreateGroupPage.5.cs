@@ -289,7 +289,7 @@ namespace App.Layout
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly global::System.Int64[] EmptyIds;
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.UI.MediaPath> SelectedImage;
+        internal static readonly global::Microsoft.FSharp.Core.FSharpOption<global::UI.MediaPath> SelectedImage;
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly global::Fabulous.ViewRef<global::Messenger.Xamarin.InputField.InputFieldControl> SearchFieldRef;
         [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]

@@ -77,14 +77,14 @@ namespace Messenger
                 this.client = client;
             }
 
-            public override UnitAsync Invoke(Unit _) => FSharpAsync.AwaitTask(LoadDifferences(null, client));
+            public override UnitAsync Invoke(Unit _) => FSharpAsync.AwaitTask(LoadDifferences((FSharpOption<int>)null, client));
         }
 
         internal sealed class FillUpdatesGapStep : UnitAsyncFunc
         {
             readonly int count;
             internal FillUpdatesGapStep(int count) { this.count = count; }
-            public override UnitAsync Invoke(Unit _) => FSharpAsync.AwaitTask(LoadDifferences(null, Messenger.Shared.Client.current));
+            public override UnitAsync Invoke(Unit _) => FSharpAsync.AwaitTask(LoadDifferences((FSharpOption<int>)null, Messenger.Shared.Client.current));
         }
 
         internal sealed partial class PendingUpdatesBatch

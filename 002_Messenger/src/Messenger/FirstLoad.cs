@@ -97,7 +97,7 @@ namespace Messenger
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                FSharpAsync<Unit> loadSettings = NotificationSettings.loadAsync(client);
+                FSharpAsync<Unit> loadSettings = Messenger.Shared.Storage.NotificationSettings.loadAsync(client);
                 FSharpFunc<Unit, FSharpAsync<Unit>> applyPhoneNumber = new PhoneNumberApplier(item);
                 return AsyncPrimitives.MakeAsync<Unit>(new PhoneNumberBinder(loadSettings, applyPhoneNumber));
             }

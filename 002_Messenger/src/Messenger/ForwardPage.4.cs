@@ -78,7 +78,7 @@ namespace Messenger
             {
                 // The user ids for the status query come from peersDict, which is complete by now.
                 // Statuses are requested only after participant counts have arrived.
-                IEnumerable<int> userIds = new PeerValueSequence(peersDict, null, null, 0, 0);
+                IEnumerable<int> userIds = new PeerValueSequence(peersDict);
                 FSharpAsync<Dictionary<int, Tuple<UserStatus, SendMessageAction>>> statuses = UserStatusManager.getStatuses(userIds);
                 FSharpFunc<Dictionary<int, Tuple<UserStatus, SendMessageAction>>, FSharpAsync<Message>> continuation = new StatusMapContinuation(peersDict, selfId, participantCounts);
                 return AsyncPrimitives.MakeAsync<Message>(new BindStatusMapAsync(statuses, continuation));

@@ -33,7 +33,6 @@ using Microsoft.FSharp.Core.CompilerServices;
 
 using Device = Xamarin.Forms.Device;
 
-using Messenger.Shared.Cache;
 
 using Messenger.Shared.Storage.Types;
 
@@ -41,7 +40,6 @@ using static Messenger.Shared.SystemTypes;
 
 using Messenger.Shared;
 
-using Messenger.Shared.Queries;
 
 using Messenger.Shared.Storage;
 using PeerData = Messenger.Shared.Storage.Types.PeerData;
@@ -78,6 +76,8 @@ namespace Messenger
             {
                 this.dispatch = dispatch;
             }
+
+            public override Unit Invoke(double height) => dispatch.Invoke(ForwardPage.Message.NewUpdateKeyboardHeight(height));
         }
 
         [Serializable]
@@ -560,7 +560,7 @@ namespace Messenger
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public MtProto.Api.Scheme.Common.InputPeer fromPeer;
 
-            public List<MessageQueue.QueueItemType> requests;
+            public List<Messenger.Shared.MessageQueue.QueueItemType> requests;
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public MtProto.Api.Scheme.Common.InputPeer toPeer;
@@ -572,7 +572,7 @@ namespace Messenger
             public int[] dates;
 
             [DebuggerNonUserCode]
-            internal ForwardMessagesRequest(ForwardPage.Model model, MtProto.Api.Scheme.Common.InputPeer fromPeer, List<MessageQueue.QueueItemType> requests, MtProto.Api.Scheme.Common.InputPeer toPeer, long[] randomMessageIds, int[] messageIds, int[] dates)
+            internal ForwardMessagesRequest(ForwardPage.Model model, MtProto.Api.Scheme.Common.InputPeer fromPeer, List<Messenger.Shared.MessageQueue.QueueItemType> requests, MtProto.Api.Scheme.Common.InputPeer toPeer, long[] randomMessageIds, int[] messageIds, int[] dates)
             {
                 this.model = model;
                 this.fromPeer = fromPeer;
@@ -589,7 +589,7 @@ namespace Messenger
                 // is false. The arrays are passed as given, and no length check is made here.
                 MtProto.Api.Scheme.Params.Messages_ForwardMessages forwardMessages = new MtProto.Api.Scheme.Params.Messages_ForwardMessages(false, false, false, false, !model.showAuthor, fromPeer, messageIds, randomMessageIds, toPeer, null);
                 // The request is only queued here. dates travels with it in the queue item.
-                requests.Add(MessageQueue.QueueItemType.NewForwardMessages(forwardMessages, dates));
+                requests.Add(Messenger.Shared.MessageQueue.QueueItemType.NewForwardMessages(forwardMessages, dates));
                 // Zero completes at once, so the enclosing bind moves straight on.
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }

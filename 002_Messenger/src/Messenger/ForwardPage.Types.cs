@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Messenger.Shared.Storage.Types;
@@ -20,6 +22,49 @@ namespace Messenger
             public PeerData peerInfo => peer;
             public int aaag => Messages;
             public PeerData Peer => peer;
+        }
+
+        internal sealed partial class DelayedModelWork
+        {
+            public ForwardPage.Model model;
+            internal DelayedModelWork(ForwardPage.Model model) { this.model = model; }
+        }
+
+        /// <summary>Forwards the messages to every chosen chat (with the typed text sent first), each with fresh random ids.</summary>
+        internal sealed class PeerForwardHandler : FSharpFunc<InputPeer, FSharpAsync<Unit>>
+        {
+            readonly ForwardPage.Model model;
+            internal PeerForwardHandler(ForwardPage.Model model, int selfId) { this.model = model; }
+            public override FSharpAsync<Unit> Invoke(InputPeer fromPeer)
+            {
+                var ids = model.messagesToForward.Select(m => (int)m.Id).ToArray();
+                var work = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                foreach (var peerId in model.selectedPeers.ToList())
+                {
+                    var text = model.message;
+                    var previous = work;
+                    work = Then(previous, _ => Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), toPeer =>
+                    {
+                        var forward = Run(MtProto.Client.Api.Messages.forwardMessages(false, false, false, false, !model.showAuthor, fromPeer, ids, ids.Select(__ => BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0)).ToArray(), toPeer, null));
+                        return string.IsNullOrWhiteSpace(text) ? forward
+                            : Then(Run(MtProto.Client.Api.Messages.sendMessage(false, false, false, true, toPeer, null, text.Trim(), BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0), null, null, null)), __ => forward);
+                    }));
+                }
+                return work;
+            }
+
+            static FSharpAsync<Unit> Run<T>(MtProto.Client.Client.Request<T, MtProto.Client.Client.RequestError> request) =>
+                Then(MtProto.Client.Client.Request.executeAsync((MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, request), _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Zero());
+
+            static FSharpAsync<U> Then<T, U>(FSharpAsync<T> first, Func<T, FSharpAsync<U>> next) =>
+                ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(first, FSharpFunc<T, FSharpAsync<U>>.FromConverter(x => next(x)));
+        }
+
+        internal sealed class PeerBindStep : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        {
+            readonly FSharpAsync<InputPeer> computation; readonly FSharpFunc<InputPeer, FSharpAsync<Unit>> binder;
+            internal PeerBindStep(FSharpAsync<InputPeer> computation, FSharpFunc<InputPeer, FSharpAsync<Unit>> binder) { this.computation = computation; this.binder = binder; }
+            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
         }
 
         /// <summary>The forward page's messages.</summary>

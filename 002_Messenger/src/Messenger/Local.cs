@@ -58,7 +58,7 @@ namespace Messenger
                 return;
             }
 
-            FSharpOption<Messenger.Localization.LocaleManager.LocaleHandler> api = Messenger.Localization.LocaleManager.Current;
+            FSharpOption<Localization.LocaleManager.LocaleHandler> api = Localization.LocaleManager.Current;
             // No registered handler means the platform is not notified.
             if (api != null)
             {

@@ -32,12 +32,12 @@ namespace Messenger
         /// Expression-bodied, so App2.MediaPickerState is read on every access instead of being
         /// captured once.
         /// </summary>
-        public static EventStream<MediaPath> imageStream => App2.MediaPickerState.MediaSelected;
+        public static EventStream<MediaPath> imageStream => MediaPickerState.MediaSelected;
 
         /// <summary>
         /// Read from App2.MediaPickerState on each access.
         /// </summary>
-        public static FSharpAsync<Unit> fromGallery => App2.MediaPickerState.InitializeAsync;
+        public static FSharpAsync<Unit> fromGallery => MediaPickerState.InitializeAsync;
 
         public static FSharpAsync<FSharpOption<MediaPath>> takeShot(bool isFront)
         {
@@ -49,7 +49,7 @@ namespace Messenger
         /// <summary>
         /// Read from App2.MediaPickerState on each access.
         /// </summary>
-        public static FSharpAsync<FSharpOption<MediaPath>> takeVideo => App2.MediaPickerState.PickAsync;
+        public static FSharpAsync<FSharpOption<MediaPath>> takeVideo => MediaPickerState.PickAsync;
 
         public static FSharpAsync<Unit> takeShotAndPutToStream(bool isFront)
         {
@@ -194,7 +194,7 @@ namespace Messenger
                     // The picker shows UI, so the call is marshalled to the main thread. AwaitTask
                     // resumes the async when the Task ends, and a faulted Task raises through the
                     // async instead of reaching the binder.
-                    var computation = FSharpAsync.AwaitTask(Device.InvokeOnMainThreadAsync(new Func<Task<MediaFile>>(new PickPhotoInvoker(options).Invoke)));
+                    var computation = FSharpAsync.AwaitTask(global::Xamarin.Forms.Device.InvokeOnMainThreadAsync(new Func<Task<MediaFile>>(new PickPhotoInvoker(options).Invoke)));
                     FSharpFunc<MediaFile, FSharpAsync<Unit>> binder = new PublishPickedFile();
                     return AsyncPrimitives.MakeAsync(new PickPhotoBind(computation, binder));
                 }
@@ -439,7 +439,7 @@ namespace Messenger
                 options.PhotoSize = PhotoSize.Medium;
                 // The camera is started on the main thread because it shows UI. A faulted Task
                 // surfaces as an async failure, and PhotoFromMediaFile is then skipped.
-                var computation = FSharpAsync.AwaitTask(Device.InvokeOnMainThreadAsync(new Func<Task<MediaFile>>(new TakePhotoInvoker(options).Invoke)));
+                var computation = FSharpAsync.AwaitTask(global::Xamarin.Forms.Device.InvokeOnMainThreadAsync(new Func<Task<MediaFile>>(new TakePhotoInvoker(options).Invoke)));
                 FSharpFunc<MediaFile, FSharpAsync<FSharpOption<MediaPath>>> binder = new PhotoFromMediaFile();
                 return AsyncPrimitives.MakeAsync(new BindPhotoFromMediaFile(computation, binder));
             }
@@ -846,7 +846,7 @@ namespace Messenger
                     options.PhotoSize = PhotoSize.Medium;
                     // Recording is started on the main thread because it shows UI. A faulted Task
                     // surfaces as an async failure, and CreateVideoPreview is then skipped.
-                    var computation = FSharpAsync.AwaitTask(Device.InvokeOnMainThreadAsync(new Func<Task<MediaFile>>(new TakeVideoInvoker(options).Invoke)));
+                    var computation = FSharpAsync.AwaitTask(global::Xamarin.Forms.Device.InvokeOnMainThreadAsync(new Func<Task<MediaFile>>(new TakeVideoInvoker(options).Invoke)));
                     FSharpFunc<MediaFile, FSharpAsync<FSharpOption<MediaPath>>> binder = new CreateVideoPreview();
                     return AsyncPrimitives.MakeAsync(new BindVideoPreview(computation, binder));
                 }

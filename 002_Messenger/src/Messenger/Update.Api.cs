@@ -408,7 +408,65 @@ namespace Messenger
 
         /// <summary>The file link of a sent photo or document gets the server's id (none to change without media).</summary>
         internal static FSharpAsync<Unit> tryUpdateFileLinkServerIdAsync(long randomId, FSharpOption<MessageMedia> media) =>
-            DefaultAsyncBuilder.Zero();
+            DefaultAsyncBuilder.Delay(new ApplyMediaFileLink(randomId, media));
+
+        /// <summary>(id, access hash) of the photo or document a message carries.</summary>
+        internal static FSharpOption<Tuple<long, long>> tryGetMediaFileIds(FSharpOption<MessageMedia> media, Unit unitVar)
+        {
+            if (media == null)
+                return null;
+            if (media.Value is MessageMedia.MessageMediaPhoto photo && photo.Item.Photo != null && photo.Item.Photo.Value is Photo.PhotoEntry p)
+                return FSharpOption<Tuple<long, long>>.Some(Tuple.Create(p.Item.Id, p.Item.AccessHash));
+            if (media.Value is MessageMedia.MessageMediaDocument document && document.Item.Document != null && document.Item.Document.Value is Document.DocumentEntry d)
+                return FSharpOption<Tuple<long, long>>.Some(Tuple.Create(d.Item.Id, d.Item.AccessHash));
+            return null;
+        }
+
+        /// <summary>A peer's notification settings as the app keeps them (muted until a time in the future = no notifications).</summary>
+        internal static Messenger.Shared.Storage.Types.Notification.MessageSettings toMessageSettings(PeerNotifySettings settings, bool showPreviewByDefault)
+        {
+            bool muted = settings.MuteUntil != null && settings.MuteUntil.Value > Messenger.Core.Date.getUnixTimestamp();
+            return new Messenger.Shared.Storage.Types.Notification.MessageSettings(
+                !muted,
+                settings.ShowPreviews == null ? showPreviewByDefault : settings.ShowPreviews.Value,
+                Messenger.Shared.Storage.Types.Notification.SoundModule.fromString(settings.Sound == null ? "default" : settings.Sound.Value),
+                settings.MuteUntil);
+        }
+
+        internal sealed class BindSavedLinkStep : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        {
+            readonly FSharpAsync<Unit> computation;
+            readonly FSharpFunc<Unit, FSharpAsync<Unit>> binder;
+            internal BindSavedLinkStep(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<Unit>> binder) { this.computation = computation; this.binder = binder; }
+            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
+        }
+
+        internal sealed class ReturnAfterSaveStep : FSharpFunc<Unit, FSharpAsync<Unit>>
+        {
+            public override FSharpAsync<Unit> Invoke(Unit _) => DefaultAsyncBuilder.Zero();
+        }
+
+        internal sealed partial class FileLinkSaver
+        {
+            public long serverId;
+            public long accessHash;
+            public Messenger.Shared.Storage.Types.FileLink fileLink;
+            internal FileLinkSaver(long serverId, long accessHash, Messenger.Shared.Storage.Types.FileLink fileLink) { this.serverId = serverId; this.accessHash = accessHash; this.fileLink = fileLink; }
+        }
+
+        /// <summary>A channel's notification settings: its stored full info's, else the channel defaults.</summary>
+        internal sealed partial class ChannelNotifySettingsLoader
+        {
+            internal ChannelNotifySettingsLoader(Messenger.Shared.Storage.Types.Notification.Settings settings, int channelId) { this.settings = settings; this.channelId = channelId; }
+
+            public override FSharpAsync<Tuple<FSharpOption<Messenger.Shared.Storage.Types.Notification.MessageSettings>, FSharpOption<int>, FSharpOption<int>>> Invoke(FSharpOption<ChatFull> chatFull)
+            {
+                Messenger.Shared.Storage.Types.Notification.MessageSettings messageSettings = chatFull != null && chatFull.Value is ChatFull.ChannelFull full
+                    ? toMessageSettings(full.Item.NotifySettings, true)
+                    : settings.Channel;
+                return DefaultAsyncBuilder.Return(Tuple.Create(FSharpOption<Messenger.Shared.Storage.Types.Notification.MessageSettings>.Some(messageSettings), (FSharpOption<int>)null, FSharpOption<int>.Some(channelId)));
+            }
+        }
 
         /// <summary>The last step of leaving a group: its row goes.</summary>
         internal sealed class RemovePeerInfoAsync : FSharpFunc<Unit, FSharpAsync<Unit>>

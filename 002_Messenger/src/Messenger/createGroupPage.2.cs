@@ -421,7 +421,7 @@ namespace Messenger
             internal Stream Invoke()
             {
                 // null is the unit argument. The caller owns the returned stream.
-                return photo.aczk.Invoke(null);
+                return photo.OpenStream.Invoke(null);
             }
         }
 

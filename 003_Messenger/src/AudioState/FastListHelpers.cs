@@ -817,6 +817,11 @@ namespace AudioState
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FastListRenderer @this;
 
+            internal ScrollStateRestorer(FastListRenderer @this)
+            {
+                this.@this = @this;
+            }
+
             public override Unit Invoke(FastListScrollState state)
             {
                 Log.kprintf<FSharpFunc<FastListScrollState, Unit>>("Messenger/Android/FastListRenderer", new PrintfFormat<FSharpFunc<FastListScrollState, Unit>, Unit, string, Unit, FastListScrollState>("Trying to restore scroll: (cur = %A)"), Log.LogType.Trace).Invoke(state);
@@ -945,6 +950,11 @@ namespace AudioState
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FastListRenderer @this;
+
+            internal InitializationGuard(FastListRenderer @this)
+            {
+                this.@this = @this;
+            }
 
             public override Unit Invoke(EventArgs _args)
             {

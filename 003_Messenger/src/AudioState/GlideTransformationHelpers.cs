@@ -33,6 +33,14 @@ namespace AudioState
       [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
       public ITransformation current;
 
+      public TransformationArrayBuilder(Messenger.Android.Xamarin.Renderers.ExtendedImageHandler @this, FSharpList<Transformation> transformations, int state, ITransformation current)
+      {
+        this.@this = @this;
+        this.transformations = transformations;
+        this.State = state;
+        this.current = current;
+      }
+
       public override int GenerateNext(ref IEnumerable<ITransformation> next)
       {
         switch (State)

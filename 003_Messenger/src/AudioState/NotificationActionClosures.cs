@@ -530,6 +530,13 @@ namespace AudioState
             public long peerId;
             public int msgId;
 
+            internal CancelNotificationFactory(Receiver @this, long peerId, int msgId)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+                this.msgId = msgId;
+            }
+
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
                 @this.cancelNotification(peerId);
@@ -561,6 +568,14 @@ namespace AudioState
             public string replyText;
             public long peerId;
             public int msgId;
+
+            internal PutReplyMessageHandler(Receiver @this, string replyText, long peerId, int msgId)
+            {
+                this.@this = @this;
+                this.replyText = replyText;
+                this.peerId = peerId;
+                this.msgId = msgId;
+            }
 
             public override FSharpAsync<Unit> Invoke(long randomId)
             {
@@ -599,6 +614,14 @@ namespace AudioState
             public long peerId;
             public int msgId;
 
+            internal StartReplyDelayHandler(Receiver @this, string replyText, long peerId, int msgId)
+            {
+                this.@this = @this;
+                this.replyText = replyText;
+                this.peerId = peerId;
+                this.msgId = msgId;
+            }
+
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
                 SharedClient.setReplyClient(Messenger.Client.getReplyClient());
@@ -612,6 +635,12 @@ namespace AudioState
             public Receiver @this;
             public long peerId;
 
+            internal ReplyErrorHandler(Receiver @this, long peerId)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+            }
+
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception error)
             {
                 return FSharpOption<FSharpAsync<Unit>>.Some(HandleReplyError(@this, peerId, error));
@@ -623,6 +652,13 @@ namespace AudioState
             public Receiver @this;
             public long peerId;
             public FSharpAsync<Unit> computation;
+
+            internal TryWithUnitAsync(Receiver @this, long peerId, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+                this.computation = computation;
+            }
 
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
@@ -636,6 +672,14 @@ namespace AudioState
             public string replyText;
             public long peerId;
             public int msgId;
+
+            internal ReplyActionWorkflow(Receiver @this, string replyText, long peerId, int msgId)
+            {
+                this.@this = @this;
+                this.replyText = replyText;
+                this.peerId = peerId;
+                this.msgId = msgId;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
@@ -971,6 +1015,13 @@ namespace AudioState
             public long peerId;
             public int msgId;
 
+            internal InboxReadHandler(Receiver @this, long peerId, int msgId)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+                this.msgId = msgId;
+            }
+
             public override FSharpAsync<Unit> Invoke(bool replyClientStarted)
             {
                 if (replyClientStarted)
@@ -1008,6 +1059,13 @@ namespace AudioState
             public long peerId;
             public int msgId;
 
+            internal StartReplyDelayHandler2(Receiver @this, long peerId, int msgId)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+                this.msgId = msgId;
+            }
+
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
                 SharedClient.setReplyClient(Messenger.Client.getReplyClient());
@@ -1021,6 +1079,12 @@ namespace AudioState
             public Receiver @this;
             public long peerId;
 
+            internal ReplyErrorHandler2(Receiver @this, long peerId)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+            }
+
             public override FSharpOption<FSharpAsync<Unit>> Invoke(Exception error)
             {
                 return FSharpOption<FSharpAsync<Unit>>.Some(HandleReplyFailure(@this, peerId, error));
@@ -1033,6 +1097,13 @@ namespace AudioState
             public long peerId;
             public FSharpAsync<Unit> computation;
 
+            internal TryWithUnitAsync2(Receiver @this, long peerId, FSharpAsync<Unit> computation)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+                this.computation = computation;
+            }
+
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt)
             {
                 return AsyncPrimitives.TryWith<Unit>(ctxt, computation, new ReplyErrorHandler2(@this, peerId));
@@ -1044,6 +1115,13 @@ namespace AudioState
             public Receiver @this;
             public long peerId;
             public int msgId;
+
+            internal MarkAsReadWorkflow(Receiver @this, long peerId, int msgId)
+            {
+                this.@this = @this;
+                this.peerId = peerId;
+                this.msgId = msgId;
+            }
 
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {

@@ -79,6 +79,12 @@ namespace AudioState
             public ExtendedSearchBarRenderer @this;
             public View container;
 
+            internal FirstSystemResourceLookup(ExtendedSearchBarRenderer @this, View container)
+            {
+                this.@this = @this;
+                this.container = container;
+            }
+
             /// <summary>
             /// Searches only under container, and returns whatever the renderer's lookup returns
             /// when the name is not found.
@@ -189,6 +195,12 @@ namespace AudioState
             public ExtendedSearchBarRenderer @this;
             public View container;
 
+            internal SecondSystemResourceLookup(ExtendedSearchBarRenderer @this, View container)
+            {
+                this.@this = @this;
+                this.container = container;
+            }
+
             public override View Invoke(string resName) =>
                 @this.findViewBySystemResourceName(container, resName);
         }
@@ -197,6 +209,12 @@ namespace AudioState
         {
             public ExtendedSearchBarRenderer @this;
             public View container;
+
+            internal ThirdSystemResourceLookup(ExtendedSearchBarRenderer @this, View container)
+            {
+                this.@this = @this;
+                this.container = container;
+            }
 
             public override View Invoke(string resName) =>
                 @this.findViewBySystemResourceName(container, resName);
@@ -207,6 +225,12 @@ namespace AudioState
             public ExtendedSearchBarRenderer @this;
             public View container;
 
+            internal FourthSystemResourceLookup(ExtendedSearchBarRenderer @this, View container)
+            {
+                this.@this = @this;
+                this.container = container;
+            }
+
             public override View Invoke(string resName) =>
                 @this.findViewBySystemResourceName(container, resName);
         }
@@ -215,6 +239,12 @@ namespace AudioState
         {
             public ExtendedSearchBarRenderer @this;
             public View container;
+
+            internal FifthSystemResourceLookup(ExtendedSearchBarRenderer @this, View container)
+            {
+                this.@this = @this;
+                this.container = container;
+            }
 
             public override View Invoke(string resName) =>
                 @this.findViewBySystemResourceName(container, resName);

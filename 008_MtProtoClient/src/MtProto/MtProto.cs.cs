@@ -9,6 +9,7 @@ using AllStickers = MtProto.Api.Scheme.Messages.AllStickers;
 using StickerSet = MtProto.Api.Scheme.Messages.StickerSet;
 using StickerSetInstallResult = MtProto.Api.Scheme.Messages.StickerSetInstallResult;
 using System.Runtime.CompilerServices;
+using static MtProto.Client.Client;
 
 namespace MtProto
 {

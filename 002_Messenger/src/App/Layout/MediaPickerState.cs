@@ -5,7 +5,7 @@ namespace App.Layout
     internal static class MediaPickerState
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly EventStream<Messenger.UI.MediaPath> MediaSelected = new EventStream<Messenger.UI.MediaPath>(null);
+        internal static readonly EventStream<UI.MediaPath> MediaSelected = new EventStream<UI.MediaPath>(null);
 
         /// <summary>
         /// Delay keeps this cold: the gallery request runs only when the async is started, and
@@ -19,7 +19,7 @@ namespace App.Layout
         /// must unwrap.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpOption<Messenger.UI.MediaPath>> PickAsync = Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.FSharpOption<Messenger.UI.MediaPath>>(new Messenger.MediaPicker.RequestVideoPermission());
+        internal static readonly Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpOption<UI.MediaPath>> PickAsync = Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.FSharpOption<UI.MediaPath>>(new Messenger.MediaPicker.RequestVideoPermission());
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static int Counter;

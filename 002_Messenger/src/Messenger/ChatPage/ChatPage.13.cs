@@ -80,14 +80,14 @@ namespace Messenger.ChatPage {
             }
         }
 
-        internal sealed class GetMediaClientFunc : FSharpFunc<Unit, SharedClient.Client> {
+        internal sealed class GetMediaClientFunc : FSharpFunc<Unit, SharedClient.MessengerClient> {
             internal GetMediaClientFunc() {
             }
 
-            public override SharedClient.Client Invoke(Unit unitVar) => SharedClient.getMediaClient();
+            public override SharedClient.MessengerClient Invoke(Unit unitVar) => SharedClient.getMediaClient();
         }
 
-        internal sealed class UploadPhotoFunc : FSharpFunc<SharedClient.Client, FSharpAsync<UploadResult>> {
+        internal sealed class UploadPhotoFunc : FSharpFunc<SharedClient.MessengerClient, FSharpAsync<UploadResult>> {
             public string @file;
             public long peer;
 
@@ -100,7 +100,7 @@ namespace Messenger.ChatPage {
             /// Arguments are passed in the order peer, file, client. The client comes from the
             /// caller, which GetMediaClientFunc can provide.
             /// </summary>
-            public override FSharpAsync<UploadResult> Invoke(SharedClient.Client client) =>
+            public override FSharpAsync<UploadResult> Invoke(SharedClient.MessengerClient client) =>
                 PhotoApi.uploadPhoto(peer, @file, client);
         }
 
@@ -190,7 +190,7 @@ namespace Messenger.ChatPage {
                 var request = PhotoApi.sendPhoto(inputPeer, sendPhoto);
                 // The upload goes through the media client (GetMediaClientFunc), but the send goes
                 // through SharedClient.current.
-                SharedClient.Client client = SharedClient.current;
+                SharedClient.MessengerClient client = SharedClient.current;
                 // The Updates response is discarded. The draft is deleted only after this request
                 // has completed.
                 FSharpAsync<Unit> send = FSharpAsync.Ignore(MtClient.Request.executeAsync<Updates, MtClient.RequestError>(client, request));

@@ -342,7 +342,7 @@ namespace Messenger.ChatPage
                 }, this.reason);
                 // The client is read when this step runs, after the peer lookup, not when the flow
                 // was assembled.
-                global::Messenger.Shared.Client.Client client = global::Messenger.Shared.Client.current;
+                global::Messenger.Shared.Client.MessengerClient client = global::Messenger.Shared.Client.current;
                 // The outcome comes back as a Result carrying Bool or RequestError, so request
                 // errors reach the handler as a value and must be checked by tag.
                 result = global::MtProto.Client.Client.Request.executeAsync<global::MtProto.Api.Scheme.Common.Bool, global::MtProto.Client.Client.RequestError>(client, request);

@@ -13,7 +13,6 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using InputPanelState = Messenger.Models.ChatPage.State.InputPanelState;
 using PageCmd = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<Messenger.ChatPage.Model.Message, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit>>;
-using PageMessage = Messenger.ChatPage.Model.Message;
 using PeerData = Messenger.Shared.Storage.Types.PeerData;
 using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
 using FileLink = Messenger.Shared.Storage.Types.FileLink;
@@ -21,6 +20,8 @@ using FileLink = Messenger.Shared.Storage.Types.FileLink;
 namespace Messenger.ChatPage
 {
     using PageModel = Messenger.Models.ChatPage.Model;
+    using PageMessage = Messenger.ChatPage.Model.Message;
+    using DraftMessage = Messenger.Shared.Storage.DraftMessage;
     public static partial class ChatPage
     {
         /// <summary>
@@ -29,8 +30,8 @@ namespace Messenger.ChatPage
         /// </summary>
         internal static Tuple<PageModel, PageCmd, NavigationMessage> InitChat(PageModel model, PeerData peerData, PeerInfo peer, Unit unitVar)
         {
-            FSharpFunc<FSharpOption<long>, FSharpFunc<FSharpOption<long>, FSharpFunc<FSharpOption<FastListScrollState>, Unit>>> runtimeInspectionLastMessageLocalInbox = Log.kprintf(Tag, new PrintfFormat<FSharpFunc<FSharpOption<long>, FSharpFunc<FSharpOption<long>, FSharpFunc<FSharpOption<FastListScrollState>, Unit>>>, Unit, string, Unit, Tuple<FSharpOption<long>, FSharpOption<long>, FSharpOption<FastListScrollState>>>("Init context invoked.\n        LastMessageId = %A\n        ReadInbox = %A\n        ScrollStateToRestore = %A"), Log.LogType.Trace);
-            FSharpFunc<FSharpOption<long>, FSharpOption<long>>.InvokeFast(runtimeInspectionLastMessageLocalInbox, peer.LastMessageId, peer.ReadInbox, model.scrollStateToRestore);
+            FSharpFunc<FSharpOption<long>, FSharpFunc<FSharpOption<int>, FSharpFunc<FSharpOption<FastListScrollState>, Unit>>> runtimeInspectionLastMessageLocalInbox = Log.kprintf(Tag, new PrintfFormat<FSharpFunc<FSharpOption<long>, FSharpFunc<FSharpOption<int>, FSharpFunc<FSharpOption<FastListScrollState>, Unit>>>, Unit, string, Unit, Tuple<FSharpOption<long>, FSharpOption<int>, FSharpOption<FastListScrollState>>>("Init context invoked.\n        LastMessageId = %A\n        ReadInbox = %A\n        ScrollStateToRestore = %A"), Log.LogType.Trace);
+            FSharpFunc<FSharpOption<long>, FSharpOption<int>>.InvokeFast(runtimeInspectionLastMessageLocalInbox, peer.LastMessageId, peer.ReadInbox, model.scrollStateToRestore);
             // A copy of the model in which only peerInfo and peerData are replaced by the
             // arguments; every other field is carried over unchanged.
             var model_ = new PageModel(model.chatId, peer, peerData, model.scrollStateToRestore, model.selectionEnabled, model.selectedMessages, model.participants, model.draftMessage, model.selectedImagesToSend, model.messages, model.latestMessagesFetched, model.messagesCache, model.dialogsReplyReferences, model.inputPanelState, model.scrollPosition, model.chatModelState, model.inputRef, model.fetchNextId, model.fetchPrevId, model.replyTo, model.chatsViewRef, model.peersData, model.version, model.unread, model.onTop, model.media, model.messageRefCache, model.mediaVersion, model.expandMentions, model.progressSaveFile, model.messagePanelRef, model.replyPanelRef, model.notifySettings, model.info, model.mentionSuggestions, model.userActivity, model.logManager, model.lastStartCallDate, model.helloFormRef, model.helloMascotRef, model.mascotEnabled, model.stickerPanelEnabled, model.filesPanelRef, model.filesPanelArrowRef, model.isMediaPanelVisible, model.isStickersIconVisibile, model.isHiddenSymbolAdded, model.isAfterReply, model.isPlayingAudioMessage, model.voiceRecording, model.sendButtonEnabled);
@@ -91,7 +92,7 @@ namespace Messenger.ChatPage
                 // the id falls back to 0 for the comparison.
                 if (matchValue is UserActionType.Single)
                 {
-                    FSharpOption<int> id = Peer.asUser(model.chatId);
+                    FSharpOption<int> id = Messenger.Shared.SystemTypes.Peer.asUser(model.chatId);
                     bool matchValue_2 = (id != null ? id.Value : 0) == userId;
                     if (matchValue_2)
                     {
@@ -115,7 +116,7 @@ namespace Messenger.ChatPage
             PageModel model_;
             if (matchValue is UserStatusType.Single)
             {
-                FSharpOption<int> userId = Peer.asUser(model.chatId);
+                FSharpOption<int> userId = Messenger.Shared.SystemTypes.Peer.asUser(model.chatId);
                 int chatUserId = userId != null ? userId.Value : 0;
                 // Only the first entry for the chat's user is used; later duplicates are ignored.
                 FSharpOption<Tuple<int, UserStatus>> matchValue_1 = SeqModule.TryFind<Tuple<int, UserStatus>>(FSharpFunc<Tuple<int, UserStatus>, bool>.FromConverter(delegate(Tuple<int, UserStatus> userSt)
@@ -168,9 +169,9 @@ namespace Messenger.ChatPage
             // Outside Edit mode the existing draft text, entities, date and NoWebpage are kept and
             // only the reply target changes. In Edit mode, or when there is no draft, a fresh
             // empty draft is stored instead.
-            if (model.draft != null && !model.inputPanelState.Equals(InputPanelState.Edit))
+            if (model.draftMessage != null && !model.inputPanelState.Equals(InputPanelState.Edit))
             {
-                DraftMessageEntry current = model.draft.Value;
+                DraftMessageEntry current = model.draftMessage.Value;
                 draft = new DraftMessageEntry(current.NoWebpage, FSharpOption<int>.Some(replyToMsgId), current.Message, current.Entities, current.Date);
             } else {
                 draft = new DraftMessageEntry(true, FSharpOption<int>.Some(replyToMsgId), string.Empty, null, Date.getUnixTimestamp());
@@ -203,7 +204,7 @@ namespace Messenger.ChatPage
             var draft = OptionModule.DefaultWith<DraftMessageEntry>(FSharpFunc<Unit, DraftMessageEntry>.FromConverter(delegate(Unit unitVar_) { return new DraftMessageEntry(true, null, msg, null, Date.getUnixTimestamp()); }), OptionModule.Map<DraftMessageEntry, DraftMessageEntry>(FSharpFunc<DraftMessageEntry, DraftMessageEntry>.FromConverter(delegate(DraftMessageEntry df)
             {
                 return new DraftMessageEntry(df.NoWebpage, df.ReplyToMsgId, msg, df.Entities, df.Date);
-            }), model.draft));
+            }), model.draftMessage));
             FSharpAsync.Start(DraftMessage.store(model.peerInfo.Id, draft, false), null);
             return new PageModel(model.chatId, model.peerInfo, model.peerData, model.scrollStateToRestore, model.selectionEnabled, model.selectedMessages, model.participants, FSharpOption<DraftMessageEntry>.Some(draft), model.selectedImagesToSend, model.messages, model.latestMessagesFetched, model.messagesCache, model.dialogsReplyReferences, model.inputPanelState, model.scrollPosition, model.chatModelState, model.inputRef, model.fetchNextId, model.fetchPrevId, model.replyTo, model.chatsViewRef, model.peersData, model.version, model.unread, model.onTop, model.media, model.messageRefCache, model.mediaVersion, model.expandMentions, model.progressSaveFile, model.messagePanelRef, model.replyPanelRef, model.notifySettings, model.info, model.mentionSuggestions, model.userActivity, model.logManager, model.lastStartCallDate, model.helloFormRef, model.helloMascotRef, model.mascotEnabled, model.stickerPanelEnabled, model.filesPanelRef, model.filesPanelArrowRef, model.isMediaPanelVisible, model.isStickersIconVisibile, model.isHiddenSymbolAdded, model.isAfterReply, model.isPlayingAudioMessage, model.voiceRecording, model.sendButtonEnabled);
         }

@@ -23,7 +23,7 @@ namespace Messenger.ChatPage
             // failure never reaches this handler's return value. The model is returned before the
             // send finishes.
             FSharpAsync.Start(computation, null);
-            FSharpOption<DraftMessageEntry> draft = OptionModule.Map((FSharpFunc<DraftMessageEntry, DraftMessageEntry>)new KeepDraftEntry(), model.draft);
+            FSharpOption<DraftMessageEntry> draft = OptionModule.Map((FSharpFunc<DraftMessageEntry, DraftMessageEntry>)new KeepDraftEntry(), model.draftMessage);
             // The reply target, in the slot after fetchPrevId, is set to None, so the reply is
             // cleared even if the send later fails. No commands or navigation follow from this
             // update.
@@ -117,7 +117,7 @@ namespace Messenger.ChatPage
 
         internal static Tuple<PageModel, FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>>, NavigationMessage> FocusEditor(PageModel model, Unit copyOfStruct)
         {
-            FSharpOption<DraftMessageEntry> draft = OptionModule.Map((FSharpFunc<DraftMessageEntry, DraftMessageEntry>)new DraftMessageCopier(), model.draft);
+            FSharpOption<DraftMessageEntry> draft = OptionModule.Map((FSharpFunc<DraftMessageEntry, DraftMessageEntry>)new DraftMessageCopier(), model.draftMessage);
             FSharpList<FSharpFunc<FSharpFunc<Model.Message, Unit>, Unit>> item;
             // On Android, focus is requested through a dispatched SetFocus message rather than
             // done inside this update.

@@ -20,6 +20,8 @@ namespace Messenger.ChatPage
     {
         internal sealed partial class AddPeersContinuation : FSharpFunc<FSharpList<PeerData>, FSharpAsync<Unit>>
         {
+            public FSharpFunc<Message, Unit> dispatch;
+
             internal AddPeersContinuation(FSharpFunc<Message, Unit> dispatch)
             {
                 this.dispatch = dispatch;

@@ -40,7 +40,7 @@ namespace Messenger.ChatPage
                 // becomes 42.
                 var idsInt = Array.ConvertAll(ids, id => (int)id);
                 var request = MtProto.Client.Api.Messages.deleteMessages(revoke, idsInt);
-                Messenger.Shared.Client.Client client = Messenger.Shared.Client.current;
+                Messenger.Shared.Client.MessengerClient client = Messenger.Shared.Client.current;
                 var response = MtProto.Client.Client.Request.executeAsync<AffectedMessages, RequestError>(
                     (MtProto.Client.Client.MtProtoClient)client, request);
                 var deleted = AsyncPrimitives.MakeAsync<Unit>(
@@ -167,7 +167,7 @@ namespace Messenger.ChatPage
             public override FSharpAsync<Unit> Invoke(Unit _unit)
             {
                 var request = MtProto.Client.Api.Messages.deleteMessages(revoke, new[] { (int)id });
-                Messenger.Shared.Client.Client client = Messenger.Shared.Client.current;
+                Messenger.Shared.Client.MessengerClient client = Messenger.Shared.Client.current;
                 var response = MtProto.Client.Client.Request.executeAsync<AffectedMessages, RequestError>(
                     (MtProto.Client.Client.MtProtoClient)client, request);
                 return AsyncPrimitives.MakeAsync<Unit>(new BindDeleteResult(response, new StopPlayerOnDelete()));

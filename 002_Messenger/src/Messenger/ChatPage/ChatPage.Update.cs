@@ -39,20 +39,12 @@ namespace Messenger.ChatPage
         static PageModel Bump(PageModel m) => With(m, m.replyTo, m.selectionEnabled, m.selectedMessages);
 
         /// <summary>A stored message as a chat row (sender from the peers known to the page).</summary>
-        internal static ChatMessage ToChatMessage(PageModel model, DialogMessage raw)
-        {
-            var e = raw.Message as MtProto.Api.Scheme.Common.Message.MessageEntry;
-            long senderId = e != null && e.Item.FromId != null ? (long)(uint)e.Item.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : raw.Peer;
-            PeerData sender = model.peersData.TryGetValue(senderId, out var pd) ? pd : PeerData.OfId(senderId);
-            if (raw.Message is MtProto.Api.Scheme.Common.Message.MessageService)
-                return ChatMessage.NewService(raw, string.Empty);
-            return ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, null, model.media, null, null, false, false, false));
-        }
+        internal static ChatMessage ToChatMessage(PageModel model, DialogMessage raw) => model.GetChatMessage(raw, null).Value;
 
-        static PageCmd Async(FSharpFunc<Unit, FSharpAsync<FSharpOption<Msg>>> work) =>
+        static PageCmd AsyncCmd(FSharpFunc<Unit, FSharpAsync<FSharpOption<Msg>>> work) =>
             Cmd.ofAsyncMsgOption(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(work));
 
-        static PageCmd Async(FSharpFunc<Unit, FSharpAsync<Msg>> work) =>
+        static PageCmd AsyncCmd(FSharpFunc<Unit, FSharpAsync<Msg>> work) =>
             Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(work));
 
         internal const string Tag = "ChatPage";
@@ -116,7 +108,7 @@ namespace Messenger.ChatPage
                     return null;
                 }), PageCmd.Empty);
                 yield return Cmd.ofMsg(Msg.NewFetch(0L, Direction.Backward, onDone));
-                yield return Cmd.ofAsyncMsg(Async.map(FSharpFunc<FSharpOption<Messenger.Shared.Storage.DraftMessage.StoredDraftMessage>, Msg>.FromConverter(d =>
+                yield return Cmd.ofAsyncMsg(global::Async.map(FSharpFunc<FSharpOption<Messenger.Shared.Storage.DraftMessage.StoredDraftMessage>, Msg>.FromConverter(d =>
                     Msg.NewDraftMessage(d == null ? null : FSharpOption<DraftMessageEntry>.Some(d.Value.Draft))), Messenger.Shared.Storage.DraftMessage.getAsync(peerId)));
                 yield return MarkRead(peerId);
             }
@@ -134,7 +126,7 @@ namespace Messenger.ChatPage
 
         /// <summary>A page of history from the server (offset 0: the newest), added to the chat.</summary>
         static PageCmd FetchPage(long peerId, long offsetId, Direction direction, FSharpFunc<PeerInfo, Unit> onDone) =>
-            Cmd.ofAsyncMsg(Async.map(FSharpFunc<FSharpList<DialogMessage>, Msg>.FromConverter(list => Msg.NewAddUnprocessedBatch(list)),
+            Cmd.ofAsyncMsg(global::Async.map(FSharpFunc<FSharpList<DialogMessage>, Msg>.FromConverter(list => Msg.NewAddUnprocessedBatch(list)),
                 Messenger.Storage.MessageStorage.loadFromServer(peerId, 30, offsetId, direction, (MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current)));
 
         /// <summary>A changed send state (sent, read, failed) written into the row.</summary>
@@ -145,6 +137,131 @@ namespace Messenger.ChatPage
                 if (f.Item2 is Messenger.Shared.Storage.Message.MessageField.SentStatus s && model.messages.GetChatMessage(f.Item1) is { } row)
                     changed.Add(ToChatMessage(model, row.Value.Raw with { SentStatus = s.Item }));
             model.messages.processMessages(changed);
+        }
+
+        internal sealed class AddChatMessageToList : FSharpFunc<ChatMessageCommon, Unit>
+        {
+            readonly List<ChatMessageCommon> list;
+            internal AddChatMessageToList(List<ChatMessageCommon> list) { this.list = list; }
+            public override Unit Invoke(ChatMessageCommon m) { if (!list.Any(x => x.Id == m.Id)) list.Add(m); return null; }
+        }
+
+        internal sealed class LogSelectionChange : OptimizedClosures.FSharpFunc<bool, FSharpOption<ChatMessageCommon>, Unit>
+        {
+            readonly FSharpFunc<bool, FSharpFunc<FSharpOption<ChatMessageCommon>, Unit>> log;
+            internal LogSelectionChange(FSharpFunc<bool, FSharpFunc<FSharpOption<ChatMessageCommon>, Unit>> log) { this.log = log; }
+            public override Unit Invoke(bool enabled, FSharpOption<ChatMessageCommon> msg) => log.Invoke(enabled).Invoke(msg);
+        }
+
+        /// <summary>A sent media keeps the draft's text but no longer replies.</summary>
+        internal sealed class KeepDraftEntry : FSharpFunc<DraftMessageEntry, DraftMessageEntry>
+        {
+            public override DraftMessageEntry Invoke(DraftMessageEntry d) => d with { ReplyToMsgId = null };
+        }
+
+        internal sealed class DraftMessageCopier : FSharpFunc<DraftMessageEntry, DraftMessageEntry>
+        {
+            public override DraftMessageEntry Invoke(DraftMessageEntry d) => d with { ReplyToMsgId = null };
+        }
+
+        internal sealed class EditorFocusFunc : FSharpFunc<TextEditorView, Unit>
+        {
+            public override Unit Invoke(TextEditorView editor) { editor.Focus(); return null; }
+        }
+
+        /// <summary>The stored draft of the chat, if any.</summary>
+        internal static FSharpAsync<FSharpOption<DraftMessageEntry>> getFormattedDraft(PeerInfo peer) =>
+            global::Async.map(FSharpFunc<FSharpOption<Messenger.Shared.Storage.DraftMessage.StoredDraftMessage>, FSharpOption<DraftMessageEntry>>.FromConverter(d =>
+                d == null ? null : FSharpOption<DraftMessageEntry>.Some(d.Value.Draft)), Messenger.Shared.Storage.DraftMessage.getAsync(peer.Id));
+
+        /// <summary>The id of the message being replied to, if any.</summary>
+        internal static FSharpOption<int> replyToMessageId(PageModel model, Unit _) =>
+            model.replyTo == null ? null : FSharpOption<int>.Some((int)model.replyTo.Value.msg.Id);
+
+        /// <summary>Reply: the editor gets the focus.</summary>
+        internal sealed class ReplyEditorUpdater : FSharpFunc<TextEditorView, Unit>
+        {
+            internal ReplyEditorUpdater(PageModel model) { }
+            public override Unit Invoke(TextEditorView editor) { editor.Focus(); return null; }
+        }
+
+        /// <summary>A restored draft's text goes into the editor.</summary>
+        internal sealed class DraftEditorRestorer : FSharpFunc<TextEditorView, Unit>
+        {
+            readonly FSharpOption<DraftMessageEntry> draft;
+            internal DraftEditorRestorer(FSharpOption<DraftMessageEntry> draft) { this.draft = draft; }
+            public override Unit Invoke(TextEditorView editor) { editor.Text = draft == null ? string.Empty : draft.Value.Message; return null; }
+        }
+
+        /// <summary>A restored draft that replied to a message restores the reply (once the message is in the chat).</summary>
+        internal sealed class RestoredDraftComputation : FSharpFunc<Unit, FSharpAsync<FSharpOption<Msg>>>
+        {
+            readonly PageModel model; readonly FSharpOption<DraftMessageEntry> draft;
+            internal RestoredDraftComputation(PageModel model, FSharpOption<DraftMessageEntry> draft) { this.model = model; this.draft = draft; }
+            public override FSharpAsync<FSharpOption<Msg>> Invoke(Unit _)
+            {
+                var reply = draft != null && draft.Value.ReplyToMsgId != null && model.replyTo == null ? model.messages.GetChatMessage(draft.Value.ReplyToMsgId.Value) : null;
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(reply == null ? null : FSharpOption<Msg>.Some(Msg.NewSetReplyContext(new ReplyContext(reply.Value))));
+            }
+        }
+
+        internal sealed class RestoredChatComputation : FSharpFunc<Unit, FSharpAsync<FSharpOption<Msg>>>
+        {
+            internal RestoredChatComputation(PageModel model) { }
+            public override FSharpAsync<FSharpOption<Msg>> Invoke(Unit _) => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null);
+        }
+
+        /// <summary>The chat's user's status (online, last seen) changed.</summary>
+        internal static PageModel UpdateUserStatus(PageModel model, FSharpOption<Tuple<int, UserStatus>> status, Unit _)
+        {
+            model.userActivity = new UserActivityType(UserStatusType.NewSingle(status.Value.Item2), model.userActivity.actionType);
+            return Bump(model);
+        }
+
+        /// <summary>The chat's user is typing (or stopped).</summary>
+        internal static Tuple<PageModel, PageCmd, NavigationMessage> SendAction(PageModel model, SendMessageAction action, Unit _)
+        {
+            model.userActivity = new UserActivityType(model.userActivity.statusType, UserActionType.NewSingle(action));
+            return Ret(Bump(model), PageCmd.Empty);
+        }
+
+        /// <summary>
+        /// Sends a text: it is stored at once as pending (the chat shows it), then sent with its random id,
+        /// retried every 3 s while the server cannot be reached (the server answers a repeated random id
+        /// with the same message), and finally stored under the server's id as sent.
+        /// </summary>
+        internal static PageCmd SendText(long peerId, string text, FSharpOption<int> replyTo)
+        {
+            var pending = DialogMessageModule.createUnsentReply(Messenger.Shared.Config.Current.SelfId, peerId, text, replyTo == null ? 0 : replyTo.Value, null);
+            return Cmd.ofAsyncMsgOption(Then(Messenger.Shared.Storage.Message.storeAsync(new[] { pending }), _ =>
+                Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), ip => SendLoop(ip, pending, text, replyTo))));
+        }
+
+        static FSharpAsync<FSharpOption<Msg>> SendLoop(InputPeer ip, DialogMessage pending, string text, FSharpOption<int> replyTo)
+        {
+            long randomId = pending.Id;
+            var request = MtProto.Client.Api.Messages.sendMessage(false, false, false, true, ip, replyTo, text, randomId, null, null, null);
+            return Then(FSharpAsync.Catch(MtProto.Client.Client.Request.executeAsync((MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, request)), answer =>
+            {
+                var sent = answer is FSharpChoice<FSharpResult<Updates, MtProto.Client.Client.RequestError>, Exception>.Choice1Of2 ok && ok.Item.IsOk ? SentIdAndDate(ok.Item.ResultValue, randomId) : null;
+                if (sent == null)
+                    return Then(FSharpAsync.Sleep(3000), __ => SendLoop(ip, pending, text, replyTo));
+                var entry = ((MtProto.Api.Scheme.Common.Message.MessageEntry)pending.Message).Item with { Id = sent.Item1, Date = sent.Item2 };
+                var message = MtProto.Api.Scheme.Common.Message.NewMessageEntry(entry);
+                return Then(Messenger.Shared.Storage.Message.updateIdAsync(randomId, sent.Item1, message), __ =>
+                    Then(Messenger.Shared.Storage.Message.upsertAsync(DialogMessageModule.map(message)), ___ =>
+                        ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null)));
+            });
+        }
+
+        /// <summary>The sent message's id and date from the answer (a short answer, or the id update of a group message).</summary>
+        static Tuple<int, int> SentIdAndDate(Updates updates, long randomId)
+        {
+            if (updates is Updates.UpdateShortSentMessage s) return Tuple.Create(s.Item.Id, s.Item.Date);
+            if (updates is Updates.UpdatesEntry e)
+                foreach (var u in e.Item.Updates)
+                    if (u is MtProto.Api.Scheme.Common.Update.UpdateMessageID m && m.Item.RandomId == randomId) return Tuple.Create(m.Item.Id, e.Item.Date);
+            return null;
         }
 
         public static Tuple<PageModel, PageCmd, NavigationMessage> update(Msg msg, PageModel model)
@@ -188,9 +305,9 @@ namespace Messenger.ChatPage
                     return Ret(With(model, model.replyTo, selected.Count > 0, selected), none);
                 }
                 case Msg.Delete x:
-                    return Ret(model, Async(new DeleteMessagesFromModel(model, x.revoke, new[] { x.id })));
+                    return Ret(model, AsyncCmd(new DeleteMessagesFromModel(model, x.revoke, new[] { x.id })));
                 case Msg.DeleteMultiple x:
-                    return Ret(With(model, model.replyTo, false, new List<ChatMessageCommon>()), Async(new DeleteMessagesFromModel(model, x.revoke, x.ids)));
+                    return Ret(With(model, model.replyTo, false, new List<ChatMessageCommon>()), AsyncCmd(new DeleteMessagesFromModel(model, x.revoke, x.ids)));
                 case Msg.DeleteBatch x:
                     model.messages.RemoveRange(x.ids);
                     return Ret(Bump(model), none);
@@ -198,7 +315,13 @@ namespace Messenger.ChatPage
                     return Ret(Bump(model), none);
                 default:
                     if (msg.IsSendMessage)
-                        return Ret(With(ClearDraft(model, null), null, model.selectionEnabled, model.selectedMessages), Async(new LoadDraftMessageAsync(model)));
+                    {
+                        string text = model.draftMessage == null ? string.Empty : model.draftMessage.Value.Message.Trim();
+                        if (text.Length == 0) return Ret(model, none);
+                        var replyTo = model.replyTo == null ? null : FSharpOption<int>.Some((int)model.replyTo.Value.msg.Id);
+                        OptionModule.Iterate(new DraftEditorRestorer(null), model.inputRef.TryValue);
+                        return Ret(With(ClearDraft(model, null), null, model.selectionEnabled, model.selectedMessages), SendText(model.chatId, text, replyTo));
+                    }
                     if (msg.IsCloseReply)
                         return Ret(With(model, null, model.selectionEnabled, model.selectedMessages), none);
                     // Media, stickers, calls, voice and the panels are a later issue.
@@ -247,7 +370,7 @@ namespace Messenger.ChatPage
                 View.StackLayout(children: bottom, padding: new Thickness(8)) });
         }
 
-        /// <summary>One row: who wrote it, its text and state, a reply line; tap selects while selecting, long press offers reply/select/delete.</summary>
+        /// <summary>One row: a select box, who wrote it, the message it replies to, its text and send state (⏱ pending, ✓ sent, ✓✓ read).</summary>
         static ViewElement messageRow(PageModel model, ChatMessage m, FSharpFunc<Msg, Unit> dispatch)
         {
             if (!(m is ChatMessage.Common common))
@@ -257,16 +380,19 @@ namespace Messenger.ChatPage
             string state = c.SentStatus == SentStatus.Pending ? " ⏱" : c.SentStatus == SentStatus.Failed ? " !" : c.SentStatus == SentStatus.Read ? " ✓✓" : c.IsOutgoing ? " ✓" : "";
             var replyTo = c.Raw.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && e.Item.ReplyToMsgId != null
                 ? model.messages.GetChatMessage(e.Item.ReplyToMsgId.Value) : null;
+            Action reply = () => dispatch.Invoke(Msg.NewSetReplyContext(new ReplyContext(m)));
+            Action select = () => dispatch.Invoke(model.selectionEnabled ? Msg.NewSelectMessage(!selected, c) : Msg.NewSetSelectionEnabled(true, FSharpOption<ChatMessageCommon>.Some(c)));
             var lines = new List<ViewElement>();
             if (!c.IsOutgoing) lines.Add(View.Label(text: c.Sender.Title.Fullname, fontAttributes: FontAttributes.Bold));
             if (replyTo != null) lines.Add(View.Label(text: "↪ " + replyTo.Value.Raw.Text));
-            lines.Add(View.Label(text: c.Text + state));
-            Action tap = () => dispatch.Invoke(model.selectionEnabled ? Msg.NewSelectMessage(!selected, c) : Msg.NewSetReplyContext(new ReplyContext(m)));
-            Action press = () => dispatch.Invoke(Msg.NewSetSelectionEnabled(true, FSharpOption<ChatMessageCommon>.Some(c)));
-            return View.StackLayout(children: lines, padding: new Thickness(8, 4),
+            lines.Add(View.Label(text: c.Text + state, gestureRecognizers: new[] { View.TapGestureRecognizer(reply) }));
+            // Tapping the text replies to it; the box in front selects it (and starts selecting).
+            return View.StackLayout(orientation: StackOrientation.Horizontal, padding: new Thickness(8, 4),
                 horizontalOptions: c.IsOutgoing ? LayoutOptions.End : LayoutOptions.Start,
                 backgroundColor: selected ? Color.LightBlue : Color.Transparent,
-                gestureRecognizers: new[] { View.TapGestureRecognizer(tap), View.TapGestureRecognizer(press, numberOfTapsRequired: 2) });
+                children: new[] {
+                    View.Label(text: selected ? "☑" : "☐", gestureRecognizers: new[] { View.TapGestureRecognizer(select) }),
+                    View.StackLayout(children: lines, spacing: 0) });
         }
     }
 }

@@ -48,7 +48,7 @@ namespace Messenger.ChatPage
             FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<object, Unit>>>> updateKeyed3 = new Commands.TapRecognizerNoOpUpdater();
             AttributesBuilder attribBuilder = new AttributesBuilder(1);
             attribBuilder.Add<FSharpFunc<Unit, Unit>>(Fabulous.XamarinForms.ViewAttributes.CommandAttribKey, new Commands.OpenMediaPanelHandler(dispatch));
-            FSharpList<ViewElement> gestureRecognizers = ListModule.Cons<ViewElement>(ViewElement.Create<TapGestureRecognizer>(func4, func5, updateKeyed3, attribBuilder), ListModule.Empty<ViewElement>());
+            FSharpList<ViewElement> gestureRecognizers = FSharpList<ViewElement>.Cons(ViewElement.Create<TapGestureRecognizer>(func4, func5, updateKeyed3, attribBuilder), FSharpList<ViewElement>.Empty);
             // A capacity of 6 matches the six ContentView attributes added below.
             Fabulous.AttributesBuilder attribBuilder2 = new Fabulous.AttributesBuilder(6);
             attribBuilder2.Add<Fabulous.ViewRef>(Fabulous.ViewElement.RefAttribKey, @ref.Unbox);

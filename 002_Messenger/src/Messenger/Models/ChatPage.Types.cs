@@ -239,6 +239,24 @@ namespace Messenger.Models.ChatPage
         public bool Equals(object obj, IEqualityComparer comp) => ReferenceEquals(this, obj);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public int GetHashCode(IEqualityComparer comp) => GetHashCode();
+
+        /// <summary>A stored message as a chat row: the sender from the peers the page knows; service messages as a line.</summary>
+        public FSharpOption<ChatMessage> GetChatMessage(DialogMessage raw, FSharpOption<bool> isReply)
+        {
+            if (raw.Message is Message.MessageService)
+                return FSharpOption<ChatMessage>.Some(ChatMessage.NewService(raw, string.Empty));
+            var e = raw.Message as Message.MessageEntry;
+            long senderId = e != null && e.Item.FromId != null ? (long)(uint)e.Item.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : raw.Peer;
+            PeerData sender = peersData.TryGetValue(senderId, out var pd) ? pd : PeerData.OfId(senderId);
+            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, null, media, null, null, false, false, false)));
+        }
+
+        // Fields under the names other callers read.
+        internal PeerInfo peer => peerInfo;
+        internal PeerInfo acpt => peerInfo;
+        internal PeerData acpo => peerData;
+        internal List<ChatMessageCommon> acpr => selectedMessages;
+        internal bool stickersPanelOpened => stickerPanelEnabled;
     }
 }
 

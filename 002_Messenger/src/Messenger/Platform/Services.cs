@@ -43,6 +43,15 @@ namespace Messenger.Platform
     }
 
     /// <summary>
+    /// Switches the platform's language (two-letter code).
+    /// </summary>
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public interface ILocaleManager
+    {
+        void ChangeLocale(string lang);
+    }
+
+    /// <summary>
     /// Tells whether a text is made of emoji only (and how many).
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]

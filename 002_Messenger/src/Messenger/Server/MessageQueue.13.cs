@@ -43,9 +43,9 @@ namespace Messenger.Server
         internal sealed class ProcessQueueItemAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public QueueItemType message;
-            public Messenger.Shared.Client.Client client;
+            public Messenger.Shared.Client.MessengerClient client;
 
-            internal ProcessQueueItemAsync(QueueItemType message, Messenger.Shared.Client.Client client)
+            internal ProcessQueueItemAsync(QueueItemType message, Messenger.Shared.Client.MessengerClient client)
             {
                 this.message = message;
                 this.client = client;
@@ -114,9 +114,9 @@ namespace Messenger.Server
         internal sealed class EnqueueMessageAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public QueueItemType message;
-            public Messenger.Shared.Client.Client client;
+            public Messenger.Shared.Client.MessengerClient client;
 
-            internal EnqueueMessageAsync(QueueItemType message, Messenger.Shared.Client.Client client)
+            internal EnqueueMessageAsync(QueueItemType message, Messenger.Shared.Client.MessengerClient client)
             {
                 this.message = message;
                 this.client = client;
@@ -128,7 +128,7 @@ namespace Messenger.Server
                 // Saving comes first. The Bind below starts processing only after this store
                 // succeeds, so a failed store means no upload or send is attempted for the
                 // message.
-                FSharpAsync<Unit> store = storeQueueItemAsync<Messenger.Shared.Client.Client>(message, client);
+                FSharpAsync<Unit> store = storeQueueItemAsync<Messenger.Shared.Client.MessengerClient>(message, client);
                 FSharpFunc<Unit, FSharpAsync<Unit>> process = new ProcessQueueItemAsync(message, client);
                 // Bind runs the store and then the processing step in the same activation. An
                 // exception or cancellation in the store is passed to the caller and skips
@@ -279,7 +279,7 @@ namespace Messenger.Server
         internal sealed partial class DelayedSendMessageAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public Messages_SendMessage msg;
-            public Messenger.Shared.Client.Client client;
+            public Messenger.Shared.Client.MessengerClient client;
             /// <summary>
             /// This is a curried function taking an int and a callback, returning
             /// Async&lt;bool&gt;. It is passed unchanged into the delayed send.
@@ -287,7 +287,7 @@ namespace Messenger.Server
             public FSharpFunc<int, FSharpFunc<FSharpFunc<Unit, Unit>, FSharpAsync<bool>>> startFn;
             public QueueItemType message;
 
-            internal DelayedSendMessageAsync(Messages_SendMessage msg, Messenger.Shared.Client.Client client, FSharpFunc<int, FSharpFunc<FSharpFunc<Unit, Unit>, FSharpAsync<bool>>> startFn, QueueItemType message)
+            internal DelayedSendMessageAsync(Messages_SendMessage msg, Messenger.Shared.Client.MessengerClient client, FSharpFunc<int, FSharpFunc<FSharpFunc<Unit, Unit>, FSharpAsync<bool>>> startFn, QueueItemType message)
             {
                 this.msg = msg;
                 this.client = client;
@@ -337,14 +337,14 @@ namespace Messenger.Server
         internal sealed class EnqueueSendMessageAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public Messages_SendMessage msg;
-            public Messenger.Shared.Client.Client client;
+            public Messenger.Shared.Client.MessengerClient client;
             public FSharpFunc<int, FSharpFunc<FSharpFunc<Unit, Unit>, FSharpAsync<bool>>> startFn;
             /// <summary>
             /// This flag selects whether the direct send is also saved to the message queue.
             /// </summary>
             public bool store;
 
-            internal EnqueueSendMessageAsync(Messages_SendMessage msg, Messenger.Shared.Client.Client client, FSharpFunc<int, FSharpFunc<FSharpFunc<Unit, Unit>, FSharpAsync<bool>>> startFn, bool store)
+            internal EnqueueSendMessageAsync(Messages_SendMessage msg, Messenger.Shared.Client.MessengerClient client, FSharpFunc<int, FSharpFunc<FSharpFunc<Unit, Unit>, FSharpAsync<bool>>> startFn, bool store)
             {
                 this.msg = msg;
                 this.client = client;
@@ -363,7 +363,7 @@ namespace Messenger.Server
                 // fails, the send is skipped.
                 if (store)
                 {
-                    FSharpAsync<Unit> storeItem = storeQueueItemAsync<Messenger.Shared.Client.Client>(sendMessage, client);
+                    FSharpAsync<Unit> storeItem = storeQueueItemAsync<Messenger.Shared.Client.MessengerClient>(sendMessage, client);
                     FSharpFunc<Unit, FSharpAsync<Unit>> done = new NoOpAsyncFactory();
                     // The no-op continuation leaves the result as unit, so this step has the same
                     // Async<Unit> shape as the Zero branch.

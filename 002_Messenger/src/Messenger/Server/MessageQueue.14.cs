@@ -7,7 +7,7 @@ using Messenger.Shared.Storage;
 using static Messenger.Shared.SystemTypes;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
-using Client = Messenger.Shared.Client.Client;
+using Client = Messenger.Shared.Client.MessengerClient;
 
 namespace Messenger.Server
 {

@@ -21,6 +21,7 @@ using static Messenger.Shared.MessageQueue.QueueItemType;
 using Message = MtProto.Api.Scheme.Common.Message;
 using StorageMessage = Messenger.Shared.Storage.Message;
 using Peer = Messenger.Shared.SystemTypes.Peer;
+using Client = Messenger.Shared.Client.MessengerClient;
 
 namespace Messenger.Server
 {

@@ -11,6 +11,7 @@ using Unsent = Messenger.Shared.Storage.Unsent;
 using Messenger.Shared;
 using static Messenger.Shared.Client;
 using Messenger.Shared.Storage.Types;
+using Client = Messenger.Shared.Client.MessengerClient;
 
 namespace Messenger.Server
 {

@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
 using MtProto.Api.Scheme.Common;
 using SystemTypes = Messenger.Shared.SystemTypes;
-using MessengerClient = Messenger.Shared.Client.Client;
+using MessengerClient = Messenger.Shared.Client.MessengerClient;
 using RequestError = MtProto.Client.Client.RequestError;
 
 namespace Messenger.Server
@@ -104,7 +104,7 @@ namespace Messenger.Server
         };
 
     public static FSharpFunc<string, FSharpFunc<string, FSharpAsync<InputFile>>> uploadInputFileAsync =>
-      global::App.Layout.App2.UploadSetup.uploadInputFile;
+      global::App.Layout.UploadSetup.UploadInputFile;
 
     [Serializable]
     internal sealed class UseMediaClientFunc : OptimizedClosures.FSharpFunc<
@@ -129,7 +129,7 @@ namespace Messenger.Server
       {
       }
 
-      public override MessengerClient Invoke(Unit unitVar) => Client.getMediaClient();
+      public override MessengerClient Invoke(Unit unitVar) => Messenger.Shared.Client.getMediaClient();
     }
 
     /// <summary>

@@ -16,6 +16,13 @@ namespace Messenger.SharedControls
 	[Serializable]
 	public partial class SearchBar
 	{
+		// The rows of the bar: one absolute row, 47 high on iOS and 40 elsewhere, or the caller's height.
+		static FSharpList<Dimension> AllDimensionsDefinitionCollection =>
+			FSharpList<Dimension>.Cons(Dimension.NewAbsolute(Runtime.isiOS ? 47d : 40d), FSharpList<Dimension>.Empty);
+
+		static FSharpList<Dimension> IOSDimensionRowDefinitionCollection(double h) =>
+			FSharpList<Dimension>.Cons(Dimension.NewAbsolute(h), FSharpList<Dimension>.Empty);
+
 		public static ViewElement DrawSearchBar<TMessage>(FSharpFunc<TMessage, Unit> dispatch, SearchStatus searchStatus, string searchPattern,
 			FSharpFunc<SearchStatus, TMessage> updateSearchStatusMessage, FSharpFunc<Unit, Unit> focused,
 			string key, [OptionalArgument] FSharpOption<double> cornerRadius,
@@ -35,7 +42,7 @@ namespace Messenger.SharedControls
 			var defaultPlaceholder =
 				OptionModule.DefaultWith(FuncConvert.FromFunc(() => Resources.ChatsInfoPage_Search), placeholder);
 			var defaultPlaceholderColor = OptionModule.DefaultValue(Colors.darkGray, placeholderColor);
-			var defaultBackgroundColor = OptionModule.DefaultValue(Colors.defaultColor, backgroundColor);
+			var defaultBackgroundColor = OptionModule.DefaultValue(Colors.searchBackground, backgroundColor);
 			var defaultCornerColor = OptionModule.DefaultValue(global::Xamarin.Forms.Color.White, cornerColor);
 			var defaultTextColor = OptionModule.DefaultValue(global::Xamarin.Forms.Color.Black, textColor);
 			var defaultAdjustMarginOnChange = OptionModule.DefaultValue(true, adjustMarginOnStatusChange);
@@ -63,7 +70,7 @@ namespace Messenger.SharedControls
 			else
 			{
 				cancelButtonText = Resources.ChatsInfoPage_Cancel;
-				buttonFont = Fonts.mainRegular;
+				buttonFont = global::Messenger.Fonts.mainRegular;
 				buttonFontSize = 17;
 				buttonTextColor = Colors.selveliaGreen;
 			}
@@ -138,15 +145,15 @@ namespace Messenger.SharedControls
 			searchBarAttributes.Add(ViewAttributes.TextChangedAttribKey,
 				new EventHandler<TextChangedEventArgs>((sender, args) =>
 					dispatch.Invoke(updateSearchStatusMessage.Invoke(SearchStatus.NewEnabled(args.NewTextValue)))));
-			searchBarAttributes.Add(ViewAttributes.FontFamilyAttribKey, Fonts.mainRegular);
+			searchBarAttributes.Add(ViewAttributes.FontFamilyAttribKey, global::Messenger.Fonts.mainRegular);
 			searchBarAttributes.Add(ViewAttributes.FontSizeAttribKey, Fonts.size(17));
-			searchBarAttributes.Add(SearchBarMessage.CornerRadiusAttribKey, defaultCornerRadius);
-			searchBarAttributes.Add(SearchBarMessage.CornerColorAttribKey, defaultCornerColor);
+			searchBarAttributes.Add(global::Fabulous.Messenger.ExtendedSearchBar.SearchBarExtensions.CornerRadiusAttribKey, defaultCornerRadius);
+			searchBarAttributes.Add(global::Fabulous.Messenger.ExtendedSearchBar.SearchBarExtensions.CornerColorAttribKey, defaultCornerColor);
 
 			var searchBar = ViewElement.Create(
 				FuncConvert.FromFunc(() => new SearchBarMessage()),
 				FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, SearchBarMessage>(
-					(previous, current, target) => SearchBarMessage.Update(previous, current, target)),
+					(previous, current, target) => new global::Fabulous.Messenger.ExtendedSearchBar.SearchBarExtensions.SearchBarUpdater().Invoke(previous, current, target)),
 				FuncConvert.FromAction<int, FSharpValueOption<ViewElement>, ViewElement, object>(
 					(property, previous, current, target) => ViewBuilders.UpdateSearchBarAttachedProperties(property, previous, current, target)),
 				searchBarAttributes);

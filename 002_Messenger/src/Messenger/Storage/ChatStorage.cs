@@ -221,7 +221,7 @@ namespace Messenger.Storage
                                 ChatMessage value = fSharpOption.Value;
                                 // An id is yielded only when TryAdd returns true, so a reply
                                 // already in acpy is passed over silently and not yielded twice.
-                                if (this.model.acpy.TryAdd(value.Id, value))
+                                if (this.model.dialogsReplyReferences.TryAdd(value.Id, value))
                                 {
                                     // State 2 makes the next call resume this while loop on the
                                     // same enumerator, not restart it.
@@ -268,7 +268,7 @@ namespace Messenger.Storage
 
                             FSharpOption<ChatMessage> fSharpOption2 = chatMessage2;
                             ChatMessage value2 = fSharpOption2.Value;
-                            if (this.model.acpy.TryAdd(value2.Id, value2))
+                            if (this.model.dialogsReplyReferences.TryAdd(value2.Id, value2))
                             {
                                 this.State = 4;
                                 this.current = value2.Id;
@@ -409,7 +409,7 @@ namespace Messenger.Storage
                 {
                     FSharpOption<ChatMessage> fSharpOption = chatMessage;
                     ChatMessage value = fSharpOption.Value;
-                    bool _ = this.model.acpy.TryAdd(value.Id, value);
+                    bool _ = this.model.dialogsReplyReferences.TryAdd(value.Id, value);
                     // Both branches finish at once with an empty async. A message that does not
                     // convert only goes uncached.
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();

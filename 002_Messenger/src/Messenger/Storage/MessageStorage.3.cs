@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using MtProto.Api.Scheme.Common;
 using static MtProto.Client.Client;
 using static Messenger.Shared.SystemTypes;
-using Messenger.Common;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;

@@ -480,7 +480,7 @@ namespace Messenger.Storage
             {
                 // The hash is built once per message and passed to the log, so the message text
                 // itself never reaches the log.
-                string messageHashForLogs = Utils.getMessageHashForLogs(message.Message);
+                string messageHashForLogs = Utils.getMessageHashForLogs(message.Text);
                 // The three placeholders must stay in the order id, batch, hash and match long,
                 // long, string. Changing one means changing the function type arguments to match.
                 FSharpFunc<long, FSharpFunc<long, FSharpFunc<string, Unit>>> log = Log.kprintf<FSharpFunc<long, FSharpFunc<long, FSharpFunc<string, Unit>>>>(MessageStorage.Tag, (PrintfFormat<FSharpFunc<long, FSharpFunc<long, FSharpFunc<string, Unit>>>, Unit, string, Unit>)new PrintfFormat<FSharpFunc<long, FSharpFunc<long, FSharpFunc<string, Unit>>>, Unit, string, Unit, Tuple<long, long, string>>("Read message from database. id = %i, batch = %i, hash = %s"), Log.LogType.Verbose);

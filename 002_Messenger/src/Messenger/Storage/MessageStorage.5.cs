@@ -7,6 +7,7 @@ using static Messenger.Shared.SystemTypes;
 
 namespace Messenger.Storage
 {
+    using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
 	public static partial class MessageStorage
 	{
 		internal sealed partial class AsyncReturnHolder : FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::System.Tuple<global::Microsoft.FSharp.Collections.FSharpList<DialogMessage>, global::System.Tuple<long, long>>>, global::Microsoft.FSharp.Control.AsyncReturn>

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using Messenger.Shared.Storage;
 using Messenger.Shared.Storage.Types;
 using static Messenger.Shared.SystemTypes;
-using MessengerApi;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -22,6 +21,7 @@ using CountSizeFlagsOffsetDirectionLog = Microsoft.FSharp.Core.FSharpFunc<int, M
 
 namespace Messenger.Storage
 {
+    using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
     public static partial class MessageStorage
     {
         [Serializable]
@@ -382,7 +382,6 @@ namespace Messenger.Storage
         [Serializable]
         internal sealed partial class OffsetLogBinder : OffsetDirectionLog
         {
-            public OffsetDirectionLog OffsetLogFunc;
         }
     }
 }

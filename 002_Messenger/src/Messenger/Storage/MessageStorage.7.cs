@@ -15,13 +15,14 @@ using Xamarin.Forms;
 
 namespace Messenger.Storage
 {
+    using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
 	public static partial class MessageStorage
 	{
 		/// <summary>
 		/// Adapter for a curried log printer: after the offset argument is applied, it wraps the
 		/// remaining direction step in DirectionLogClosure.
 		/// </summary>
-		internal sealed class OffsetLogBinder : Microsoft.FSharp.Core.FSharpFunc<long, Microsoft.FSharp.Core.FSharpFunc<Direction, Microsoft.FSharp.Core.Unit>>
+		internal sealed partial class OffsetLogBinder : Microsoft.FSharp.Core.FSharpFunc<long, Microsoft.FSharp.Core.FSharpFunc<Direction, Microsoft.FSharp.Core.Unit>>
 		{
 			public Microsoft.FSharp.Core.FSharpFunc<long, Microsoft.FSharp.Core.FSharpFunc<Direction, Microsoft.FSharp.Core.Unit>> OffsetLogFunc;
 			internal OffsetLogBinder(Microsoft.FSharp.Core.FSharpFunc<long, Microsoft.FSharp.Core.FSharpFunc<Direction, Microsoft.FSharp.Core.Unit>> offsetLogFunc)

@@ -2,7 +2,6 @@ using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Messages;
 using System.Collections.Generic;
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.Logs;
 using Messenger.Shared.Storage;
 using Microsoft.FSharp.Core;
 using static Messenger.Shared.SystemTypes;
@@ -15,6 +14,8 @@ using static MtProto.Client.Client;
 using Messages = MtProto.Api.Scheme.Messages.Messages;
 
 namespace Messenger.Storage {
+    using Message = MtProto.Api.Scheme.Common.Message;
+    using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
   public static partial class MessageStorage {
     internal sealed class PublishMessagesContinuation : FSharpFunc<FSharpList<DialogMessage>, FSharpAsync<Unit>> {
       public EventStream<IEnumerable<DialogMessage>> stream;

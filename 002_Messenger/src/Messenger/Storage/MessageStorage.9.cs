@@ -39,13 +39,13 @@ namespace Messenger.Storage
                 if (result.ResultValue is MessagesResult.MessagesEntry entry)
                 {
                     calls = SeqModule.Choose(
-                        FSharpFunc<Message, FSharpOption<Call>>.FromConverter(CallMapperEntry),
+                        new CallMapperEntry(),
                         entry.Item.Messages);
                 }
                 else if (result.ResultValue is MessagesResult.MessagesSlice slice)
                 {
                     calls = SeqModule.Choose(
-                        FSharpFunc<Message, FSharpOption<Call>>.FromConverter(CallMapperSlice),
+                        new CallMapperSlice(),
                         slice.Item.Messages);
                 }
             }

@@ -1,5 +1,6 @@
 namespace Messenger.Storage
 {
+    using PeerInfo = Messenger.Shared.Storage.Types.PeerInfo;
   /// <summary>
   /// Functions for search messages, loading messages from local database and from server etc.
   /// </summary>
@@ -190,7 +191,7 @@ namespace Messenger.Storage
     [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] {1, 1})]
     public static global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit> loadMissedHistory(int offset, global::EventStream<global::System.Collections.Generic.IEnumerable<global::Messenger.Shared.Storage.Types.Call>> stream) {
       // This follows the same rules as loadCallHistory, with its own workflow for missed calls.
-      return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<global::Microsoft.FSharp.Core.Unit>(((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>>)(new global::Messenger.Storage.MessageStorage.MissedCallHistoryWorkflow(offset, stream))));
+      return global::Messenger.Storage.MessageStorage.MissedCallHistoryWorkflow(offset, stream);
     }
     /// <summary>
     /// This adapts a curried int-to-unit function into a named closure. Invoke forwards the value

@@ -147,7 +147,7 @@ namespace Messenger.Shared
 
         public static void stopCurrent() => SyncHub.SyncMailbox.Post(new ClientSyncMessage.Stop());
 
-        public static ProtoConnection replyClient => SyncHub.RetryClient;
+        public static MessengerClient replyClient => (MessengerClient)SyncHub.RetryClient;
 
         /// <summary>A connection of its own for answering from a notification while the app is closed.</summary>
         public static MessengerClient getReplyClient() => current.withName("ReplyConnection", false);

@@ -32,15 +32,15 @@ namespace Messenger.Shared
 
         public static IPEndPoint defaultEndpoint()
         {
-            var value = Environment.GetEnvironmentVariable(ServerVariable);
+            var value = System.Environment.GetEnvironmentVariable(ServerVariable);
             return IPEndPoint.Parse(string.IsNullOrWhiteSpace(value) ? DefaultServer : value.Trim());
         }
 
         public static string defaultPath()
         {
-            var value = Environment.GetEnvironmentVariable(FileVariable);
+            var value = System.Environment.GetEnvironmentVariable(FileVariable);
             return string.IsNullOrWhiteSpace(value)
-                ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Messenger", "config.json")
+                ? Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "Messenger", "config.json")
                 : value;
         }
 
@@ -132,7 +132,7 @@ namespace Messenger.Shared
         /// <summary>MESSENGER_SERVER, when set, wins over a stored endpoint.</summary>
         public IPEndPoint CurrentEndpoint
         {
-            get => s.CurrentEndpoint == null || !string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(ServerVariable)) ? defaultEndpoint() : IPEndPoint.Parse(s.CurrentEndpoint);
+            get => s.CurrentEndpoint == null || !string.IsNullOrWhiteSpace(System.Environment.GetEnvironmentVariable(ServerVariable)) ? defaultEndpoint() : IPEndPoint.Parse(s.CurrentEndpoint);
             set => set(value, v => s.CurrentEndpoint = v?.ToString());
         }
         public FSharpOption<int> CurrentDcId { get => opt(s.CurrentDcId); set => set(value, v => s.CurrentDcId = val(v)); }

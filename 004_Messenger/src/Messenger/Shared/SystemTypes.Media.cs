@@ -93,7 +93,7 @@ namespace Messenger.Shared
 
         public static class UserModule
         {
-            public static FSharpOption<UserEntry> toUserEntry(User user) => user is User.UserEntry e ? some(e.Item) : null;
+            public static FSharpOption<UserEntry> toUserEntry(MtProto.Api.Scheme.Common.User user) => user is MtProto.Api.Scheme.Common.User.UserEntry e ? some(e.Item) : null;
         }
 
         public static class StickerSetCovered
@@ -110,5 +110,16 @@ namespace Messenger.Shared
 
         /// <summary>A member of a group or channel.</summary>
         public sealed record CommunicationParticipant(int Id, bool IsAdmin, bool IsCreator, int Date, int InviterId);
+
+        public static class CommunicationParticipantModule
+        {
+            public static CommunicationParticipant ofChatParticipant(ChatParticipant participant) => participant switch
+            {
+                ChatParticipant.ChatParticipantCreator c => new CommunicationParticipant(c.Item.UserId, true, true, 0, 0),
+                ChatParticipant.ChatParticipantAdmin a => new CommunicationParticipant(a.Item.UserId, true, false, a.Item.Date, a.Item.InviterId),
+                ChatParticipant.ChatParticipantEntry e => new CommunicationParticipant(e.Item.UserId, false, false, e.Item.Date, e.Item.InviterId),
+                _ => throw new ArgumentException("Unknown participant"),
+            };
+        }
     }
 }

@@ -108,6 +108,7 @@ namespace Messenger.Shared
 
             public bool IsForward => tag == 0;
             public bool IsBackward => tag == 1;
+            public bool IsDirect => tag == 0;
 
             public bool Equals(Direction other) => other != null && other.tag == tag;
             public override bool Equals(object obj) => Equals(obj as Direction);
@@ -125,6 +126,22 @@ namespace Messenger.Shared
 
             /// <summary>The message's text ("" for service and empty messages).</summary>
             public string Text => Message is Message.MessageEntry m ? m.Item.Message : "";
+
+            /// <summary>The schema message (the F# record's Raw field).</summary>
+            public Message Raw => Message;
+
+            MessageEntry Entry => Message is Message.MessageEntry m ? m.Item : null;
+            MtProto.Api.Scheme.Common.MessageService Service => Message is Message.MessageService s ? s.Item : null;
+
+            public bool Out => Entry?.Out ?? Service?.Out ?? false;
+            public FSharpOption<int> FromId => Entry != null ? Entry.FromId : Service?.FromId;
+            public FSharpOption<int> ReplyToMsgId => Entry != null ? Entry.ReplyToMsgId : Service?.ReplyToMsgId;
+            public FSharpOption<MessageMedia> Media => Entry?.Media;
+            public FSharpOption<MessageFwdHeader> FwdFrom => Entry?.FwdFrom;
+            public FSharpOption<ReplyMarkup> ReplyMarkup => Entry?.ReplyMarkup;
+
+            /// <summary>The other user of a one-to-one dialog; None in chats and channels.</summary>
+            public FSharpOption<int> Participant => SystemTypes.Peer.TryGetUserId(Peer);
         }
 
         public static class DialogMessageModule

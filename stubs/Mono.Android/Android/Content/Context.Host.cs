@@ -7,6 +7,7 @@ namespace Android.Content
 	public abstract partial class Context
 	{
 		public const string NotificationService = "notification";
+		public const string AlarmService = "alarm";
 		public const string InputMethodService = "input_method";
 		public const string SensorService = "sensor";
 		public const string PowerService = "power";
@@ -29,6 +30,7 @@ namespace Android.Content
 
 		public virtual Java.Lang.Object GetSystemService (string name) => name switch {
 			NotificationService => new Android.App.NotificationManager (),
+			AlarmService => Android.App.AlarmManager.Instance,
 			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
 			SensorService => new Android.Hardware.SensorManager (),
 			PowerService => new Android.OS.PowerManager (),

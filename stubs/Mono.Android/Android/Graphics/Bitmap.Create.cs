@@ -3,11 +3,8 @@ namespace Android.Graphics
 {
 	public sealed partial class Bitmap
 	{
-		public int Width { get; private set; }
-		public int Height { get; private set; }
-
 		public static Bitmap CreateBitmap (int width, int height, Config config)
-			=> new Bitmap (Java.Interop.HandleTable.NewHandle (), Android.Runtime.JniHandleOwnership.TransferLocalRef) { Width = width, Height = height };
+			=> new Bitmap (width, height);
 
 		public sealed partial class Config : Java.Lang.Object
 		{

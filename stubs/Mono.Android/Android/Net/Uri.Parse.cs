@@ -7,6 +7,7 @@ namespace Android.Net
 	{
 		protected Uri () { }
 		public static Uri Parse (string uriString) => new StringUri (uriString);
+		public static Uri FromFile (Java.IO.File file) => new StringUri ("file://" + file.AbsolutePath);
 		public virtual string Scheme => null;
 		public virtual string Path => null;
 		public int DescribeContents () => 0;

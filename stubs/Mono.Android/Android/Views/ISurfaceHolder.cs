@@ -7,5 +7,7 @@ namespace Android.Views
 	[Register ("android/view/SurfaceHolder", "", "Android.Views.ISurfaceHolderInvoker")]
 	public partial interface ISurfaceHolder : IJavaObject
 	{
+		void AddCallback (ISurfaceHolderCallback callback);
+		void RemoveCallback (ISurfaceHolderCallback callback);
 	}
 }

@@ -7,6 +7,7 @@ namespace Android.Views
 	[Register ("android/view/SurfaceView", DoNotGenerateAcw = true)]
 	public partial class SurfaceView : Android.Views.View
 	{
+		public SurfaceView (Android.Content.Context context) : base (context) { }
 		protected SurfaceView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 	}
 }

@@ -17,6 +17,7 @@ namespace Android.Views
 			(child.Parent as ViewGroup)?.RemoveView (child);
 			children.Add (child);
 			child.Parent = this;
+			ChildViewAdded?.Invoke (this, new ChildViewAddedEventArgs (this, child));
 		}
 
 		public virtual void RemoveView (View view)

@@ -7,6 +7,7 @@ namespace Android.Widget
 	[Register ("android/widget/ImageView", DoNotGenerateAcw = true)]
 	public partial class ImageView : Android.Views.View
 	{
+		public ImageView (Android.Content.Context context) : base (context) { }
 		protected ImageView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 		public virtual void SetImageDrawable (Android.Graphics.Drawables.Drawable drawable) { }
 	}

@@ -94,7 +94,7 @@ namespace Messenger.ChatPage.Stickers
               MtProto.Client.Client.Request<MtProto.Api.Scheme.Common.Bool, MtProto.Client.Client.RequestError> c = MtProto.Client.Api.Messages.uninstallStickerSet(a);
               // The client is read each time Invoke runs, so the request goes through whichever
               // client is current at that moment, not the one current when this object was built.
-              Messenger.Shared.Client.Client d = Messenger.Shared.Client.current;
+              Messenger.Shared.Client.MessengerClient d = Messenger.Shared.Client.current;
               b = MtProto.Client.Client.Request.executeAsync<MtProto.Api.Scheme.Common.Bool, MtProto.Client.Client.RequestError>((MtProto.Client.Client.MtProtoClient)d, c);
               // The handler gets the same entry, so the Id it logs and deletes locally matches the
               // one sent to the server.

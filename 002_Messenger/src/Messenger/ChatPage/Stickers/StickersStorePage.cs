@@ -279,7 +279,7 @@ namespace Messenger.ChatPage.Stickers
                 InputStickerSet stickerSet = InputStickerSet.NewInputStickerSetID(new InputStickerSetID(item.Id, item.AccessHash));
                 MtProto.Client.Client.Request<StickerSetInstallResult, RequestError> request = MtProto.Client.Api.Messages.installStickerSet(stickerSet, Bool.BoolFalse);
                 // The client is read when Invoke runs, not when the starter is created.
-                Messenger.Shared.Client.Client client = Messenger.Shared.Client.current;
+                Messenger.Shared.Client.MessengerClient client = Messenger.Shared.Client.current;
                 FSharpAsync<FSharpResult<StickerSetInstallResult, RequestError>> execution = MtProto.Client.Client.Request.executeAsync<StickerSetInstallResult, RequestError>(client, request);
                 FSharpFunc<FSharpResult<StickerSetInstallResult, RequestError>, FSharpAsync<FSharpOption<Messages>>> handler = new InstallResultHandler(item);
                 return AsyncPrimitives.MakeAsync<FSharpOption<Messages>>(new InstallResultBinder(execution, handler));

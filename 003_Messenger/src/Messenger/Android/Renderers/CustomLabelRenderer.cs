@@ -39,6 +39,11 @@ namespace Messenger.Android.Renderers
         /// </summary>
         internal Lazy<FieldInfo> spannableField;
 
+        public CustomLabelRenderer(Context context) : base(context)
+        {
+            this.spannableField = new Lazy<FieldInfo>(() => new global::AudioState.EmojiHelpers.SpannableStringFieldGetter().Invoke(null));
+        }
+
         protected override TextView CreateNativeControl() => new CustomFormsTextView(this.Context);
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b)

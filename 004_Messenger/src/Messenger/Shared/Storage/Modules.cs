@@ -325,6 +325,10 @@ namespace Messenger.Shared.Storage
         public static FSharpAsync<FSharpList<DialogMessage>> getByBatchId(long peerId, long batchId, string query) =>
             Sql.read(readData, Sql.cmd("SELECT * FROM Messages WHERE Peer = :peer AND BatchId = :batch " + query, ("peer", peerId), ("batch", batchId)));
 
+        /// <summary>The ids of the peer's stored messages up to maxId.</summary>
+        public static FSharpAsync<FSharpList<long>> getIdsWithMaxIdForPeer(long peerId, long maxId) =>
+            Sql.read(r => (long)r.GetValue(0), Sql.cmd("SELECT Id FROM Messages WHERE Peer = :peer AND Id <= :maxId", ("peer", peerId), ("maxId", maxId)));
+
         public static FSharpAsync<FSharpList<DialogMessage>> getLastMessagesForPeers(IEnumerable<long> peerIds) =>
             Sql.read(readData, Sql.cmdIn("SELECT m.* FROM Messages m JOIN PeerInfo p ON p.Id = m.Peer AND p.LastMessageId = m.Id WHERE m.Peer IN ({ids})", peerIds));
 
@@ -399,6 +403,8 @@ namespace Messenger.Shared.Storage
 
         public static FSharpAsync<FSharpOption<StoredDraftMessage>> getAsync(long peerId) =>
             Sql.readOne(readData, Sql.cmd("SELECT * FROM DraftMessage WHERE Peer = :peer", ("peer", peerId)));
+
+        public static FSharpAsync<FSharpOption<StoredDraftMessage>> get(long peerId) => getAsync(peerId);
 
         /// <summary>Replaces the peer's draft; noStream leaves the stream quiet (the change came from the stream's reader).</summary>
         public static FSharpAsync<Unit> store(long peerId, DraftMessageEntry draft, bool noStream) =>
@@ -595,13 +601,13 @@ namespace Messenger.Shared.Storage
             User.initQuery, PeerData.initQuery, PeerInfo.initQuery, Message.initQuery, DraftMessage.initQuery, Chat.initQuery, Channel.initQuery,
             ChatFull.initQuery, ChannelPts.initQuery, Calls.initQuery, InstalledStickers.initQuery, FeaturedStickers.initQuery,
             FileLink.initQueryFileLink, FileLink.initQueryFileLinkTemporary, UnsentMedia.initQuery, LocalContacts.initQuery, LatestSearch.initQuery,
-            UserPrivacy.initQuery, StickerSets.initQuery, UsersFull.initQuery,
+            UserPrivacy.initQuery, StickerSets.initQuery, UsersFull.initQuery, CommunicationParticipants.initQuery, NotificationSettings.initQuery,
         };
 
         static readonly string[] names =
         {
             "Users", "PeerData", "PeerInfo", "Messages", "DraftMessage", "Chat", "Channel", "ChatFull", "ChannelPts", "Calls", "InstalledStickers", "FeaturedStickers",
-            "FileLink", "FileLinkTemporary", "UnsentMedia", "LocalContacts", "LatestSearch", "UserPrivacy", "Stickers", "UserFull",
+            "FileLink", "FileLinkTemporary", "UnsentMedia", "LocalContacts", "LatestSearch", "UserPrivacy", "Stickers", "UserFull", "Participants", "NotificationSettings",
         };
 
         /// <summary>Creates every table that is not there yet.</summary>

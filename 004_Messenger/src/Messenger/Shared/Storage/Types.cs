@@ -42,12 +42,26 @@ namespace Messenger.Shared.Storage.Types
         public string Fullname => this is User u ? string.Join(" ", new[] { u.FirstName, u.LastName }).Trim() : ((Chat)this).Item;
     }
 
-    /// <summary>What an avatar is drawn from: the title (for initials) and the picture file, if any.</summary>
-    public sealed record PeerAvatar(PeerTitle Title, FSharpOption<string> AvatarLocation, bool IsAvatarLoaded);
+    /// <summary>What an avatar is drawn from: Tag 0 the picture stored under hash, 1 the initials (chars), 2 an icon glyph (Item1) in a font (Item2).</summary>
+    public sealed record PeerAvatar(int Tag, string hash, string chars, string Item1, string Item2)
+    {
+        public static PeerAvatar NewPhoto(string hash) => new PeerAvatar(0, hash, null, null, null);
+        public static PeerAvatar NewInitials(string chars) => new PeerAvatar(1, null, chars, null, null);
+        public static PeerAvatar NewIcon(string icon, string font) => new PeerAvatar(2, null, null, icon, font);
+
+        public bool IsPhoto => Tag == 0;
+        public bool IsInitials => Tag == 1;
+        public bool IsIcon => Tag == 2;
+
+        static string first(string s) => string.IsNullOrWhiteSpace(s) ? "" : s.Trim().Substring(0, char.IsSurrogate(s.Trim()[0]) && s.Trim().Length > 1 ? 2 : 1);
+
+        public static string initials(PeerTitle title) =>
+            (title is PeerTitle.User u ? first(u.FirstName) + first(u.LastName) : first(title.Fullname)).ToUpperInvariant();
+    }
 
     public sealed record PeerData(long Id, PeerTitle Title, FSharpOption<string> Username, FSharpOption<string> AvatarLocation, bool IsAvatarLoaded)
     {
-        public PeerAvatar PeerAvatar => new PeerAvatar(Title, AvatarLocation, IsAvatarLoaded);
+        public PeerAvatar PeerAvatar => AvatarLocation != null && IsAvatarLoaded ? PeerAvatar.NewPhoto(AvatarLocation.Value) : PeerAvatar.NewInitials(PeerAvatar.initials(Title));
 
         public static PeerData OfId(long id) => new PeerData(id, PeerTitle.NewChat(""), null, null, false);
 

@@ -31,6 +31,14 @@ namespace Android.Content.Res
 			return byId = table;
 		}
 
+		internal static int IdOfKnown (string kind, string name)
+		{
+			foreach (var entry in Table ())
+				if (entry.Value.Kind == kind && entry.Value.Name == name)
+					return entry.Key;
+			return 0;
+		}
+
 		internal static string NameOf (int id) => Table ().TryGetValue (id, out var r) ? r.Name : null;
 
 		// The id of "@+id/name" / "@id/name" (an id the Resource class doesn't hold gets a fresh one, as aapt would give).

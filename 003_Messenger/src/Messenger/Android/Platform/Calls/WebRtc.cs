@@ -36,6 +36,12 @@ namespace Messenger.Android.Platform.Calls
             internal Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, System.Exception>>> onSet;
             internal Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<String, System.Exception>>> onCreate;
 
+            internal SdpObserver(Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, System.Exception>>> onSet, Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<String, System.Exception>>> onCreate)
+            {
+                this.onSet = onSet;
+                this.onCreate = onCreate;
+            }
+
             /// <summary>
             /// Native failures arrive only as a message string. They are wrapped in an Exception
             /// and delivered as an Error result rather than thrown, so the awaiting async always
@@ -226,6 +232,11 @@ namespace Messenger.Android.Platform.Calls
         public partial class SharedVideoSink : Messenger.Platform.Calls.WebRtc.IVideoSink
         {
             internal Org.Webrtc.IVideoSink sink;
+
+            internal SharedVideoSink(Org.Webrtc.IVideoSink sink)
+            {
+                this.sink = sink;
+            }
             
             public Org.Webrtc.IVideoSink Sink => sink;
         }
@@ -235,6 +246,11 @@ namespace Messenger.Android.Platform.Calls
         public partial class SharedRtpSender : Messenger.Platform.Calls.WebRtc.IRtpSender
         {
             internal Org.Webrtc.RtpSender rtpSender;
+
+            internal SharedRtpSender(Org.Webrtc.RtpSender rtpSender)
+            {
+                this.rtpSender = rtpSender;
+            }
             
             public Org.Webrtc.RtpSender RtpSender => this.rtpSender;
         }
@@ -428,6 +444,11 @@ namespace Messenger.Android.Platform.Calls
         public partial class SharedAudioSource : Messenger.Platform.Calls.WebRtc.IAudioSource
         {
             internal Org.Webrtc.AudioSource source;
+
+            internal SharedAudioSource(Org.Webrtc.AudioSource source)
+            {
+                this.source = source;
+            }
             
             public Org.Webrtc.AudioSource Source => source;
         }
@@ -437,6 +458,11 @@ namespace Messenger.Android.Platform.Calls
         public partial class SharedVideoSource : Messenger.Platform.Calls.WebRtc.IVideoSource
         {
             internal Org.Webrtc.VideoSource source;
+
+            internal SharedVideoSource(Org.Webrtc.VideoSource source)
+            {
+                this.source = source;
+            }
             
             public Org.Webrtc.VideoSource Source => source;
         }
@@ -447,6 +473,12 @@ namespace Messenger.Android.Platform.Calls
         {
             internal Org.Webrtc.VideoTrack track;
             internal string label;
+
+            internal SharedVideoTrack(Org.Webrtc.VideoTrack track, string label)
+            {
+                this.track = track;
+                this.label = label;
+            }
 
             void Messenger.Platform.Calls.WebRtc.IVideoTrack.AddSink(Messenger.Platform.Calls.WebRtc.IVideoSink sink)
             {

@@ -7,12 +7,12 @@ using Xamarin.Forms;
 
 namespace Messenger.Android.Xamarin.Renderers
 {
-    public class Adapter : RecyclerView.Adapter
+    public partial class Adapter : RecyclerView.Adapter
     {
         internal RecyclerView recycler;
         internal Messenger.Xamarin.FastList.FastListView list;
         internal ViewElement[] items = new ViewElement[0];
-        internal FSharpRef<long> currentItemId;
+        internal long currentItemId;
         internal ConcurrentDictionary<string, long> itemIds;
 
         public override int GetItemViewType(int pos)
@@ -33,8 +33,8 @@ namespace Messenger.Android.Xamarin.Renderers
             {
                 return this.itemIds.GetOrAdd(key.Item, _ =>
                 {
-                    this.currentItemId.Value = this.currentItemId.Value + 1L;
-                    return this.currentItemId.Value;
+                    this.currentItemId = this.currentItemId + 1L;
+                    return this.currentItemId;
                 });
             }
             // Keyless items fall back to the element hash, which need not stay stable between

@@ -19,6 +19,11 @@ namespace Messenger.Android.Xamarin.Renderers
 	{
 		internal AXrLottieImageView animationView;
 
+		public AnimatedStickerViewRenderer(global::Android.Content.Context context) : base(context)
+		{
+			this.animationView = new AXrLottieImageView(context);
+		}
+
 		protected override void OnElementChanged(ElementChangedEventArgs<Messenger.Xamarin.AnimatedStickerView.AnimatedStickerView> e)
 		{
 			Messenger.Xamarin.AnimatedStickerView.AnimatedStickerView newElement = e.NewElement;

@@ -12,6 +12,16 @@ namespace Messenger.Android.Xamarin.Renderers
         internal ViewElement[] prevCol = new ViewElement[0];
         internal ViewElement[] newCol = new ViewElement[0];
 
+        public DiffCallback(ViewElement[] prevCol, ViewElement[] newCol)
+        {
+            this.prevCol = prevCol;
+            this.newCol = newCol;
+        }
+
+        public override int OldListSize => this.prevCol.Length;
+
+        public override int NewListSize => this.newCol.Length;
+
         public override bool AreContentsTheSame(int oldPosition, int newPosition)
         {
             // Contents match when the stored FastList_itemValue attributes are equal, including

@@ -75,13 +75,13 @@ namespace Messenger.Android.Xamarin.Renderers
             {
                 ITransformation result;
                 // Any case not matched below falls back to FitCenter.
-                if (transformation.IsCircleCrop)
+                if (transformation.IsCircle)
                 {
                     result = new CircleCrop();
                 }
-                else if (transformation.IsCornerRadius)
+                else if (transformation.IsRoundedCorners)
                 {
-                    var cornerRadius = ((Transformation.CornerRadius)transformation).Item;
+                    var cornerRadius = ((Transformation.RoundedCorners)transformation).Item;
                     // Glide rounds every corner alike, so only TopLeft is used and the other three
                     // radii are ignored; fractions are truncated, e.g. 7.9 becomes 7.
                     result = new RoundedCorners((int)cornerRadius.TopLeft);

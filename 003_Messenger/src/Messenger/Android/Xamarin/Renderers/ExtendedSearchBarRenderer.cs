@@ -5,7 +5,7 @@ using Messenger.Xamarin.ExtendedSearchBar;
 
 namespace Messenger.Android.Xamarin.Renderers
 {
-    public class ExtendedSearchBarRenderer : SearchBarRenderer
+    public partial class ExtendedSearchBarRenderer : SearchBarRenderer
     {
         /// <summary>
         /// Clears the start margin only when the view uses margin layout params; other params are

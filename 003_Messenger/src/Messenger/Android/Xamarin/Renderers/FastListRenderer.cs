@@ -13,7 +13,7 @@ namespace Messenger.Android.Xamarin.Renderers
     using View = Fabulous.ViewElement;
 
     [Serializable]
-    public class FastListRenderer : ViewRenderer<FastListView, AndroidX.RecyclerView.Widget.RecyclerView>, FastListInterface
+    public partial class FastListRenderer : ViewRenderer<FastListView, AndroidX.RecyclerView.Widget.RecyclerView>, FastListInterface
     {
         internal global::Android.Content.Context ctx;
         internal FSharpRef<FastListRenderer> @this;

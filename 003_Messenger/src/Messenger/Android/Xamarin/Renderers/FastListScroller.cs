@@ -7,6 +7,11 @@ namespace Messenger.Android.Xamarin.Renderers
     {
         internal ScrollToPosition pos = ScrollToPosition.MakeVisible;
 
+        public FastListScroller(global::Android.Content.Context context, ScrollToPosition pos) : base(context)
+        {
+            this.pos = pos;
+        }
+
         /// <summary>
         /// Maps the requested position to a LinearSmoothScroller snap: -1 start, 1 end, 0 nearest
         /// edge.

@@ -22,6 +22,11 @@ namespace Messenger.Android.Xamarin.Renderers
 	{
 		internal AXrLottieImageView animationView;
 
+		public LottieViewRenderer(global::Android.Content.Context context) : base(context)
+		{
+			this.animationView = new AXrLottieImageView(context);
+		}
+
 		/// <summary>
 		/// The native control is built only once, on the first element with no Control yet. Setup
 		/// failures are logged rather than thrown, and that leaves the renderer without a native

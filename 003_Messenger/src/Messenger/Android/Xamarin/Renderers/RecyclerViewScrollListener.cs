@@ -10,6 +10,12 @@ namespace Messenger.Android.Xamarin.Renderers
         internal FastListRenderer renderer;
         internal bool isFirstScrollInvoke = true;
 
+        public RecyclerViewScrollListener(FastListRenderer renderer, FSharpRef<bool> scrollEnabled)
+        {
+            this.renderer = renderer;
+            this.scrollEnabled = scrollEnabled;
+        }
+
         public override void OnScrolled(RecyclerView recycler, int dx, int dy)
         {
             base.OnScrolled(recycler, dx, dy);

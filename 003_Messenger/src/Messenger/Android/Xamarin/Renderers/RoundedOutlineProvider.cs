@@ -10,6 +10,11 @@ namespace Messenger.Android.Xamarin.Renderers
     {
         internal float cornerRadius;
 
+        public RoundedOutlineProvider(float cornerRadius)
+        {
+            this.cornerRadius = cornerRadius;
+        }
+
         public override void GetOutline(View view, Outline outline)
         {
             // The radius is in pixels, so callers convert dp first.
