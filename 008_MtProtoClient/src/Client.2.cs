@@ -263,6 +263,11 @@ namespace MtProto.Client
                             }
                         }
                     }
+                    else if (MtProto.Api.Scheme.Common.Updates.constructorsAll.Contains(constructor))
+                    {
+                        // Pushed by the server, answering no request: the app's update handling subscribes here.
+                        UpdatesStream.Pub(MtProto.Api.Scheme.Common.Updates.decode(payload));
+                    }
                     else
                     {
                         // There is no logic about internal constructors just in case it will break implicitly...

@@ -47,6 +47,7 @@ namespace MtProto.Client
           return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Transport.Abridged.startReceivingAsync<TResult>(new cly(this, restart), ct, socket),
             FuncConvert.FromFunc<FSharpResult<TResult, Exception>, FSharpAsync<FSharpResult<TResult, Exception>>>(r =>
             {
+              Interlocked.CompareExchange(ref receivingOn, null, socket);
               if (r.IsError && client.Socket != null && client.Socket.Value == socket) client.DisconnectNoLock();
               return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(r);
             }));

@@ -265,7 +265,9 @@ namespace MtProto.Client
             public IPEndPoint EndPoint { get; set; }
             public FSharpOption<Socket> Socket { get => socket; set => socket = value; }
             ConnectionState connectionState = ConnectionState.New;
-            public ConnectionState ConnectionState { get => connectionState; set { connectionState = value; ConnectionState.changes.Pub(value); } }
+            public ConnectionState ConnectionState { get => connectionState; set { connectionState = value; ConnectionState.changes.Pub(value); StateStream.Pub(value); } }
+            /// <summary>This client's connection states as they change (e.g. Disconnected when the server drops the socket).</summary>
+            public EventStream<ConnectionState> StateStream { get; } = new EventStream<ConnectionState>();
             public byte[] AuthKey { get; set; }
             public byte[] AuthId => AuthKey == null ? new byte[8] : SHA1.HashData(AuthKey).AsSpan(12, 8).ToArray();
             public long AuthKeyId => BinaryPrimitives.ReadInt64LittleEndian(AuthId);
@@ -290,6 +292,8 @@ namespace MtProto.Client
             public FSharpOption<Guid> ClientId { get; set; }
             public ConcurrentDictionary<long, AwaitingRequest> AwaitingRequests { get; } = new ConcurrentDictionary<long, AwaitingRequest>();
             public EventStream<Tuple<long, int, ArraySegment<byte>>> MessageStream { get; } = new EventStream<Tuple<long, int, ArraySegment<byte>>>();
+            /// <summary>Updates the server pushes unasked (every Updates case that answers no request).</summary>
+            public EventStream<MtProto.Api.Scheme.Common.Updates> UpdatesStream { get; } = new EventStream<MtProto.Api.Scheme.Common.Updates>();
             public EventStream<MsgsAck> msgsAckStream { get; } = new EventStream<MsgsAck>();
             public EventStream<Transport.TransportError> TransportErrorStream { get; } = new EventStream<Transport.TransportError>();
             public MtProtoClientMailbox SendQueueMailbox { get; }
@@ -308,7 +312,19 @@ namespace MtProto.Client
             }
 
             /// <summary>Connects the socket (abridged transport marker first) and makes an auth key if there is none.</summary>
-            public async Task ConnectAsync(CancellationToken ct)
+            public Task ConnectAsync(CancellationToken ct)
+            {
+                // Concurrent calls (two reconnect paths at once) share the attempt in flight instead of racing on one client.
+                lock (connectGate)
+                {
+                    if (connecting == null || connecting.IsCompleted) connecting = ConnectOnceAsync(ct);
+                    return connecting;
+                }
+            }
+            readonly object connectGate = new object();
+            Task connecting;
+
+            async Task ConnectOnceAsync(CancellationToken ct)
             {
                 ConnectionState = ConnectionState.Connecting;
                 var s = createSocket();
@@ -321,7 +337,8 @@ namespace MtProto.Client
                     AuthKey = made.Item1; Salt = made.Item2; TimeDelta = made.Item3;
                 }
                 ConnectionState = ConnectionState.Connected;
-                FSharpAsync.Start(FSharpAsync.Ignore(BeginReceivingAsync<Unit>(ct)), FSharpOption<CancellationToken>.Some(ct));
+                // The loop lives as long as the socket (a connect attempt's token may end right after the connect).
+                FSharpAsync.Start(FSharpAsync.Ignore(BeginReceivingAsync<Unit>(CancellationToken.None)), null);
             }
 
             /// <summary>Drops the connection and returns to New, so the next ConnectAsync starts afresh (the auth key stays).</summary>

@@ -399,7 +399,17 @@ namespace MtProto.Api.Scheme.Common
         public static class Tags { public const int InputMediaEmpty = 0; public const int InputMediaUploadedPhoto = 1; public const int InputMediaPhoto = 2; public const int InputMediaGeoPoint = 3; public const int InputMediaContact = 4; public const int InputMediaUploadedDocument = 5; public const int InputMediaDocument = 6; public const int InputMediaVenue = 7; public const int InputMediaGifExternal = 8; public const int InputMediaPhotoExternal = 9; public const int InputMediaDocumentExternal = 10; public const int InputMediaGame = 11; }
         public static class constructors { public const int InputMediaEmpty = 1459183081; public const int InputMediaUploadedPhoto = -1935643697; public const int InputMediaPhoto = -503369500; public const int InputMediaGeoPoint = 1422036323; public const int InputMediaContact = 713176827; public const int InputMediaUploadedDocument = 1358256424; public const int InputMediaDocument = 1895062131; public const int InputMediaVenue = 408962176; public const int InputMediaGifExternal = -924524567; public const int InputMediaPhotoExternal = 690515526; public const int InputMediaDocumentExternal = -1688725280; public const int InputMediaGame = 272856642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
-    [TlCtor(1136235820)] public sealed partial record InputMessage() : TlObject<InputMessage>;
+    public abstract partial record InputMessage : TlObject<InputMessage>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.InputMessageID Item { get; init; }
+        public int Id => Item.Id;
+        [TlCtor(-105546587)] public sealed record InputMessageID : InputMessage { public InputMessageID(global::MtProto.Api.Scheme.Common.InputMessageID Item) { this.Item = Item; } public override int Tag => 0; }
+        public static InputMessage NewInputMessageID(global::MtProto.Api.Scheme.Common.InputMessageID item) => new InputMessageID(item);
+        public bool IsInputMessageID => Tag == 0;
+        public static class Tags { public const int InputMessageID = 0; }
+        public static class constructors { public const int InputMessageID = -105546587; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     public abstract partial record InputNotifyPeer : TlObject<InputNotifyPeer>
     {
         public abstract int Tag { get; }
@@ -1224,6 +1234,7 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(76407687)] public sealed partial record ChannelParticipantCreator(int UserId) : TlObject<ChannelParticipantCreator>;
     [TlCtor(-304184016)] public sealed partial record MessageActionChatCreate(string Title, int[] Users) : TlObject<MessageActionChatCreate>;
     [TlCtor(878223206)] public sealed partial record MessageActionChannelCreate(string Title) : TlObject<MessageActionChannelCreate>;
+    [TlCtor(-105546587)] public sealed partial record InputMessageID(int Id) : TlObject<InputMessageID>;
 }
 
 namespace MtProto.Api.Scheme.Account

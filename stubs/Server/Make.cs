@@ -37,9 +37,6 @@ namespace Messenger.Server
             return null;
         }
 
-        /// <summary>The name of o's union case (without the leading "_" of a singleton).</summary>
-        public static string CaseName(object o) => o?.GetType().Name.TrimStart('_');
-
         static Dictionary<string, object> Fields(object values) =>
             values == null ? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
             : values.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(values), StringComparer.OrdinalIgnoreCase);

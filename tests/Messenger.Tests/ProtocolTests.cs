@@ -50,12 +50,18 @@ namespace Messenger.Tests
             Assert.True(state.IsError && state.ErrorValue is Client.RequestError.RpcError e && e.Item.ErrorCode == 401);
         }
 
-        static MessengerServer StartServer()
+        /// <summary>One server key for the message tests, known to the client once (ExtraKeys is shared by all tests).</summary>
+        static readonly Lazy<ServerRsaKey> sharedKey = new Lazy<ServerRsaKey>(() =>
         {
             var key = ServerRsaKey.Generate();
-            var server = new MessengerServer(key) { Log = _ => { } };
-            server.Start(0);
             Client.AuthKeyExchange.ExtraKeys.Add(new Client.ServerKey(key.Fingerprint, new Lazy<BigInteger>(() => key.Modulus)));
+            return key;
+        });
+
+        static MessengerServer StartServer()
+        {
+            var server = new MessengerServer(sharedKey.Value) { Log = _ => { } };
+            server.Start(0);
             return server;
         }
 

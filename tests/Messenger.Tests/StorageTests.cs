@@ -54,6 +54,19 @@ namespace Messenger.Tests
 		}
 
 		[Fact]
+		public void HistoryPagesByMessageIndex ()
+		{
+			var batch = FSharpOption<long>.Some (1L);
+			Run (StorageMessage.storeWithBatchAsync (batch, new[] { Incoming (10, 100, "a"), Incoming (11, 200, "b"), Incoming (12, 300, "c") }));
+			var unsent = SystemTypes.DialogMessageModule.createUnsentReply (1, Peer, "pending", 12, null);
+			Run (StorageMessage.storeWithBatchAsync (batch, new[] { unsent }));
+
+			Assert.Equal (new[] { 11L, 10L }, Run (StorageMessage.getByBatchId (Peer, 1L, "AND MessageIndex <= 11 ORDER BY MessageIndex DESC LIMIT 5")).Select (m => m.Id));
+			// The unsent message sorts with the newest one.
+			Assert.Contains (unsent.Id, Run (StorageMessage.getByBatchId (Peer, 1L, "AND MessageIndex >= 12 ORDER BY MessageIndex ASC LIMIT 5")).Select (m => m.Id));
+		}
+
+		[Fact]
 		public void DraftIsReplaced ()
 		{
 			Run (DraftMessage.store (Peer, new DraftMessageEntry (false, null, "first", null, 1), true));

@@ -11,7 +11,7 @@ namespace Messenger
   using Microsoft.FSharp.Core;
 
   [Serializable]
-  public class App : CustomApp
+  public partial class App : CustomApp
   {
     internal AppStartData data;
     internal FSharpRef<App> app;
@@ -46,6 +46,10 @@ namespace Messenger
       // is not fully built.
       Streams.Page.appResumeStream.Pub(null);
     }
+    /// <summary>
+    /// Posts Init with the client to the message queue agent (App.MessageQueue.cs).
+    /// </summary>
+    static partial void startMessageQueue (Shared.Client.MessengerClient client);
     internal void init ()
     {
       {
@@ -65,7 +69,7 @@ namespace Messenger
         AppModule.sub.Invoke(null);
         PayloadQueue.init ();
         var arg00 = (client = Shared.Client.current);
-        MessageQueue.agent.Post(MessageQueue.AgentMessage.NewInit(arg00));
+        startMessageQueue(arg00);
         SelfOnlineStatusManger.startSelfStatusUpdate ();
       }
     }

@@ -94,9 +94,17 @@ namespace Messenger
             lock (agent)
             {
                 if (modeSubscription == null)
+                {
                     modeSubscription = AppMessages.modeStream.Sub(post);
+                    startUpdates();
+                }
             }
         });
+
+        /// <summary>
+        /// Feeds what the server pushes into the update handlers (AppModule.Updates.cs).
+        /// </summary>
+        static partial void startUpdates();
 
         static partial void sendDraftsWith(ref FSharpAsync<Unit> send);
 

@@ -18,7 +18,7 @@ namespace Messenger
             public const int Start = 0, Sync = 1, ChatsInfoPage = 2, Calls = 3, Contacts = 4, Chat = 5, ChatProfile = 6,
                 Avatar = 7, CallScreen = 8, GroupCallPage = 9, DataStorage = 10, SoundSelection = 11, SelectPrivacyRules = 12,
                 SelectPrivacyUsers = 13, TakePhotoVideo = 14, Images = 15, AudioPanel = 16, BackToCallPanel = 17,
-                ConnectingPanel = 18;
+                ConnectingPanel = 18, CreateGroup = 19, CreateChannel = 20, CreateDialog = 21, InviteContacts = 22;
         }
 
         internal AppPage(int tag, string staticKey)
@@ -49,6 +49,11 @@ namespace Messenger
         public static AppPage AudioPanel { get; } = new Simple(Tags.AudioPanel, "audio_panel");
         public static AppPage BackToCallPanel { get; } = new Simple(Tags.BackToCallPanel, "back_to_call_panel");
         public static AppPage ConnectingPanel { get; } = new Simple(Tags.ConnectingPanel, "connecting_panel");
+        public static AppPage Contacts { get; } = new Simple(Tags.Contacts, "contacts_page");
+        public static AppPage CreateGroup { get; } = new Simple(Tags.CreateGroup, "create_group_page");
+        public static AppPage CreateChannel { get; } = new Simple(Tags.CreateChannel, "create_channel_page");
+        public static AppPage CreateDialog { get; } = new Simple(Tags.CreateDialog, "create_dialog_page");
+        public static AppPage InviteContacts { get; } = new Simple(Tags.InviteContacts, "invite_contacts_page");
 
         public bool IsStart => Tag == Tags.Start;
 

@@ -1,7 +1,7 @@
 using Fabulous;
 using FabulousLoop;
 using Messenger;
-using Messenger.Shared.Storage.Types.Notification;
+using static Messenger.Shared.Storage.Types.Notification;
 using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Generic;

@@ -9,6 +9,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
+using View = Fabulous.XamarinForms.View;
 using LocalContact = Messenger.Shared.SystemTypes.LocalContact;
 using UserEntry = MtProto.Api.Scheme.Common.UserEntry;
 using UserStatus = MtProto.Api.Scheme.Common.UserStatus;
@@ -85,10 +86,23 @@ namespace Messenger
             new Model(new Contacts(FSharpList<PeerData>.Empty, FSharpList<LocalContact>.Empty, ""), new Dictionary<int, UserStatus>(),
                 OSAppTheme.Light, SearchStatus.Disabled, userDeniedContactsPermissions);
 
-        /// <summary>Reads the stored contacts and the address book; the page sends Load when it shows.</summary>
+        /// <summary>
+        /// Asks the server for the contacts and stores them, then reads the stored contacts and the address
+        /// book (offline, the stored ones are shown); the page sends Load when it shows.
+        /// </summary>
         public static FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>> loadCmd() =>
             Cmd.ofAsyncMsg(FSharpAsync.AwaitTask(System.Threading.Tasks.Task.Run(async () =>
             {
+                try
+                {
+                    var server = (await FSharpAsync.StartAsTask(Messenger.Shared.Contacts.getServerContacts(Messenger.Shared.Client.current), null, null)).ToList();
+                    if (server.Count > 0)
+                        await FSharpAsync.StartAsTask(Messenger.Shared.Storage.User.storeAsync(server), null, null);
+                }
+                catch (Exception e)
+                {
+                    Log.error("ContactsPage").Invoke(e.Message);
+                }
                 FSharpList<UserEntry> users = await FSharpAsync.StartAsTask(Messenger.Shared.Storage.Contacts.getAllAsync(), null, null);
                 FSharpList<LocalContact> local = await FSharpAsync.StartAsTask(Messenger.Platform.AddressBookContacts.getAll(), null, null);
                 return Message.NewLoaded(users, local);
@@ -102,7 +116,7 @@ namespace Messenger
                 case Message.ShowProfile show:
                     return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChatProfile(show.item)));
                 case Message.UpdateSearchStatus search:
-                    string text = search.item is SearchStatus.Searching s ? s.Item : search.item is SearchStatus.Enabled e ? e.Item : "";
+                    string text = (search.item is SearchStatus.Searching s ? s.item : search.item is SearchStatus.Enabled e ? e.item : "") ?? "";
                     return Tuple.Create(new Model(new Contacts(model.contacts.peers, model.contacts.local, text), model.statuses, model.theme, search.item,
                         model.userDeniedContactsPermissions), none, NavigationMessage.NoOp);
                 case Message.Loaded loaded:
@@ -116,7 +130,7 @@ namespace Messenger
                     return Tuple.Create(new Model(new Contacts(peers, local, model.contacts.searchText), statuses, model.theme, model.searchStatus,
                         model.userDeniedContactsPermissions), none, NavigationMessage.NoOp);
                 case Message.Invite invite:
-                    return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewInviteContacts(invite.item)));
+                    return Tuple.Create(model, InviteContactsPage.inviteCmd<Message>(invite.item), NavigationMessage.NoOp);
                 default:
                     if (msg.Tag == Message.Tags.RequestAddContact)
                         return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewAddContact(0, true, false)));

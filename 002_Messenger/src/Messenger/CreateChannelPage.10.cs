@@ -52,9 +52,9 @@ namespace Messenger
       }
       public override Unit Invoke(Unit unitVar0)
       {
-        // A tap always moves to the ManageChannel step with model.aaqk as it was when this view
+        // A tap always moves to the ManageChannel step with model.CreatedChannel as it was when this view
         // was built. If the model changes without a re-render, the old value is still sent.
-        return (dispatch.Invoke((CreateChannelPage.Message.NewChangeStep(CreateChannelPage.Steps.NewManageChannel((model).aaqk)))));
+        return (dispatch.Invoke((CreateChannelPage.Message.NewChangeStep(CreateChannelPage.Steps.NewManageChannel((model).CreatedChannel)))));
       }
     }
     /// <summary>
@@ -139,7 +139,7 @@ namespace Messenger
       {
         // This sets the iOS-specific CanBecomeFirstResponder attached property to true on the
         // created view.
-        Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder((ContentView)target, true); return null;
+        global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder((ContentView)target, true); return null;
       }
     }
     [global::System.Serializable()]
@@ -305,7 +305,7 @@ namespace Messenger
       }
     }
     /// <summary>
-    /// This is a lazy sequence of the link's view elements. It is empty unless link.aapt is true,
+    /// This is a lazy sequence of the link's view elements. It is empty unless link.IsCreated is true,
     /// and nothing is built until it is enumerated.
     /// </summary>
     [global::System.Runtime.CompilerServices.SpecialName()][global::System.Serializable()][global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)][global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
@@ -341,9 +341,9 @@ namespace Messenger
           case 2:
             break;
           default:
-            // This is the only branch that produces anything. When link.aapt is false, the first
+            // This is the only branch that produces anything. When link.IsCreated is false, the first
             // call ends the sequence with nothing yielded.
-            if (link.aapt)
+            if (link.IsCreated)
             {
               // The state is set before handing back the inner sequence, so the next call after it
               // runs reaches the end instead of building the elements again.
@@ -385,7 +385,7 @@ namespace Messenger
       [global::System.Diagnostics.DebuggerNonUserCode()]
       public override global::System.Collections.Generic.IEnumerator<ViewElement> GetFreshEnumerator()
       {
-        // Every enumeration starts again from state 0 with the same link. This re-checks link.aapt
+        // Every enumeration starts again from state 0 with the same link. This re-checks link.IsCreated
         // and rebuilds the elements each time the sequence is walked.
         return new CreateChannelPage.ChannelLinkSequence(link, 0, null);
       }

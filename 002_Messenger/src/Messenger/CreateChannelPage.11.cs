@@ -7,6 +7,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Xamarin.Forms;
 using InputTypes = Fabulous.XamarinForms.InputTypes;
 
+using LabelParams = Messenger.StartPage.LabelParams;
 namespace Messenger
 {
   public static partial class CreateChannelPage
@@ -64,7 +65,7 @@ namespace Messenger
           default:
             // Tags 1 and 2 share the step grid and tag 3 shows the channel type grid. Any other
             // tag falls through and yields every element of aapg before the overlay.
-            switch (model.aaqa.Tag)
+            switch (model.Step.Tag)
             {
               case 1:
               case 2:
@@ -243,7 +244,7 @@ namespace Messenger
         ViewElement linkView;
         // Public channels get the link view from aaoz. Every other type gets BuildStatusLabel in
         // row 5.
-        if (model.aaqd.Equals(CreateChannelPage.Type.Public))
+        if (model.ChannelType.Equals(CreateChannelPage.Type.Public))
         {
           linkView = aaoz(model, dispatch, null);
         }
@@ -273,19 +274,19 @@ namespace Messenger
 
         var linkRow = linkView.WithAttribute(ViewAttributes.RowAttribKey, 5);
 
-        var status = model.aaqe;
-        // While aapw is set the label says Checking. Otherwise it shows the text in aapv.
-        var statusText = status.aapw ? global::Localization.Resources.CreateChannelPage_Checking : status.aapv;
-        // The label stays hidden whenever aapv is empty, even while checking, and it never shows
+        var status = model.LinkStatus;
+        // While IsCreating is set the label says Checking. Otherwise it shows the text in Url.
+        var statusText = status.IsCreating ? global::Localization.Resources.CreateChannelPage_Checking : status.Url;
+        // The label stays hidden whenever Url is empty, even while checking, and it never shows
         // for a non public type.
-        var statusVisible = status.aapv.Length != 0 && model.aaqd.Equals(CreateChannelPage.Type.Public);
+        var statusVisible = status.Url.Length != 0 && model.ChannelType.Equals(CreateChannelPage.Type.Public);
         Color statusColor;
-        // aapt is tested first, so it turns the label green even when aapw is also set.
-        if (status.aapt)
+        // IsCreated is tested first, so it turns the label green even when IsCreating is also set.
+        if (status.IsCreated)
         {
           statusColor = Color.Green;
         }
-        else if (status.aapw)
+        else if (status.IsCreating)
         {
           statusColor = Color.FromHex("8a000000");
         }
@@ -335,13 +336,13 @@ namespace Messenger
       }
 
       /// <summary>
-      /// The overlay covers the whole layout and shows only while model.aaql is set. It is black at
+      /// The overlay covers the whole layout and shows only while model.IsBusy is set. It is black at
       /// opacity 0.5, so it dims the content under it.
       /// </summary>
       private ViewElement BuildOverlay()
       {
         var attributes = new AttributesBuilder(3);
-        attributes.Add(ViewAttributes.IsVisibleAttribKey, model.aaql);
+        attributes.Add(ViewAttributes.IsVisibleAttribKey, model.IsBusy);
         attributes.Add(ViewAttributes.OpacityAttribKey, 0.5);
         attributes.Add(ViewAttributes.ColorAttribKey, Color.Black);
 
@@ -351,14 +352,14 @@ namespace Messenger
       }
 
       /// <summary>
-      /// The spinner follows the same aaql flag as the overlay. It is centered because
+      /// The spinner follows the same IsBusy flag as the overlay. It is centered because
       /// PositionProportional at 0.5, 0.5 with AutoSize places it in the middle at its natural
       /// size.
       /// </summary>
       private ViewElement BuildLoadingIndicator()
       {
         var attributes = new AttributesBuilder(3);
-        attributes.Add(ViewAttributes.IsVisibleAttribKey, model.aaql);
+        attributes.Add(ViewAttributes.IsVisibleAttribKey, model.IsBusy);
         attributes.Add(ViewAttributes.ColorAttribKey, Colors.marigold);
         attributes.Add(ViewAttributes.IsRunningAttribKey, true);
 

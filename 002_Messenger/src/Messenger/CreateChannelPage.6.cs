@@ -3,6 +3,7 @@ using Fabulous.XamarinForms;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
+using LabelParams = Messenger.StartPage.LabelParams;
 namespace Messenger
 {
     public static partial class CreateChannelPage

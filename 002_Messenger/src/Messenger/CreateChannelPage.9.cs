@@ -8,6 +8,7 @@ using Fabulous.Messenger.PancakeView;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Xamarin.Forms;
+using LabelParams = Messenger.StartPage.LabelParams;
 
 namespace Messenger {
   public static partial class CreateChannelPage {
@@ -54,7 +55,7 @@ namespace Messenger {
         if (pc < 3 || pc > 10) {
           // Exactly one of the two middle sections runs per enumeration: link status when the Tag
           // is 0, channel details for any other Tag.
-          if (this.model.aaqd.Tag == 0) {
+          if (this.model.ChannelType.Tag == 0) {
             this.enum1 = CreateChannelPage.BuildLinkStatusView(this.model, null).GetEnumerator();
             // ProgramCounter records the opened state, and pc jumps straight to the even state, so
             // the first item is pulled by the TryYieldFrom call below.
@@ -97,15 +98,15 @@ namespace Messenger {
         this.ProgramCounter = 9;
         // Capacity 6 matches the six attributes added below.
         AttributesBuilder attribs = new AttributesBuilder(6);
-        attribs.Add<Xamarin.Forms.LayoutOptions>(Fabulous.XamarinForms.ViewAttributes.HorizontalOptionsAttribKey, LayoutOptions.Start);
+        attribs.Add<global::Xamarin.Forms.LayoutOptions>(Fabulous.XamarinForms.ViewAttributes.HorizontalOptionsAttribKey, LayoutOptions.Start);
         // On iOS the hint gets a 17-unit top margin; on other platforms the margin is 0 on all
         // sides.
-        attribs.Add<Xamarin.Forms.Thickness>(Fabulous.XamarinForms.ViewAttributes.MarginAttribKey, Runtime.isiOS ? new Thickness(0.0, 17.0, 0.0, 0.0) : new Thickness(0.0));
-        attribs.Add<Xamarin.Forms.LayoutOptions>(Fabulous.XamarinForms.ViewAttributes.VerticalOptionsAttribKey, LayoutOptions.Center);
+        attribs.Add<global::Xamarin.Forms.Thickness>(Fabulous.XamarinForms.ViewAttributes.MarginAttribKey, Runtime.isiOS ? new Thickness(0.0, 17.0, 0.0, 0.0) : new Thickness(0.0));
+        attribs.Add<global::Xamarin.Forms.LayoutOptions>(Fabulous.XamarinForms.ViewAttributes.VerticalOptionsAttribKey, LayoutOptions.Center);
         attribs.Add<Fabulous.XamarinForms.InputTypes.FontSize.Value>(Fabulous.XamarinForms.ViewAttributes.FontSizeAttribKey, LabelParams.getFontSize(12.0, 13.0));
         attribs.Add<string>(Fabulous.XamarinForms.ViewAttributes.TextAttribKey, global::Localization.Resources.CreateChannelPage_AboutLink);
-        attribs.Add<Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, Colors.basic_dark038);
-        this.current = ViewElement.Create<Xamarin.Forms.Label>(new CreateChannelPage.HintLabelFactory(), new CreateChannelPage.HintLabelUpdater(), new CreateChannelPage.HintLabelKeyedNoOp(), attribs);
+        attribs.Add<global::Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, Colors.basic_dark038);
+        this.current = ViewElement.Create<global::Xamarin.Forms.Label>(new CreateChannelPage.HintLabelFactory(), new CreateChannelPage.HintLabelUpdater(), new CreateChannelPage.HintLabelKeyedNoOp(), attribs);
         return 1;
       }
 
@@ -256,7 +257,7 @@ namespace Messenger {
     }
 
     /// <summary>
-    /// Tap handler that switches to the manage-channel step. It uses aaqk from the model captured
+    /// Tap handler that switches to the manage-channel step. It uses CreatedChannel from the model captured
     /// when the handler was built, not from any later model.
     /// </summary>
     internal sealed class ManageChannelWeldeZadler : FSharpFunc<Unit, Unit> {
@@ -271,7 +272,7 @@ namespace Messenger {
       }
 
       public override Unit Invoke(Unit unitVar0) {
-        return this.dispatch.Invoke(Message.NewChangeStep(Steps.NewManageChannel(this.model.aaqk)));
+        return this.dispatch.Invoke(Message.NewChangeStep(Steps.NewManageChannel(this.model.CreatedChannel)));
       }
     }
 
@@ -333,7 +334,7 @@ namespace Messenger {
       }
     }
 
-    internal sealed class BackgroundGradientStopsSetter : FSharpFunc<Xamarin.Forms.PancakeView.GradientStopCollection, Unit> {
+    internal sealed class BackgroundGradientStopsSetter : FSharpFunc<global::Xamarin.Forms.PancakeView.GradientStopCollection, Unit> {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public AttributesBuilder attribs;
 
@@ -342,8 +343,8 @@ namespace Messenger {
         this.attribs = attribs;
       }
 
-      public override Unit Invoke(Xamarin.Forms.PancakeView.GradientStopCollection v) {
-        this.attribs.Add<Xamarin.Forms.PancakeView.GradientStopCollection>(PancakeViewExtensions.backgroundGradientStopsAttribKey, v);
+      public override Unit Invoke(global::Xamarin.Forms.PancakeView.GradientStopCollection v) {
+        this.attribs.Add<global::Xamarin.Forms.PancakeView.GradientStopCollection>(PancakeViewExtensions.backgroundGradientStopsAttribKey, v);
         return null;
       }
     }
@@ -357,8 +358,8 @@ namespace Messenger {
         this.attribs = attribs;
       }
 
-      public override Unit Invoke(Xamarin.Forms.Color v) {
-        this.attribs.Add<Xamarin.Forms.Color>(PancakeViewExtensions.borderColorAttribKey, v);
+      public override Unit Invoke(global::Xamarin.Forms.Color v) {
+        this.attribs.Add<global::Xamarin.Forms.Color>(PancakeViewExtensions.borderColorAttribKey, v);
         return null;
       }
     }
@@ -378,7 +379,7 @@ namespace Messenger {
       }
     }
 
-    internal sealed class BorderGradientStopsSetter : FSharpFunc<Xamarin.Forms.PancakeView.GradientStopCollection, Unit> {
+    internal sealed class BorderGradientStopsSetter : FSharpFunc<global::Xamarin.Forms.PancakeView.GradientStopCollection, Unit> {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public AttributesBuilder attribs;
 
@@ -387,13 +388,13 @@ namespace Messenger {
         this.attribs = attribs;
       }
 
-      public override Unit Invoke(Xamarin.Forms.PancakeView.GradientStopCollection v) {
-        this.attribs.Add<Xamarin.Forms.PancakeView.GradientStopCollection>(PancakeViewExtensions.borderGradientStopsAttribKey, v);
+      public override Unit Invoke(global::Xamarin.Forms.PancakeView.GradientStopCollection v) {
+        this.attribs.Add<global::Xamarin.Forms.PancakeView.GradientStopCollection>(PancakeViewExtensions.borderGradientStopsAttribKey, v);
         return null;
       }
     }
 
-    internal sealed class BorderDashPatternSetter : FSharpFunc<Xamarin.Forms.PancakeView.DashPattern, Unit> {
+    internal sealed class BorderDashPatternSetter : FSharpFunc<global::Xamarin.Forms.PancakeView.DashPattern, Unit> {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public AttributesBuilder attribs;
 
@@ -402,8 +403,8 @@ namespace Messenger {
         this.attribs = attribs;
       }
 
-      public override Unit Invoke(Xamarin.Forms.PancakeView.DashPattern v) {
-        this.attribs.Add<Xamarin.Forms.PancakeView.DashPattern>(PancakeViewExtensions.borderDashPatternAttribKey, v);
+      public override Unit Invoke(global::Xamarin.Forms.PancakeView.DashPattern v) {
+        this.attribs.Add<global::Xamarin.Forms.PancakeView.DashPattern>(PancakeViewExtensions.borderDashPatternAttribKey, v);
         return null;
       }
     }
@@ -423,7 +424,7 @@ namespace Messenger {
       }
     }
 
-    internal sealed class ShadowSetter : FSharpFunc<Xamarin.Forms.PancakeView.DropShadow, Unit> {
+    internal sealed class ShadowSetter : FSharpFunc<global::Xamarin.Forms.PancakeView.DropShadow, Unit> {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public AttributesBuilder attribs;
 
@@ -433,7 +434,7 @@ namespace Messenger {
       }
 
       public override Unit Invoke(global::Xamarin.Forms.PancakeView.DropShadow v) {
-        this.attribs.Add<Xamarin.Forms.PancakeView.DropShadow>(PancakeViewExtensions.shadowAttribKey, v);
+        this.attribs.Add<global::Xamarin.Forms.PancakeView.DropShadow>(PancakeViewExtensions.shadowAttribKey, v);
         return null;
       }
     }
@@ -492,8 +493,8 @@ namespace Messenger {
         this.attribs = attribs;
       }
 
-      public override Unit Invoke(Xamarin.Forms.Thickness v) {
-        this.attribs.Add<Xamarin.Forms.Thickness>(PancakeViewExtensions.paddingAttribKey, v);
+      public override Unit Invoke(global::Xamarin.Forms.Thickness v) {
+        this.attribs.Add<global::Xamarin.Forms.Thickness>(PancakeViewExtensions.paddingAttribKey, v);
         return null;
       }
     }
@@ -507,8 +508,8 @@ namespace Messenger {
         this.attribs = attribs;
       }
 
-      public override Unit Invoke(Xamarin.Forms.CornerRadius v) {
-        this.attribs.Add<Xamarin.Forms.CornerRadius>(PancakeViewExtensions.cornerRadiusAttribKey, v);
+      public override Unit Invoke(global::Xamarin.Forms.CornerRadius v) {
+        this.attribs.Add<global::Xamarin.Forms.CornerRadius>(PancakeViewExtensions.cornerRadiusAttribKey, v);
         return null;
       }
     }
@@ -516,17 +517,17 @@ namespace Messenger {
     /// <summary>
     /// Creates the empty PancakeView; its attributes are applied later by the updater.
     /// </summary>
-    internal sealed class PancakeViewFactory : FSharpFunc<Unit, Xamarin.Forms.PancakeView.PancakeView> {
+    internal sealed class PancakeViewFactory : FSharpFunc<Unit, global::Xamarin.Forms.PancakeView.PancakeView> {
       [DebuggerNonUserCode]
       internal PancakeViewFactory() {
       }
 
-      public override Xamarin.Forms.PancakeView.PancakeView Invoke(Unit unitVar0) {
-        return new Xamarin.Forms.PancakeView.PancakeView();
+      public override global::Xamarin.Forms.PancakeView.PancakeView Invoke(Unit unitVar0) {
+        return new global::Xamarin.Forms.PancakeView.PancakeView();
       }
     }
 
-    internal sealed partial class PancakeViewUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, Xamarin.Forms.PancakeView.PancakeView, Unit> {
+    internal sealed partial class PancakeViewUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, global::Xamarin.Forms.PancakeView.PancakeView, Unit> {
       [DebuggerNonUserCode]
       internal PancakeViewUpdater() {
       }

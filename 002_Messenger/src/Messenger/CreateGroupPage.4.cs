@@ -202,8 +202,8 @@ namespace Messenger
 
 			public override ViewElement Invoke(CreateGroupUserItem peer)
 			{
-				// Marks the item as chosen when its id is in model.aavf.
-				return CreateGroupPage.aaut(dispatch, peer, model.aavf.Contains(peerId), true);
+				// Marks the item as chosen when its id is in model.SelectedUserIds.
+				return CreateGroupPage.drawUser(dispatch, peer, model.SelectedUserIds.Contains(peerId), true);
 			}
 		}
 
@@ -221,9 +221,9 @@ namespace Messenger
 
 			public override FSharpOption<ViewElement> Invoke(long peerId)
 			{
-				// An id with no entry in model.aavc yields None, and Choose drops it. No view is
+				// An id with no entry in model.FilteredUsers yields None, and Choose drops it. No view is
 				// produced for that id.
-				return OptionModule.Map(new PeerItemViewMapper(model, dispatch, peerId), Dictionary.tryFind<long, CreateGroupUserItem>(peerId, model.aavc));
+				return OptionModule.Map(new PeerItemViewMapper(model, dispatch, peerId), Dictionary.tryFind<long, CreateGroupUserItem>(peerId, model.FilteredUsers));
 			}
 		}
 
@@ -338,7 +338,7 @@ namespace Messenger
 						// With no contact views, a single placeholder replaces the list.
 						if (views.Length > 0)
 						{
-							IEnumerable<ViewElement> contacts = CreateGroupPage.aaui(fastListPadding, views, null);
+							IEnumerable<ViewElement> contacts = CreateGroupPage.contactList(fastListPadding, views, null);
 							@enum = contacts.GetEnumerator();
 							pc = 1;
 							return YieldNextContact();
@@ -374,7 +374,7 @@ namespace Messenger
 				// A search is active but matched nothing, so the view is left blank. If search is
 				// disabled, the contact list itself is empty, so the "no contacts" view is shown
 				// instead.
-				if (!model.aavg.Equals(Models.ChatsInfoPage.SearchStatus.Disabled, LanguagePrimitives.GenericEqualityComparer))
+				if (!model.SearchStatus.Equals(Models.ChatsInfoPage.SearchStatus.Disabled, LanguagePrimitives.GenericEqualityComparer))
 				{
 					pc = 3;
 					placeholder = NotFoundView.nothing;

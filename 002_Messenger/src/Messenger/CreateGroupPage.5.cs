@@ -320,7 +320,7 @@ namespace App.Layout
             // These arguments are read from static members of CreateGroupPage, so that type's
             // static initialization runs before this line finishes. The model gets its own new
             // empty Int64 array and an empty set, so it never shares the EmptyIds array.
-            global::App.Layout.CreateGroupDefaults.DefaultModel = new global::Messenger.CreateGroupPage.Model(global::Messenger.CreateGroupPage.aezt, global::Messenger.CreateGroupPage.aezv, global::Messenger.CreateGroupPage.aezx, global::Messenger.CreateGroupPage.aezy, global::Messenger.CreateGroupPage.aezz, global::Messenger.CreateGroupPage.aezu, global::Messenger.CreateGroupPage.aezw, new global::System.Int64[0], global::Microsoft.FSharp.Collections.SetModule.Empty<global::System.Int64>(), global::Messenger.CreateGroupPage.afaa, global::System.String.Empty, false, false);
+            global::App.Layout.CreateGroupDefaults.DefaultModel = new global::Messenger.CreateGroupPage.Model(global::App.Layout.CreateGroupDefaults.InitialStep, global::App.Layout.CreateGroupDefaults.SearchText, global::App.Layout.CreateGroupDefaults.SelectedImage, global::App.Layout.CreateGroupDefaults.SearchFieldRef, global::App.Layout.CreateGroupDefaults.FrameRef, global::App.Layout.CreateGroupDefaults.UsersById, global::App.Layout.CreateGroupDefaults.EmptyIds, new global::System.Int64[0], global::Microsoft.FSharp.Collections.SetModule.Empty<global::System.Int64>(), global::App.Layout.CreateGroupDefaults.SearchState, global::System.String.Empty, false, false);
         }
     }
 }

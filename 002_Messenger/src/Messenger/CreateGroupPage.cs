@@ -19,8 +19,8 @@ namespace Messenger
         {
             public override FSharpAsync<FSharpList<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>>> Invoke(MtProto.Api.Scheme.Params.Messages_CreateChat createChat)
             {
-                var request = MtProto.Client.Client.Request.map(choose, new nwv(), MtProto.Client.Api.Messages.createChatRaw(createChat));
-                Shared.Client.Client client = Shared.Client.current;
+                var request = MtProto.Client.Client.Request.map(new nwv(choose), MtProto.Client.Api.Messages.createChatRaw(createChat));
+                var client = Shared.Client.current;
                 // The client is read from Shared.Client.current when the async runs, not when
                 // CreateGroupAction was created.
                 var result = MtProto.Client.Client.Request.executeAsync(client, request);
@@ -71,7 +71,7 @@ namespace Messenger
                     return AsyncPrimitives.MakeAsync(new nwp(noCommands));
                 }
 
-                IEnumerable<int> selectedIds = SeqModule.Map<long, int>(new nwq(), model.aavf);
+                IEnumerable<int> selectedIds = SeqModule.Map<long, int>(new nwq(), model.SelectedUserIds);
                 // The current user always goes first in the member list, ahead of every selected
                 // contact.
                 FSharpList<int> selfId = FSharpList<int>.Cons(Shared.Config.Current.SelfId, FSharpList<int>.Empty);
@@ -79,7 +79,7 @@ namespace Messenger
                 var choose = new nwu();
                 // Surrounding whitespace is trimmed before sending, so it never becomes part of
                 // the group title.
-                string groupName = model.aauy.Trim();
+                string groupName = model.GroupName.Trim();
                 FSharpAsync<MtProto.Api.Scheme.Params.Messages_CreateChat> createChat = Shared.Messages.prepareCreateChatMessage(userIds, groupName);
                 // Nothing is sent here. The prepared request is only built, then passed to
                 // CreateChatFunc, when the returned async actually runs.
@@ -88,7 +88,7 @@ namespace Messenger
         }
 
         /// <summary>
-        /// A resumable sequence with a side effect. Each found user is written into model.aavc as
+        /// A resumable sequence with a side effect. Each found user is written into model.FilteredUsers as
         /// it is yielded, so nothing is stored until the sequence is enumerated. States: 0 means
         /// not started, 1 means the enumerator is open, 2 means a value was just yielded, and 3
         /// means finished.
@@ -129,7 +129,7 @@ namespace Messenger
                         // Entries are keyed by peer id, so a duplicate id overwrites the earlier
                         // entry instead of adding a second one. Enumerating again rewrites the
                         // same keys.
-                        model.aavc[peer.Id] = new CreateGroupUserItem(peer, userEntry.Status);
+                        model.FilteredUsers[peer.Id] = new CreateGroupUserItem(peer, userEntry.Status);
                         resumePoint = 2;
                         current = peer;
                         // A return of 1 tells GeneratedSequenceBase that current holds a value. A
@@ -249,10 +249,10 @@ namespace Messenger
             /// </summary>
             public override string Invoke(long id)
             {
-                FSharpOption<CreateGroupUserItem> item = Dictionary.tryFind(id, model.aavc);
+                FSharpOption<CreateGroupUserItem> item = Dictionary.tryFind(id, model.FilteredUsers);
                 if (item != null)
                 {
-                    return item.Value.aauv.Title.Fullname;
+                    return item.Value.Peer.Title.Fullname;
                 }
                 return string.Empty;
             }
@@ -273,12 +273,12 @@ namespace Messenger
 
             public override int GenerateNext(ref IEnumerable<ViewElement> next)
             {
-                // When model.aauz is null, the elements from aauq(null) are spliced in once.
+                // When model.SelectedImage is null, the elements from photoPlaceholder(null) are spliced in once.
                 // Otherwise the sequence is empty.
-                if (resumePoint != 1 && resumePoint != 2 && model.aauz == null)
+                if (resumePoint != 1 && resumePoint != 2 && model.SelectedImage == null)
                 {
                     resumePoint = 1;
-                    next = aauq(null);
+                    next = photoPlaceholder(null);
                     // A return of 2 means next holds a whole sequence, which is yielded in place
                     // of a single element.
                     return 2;

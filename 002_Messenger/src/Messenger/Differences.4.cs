@@ -290,7 +290,7 @@ namespace Messenger
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                FSharpAsync<IEnumerable<UserEntry>> serverContacts = Contacts.getServerContacts(client);
+                FSharpAsync<IEnumerable<UserEntry>> serverContacts = Messenger.Shared.Contacts.getServerContacts(client);
                 return AsyncPrimitives.MakeAsync<Unit>(new BindServerContacts(serverContacts, new SyncAddressBookAndStore()));
             }
         }
@@ -326,7 +326,7 @@ namespace Messenger
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                FSharpAsync<Unit> import = Contacts.import(client);
+                FSharpAsync<Unit> import = Messenger.Shared.Contacts.import(client);
                 // The order is import, then fetch the server's contact list, then sync the address
                 // book, then store users, then store peer data. Each step starts only after the
                 // previous async completes.

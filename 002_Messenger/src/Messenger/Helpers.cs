@@ -114,13 +114,13 @@ namespace Messenger
         public static string getUIText(Messenger.Shared.SystemTypes.DialogMessage message)
         {
             // Whitespace-only text counts as no text, so the media label is shown.
-            if (string.IsNullOrWhiteSpace(message.Message))
+            if (string.IsNullOrWhiteSpace(message.Text))
             {
                 FSharpOption<MessageMedia> media = message.Media;
                 return media != null ? getUITextInternal(media.Value) : string.Empty;
             }
 
-            return message.Message;
+            return message.Text;
         }
 
         public static FSharpOption<long> forwardedFrom(Messenger.Shared.SystemTypes.DialogMessage msg)
@@ -143,6 +143,11 @@ namespace Messenger
             // bits. For example, channel 5 becomes 0x300000005.
             return FSharpOption<long>.Some((long)channelId.Value | 0x300000000L);
         }
+
+        // A forward without a channel comes from the user in FromId, or, where the header names
+        // none, from the message's own peer.
+        static FSharpOption<long> sourcePeer(long peer, FSharpOption<int> fromId) =>
+            FSharpOption<long>.Some(fromId != null ? (long)(uint)fromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : peer);
 
         public static string progressText(int progress)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
@@ -14,7 +15,7 @@ namespace Messenger
     [CompilationMapping(SourceConstructFlags.SumType)]
     public abstract partial class HoverPage
     {
-        public static class Tags { public const int Media = 0, SelectUsers = 1, SendContact = 2, AddContact = 3, JoinChannel = 4; }
+        public static class Tags { public const int Media = 0, SelectUsers = 1, SendContact = 2, AddContact = 3, JoinChannel = 4, Forward = 5; }
 
         internal HoverPage(int tag) { Tag = tag; }
 
@@ -27,6 +28,23 @@ namespace Messenger
         public static HoverPage NewSendContact(long item1, FSharpOption<DraftMessageEntry> item2, FSharpFunc<Unit, Unit> item3) => new SendContact(item1, item2, item3);
 
         public static HoverPage NewAddContact(int userId, bool fromContactsPage, bool edit) => new AddContact(userId, fromContactsPage, edit);
+
+        public static HoverPage NewForward(FSharpList<Shared.SystemTypes.DialogMessage> messages, FSharpOption<FSharpFunc<Unit, Unit>> doneFn) => new Forward(messages, doneFn);
+
+        /// <summary>
+        /// The forward page (ForwardPage) over a chat: the messages to forward, what runs when done.
+        /// </summary>
+        public sealed class Forward : HoverPage
+        {
+            public readonly FSharpList<Shared.SystemTypes.DialogMessage> messages;
+            public readonly FSharpOption<FSharpFunc<Unit, Unit>> doneFn;
+
+            internal Forward(FSharpList<Shared.SystemTypes.DialogMessage> messages, FSharpOption<FSharpFunc<Unit, Unit>> doneFn) : base(Tags.Forward)
+            {
+                this.messages = messages;
+                this.doneFn = doneFn;
+            }
+        }
 
         public sealed class Media : HoverPage
         {

@@ -4,21 +4,12 @@ namespace Messenger
 {
     /// <summary>
     /// The overlays of the page shown: the hover page (its model is built by AppPageCache's hover
-    /// builders) and the sticker panel (StickerPanelPage.createModel).
+    /// builders, AppPageCache.Hover.cs) and the sticker panel (StickerPanelPage.createModel, in
+    /// Navigation.Stickers.cs).
     /// </summary>
     public static partial class Navigation
     {
-        static HoverPageModel createHoverPage(HoverPage page)
-        {
-            switch (page.Tag)
-            {
-                case HoverPage.Tags.Media: return AppPageCache.CreateMediaHoverPage(page, null);
-                case HoverPage.Tags.SelectUsers: return AppPageCache.CreateSelectUsersHoverPage(page, null);
-                case HoverPage.Tags.SendContact: return AppPageCache.CreateSendContactHoverPage(page, null);
-                case HoverPage.Tags.AddContact: return AppPageCache.CreateAddContactHoverPage(page, null);
-                default: return AppPageCache.CreateJoinChannelHoverPage(page, null);
-            }
-        }
+        static partial void createStickerPanel(StickersPanelPage page, ref StickerPanelPageModel model);
 
         static partial void updateOverlay(Model model, NavigationMessage msg)
         {
@@ -32,17 +23,19 @@ namespace Messenger
             {
                 case NavigationMessage.ShowHoverPage show:
                     closeHoverPage(page);
-                    HoverPageModel hover = createHoverPage(show.Item);
-                    page.hoverPage.contents = FSharpOption<HoverPageModel>.Some(hover);
-                    hover.init.Invoke(null);
+                    FSharpOption<HoverPageModel> hover = AppPageCache.createHoverPage(show.Item);
+                    page.hoverPage.contents = hover;
+                    if (hover != null)
+                        hover.Value.init.Invoke(null);
                     break;
                 case NavigationMessage.OpenStickersBottomPanel open:
                     if (page.stickerPanelPage.whk != null)
                         page.stickerPanelPage.whk.Value.dispose.Invoke(null);
-                    StickerPanelPageModel panel = StickerPanelPage.createModel(open.Item);
-                    page.stickerPanelPage.whk = FSharpOption<StickerPanelPageModel>.Some(panel);
-                    page.stickerPanelPage.whl = true;
-                    panel.init.Invoke(null);
+                    StickerPanelPageModel panel = null;
+                    createStickerPanel(open.Item, ref panel);
+                    page.stickerPanelPage.whk = panel == null ? null : FSharpOption<StickerPanelPageModel>.Some(panel);
+                    page.stickerPanelPage.whl = panel != null;
+                    panel?.init.Invoke(null);
                     break;
                 case NavigationMessage.StickersPanelNavigation _:
                     // The panel pages ask for nothing else than NoOp so far.

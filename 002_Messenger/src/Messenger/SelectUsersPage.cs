@@ -81,7 +81,7 @@ namespace Messenger {
                         // With it true, the output of abfl is yielded exactly once.
                         if (showCheckbox) {
                             stateIndex = 1;
-                            next = SelectUsersPage.abfl(dispatch, contact, null);
+                            next = SelectUsersPage.checkbox(dispatch, contact, null);
                             return 2;
                         }
                         stateIndex = 2;

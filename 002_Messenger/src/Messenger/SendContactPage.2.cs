@@ -1,10 +1,10 @@
 using Fabulous;
 using Fabulous.XamarinForms;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
-using Microsoft.FSharp.Core.OptimizedClosures;
+using static Microsoft.FSharp.Core.OptimizedClosures;
 using MtProto.Api.Scheme.Common;
 using System;
 using System.Collections.Generic;
@@ -26,8 +26,8 @@ namespace Messenger
       public override FSharpAsync<FSharpOption<Message>> Invoke(Unit unitVar)
       {
         Model model = this.model;
-        FSharpOption<Contact> fSharpOption = model.ylj;
-        HashSet<string> selectedNumbers = model.ylk;
+        FSharpOption<Contact> fSharpOption = model.SelectedContact;
+        HashSet<string> selectedNumbers = model.SelectedNumbers;
         // F# represents None as null, so a non-null option here means a contact is selected.
         if (fSharpOption != null)
         {
@@ -44,7 +44,7 @@ namespace Messenger
             InputMediaContact media = new InputMediaContact(OptionModule.DefaultValue("", user.Phone), firstName, lastName, "");
             // This is Some only when a draft exists and the selector finds an id in it. Otherwise
             // the contact goes out without a reply target.
-            FSharpOption<int> replyToMsgId = OptionModule.Bind<DraftMessageEntry, int>(new ReplyToMsgIdSelector(), model.yll);
+            FSharpOption<int> replyToMsgId = OptionModule.Bind<DraftMessageEntry, int>(new ReplyToMsgIdSelector(), model.DraftMessage);
             FSharpFunc<FSharpOption<DraftMessageEntry>, FSharpAsync<FSharpOption<Message>>> sendContact = new ContactMediaBuilder(model, media, replyToMsgId);
             // sendContact runs as the continuation of formatted and receives the draft option it
             // produces.

@@ -3,7 +3,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 
 namespace Messenger
 {

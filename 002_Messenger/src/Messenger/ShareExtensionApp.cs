@@ -22,9 +22,20 @@ namespace Messenger
     internal FSharpRef<ShareExtensionApp> @this;
     internal int initializationStage;
     /// <summary>
+    /// Builds the share app and starts its program at once (init), as App does.
+    /// </summary>
+    public ShareExtensionApp (Task<Tuple<FSharpList<ShareText>, FSharpList<FSharpOption<Tuple<ShareMimeType, ShareFilePath>>>>> shareContentTask)
+    {
+      @this = new FSharpRef<ShareExtensionApp>(null);
+      this.shareContentTask = shareContentTask;
+      @this.contents = this;
+      init ();
+      initializationStage = 1;
+    }
+    /// <summary>
     /// Throws like App.OnStart when initialization has not reached stage 1.
     /// </summary>
-    public override void OnStart ()
+    protected override void OnStart ()
     {
       if (initializationStage < 1)
       {
@@ -41,7 +52,7 @@ namespace Messenger
         var arg00 = (global::Xamarin.Forms.Application)LanguagePrimitives.IntrinsicFunctions.CheckThis(this.@this.contents);
         var arg30 = (Program <Unit, Messenger.ShareExtension.App.Model, Messenger.ShareExtension.App.Message>)ret;
         var runner = XamarinFormsProgramModule.runWith(arg00, default(Unit), arg30);
-        Shared.Client.Client client;
+        Shared.Client.MessengerClient client;
         // Same queue setup as App.init, except that self online-status updates are never started
         // here.
         AppModule.sub.Invoke(null);

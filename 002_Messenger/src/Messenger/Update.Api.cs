@@ -142,7 +142,13 @@ namespace Messenger
                     return changePeerInfo(Messenger.Shared.SystemTypes.Peer.fromPeer(x.Item.Peer), info =>
                         info with { ReadInbox = FSharpOption<int>.Some(x.Item.MaxId), UnreadCount = x.Item.StillUnreadCount, UnreadMark = false });
                 case ApiUpdate.UpdateReadHistoryOutbox x:
-                    return changePeerInfo(Messenger.Shared.SystemTypes.Peer.fromPeer(x.Item.Peer), info => info with { ReadOutbox = FSharpOption<int>.Some(x.Item.MaxId) });
+                    {
+                        // The other side read up to MaxId: the peer's messages up to it show as read.
+                        long peer = Messenger.Shared.SystemTypes.Peer.fromPeer(x.Item.Peer);
+                        return Then(changePeerInfo(peer, info => info with { ReadOutbox = FSharpOption<int>.Some(x.Item.MaxId) }), (Unit _) =>
+                            Then(Messenger.Shared.Storage.Message.getIdsWithMaxIdForPeer(peer, x.Item.MaxId), (FSharpList<long> ids) =>
+                                Messenger.Shared.Storage.Message.setSentStatuses(ids, Messenger.Shared.SystemTypes.SentStatus.Read)));
+                    }
                 default:
                     Log.kprintf<FSharpFunc<int, Unit>>(Tag, new PrintfFormat<FSharpFunc<int, Unit>, Unit, string, Unit, int>("Update %i is not handled"), Log.LogType.Trace).Invoke(update.Tag);
                     return DefaultAsyncBuilder.Zero();

@@ -99,5 +99,8 @@ namespace Messenger
     {
         /// <summary>How many of the users are online (each id counted once).</summary>
         internal static int onlineUsersCountByIds(HashSet<int> onlineIds) => onlineIds.Count;
+
+        /// <summary>The status line of a user ("online", "last seen …").</summary>
+        public static string toString(UserStatus status) => toStringAlt(status);
     }
 }

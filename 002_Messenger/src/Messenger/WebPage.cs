@@ -1,9 +1,9 @@
 using Fabulous;
 using Fabulous.XamarinForms;
 using Microsoft.FSharp.Core;
-using Microsoft.FSharp.Core.OptimizedClosures;
 using System;
 using Xamarin.Forms;
+using Uri = System.Uri;
 
 namespace Messenger
 {
@@ -124,7 +124,7 @@ namespace Messenger
         }
 
         [Serializable]
-        internal sealed class WebViewUpdater : FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, WebView, Unit>
+        internal sealed class WebViewUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, WebView, Unit>
         {
             internal WebViewUpdater()
             {
@@ -138,7 +138,7 @@ namespace Messenger
         }
 
         [Serializable]
-        internal sealed class ChildUpdater : FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
+        internal sealed class ChildUpdater : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
         {
             internal ChildUpdater()
             {

@@ -72,7 +72,7 @@ namespace Messenger
         {
             public override string Invoke(UserStatus status)
             {
-                return UserStatusManager.toString(status);
+                return UserStatusManager.toStringOrig(status);
             }
         }
 
@@ -193,7 +193,7 @@ namespace Messenger
                         resumePoint = 1;
                         // Avatar is 52 units scaled, e.g. scale 1.5 gives 78. It spans both rows
                         // of column 0 so the name and status can stack beside it.
-                        current = Avatars.drawAvatar(52.0 * scale, contact.aauv.Id, contact.aauv.PeerAvatar, "create_group_user_" + contact.aauv.Id)
+                        current = Avatars.drawAvatar(52.0 * scale, contact.Peer.Id, contact.Peer.PeerAvatar, "create_group_user_" + contact.Peer.Id)
                             .WithAttribute(ViewAttributes.RowSpanAttribKey, 2);
                         return 1;
                     }
@@ -207,7 +207,7 @@ namespace Messenger
                         attribs.Add(ViewAttributes.VerticalOptionsAttribKey, LayoutOptions.End);
                         attribs.Add(ViewAttributes.FontSizeAttribKey, Fonts.size(17.0));
                         attribs.Add(ViewAttributes.LineBreakModeAttribKey, LineBreakMode.TailTruncation);
-                        attribs.Add(ViewAttributes.TextAttribKey, contact.aauv.Title.Fullname);
+                        attribs.Add(ViewAttributes.TextAttribKey, contact.Peer.Title.Fullname);
                         attribs.Add(ViewAttributes.TextColorAttribKey, Color.FromHex("#263341"));
                         // Column 1, row 0 by default. Row 1 of the same column holds the status
                         // line.
@@ -321,7 +321,7 @@ namespace Messenger
                 if (resumePoint == 0 && showCheckbox)
                 {
                     resumePoint = 1;
-                    next = aaul(dispatch, contact, null);
+                    next = checkbox(dispatch, contact, null);
                     return 2;
                 }
 

@@ -11,7 +11,7 @@ using Android.Views;
 using Firebase.Iid;
 using Messenger;
 using Messenger.Platform;
-using Messenger.UI;
+using UI;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -19,13 +19,13 @@ using MtProto.Api.Core;
 using AppStartData = Messenger.Models.Common.AppStartData;
 using CallSession = Messenger.CallManager.CallSession;
 using Environment = Android.OS.Environment;
-using GalleryPage = Messenger.UI.Streams.GalleryPage;
+using GalleryPage = UI.Streams.GalleryPage;
 using InternalCall = Messenger.Android.Models.InternalCall;
 using MainActivity = Messenger.Android.MainActivity;
 using NotificationManager = Messenger.Android.Notifications.NotificationManager;
 using PeerInfo = Messenger.Shared.Storage.Streams.PeerInfo;
 using StoredMessage = Messenger.Shared.Storage.Message;
-using TypeToast = Messenger.UI.Toast.TypeToast;
+using TypeToast = UI.Toast.TypeToast;
 
 namespace AudioState
 {
@@ -155,7 +155,7 @@ namespace AudioState
             }
         }
 
-        internal sealed class ConstructedMediaQuery : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed partial class ConstructedMediaQuery : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public string query;
 
@@ -845,7 +845,7 @@ namespace AudioState
             }
         }
 
-        internal sealed class StreamUriWithType : FSharpFunc<Unit, Stream>
+        internal sealed partial class StreamUriWithType : FSharpFunc<Unit, Stream>
         {
             public string uri;
 

@@ -19,7 +19,7 @@ namespace AudioState
             {
                 // Always passes true; the bundle option is forwarded unchanged, so None and Some
                 // both reach the intent builder.
-                return Messenger.Android.Notifications.Intent.getMainActivityIntentUnique(true, bundle);
+                return Messenger.Android.Notifications.IntentModule.getMainActivityIntentUnique(true, bundle);
             }
         }
     }

@@ -501,7 +501,7 @@ namespace AudioState
             public override Android.App.PendingIntent Invoke(FSharpOption<Android.OS.Bundle> bundle)
             {
                 // The true argument selects the unique variant of the open-app intent.
-                return Messenger.Android.Notifications.Intent.getOpenAppIntentUnique(true, bundle);
+                return Messenger.Android.Notifications.IntentModule.getOpenAppIntentUnique(true, bundle);
             }
         }
         /// <summary>

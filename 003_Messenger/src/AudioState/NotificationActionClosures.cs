@@ -624,7 +624,7 @@ namespace AudioState
 
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
-                SharedClient.setReplyClient(Messenger.Client.getReplyClient());
+                SharedClient.setReplyClient(SharedClient.getReplyClient());
                 var createReply = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<long>(new CreateReplyMessageAsync(replyText, peerId, msgId));
                 return AsyncPrimitives.MakeAsync<Unit>(new BindPeerIdAsync(createReply, new PutReplyMessageHandler(@this, replyText, peerId, msgId)));
             }
@@ -1068,7 +1068,7 @@ namespace AudioState
 
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
-                SharedClient.setReplyClient(Messenger.Client.getReplyClient());
+                SharedClient.setReplyClient(SharedClient.getReplyClient());
                 var startReply = SharedClient.startReplyIfRequired(8000, new DropStreamPublisher());
                 return AsyncPrimitives.MakeAsync<Unit>(new BindBoolAsync(startReply, new InboxReadHandler(@this, peerId, msgId)));
             }

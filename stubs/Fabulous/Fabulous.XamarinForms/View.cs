@@ -54,8 +54,11 @@ namespace Fabulous.XamarinForms
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
             double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
             int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null,
-            ViewRef<Label> @ref = null)
+            ViewRef<Label> @ref = null, TextAlignment? hAlign = null, TextAlignment? vAlign = null, LineBreakMode? lineBreakMode = null,
+            int? maxLines = null, double? opacity = null)
         {
+            horizontalTextAlignment ??= hAlign;
+            verticalTextAlignment ??= vAlign;
             var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, @ref?.Unbox);
             Ref(b, ViewAttributes.TextAttribKey, text);
             Opt(b, ViewAttributes.TextColorAttribKey, textColor);
@@ -66,6 +69,9 @@ namespace Fabulous.XamarinForms
             Opt(b, ViewAttributes.HorizontalTextAlignmentAttribKey, horizontalTextAlignment);
             Opt(b, ViewAttributes.VerticalTextAlignmentAttribKey, verticalTextAlignment);
             Opt(b, ViewAttributes.PaddingAttribKey, padding);
+            Opt(b, ViewAttributes.LineBreakModeAttribKey, lineBreakMode);
+            Opt(b, ViewAttributes.MaxLinesAttribKey, maxLines);
+            Opt(b, ViewAttributes.OpacityAttribKey, opacity);
             return Make<Label>(b, ViewBuilders.UpdateLabel);
         }
 
@@ -114,11 +120,13 @@ namespace Fabulous.XamarinForms
         public static ViewElement ContentView(ViewElement content = null, Thickness? padding = null,
             LayoutOptions? horizontalOptions = null, LayoutOptions? verticalOptions = null, Thickness? margin = null, Color? backgroundColor = null,
             double? heightRequest = null, double? widthRequest = null, bool? isVisible = null, IEnumerable<ViewElement> gestureRecognizers = null,
-            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null)
+            int? row = null, int? column = null, int? rowSpan = null, int? columnSpan = null, FSharpFunc<object, Unit> created = null, string key = null,
+            double? opacity = null)
         {
             var b = ViewAttribs(horizontalOptions, verticalOptions, margin, backgroundColor, heightRequest, widthRequest, isVisible, gestureRecognizers, row, column, rowSpan, columnSpan, created, key, null);
             Ref(b, ViewAttributes.ContentAttribKey, content);
             Opt(b, ViewAttributes.PaddingAttribKey, padding);
+            Opt(b, ViewAttributes.OpacityAttribKey, opacity);
             return Make<ContentView>(b, ViewBuilders.UpdateContentView);
         }
 

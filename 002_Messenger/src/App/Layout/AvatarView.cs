@@ -9,7 +9,7 @@ namespace App.Layout
     /// Static holder for a single avatar view description. It is built once, when the type is first
     /// used, and every caller then gets the same instances.
     /// </summary>
-    internal static class AvatarView
+    internal static partial class AvatarView
     {
         /// <summary>
         /// Like every field here, this is hidden from the debugger's variable windows. Code can

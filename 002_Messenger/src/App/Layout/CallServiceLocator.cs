@@ -27,9 +27,9 @@ namespace App.Layout
         static CallServiceLocator()
         {
             CallApiManagerEntry = Messenger.Platform.Dependency.Container.deps[typeof(Messenger.Platform.Calls.CallsApi.ICallApiManager)];
-            CallApiManagerFactory = Messenger.Platform.Calls.CallsApi.afly;
+            CallApiManagerFactory = CallApiManagerEntry;
             // F# represents the unit value as null, so Invoke(null) calls the function with ().
-            CallApiManager = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpFunc<Unit, Messenger.Platform.Dependency.IDependency<Messenger.Platform.Calls.CallsApi.ICallApiManager>>>(Messenger.Platform.Calls.CallsApi.aflz).Invoke(null).Dependency;
+            CallApiManager = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<FSharpFunc<Unit, Messenger.Platform.Dependency.IDependency<Messenger.Platform.Calls.CallsApi.ICallApiManager>>>(CallApiManagerEntry).Invoke(null).Dependency;
             AudioPlayer = Messenger.Platform.AudioPlayer.Instance();
         }
     }

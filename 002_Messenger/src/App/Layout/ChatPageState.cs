@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
 using Messenger.ChatPage;
-using Messenger.UI;
+using UI;
 
 namespace App.Layout {
     internal static class ChatPageState {

@@ -14,7 +14,7 @@ namespace App.Layout
     internal static class DeviceLayoutState
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly EventStream<Common.UserProfilePhotoEntry> PhotoEntryStream;
+        internal static readonly EventStream<MtProto.Api.Scheme.Common.UserProfilePhotoEntry> PhotoEntryStream;
 
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Tuple<double, double> SafeAreaInsets;
@@ -30,7 +30,7 @@ namespace App.Layout
 
         static DeviceLayoutState()
         {
-            DeviceLayoutState.PhotoEntryStream = new EventStream<Common.UserProfilePhotoEntry>(null);
+            DeviceLayoutState.PhotoEntryStream = new EventStream<MtProto.Api.Scheme.Common.UserProfilePhotoEntry>(null);
             Tuple<double, double> tuple;
             if (Runtime.isiOS)
             {

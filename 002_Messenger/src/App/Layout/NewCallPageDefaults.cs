@@ -13,7 +13,7 @@ namespace App.Layout {
             new Dictionary<int, UserEntry>(),
             new Dictionary<int, UserStatus>(),
 
-            ChatsInfoPage.SearchStatus.Disabled,
+            Messenger.Models.ChatsInfoPage.SearchStatus.Disabled,
             string.Empty
         );
 

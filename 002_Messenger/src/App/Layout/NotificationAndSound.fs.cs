@@ -1,6 +1,6 @@
 using Messenger.Platform;
 using Messenger.Platform.Dependency;
-using Messenger.Shared.Storage.Types.Notification;
+using static Messenger.Shared.Storage.Types.Notification;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using System;

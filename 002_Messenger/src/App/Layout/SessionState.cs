@@ -17,7 +17,7 @@ namespace App.Layout
 
         internal static readonly long[] UserIds;
 
-        internal static readonly ChatsInfoPage.SearchStatus CurrentSearchStatus;
+        internal static readonly Messenger.Models.ChatsInfoPage.SearchStatus CurrentSearchStatus;
 
         /// <summary>
         /// The only field left writable, so any code in the assembly can reassign it.
@@ -32,7 +32,7 @@ namespace App.Layout
             PeerCache = new Dictionary<long, CreateDialogPage.CreateDialogPeer>();
             ChatIds = new long[] {};
             UserIds = new long[] {};
-            CurrentSearchStatus = ChatsInfoPage.SearchStatus.Disabled;
+            CurrentSearchStatus = Messenger.Models.ChatsInfoPage.SearchStatus.Disabled;
             DefaultDialogModel = new CreateDialogPage.Model(
                 CreateDialogPage.DefaultPeers,
                 CreateDialogPage.DefaultSelectedPeers,

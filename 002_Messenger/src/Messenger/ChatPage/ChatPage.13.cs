@@ -267,6 +267,9 @@ namespace Messenger.ChatPage {
             internal DraftTextChangedHandler(PageModel model) {
                 this.model = model;
             }
+
+            public override FSharpAsync<Unit> Invoke(FSharpOption<string> text) =>
+                StorageDraftMessage.store(model.peerInfo.Id, new DraftMessageEntry(true, ChatPage.replyToMessageId(model, null), text == null ? string.Empty : text.Value, null, Messenger.Core.Date.getUnixTimestamp()), false);
         }
     }
 }

@@ -9,15 +9,11 @@ using MtProto.Api.Scheme.Auth;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Upload;
 using Messenger.Shared.Storage;
-using Messenger.Shared.Variable;
 using MtProto.Api.Scheme.Messages;
-using static Messenger.Shared.Functions;
 using static Messenger.Shared.SystemTypes;
 using MemoryStream = System.IO.MemoryStream;
 using static MtProto.Client.Client.Request;
-using Messenger.ChatPage.Control;
 using MtProto.Api.Scheme.Updates;
-using Messenger.Shared.Monade;
 using Microsoft.FSharp.Control;
 using Messenger.Models.ChatPage;
 using Localization;
@@ -428,7 +424,7 @@ namespace Messenger.ChatPage
                 // Tag 0 is the Ok case of FSharpResult.
                 if (_arg55.Tag == 0)
                 {
-                    global::Messenger.Xamarin.AudioPanel.post.Invoke(global::Messenger.Xamarin.AudioPanel.Message.StopAndHidePlayer);
+                    global::Messenger.AudioPanel.post.Invoke(global::Messenger.AudioPanel.Message.StopAndHidePlayer);
                     // Zero() is an async that completes at once with unit, so both branches end
                     // the chain the same way.
                     return global::Microsoft.FSharp.Core.ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();

@@ -6,7 +6,7 @@ using Messenger.Platform.Calls;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using static Messenger.ChatPage.Model.Message;
-using static Messenger.UI.Alert;
+using static UI.Alert;
 
 namespace Messenger.ChatPage
 {

@@ -9,6 +9,8 @@ using Messenger.Shared.MessageQueue;
 using Messenger.Shared.Storage;
 using Messenger.Shared.Storage.Types;
 using Messenger.Xamarin.TextEditor;
+using FileLink = Messenger.Shared.Storage.Types.FileLink;
+using DraftMessage = Messenger.Shared.Storage.DraftMessage;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;

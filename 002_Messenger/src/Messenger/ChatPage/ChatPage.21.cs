@@ -152,7 +152,7 @@ public static partial class ChatPage {
                 
                 // Any recorder error reaches this same alert, which tells the user to check
                 // permissions.
-                Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> b = Messenger.UI.Alert.show("", "Couldn't start voice recording. Please check the permissions!", "Ok");
+                Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> b = global::UI.Alert.show("", "Couldn't start voice recording. Please check the permissions!", "Ok");
                 Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Messenger.ChatPage.Model.Message>> c = new Messenger.ChatPage.ChatPage.VoiceRecordingErrorState(a);
                 
                 return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Messenger.ChatPage.Model.Message>(new Messenger.ChatPage.ChatPage.BindAlertThenErrorMessage(b, c));
@@ -294,7 +294,7 @@ public static partial class ChatPage {
             } else {
                 // The user sees the localized in-call text. CallErrorVoiceState then stores the
                 // same text as the error.
-                Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> f = Messenger.UI.Alert.show("", global::Localization.Resources.ChatPage_RecordVoiceInCallError, global::Localization.Resources.ChatPage_ReportOk);
+                Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.Unit> f = global::UI.Alert.show("", global::Localization.Resources.ChatPage_RecordVoiceInCallError, global::Localization.Resources.ChatPage_ReportOk);
                 Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Messenger.ChatPage.Model.Message>> g = new Messenger.ChatPage.ChatPage.CallErrorVoiceState();
                 return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Messenger.ChatPage.Model.Message>(new Messenger.ChatPage.ChatPage.BindAlertThenCallErrorMessage(f, g));
             }

@@ -1,10 +1,8 @@
-using Config;
 using Localization;
 using Messenger.Server;
 using Messenger.Services.ChatPage;
 using Messenger.Shared;
 using Messenger.Shared.Storage.Types;
-using Messenger.Shared.Telegram;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;

@@ -144,6 +144,8 @@ namespace Messenger.ChatPage
                 this.peers = peers;
                 this.peersFull = peersFull;
             }
+
+            public override FSharpAsync<Unit> Invoke(Unit unitVar) => new FetchMissingPeers(peerId, dispatch, peers).Invoke(unitVar);
         }
 
         /// <summary>

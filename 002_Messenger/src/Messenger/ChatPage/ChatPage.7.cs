@@ -97,7 +97,7 @@ namespace Messenger.ChatPage
             {
                 // Participants come from local storage here, while LoadFirstParticipants asks
                 // FirstLoad through the client. Both end in the same AddParticipants message.
-                FSharpAsync<FSharpList<CommunicationParticipant>> computation = Storage.CommunicationParticipants.getAllAsync(this.peerId);
+                FSharpAsync<FSharpList<CommunicationParticipant>> computation = Messenger.Shared.Storage.CommunicationParticipants.getAllAsync(this.peerId);
                 FSharpFunc<FSharpList<CommunicationParticipant>, FSharpAsync<Message>> binder = new AddParticipantsBinder();
                 return AsyncPrimitives.MakeAsync<Message>(new BindParticipantsComputation(computation, binder));
             }

@@ -449,6 +449,10 @@ namespace Messenger.ChatPage
                 this.additionalIndexOffset = additionalIndexOffset;
                 this.messages = messages;
             }
+
+            /// <summary>Once the messages around msgId are loaded, scroll to it.</summary>
+            public override FSharpAsync<FSharpOption<Message>> Invoke(IEnumerable<ChatMessage> loaded) =>
+                ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpOption<Message>.Some(Message.NewScrollToMessageAfterLoad(loaded, msgId, additionalIndexOffset, pos)));
         }
     }
 }

@@ -49,6 +49,9 @@ namespace Messenger.ChatPage
 
         internal const string Tag = "ChatPage";
 
+        /// <summary>Half the screen width (panels slide in from there).</summary>
+        internal static double halfOfScreenSize => Messenger.Platform.DeviceModule.screenSize.Value.Width / 2;
+
         /// <summary>Where the first page of history starts: the message to focus (0: the newest).</summary>
         internal sealed class InitLoadingInfo
         {
@@ -76,7 +79,7 @@ namespace Messenger.ChatPage
         }
 
         /// <summary>
-        /// The chat's start: follow the stored messages of this chat (new, deleted, sent/read marks),
+        /// The chat's start: follow the stored messages of this chat (new, deleted, sent/read marks) and commandStream,
         /// load the newest page from the server, restore the draft and mark the chat read.
         /// </summary>
         internal sealed class InitCommandSequence : IEnumerable<PageCmd>
@@ -105,6 +108,7 @@ namespace Messenger.ChatPage
                         }
                         return null;
                     }));
+                    commandStream.Sub(FSharpFunc<Msg, Unit>.FromConverter(m => dispatch.Invoke(m)));
                     return null;
                 }), PageCmd.Empty);
                 yield return Cmd.ofMsg(Msg.NewFetch(0L, Direction.Backward, onDone));
@@ -137,6 +141,43 @@ namespace Messenger.ChatPage
                 if (f.Item2 is Messenger.Shared.Storage.Message.MessageField.SentStatus s && model.messages.GetChatMessage(f.Item1) is { } row)
                     changed.Add(ToChatMessage(model, row.Value.Raw with { SentStatus = s.Item }));
             model.messages.processMessages(changed);
+        }
+
+        /// <summary>Scrolls the list (when it is shown) to the message, if the message is loaded.</summary>
+        internal static void scrollToMessage(PageModel model, ScrollToPosition pos, long msgId, int additionalIndexOffset, bool animate)
+        {
+            var index = model.messages.IndexById(msgId);
+            var list = model.chatsViewRef.TryValue;
+            if (index != null && list != null && list.Value.Interface != null)
+                list.Value.Interface.ScrollTo(index.Value + additionalIndexOffset, 0d, pos, animate, 0d);
+        }
+
+        /// <summary>Matches a chosen menu text against v.</summary>
+        internal sealed class StringEqualityMatcher : FSharpFunc<string, FSharpOption<Unit>>
+        {
+            readonly string v;
+            internal StringEqualityMatcher(string v) { this.v = v; }
+            public override FSharpOption<Unit> Invoke(string x) => string.Equals(x, v) ? FSharpOption<Unit>.Some(null) : null;
+        }
+
+        /// <summary>The bottom panel's toggle: the panel message, then the mascot's fade if there is one.</summary>
+        internal sealed class BottomPanelCommandSequence : IEnumerable<PageCmd>
+        {
+            readonly Msg message; readonly FSharpOption<Msg> mascot;
+            internal BottomPanelCommandSequence(PageModel model, Msg message, FSharpOption<Msg> mascot, int state, object current) { this.message = message; this.mascot = mascot; }
+            public IEnumerator<PageCmd> GetEnumerator()
+            {
+                yield return Cmd.ofMsg(message);
+                if (mascot != null) yield return Cmd.ofMsg(mascot.Value);
+            }
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+        }
+
+        internal sealed class PeerIdNotEqual : FSharpFunc<long, bool>
+        {
+            readonly long peerId;
+            internal PeerIdNotEqual(long peerId) { this.peerId = peerId; }
+            public override bool Invoke(long id) => id != peerId;
         }
 
         internal sealed class AddChatMessageToList : FSharpFunc<ChatMessageCommon, Unit>
@@ -173,6 +214,10 @@ namespace Messenger.ChatPage
         internal static FSharpAsync<FSharpOption<DraftMessageEntry>> getFormattedDraft(PeerInfo peer) =>
             global::Async.map(FSharpFunc<FSharpOption<Messenger.Shared.Storage.DraftMessage.StoredDraftMessage>, FSharpOption<DraftMessageEntry>>.FromConverter(d =>
                 d == null ? null : FSharpOption<DraftMessageEntry>.Some(d.Value.Draft)), Messenger.Shared.Storage.DraftMessage.getAsync(peer.Id));
+
+        /// <summary>The reply context of a chat row (the row itself; its sender is already in the row).</summary>
+        internal static FSharpAsync<ReplyContext> getReplyToData(ChatMessage msg, System.Collections.Concurrent.ConcurrentDictionary<long, PeerData> peersData) =>
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Return(new ReplyContext(msg));
 
         /// <summary>The id of the message being replied to, if any.</summary>
         internal static FSharpOption<int> replyToMessageId(PageModel model, Unit _) =>
@@ -226,42 +271,16 @@ namespace Messenger.ChatPage
         }
 
         /// <summary>
-        /// Sends a text: it is stored at once as pending (the chat shows it), then sent with its random id,
-        /// retried every 3 s while the server cannot be reached (the server answers a repeated random id
-        /// with the same message), and finally stored under the server's id as sent.
+        /// Sends a text through the message queue: the queue stores it at once as pending (the chat shows it),
+        /// sends it with its random id (again while the server can't be reached) and moves it to the server's id.
         /// </summary>
         internal static PageCmd SendText(long peerId, string text, FSharpOption<int> replyTo)
         {
-            var pending = DialogMessageModule.createUnsentReply(Messenger.Shared.Config.Current.SelfId, peerId, text, replyTo == null ? 0 : replyTo.Value, null);
-            return Cmd.ofAsyncMsgOption(Then(Messenger.Shared.Storage.Message.storeAsync(new[] { pending }), _ =>
-                Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), ip => SendLoop(ip, pending, text, replyTo))));
-        }
-
-        static FSharpAsync<FSharpOption<Msg>> SendLoop(InputPeer ip, DialogMessage pending, string text, FSharpOption<int> replyTo)
-        {
-            long randomId = pending.Id;
-            var request = MtProto.Client.Api.Messages.sendMessage(false, false, false, true, ip, replyTo, text, randomId, null, null, null);
-            return Then(FSharpAsync.Catch(MtProto.Client.Client.Request.executeAsync((MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, request)), answer =>
-            {
-                var sent = answer is FSharpChoice<FSharpResult<Updates, MtProto.Client.Client.RequestError>, Exception>.Choice1Of2 ok && ok.Item.IsOk ? SentIdAndDate(ok.Item.ResultValue, randomId) : null;
-                if (sent == null)
-                    return Then(FSharpAsync.Sleep(3000), __ => SendLoop(ip, pending, text, replyTo));
-                var entry = ((MtProto.Api.Scheme.Common.Message.MessageEntry)pending.Message).Item with { Id = sent.Item1, Date = sent.Item2 };
-                var message = MtProto.Api.Scheme.Common.Message.NewMessageEntry(entry);
-                return Then(Messenger.Shared.Storage.Message.updateIdAsync(randomId, sent.Item1, message), __ =>
-                    Then(Messenger.Shared.Storage.Message.upsertAsync(DialogMessageModule.map(message)), ___ =>
-                        ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null)));
-            });
-        }
-
-        /// <summary>The sent message's id and date from the answer (a short answer, or the id update of a group message).</summary>
-        static Tuple<int, int> SentIdAndDate(Updates updates, long randomId)
-        {
-            if (updates is Updates.UpdateShortSentMessage s) return Tuple.Create(s.Item.Id, s.Item.Date);
-            if (updates is Updates.UpdatesEntry e)
-                foreach (var u in e.Item.Updates)
-                    if (u is MtProto.Api.Scheme.Common.Update.UpdateMessageID m && m.Item.RandomId == randomId) return Tuple.Create(m.Item.Id, e.Item.Date);
-            return null;
+            long randomId = BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0);
+            return Cmd.ofAsyncMsgOption(Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), ip =>
+                Then(Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMessage(
+                        new MtProto.Api.Scheme.Params.Messages_SendMessage(false, false, false, true, ip, replyTo, text, randomId, null, null, null)), Messenger.Shared.Client.current),
+                    _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null))));
         }
 
         public static Tuple<PageModel, PageCmd, NavigationMessage> update(Msg msg, PageModel model)
@@ -291,7 +310,8 @@ namespace Messenger.ChatPage
                     model.messages.RemoveRange(x.Item);
                     return Ret(Bump(model), none);
                 case Msg.DraftInput x:
-                    return Ret(SaveDraftText(model, x.Item, null), none);
+                    // An emptied input drops the draft (also after a send, when the input is cleared).
+                    return Ret(string.IsNullOrEmpty(x.Item) ? (model.draftMessage == null ? model : ClearDraft(model, null)) : SaveDraftText(model, x.Item, null), none);
                 case Msg.DraftMessage x:
                     return RestoreDraft(model, x.Item, null);
                 case Msg.SetReplyContext x:

@@ -425,6 +425,8 @@ namespace Messenger.ChatPage
             internal CurriedUnitHandler()
             {
             }
+
+            public override Unit Invoke(T1 a, T2 b, T3 c, T4 d) => null;
         }
 
         /// <summary>
@@ -585,6 +587,8 @@ namespace Messenger.ChatPage
             internal RecordingVoiceViewNoOpUpdater()
             {
             }
+
+            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, Messenger.Xamarin.RecordingVoice.RecordingVoiceView target) => null;
         }
 
         /// <summary>
@@ -745,6 +749,8 @@ namespace Messenger.ChatPage
             {
                 this.dispatch = dispatch;
             }
+
+            public override Unit Invoke(Unit _) => dispatch.Invoke(Message.ToggleStickersBottomPanel);
         }
 
         internal sealed partial class IconViewFactory : FSharpFunc<FSharpOption<Fabulous.ViewRef<global::Xamarin.Forms.ContentView>>, ViewElement>
@@ -761,6 +767,8 @@ namespace Messenger.ChatPage
                 IconFamily = family;
                 OnTapped = onTapped;
             }
+
+            public override ViewElement Invoke(FSharpOption<Fabulous.ViewRef<global::Xamarin.Forms.ContentView>> reference) => Views.icon(false, padding, IconGlyph, IconFamily, OnTapped, reference);
         }
     }
 }

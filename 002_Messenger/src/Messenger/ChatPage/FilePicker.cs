@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.FSharp.Core;
-using Messenger.UI;
+using UI;
 using App.Layout;
 
 namespace Messenger.ChatPage {

@@ -16,7 +16,7 @@ namespace Messenger.ChatPage
     /// is compared and written separately, and unchanged ones are never set.
     /// </summary>
     [Serializable]
-    internal sealed class ExtendedImageUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, Fabulous.ViewElement, ExtendedImageView, Microsoft.FSharp.Core.Unit>
+    internal sealed partial class ExtendedImageUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<ViewElement>, Fabulous.ViewElement, ExtendedImageView, Microsoft.FSharp.Core.Unit>
     {
       public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement source, ExtendedImageView target)
       {

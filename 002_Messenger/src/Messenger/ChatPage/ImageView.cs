@@ -18,6 +18,13 @@ namespace Messenger.ChatPage
         
         internal sealed partial class LeftAttributeAdder : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<bool>, Microsoft.FSharp.Core.Unit>
         {
+            public Fabulous.AttributesBuilder attribBuilder;
+
+            internal LeftAttributeAdder(Fabulous.AttributesBuilder attribBuilder)
+            {
+                this.attribBuilder = attribBuilder;
+            }
+
             /// <summary>
             /// Records the Left option under LeftAttribKey. A None value is still stored as an
             /// entry, so it is distinct from the attribute being absent.
@@ -196,6 +203,8 @@ namespace Messenger.ChatPage
             {
                 this.sizes = sizes;
             }
+
+            public override MtProto.Api.Scheme.Common.PhotoSizeEntry Invoke(Microsoft.FSharp.Core.Unit unitVar) => sizes[0];
         }
         
         /// <summary>
@@ -422,7 +431,7 @@ namespace Messenger.ChatPage
                                 bestSize = Microsoft.FSharp.Core.OptionModule.DefaultWith<MtProto.Api.Scheme.Common.PhotoSizeEntry>((Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, MtProto.Api.Scheme.Common.PhotoSizeEntry>) new ImageView.DefaultSizeProvider(sizes), Microsoft.FSharp.Collections.SeqModule.TryHead<MtProto.Api.Scheme.Common.PhotoSizeEntry>(Microsoft.FSharp.Collections.SeqModule.SortBy<MtProto.Api.Scheme.Common.PhotoSizeEntry, int>((Microsoft.FSharp.Core.FSharpFunc<MtProto.Api.Scheme.Common.PhotoSizeEntry, int>) new ImageView.PhotoSizeRank(), (System.Collections.Generic.IEnumerable<MtProto.Api.Scheme.Common.PhotoSizeEntry>) sizes)));
                                 // Nothing is awaited here. The download runs only when the async
                                 // returned below is started and reaches this bind.
-                                download = Messenger.Storage.MediaStorage.downloadPhotoSize(Messenger.Shared.Storage.Storage.Images, bestSize, photoEntry.Id, photoEntry.AccessHash, new ImageView.PhotoFileLocationFactory(), new System.Threading.CancellationTokenSource(), Client.getMediaClient());
+                                download = Messenger.Storage.MediaStorage.downloadPhotoSize(Messenger.Shared.Storage.Storage.Images, bestSize, photoEntry.Id, photoEntry.AccessHash, new ImageView.PhotoFileLocationFactory(), new System.Threading.CancellationTokenSource(), Messenger.Shared.Client.getMediaClient());
                                 onResult = new ImageView.DownloadResultMapper();
                                 return Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<Microsoft.FSharp.Core.FSharpOption<string>>((Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.AsyncActivation<Microsoft.FSharp.Core.FSharpOption<string>>, Microsoft.FSharp.Control.AsyncReturn>) new ImageView.DownloadBindStep(download, onResult));
                             }
@@ -493,7 +502,6 @@ namespace Messenger.ChatPage
             }
         }
         
-        [System.Serializable]
         internal sealed partial class ExtendedImageUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Messenger.Xamarin.ExtendedImage.ExtendedImageView, Microsoft.FSharp.Core.Unit>
         {
             [System.Diagnostics.DebuggerNonUserCodeAttribute]

@@ -307,7 +307,7 @@ namespace Messenger.ChatPage
 			}
 		}
 		[Serializable]
-		internal sealed class OptionalFileItemSizeSelector : FSharpFunc<FSharpOption<MediaFileItem>, FSharpOption<Size>>
+		internal sealed partial class OptionalFileItemSizeSelector : FSharpFunc<FSharpOption<MediaFileItem>, FSharpOption<Size>>
 		{
 			[DebuggerNonUserCode]
 			internal OptionalFileItemSizeSelector()

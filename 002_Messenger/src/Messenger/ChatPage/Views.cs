@@ -23,6 +23,11 @@ namespace Messenger.ChatPage
     {
         public static Thickness zeroThickness => global::App.Layout.VoicePanelResources.ZeroThickness;
 
+        // The focus effects' attached-property updaters: the effects carry no attached properties.
+        internal sealed class IconFocusUpdater<T1, T2, T3, T4> : OptimizedClosures.FSharpFunc<T1, T2, T3, T4, Unit> { public override Unit Invoke(T1 a, T2 b, T3 c, T4 d) => null; }
+        internal sealed class IconNoExpandFocusUpdater<T1, T2, T3, T4> : OptimizedClosures.FSharpFunc<T1, T2, T3, T4, Unit> { public override Unit Invoke(T1 a, T2 b, T3 c, T4 d) => null; }
+        internal sealed class RoundIconFocusUpdater<T1, T2, T3, T4> : OptimizedClosures.FSharpFunc<T1, T2, T3, T4, Unit> { public override Unit Invoke(T1 a, T2 b, T3 c, T4 d) => null; }
+
         internal static FSharpFunc<T1, FSharpFunc<T2, FSharpFunc<T3, FSharpFunc<T4, Unit>>>> CreateIconFocusUpdater<T1, T2, T3, T4>()
         {
             return new IconFocusUpdater<T1, T2, T3, T4>();

@@ -347,7 +347,7 @@ namespace Messenger.ChatPage
         {
             // Layout sizes scale with the configured font size relative to 12. At font size 15 the
             // scale is 1.25, giving a 93.75-wide icon column and a 77.5-high top row.
-            double fontScale = Config.Current.FontSize / 12d;
+            double fontScale = Messenger.Shared.Config.Current.FontSize / 12d;
 
             ViewElement messageInfo =
                 DefaultMessageView.messageInfo<int>(
@@ -587,6 +587,9 @@ namespace Messenger.ChatPage
             {
                 this.model = model;
             }
+
+            /// <summary>The view as it is: the message's own frame around it is built by the caller.</summary>
+            public override ViewElement Invoke(ViewElement view) => view;
         }
     }
 }

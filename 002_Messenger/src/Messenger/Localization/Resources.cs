@@ -73,6 +73,9 @@ namespace Localization
         public static string ChatPage_AreYouSureTitle => Get("ChatPage_AreYouSureTitle");
         public static string ChatPage_AreYouSureYes => Get("ChatPage_AreYouSureYes");
         public static string ChatPage_Cancel => Get("ChatPage_Cancel");
+        public static string ChatPage_Send => Get("ChatPage_Send");
+        public static string ChatPage_Message => Get("ChatPage_Message");
+        public static string ForwardPage_Forward => Get("ForwardPage_Forward");
         public static string ChatPage_CancelSelection => Get("ChatPage_CancelSelection");
         public static string ChatPage_Delete => Get("ChatPage_Delete");
         public static string ChatPage_DeleteForEveryone => Get("ChatPage_DeleteForEveryone");

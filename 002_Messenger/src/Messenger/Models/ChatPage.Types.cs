@@ -257,6 +257,10 @@ namespace Messenger.Models.ChatPage
         internal PeerData acpo => peerData;
         internal List<ChatMessageCommon> acpr => selectedMessages;
         internal bool stickersPanelOpened => stickerPanelEnabled;
+        internal FSharpRef<bool> keepKeyboardOpen => isAfterReply;
+        /// <summary>A chat with no messages yet (it shows the hello mascot).</summary>
+        internal bool NewChat => messages.Count == 0;
+        internal string MessageText => draftMessage == null ? string.Empty : draftMessage.Value.Message;
     }
 }
 

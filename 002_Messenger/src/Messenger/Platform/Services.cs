@@ -20,6 +20,22 @@ namespace Messenger.Platform
     {
     }
 
+    /// <summary>
+    /// An entry of an action sheet: its text and what a tap on it does.
+    /// </summary>
+    [System.Serializable]
+    public sealed class ActionSheetItem
+    {
+        public readonly string Title;
+        public readonly FSharpFunc<Unit, Unit> Action;
+
+        public ActionSheetItem(string title, FSharpFunc<Unit, Unit> action)
+        {
+            Title = title;
+            Action = action;
+        }
+    }
+
     [CompilationMapping(SourceConstructFlags.ObjectType)]
     public interface IVideoAttributeProvider
     {

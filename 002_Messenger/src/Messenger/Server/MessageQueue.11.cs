@@ -10,6 +10,7 @@ using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using Peer = Messenger.Shared.SystemTypes.Peer;
 using Storage = Messenger.Shared.Storage;
+using Config = Messenger.Shared.Config;
 
 namespace Messenger.Server
 {
@@ -51,7 +52,7 @@ namespace Messenger.Server
                     FSharpFunc<long, int>.InvokeFast<Unit>(new LongArgCurriedHandler(logSave), dialogMessage1.Id, dialogMessage1.Date);
                     // The batch lookup runs first and its result is handed to the store step. A
                     // peer with no current batch yields None rather than skipping the store.
-                    FSharpAsync<FSharpOption<Tuple<long, long>>> batch = Storage.Message.Batch.getCurrentBatchForPeer(dialogMessage1.Peer);
+                    FSharpAsync<FSharpOption<Tuple<long, long>>> batch = Messenger.Shared.Storage.Message.Batch.getCurrentBatchForPeer(dialogMessage1.Peer);
                     FSharpFunc<FSharpOption<Tuple<long, long>>, FSharpAsync<Unit>> store = new StoreSingleMessageAsync(dialogMessage1);
                     return AsyncPrimitives.MakeAsync<Unit>(new OptionalBatchIdBind(batch, store));
                 }
@@ -61,7 +62,7 @@ namespace Messenger.Server
                     MessageEntry defaults = DialogMessageModule.defaultMessageEntry;
                     DialogMessage dialogMessage2 = DialogMessageModule.mapUnsent(request.RandomId, Message.NewMessageEntry(new MessageEntry(defaults.Out, defaults.Mentioned, defaults.MediaUnread, request.Silent, defaults.Post, defaults.FromScheduled, defaults.Legacy, defaults.EditHide, defaults.Id, FSharpOption<int>.Some(selfId), Peer.toPeer(Peer.fromInputPeer(request.Peer)), defaults.FwdFrom, defaults.ViaBotId, request.ReplyToMsgId, Date.getUnixTimestamp(), request.Message, defaults.Media, request.ReplyMarkup, request.Entities, defaults.Views, defaults.EditDate, defaults.PostAuthor, defaults.GroupedId, defaults.RestrictionReason))); // by now
                     Log.kprintf<FSharpFunc<long, Unit>>(MessageQueue.Tag, new PrintfFormat<FSharpFunc<long, Unit>, Unit, string, Unit, long>("Saving message with id %i from sending queue"), Log.LogType.Trace).Invoke(dialogMessage2.Id);
-                    FSharpAsync<FSharpOption<Tuple<long, long>>> batch = Storage.Message.Batch.getCurrentBatchForPeer(dialogMessage2.Peer);
+                    FSharpAsync<FSharpOption<Tuple<long, long>>> batch = Messenger.Shared.Storage.Message.Batch.getCurrentBatchForPeer(dialogMessage2.Peer);
                     FSharpFunc<FSharpOption<Tuple<long, long>>, FSharpAsync<Unit>> store = new StoreSingleMessageReplacedAsync(dialogMessage2);
                     return AsyncPrimitives.MakeAsync<Unit>(new OptionalBatchIdBindB(batch, store));
                 }
@@ -71,7 +72,7 @@ namespace Messenger.Server
                     // The map is lazy. The dialog messages are built only when the store step
                     // enumerates the sequence, and they are rebuilt each time it is enumerated.
                     IEnumerable<DialogMessage> dialogMessages = SeqModule.Map<InputSingleMedia, DialogMessage>(new MapInputMediaToDialogMessage(selfId, request), request.MultiMedia);
-                    FSharpAsync<FSharpOption<Tuple<long, long>>> batch = Storage.Message.Batch.getCurrentBatchForPeer(Peer.fromInputPeer(request.Peer));
+                    FSharpAsync<FSharpOption<Tuple<long, long>>> batch = Messenger.Shared.Storage.Message.Batch.getCurrentBatchForPeer(Peer.fromInputPeer(request.Peer));
                     FSharpFunc<FSharpOption<Tuple<long, long>>, FSharpAsync<Unit>> store = new StoreMessagesBatchAsync(dialogMessages);
                     return AsyncPrimitives.MakeAsync<Unit>(new OptionalBatchIdBindC(batch, store));
                 }
@@ -235,7 +236,7 @@ namespace Messenger.Server
                 // batch.
                 FSharpOption<long> batchId = OptionModule.Map<Tuple<long, long>, long>(new SecondItemSelector2(), _arg7);
                 // Storage takes a list, so the single message is wrapped as a one-element list.
-                FSharpAsync<Unit> response = Storage.Message.storeWithBatchAsync(batchId, FSharpList<DialogMessage>.Cons(message, FSharpList<DialogMessage>.Empty));
+                FSharpAsync<Unit> response = Messenger.Shared.Storage.Message.storeWithBatchAsync(batchId, FSharpList<DialogMessage>.Cons(message, FSharpList<DialogMessage>.Empty));
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new CompletedUnitAsync();
                 // Binding to a completed step makes the result unit once the store finishes. A
                 // failure in the store propagates instead.
@@ -361,7 +362,6 @@ namespace Messenger.Server
             }
         }
 
-        [Serializable]
         internal sealed partial class StoreMessageAsync : FSharpFunc<FSharpOption<Tuple<long, long>>, FSharpAsync<Unit>>
         {
             public DialogMessage message;

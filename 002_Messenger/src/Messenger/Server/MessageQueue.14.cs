@@ -25,7 +25,7 @@ namespace Messenger.Server
             // Delay defers the peer lookup until the async runs, repeating it on every run.
             return builder.Delay(FuncConvert.FromFunc<FSharpAsync<Unit>>(() =>
                 builder.Bind(
-                    Peer.toInputPeerAsync(peerId),
+                    Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId),
                     FuncConvert.FromFunc<InputPeer, FSharpAsync<Unit>>(inputPeer =>
                     {
                         var payload =
@@ -110,7 +110,7 @@ namespace Messenger.Server
                         }
 
                         return builder.Bind(
-                            Message.getByIdAsync(id),
+                            Messenger.Shared.Storage.Message.getByIdAsync(id),
                             FuncConvert.FromFunc<FSharpOption<DialogMessage>, FSharpAsync<Unit>>(msgOpt =>
                             {
                                 // A None option is null here, so this tests for Some; a message
@@ -120,7 +120,7 @@ namespace Messenger.Server
                                     && msgOpt.Value.SentStatus != SentStatus.Sent)
                                 {
                                     return builder.Bind(
-                                        Message.deleteByIdsAsync(ListModule.Singleton(id)),
+                                        Messenger.Shared.Storage.Message.deleteByIdsAsync(ListModule.Singleton(id)),
                                         FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ => builder.Zero()));
                                 }
                                 return builder.Zero();

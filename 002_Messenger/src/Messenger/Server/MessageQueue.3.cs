@@ -188,7 +188,7 @@ namespace Messenger.Server
         /// the connection that sends messages.
         /// </summary>
         [Serializable]
-        internal sealed class MediaClientFactory : FSharpFunc<Unit, Client> { [DebuggerNonUserCode] internal MediaClientFactory() : base() { } public override Client Invoke(Unit unitVar) => Client.getMediaClient(); }
+        internal sealed class MediaClientFactory : FSharpFunc<Unit, Client> { [DebuggerNonUserCode] internal MediaClientFactory() : base() { } public override Client Invoke(Unit unitVar) => Messenger.Shared.Client.getMediaClient(); }
 
         [Serializable]
         internal sealed class FileUploader : OptimizedClosures.FSharpFunc<Messenger.Shared.SystemTypes.FileUpload, Client, FSharpAsync<FSharpResult<MtProto.Api.Scheme.Common.Bool, RequestError>>>

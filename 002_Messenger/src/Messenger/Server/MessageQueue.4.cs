@@ -12,7 +12,7 @@ using global::MtProto.Api.Scheme.Common;
 
 using global::Messenger.Core;
 
-using global::Messenger.Shared.Client;
+using static global::Messenger.Shared.Client;
 
 using global::Messenger.Shared.Storage.Types;
 
@@ -42,7 +42,7 @@ namespace Messenger.Server
             {
               Log.kprintf(Tag, new PrintfFormat<Unit, Unit, string, Unit, Unit>("File is not uploaded! Uploading..."), Log.LogType.Trace);
 
-              ignored = Media.useAsync(new MediaClientFactory(), new FileUploadClientFunc(temporaryId, cancellation, _arg2, new FileUploader()));
+              ignored = Media.useAsync(new MediaClientFactory(), new FileUploadClientFunc(temporaryId, cancellation, stream, new FileUploader()));
             }
 
           return AsyncPrimitives.MakeAsync<InputFile>(new BindUploadResult(ignored, new UploadResultHandler(temporaryId, link, length, hash)));

@@ -11,6 +11,7 @@ using System.Threading;
 using MediaResult = Microsoft.FSharp.Core.FSharpResult<MtProto.Api.Scheme.Common.InputMedia, System.Exception>;
 using BytesResult = Microsoft.FSharp.Core.FSharpResult<byte[], System.Exception>;
 using SingleMediaResult = Microsoft.FSharp.Core.FSharpResult<MtProto.Api.Scheme.Common.InputSingleMedia, System.Exception>;
+using FileLink = Messenger.Shared.Storage.FileLink;
 
 namespace Messenger.Server
 {

@@ -9,6 +9,7 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
 using SendResult = Microsoft.FSharp.Core.FSharpResult<byte[], System.Exception>;
+using FileLink = Messenger.Shared.Storage.FileLink;
 
 namespace Messenger.Server
 {

@@ -116,7 +116,7 @@ namespace Messenger.Server
         /// Holds only the edit request for a parameterless step; nothing runs until it is invoked.
         /// </summary>
         [Serializable]
-        internal sealed class EditMessageThunk : FSharpFunc<Unit, FSharpAsync<FSharpResult<byte[], Exception>>>
+        internal sealed partial class EditMessageThunk : FSharpFunc<Unit, FSharpAsync<FSharpResult<byte[], Exception>>>
         {
             public Messages_EditMessage EditMessage;
 
@@ -170,7 +170,7 @@ namespace Messenger.Server
         /// Keeps the queued item until the payload step is started.
         /// </summary>
         [Serializable]
-        internal sealed class PayloadDataDelay : FSharpFunc<Unit, FSharpAsync<FSharpResult<byte[], Exception>>>
+        internal sealed partial class PayloadDataDelay : FSharpFunc<Unit, FSharpAsync<FSharpResult<byte[], Exception>>>
         {
             public global::Messenger.Shared.MessageQueue.QueueItemType message;
 

@@ -269,10 +269,10 @@ namespace Messenger.Server
         [Serializable]
         internal sealed class MediaSendStatusStep : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            public Params.Messages_SendMedia Request;
+            public MtProto.Api.Scheme.Params.Messages_SendMedia Request;
 
             [DebuggerNonUserCode]
-            internal MediaSendStatusStep(Params.Messages_SendMedia request)
+            internal MediaSendStatusStep(MtProto.Api.Scheme.Params.Messages_SendMedia request)
             {
                 this.Request = request;
             }

@@ -16,12 +16,10 @@ namespace Messenger.SharedControls
 	[Serializable]
 	public partial class SearchBar
 	{
-		// The rows of the bar: one absolute row, 47 high on iOS and 40 elsewhere, or the caller's height.
-		static FSharpList<Dimension> AllDimensionsDefinitionCollection =>
-			FSharpList<Dimension>.Cons(Dimension.NewAbsolute(Runtime.isiOS ? 47d : 40d), FSharpList<Dimension>.Empty);
+		// The bar's default row height (47 on iOS, 40 elsewhere) and corner radius.
+		internal static double defaultHeight => Runtime.isiOS ? 47d : 40d;
 
-		static FSharpList<Dimension> IOSDimensionRowDefinitionCollection(double h) =>
-			FSharpList<Dimension>.Cons(Dimension.NewAbsolute(h), FSharpList<Dimension>.Empty);
+		internal static double defaultCornerRadius => 7d;
 
 		public static ViewElement DrawSearchBar<TMessage>(FSharpFunc<TMessage, Unit> dispatch, SearchStatus searchStatus, string searchPattern,
 			FSharpFunc<SearchStatus, TMessage> updateSearchStatusMessage, FSharpFunc<Unit, Unit> focused,
@@ -49,11 +47,11 @@ namespace Messenger.SharedControls
 			// Rows are the caller's height passed through IOSDimensionRowDefinitionCollection, or
 			// AllDimensionsDefinitionCollection when no height is given. The list is built here
 			// and turned into an array when it is set on the grid below.
-			var defaultHeight = OptionModule.DefaultWith(FuncConvert.FromFunc(() => AllDimensionsDefinitionCollection),
-				OptionModule.Map(FuncConvert.FromFunc<double, FSharpList<Dimension>>(x => IOSDimensionRowDefinitionCollection(x)), height));
+			var defaultHeight = OptionModule.DefaultWith(new global::App.Layout.SearchBarClosures.DefaultRowDefinitionsProvider(),
+				OptionModule.Map(new global::App.Layout.SearchBarClosures.HeightToRowDefinitions(), height));
 			// The corner radius defaults to 7 and the side margin to 16 when the caller gives
 			// none.
-			var defaultCornerRadius = OptionModule.DefaultWith(FuncConvert.FromFunc(() => 7.0), cornerRadius);
+			var defaultCornerRadius = OptionModule.DefaultWith(new global::App.Layout.SearchBarClosures.DefaultCornerRadiusProvider(), cornerRadius);
 			string cancelButtonText, buttonFont;
 			double buttonFontSize;
 			global::Xamarin.Forms.Color buttonTextColor;

@@ -1,7 +1,6 @@
 namespace Messenger.Storage
 {
     using System;
-    using Api;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;
     using Models.Media;

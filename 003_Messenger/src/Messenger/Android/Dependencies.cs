@@ -98,6 +98,9 @@ namespace Messenger.Android
                     () => new PlatformNativeNotificationSettingsDependency());
                 Register<IActionSheet>(() => new ActionSheetDependency());
                 Register<IViewDisposer>(() => new ViewDisposerDependency());
+                // The shared toasts show as Android toasts; the chat page's document picker is the Android one.
+                global::UI.Toast.Current = FSharpOption<FSharpFunc<string, FSharpFunc<global::UI.Toast.TypeToast, Unit>>>.Some(new global::AudioState.ChatUriParser.ToastPresenter());
+                Messenger.ChatPage.FilePicker.Current = FSharpOption<Messenger.ChatPage.FilePicker.SendFileApi>.Some(new Messenger.ChatPage.FilePicker.SendFileApi(new global::AudioState.ChatUriParser.PickFileStarter()));
 
                 // The shared config, client and log capture are set up only when no other entry
                 // point has already built them, so one process never ends up with two main
@@ -299,8 +302,8 @@ namespace Messenger.Android
                     // further attachments are not sent.
                     var strMessage =
                         dialogMessages
-                            .Where(msg => !string.IsNullOrEmpty(msg.Message))
-                            .Select(msg => msg.Message)
+                            .Where(msg => !string.IsNullOrEmpty(msg.Text))
+                            .Select(msg => msg.Text)
                             .FirstOrDefault();
                     if (strMessage != null)
                     {

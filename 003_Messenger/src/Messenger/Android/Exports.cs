@@ -27,6 +27,7 @@ using X = Messenger.Xamarin;
 [assembly: ExportRenderer(typeof(X.BarsProgressBar.ProgressBarTarget), typeof(BarsProgressBarRenderer))]
 [assembly: ExportRenderer(typeof(X.CopyAwareLabel.CopyAwareLabelAndroid), typeof(CopyAwareLabelRenderer))]
 [assembly: ExportRenderer(typeof(Label), typeof(CustomLabelRenderer))]
+[assembly: ExportRenderer(typeof(X.ExtendedImage.ExtendedImageView), typeof(Messenger.Xamarin.Renderers.ExtendedImageRenderer))]
 
 [assembly: ResolutionGroupName("Messenger")]
 [assembly: ExportEffect(typeof(ClickEffect), "ClickEffect")]

@@ -26,7 +26,7 @@ namespace Messenger.Android {
                 // MainActivity can open the shared content URIs.
                 intent4 = intent3.SetAction(fromActivity.Intent.Action).AddFlags(IntentFlags.GrantReadUriPermission).SetType(fromActivity.Intent.Type);
             } else if ((string.Equals(fromActivity.Intent.Action, "android.intent.action.VIEW") && string.Equals(fromActivity.Intent.Type, "vnd.android.cursor.item/vnd.com.meldenex.messenger.android.chat"))) {
-                Uri data = fromActivity.Intent.Data;
+                global::Android.Net.Uri data = fromActivity.Intent.Data;
                 long chatId = ChatUriParser.ParseChatId(data);
                 // A contact-card link sends the parsed chat id as JSON of a pair with no second
                 // value under "OpenChat"; ClearTop with SingleTop reuses a running MainActivity.

@@ -144,7 +144,7 @@ namespace Messenger.Android
         {
             try
             {
-                NotificationManager.cancelNotification(FSharpOption<long>.Some(peerId));
+                Notifications.NotificationManager.cancelNotification(FSharpOption<long>.Some(peerId));
             }
             catch (Exception exn)
             {

@@ -76,5 +76,38 @@ namespace Messenger.Shared
                 }
                 return FSharpResult<bool, string>.NewOk(true);
             }));
+
+        public const int DownloadPartSize = 524288;
+
+        /// <summary>
+        /// Fetches the file at location part by part into path (size: the expected byte count, 0 when
+        /// unknown). None when a request fails or cts is cancelled; a partial file is deleted.
+        /// </summary>
+        public static FSharpAsync<FSharpOption<FileResult>> download(MtProto.Client.Client.MtProtoClient client, InputFileLocation location, int size, string path, CancellationTokenSource cts) =>
+            FSharpAsync.AwaitTask(Task.Run(async () =>
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+                try
+                {
+                    using (var file = File.Create(path))
+                    {
+                        for (var offset = 0; size <= 0 || offset < size; offset += DownloadPartSize)
+                        {
+                            var result = cts.IsCancellationRequested ? FSharpResult<MtProto.Api.Scheme.Upload.File, RequestError>.NewError(null)
+                                : await FSharpAsync.StartAsTask(RequestApi.executeAsync(client, MtProto.Client.Api.Upload.getFile(false, location, offset, DownloadPartSize)), null, FSharpOption<CancellationToken>.Some(cts.Token));
+                            if (result.IsError) { file.Close(); File.Delete(path); return (FSharpOption<FileResult>)null; }
+                            var bytes = result.ResultValue.Bytes;
+                            await file.WriteAsync(bytes, 0, bytes.Length);
+                            if (bytes.Length < DownloadPartSize) break;
+                        }
+                    }
+                }
+                catch (OperationCanceledException)
+                {
+                    File.Delete(path);
+                    return null;
+                }
+                return FSharpOption<FileResult>.Some(new FileResult(path));
+            }));
     }
 }

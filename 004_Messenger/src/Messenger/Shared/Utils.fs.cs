@@ -157,5 +157,17 @@ namespace Messenger.Shared {
           }))));
       }));
     }
+
+    /// <summary>A byte count for people: 512 B, 1.5 KB, 3.2 MB, 1.1 GB.</summary>
+    public static string stringifySize(long bytes) {
+      string[] units = { "B", "KB", "MB", "GB" };
+      double size = bytes;
+      var unit = 0;
+      while (size >= 1024 && unit < units.Length - 1) {
+        size /= 1024;
+        unit++;
+      }
+      return unit == 0 ? $"{bytes} B" : size.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + " " + units[unit];
+    }
   }
 }

@@ -1,4 +1,4 @@
-// Android host stand-in: plain replacement of android.app.NotificationManager; keeps nothing, calls answer defaults.
+// Android host stand-in: plain replacement of android.app.NotificationManager; the shown notifications are in NotificationManager.Host.cs.
 using System;
 using Android.Runtime;
 
@@ -9,7 +9,7 @@ namespace Android.App
 	{
 		public NotificationManager () { }
 		protected NotificationManager (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public virtual void CancelAll () { }
-		public virtual void Cancel (int id) { }
+		public virtual void CancelAll () => Shown.Clear ();
+		public virtual void Cancel (int id) => Shown.TryRemove (id, out _);
 	}
 }

@@ -18,19 +18,22 @@ namespace Android.Content
 
 		static Resources defaultResources;
 		public virtual Resources Resources => defaultResources ??= new Resources (new Configuration ());
-		public virtual ContentResolver ContentResolver => null;
+		public virtual ContentResolver ContentResolver => ContentResolver.Host;
 		public virtual string PackageName => "com.meldenex.messenger";
 		public virtual Context ApplicationContext => Android.App.Application.Context;
 		public virtual Java.IO.File FilesDir => Dir ("files");
 		public virtual Java.IO.File CacheDir => Dir ("cache");
 		public virtual Java.IO.File GetExternalFilesDir (string type) => Dir (type == null ? "external" : "external/" + type);
 		public virtual void StartActivity (Intent intent) { }
+		// No receivers are registered on the host, so a broadcast reaches nobody.
+		public virtual void SendBroadcast (Intent intent) { }
 		public virtual ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode) => FileSharedPreferences.Open (FilesDir.Path, name);
 		public virtual Context CreateConfigurationContext (Configuration overrideConfiguration) => new ConfiguredContext (this, overrideConfiguration);
 
 		public virtual Java.Lang.Object GetSystemService (string name) => name switch {
 			NotificationService => new Android.App.NotificationManager (),
 			AlarmService => Android.App.AlarmManager.Instance,
+			AudioService => Android.Media.AudioManager.Instance,
 			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
 			SensorService => new Android.Hardware.SensorManager (),
 			PowerService => new Android.OS.PowerManager (),

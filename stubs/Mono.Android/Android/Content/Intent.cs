@@ -15,6 +15,7 @@ namespace Android.Content
 		public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
 		public const string ActionDial = "android.intent.action.DIAL";
 		public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
+		public const string ActionGetContent = "android.intent.action.GET_CONTENT";
 		public const string CategoryDefault = "android.intent.category.DEFAULT";
 		public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
 		public const string CategoryLauncher = "android.intent.category.LAUNCHER";

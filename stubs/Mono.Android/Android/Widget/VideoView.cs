@@ -16,6 +16,8 @@ namespace Android.Widget
 		public Android.Media.MediaPlayer.IOnPreparedListener OnPreparedListener { get; private set; }
 		public void SetMediaController (Java.Lang.Object controller) { }
 		public void SetOnPreparedListener (Android.Media.MediaPlayer.IOnPreparedListener listener) => OnPreparedListener = listener;
+		public event EventHandler Prepared;
+		protected void OnPrepared () => Prepared?.Invoke (this, EventArgs.Empty);
 		public virtual void SetVideoPath (string path) => VideoPath = path;
 		public virtual void Start () => IsPlaying = VideoPath != null;
 		public virtual void StopPlayback () => IsPlaying = false;

@@ -17,7 +17,7 @@ namespace Messenger.ChatPage.Stickers
             // A missing update date defaults to Unix time 0, so the first run always downloads.
             // Within an hour of the last update this returns null, so callers must handle a null
             // message.
-            if (DateTime.UtcNow - Date.fromUnixDate(OptionModule.DefaultValue(0, Config.Current.FeaturedStickersUpdateDate)) <
+            if (DateTime.UtcNow - Date.fromUnixDate(OptionModule.DefaultValue(0, Messenger.Shared.Config.Current.FeaturedStickersUpdateDate)) <
                 TimeSpan.FromHours(1))
                 return null;
             // The continuation runs only after the clean-and-download step finishes.

@@ -23,7 +23,8 @@ namespace Messenger.Android.Effects
                 return;
 
             var view = (View)Element;
-            double screenWidth = DeviceDisplay.MainDisplayInfo.Width;
+            // The screen in pixels as DeviceModule reads it from Forms.Init's display (as DeviceDisplay.MainDisplayInfo on Android).
+            double screenWidth = global::Messenger.Platform.DeviceModule.screenSize.Value.Width;
             float startX = 0f;
             float startY = 0f;
 

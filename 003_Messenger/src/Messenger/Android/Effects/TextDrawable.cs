@@ -6,7 +6,6 @@ using Android.Text;
 using Android.Text.Style;
 using Android.Util;
 using Android.Views;
-using Java.Text;
 using Java.Util;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Data.UnitSystems.SI.UnitNames;
@@ -17,6 +16,17 @@ namespace Messenger.Android.Effects
     [Serializable]
     public class TextDrawable : Drawable
     {
+        public TextDrawable(global::Android.Content.Context context)
+        {
+            mResources = context.Resources;
+            mTextBounds = new Rect();
+            mTextPaint = new TextPaint(PaintFlags.AntiAlias);
+            mText = new Java.Lang.String(String.Empty);
+            mTextAlignment = global::Android.Text.Layout.Alignment.AlignNormal;
+            setTextColor(global::Android.Content.Res.ColorStateList.ValueOf(global::Android.Graphics.Color.Black));
+            SetRawTextSize(15);
+        }
+
         public void SetTypefaceToTextPaint(Typeface tf)
         {
             // A null typeface is ignored, and an unchanged one skips the re-measure.
@@ -141,7 +151,7 @@ namespace Messenger.Android.Effects
             {
                 // The layout width is the full unwrapped width of the text rounded up, so a single
                 // line is never wrapped.
-                int maxWidth = (int)Math.Ceil(global::Android.Text.Layout.GetDesiredWidth(mText, mTextPaint));
+                int maxWidth = (int)Java.Lang.Math.Ceil(global::Android.Text.Layout.GetDesiredWidth(mText, mTextPaint));
                 mTextLayout = global::Android.Text.StaticLayout.Builder.Obtain(mText, 0, mText.Length(), mTextPaint, maxWidth)
                         .SetAlignment((global::Android.Text.Layout.Alignment)mTextAlignment)
                         .SetLineSpacing(0, 1f)

@@ -61,7 +61,7 @@ namespace Messenger.Shared
         public const string Tag = "Storage/DbLayer";
 
         /// <summary>Bump when a table changes shape; an older database is cleared at start.</summary>
-        public const int dbVersion = 1;
+        public const int dbVersion = 2;
 
         public static class SQLite
         {

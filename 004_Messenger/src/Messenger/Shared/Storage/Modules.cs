@@ -257,7 +257,7 @@ namespace Messenger.Shared.Storage
 
     public static partial class Message
     {
-        public const string initQuery = "CREATE TABLE IF NOT EXISTS Messages (Id INTEGER, Peer INTEGER, BatchId INTEGER NULL, RandomId INTEGER NULL, SentStatus INTEGER, Out INTEGER, Date INTEGER, Raw BLOB, PRIMARY KEY (Peer, Id))";
+        public const string initQuery = "CREATE TABLE IF NOT EXISTS Messages (Id INTEGER, Peer INTEGER, BatchId INTEGER NULL, RandomId INTEGER NULL, SentStatus INTEGER, Out INTEGER, Date INTEGER, MessageIndex INTEGER, Raw BLOB, PRIMARY KEY (Peer, Id))";
 
         public abstract class Operation
         {
@@ -290,9 +290,14 @@ namespace Messenger.Shared.Storage
             _ => false,
         };
 
+        /// <summary>
+        /// MessageIndex orders a peer's history: the server id of a sent message; an unsent one (keyed by its random id)
+        /// takes the index of the peer's newest message, so it sorts last.
+        /// </summary>
         static FSharpAsync<Unit> writeAsync(FSharpOption<long> batchId, DialogMessage m) =>
-            Sql.write("INSERT OR REPLACE INTO Messages (Id, Peer, BatchId, RandomId, SentStatus, Out, Date, Raw) VALUES (:id, :peer, " +
-                    (batchId == null ? "(SELECT BatchId FROM Messages WHERE Peer = :peer AND Id = :id)" : ":batch") + ", :randomId, :status, :out, :date, :raw)",
+            Sql.write("INSERT OR REPLACE INTO Messages (Id, Peer, BatchId, RandomId, SentStatus, Out, Date, MessageIndex, Raw) VALUES (:id, :peer, " +
+                    (batchId == null ? "(SELECT BatchId FROM Messages WHERE Peer = :peer AND Id = :id)" : ":batch") + ", :randomId, :status, :out, :date, " +
+                    (m.RandomId != null && m.RandomId.Value == m.Id ? "(SELECT IFNULL(MAX(MessageIndex), 0) FROM Messages WHERE Peer = :peer AND Id <> :id)" : ":id") + ", :raw)",
                 ("id", m.Id), ("peer", m.Peer), ("batch", Sql.opt(batchId)), ("randomId", Sql.opt(m.RandomId)), ("status", (int)m.SentStatus), ("out", isOut(m) ? 1 : 0), ("date", m.Date), ("raw", m.Message.toBytes()));
 
         /// <summary>Stores the messages (in the given batch) and moves each peer's last message forward.</summary>
@@ -338,7 +343,7 @@ namespace Messenger.Shared.Storage
 
         /// <summary>The server answered an unsent message: its row moves from the random id to the server id.</summary>
         public static FSharpAsync<Unit> updateIdAsync(long randomId, long id, MtProto.Api.Scheme.Common.Message message) =>
-            Sql.then(Sql.write("UPDATE Messages SET Id = :id, SentStatus = :status, Raw = :raw WHERE RandomId = :randomId",
+            Sql.then(Sql.write("UPDATE Messages SET Id = :id, MessageIndex = :id, SentStatus = :status, Raw = :raw WHERE RandomId = :randomId",
                 ("id", id), ("status", (int)SentStatus.Sent), ("raw", message.toBytes()), ("randomId", randomId)),
                 () => stream.Pub(new Operation.Deleted(new long[0], new[] { randomId })));
 

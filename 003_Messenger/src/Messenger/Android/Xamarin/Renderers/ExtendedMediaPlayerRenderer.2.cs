@@ -3,7 +3,7 @@ using System.Threading;
 using AndroidX.RecyclerView.Widget;
 using Messenger.Android.Xamarin.Renderers;
 using Messenger.Core;
-using Messenger.Xamarin.ExtendedMediaPlayer;
+using static Messenger.Xamarin.ExtendedMediaPlayer;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;

@@ -14,6 +14,8 @@ namespace Messenger.Android.Xamarin.Renderers
   using global::Xamarin.Forms;
   using global::Xamarin.Forms.Platform.Android;
   using ExtendedMediaPlayer = global::Messenger.Xamarin.ExtendedMediaPlayerView;
+  using static global::Messenger.Xamarin.ExtendedMediaPlayer;
+  using static global::AudioState.RendererStatics;
 
   /// <summary>
   /// Renders an ExtendedMediaPlayer with one ExoPlayer held in a static field, so every renderer
@@ -27,6 +29,13 @@ namespace Messenger.Android.Xamarin.Renderers
     internal static SimpleExoPlayer player;
 
     internal PlayerView playerView;
+
+    internal static int staticInitLevel;
+
+    public ExtendedMediaPlayerRenderer(Context ctx) : base(ctx)
+    {
+      this.ctx = ctx;
+    }
 
     protected override void OnElementChanged(ElementChangedEventArgs<ExtendedMediaPlayer> e)
     {

@@ -17,14 +17,11 @@ namespace Messenger.Android.Xamarin.Renderers
     /// </summary>
     public const string Tag = "Messenger/Android/FastListRenderer";
     /// <summary>
-    /// Read lazily on first use, because the main display info is only queried when a scroll state
-    /// is first converted.
+    /// Read lazily on first use, when a scroll state is first converted: the app's display density
+    /// (DeviceModule, from the display Forms.Init reads; Xamarin.Essentials' DeviceDisplay is not
+    /// implemented in its netstandard build).
     /// </summary>
-    public static Lazy<double> density { get; } = new Lazy<double>(() =>
-    {
-      var info = global::Xamarin.Essentials.DeviceDisplay.MainDisplayInfo;
-      return info.Density;
-    });
+    public static Lazy<double> density { get; } = new Lazy<double>(() => global::Messenger.Platform.DeviceModule.density.Value);
     /// <summary>
     /// The shared state stores its offset in device-independent units; it is multiplied by density
     /// to get pixels. For example, an offset of 10 at density 2.5 becomes 25 px.
