@@ -43,12 +43,13 @@ namespace MtProto.Client
           }
           // restart is handed to cly so the receive loop can call back into this client.
           // When the loop ends (the server closed the socket) and that socket is still ours, the
-          // connection is Disconnected, so the wrapper reconnects without waiting for its pings.
+          // connection is Disconnected (StateStream tells the wrapper) and its requests fail now. The
+          // socket stays in place: the wrapper tells a superseded connect attempt by its socket.
           return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Transport.Abridged.startReceivingAsync<TResult>(new cly(this, restart), ct, socket),
             FuncConvert.FromFunc<FSharpResult<TResult, Exception>, FSharpAsync<FSharpResult<TResult, Exception>>>(r =>
             {
               Interlocked.CompareExchange(ref receivingOn, null, socket);
-              if (r.IsError && client.Socket != null && client.Socket.Value == socket) client.DisconnectNoLock();
+              if (r.IsError && client.Socket != null && client.Socket.Value == socket) { client.ConnectionState = ConnectionState.Disconnected; client.FailAwaiting(); }
               return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(r);
             }));
         }

@@ -24,6 +24,16 @@ namespace MtProto.Client
                     Log.LogType.Verbose).Invoke(ex);
             }
 
+            /// <summary>No reply can come for a request sent on a lost connection: fail them now, not at their timeout.</summary>
+            internal void FailAwaiting()
+            {
+                foreach (var id in this.AwaitingRequests.Keys)
+                {
+                    if (this.AwaitingRequests.TryRemove(id, out var r) && r.onResult != null)
+                        r.onResult.Value.Invoke(FSharpResult<ArraySegment<byte>, Client.RequestError>.NewError(Client.RequestError.SocketError));
+                }
+            }
+
             internal FSharpResult<Unit, Exception> DisconnectNoLock()
             {
                 logg(name, "(%s) Disconnecting from the server...");
@@ -35,12 +45,7 @@ namespace MtProto.Client
                     this.ConnectionState = Client.ConnectionState.Disconnected;
                 }
 
-                // No reply can come for a request sent on this connection: fail them now, not at their timeout.
-                foreach (var id in this.AwaitingRequests.Keys)
-                {
-                    if (this.AwaitingRequests.TryRemove(id, out var r) && r.onResult != null)
-                        r.onResult.Value.Invoke(FSharpResult<ArraySegment<byte>, Client.RequestError>.NewError(Client.RequestError.SocketError));
-                }
+                this.FailAwaiting();
 
                 FSharpOption<Socket> current = this.Socket;
                 // In F#, an empty option (None) is a null reference, so a null here means no

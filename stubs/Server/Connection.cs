@@ -95,7 +95,7 @@ namespace Messenger.Server
             return true;
         }
 
-        static object Decode(ArraySegment<byte> body)
+        internal static object Decode(ArraySegment<byte> body)
         {
             if (!MessengerServer.requests.TryGetValue(BinaryPrimitives.ReadInt32LittleEndian(body), out var t)) return null;
             using var d = new Dec(body);

@@ -31,8 +31,17 @@ namespace Messenger.Server
                 case Ping r: return new Pong(c.MsgId, r.PingId);
                 case PingDelayDisconnect r: return new Pong(c.MsgId, r.PingId);
                 case Help_GetConfig _: return store.GetConfig();
+                // The wrappers of a connection's first request carry the real query as bytes.
+                case InvokeWithLayer r: return Inner(c, r.Query);
+                case InitConnection r: return Inner(c, r.Query);
+                case GetFutureSalts r:
+                    var now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                    return new FutureSalts(c.MsgId, now, new[] { new FutureSalt(now, now + 3600, c.AuthKey.Salt) });
                 default: return AnswerMore(c, request) ?? new RpcError(400, "INPUT_METHOD_INVALID_" + request.GetType().Name.ToUpperInvariant());
             }
         }
+
+        object Inner(RpcContext c, byte[] query) =>
+            Connection.Decode(new ArraySegment<byte>(query)) is object q ? Answer(c, q) : new RpcError(400, "INPUT_REQUEST_INVALID");
     }
 }

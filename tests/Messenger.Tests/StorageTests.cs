@@ -96,6 +96,16 @@ namespace Messenger.Tests
 		}
 
 		[Fact]
+		public void PickedFileIsLinkedToItsMessage ()
+		{
+			var link = Run (Helpers.getFileLinkForMd5 (77L, "a.pdf", "/tmp/a.pdf", Messenger.Shared.Storage.Types.FileLinkType.Document, "abc"));
+
+			Assert.Equal ("abc", Run (FileLink.getFileLinkByTemporaryIdAsync (77L)).Value.Md5Hash);
+			var media = (InputMedia.InputMediaUploadedDocument) Helpers.getInputMediaDocumentFromFileLink ("a.pdf", "abc", link, new DocumentAttribute[0]);
+			Assert.Equal ("application/pdf", media.Item.MimeType);
+		}
+
+		[Fact]
 		public void UnsentMediaIsRemoved ()
 		{
 			var send = new Messages_SendMessage (false, false, false, false, InputPeer.NewInputPeerUser (new InputPeerUser (5, 77)), null, "queued", 42L, null, null, null);

@@ -4,7 +4,7 @@ using System.Diagnostics;
 
 using Microsoft.FSharp.Core;
 
-using Messenger.Platform.Calls.WebRtc;
+using static Messenger.Platform.Calls.WebRtc;
 
 namespace Messenger
 {

@@ -1,7 +1,7 @@
 using System.Collections;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Control;
-using Messenger.Platform.Calls.WebRtc;
+using static Messenger.Platform.Calls.WebRtc;
 
 namespace Messenger
 {

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Messenger.Platform.Calls.WebRtc;
+using static Messenger.Platform.Calls.WebRtc;
 
 namespace Messenger
 {

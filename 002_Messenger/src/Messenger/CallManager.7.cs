@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using Messenger.Platform.Calls.WebRtc;
+using static Messenger.Platform.Calls.WebRtc;
 using Messenger.Shared;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -208,7 +208,7 @@ namespace Messenger
 
                 public override bool Invoke(CallManager.CallSession.SessionPeerConnection peer)
                 {
-                    return peer.acgh == participantId;
+                    return peer.ParticipantId == participantId;
                 }
             }
 
@@ -317,7 +317,7 @@ namespace Messenger
                     // participantId are recorded.
                     FSharpFunc<string, int>.InvokeFast<string, Unit>(new StringIntStringHandlerAdapter(clo2), internalId, participantId, "<private>");
                     // The three candidate fields are passed through unchanged and in this order.
-                    peer.PeerConnection.AddIceCandidate(_arg8.adrh, _arg8.adri, _arg8.adrj);
+                    peer.PeerConnection.AddIceCandidate(_arg8.SdpMid, _arg8.SdpMLineIndex, _arg8.Sdp);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
             }
@@ -412,7 +412,7 @@ namespace Messenger
                     // Only the fifth argument changes, to finished. PendingCandidates and the
                     // PeerConnection are carried over by reference, so queued candidates and the
                     // live connection survive the swap.
-                    session.Connections[index] = new CallManager.CallSession.SessionPeerConnection(peer.acgh, peer.PeerConnection, peer.acgj, peer.acgk, finished, peer.PendingCandidates, peer.acgn);
+                    session.Connections[index] = new CallManager.CallSession.SessionPeerConnection(peer.ParticipantId, peer.PeerConnection, peer.IsAnswer, peer.Senders, finished, peer.PendingCandidates, peer.Subscriptions);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
             }
@@ -479,7 +479,7 @@ namespace Messenger
 
                 public override FSharpAsync<a> Invoke(Unit unitVar)
                 {
-                    return CallManager.CallSession.acgd<a>(client, inbox, state);
+                    return CallManager.CallSession.loop<a>(client, inbox, state);
                 }
             }
 

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Messenger.Platform.Calls.CallsApi;
-using Messenger.Platform.Calls.WebRtc;
+using static Messenger.Platform.Calls.CallsApi;
+using static Messenger.Platform.Calls.WebRtc;
 using SdpType = MtProto.Api.Scheme.Call.SdpType;
 
 namespace Messenger
@@ -316,7 +316,7 @@ namespace Messenger
                                     var addLogger = Printer<FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, Unit>>>, Tuple<string, int, string>>(
                                         "AddCandidate to peer connection: internalId = %s, participantId = %A, candidate: %A", Log.LogType.Trace);
                                     FSharpFunc<string, int>.InvokeFast<string, Unit>(new CandidateAddLogger(addLogger), internalId, participantId, "<private>");
-                                    peer.PeerConnection.AddIceCandidate(candidate.Sdp, candidate.SdpMid, candidate.SdpMLineIndex);
+                                    peer.PeerConnection.AddIceCandidate(candidate.SdpMid, candidate.SdpMLineIndex, candidate.Sdp);
                                 }
                                 else
                                 {

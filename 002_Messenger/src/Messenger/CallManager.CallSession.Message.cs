@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using Messenger.Platform.Calls.CallsApi;
+using static Messenger.Platform.Calls.CallsApi;
 
 namespace Messenger
 {

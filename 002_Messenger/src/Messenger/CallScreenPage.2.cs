@@ -375,12 +375,12 @@ namespace Messenger
                     // stays as it is.
                     if (previousApply.IsSome)
                     {
-                        target.applyStyle = null;
+                        target.ApplyStyle = null;
                     }
                 }
                 else
                 {
-                    target.applyStyle = currentApply.Item;
+                    target.ApplyStyle = currentApply.Item;
                 }
 
                 FSharpValueOption<Action<View>> previousReset = prevOpt.IsSome
@@ -397,11 +397,11 @@ namespace Messenger
                 {
                     if (previousReset.IsSome)
                     {
-                        target.resetStyle = null;
+                        target.ResetStyle = null;
                     }
                     return null;
                 }
-                target.resetStyle = currentReset.Item;
+                target.ResetStyle = currentReset.Item;
                 return null;
             }
         }

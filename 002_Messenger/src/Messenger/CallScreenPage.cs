@@ -50,8 +50,8 @@ namespace Messenger
 
             public override Unit Invoke(FSharpFunc<View, Unit> x)
             {
-                // aayf(x) is stored, not x itself.
-                attribs.Add(CustomizableTapEffect.CustomizableTapEffectViewExtension.ApplyStyleAttribKey, aayf(x));
+                // new Action<View>(v => x.Invoke(v)) is stored, not x itself.
+                attribs.Add(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension.ApplyStyleAttribKey, new Action<View>(v => x.Invoke(v)));
                 return null;
             }
         }
@@ -71,7 +71,7 @@ namespace Messenger
 
             public override Unit Invoke(FSharpFunc<View, Unit> x)
             {
-                attribs.Add(CustomizableTapEffect.CustomizableTapEffectViewExtension.ResetStyleAttribKey, aayf(x));
+                attribs.Add(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension.ResetStyleAttribKey, new Action<View>(v => x.Invoke(v)));
                 return null;
             }
         }
@@ -394,7 +394,7 @@ namespace Messenger
         }
 
         /// <summary>
-        /// Like ApplyStyleAttributeBuilder, but stores aayb(x) instead of aayf(x).
+        /// Like ApplyStyleAttributeBuilder, but stores new Action<View>(v => x.Invoke(v)) instead of aayf(x).
         /// </summary>
         internal sealed class ApplyStyleAttributeBuilderAlt : FSharpFunc<FSharpFunc<View, Unit>, Unit>
         {
@@ -407,13 +407,13 @@ namespace Messenger
 
             public override Unit Invoke(FSharpFunc<View, Unit> x)
             {
-                attribs.Add(CustomizableTapEffect.CustomizableTapEffectViewExtension.ApplyStyleAttribKey, aayb(x));
+                attribs.Add(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension.ApplyStyleAttribKey, new Action<View>(v => x.Invoke(v)));
                 return null;
             }
         }
 
         /// <summary>
-        /// Like ResetStyleAttributeBuilder, but stores aayb(x) instead of aayf(x).
+        /// Like ResetStyleAttributeBuilder, but stores new Action<View>(v => x.Invoke(v)) instead of aayf(x).
         /// </summary>
         internal sealed class ResetStyleAttributeBuilderAlt : FSharpFunc<FSharpFunc<View, Unit>, Unit>
         {
@@ -426,7 +426,7 @@ namespace Messenger
 
             public override Unit Invoke(FSharpFunc<View, Unit> x)
             {
-                attribs.Add(CustomizableTapEffect.CustomizableTapEffectViewExtension.ResetStyleAttribKey, aayb(x));
+                attribs.Add(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension.ResetStyleAttribKey, new Action<View>(v => x.Invoke(v)));
                 return null;
             }
         }
@@ -530,7 +530,7 @@ namespace Messenger
             if (prevOpt.Tag == 1)
             {
                 fSharpValueOption = prevOpt.Item
-                    .TryGetAttributeKeyed<Action<View>>(CustomizableTapEffect.CustomizableTapEffectViewExtension
+                    .TryGetAttributeKeyed<Action<View>>(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension
                         .ApplyStyleAttribKey);
             }
             else
@@ -540,7 +540,7 @@ namespace Messenger
 
             var opt = fSharpValueOption;
             var fSharpValueOption2 = source
-                .TryGetAttributeKeyed<Action<View>>(CustomizableTapEffect.CustomizableTapEffectViewExtension
+                .TryGetAttributeKeyed<Action<View>>(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension
                     .ApplyStyleAttribKey);
             // Generic F# equality on delegates; when it finds the old and new callbacks equal, the
             // effect keeps the one it already holds.
@@ -554,12 +554,12 @@ namespace Messenger
                 {
                     // value is always null here, so DefaultArg yields null and the removed
                     // callback is cleared from the effect.
-                    target.applyStyle = Operators.DefaultArg(value, (Action<View>) null);
+                    target.ApplyStyle = Operators.DefaultArg(value, (Action<View>) null);
                 }
             }
             else
             {
-                target.applyStyle = fSharpValueOption2.Item;
+                target.ApplyStyle = fSharpValueOption2.Item;
             }
 
             // Reset before the second pass so the reset-style branch also clears to null.
@@ -567,7 +567,7 @@ namespace Messenger
             if (prevOpt.Tag == 1)
             {
                 fSharpValueOption = prevOpt.Item
-                    .TryGetAttributeKeyed<Action<View>>(CustomizableTapEffect.CustomizableTapEffectViewExtension
+                    .TryGetAttributeKeyed<Action<View>>(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension
                         .ResetStyleAttribKey);
             }
             else
@@ -577,7 +577,7 @@ namespace Messenger
 
             opt = fSharpValueOption;
             fSharpValueOption2 = source
-                .TryGetAttributeKeyed<Action<View>>(CustomizableTapEffect.CustomizableTapEffectViewExtension
+                .TryGetAttributeKeyed<Action<View>>(Fabulous.Messenger.Effects.CustomizableTapEffect.CustomizableTapEffectViewExtension
                     .ResetStyleAttribKey);
             if (opt.Tag == 1 && fSharpValueOption2.Tag == 1 &&
                 LanguagePrimitives.HashCompare.GenericEqualityIntrinsic(opt.Item, fSharpValueOption2.Item))
@@ -591,12 +591,12 @@ namespace Messenger
             {
                 if (opt.Tag != 0)
                 {
-                    target.resetStyle = Operators.DefaultArg(value, (Action<View>) null);
+                    target.ResetStyle = Operators.DefaultArg(value, (Action<View>) null);
                 }
             }
             else
             {
-                target.resetStyle = fSharpValueOption2.Item;
+                target.ResetStyle = fSharpValueOption2.Item;
             }
 
             return null;

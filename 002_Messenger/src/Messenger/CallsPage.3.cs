@@ -28,12 +28,12 @@ namespace Messenger {
 			FSharpOption<Color> item3 = FSharpOption<Color>.Some(Colors.white);
 			Size landscapeIndependentScreenSize = DeviceModule.getLandscapeIndependentScreenSize();
 			// The list id includes model.xrr, so each account gets its own list identity.
-			ViewElement content = global::Fabulous.Messenger.FastList.FastListExtensions.adbl(
+			ViewElement content = global::Fabulous.Messenger.FastList.FastListExtensions.FastList(
 				item, null, null, item2, null, null, null, null, item3,
 				null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
 				FSharpOption<double>.Some(landscapeIndependentScreenSize.Width - 8.0 * 2.0),
 				null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
-				FSharpOption<string>.Some("calls_for_" + model.xrr.ToString()),
+				FSharpOption<string>.Some("calls_for_" + model.chatId.ToString()),
 				null, null, null, null, null, null, null, null, null,
 				FSharpOption<ViewElement[]>.Some(cells),
 				null,

@@ -134,9 +134,9 @@ namespace Messenger
 
             public override FSharpAsync<FSharpOption<Message>> Invoke(Unit unitVar)
             {
-                // id and item.wep are forwarded unchanged. convert decides whether any message
+                // id and item.Title are forwarded unchanged. convert decides whether any message
                 // results, so None here is a valid outcome.
-                return CallsPage.convert(id, item.wep);
+                return CallsPage.convert(id, item.Title);
             }
         }
 
@@ -324,7 +324,7 @@ namespace Messenger
             {
                 // Building a set collapses duplicate ids, so each peer is requested at most once
                 // however often it appears in Ids.
-                FSharpSet<long> setOfIds = new FSharpSet<long>(model.xry.Ids);
+                FSharpSet<long> setOfIds = new FSharpSet<long>(model.calls.Ids);
                 FSharpAsync<FSharpList<Messenger.Shared.Storage.Types.PeerData>> computation = Messenger.Shared.Storage.PeerData.getAsync(setOfIds);
                 FSharpFunc<FSharpList<Messenger.Shared.Storage.Types.PeerData>, FSharpAsync<Message>> binder = new ApplyPeersData();
 

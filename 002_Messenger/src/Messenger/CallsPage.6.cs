@@ -13,17 +13,17 @@ namespace Messenger
         {
             internal static ViewElement drawCallTypes(CallsPage.Model model, Microsoft.FSharp.Core.FSharpFunc<CallsPage.Message, Microsoft.FSharp.Core.Unit> dispatch)
             {
-                Xamarin.Forms.FontAttributes v;
+                global::Xamarin.Forms.FontAttributes v;
 
                 // iOS gets bold labels, a top margin of 8 and a bottom margin of 16. Every other
                 // platform gets regular weight, no top margin and a bottom margin of 22.
                 if (Runtime.isiOS)
                 {
-                    v = Xamarin.Forms.FontAttributes.Bold;
+                    v = global::Xamarin.Forms.FontAttributes.Bold;
                 }
                 else
                 {
-                    v = Xamarin.Forms.FontAttributes.None;
+                    v = global::Xamarin.Forms.FontAttributes.None;
                 }
 
                 var fontAttributes = v;
@@ -51,14 +51,14 @@ namespace Messenger
                 attribBuilder.Add(ViewAttributes.CommandAttribKey, func);
                 var tapGesture = ViewElement.Create<TapGestureRecognizer>(new AllCallsTapRecognizerFactory(), new AllCallsTapRecognizerUpdater(), new AllCallsTapRecognizerAttacher(), attribBuilder);
                 gestureRecognizers = Microsoft.FSharp.Collections.FSharpList<ViewElement>.Cons(tapGesture, Microsoft.FSharp.Collections.FSharpList<ViewElement>.Empty);
-                Xamarin.Forms.LayoutOptions horizontalOptions;
-                horizontalOptions = Xamarin.Forms.LayoutOptions.Start;
+                global::Xamarin.Forms.LayoutOptions horizontalOptions;
+                horizontalOptions = global::Xamarin.Forms.LayoutOptions.Start;
                 double opacity;
 
                 // The two opacity checks mirror each other. When model.xrs is false, the All tab
                 // is at 1.0 and Missed is at 0.5; when it is true, the reverse. Exactly one tab is
                 // ever fully opaque, so change both checks together.
-                if (!model.xrs)
+                if (!model.isAtCallsTab)
                 {
                     opacity = 1.0;
                 }
@@ -67,7 +67,7 @@ namespace Messenger
                     opacity = 0.5;
                 }
 
-                Xamarin.Forms.LayoutOptions verticalOptions;
+                global::Xamarin.Forms.LayoutOptions verticalOptions;
                 verticalOptions = getCallTypesVerticalOptions(model, false);
                 // Capacity 5 matches the five attributes added below.
                 AttributesBuilder attribBuilder_1 = new AttributesBuilder(5);
@@ -84,12 +84,12 @@ namespace Messenger
                 attribBuilder_2.Add(ViewAttributes.CommandAttribKey, func_1);
                 var missedTapGesture = ViewElement.Create<TapGestureRecognizer>(new MissedCallsTapRecognizerFactory(), new MissedCallsTapRecognizerUpdater(), new KeyedTapGestureRefresherNoOp(), attribBuilder_2);
                 gestureRecognizers_2 = Microsoft.FSharp.Collections.FSharpList<ViewElement>.Cons(missedTapGesture, Microsoft.FSharp.Collections.FSharpList<ViewElement>.Empty);
-                Xamarin.Forms.LayoutOptions horizontalOptions_1;
-                horizontalOptions_1 = Xamarin.Forms.LayoutOptions.Start;
+                global::Xamarin.Forms.LayoutOptions horizontalOptions_1;
+                horizontalOptions_1 = global::Xamarin.Forms.LayoutOptions.Start;
                 double opacity_1;
 
                 // Inverse of the All tab's check above; keep the two in step.
-                if (model.xrs == true)
+                if (model.isAtCallsTab == true)
                 {
                     opacity_1 = 1.0;
                 }
@@ -98,7 +98,7 @@ namespace Messenger
                     opacity_1 = 0.5;
                 }
 
-                Xamarin.Forms.LayoutOptions verticalOptions_1;
+                global::Xamarin.Forms.LayoutOptions verticalOptions_1;
                 verticalOptions_1 = getCallTypesVerticalOptions(model, true);
                 AttributesBuilder attribBuilder_3 = new AttributesBuilder(5);
                 attribBuilder_3.Add(ViewAttributes.OpacityAttribKey, opacity_1);

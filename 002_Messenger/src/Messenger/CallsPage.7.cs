@@ -29,7 +29,7 @@ namespace Messenger
                 // The row is showable only when the participant's id differs from the current
                 // user's own id. It is passed to both the tap command and the effects source, so a
                 // call with oneself may get different tap and effect handling.
-                var showable = Config.Current.SelfId != Messenger.Shared.SystemTypes.Peer.getId(participant);
+                var showable = Messenger.Shared.Config.Current.SelfId != Messenger.Shared.SystemTypes.Peer.getId(participant);
                 var endAt = Date.fromUnixDate(date);
                 // The end time comes from a Unix date and is shown in device local time, using the
                 // chat page's time format.
@@ -121,7 +121,7 @@ namespace Messenger
 
                 // Sizes scale with the user's font setting, with 12 as the base. A FontSize of 15
                 // gives 1.25, so the avatar becomes 65 units wide.
-                var fontScale = Config.Current.FontSize / 12.0;
+                var fontScale = Messenger.Shared.Config.Current.FontSize / 12.0;
                 var contactPhotoView =
                     Avatars.drawAvatar(52.0 * fontScale, participant, peerData.PeerAvatar, $"avatar_{participant}")
                         .WithAttribute(ViewAttributes.RowSpanAttribKey, 2);

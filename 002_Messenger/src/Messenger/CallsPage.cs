@@ -219,7 +219,7 @@ namespace Messenger
             builder.Add(ViewAttributes.TextAttribKey, text);
             builder.Add(ViewAttributes.TextColorAttribKey, Colors.basic_dark87);
 
-            view = ViewElement.Create<Xamarin.Forms.Label>(
+            view = ViewElement.Create<global::Xamarin.Forms.Label>(
                     ViewBuilders.CreateFuncLabel,
                     ViewBuilders.UpdateFuncLabel,
                     ViewBuilders.UpdateAttachedPropertiesLabel,

@@ -44,6 +44,10 @@ namespace Messenger
       internal ProgramUpdateClosure ()
       {
       }
+      public override Tuple<Messenger.ShareExtension.App.Model, FSharpList<FSharpFunc<FSharpFunc<Messenger.ShareExtension.App.Message, Unit>, Unit>>> Invoke (Messenger.ShareExtension.App.Message msg, Messenger.ShareExtension.App.Model model)
+      {
+        return Messenger.ShareExtension.App.update(msg, model);
+      }
     }
   }
 }

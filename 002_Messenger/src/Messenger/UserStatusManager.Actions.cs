@@ -102,5 +102,32 @@ namespace Messenger
 
         /// <summary>The status line of a user ("online", "last seen …").</summary>
         public static string toString(UserStatus status) => toStringAlt(status);
+
+        // App.Layout.UserStatusFeed's pieces: the stored users' statuses re-read each minute of the timer.
+        internal sealed class ReadAllUsersWorkflow : FSharpFunc<Unit, FSharpAsync<Unit>>
+        {
+            public override FSharpAsync<Unit> Invoke(Unit _) => fetch;
+        }
+
+        internal sealed class AddElapsedHandler : FSharpFunc<ElapsedEventHandler, Unit>
+        {
+            public override Unit Invoke(ElapsedEventHandler handler) { timer.Elapsed += handler; return null; }
+        }
+
+        internal sealed class RemoveElapsedHandler : FSharpFunc<ElapsedEventHandler, Unit>
+        {
+            public override Unit Invoke(ElapsedEventHandler handler) { timer.Elapsed -= handler; return null; }
+        }
+
+        internal sealed class ElapsedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<ElapsedEventArgs, Unit>>, ElapsedEventHandler>
+        {
+            public override ElapsedEventHandler Invoke(FSharpFunc<object, FSharpFunc<ElapsedEventArgs, Unit>> f) =>
+                (sender, args) => f.Invoke(sender).Invoke(args);
+        }
+
+        internal sealed class FetchStatusOnElapsed : FSharpFunc<ElapsedEventArgs, Unit>
+        {
+            public override Unit Invoke(ElapsedEventArgs _) { FSharpAsync.Start(fetch, null); return null; }
+        }
     }
 }

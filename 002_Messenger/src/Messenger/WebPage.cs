@@ -3,7 +3,6 @@ using Fabulous.XamarinForms;
 using Microsoft.FSharp.Core;
 using System;
 using Xamarin.Forms;
-using Uri = System.Uri;
 
 namespace Messenger
 {
@@ -14,12 +13,12 @@ namespace Messenger
         [Serializable]
         public sealed class Model : IEquatable<Model>
         {
-            internal Uri UriValue;
-            public Model(Uri uri)
+            internal System.Uri UriValue;
+            public Model(System.Uri uri)
             {
                 UriValue = uri;
             }
-            public Uri Uri => UriValue;
+            public System.Uri Uri => UriValue;
 
             public override string ToString()
             {

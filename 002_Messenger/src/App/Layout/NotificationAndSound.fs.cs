@@ -48,9 +48,9 @@ namespace App.Layout
 
             IsChannelSoundSupported = a;
             SoundProvider = Container.deps[typeof(INotificationSoundProvider)];
-            SoundSettingsContext = adwc;
+            SoundSettingsContext = (Func<Settings, FSharpFunc<Message, Unit>, Fabulous.ViewElement>)view;
             // F# passes unit as null, so Invoke(null) calls the function with its unit argument.
-            AvailableSounds = UnboxGeneric<FSharpFunc<Unit, IDependency<INotificationSoundProvider>>>(adwd).Invoke(null).Dependency.Sounds;
+            AvailableSounds = UnboxGeneric<FSharpFunc<Unit, IDependency<INotificationSoundProvider>>>(SoundProvider).Invoke(null).Dependency.Sounds;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace App.Layout
             // The log manager must be registered in the container before this class is first
             // touched.
             LogManager = Messenger.Platform.Dependency.Container.deps[typeof(Messenger.Platform.ILogManager)];
-            PrivacyPageView = Messenger.SettingsPage.PrivacyPage.adwg;
+            PrivacyPageView = (Func<Messenger.SettingsPage.PrivacyPage.Model, Microsoft.FSharp.Core.FSharpFunc<Messenger.SettingsPage.PrivacyPage.Message, Microsoft.FSharp.Core.Unit>, Fabulous.ViewElement>)Messenger.SettingsPage.PrivacyPage.view;
             // Null is how F# unit is passed to the function. The rule list holds one entry, the
             // last-seen timestamp visible to everybody. The final flag is true only when contacts
             // permission was not denied.
@@ -39,7 +39,7 @@ namespace App.Layout
                     Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions
                         .UnboxGeneric<Microsoft.FSharp.Core.FSharpFunc<
                             Microsoft.FSharp.Core.Unit, Messenger.Platform.Dependency.IDependency<Messenger.Platform.ILogManager>>
-                            >(Messenger.SettingsPage.PrivacyPage.adwh).Invoke(null).Dependency,
+                            >(LogManager).Invoke(null).Dependency,
                     Microsoft.FSharp.Collections.FSharpList<Messenger.SettingsPage.PrivacyPage.PrivacyRuleType>.Cons
                         (new Messenger.SettingsPage.PrivacyPage.PrivacyRuleType(Messenger.Models.PrivacyModel.PrivacyCategory.InputPrivacyKeyStatusTimestamp,
                             Messenger.Models.PrivacyModel.WhoCanSee.Everybody),

@@ -1,7 +1,6 @@
 using Fabulous;
 using Fabulous.XamarinForms;
 using Localization;
-using Messenger.CommonUI;
 using Messenger.Xamarin;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
@@ -28,7 +27,7 @@ namespace Messenger.CommunicationProfile
                 HeaderAttributes(greeting, new Thickness(0.0)))
                 .WithAttribute<int>(ViewAttributes.RowAttribKey, 0);
 
-            ViewElement nameEntry = ViewElement.Create<InputField.InputFieldControl>(
+            ViewElement nameEntry = ViewElement.Create<Messenger.Xamarin.InputField.InputFieldControl>(
                 new EntryCreator(),
                 new EntryViewUpdater(),
                 yhy<object>(),
@@ -45,7 +44,7 @@ namespace Messenger.CommunicationProfile
             // A missing description is shown as an empty string, so the entry never gets a null
             // text.
             string description = FSharpOption<string>.get_IsSome(model.description) ? model.description.Value : string.Empty;
-            ViewElement descriptionEntry = ViewElement.Create<InputField.InputFieldControl>(
+            ViewElement descriptionEntry = ViewElement.Create<Messenger.Xamarin.InputField.InputFieldControl>(
                 new InputFieldFactory(),
                 new EntryAttributeUpdater(),
                 yhw<object>(),

@@ -99,19 +99,19 @@ namespace Messenger.SettingsPage
                         // No column is set, so first name sits in the grid's first column, next to
                         // last name in column 1. Thickness(16, 0, 16, 0) gives 16 on the left and
                         // right and nothing above or below.
-                        current = ProfilePage.firstNameEntry(this.model.xaw, new global::Xamarin.Forms.Thickness(16.0, 0.0, 16.0, 0.0), this.dispatch)
+                        current = ProfilePage.firstNameEntry(this.model.FirstName, new global::Xamarin.Forms.Thickness(16.0, 0.0, 16.0, 0.0), this.dispatch)
                             .WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
                         return 1;
                     case 2:
                         pc = 3;
-                        current = ProfilePage.lastNameEntry(this.model.xax, new global::Xamarin.Forms.Thickness(16.0, 0.0, 16.0, 0.0), this.dispatch)
+                        current = ProfilePage.lastNameEntry(this.model.LastName, new global::Xamarin.Forms.Thickness(16.0, 0.0, 16.0, 0.0), this.dispatch)
                             .WithAttribute<int>(ViewAttributes.ColumnAttribKey, 1)
                             .WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
                         return 1;
                     case 3:
                         pc = 4;
                         // The extra 25 on top separates the username from the name row above it.
-                        current = ProfilePage.userNameEntry(this.model.xay, new global::Xamarin.Forms.Thickness(16.0, 25.0, 16.0, 0.0), this.dispatch)
+                        current = ProfilePage.userNameEntry(this.model.Username, new global::Xamarin.Forms.Thickness(16.0, 25.0, 16.0, 0.0), this.dispatch)
                             .WithAttribute<int>(ViewAttributes.ColumnSpanAttribKey, 2)
                             .WithAttribute<int>(ViewAttributes.RowAttribKey, 2);
                         return 1;
@@ -127,7 +127,7 @@ namespace Messenger.SettingsPage
                         pc = 6;
                         // Two-value Thickness is horizontal then vertical: 16 on the left and
                         // right, 0 above and below.
-                        current = ProfilePage.aboutEntry(this.model.xaz, new global::Xamarin.Forms.Thickness(16.0, 0.0), this.dispatch)
+                        current = ProfilePage.aboutEntry(this.model.About, new global::Xamarin.Forms.Thickness(16.0, 0.0), this.dispatch)
                             .WithAttribute<int>(ViewAttributes.ColumnSpanAttribKey, 2)
                             .WithAttribute<int>(ViewAttributes.RowAttribKey, 4);
                         return 1;
@@ -149,7 +149,7 @@ namespace Messenger.SettingsPage
                         phoneAttributes.Add(ViewAttributes.FontSizeAttribKey, global::Fabulous.XamarinForms.InputTypes.Fonts.size(18.0));
                         // Whatever model.xav formats to is shown after a plus sign. For example,
                         // 123 becomes "+123".
-                        phoneAttributes.Add(ViewAttributes.TextAttribKey, string.Format("+{0}", this.model.xav));
+                        phoneAttributes.Add(ViewAttributes.TextAttribKey, string.Format("+{0}", this.model.Phone));
                         phoneAttributes.Add(ViewAttributes.TextColorAttribKey, global::Xamarin.Forms.Color.Black);
                         current = Fabulous.ViewElement.Create<global::Xamarin.Forms.Label>(new ProfilePage.AvatarCountLabelCreator(), new ProfilePage.AvatarCountLabelUpdater(), new ProfilePage.AvatarCountLabelAttachedNoOp(), phoneAttributes)
                             .WithAttribute<int>(ViewAttributes.ColumnSpanAttribKey, 2)

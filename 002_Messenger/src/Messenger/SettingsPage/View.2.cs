@@ -3,7 +3,6 @@ using Fabulous.XamarinForms;
 using Xamarin.Forms;
 using static Fabulous.XamarinForms.View;
 using System.Collections.Generic;
-using Localization.Strings;
 using Xamarin.Essentials;
 
 namespace Messenger.SettingsPage

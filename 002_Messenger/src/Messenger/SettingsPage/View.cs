@@ -8,7 +8,7 @@ using Plugin.Media.Abstractions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.PancakeView;
-using Fonts = Messenger.SettingsPage.Fonts;
+using Fonts = Messenger.Fonts;
 using FView = Fabulous.XamarinForms.View;
 
 namespace Messenger.SettingsPage

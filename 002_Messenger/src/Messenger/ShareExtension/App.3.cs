@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using MtProto;
-using Messenger.Shared.Features.Media;
 using Messenger.Shared;
 using Messenger.Platform;
 using Messenger.Shared.Storage;

@@ -188,7 +188,7 @@ namespace Messenger.ShareExtension {
         /// still becomes a Searching status, not Disabled.
         /// </summary>
         internal void Invoke(object _sender, TextChangedEventArgs _args) {
-          dispatch.Invoke(App.Message.NewUpdateSearchStatus(ChatsInfoPage.SearchStatus.NewSearching(_args.NewTextValue)));
+          dispatch.Invoke(App.Message.NewUpdateSearchStatus(Models.ChatsInfoPage.SearchStatus.NewSearching(_args.NewTextValue)));
         }
       }
       
@@ -326,7 +326,7 @@ namespace Messenger.ShareExtension {
         /// Sets the search status to Disabled, leaving Searching with whatever text was last typed.
         /// </summary>
         public override Unit Invoke(Unit unit) {
-          return dispatch.Invoke(App.Message.NewUpdateSearchStatus(ChatsInfoPage.SearchStatus.Disabled));
+          return dispatch.Invoke(App.Message.NewUpdateSearchStatus(Models.ChatsInfoPage.SearchStatus.Disabled));
         }
       }
       

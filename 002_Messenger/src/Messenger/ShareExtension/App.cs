@@ -50,7 +50,7 @@ public static partial class App
         sendAttributes.Add(ViewAttributes.FontSizeAttribKey, Fonts.size(17d));
         sendAttributes.Add(ViewAttributes.HorizontalTextAlignmentAttribKey, TextAlignment.Center);
         sendAttributes.Add(ViewAttributes.TextAttribKey, global::Localization.Resources.SharePage_Send);
-        sendAttributes.Add(ViewAttributes.TextColorAttribKey, View.themedBlackOrWhiteColor);
+        sendAttributes.Add(ViewAttributes.TextColorAttribKey, Theme.themedBlackOrWhiteColor);
         sendAttributes.Add(ViewAttributes.VerticalTextAlignmentAttribKey, TextAlignment.Center);
         var sendLabel = ViewElement.Create<Label>(new SendLabelCreator(), new SendLabelUpdater(), new SendLabelApplier(), sendAttributes);
 
@@ -85,7 +85,7 @@ public static partial class App
 
         // Chosen chats
         var peersScroll = scrollViewForPeers("Main", selectingModel.Common, dispatch, ListModule.Truncate(40, selectingModel.Common.PeerIds));
-        var peersPanel = CreatePaddedColor(new global::Xamarin.Forms.Thickness(0d), View.themedWhiteOrBlackColor).Invoke(peersScroll);
+        var peersPanel = CreatePaddedColor(new global::Xamarin.Forms.Thickness(0d), Theme.themedWhiteOrBlackColor).Invoke(peersScroll);
         // A bottom-only thickness of 1 over a panel of a different colour leaves a 1-unit line in
         // the comment background colour under the peer list.
         var peersSection = CreatePaddedColor(new global::Xamarin.Forms.Thickness(0d, 0d, 0d, 1d), Colors.commentBackgroundColor).Invoke(peersPanel);
@@ -136,9 +136,9 @@ public static partial class App
 
         // The base padding is 16 on every side, adjusted for the safe area only as ApplySafeArea
         // requires.
-        var padding = Thickness.safePadding(new global::Xamarin.Forms.Thickness(16d), selectingModel.Common.ApplySafeArea);
+        var padding = SafeArea.safePadding(new global::Xamarin.Forms.Thickness(16d), selectingModel.Common.ApplySafeArea);
         var contentAttributes = new AttributesBuilder(3);
-        contentAttributes.Add(ViewAttributes.BackgroundColorAttribKey, View.themedWhiteOrBlackColor);
+        contentAttributes.Add(ViewAttributes.BackgroundColorAttribKey, Theme.themedWhiteOrBlackColor);
         contentAttributes.Add(ViewAttributes.PaddingAttribKey, padding);
         contentAttributes.Add(ViewAttributes.ContentAttribKey, peerGrid);
         return ViewElement.Create<ContentView>(new ContentViewCreator(), new ContentViewUpdater(), new ContentViewApplier(), contentAttributes);

@@ -57,7 +57,7 @@ namespace Messenger.ShareExtension {
                     font_attributes: FontAttributes.Bold,
                     text_alignment: TextAlignment.Center,
                     text: textSendLabel,
-                    text_color: View.themedWhiteOrBlackColor,
+                    text_color: Theme.themedWhiteOrBlackColor,
                     vertical_text_alignment: TextAlignment.Center
                 );
 
@@ -65,7 +65,7 @@ namespace Messenger.ShareExtension {
             // Larger counts still have to fit inside that fixed 24-unit box.
             ViewElement countFrame() =>
                 View.Frame(
-                    background_color: View.themedWhiteOrBlackColor,
+                    background_color: Theme.themedWhiteOrBlackColor,
                     corner_radius: 12,
                     has_shadow: false,
                     height_request: 24.0,
@@ -102,7 +102,7 @@ namespace Messenger.ShareExtension {
 
             return
                 View.Button(
-                    background_color: View.themedWhiteOrTransparentColor,
+                    background_color: Theme.themedWhiteOrTransparentColor,
                     margin: new Thickness(0, 8),
                     command: () => dispatch.Invoke(Message.closeExtensionTapped),
                     button_corner_radius: 8,

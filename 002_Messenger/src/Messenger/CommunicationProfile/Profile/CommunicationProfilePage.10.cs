@@ -4,7 +4,7 @@ using Fabulous.Messenger.Effects.ClickEffect;
 using Fabulous.XamarinForms;
 using static Fabulous.XamarinForms.InputTypes;
 using Messenger.Shared;
-using Messenger.Xamarin.CopyAwareLabel;
+using static Messenger.Xamarin.CopyAwareLabel;
 using Messenger.Xamarin.Effects;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;

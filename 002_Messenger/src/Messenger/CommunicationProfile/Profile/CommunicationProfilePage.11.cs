@@ -25,7 +25,7 @@ namespace Messenger.CommunicationProfile.Profile
 			{
 				// At runtime None is null, and that means there is no link. Visibility at the grid
 				// depends on this.
-				Microsoft.FSharp.Core.FSharpOption<string> inviteLink = model.wgp;
+				Microsoft.FSharp.Core.FSharpOption<string> inviteLink = model.InviteLink;
 				Microsoft.FSharp.Collections.FSharpList<Fabulous.ViewElement> children;
 				string str = global::Localization.Resources.CommunicationProfilePage_InviteLink;
 				Fabulous.XamarinForms.InputTypes.FontSize.Value value = Fonts.size(14.0);
@@ -333,12 +333,12 @@ namespace Messenger.CommunicationProfile.Profile
 							// fsharpOption is null at this point, so DefaultArg yields null:
 							// dropping the attribute detaches the old handler rather than leaving
 							// it in place.
-							target.weh = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
+							target.ClickCommand = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
 						}
 					}
 					else
 					{
-						target.weh = fsharpValueOption1.Item;
+						target.ClickCommand = fsharpValueOption1.Item;
 					}
 					// Reset before each key so the clear-to-null path always falls back to null.
 					fsharpOption = null;
@@ -361,12 +361,12 @@ namespace Messenger.CommunicationProfile.Profile
 					{
 						if (fsharpValueOption0.Tag != 0)
 						{
-							target.wei = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
+							target.LongPressedCommand = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
 						}
 					}
 					else
 					{
-						target.wei = fsharpValueOption1.Item;
+						target.LongPressedCommand = fsharpValueOption1.Item;
 					}
 					fsharpOption = null;
 					Microsoft.FSharp.Core.FSharpValueOption<System.Action> fsharpValueOption3;
@@ -388,12 +388,12 @@ namespace Messenger.CommunicationProfile.Profile
 					{
 						if (fsharpValueOption0.Tag != 0)
 						{
-							target.wej = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
+							target.PressStartedCommand = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
 						}
 					}
 					else
 					{
-						target.wej = fsharpValueOption1.Item;
+						target.PressStartedCommand = fsharpValueOption1.Item;
 					}
 					fsharpOption = null;
 					Microsoft.FSharp.Core.FSharpValueOption<System.Action> fsharpValueOption4;
@@ -415,12 +415,12 @@ namespace Messenger.CommunicationProfile.Profile
 					{
 						if (fsharpValueOption0.Tag != 0)
 						{
-							target.wek = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
+							target.PressReleasedCommand = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
 						}
 					}
 					else
 					{
-						target.wek = fsharpValueOption1.Item;
+						target.PressReleasedCommand = fsharpValueOption1.Item;
 					}
 					fsharpOption = null;
 					Microsoft.FSharp.Core.FSharpValueOption<System.Action> fsharpValueOption5;
@@ -442,12 +442,12 @@ namespace Messenger.CommunicationProfile.Profile
 					{
 						if (fsharpValueOption0.Tag != 0)
 						{
-							target.wem = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
+							target.SwipeUpCommand = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
 						}
 					}
 					else
 					{
-						target.wem = fsharpValueOption1.Item;
+						target.SwipeUpCommand = fsharpValueOption1.Item;
 					}
 					fsharpOption = null;
 					Microsoft.FSharp.Core.FSharpValueOption<System.Action> fsharpValueOption6;
@@ -469,12 +469,12 @@ namespace Messenger.CommunicationProfile.Profile
 					{
 						if (fsharpValueOption0.Tag != 0)
 						{
-							target.wel = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
+							target.SwipeLeftCommand = Microsoft.FSharp.Core.Operators.DefaultArg<System.Action>(fsharpOption, (System.Action)null);
 						}
 					}
 					else
 					{
-						target.wel = fsharpValueOption1.Item;
+						target.SwipeLeftCommand = fsharpValueOption1.Item;
 					}
 					// This key holds an optional double, so equality is by value: Some 0.5 against
 					// Some 0.5 leaves wen unchanged.
@@ -499,11 +499,11 @@ namespace Messenger.CommunicationProfile.Profile
 					{
 						if (fsharpValueOption8.Tag != 0)
 						{
-							target.wen = Microsoft.FSharp.Core.Operators.DefaultArg<Microsoft.FSharp.Core.FSharpOption<double>>(fsharpOption0, (Microsoft.FSharp.Core.FSharpOption<double>)null);
+							target.LongPressMinimumDuration = Microsoft.FSharp.Core.Operators.DefaultArg<Microsoft.FSharp.Core.FSharpOption<double>>(fsharpOption0, (Microsoft.FSharp.Core.FSharpOption<double>)null);
 						}
 						return null;
 					}
-					target.wen = fsharpValueOption9.Item;
+					target.LongPressMinimumDuration = fsharpValueOption9.Item;
 					return null;
 				}
 			}

@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 using Fabulous;
 using Fabulous.XamarinForms;
 using Messenger.CommunicationProfile;
-using Messenger.CommunicationProfile.ElementsBuilder;
-using Messenger.Shared.Models;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 

@@ -5,7 +5,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using Messenger.Models.ChatPage;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 
 namespace Messenger.CommunicationProfile.Profile
 {

@@ -3,7 +3,7 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Peer = Messenger.Shared.SystemTypes.Peer;
 using ChannelStore = Messenger.Shared.Storage.Channel;
 using ChatStore = Messenger.Shared.Storage.Chat;

@@ -105,10 +105,10 @@ namespace Messenger.CommunicationProfile.Profile {
 
     [global::System.Serializable]
     internal sealed class ShowContextMenuAction : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<Message>>> {
-      public CommunicationProfilePage.Model model;
+      public Model model;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal ShowContextMenuAction(CommunicationProfilePage.Model model) {
+      internal ShowContextMenuAction(Model model) {
         this.model = model;
       }
 
@@ -221,10 +221,10 @@ namespace Messenger.CommunicationProfile.Profile {
 
     [global::System.Serializable]
     internal sealed class ResetChatPageCache : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> {
-      public CommunicationProfilePage.Model model;
+      public Model model;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal ResetChatPageCache(CommunicationProfilePage.Model model) {
+      internal ResetChatPageCache(Model model) {
         this.model = model;
       }
 
@@ -263,10 +263,10 @@ namespace Messenger.CommunicationProfile.Profile {
     /// </summary>
     [global::System.Serializable]
     internal sealed class RemovePeerInfo : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> {
-      public CommunicationProfilePage.Model model;
+      public Model model;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal RemovePeerInfo(CommunicationProfilePage.Model model) {
+      internal RemovePeerInfo(Model model) {
         this.model = model;
       }
 
@@ -306,10 +306,10 @@ namespace Messenger.CommunicationProfile.Profile {
     /// </summary>
     [global::System.Serializable]
     internal sealed class DeleteChatUserStep : global::Microsoft.FSharp.Core.FSharpFunc<global::MtProto.Api.Scheme.Common.InputUser, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> {
-      public CommunicationProfilePage.Model model;
+      public Model model;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal DeleteChatUserStep(CommunicationProfilePage.Model model) {
+      internal DeleteChatUserStep(Model model) {
         this.model = model;
       }
 
@@ -323,7 +323,7 @@ namespace Messenger.CommunicationProfile.Profile {
         // group, not another member.
         var value = global::MtProto.Client.Api.Messages.deleteChatUser(a, _arg11);
         // The request is executed on Client.current as it is at the time this step runs.
-        global::Messenger.Shared.Client.Client value2 = global::Messenger.Shared.Client.current;
+        global::Messenger.Shared.Client.MessengerClient value2 = global::Messenger.Shared.Client.current;
         // Ignore discards the FSharpResult, so a RequestError from deleteChatUser does not stop
         // the chain. RemovePeerInfo and the cache reset still run when the request returns an
         // error.
@@ -359,10 +359,10 @@ namespace Messenger.CommunicationProfile.Profile {
     /// </summary>
     [global::System.Serializable]
     internal sealed class FetchSelfInputUser : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.Unit>> {
-      public CommunicationProfilePage.Model model;
+      public Model model;
 
       [global::System.Diagnostics.DebuggerNonUserCode]
-      internal FetchSelfInputUser(CommunicationProfilePage.Model model) {
+      internal FetchSelfInputUser(Model model) {
         this.model = model;
       }
 

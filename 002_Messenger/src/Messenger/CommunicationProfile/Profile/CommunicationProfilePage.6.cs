@@ -84,7 +84,7 @@ namespace Messenger.CommunicationProfile.Profile
                     InputUser inputUser = InputUser.NewInputUserEntry(new InputUserEntry(user.Id, OptionModule.DefaultValue<long>(0L, user.AccessHash)));
                     FSharpAsync<FSharpResult<Bool, RequestError>> execution;
                     MtProto.Client.Client.Request<Bool, RequestError> request = MtProto.Client.Api.Contacts.deleteContacts(new InputUser[] { inputUser });
-                    Messenger.Shared.Client.Client client = Messenger.Shared.Client.current;
+                    Messenger.Shared.Client.MessengerClient client = Messenger.Shared.Client.current;
                     execution = MtProto.Client.Client.Request.executeAsync<Bool, RequestError>(client, request);
                     FSharpFunc<FSharpResult<Bool, RequestError>, FSharpAsync<Unit>> continuation = new DeleteContactContinuation(user, inputUser);
                     // The continuation runs only after the server request finishes. Exceptions and
@@ -306,7 +306,7 @@ namespace Messenger.CommunicationProfile.Profile
         }
 
         [Serializable]
-        internal sealed partial class DeleteContactState : FSharpFunc<FSharpResult<Bool, RequestError>, FSharpAsync<Unit>>
+        internal abstract partial class DeleteContactState : FSharpFunc<FSharpResult<Bool, RequestError>, FSharpAsync<Unit>>
         {
             public UserEntry user;
             public InputUser inputUser;

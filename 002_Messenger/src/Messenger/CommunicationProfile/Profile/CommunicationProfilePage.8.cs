@@ -4,7 +4,7 @@ using System;
 using Microsoft.FSharp.Core;
 using Messenger;
 using Fabulous.XamarinForms;
-using Xamarin.Forms;
+using global::Xamarin.Forms;
 using Microsoft.FSharp.Collections;
 public static partial class CommunicationProfilePage
 {
@@ -30,19 +30,19 @@ public static partial class CommunicationProfilePage
     /// ValueNone to apply them.
     /// </summary>
     [System.Serializable()]
-    internal sealed class LabelFactory2 : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.Label>
+    internal sealed class LabelFactory2 : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal LabelFactory2()
         {
         }
-        public override Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.Label();
+            return new global::Xamarin.Forms.Label();
         }
     }
     [System.Serializable()]
-    internal sealed class LabelUpdater3 : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
+    internal sealed class LabelUpdater3 : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal LabelUpdater3()
@@ -53,7 +53,7 @@ public static partial class CommunicationProfilePage
         /// attribute of curr. On later renders it compares prev with curr and touches only what
         /// changed on the same target.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.Label target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.Label target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateLabel(prev, curr, target);
             // F# represents unit as null, so returning null is the unit result and not a missing
@@ -92,8 +92,8 @@ public static partial class CommunicationProfilePage
         {
             // This is a hard cast. On any target that is not a ContentView or a subclass of it, it
             // throws InvalidCastException instead of skipping the view.
-            var targetCasted = ((Xamarin.Forms.ContentView)(target));
-            Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder(targetCasted, true);
+            var targetCasted = ((global::Xamarin.Forms.ContentView)(target));
+            global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder(targetCasted, true);
             return null;
         }
     }
@@ -102,19 +102,19 @@ public static partial class CommunicationProfilePage
     /// in after creation.
     /// </summary>
     [System.Serializable()]
-    internal sealed class ContentViewFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.ContentView>
+    internal sealed class ContentViewFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.ContentView>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal ContentViewFactory()
         {
         }
-        public override Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.ContentView();
+            return new global::Xamarin.Forms.ContentView();
         }
     }
     [System.Serializable()]
-    internal sealed class ContentViewUpdater2 : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit>
+    internal sealed class ContentViewUpdater2 : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal ContentViewUpdater2()
@@ -124,7 +124,7 @@ public static partial class CommunicationProfilePage
         /// UpdateContentView diffs prev against curr. On first creation prev is ValueNone, so all
         /// of curr's attributes are applied.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.ContentView target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.ContentView target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateContentView(prev, curr, target);
             return null;
@@ -169,7 +169,7 @@ public static partial class CommunicationProfilePage
             // Otherwise the tap does nothing and no message reaches dispatch. The model is the one
             // captured when this view was built, so the check sees that render's state, not the
             // state at tap time.
-            if (model.wgq.wfw) {
+            if (model.adminRights.canInviteUsers) {
                 return dispatch.Invoke(Messenger.CommunicationProfile.Profile.Message.OpenAddMembers);
             }
             else {
@@ -182,19 +182,19 @@ public static partial class CommunicationProfilePage
     /// updater, not here.
     /// </summary>
     [System.Serializable()]
-    internal sealed class AddPersonTapFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.TapGestureRecognizer>
+    internal sealed class AddPersonTapFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.TapGestureRecognizer>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal AddPersonTapFactory()
         {
         }
-        public override Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.TapGestureRecognizer();
+            return new global::Xamarin.Forms.TapGestureRecognizer();
         }
     }
     [System.Serializable()]
-    internal sealed class AddPersonTapUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
+    internal sealed class AddPersonTapUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal AddPersonTapUpdater()
@@ -204,7 +204,7 @@ public static partial class CommunicationProfilePage
         /// This applies curr's attributes, including the tap command, to the recognizer. A later
         /// render with a new AddPersonCommand replaces the handler through this diff.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.TapGestureRecognizer target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.TapGestureRecognizer target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target);
             return null;
@@ -252,19 +252,19 @@ public static partial class CommunicationProfilePage
     /// render reaches it only through the updater.
     /// </summary>
     [System.Serializable()]
-    internal sealed class NotificationToggleTapFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.TapGestureRecognizer>
+    internal sealed class NotificationToggleTapFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.TapGestureRecognizer>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal NotificationToggleTapFactory()
         {
         }
-        public override Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.TapGestureRecognizer();
+            return new global::Xamarin.Forms.TapGestureRecognizer();
         }
     }
     [System.Serializable()]
-    internal sealed class NotificationToggleTapUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
+    internal sealed class NotificationToggleTapUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal NotificationToggleTapUpdater()
@@ -275,7 +275,7 @@ public static partial class CommunicationProfilePage
         /// notificationsDisabled value. Without it, the recognizer would keep the first captured
         /// value.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.TapGestureRecognizer target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.TapGestureRecognizer target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target);
             return null;
@@ -316,25 +316,25 @@ public static partial class CommunicationProfilePage
     /// Creates the recognizer that carries MoreCommand after the updater runs.
     /// </summary>
     [System.Serializable()]
-    internal sealed class MoreTapFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.TapGestureRecognizer>
+    internal sealed class MoreTapFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.TapGestureRecognizer>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal MoreTapFactory()
         {
         }
-        public override Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.TapGestureRecognizer();
+            return new global::Xamarin.Forms.TapGestureRecognizer();
         }
     }
     [System.Serializable()]
-    internal sealed class MoreTapUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
+    internal sealed class MoreTapUpdater : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal MoreTapUpdater()
         {
         }
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.TapGestureRecognizer target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.TapGestureRecognizer target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target);
             return null;
@@ -357,19 +357,19 @@ public static partial class CommunicationProfilePage
     /// from the attached-properties updater.
     /// </summary>
     [System.Serializable()]
-    internal sealed class GridFactory2 : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.Grid>
+    internal sealed class GridFactory2 : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Grid>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal GridFactory2()
         {
         }
-        public override Xamarin.Forms.Grid Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.Grid Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.Grid();
+            return new global::Xamarin.Forms.Grid();
         }
     }
     [System.Serializable()]
-    internal sealed class GridUpdater3 : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.Grid, Microsoft.FSharp.Core.Unit>
+    internal sealed class GridUpdater3 : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.Grid, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal GridUpdater3()
@@ -379,7 +379,7 @@ public static partial class CommunicationProfilePage
         /// The same prev/curr rule applies as for the Label: a full apply when prev is ValueNone,
         /// and only the differences afterwards.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.Grid target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.Grid target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateGrid(prev, curr, target);
             return null;
@@ -426,19 +426,19 @@ public static partial class CommunicationProfilePage
     /// TapRecognizerRefresher.
     /// </summary>
     [System.Serializable()]
-    internal sealed class TapRecognizerMaker : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.TapGestureRecognizer>
+    internal sealed class TapRecognizerMaker : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.TapGestureRecognizer>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal TapRecognizerMaker()
         {
         }
-        public override Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.TapGestureRecognizer();
+            return new global::Xamarin.Forms.TapGestureRecognizer();
         }
     }
     [System.Serializable()]
-    internal sealed class TapRecognizerRefresher : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
+    internal sealed class TapRecognizerRefresher : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal TapRecognizerRefresher()
@@ -448,7 +448,7 @@ public static partial class CommunicationProfilePage
         /// Applies curr's tap attributes onto the recognizer, with a full apply on first render and
         /// a diff afterwards.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.TapGestureRecognizer target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.TapGestureRecognizer target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target);
             return null;
@@ -486,19 +486,19 @@ public static partial class CommunicationProfilePage
     /// Creates a bare Label. LabelRefresher sets its text and font after creation.
     /// </summary>
     [System.Serializable()]
-    internal sealed class LabelBuilder : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.Label>
+    internal sealed class LabelBuilder : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.Label>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal LabelBuilder()
         {
         }
-        public override Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.Label Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.Label();
+            return new global::Xamarin.Forms.Label();
         }
     }
     [System.Serializable()]
-    internal sealed class LabelRefresher : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
+    internal sealed class LabelRefresher : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.Label, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal LabelRefresher()
@@ -508,7 +508,7 @@ public static partial class CommunicationProfilePage
         /// This is the same diffing rule as LabelUpdater3: everything is applied when prev is
         /// ValueNone, and only changes after that.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.Label target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.Label target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateLabel(prev, curr, target);
             return null;
@@ -540,8 +540,8 @@ public static partial class CommunicationProfilePage
         public override Microsoft.FSharp.Core.Unit Invoke(object target)
         {
             // A target that is not a ContentView throws InvalidCastException here.
-            var targetCasted = ((Xamarin.Forms.ContentView)(target));
-            Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder(targetCasted, true);
+            var targetCasted = ((global::Xamarin.Forms.ContentView)(target));
+            global::Xamarin.Forms.PlatformConfiguration.iOSSpecific.VisualElement.SetCanBecomeFirstResponder(targetCasted, true);
             return null;
         }
     }
@@ -550,25 +550,25 @@ public static partial class CommunicationProfilePage
     /// configure.
     /// </summary>
     [System.Serializable()]
-    internal sealed class ContentViewBuilder : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.ContentView>
+    internal sealed class ContentViewBuilder : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.ContentView>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal ContentViewBuilder()
         {
         }
-        public override Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.ContentView Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.ContentView();
+            return new global::Xamarin.Forms.ContentView();
         }
     }
     [System.Serializable()]
-    internal sealed class ContentViewRefresher : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit>
+    internal sealed class ContentViewRefresher : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.ContentView, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal ContentViewRefresher()
         {
         }
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.ContentView target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.ContentView target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateContentView(prev, curr, target);
             return null;
@@ -616,19 +616,19 @@ public static partial class CommunicationProfilePage
     /// TapRecognizerSynchronizer.
     /// </summary>
     [System.Serializable()]
-    internal sealed class TapRecognizerProducer : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Xamarin.Forms.TapGestureRecognizer>
+    internal sealed class TapRecognizerProducer : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Xamarin.Forms.TapGestureRecognizer>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal TapRecognizerProducer()
         {
         }
-        public override Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
+        public override global::Xamarin.Forms.TapGestureRecognizer Invoke(Microsoft.FSharp.Core.Unit unitVar)
         {
-            return new Xamarin.Forms.TapGestureRecognizer();
+            return new global::Xamarin.Forms.TapGestureRecognizer();
         }
     }
     [System.Serializable()]
-    internal sealed class TapRecognizerSynchronizer : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
+    internal sealed class TapRecognizerSynchronizer : Microsoft.FSharp.Core.OptimizedClosures.FSharpFunc<Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.TapGestureRecognizer, Microsoft.FSharp.Core.Unit>
     {
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal TapRecognizerSynchronizer()
@@ -638,7 +638,7 @@ public static partial class CommunicationProfilePage
         /// Each render passes a new handler holding that render's notificationsDisabled value, and
         /// this diff installs it on the existing recognizer.
         /// </summary>
-        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, Xamarin.Forms.TapGestureRecognizer target)
+        public override Microsoft.FSharp.Core.Unit Invoke(Microsoft.FSharp.Core.FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.TapGestureRecognizer target)
         {
             Fabulous.XamarinForms.ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target);
             return null;

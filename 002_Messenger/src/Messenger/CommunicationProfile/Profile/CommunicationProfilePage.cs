@@ -11,11 +11,8 @@ using Xamarin.Forms;
 using FabulousView = Fabulous.XamarinForms.View;
 using static Fabulous.XamarinForms.InputTypes;
 using Octane.Xamarin.Forms.VideoPlayer;
-using Messenger.Shared.Client;
-using static Messenger.CommunicationProfile.BottomDialogView;
+using static Messenger.Shared.Client;
 
-using Messenger.Messages.View;
-using Messenger.Messages.ChatView;
 
 namespace Messenger.CommunicationProfile.Profile
 {
@@ -46,8 +43,8 @@ namespace Messenger.CommunicationProfile.Profile
                         content: backButton)
                     .WithGestureRecognizers(
                         FabulousView.TapGestureRecognizer(
-                            command: (unitVar) => Back.Action(dispatch)))
-                    .WithCreated(FirstResponderSetter)
+                            command: (unitVar) => new BackButtonCommand(dispatch).Invoke(null)))
+                    .WithCreated(new FirstResponderSetter())
                     .WithRow(0)
                     .WithColumnSpan(3)
                     .WithHorizontalOptions(LayoutOptions.Start);
@@ -68,7 +65,7 @@ namespace Messenger.CommunicationProfile.Profile
                         model.popup.isErrorView,
                         ListModule.OfArray(new ViewElement[]
                         {
-                            FabulousView.TapGestureRecognizer(command: (unitVar) => Add.Action(model, dispatch))
+                            FabulousView.TapGestureRecognizer(command: (unitVar) => new AddPersonCommand(model, dispatch).Invoke(null))
                         }))
                     .WithColumn(0)
                     .WithRow(2)
@@ -86,8 +83,8 @@ namespace Messenger.CommunicationProfile.Profile
                         ListModule.OfArray(new ViewElement[]
                         {
                             FabulousView.TapGestureRecognizer(
-                                command: (unitVar) => NotificationOption.Action( 
-                                    dispatch, notificationsDisabled))
+                                command: (unitVar) => new ChangeNotificationSilentDispatcher( 
+                                    dispatch, notificationsDisabled).Invoke(null))
                         }))
                     .WithColumn(1)
                     .WithRow(2)
@@ -99,7 +96,7 @@ namespace Messenger.CommunicationProfile.Profile
                         true,
                         ListModule.OfArray(new ViewElement[]
                         {
-                            FabulousView.TapGestureRecognizer(command: (unitVar) => More.Action(dispatch))
+                            FabulousView.TapGestureRecognizer(command: (unitVar) => new MoreCommand(dispatch).Invoke(null))
                         }))
                     .WithColumn(2)
                     .WithRow(2)
@@ -129,7 +126,7 @@ namespace Messenger.CommunicationProfile.Profile
                     more,
                     bottomView,
                     linkView,
-                    (View.MenuPanel.getMenu(model, dispatch)?.Value ?? notFoundAnimation)
+                    (View.MenuPanel.ContactPage.view(model, dispatch)?.Value ?? notFoundAnimation)
                         .WithRow(6)
                         .WithColumnSpan(3),
                 };

@@ -53,7 +53,7 @@ namespace Messenger.CommunicationProfile.Profile {
             public override int GenerateNext(ref System.Collections.Generic.IEnumerable<Fabulous.ViewElement> next) {
                 // The more button is added only for someone other than the signed-in user, and
                 // only on the first step, so it appears at most once.
-                if (pc == 0 && !model.user.isSelf) {
+                if (pc == 0 && !model.Flags.IsSelf) {
                     // Marks the button as handed out, so the next call falls through and ends the
                     // sequence.
                     pc = 1;

@@ -114,6 +114,23 @@ namespace Messenger.Platform.Calls
             void CallScreenClosed();
         }
 
+        /// <summary>Deletes a call from the history: the server deletes its service message (for both sides).
+        /// Error None when the server refused, Some when the request failed.</summary>
+        public static async System.Threading.Tasks.Task<FSharpResult<Unit, FSharpOption<Exception>>> deleteCall(int id)
+        {
+            try
+            {
+                var request = MtProto.Client.Api.Messages.deleteMessages(true, new[] { id });
+                var res = await FSharpAsync.StartAsTask(MtProto.Client.Client.Request.executeAsync<MtProto.Api.Scheme.Messages.AffectedMessages, MtProto.Client.Client.RequestError>(
+                    (MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, request), null, null);
+                return res.IsOk ? FSharpResult<Unit, FSharpOption<Exception>>.NewOk(null) : FSharpResult<Unit, FSharpOption<Exception>>.NewError(null);
+            }
+            catch (Exception e)
+            {
+                return FSharpResult<Unit, FSharpOption<Exception>>.NewError(FSharpOption<Exception>.Some(e));
+            }
+        }
+
         /// <summary>The call manager the head registered (Container.deps).</summary>
         public static ICallApiManager manager =>
             ((FSharpFunc<Unit, Dependency.IDependency<ICallApiManager>>)Dependency.Container.deps[typeof(ICallApiManager)]).Invoke(null).Dependency;

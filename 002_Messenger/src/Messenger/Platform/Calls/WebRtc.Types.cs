@@ -21,6 +21,7 @@ namespace Messenger.Platform.Calls
             public override bool Equals(object obj) => obj != null && obj.GetType() == GetType() && ((TagUnion)obj).Tag == Tag;
             public bool Equals(object obj, IEqualityComparer comp) => Equals(obj);
             public override int GetHashCode() => Tag;
+            public int GetHashCode(IEqualityComparer comp) => Tag;
         }
 
         public sealed class CameraPosition : TagUnion
@@ -113,6 +114,8 @@ namespace Messenger.Platform.Calls
             public string Sdp { get; }
             public override bool Equals(object obj) => obj is IceCandidate c && c.SdpMid == SdpMid && c.SdpMLineIndex == SdpMLineIndex && c.Sdp == Sdp;
             public override int GetHashCode() => (Sdp ?? "").GetHashCode() ^ SdpMLineIndex;
+            public bool Equals(object obj, IEqualityComparer comp) => Equals(obj);
+            public int GetHashCode(IEqualityComparer comp) => GetHashCode();
             public override string ToString() => $"IceCandidate {SdpMid} {SdpMLineIndex} {Sdp}";
         }
 
@@ -139,6 +142,7 @@ namespace Messenger.Platform.Calls
 
         public interface IVideoTrack : IMediaTrack
         {
+            bool Enabled { get; set; }
             void AddSink(IVideoSink sink);
             void RemoveSink(IVideoSink sink);
         }
@@ -166,7 +170,7 @@ namespace Messenger.Platform.Calls
             List<IVideoTrack> VideoTracks { get; }
         }
 
-        public interface IVideoCapturer
+        public interface IVideoCapturer : IDisposable
         {
             void StartCapture(int w, int h, int fps);
             void StopCapture();
@@ -190,7 +194,7 @@ namespace Messenger.Platform.Calls
             public override string ToString() => $"PeerConnectionEvent {Tag} {Item}";
         }
 
-        public interface IPeerConnection
+        public interface IPeerConnection : IDisposable
         {
             IEvent<FSharpHandler<PeerConnectionEvent>, PeerConnectionEvent> Event { get; }
             void AutoDisposeEvent(IDisposable dis);
@@ -206,7 +210,7 @@ namespace Messenger.Platform.Calls
             void AddIceCandidate(string sdpMId, int sdpMLineIndex, string candidate);
         }
 
-        public interface IPeerConnectionFactory
+        public interface IPeerConnectionFactory : IDisposable
         {
             List<IPeerConnection> PeerConnections { get; }
             IMediaStream CreateMediaStream(string label);

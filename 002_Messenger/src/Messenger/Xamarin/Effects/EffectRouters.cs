@@ -76,6 +76,7 @@ namespace Messenger.Xamarin.Effects
         public ContextMenuShowAfterEnum ShowAfter { get; set; }
         public Color TextColor { get; set; }
         public string IconFont { get; set; }
+        public FSharpOption<string> Font { get; set; }
         public object AttachedObject { get; set; }
     }
 

@@ -15,6 +15,7 @@ namespace Messenger.Xamarin.ExtendedImage
     public abstract class Transformation
     {
         public static readonly Transformation Circle = new _Circle();
+        public static readonly Transformation Crop = new _Crop();
 
         internal Transformation() { }
 
@@ -25,12 +26,20 @@ namespace Messenger.Xamarin.ExtendedImage
         public bool IsCircle => Tag == 0;
         public bool IsRoundedCorners => Tag == 1;
         public bool IsBlur => Tag == 2;
+        public bool IsCrop => Tag == 3;
 
         internal sealed class _Circle : Transformation
         {
             public override int Tag => 0;
             public override bool Equals(object obj) => obj is _Circle;
             public override int GetHashCode() => 0;
+        }
+
+        internal sealed class _Crop : Transformation
+        {
+            public override int Tag => 3;
+            public override bool Equals(object obj) => obj is _Crop;
+            public override int GetHashCode() => 3;
         }
 
         public sealed class RoundedCorners : Transformation

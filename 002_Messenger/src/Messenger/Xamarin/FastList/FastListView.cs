@@ -61,7 +61,7 @@ namespace Messenger.Xamarin.FastList
     /// </summary>
     public interface FastListInterface
     {
-        void OnItemsChanged(View[] oldItems, View[] newItems);
+        void OnItemsChanged(ViewElement[] oldItems, ViewElement[] newItems);
         void ScrollTo(int index, double additionalOffset, ScrollToPosition position, bool animate, double diuPerSeconds);
         void DelayScrollTo(int index, double additionalOffset, ScrollToPosition position, bool animate, double diuPerSeconds);
         FastListScrollState CurrentScrollState { get; }

@@ -1,0 +1,79 @@
+using System;
+using System.Linq;
+using Fabulous;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using MtProto.Api.Scheme.Common;
+using Xamarin.Forms;
+
+namespace Messenger.CommunicationProfile
+{
+    public static partial class CommunicationEditPage
+    {
+        /// <summary>The title and description of a group or channel being edited.</summary>
+        public sealed class Model
+        {
+            public readonly FSharpOption<InputChannel> channel;
+            public readonly string name;
+            public readonly FSharpOption<string> description;
+            public Model(FSharpOption<InputChannel> channel, string name, FSharpOption<string> description) { this.channel = channel; this.name = name; this.description = description; }
+        }
+
+        public abstract class Message
+        {
+            public sealed class NameChanged : Message { public readonly string Text; public NameChanged(string text) { Text = text; } }
+            public sealed class DescriptionChanged : Message { public readonly string Text; public DescriptionChanged(string text) { Text = text; } }
+            public sealed class Save : Message { }
+            public sealed class Saved : Message { }
+        }
+
+        static string entryText(FocusEventArgs args) => (args.VisualElement as Entry)?.Text ?? "";
+
+        /// <summary>Leaving the name entry sends its text.</summary>
+        internal static void yhz(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => dispatch.Invoke(new Message.NameChanged(entryText(args)));
+        internal static void yib(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => yhz(dispatch, args);
+        /// <summary>Leaving the description entry sends its text.</summary>
+        internal static void yhx(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => dispatch.Invoke(new Message.DescriptionChanged(entryText(args)));
+
+        /// <summary>The entries have no attached properties to update.</summary>
+        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> yhy<T>() =>
+            (FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>>)(object)new LabelEquate();
+        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> yhw<T>() => yhy<T>();
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            switch (msg)
+            {
+                case Message.NameChanged n:
+                    return Tuple.Create(new Model(model.channel, n.Text, model.description), Cmd.none<Message>(), NavigationMessage.NoOp);
+                case Message.DescriptionChanged d:
+                    return Tuple.Create(new Model(model.channel, model.name, FSharpOption<string>.Some(d.Text)), Cmd.none<Message>(), NavigationMessage.NoOp);
+                case Message.Save _ when model.channel != null:
+                    var request = MtProto.Client.Api.Channels.editTitle(model.channel.Value, model.name);
+                    var run = MtProto.Client.Client.Request.executeAsync<Updates, MtProto.Client.Client.RequestError>(Shared.Client.current, request);
+                    return Tuple.Create(model, Cmd.ofAsyncMsg<Message>(FSharpAsync.StartAsTask(run, null, null).ContinueWith(_ => (Message)new Message.Saved()).ToAsync()), NavigationMessage.NoOp);
+                default:
+                    return Tuple.Create(model, Cmd.none<Message>(), NavigationMessage.Pop);
+            }
+        }
+
+        static FSharpAsync<T> ToAsync<T>(this System.Threading.Tasks.Task<T> task) => FSharpAsync.AwaitTask(task);
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            Fabulous.XamarinForms.View.StackLayout(children: BuildEditView(model, dispatch, null)
+                .Append(Fabulous.XamarinForms.View.Button(text: Localization.Resources.CommunicationProfilePage_Edit, command: () => dispatch.Invoke(new Message.Save()))).ToList());
+    }
+
+    public static partial class CommunicationEditPage
+    {
+        internal sealed partial class ExtendedImageUpdater
+        {
+            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, Messenger.Xamarin.ExtendedImage.ExtendedImageView target)
+            {
+                Fabulous.XamarinForms.ViewBuilders.UpdateImage(prev, curr, target);
+                return null;
+            }
+        }
+    }
+}

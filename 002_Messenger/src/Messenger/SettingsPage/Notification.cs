@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using Fabulous;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using static Messenger.Shared.Storage.Types.Notification;
+
+namespace Messenger.SettingsPage.Notification
+{
+    /// <summary>Notifications and sounds per kind (users, groups, channels) and in-app switches.</summary>
+    public static class NotificationAndSound
+    {
+        public abstract class Message
+        {
+            public sealed class Loaded : Message { public readonly Settings Settings; public Loaded(Settings settings) { Settings = settings; } }
+            /// <summary>Kind 0 users, 1 groups, 2 channels.</summary>
+            public sealed class ToggleShow : Message { public readonly int Kind; public ToggleShow(int kind) { Kind = kind; } }
+            public sealed class OpenSound : Message { public readonly int Kind; public OpenSound(int kind) { Kind = kind; } }
+        }
+
+        static MessageSettings kindOf(Settings s, int kind) => kind == 0 ? s.User : kind == 1 ? s.Group : s.Channel;
+        static Settings withKind(Settings s, int kind, MessageSettings m) => kind == 0 ? s with { User = m } : kind == 1 ? s with { Group = m } : s with { Channel = m };
+
+        public static Tuple<Settings, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Settings model)
+        {
+            switch (msg)
+            {
+                case Message.Loaded l:
+                    return SettingsRows.ret<Settings, Message>(l.Settings);
+                case Message.ToggleShow t:
+                    var m = kindOf(model, t.Kind);
+                    return SettingsRows.ret<Settings, Message>(withKind(model, t.Kind, m with { ShowNotifications = !m.ShowNotifications }));
+                default:
+                    var o = (Message.OpenSound)msg;
+                    return SettingsRows.ret<Settings, Message>(model, NavigationMessage.NewPush(AppPage.NewSoundSelection(new TypedMessageSettings(kindOf(model, o.Kind), null))));
+            }
+        }
+
+        public static ViewElement view(Settings model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Notifications and sounds", new[] { "Users", "Groups", "Channels" }.SelectMany((name, k) => new[] {
+                SettingsRows.row<Message>(name, kindOf(model, k).ShowNotifications ? "on" : "off", dispatch, new Message.ToggleShow(k)),
+                SettingsRows.row<Message>(name + " sound", SoundModule.toString(kindOf(model, k).Sound), dispatch, new Message.OpenSound(k)) }).ToArray());
+    }
+
+    /// <summary>Picks the sound of one kind of message.</summary>
+    public static class SoundSelection
+    {
+        public abstract class Message
+        {
+            public sealed class Select : Message { public readonly Sound Sound; public Select(Sound sound) { Sound = sound; } }
+        }
+
+        public static Tuple<TypedMessageSettings, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, TypedMessageSettings model) =>
+            SettingsRows.ret<TypedMessageSettings, Message>(model with { Settings = model.Settings with { Sound = ((Message.Select)msg).Sound } });
+
+        public static ViewElement view(TypedMessageSettings model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Sound",
+                new[] { Sound.NoSound, Sound.Default }.Concat(global::App.Layout.NotificationSoundCatalog.AvailableSounds.Select(t => t.Item2))
+                    .Select(s => SettingsRows.row<Message>((Equals(s, model.Settings.Sound) ? "* " : "") + SoundModule.toString(s), null, dispatch, new Message.Select(s))).ToArray());
+    }
+}

@@ -1,0 +1,243 @@
+using System;
+using System.Linq;
+using Fabulous;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using Messenger.Models;
+using XView = Fabulous.XamarinForms.View;
+
+namespace Messenger.SettingsPage
+{
+    /// <summary>Shared pieces of the settings pages: a titled list of tappable rows.</summary>
+    internal static class SettingsRows
+    {
+        internal static ViewElement row<TMsg>(string text, string value, FSharpFunc<TMsg, Unit> dispatch, TMsg msg) =>
+            XView.Button(text: value == null ? text : text + ": " + value, command: () => dispatch.Invoke(msg));
+
+        internal static ViewElement page(string title, params ViewElement[] rows) =>
+            XView.ScrollView(content: XView.StackLayout(children: new[] { XView.Label(text: title) }.Concat(rows).ToList()));
+
+        internal static Tuple<TModel, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>, NavigationMessage> ret<TModel, TMsg>(TModel model, NavigationMessage nav = null) =>
+            Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>.Empty, nav ?? NavigationMessage.NoOp);
+    }
+
+    /// <summary>Privacy: who may see the phone, last seen and photo, with exceptions chosen from users.</summary>
+    public static class PrivacyPage
+    {
+        public sealed class PrivacyRuleType
+        {
+            public readonly PrivacyModel.PrivacyCategory Category;
+            public readonly PrivacyModel.WhoCanSee Who;
+            public PrivacyRuleType(PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who) { Category = category; Who = who; }
+        }
+
+        public sealed class Model
+        {
+            public readonly FSharpOption<global::System.Uri> PrivacyPolicy, TermsOfUse;
+            public readonly Platform.ILogManager Log;
+            public readonly FSharpList<PrivacyRuleType> Rules;
+            public readonly bool SyncContacts;
+            public Model(FSharpOption<global::System.Uri> privacyPolicy, FSharpOption<global::System.Uri> termsOfUse, Platform.ILogManager log, FSharpList<PrivacyRuleType> rules, bool syncContacts)
+            { PrivacyPolicy = privacyPolicy; TermsOfUse = termsOfUse; Log = log; Rules = rules; SyncContacts = syncContacts; }
+        }
+
+        public abstract class Message
+        {
+            public sealed class Loaded : Message { public readonly FSharpList<PrivacyRuleType> Rules; public Loaded(FSharpList<PrivacyRuleType> rules) { Rules = rules; } }
+            public sealed class OpenRule : Message { public readonly PrivacyRuleType Rule; public OpenRule(PrivacyRuleType rule) { Rule = rule; } }
+            public sealed class ToggleSyncContacts : Message { }
+        }
+
+        public static Model empty => global::App.Layout.PrivacyPageData.PrivacyState;
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            switch (msg)
+            {
+                case Message.Loaded l:
+                    return SettingsRows.ret<Model, Message>(new Model(model.PrivacyPolicy, model.TermsOfUse, model.Log, l.Rules, model.SyncContacts));
+                case Message.OpenRule o:
+                    return SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(AppPage.NewSelectPrivacyRules(o.Rule.Category.ToString(), o.Rule.Category, o.Rule.Who)));
+                default:
+                    Shared.Config.Current.UserDeniedContactsPermissions = model.SyncContacts;
+                    return SettingsRows.ret<Model, Message>(new Model(model.PrivacyPolicy, model.TermsOfUse, model.Log, model.Rules, !model.SyncContacts));
+            }
+        }
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Privacy",
+                model.Rules.Select(r => SettingsRows.row<Message>(r.Category.ToString(), r.Who.ToString(), dispatch, new Message.OpenRule(r)))
+                    .Append(SettingsRows.row<Message>("Sync contacts", model.SyncContacts.ToString(), dispatch, new Message.ToggleSyncContacts())).ToArray());
+    }
+
+    /// <summary>Who may see one privacy item, and the users excepted from it.</summary>
+    public static class SelectPrivacyRulesPage
+    {
+        public sealed class Model
+        {
+            public readonly string TextKey;
+            public readonly PrivacyModel.PrivacyCategory Category;
+            public readonly PrivacyModel.WhoCanSee Who;
+            public Model(string textKey, PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who) { TextKey = textKey; Category = category; Who = who; }
+        }
+
+        public abstract class Message
+        {
+            public sealed class Choose : Message { public readonly PrivacyModel.WhoCanSee Who; public Choose(PrivacyModel.WhoCanSee who) { Who = who; } }
+            public sealed class SelectUsers : Message { public readonly PrivacyModel.SelectUsersNavigationMessage Kind; public SelectUsers(PrivacyModel.SelectUsersNavigationMessage kind) { Kind = kind; } }
+        }
+
+        public static Model create(string textKey, PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who) => new Model(textKey, category, who);
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model) =>
+            msg is Message.Choose c
+                ? SettingsRows.ret<Model, Message>(new Model(model.TextKey, model.Category, c.Who))
+                : SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(AppPage.NewSelectPrivacyUsers(model.TextKey, ((Message.SelectUsers)msg).Kind, Array.Empty<int>())));
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page(model.TextKey,
+                Enum.GetValues(typeof(PrivacyModel.WhoCanSee)).Cast<PrivacyModel.WhoCanSee>()
+                    .Select(w => SettingsRows.row<Message>((w == model.Who ? "* " : "") + w, null, dispatch, new Message.Choose(w)))
+                    .Concat(Enum.GetValues(typeof(PrivacyModel.SelectUsersNavigationMessage)).Cast<PrivacyModel.SelectUsersNavigationMessage>()
+                        .Select(k => SettingsRows.row<Message>(k.ToString(), null, dispatch, new Message.SelectUsers(k)))).ToArray());
+    }
+
+    /// <summary>Language: switching sets the culture, so the shown strings change.</summary>
+    public static class LanguagePage
+    {
+        public sealed class Model
+        {
+            public readonly string Current;
+            public readonly string[] Languages;
+            public Model(string current, string[] languages) { Current = current; Languages = languages; }
+        }
+
+        public abstract class Message
+        {
+            public sealed class Select : Message { public readonly string Culture; public Select(string culture) { Culture = culture; } }
+        }
+
+        public static Model empty => new Model(Local.getCurrentCulture(), new[] { "en", "ru" });
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            var culture = ((Message.Select)msg).Culture;
+            Local.setCulture(culture);
+            return SettingsRows.ret<Model, Message>(new Model(culture, model.Languages));
+        }
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Language", model.Languages.Select(l => SettingsRows.row<Message>((l == model.Current ? "* " : "") + l, null, dispatch, new Message.Select(l))).ToArray());
+    }
+
+    /// <summary>Appearance: the font size of the app, kept in the local settings.</summary>
+    public static class AppearancePage
+    {
+        public sealed class Model { public readonly int FontSize; public Model(int fontSize) { FontSize = fontSize; } }
+
+        public abstract class Message
+        {
+            public sealed class SetFontSize : Message { public readonly int Size; public SetFontSize(int size) { Size = size; } }
+        }
+
+        public static Model empty => new Model(Shared.Config.Current.FontSize);
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            var size = ((Message.SetFontSize)msg).Size;
+            Shared.Config.Current.FontSize = size;
+            return SettingsRows.ret<Model, Message>(new Model(size));
+        }
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Appearance", new[] { 10, 12, 14, 16, 18 }.Select(s => SettingsRows.row<Message>((s == model.FontSize ? "* " : "") + s, null, dispatch, new Message.SetFontSize(s))).ToArray());
+    }
+
+    /// <summary>Data and storage: the size of the local cache and clearing it.</summary>
+    public static class DataStoragePage
+    {
+        public sealed class Model { public readonly long ChatId, CacheSize; public Model(long chatId, long cacheSize) { ChatId = chatId; CacheSize = cacheSize; } }
+
+        public abstract class Message
+        {
+            public sealed class ClearCache : Message { }
+        }
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            var dir = new System.IO.DirectoryInfo(global::Xamarin.Essentials.FileSystem.CacheDirectory);
+            if (dir.Exists) foreach (var f in dir.GetFiles("*", System.IO.SearchOption.AllDirectories)) f.Delete();
+            return SettingsRows.ret<Model, Message>(new Model(model.ChatId, 0L));
+        }
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Data and storage", SettingsRows.row<Message>("Clear cache", model.CacheSize + " B", dispatch, new Message.ClearCache()));
+    }
+
+    /// <summary>Developer settings: developer mode and log capture, kept in the local settings.</summary>
+    public static class DeveloperSettingsPage
+    {
+        public sealed class Model { public readonly bool DeveloperMode, CaptureLogs; public Model(bool developerMode, bool captureLogs) { DeveloperMode = developerMode; CaptureLogs = captureLogs; } }
+
+        public abstract class Message
+        {
+            public sealed class ToggleDeveloperMode : Message { }
+            public sealed class ToggleCaptureLogs : Message { }
+        }
+
+        public static Model empty => new Model(Shared.Config.Current.DeveloperMode, Shared.Config.Current.CaptureLogs);
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            if (msg is Message.ToggleDeveloperMode) Shared.Config.Current.DeveloperMode = !model.DeveloperMode;
+            else Shared.Config.Current.CaptureLogs = !model.CaptureLogs;
+            return SettingsRows.ret<Model, Message>(empty);
+        }
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Developer settings",
+                SettingsRows.row<Message>("Developer mode", model.DeveloperMode.ToString(), dispatch, new Message.ToggleDeveloperMode()),
+                SettingsRows.row<Message>("Capture logs", model.CaptureLogs.ToString(), dispatch, new Message.ToggleCaptureLogs()));
+    }
+
+    /// <summary>Help: the questions page and the policy links.</summary>
+    public static class HelpPage
+    {
+        public sealed class Model { public readonly FSharpList<string> Links; public Model(FSharpList<string> links) { Links = links; } }
+
+        public abstract class Message
+        {
+            public sealed class OpenLink : Message { public readonly string Url; public OpenLink(string url) { Url = url; } }
+        }
+
+        public static Model empty => global::App.Layout.HelpPageState.HelpModel;
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model) =>
+            SettingsRows.ret<Model, Message>(model);
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Help", model.Links.Select(l => SettingsRows.row<Message>(l, null, dispatch, new Message.OpenLink(l))).ToArray());
+    }
+}
+
+namespace Messenger.SettingsPage
+{
+    /// <summary>The settings list: opens the settings pages that have an AppPage case.</summary>
+    public static class SettingsPage
+    {
+        public sealed class Model { public readonly string Name; public Model(string name) { Name = name; } }
+
+        public abstract class Message
+        {
+            public sealed class Open : Message { public readonly AppPage Page; public Open(AppPage page) { Page = page; } }
+        }
+
+        public static Model empty => new Model("");
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model) =>
+            SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(((Message.Open)msg).Page));
+
+        public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
+            SettingsRows.page("Settings", SettingsRows.row<Message>("Data and storage", null, dispatch, new Message.Open(AppPage.NewDataStorage(0L))));
+    }
+}
