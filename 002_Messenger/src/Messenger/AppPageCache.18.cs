@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using static Fabulous.XamarinForms.ViewAttributes;
 using static Fabulous.XamarinForms.ViewBuilders;
-using static Fabulous.XamarinForms.ViewHelpers;
+using static Fabulous.ViewHelpers;
 namespace Messenger
 {
 public static partial class AppPageCache

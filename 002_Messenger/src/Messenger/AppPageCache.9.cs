@@ -82,7 +82,7 @@ namespace Messenger
                 // Insets are read on every build, so a change in the reported safe area shows up
                 // on the next rebuild.
                 var padding = Messenger.Platform.Device.SystemSafeAreaInsets;
-                return viewValueOption.WithAttribute<Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
+                return viewValueOption.WithAttribute<global::Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
             }
         }
 
@@ -150,7 +150,7 @@ namespace Messenger
             else
             {
                 var padding = Messenger.Platform.Device.SystemSafeAreaInsets;
-                return viewValueOption.WithAttribute<Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
+                return viewValueOption.WithAttribute<global::Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
             }
         }
 
@@ -214,7 +214,7 @@ namespace Messenger
             else
             {
                 var padding = Messenger.Platform.Device.SystemSafeAreaInsets;
-                return viewValueOption.WithAttribute<Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
+                return viewValueOption.WithAttribute<global::Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
             }
         }
 
@@ -279,7 +279,7 @@ namespace Messenger
             else
             {
                 var padding = Messenger.Platform.Device.SystemSafeAreaInsets;
-                return viewValueOption.WithAttribute<Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
+                return viewValueOption.WithAttribute<global::Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
             }
         }
 
@@ -343,7 +343,7 @@ namespace Messenger
             else
             {
                 var padding = Messenger.Platform.Device.SystemSafeAreaInsets;
-                return viewValueOption.WithAttribute<Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
+                return viewValueOption.WithAttribute<global::Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
             }
         }
 
@@ -407,7 +407,7 @@ namespace Messenger
             else
             {
                 var padding = Messenger.Platform.Device.SystemSafeAreaInsets;
-                return viewValueOption.WithAttribute<Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
+                return viewValueOption.WithAttribute<global::Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
             }
         }
 
@@ -471,7 +471,7 @@ namespace Messenger
             else
             {
                 var padding = Messenger.Platform.Device.SystemSafeAreaInsets;
-                return viewValueOption.WithAttribute<Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
+                return viewValueOption.WithAttribute<global::Xamarin.Forms.Thickness>(ViewAttributes.PaddingAttribKey, padding);
             }
         }
 

@@ -8,7 +8,6 @@ using Localization;
 using Messenger.Core;
 using Messenger.Models.Calls;
 using Messenger.Platform.Calls;
-using Messenger.Platform.Chats;
 using Messenger.Shared;
 using Messenger.Shared.Storage.Types;
 using Microsoft.FSharp.Collections;

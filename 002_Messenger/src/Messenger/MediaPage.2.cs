@@ -1,6 +1,6 @@
 using Fabulous;
 using Fabulous.XamarinForms;
-using Messenger.Shared.SystemTypes;
+using static Messenger.Shared.SystemTypes;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;

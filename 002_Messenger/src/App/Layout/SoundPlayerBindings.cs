@@ -10,6 +10,6 @@ internal static readonly object PlayerDependency;
 internal static readonly object SoundSelectionKey;
 internal static int Counter;
 static SoundPlayerBindings() { PlayerDependency = global::Messenger.Platform.Dependency.Container.deps[typeof(global::Messenger.Platform.INotificationSoundPlayer)];
-SoundSelectionKey = global::Messenger.SettingsPage.Notification.SoundSelection.adwe;
+SoundSelectionKey = (global::System.Func<global::Messenger.Shared.Storage.Types.Notification.TypedMessageSettings, FSharpFunc<global::Messenger.SettingsPage.Notification.SoundSelection.Message, Unit>, global::Fabulous.ViewElement>)global::Messenger.SettingsPage.Notification.SoundSelection.view;
 // F# passes unit as null, so Invoke(null) calls the function with ().
-SoundPlayer = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Messenger.Platform.Dependency.IDependency<global::Messenger.Platform.INotificationSoundPlayer>>>(global::Messenger.SettingsPage.Notification.SoundSelection.adwf).Invoke(null).Dependency; } } }
+SoundPlayer = global::Microsoft.FSharp.Core.LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, global::Messenger.Platform.Dependency.IDependency<global::Messenger.Platform.INotificationSoundPlayer>>>(PlayerDependency).Invoke(null).Dependency; } } }

@@ -17,7 +17,7 @@ namespace Messenger.ChatPage {
   using UploadedMedia = System.Tuple<MtProto.Api.Scheme.Common.InputMedia, long, string, long>;
 
   using Platform;
-  using Platform.Permissions;
+  using static Platform.Permissions;
 
   using global::Xamarin.Forms;
 

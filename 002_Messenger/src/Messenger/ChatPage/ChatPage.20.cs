@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using Fabulous;
-using Messenger.Basic;
 using Messenger.Models.Media;
 using Messenger.Server;
 using Messenger.Shared.MessageQueue;
@@ -54,7 +53,7 @@ namespace Messenger.ChatPage
                 var name = this.filePickerArgs.Name;
                 var tuple = new Tuple<long, InputMedia, string, long>(this.randomId, t, name, length);
                 return AsyncPrimitives.MakeAsync<Tuple<long, InputMedia, string, long>>(
-                    new TupleReturnContinuation(tuple));
+                    new Messenger.Storage.MediaStorage.ValueReturn<Tuple<long, InputMedia, string, long>>(tuple));
             }
         }
 

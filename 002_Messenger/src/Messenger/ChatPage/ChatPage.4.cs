@@ -1,6 +1,5 @@
 using Localization;
 using Messenger.Server;
-using Messenger.Services.ChatPage;
 using Messenger.Shared;
 using Messenger.Shared.Storage.Types;
 using Microsoft.FSharp.Control;

@@ -16,7 +16,7 @@ namespace Messenger.SettingsPage {
     internal const string Tag = "Messenger/ProfilePage";
     public static IDictionary<string, string> ValidationErrors {
       get {
-        return App.Layout.ProfileErrorCodes.ErrorMessages;
+        return global::App.Layout.ProfileErrorCodes.ErrorMessages;
       }
     }
     /// <summary>

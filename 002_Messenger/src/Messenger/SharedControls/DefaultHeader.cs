@@ -67,7 +67,7 @@ namespace Messenger.SharedControls
                 FuncConvert.FromFunc<Unit, AbsoluteLayout>(_ => new AbsoluteLayout()),
                 FuncConvert.FromFunc<FSharpValueOption<ViewElement>, ViewElement, AbsoluteLayout, Unit>((prev, curr, target) =>
                 {
-                    ViewBuilders.UpdateLayoutOfT<Xamarin.Forms.View>(prev, curr, target);
+                    ViewBuilders.UpdateLayoutOfT<global::Xamarin.Forms.View>(prev, curr, target);
                     // F# Unit is represented as null in C#.
                     return null;
                 }),

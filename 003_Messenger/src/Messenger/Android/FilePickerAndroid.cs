@@ -34,7 +34,7 @@ namespace Messenger.Android
         }
     }
 
-    public partial class MainActivity
+    public partial class MainActivity : BaseActivity
     {
         protected override void OnActivityResult(int requestCode, Result resultCode, AndroidIntent data)
         {

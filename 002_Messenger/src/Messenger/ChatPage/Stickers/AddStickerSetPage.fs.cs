@@ -4,7 +4,7 @@ namespace Messenger.ChatPage.Stickers
     using Fabulous;
     using Fabulous.XamarinForms;
     using global::Xamarin.Forms;
-    using Xamarin.Essentials;
+    using global::Xamarin.Essentials;
     using Microsoft.FSharp.Core;
     using prop=Fabulous.XamarinForms.View;
     using Fabulous.Messenger.PancakeView;

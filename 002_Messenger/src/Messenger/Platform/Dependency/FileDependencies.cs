@@ -30,4 +30,17 @@ namespace Messenger.Platform.Dependency
             this.fileExists = fileExists;
         }
     }
+
+    /// <summary>
+    /// The iOS app container's folder path (the root of Documents).
+    /// </summary>
+    public sealed class ContainerUrl
+    {
+        public readonly string item;
+
+        public ContainerUrl(string item)
+        {
+            this.item = item;
+        }
+    }
 }
