@@ -24,6 +24,10 @@ namespace Messenger.Start
             OnMain(() =>
             {
                 application = new MessengerApplication();
+                // Android gives the app its folders and a home of its own: its files folder (Environment's Personal folder there).
+                var files = application.FilesDir.AbsolutePath;
+                System.Environment.SetEnvironmentVariable("MESSENGER_DATA", System.IO.Path.GetDirectoryName(files));
+                System.Environment.SetEnvironmentVariable("HOME", files);
                 application.OnCreate();
                 activity = new MainActivity();
                 activity.PerformCreate(null);

@@ -14,7 +14,7 @@ namespace Messenger.Start
 
         internal static Page CurrentPage()
         {
-            var page = Xamarin.Forms.Application.Current?.MainPage;
+            var page = global::Xamarin.Forms.Application.Current?.MainPage;
             if (page == null)
                 return null;
             var modal = page.Navigation.ModalStack.LastOrDefault();
@@ -64,7 +64,7 @@ namespace Messenger.Start
         {
             var page = CurrentPage();
             var sb = new StringBuilder();
-            var dialog = Xamarin.Forms.Platform.Android.PlatformDialog.Current;
+            var dialog = global::Xamarin.Forms.Platform.Android.PlatformDialog.Current;
             if (dialog != null)
             {
                 sb.AppendLine($"+++ {dialog.Title} +++");
@@ -101,7 +101,7 @@ namespace Messenger.Start
 
         internal static void Tap(string text)
         {
-            var dialog = Xamarin.Forms.Platform.Android.PlatformDialog.Current;
+            var dialog = global::Xamarin.Forms.Platform.Android.PlatformDialog.Current;
             if (dialog != null)
             {
                 var button = dialog.Buttons.FirstOrDefault(b => string.Equals(b, text, StringComparison.OrdinalIgnoreCase))

@@ -281,11 +281,14 @@ namespace MtProto.Api.Scheme.Common
     {
         public abstract int Tag { get; }
         public global::MtProto.Api.Scheme.Common.InputDocumentEntry Item { get; init; }
-        [TlCtor(515965487)] public sealed record InputDocumentEntry : InputDocument { public InputDocumentEntry(global::MtProto.Api.Scheme.Common.InputDocumentEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public long Id => Item.Id;
+        public long AccessHash => Item.AccessHash;
+        public byte[] FileReference => Item.FileReference;
+        [TlCtor(80779317)] public sealed record InputDocumentEntry : InputDocument { public InputDocumentEntry(global::MtProto.Api.Scheme.Common.InputDocumentEntry Item) { this.Item = Item; } public override int Tag => 0; }
         public static InputDocument NewInputDocumentEntry(global::MtProto.Api.Scheme.Common.InputDocumentEntry item) => new InputDocumentEntry(item);
         public bool IsInputDocumentEntry => Tag == 0;
         public static class Tags { public const int InputDocumentEntry = 0; }
-        public static class constructors { public const int InputDocumentEntry = 515965487; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int InputDocumentEntry = 80779317; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-790191012)] public sealed partial record InputEncryptedChat() : TlObject<InputEncryptedChat>;
     [TlCtor(971268326)] public sealed partial record InputEncryptedFile() : TlObject<InputEncryptedFile>;
@@ -450,7 +453,7 @@ namespace MtProto.Api.Scheme.Common
         public static class constructors { public const int InputPeerEmpty = 1358377888; public const int InputPeerSelf = -1819829823; public const int InputPeerChat = -793003874; public const int InputPeerUser = 1876609955; public const int InputPeerChannel = -19826719; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(1780942232)] public sealed partial record InputPeerNotifySettings(FSharpOption<global::MtProto.Api.Scheme.Common.Bool> ShowPreviews, FSharpOption<global::MtProto.Api.Scheme.Common.Bool> Silent, FSharpOption<int> MuteUntil, FSharpOption<string> Sound) : TlObject<InputPeerNotifySettings>;
-    [TlCtor(1906587014)] public sealed partial record InputPhoneCall() : TlObject<InputPhoneCall>;
+    [TlCtor(-419057664)] public sealed partial record InputPhoneCall(string CallId, int UserId) : TlObject<InputPhoneCall>;
     public abstract partial record InputPhoto : TlObject<InputPhoto>
     {
         public abstract int Tag { get; }
@@ -465,8 +468,76 @@ namespace MtProto.Api.Scheme.Common
     }
     [TlCtor(557041720)] public sealed partial record InputPhotoEntry(long Id, long AccessHash, byte[] FileReference) : TlObject<InputPhotoEntry>;
     [TlCtor(-1978808791)] public sealed partial record InputPhotoFileLocation(long Id, long AccessHash, byte[] FileReference, string ThumbSize) : TlObject<InputPhotoFileLocation>;
-    [TlCtor(2013023930)] public sealed partial record InputPrivacyKey() : TlObject<InputPrivacyKey>;
-    [TlCtor(-1029996041)] public sealed partial record InputPrivacyRule() : TlObject<InputPrivacyRule>;
+    public abstract partial record InputPrivacyKey : TlObject<InputPrivacyKey>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(1909069147)] public sealed record _InputPrivacyKeyStatusTimestamp() : InputPrivacyKey { public override int Tag => 0; }
+        public static InputPrivacyKey InputPrivacyKeyStatusTimestamp { get; } = new _InputPrivacyKeyStatusTimestamp();
+        public bool IsInputPrivacyKeyStatusTimestamp => Tag == 0;
+        [TlCtor(-524183446)] public sealed record _InputPrivacyKeyPhoneNumber() : InputPrivacyKey { public override int Tag => 1; }
+        public static InputPrivacyKey InputPrivacyKeyPhoneNumber { get; } = new _InputPrivacyKeyPhoneNumber();
+        public bool IsInputPrivacyKeyPhoneNumber => Tag == 1;
+        [TlCtor(882075055)] public sealed record _InputPrivacyKeyProfilePhoto() : InputPrivacyKey { public override int Tag => 2; }
+        public static InputPrivacyKey InputPrivacyKeyProfilePhoto { get; } = new _InputPrivacyKeyProfilePhoto();
+        public bool IsInputPrivacyKeyProfilePhoto => Tag == 2;
+        [TlCtor(-1188186197)] public sealed record _InputPrivacyKeyChatInvite() : InputPrivacyKey { public override int Tag => 3; }
+        public static InputPrivacyKey InputPrivacyKeyChatInvite { get; } = new _InputPrivacyKeyChatInvite();
+        public bool IsInputPrivacyKeyChatInvite => Tag == 3;
+        [TlCtor(36543009)] public sealed record _InputPrivacyKeyPhoneCall() : InputPrivacyKey { public override int Tag => 4; }
+        public static InputPrivacyKey InputPrivacyKeyPhoneCall { get; } = new _InputPrivacyKeyPhoneCall();
+        public bool IsInputPrivacyKeyPhoneCall => Tag == 4;
+        [TlCtor(-1206101923)] public sealed record _InputPrivacyKeyForwards() : InputPrivacyKey { public override int Tag => 5; }
+        public static InputPrivacyKey InputPrivacyKeyForwards { get; } = new _InputPrivacyKeyForwards();
+        public bool IsInputPrivacyKeyForwards => Tag == 5;
+        public static class Tags { public const int InputPrivacyKeyStatusTimestamp = 0; public const int InputPrivacyKeyPhoneNumber = 1; public const int InputPrivacyKeyProfilePhoto = 2; public const int InputPrivacyKeyChatInvite = 3; public const int InputPrivacyKeyPhoneCall = 4; public const int InputPrivacyKeyForwards = 5; }
+        public static class constructors { public const int InputPrivacyKeyStatusTimestamp = 1909069147; public const int InputPrivacyKeyPhoneNumber = -524183446; public const int InputPrivacyKeyProfilePhoto = 882075055; public const int InputPrivacyKeyChatInvite = -1188186197; public const int InputPrivacyKeyPhoneCall = 36543009; public const int InputPrivacyKeyForwards = -1206101923; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    public abstract partial record InputPrivacyRule : TlObject<InputPrivacyRule>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(1652036883)] public sealed record _InputPrivacyValueAllowAll() : InputPrivacyRule { public override int Tag => 0; }
+        public static InputPrivacyRule InputPrivacyValueAllowAll { get; } = new _InputPrivacyValueAllowAll();
+        public bool IsInputPrivacyValueAllowAll => Tag == 0;
+        [TlCtor(-225505632)] public sealed record _InputPrivacyValueAllowContacts() : InputPrivacyRule { public override int Tag => 1; }
+        public static InputPrivacyRule InputPrivacyValueAllowContacts { get; } = new _InputPrivacyValueAllowContacts();
+        public bool IsInputPrivacyValueAllowContacts => Tag == 1;
+        [TlCtor(-1686062742)] public sealed record _InputPrivacyValueDisallowAll() : InputPrivacyRule { public override int Tag => 2; }
+        public static InputPrivacyRule InputPrivacyValueDisallowAll { get; } = new _InputPrivacyValueDisallowAll();
+        public bool IsInputPrivacyValueDisallowAll => Tag == 2;
+        [TlCtor(1647729489)] public sealed record InputPrivacyValueAllowUsers(global::MtProto.Api.Scheme.Common.InputPrivacyValueAllowUsers Item) : InputPrivacyRule { public override int Tag => 3; }
+        public static InputPrivacyRule NewInputPrivacyValueAllowUsers(global::MtProto.Api.Scheme.Common.InputPrivacyValueAllowUsers item) => new InputPrivacyValueAllowUsers(item);
+        public bool IsInputPrivacyValueAllowUsers => Tag == 3;
+        [TlCtor(382419351)] public sealed record InputPrivacyValueDisallowUsers(global::MtProto.Api.Scheme.Common.InputPrivacyValueDisallowUsers Item) : InputPrivacyRule { public override int Tag => 4; }
+        public static InputPrivacyRule NewInputPrivacyValueDisallowUsers(global::MtProto.Api.Scheme.Common.InputPrivacyValueDisallowUsers item) => new InputPrivacyValueDisallowUsers(item);
+        public bool IsInputPrivacyValueDisallowUsers => Tag == 4;
+        public static class Tags { public const int InputPrivacyValueAllowAll = 0; public const int InputPrivacyValueAllowContacts = 1; public const int InputPrivacyValueDisallowAll = 2; public const int InputPrivacyValueAllowUsers = 3; public const int InputPrivacyValueDisallowUsers = 4; }
+        public static class constructors { public const int InputPrivacyValueAllowAll = 1652036883; public const int InputPrivacyValueAllowContacts = -225505632; public const int InputPrivacyValueDisallowAll = -1686062742; public const int InputPrivacyValueAllowUsers = 1647729489; public const int InputPrivacyValueDisallowUsers = 382419351; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(1647729489)] public sealed partial record InputPrivacyValueAllowUsers(global::MtProto.Api.Scheme.Common.InputUser[] Users) : TlObject<InputPrivacyValueAllowUsers>;
+    [TlCtor(382419351)] public sealed partial record InputPrivacyValueDisallowUsers(global::MtProto.Api.Scheme.Common.InputUser[] Users) : TlObject<InputPrivacyValueDisallowUsers>;
+    public abstract partial record PrivacyRule : TlObject<PrivacyRule>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-1819554117)] public sealed record _PrivacyValueAllowAll() : PrivacyRule { public override int Tag => 0; }
+        public static PrivacyRule PrivacyValueAllowAll { get; } = new _PrivacyValueAllowAll();
+        public bool IsPrivacyValueAllowAll => Tag == 0;
+        [TlCtor(-106366694)] public sealed record _PrivacyValueAllowContacts() : PrivacyRule { public override int Tag => 1; }
+        public static PrivacyRule PrivacyValueAllowContacts { get; } = new _PrivacyValueAllowContacts();
+        public bool IsPrivacyValueAllowContacts => Tag == 1;
+        [TlCtor(177408561)] public sealed record _PrivacyValueDisallowAll() : PrivacyRule { public override int Tag => 2; }
+        public static PrivacyRule PrivacyValueDisallowAll { get; } = new _PrivacyValueDisallowAll();
+        public bool IsPrivacyValueDisallowAll => Tag == 2;
+        [TlCtor(979614593)] public sealed record PrivacyValueAllowUsers(global::MtProto.Api.Scheme.Common.PrivacyValueAllowUsers Item) : PrivacyRule { public override int Tag => 3; }
+        public static PrivacyRule NewPrivacyValueAllowUsers(global::MtProto.Api.Scheme.Common.PrivacyValueAllowUsers item) => new PrivacyValueAllowUsers(item);
+        public bool IsPrivacyValueAllowUsers => Tag == 3;
+        [TlCtor(-932470974)] public sealed record PrivacyValueDisallowUsers(global::MtProto.Api.Scheme.Common.PrivacyValueDisallowUsers Item) : PrivacyRule { public override int Tag => 4; }
+        public static PrivacyRule NewPrivacyValueDisallowUsers(global::MtProto.Api.Scheme.Common.PrivacyValueDisallowUsers item) => new PrivacyValueDisallowUsers(item);
+        public bool IsPrivacyValueDisallowUsers => Tag == 4;
+        public static class Tags { public const int PrivacyValueAllowAll = 0; public const int PrivacyValueAllowContacts = 1; public const int PrivacyValueDisallowAll = 2; public const int PrivacyValueAllowUsers = 3; public const int PrivacyValueDisallowUsers = 4; }
+        public static class constructors { public const int PrivacyValueAllowAll = -1819554117; public const int PrivacyValueAllowContacts = -106366694; public const int PrivacyValueDisallowAll = 177408561; public const int PrivacyValueAllowUsers = 979614593; public const int PrivacyValueDisallowUsers = -932470974; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(979614593)] public sealed partial record PrivacyValueAllowUsers(int[] Users) : TlObject<PrivacyValueAllowUsers>;
+    [TlCtor(-932470974)] public sealed partial record PrivacyValueDisallowUsers(int[] Users) : TlObject<PrivacyValueDisallowUsers>;
     [TlCtor(742214441)] public sealed partial record InputSecureValue() : TlObject<InputSecureValue>;
     [TlCtor(-452490912)] public sealed partial record InputSingleMedia(global::MtProto.Api.Scheme.Common.InputMedia Media, long RandomId, string Message, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities) : TlObject<InputSingleMedia>;
     public abstract partial record InputStickerSet : TlObject<InputStickerSet>
@@ -906,8 +977,20 @@ namespace MtProto.Api.Scheme.Common
         [TlCtor(-895995049)] public sealed record UpdateNewStickerSet(global::MtProto.Api.Scheme.Common.UpdateNewStickerSet Item) : Update { public override int Tag => 21; }
         public static Update NewUpdateNewStickerSet(global::MtProto.Api.Scheme.Common.UpdateNewStickerSet item) => new UpdateNewStickerSet(item);
         public bool IsUpdateNewStickerSet => Tag == 21;
-        public static class Tags { public const int UpdateNewMessage = 0; public const int UpdateMessageID = 1; public const int UpdateDeleteMessages = 2; public const int UpdateReadHistoryInbox = 3; public const int UpdateReadHistoryOutbox = 4; public const int UpdateDraftMessage = 5; public const int UpdateDialogPinned = 6; public const int UpdateNotifySettings = 7; public const int UpdateNewChannelMessage = 8; public const int UpdateChannel = 9; public const int UpdateChannelTooLong = 10; public const int UpdateEditMessage = 11; public const int UpdateChatParticipants = 12; public const int UpdateChatParticipantDelete = 13; public const int UpdateUserStatus = 14; public const int UpdateUserTyping = 15; public const int UpdateChatUserTyping = 16; public const int UpdateUserName = 17; public const int UpdateUserPhoto = 18; public const int UpdateChatParticipantAdmin = 19; public const int UpdateUserBlocked = 20; public const int UpdateNewStickerSet = 21; }
-        public static class constructors { public const int UpdateNewMessage = 315314387; public const int UpdateMessageID = 1339479555; public const int UpdateDeleteMessages = 1508837652; public const int UpdateReadHistoryInbox = 1882814927; public const int UpdateReadHistoryOutbox = 2021155933; public const int UpdateDraftMessage = 1092529575; public const int UpdateDialogPinned = 475984468; public const int UpdateNotifySettings = -1894331207; public const int UpdateNewChannelMessage = 702519786; public const int UpdateChannel = 747653944; public const int UpdateChannelTooLong = -1603914770; public const int UpdateEditMessage = 1463858409; public const int UpdateChatParticipants = 470339806; public const int UpdateChatParticipantDelete = -1896539124; public const int UpdateUserStatus = 639799943; public const int UpdateUserTyping = -596132244; public const int UpdateChatUserTyping = 1608234388; public const int UpdateUserName = 911343065; public const int UpdateUserPhoto = -524296804; public const int UpdateChatParticipantAdmin = -2112407077; public const int UpdateUserBlocked = 384144742; public const int UpdateNewStickerSet = -895995049; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        [TlCtor(1003614601)] public sealed record UpdateCallIncoming(global::MtProto.Api.Scheme.Common.UpdateCallIncoming Item) : Update { public override int Tag => 22; }
+        public static Update NewUpdateCallIncoming(global::MtProto.Api.Scheme.Common.UpdateCallIncoming item) => new UpdateCallIncoming(item);
+        public bool IsUpdateCallIncoming => Tag == 22;
+        [TlCtor(1852614283)] public sealed record UpdateCallConnected(global::MtProto.Api.Scheme.Common.UpdateCallConnected Item) : Update { public override int Tag => 23; }
+        public static Update NewUpdateCallConnected(global::MtProto.Api.Scheme.Common.UpdateCallConnected item) => new UpdateCallConnected(item);
+        public bool IsUpdateCallConnected => Tag == 23;
+        [TlCtor(-4933617)] public sealed record UpdateCallSignaling(global::MtProto.Api.Scheme.Common.UpdateCallSignaling Item) : Update { public override int Tag => 24; }
+        public static Update NewUpdateCallSignaling(global::MtProto.Api.Scheme.Common.UpdateCallSignaling item) => new UpdateCallSignaling(item);
+        public bool IsUpdateCallSignaling => Tag == 24;
+        [TlCtor(-1520953803)] public sealed record UpdateCallDiscarded(global::MtProto.Api.Scheme.Common.UpdateCallDiscarded Item) : Update { public override int Tag => 25; }
+        public static Update NewUpdateCallDiscarded(global::MtProto.Api.Scheme.Common.UpdateCallDiscarded item) => new UpdateCallDiscarded(item);
+        public bool IsUpdateCallDiscarded => Tag == 25;
+        public static class Tags { public const int UpdateNewMessage = 0; public const int UpdateMessageID = 1; public const int UpdateDeleteMessages = 2; public const int UpdateReadHistoryInbox = 3; public const int UpdateReadHistoryOutbox = 4; public const int UpdateDraftMessage = 5; public const int UpdateDialogPinned = 6; public const int UpdateNotifySettings = 7; public const int UpdateNewChannelMessage = 8; public const int UpdateChannel = 9; public const int UpdateChannelTooLong = 10; public const int UpdateEditMessage = 11; public const int UpdateChatParticipants = 12; public const int UpdateChatParticipantDelete = 13; public const int UpdateUserStatus = 14; public const int UpdateUserTyping = 15; public const int UpdateChatUserTyping = 16; public const int UpdateUserName = 17; public const int UpdateUserPhoto = 18; public const int UpdateChatParticipantAdmin = 19; public const int UpdateUserBlocked = 20; public const int UpdateNewStickerSet = 21; public const int UpdateCallIncoming = 22; public const int UpdateCallConnected = 23; public const int UpdateCallSignaling = 24; public const int UpdateCallDiscarded = 25; }
+        public static class constructors { public const int UpdateNewMessage = 315314387; public const int UpdateMessageID = 1339479555; public const int UpdateDeleteMessages = 1508837652; public const int UpdateReadHistoryInbox = 1882814927; public const int UpdateReadHistoryOutbox = 2021155933; public const int UpdateDraftMessage = 1092529575; public const int UpdateDialogPinned = 475984468; public const int UpdateNotifySettings = -1894331207; public const int UpdateNewChannelMessage = 702519786; public const int UpdateChannel = 747653944; public const int UpdateChannelTooLong = -1603914770; public const int UpdateEditMessage = 1463858409; public const int UpdateChatParticipants = 470339806; public const int UpdateChatParticipantDelete = -1896539124; public const int UpdateUserStatus = 639799943; public const int UpdateUserTyping = -596132244; public const int UpdateChatUserTyping = 1608234388; public const int UpdateUserName = 911343065; public const int UpdateUserPhoto = -524296804; public const int UpdateChatParticipantAdmin = -2112407077; public const int UpdateUserBlocked = 384144742; public const int UpdateNewStickerSet = -895995049; public const int UpdateCallIncoming = 1003614601; public const int UpdateCallConnected = 1852614283; public const int UpdateCallSignaling = -4933617; public const int UpdateCallDiscarded = -1520953803; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-2146179212)] public sealed partial record UpdateShortMessage(bool Out, bool Mentioned, bool MediaUnread, bool Silent, int Id, int UserId, string Message, int Pts, int PtsCount, int Date, FSharpOption<global::MtProto.Api.Scheme.Common.MessageFwdHeader> FwdFrom, FSharpOption<int> ViaBotId, FSharpOption<int> ReplyToMsgId, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities) : TlObject<UpdateShortMessage>;
     public abstract partial record Updates : TlObject<Updates>
@@ -1066,6 +1149,10 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(-522538362)] public sealed partial record UpdateShortChatMessage(bool Out, bool Mentioned, bool MediaUnread, bool Silent, int Id, int FromId, int ChatId, string Message, int Pts, int PtsCount, int Date, FSharpOption<global::MtProto.Api.Scheme.Common.MessageFwdHeader> FwdFrom, FSharpOption<int> ViaBotId, FSharpOption<int> ReplyToMsgId, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities) : TlObject<UpdateShortChatMessage>;
     [TlCtor(-2089877269)] public sealed partial record UpdateShortSentMessage(bool Out, int Id, int Pts, int PtsCount, int Date, FSharpOption<global::MtProto.Api.Scheme.Common.MessageMedia> Media, FSharpOption<global::MtProto.Api.Scheme.Common.MessageEntity[]> Entities) : TlObject<UpdateShortSentMessage>;
     [TlCtor(1136794163)] public sealed partial record UpdateShort(global::MtProto.Api.Scheme.Common.Update Update, int Date) : TlObject<UpdateShort>;
+    [TlCtor(1003614601)] public sealed partial record UpdateCallIncoming(string CallId, int FromId, bool Video) : TlObject<UpdateCallIncoming>;
+    [TlCtor(1852614283)] public sealed partial record UpdateCallConnected(string CallId, int ParticipantId) : TlObject<UpdateCallConnected>;
+    [TlCtor(-4933617)] public sealed partial record UpdateCallSignaling(global::MtProto.Api.Scheme.Call.SignalingMessage Message) : TlObject<UpdateCallSignaling>;
+    [TlCtor(-1520953803)] public sealed partial record UpdateCallDiscarded(string CallId, global::MtProto.Api.Scheme.Call.DisconnectReason Reason) : TlObject<UpdateCallDiscarded>;
     [TlCtor(398099229)] public sealed partial record UpdatesEntry(global::MtProto.Api.Scheme.Common.Update[] Updates, global::MtProto.Api.Scheme.Common.User[] Users, global::MtProto.Api.Scheme.Common.Chat[] Chats, int Date, int Seq) : TlObject<UpdatesEntry>;
     [TlCtor(-114789037)] public sealed partial record UpdatesCombined(global::MtProto.Api.Scheme.Common.Update[] Updates, global::MtProto.Api.Scheme.Common.User[] Users, global::MtProto.Api.Scheme.Common.Chat[] Chats, int Date, int SeqStart, int Seq) : TlObject<UpdatesCombined>;
     [TlCtor(665518682)] public sealed partial record UserEmpty(int Id) : TlObject<UserEmpty>;
@@ -1090,7 +1177,7 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(-41307783)] public sealed partial record ChatParticipantsForbidden(int ChatId, FSharpOption<global::MtProto.Api.Scheme.Common.ChatParticipant> SelfParticipant) : TlObject<ChatParticipantsForbidden>;
     [TlCtor(69625398)] public sealed partial record ChatParticipantsEntry(int ChatId, global::MtProto.Api.Scheme.Common.ChatParticipant[] Participants, int Version) : TlObject<ChatParticipantsEntry>;
     [TlCtor(-1120360765)] public sealed partial record DialogEntry(bool Pinned, bool UnreadMark, global::MtProto.Api.Scheme.Common.Peer Peer, int TopMessage, int ReadInboxMaxId, int ReadOutboxMaxId, int UnreadCount, int UnreadMentionsCount, global::MtProto.Api.Scheme.Common.PeerNotifySettings NotifySettings, FSharpOption<int> Pts, FSharpOption<global::MtProto.Api.Scheme.Common.DraftMessage> Draft, FSharpOption<int> FolderId) : TlObject<DialogEntry>;
-    [TlCtor(515965487)] public sealed partial record InputDocumentEntry() : TlObject<InputDocumentEntry>;
+    [TlCtor(80779317)] public sealed partial record InputDocumentEntry(long Id, long AccessHash, byte[] FileReference) : TlObject<InputDocumentEntry>;
     [TlCtor(1905490187)] public sealed partial record InputFileLocationEntry(long VolumeId, int LocalId, long Secret, byte[] FileReference) : TlObject<InputFileLocationEntry>;
     [TlCtor(-838861717)] public sealed partial record InputGameShortName() : TlObject<InputGameShortName>;
     [TlCtor(-2002985175)] public sealed partial record InputGeoPointEntry(double Lat, double Long) : TlObject<InputGeoPointEntry>;
@@ -1245,7 +1332,7 @@ namespace MtProto.Api.Scheme.Account
     [TlCtor(1752658721)] public sealed partial record Password(FSharpOption<global::MtProto.Api.Scheme.Common.PasswordKdfAlgo> CurrentAlgo, FSharpOption<byte[]> SrpB, FSharpOption<long> SrpId) : TlObject<Password>;
     [TlCtor(-626888467)] public sealed partial record PasswordInputSettings() : TlObject<PasswordInputSettings>;
     [TlCtor(753487362)] public sealed partial record PasswordSettings() : TlObject<PasswordSettings>;
-    [TlCtor(-1348015479)] public sealed partial record PrivacyRules() : TlObject<PrivacyRules>;
+    [TlCtor(591710321)] public sealed partial record PrivacyRules(global::MtProto.Api.Scheme.Common.PrivacyRule[] Rules, global::MtProto.Api.Scheme.Common.User[] Users) : TlObject<PrivacyRules>;
     [TlCtor(-29629002)] public sealed partial record SentEmailCode() : TlObject<SentEmailCode>;
     [TlCtor(217808923)] public sealed partial record Takeout() : TlObject<Takeout>;
     [TlCtor(-1298048292)] public sealed partial record Themes() : TlObject<Themes>;
@@ -1279,8 +1366,22 @@ namespace MtProto.Api.Scheme.Auth
 
 namespace MtProto.Api.Scheme.Call
 {
-    [TlCtor(-266195828)] public sealed partial record CallDescription() : TlObject<CallDescription>;
-    [TlCtor(980892102)] public sealed partial record DisconnectReason() : TlObject<DisconnectReason>;
+    [TlCtor(219897974)] public sealed partial record CallDescription(string CallId, int InitiatorId, int[] Participants) : TlObject<CallDescription>;
+    public abstract partial record DisconnectReason : TlObject<DisconnectReason>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(-1991822697)] public sealed record _Hangup() : DisconnectReason { public override int Tag => 0; }
+        public static DisconnectReason Hangup { get; } = new _Hangup();
+        public bool IsHangup => Tag == 0;
+        [TlCtor(12495399)] public sealed record _Missed() : DisconnectReason { public override int Tag => 1; }
+        public static DisconnectReason Missed { get; } = new _Missed();
+        public bool IsMissed => Tag == 1;
+        [TlCtor(1767814436)] public sealed record _Busy() : DisconnectReason { public override int Tag => 2; }
+        public static DisconnectReason Busy { get; } = new _Busy();
+        public bool IsBusy => Tag == 2;
+        public static class Tags { public const int Hangup = 0; public const int Missed = 1; public const int Busy = 2; }
+        public static class constructors { public const int Hangup = -1991822697; public const int Missed = 12495399; public const int Busy = 1767814436; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
     public abstract partial record SdpType : TlObject<SdpType>
     {
         public abstract int Tag { get; }
@@ -1293,7 +1394,25 @@ namespace MtProto.Api.Scheme.Call
         public static class Tags { public const int Offer = 0; public const int Answer = 1; }
         public static class constructors { public const int Offer = -1216305882; public const int Answer = -919632815; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
-    [TlCtor(1033421721)] public sealed partial record SignalingMessage() : TlObject<SignalingMessage>;
+    [TlCtor(-1441283541)] public sealed partial record SignalingMessage(string CallId, int FromId, int ToId, global::MtProto.Api.Scheme.Call.SignalingData Data) : TlObject<SignalingMessage>;
+    public abstract partial record SignalingData : TlObject<SignalingData>
+    {
+        public abstract int Tag { get; }
+        [TlCtor(2028660142)] public sealed record SignalingSdp(global::MtProto.Api.Scheme.Call.SignalingSdp Item) : SignalingData { public override int Tag => 0; }
+        public static SignalingData NewSignalingSdp(global::MtProto.Api.Scheme.Call.SignalingSdp item) => new SignalingSdp(item);
+        public bool IsSignalingSdp => Tag == 0;
+        [TlCtor(464890038)] public sealed record SignalingCandidate(global::MtProto.Api.Scheme.Call.SignalingCandidate Item) : SignalingData { public override int Tag => 1; }
+        public static SignalingData NewSignalingCandidate(global::MtProto.Api.Scheme.Call.SignalingCandidate item) => new SignalingCandidate(item);
+        public bool IsSignalingCandidate => Tag == 1;
+        [TlCtor(1740909262)] public sealed record SignalingVideoState(global::MtProto.Api.Scheme.Call.SignalingVideoState Item) : SignalingData { public override int Tag => 2; }
+        public static SignalingData NewSignalingVideoState(global::MtProto.Api.Scheme.Call.SignalingVideoState item) => new SignalingVideoState(item);
+        public bool IsSignalingVideoState => Tag == 2;
+        public static class Tags { public const int SignalingSdp = 0; public const int SignalingCandidate = 1; public const int SignalingVideoState = 2; }
+        public static class constructors { public const int SignalingSdp = 2028660142; public const int SignalingCandidate = 464890038; public const int SignalingVideoState = 1740909262; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(2028660142)] public sealed partial record SignalingSdp(string Sdp, global::MtProto.Api.Scheme.Call.SdpType Type) : TlObject<SignalingSdp>;
+    [TlCtor(464890038)] public sealed partial record SignalingCandidate(string SdpMid, int SdpMLineIndex, string Candidate) : TlObject<SignalingCandidate>;
+    [TlCtor(1740909262)] public sealed partial record SignalingVideoState(bool Video) : TlObject<SignalingVideoState>;
 }
 
 namespace MtProto.Api.Scheme.Channels

@@ -98,7 +98,7 @@ namespace Messenger {
         runEffects = new global::Messenger.AppPageCache.SelectPrivacyRulesPageEffects(category, wasStartedStickerAnimation, panelModel, disposables, started);
         Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> modelCallback;
         modelCallback = global::Microsoft.FSharp.Core.OptionModule.Map<Microsoft.FSharp.Core.FSharpFunc<Messenger.SettingsPage.SelectPrivacyRulesPage.Model, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>>(new global::Messenger.AppPageCache.SelectPrivacyRulesPageModelAction(started), modelCallbackOption);
-        Microsoft.FSharp.Core.FSharpFunc<global::Messenger.Signal, Microsoft.FSharp.Core.Unit> onSignal;
+        Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> onSignal;
         onSignal = new global::Messenger.AppPageCache.SelectPrivacyRulesPageSignalHandler(disposables, key, started);
         global::Messenger.PageCacheType cached;
         // The result is Disable here, because cacheTypeOption is None.
@@ -176,7 +176,7 @@ namespace Messenger {
         runEffects = new global::Messenger.AppPageCache.PrivacyPageEffects(wasStartedStickerAnimation, panelModel, disposables, started);
         Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> modelCallback;
         modelCallback = global::Microsoft.FSharp.Core.OptionModule.Map<Microsoft.FSharp.Core.FSharpFunc<Messenger.SettingsPage.PrivacyPage.Model, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>>(new global::Messenger.AppPageCache.PrivacyPageModelAction(started), modelCallbackOption);
-        Microsoft.FSharp.Core.FSharpFunc<global::Messenger.Signal, Microsoft.FSharp.Core.Unit> onSignal;
+        Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> onSignal;
         onSignal = new global::Messenger.AppPageCache.PrivacyPageSignalHandler(disposables, key, started);
         global::Messenger.PageCacheType cached;
         // Both options are None, so this page gets Disable with manual recaching allowed.
@@ -259,7 +259,7 @@ namespace Messenger {
         runEffects = new global::Messenger.AppPageCache.LanguagePageEffects(wasStartedStickerAnimation, panelModel, disposables, started);
         Microsoft.FSharp.Core.FSharpOption<Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>> modelCallback;
         modelCallback = global::Microsoft.FSharp.Core.OptionModule.Map<Microsoft.FSharp.Core.FSharpFunc<Messenger.SettingsPage.LanguagePage.Model, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>>(new global::Messenger.AppPageCache.LanguagePageModelAction(started), modelCallbackOption);
-        Microsoft.FSharp.Core.FSharpFunc<global::Messenger.Signal, Microsoft.FSharp.Core.Unit> onSignal;
+        Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit> onSignal;
         onSignal = new global::Messenger.AppPageCache.LanguagePageSignalHandler(disposables, key, started);
         global::Messenger.PageCacheType cached;
         cached = global::Microsoft.FSharp.Core.OptionModule.DefaultValue<global::Messenger.PageCacheType>(global::Messenger.PageCacheType.Disable, cacheTypeOption);

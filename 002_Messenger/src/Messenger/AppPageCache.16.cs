@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using Xamarin.Forms;
 using PeerDataTypes = Messenger.Shared.Storage.Types;
+using Profile = Messenger.CommunicationProfile.Profile;
 
 namespace Messenger
 {

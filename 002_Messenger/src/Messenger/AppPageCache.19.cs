@@ -254,7 +254,7 @@ namespace Messenger
         }
 
         [Serializable]
-        internal sealed class PageViewBuilder2 : FSharpFunc<int, ViewElement>
+        internal sealed partial class PageViewBuilder2 : FSharpFunc<int, ViewElement>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public StickerPanelPageContainer stickerPanelPage;

@@ -340,7 +340,7 @@ namespace Messenger
     }
 
     [Serializable]
-    internal sealed class PageElementBuilder : FSharpFunc<int, ViewElement>
+    internal sealed partial class PageElementBuilder : FSharpFunc<int, ViewElement>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public StickerPanelPageContainer stickerPanelPage;

@@ -374,5 +374,113 @@ namespace Messenger
                 return null;
             }
         }
+            // The rest of the group call page's closures, written from their use above and in
+        // AppPageCache.15.cs: the state machine's fields, its content, its grid and the page view.
+        internal sealed partial class GridChildrenSequence
+        {
+            public StickerPanelPageContainer stickerPanelPage;
+            public FSharpRef<FSharpOption<HoverPageModel>> hoverPage;
+            public FSharpRef<bool> addContentSafeAreaPadding;
+            public FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage;
+            public FSharpRef<FabulousLoop.LoopProgram<GroupCallPage.Model, GroupCallPage.Message>> loop;
+            public FSharpFunc<GroupCallPage.Message, Unit> dispatch;
+            public IEnumerator<MainPageExtension> @enum;
+            public int StateIndex;
+            public ViewElement current;
+
+            public GridChildrenSequence(StickerPanelPageContainer stickerPanelPage, FSharpRef<FSharpOption<HoverPageModel>> hoverPage, FSharpRef<bool> addContentSafeAreaPadding,
+                FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, FSharpRef<FabulousLoop.LoopProgram<GroupCallPage.Model, GroupCallPage.Message>> loop,
+                FSharpFunc<GroupCallPage.Message, Unit> dispatch, IEnumerator<MainPageExtension> @enum, int stateIndex, ViewElement current)
+            {
+                this.stickerPanelPage = stickerPanelPage;
+                this.hoverPage = hoverPage;
+                this.addContentSafeAreaPadding = addContentSafeAreaPadding;
+                this.navigationPanelPage = navigationPanelPage;
+                this.loop = loop;
+                this.dispatch = dispatch;
+                this.@enum = @enum;
+                this.StateIndex = stateIndex;
+                this.current = current;
+            }
+        }
+
+        /// <summary>The panels shown over the group call: the visible ones.</summary>
+        internal sealed class GroupCallExtensionFilter : FSharpFunc<MainPageExtension, bool>
+        {
+            public override bool Invoke(MainPageExtension extension) => extension.isVisible.Invoke(null);
+        }
+
+        /// <summary>The grid's children: the page over all rows, an open sticker panel in the last row, an open hover page over all.</summary>
+        internal sealed class GroupCallContentSequence : IEnumerable<ViewElement>
+        {
+            readonly StickerPanelPageContainer stickerPanelPage;
+            readonly FSharpRef<FSharpOption<HoverPageModel>> hoverPage;
+            readonly FSharpRef<bool> addContentSafeAreaPadding;
+            readonly FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage;
+            readonly FSharpRef<FabulousLoop.LoopProgram<GroupCallPage.Model, GroupCallPage.Message>> loop;
+            readonly FSharpFunc<GroupCallPage.Message, Unit> dispatch;
+
+            internal GroupCallContentSequence(StickerPanelPageContainer stickerPanelPage, FSharpRef<FSharpOption<HoverPageModel>> hoverPage, FSharpRef<bool> addContentSafeAreaPadding,
+                FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, FSharpRef<FabulousLoop.LoopProgram<GroupCallPage.Model, GroupCallPage.Message>> loop,
+                FSharpFunc<GroupCallPage.Message, Unit> dispatch, object @enum, int pc, ViewElement current)
+            {
+                this.stickerPanelPage = stickerPanelPage;
+                this.hoverPage = hoverPage;
+                this.addContentSafeAreaPadding = addContentSafeAreaPadding;
+                this.navigationPanelPage = navigationPanelPage;
+                this.loop = loop;
+                this.dispatch = dispatch;
+            }
+
+            public IEnumerator<ViewElement> GetEnumerator()
+            {
+                yield return BuildGroupCallView(navigationPanelPage, dispatch, addContentSafeAreaPadding, loop, null).WithAttribute(ViewAttributes.RowSpanAttribKey, 3);
+                if (stickerPanelPage.model != null && stickerPanelPage.IsOpen)
+                    yield return stickerPanelPage.model.Value.view.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 2);
+                if (hoverPage.contents != null)
+                    yield return hoverPage.contents.Value.getView.Invoke(null).WithAttribute(ViewAttributes.RowSpanAttribKey, 3);
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+        }
+
+        internal sealed class GroupCallGridFactory : FSharpFunc<Unit, Grid>
+        {
+            public override Grid Invoke(Unit unitVar) => new Grid();
+        }
+
+        internal sealed class GroupCallGridUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, Grid, Unit>
+        {
+            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, Grid target) { ViewBuilders.UpdateGrid(prev, curr, target); return null; }
+        }
+
+        internal sealed class GroupCallGridAttachedUpdater : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
+        {
+            public override Unit Invoke(int key, FSharpValueOption<ViewElement> prev, ViewElement curr, object target) { ViewBuilders.UpdateAbsoluteLayoutAttachedProperties(key, prev, curr, target); return null; }
+        }
+
+        internal sealed partial class GroupCallView2
+        {
+            /// <summary>
+            /// The group call page for a stack of stackLength pages: the grid and the visible panels in
+            /// an absolute layout; back goes to TryPopPageOnBack (true there lets the platform go on).
+            /// </summary>
+            public override ViewElement Invoke(int stackLength)
+            {
+                var children = SeqModule.ToList(new GridChildrenSequence(stickerPanelPage, hoverPage, addContentSafeAreaPadding, navigationPanelPage, loop, dispatch, null, 0, null));
+                var layoutAttributes = new AttributesBuilder(1);
+                layoutAttributes.Add(ViewAttributes.ChildrenAttribKey, ArrayModule.OfList(children));
+                var content = ViewElement.Create<AbsolutePanel>(new AbsoluteLayoutFactory3(), new AbsoluteLayoutUpdater4(), new AttachedPropertyUpdater(), layoutAttributes);
+                var onBack = new PageBackHandler2(stickerPanelPage, hoverPage, pageId, backPressed, stackLength);
+                var attributes = new AttributesBuilder(4);
+                attributes.Add(ViewAttributes.ContentAttribKey, content);
+                attributes.Add(ContentPageKeys.OnBackButtonPressed, new Func<bool>(() => !onBack.Invoke()));
+                attributes.Add(ContentPageKeys.UseSafeArea, useSafeArea);
+                attributes.Add(ContentPageKeys.SafeAreaAdjustment, safeAreaAdjustment);
+                return ViewElement.Create<ContentPageSettings>(new ContentPageFactory3(FSharpOption<bool>.Some(adjustBottomInset)), new ContentPageUpdater3(),
+                    FuncConvert.FromAction((int k, FSharpValueOption<ViewElement> p, ViewElement c, object t) => ViewBuilders.UpdateContentPageAttachedProperties(k, p, c, t)),
+                    attributes);
+            }
+        }
     }
 }

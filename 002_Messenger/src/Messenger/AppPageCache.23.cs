@@ -329,7 +329,7 @@ namespace Messenger
                 // The base content-page attributes are applied first. The cast goes through object
                 // and throws InvalidCastException unless the settings page derives from
                 // CustomContentPage.
-                global::Fabulous.XamarinForms.ViewBuilders.UpdateContentPage(prev, source, (global::Fabulous.XamarinForms.CustomContentPage)((object)target));
+                global::Fabulous.XamarinForms.ViewBuilders.UpdateContentPage(prev, source, (global::Xamarin.Forms.ContentPage)((object)target));
 
                 // DefaultArg of Some(null) yields null, so removing the attribute clears the
                 // callback rather than keeping the old one.
@@ -403,7 +403,7 @@ namespace Messenger
         /// later writes to it.
         /// </summary>
         [global::System.Serializable]
-        internal sealed class NotificationAndSoundView : global::Microsoft.FSharp.Core.FSharpFunc<int, global::Fabulous.ViewElement>
+        internal sealed partial class NotificationAndSoundView : global::Microsoft.FSharp.Core.FSharpFunc<int, global::Fabulous.ViewElement>
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Messenger.StickerPanelPageContainer stickerPanelPage;

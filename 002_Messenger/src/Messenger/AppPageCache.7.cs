@@ -447,5 +447,28 @@ namespace Messenger
             }
             return view;
         }
+            // Written from their use above: the first three pages' grids and back checks are those of
+        // AppPageCache.2.cs, and the keyed updaters of these pages do nothing.
+        internal static ViewElement BuildAppearancePageGrid(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildPageGrid(navigationPanelPage, arg, unitVar);
+        internal static ViewElement BuildSelectUsersPageGrid(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildPageGrid(navigationPanelPage, arg, unitVar);
+        internal static ViewElement BuildSelectPrivacyRulesPageGrid(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildPageGrid(navigationPanelPage, arg, unitVar);
+        internal static ViewElement BuildPrivacyPageGrid(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildPageGrid(navigationPanelPage, arg, unitVar);
+        internal static bool ValidateAppearancePop(string pageId, int stackLength, Unit unitVar0) => ValidatePop(pageId, stackLength, unitVar0);
+        internal static bool ValidateSelectUsersPop(string pageId, int stackLength, Unit unitVar0) => ValidatePop(pageId, stackLength, unitVar0);
+        internal static bool ValidateSelectPrivacyRulesPop(string pageId, int stackLength, Unit unitVar0) => ValidatePop(pageId, stackLength, unitVar0);
+
+        /// <summary>A keyed attached-property update that does nothing.</summary>
+        internal class PageKeyedNoOp<T> : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, T, Unit>
+        {
+            public override Unit Invoke(int key, FSharpValueOption<ViewElement> prev, ViewElement curr, T target) => null;
+        }
+
+        internal sealed class AppearanceStateUpdater<T> : PageKeyedNoOp<T> { }
+        internal sealed class SelectUsersStateUpdater<T> : PageKeyedNoOp<T> { }
+        internal sealed class SelectPrivacyRulesStateUpdater<T> : PageKeyedNoOp<T> { }
+        internal sealed class PrivacyStateUpdater<T> : PageKeyedNoOp<T> { }
+        internal sealed class LanguageStateUpdater<T> : PageKeyedNoOp<T> { }
+        internal sealed class HelpStateUpdater<T> : PageKeyedNoOp<T> { }
+        internal sealed class NewCallStateUpdater<T> : PageKeyedNoOp<T> { }
     }
 }

@@ -5,7 +5,7 @@ namespace Messenger
     using Microsoft.FSharp.Core;
     using Fabulous;
     using Fabulous.XamarinForms;
-    using Xamarin.Forms;
+    using global::Xamarin.Forms;
     public static partial class AppPageCache
     {
         /// <summary>

@@ -479,5 +479,13 @@ namespace Messenger
         {
             return new AppPageCache.PageViewCommitter<TArg>();
         }
+            // Written from their use above: the keyed updaters of these pages do nothing.
+        internal sealed class PageViewUpdater<T> : PageKeyedNoOp<T> { }
+        internal sealed class PageViewRefresher<T> : PageKeyedNoOp<T> { }
+        internal sealed class PageViewSyncer<T> : PageKeyedNoOp<T> { }
+        internal sealed class PageViewPatcher<T> : PageKeyedNoOp<T> { }
+        internal sealed class PageViewApplier<T> : PageKeyedNoOp<T> { }
+        internal sealed class PageViewReconciler<T> : PageKeyedNoOp<T> { }
+        internal sealed class PageViewCommitter<T> : PageKeyedNoOp<T> { }
     }
 }

@@ -27,7 +27,7 @@ namespace Messenger
                     int tempParticipantId = OptionModule.DefaultValue<int>(session.Args.Value.ParticipantId, participantId);
                     // sgx is called only when the session has no factory yet. The result is stored
                     // as Some below, so every later step reuses this factory.
-                    IPeerConnectionFactory peerConnectionFactory = OptionModule.DefaultWith<IPeerConnectionFactory>((FSharpFunc<Unit, IPeerConnectionFactory>)new sgx(), session.PeerFactory);
+                    IPeerConnectionFactory peerConnectionFactory = OptionModule.DefaultWith<IPeerConnectionFactory>((FSharpFunc<Unit, IPeerConnectionFactory>)new CreateFactory(), session.PeerFactory);
                     // This copy differs from session only in PeerFactory. Each other field is
                     // passed through in constructor order, so a new Session field must be added
                     // here too.
@@ -42,16 +42,16 @@ namespace Messenger
                     CallManager.CallSession.Session tempSession;
                     // A connection is created only when none in Connections passes sgy for this
                     // id. A participant who is already listed keeps their existing connection.
-                    if (!SeqModule.Exists<CallManager.CallSession.SessionPeerConnection>(new sgy(tempParticipantId), sessionWithFactory.Connections))
+                    if (!SeqModule.Exists<CallManager.CallSession.SessionPeerConnection>(new ParticipantIdPredicate(tempParticipantId), sessionWithFactory.Connections))
                     {
                         // acgf may return None. In that case the session with the factory is kept
                         // at the fallback below, so the factory is not lost.
-                        FSharpOption<CallManager.CallSession.Session> initializedSession = CallManager.CallSession.acgf(client, inbox, internalId, sessionWithFactory, tempParticipantId);
+                        FSharpOption<CallManager.CallSession.Session> initializedSession = CallManager.CallSession.createConnection(client, inbox, internalId, sessionWithFactory, tempParticipantId);
                         // This compares the current user with callArgs.ParticipantId, not with
                         // tempParticipantId. The handshake is started only for other participants.
                         if (currentUserId != callArgs.ParticipantId)
                         {
-                            FSharpAsync<Unit> startCall = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new shm(client, inbox, internalId, callArgs));
+                            FSharpAsync<Unit> startCall = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new StartHandshake(client, inbox, internalId, callArgs));
                             // The handshake is fire-and-forget. It is not awaited, and because no
                             // cancellation token is passed it runs under the default one. The
                             // session returned here does not wait for it.
@@ -68,16 +68,16 @@ namespace Messenger
                     // matches sho, Iterate does nothing and shn is never called.
                     if (currentUserId == callArgs.ParticipantId)
                     {
-                        FSharpOption<CallManager.CallSession.SessionPeerConnection> existingPeer = SeqModule.TryFind<CallManager.CallSession.SessionPeerConnection>(new sho(tempParticipantId), tempSession.Connections);
-                        OptionModule.Iterate<CallManager.CallSession.SessionPeerConnection>(new shn(client, inbox, internalId, callArgs, tempSession), existingPeer);
+                        FSharpOption<CallManager.CallSession.SessionPeerConnection> existingPeer = SeqModule.TryFind<CallManager.CallSession.SessionPeerConnection>(new ParticipantIdPredicate(tempParticipantId), tempSession.Connections);
+                        OptionModule.Iterate<CallManager.CallSession.SessionPeerConnection>(new SendOfferAction(client, inbox, internalId, callArgs, tempSession), existingPeer);
                     }
 
                     // The Zero step followed by the delayed remainder is the bind shape of an
                     // async block. shp only builds its computation once this bind runs, not when
                     // AddConnectionBody is invoked.
                     FSharpAsync<Unit> firstStep = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-                    FSharpAsync<a> remainder = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<a>(new shp<a>(client, inbox, state, internalId, tempSession));
-                    return AsyncPrimitives.MakeAsync<a>(new shr<a>(firstStep, new shq<a>(remainder)));
+                    FSharpAsync<a> remainder = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<a>(new StoreSessionBody<a>(client, inbox, state, internalId, tempSession));
+                    return AsyncPrimitives.MakeAsync<a>(new AddConnectionActivation<a>(firstStep, new AddConnectionStep<a>(remainder)));
                 }
             }
 

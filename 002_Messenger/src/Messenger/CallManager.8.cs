@@ -311,7 +311,7 @@ namespace Messenger
                                 // SetSdpExchangeState applies them when it reports the exchange as
                                 // finished. With no matching session or peer, the candidate is
                                 // dropped after the warning.
-                                if (peer.IsAnswer)
+                                if (peer.SdpExchangeFinished)
                                 {
                                     var addLogger = Printer<FSharpFunc<string, FSharpFunc<int, FSharpFunc<string, Unit>>>, Tuple<string, int, string>>(
                                         "AddCandidate to peer connection: internalId = %s, participantId = %A, candidate: %A", Log.LogType.Trace);

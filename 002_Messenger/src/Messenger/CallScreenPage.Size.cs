@@ -9,14 +9,17 @@ namespace Messenger
     public static partial class CallScreenPage
     {
         /// <summary>What the call screen's buttons send.</summary>
-        public sealed class Message
+        public class Message
         {
             Message(int tag) { Tag = tag; }
+            /// <summary>The call manager moved the call to another state.</summary>
+            public sealed class StateChanged : Message { public readonly CallManager.CallState state; public StateChanged(CallManager.CallState state) : base(3) { this.state = state; } }
+            public static Message NewStateChanged(CallManager.CallState state) => new StateChanged(state);
             public int Tag { get; }
             public static Message Accept { get; } = new Message(0);
             public static Message End { get; } = new Message(1);
             public static Message ToggleMicrophone { get; } = new Message(2);
-            public override string ToString() => new[] { "Accept", "End", "ToggleMicrophone" }[Tag];
+            public override string ToString() => new[] { "Accept", "End", "ToggleMicrophone", "StateChanged" }[Tag];
         }
 
         /// <summary>An F# view action as the tap effect's delegate.</summary>

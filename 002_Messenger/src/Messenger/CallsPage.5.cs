@@ -53,7 +53,7 @@ namespace Messenger
             {
                 FSharpAsync<FSharpResult<MtProto.Api.Scheme.Messages.AffectedMessages, MtProto.Client.Client.RequestError>> computation = 
                     MtProto.Client.Client.Request.executeAsync(Messenger.Shared.Client.current, MtProto.Client.Api.Messages.deleteMessages(true, new int[] { id }));
-                FSharpFunc<FSharpResult<MtProto.Api.Scheme.Messages.AffectedMessages, MtProto.Client.Client.RequestError>, FSharpAsync<Unit>> binder = new eji();
+                FSharpFunc<FSharpResult<MtProto.Api.Scheme.Messages.AffectedMessages, MtProto.Client.Client.RequestError>, FSharpAsync<Unit>> binder = new IgnoreDeleteResult();
 
                 // MakeAsync only wraps the bind. The result is awaited when the returned async is
                 // started, not when Invoke returns.

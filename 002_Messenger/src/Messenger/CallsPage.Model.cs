@@ -52,13 +52,13 @@ namespace Messenger
             public sealed class CallsChanged : Message { public readonly IEnumerable<Call> item; public CallsChanged(IEnumerable<Call> item) { this.item = item; } }
             public sealed class Navigate : Message { public readonly Tuple<AppPage, bool> item; public Navigate(Tuple<AppPage, bool> item) { this.item = item; } }
             public sealed class SetPeersData : Message { public readonly FSharpList<PeerData> item; public SetPeersData(FSharpList<PeerData> item) { this.item = item; } }
-            public sealed class UpdateAvatar : Message { public readonly long peerId; public readonly string path; public UpdateAvatar(long peerId, string path) { this.peerId = peerId; this.path = path; } }
+            public sealed class UpdateAvatar : Message { public readonly long peerId; public readonly FSharpOption<string> path; public UpdateAvatar(long peerId, FSharpOption<string> path) { this.peerId = peerId; this.path = path; } }
             public sealed class SelectTab : Message { public readonly bool missed; public SelectTab(bool missed) { this.missed = missed; } }
             public static Message NewAddBatch(IEnumerable<Call> item) => new AddBatch(item);
             public static Message NewCallsChanged(IEnumerable<Call> item) => new CallsChanged(item);
             public static Message NewNavigate(Tuple<AppPage, bool> item) => new Navigate(item);
             public static Message NewSetPeersData(FSharpList<PeerData> item) => new SetPeersData(item);
-            public static Message NewUpdateAvatar(long peerId, string path) => new UpdateAvatar(peerId, path);
+            public static Message NewUpdateAvatar(long peerId, FSharpOption<string> path) => new UpdateAvatar(peerId, path);
             public static Message NewSelectTab(bool missed) => new SelectTab(missed);
         }
 
@@ -67,17 +67,21 @@ namespace Messenger
         static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> only(Model m) =>
             Tuple.Create(m, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>.Empty, NavigationMessage.NoOp);
 
+        /// <summary>A new list of calls: its peers' titles and avatars are loaded next.</summary>
+        static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> withPeers(Model m) =>
+            Tuple.Create(m, Fabulous.Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new LoadPeersForModel(m))), NavigationMessage.NoOp);
+
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
         {
             switch (msg)
             {
-                case Message.AddBatch m: return only(new Model(model.chatId, model.isAtCallsTab, model.calls.Add(m.item), model.peers));
-                case Message.CallsChanged m: return only(new Model(model.chatId, model.isAtCallsTab, new CallList(m.item), model.peers));
+                case Message.AddBatch m: return withPeers(new Model(model.chatId, model.isAtCallsTab, model.calls.Add(m.item), model.peers));
+                case Message.CallsChanged m: return withPeers(new Model(model.chatId, model.isAtCallsTab, new CallList(m.item), model.peers));
                 case Message.SetPeersData m: return only(new Model(model.chatId, model.isAtCallsTab, model.calls, m.item.Aggregate(model.peers, (acc, p) => acc.Add(p.Id, p))));
                 case Message.UpdateAvatar m:
                     var old = model.peerData(m.peerId);
                     return only(new Model(model.chatId, model.isAtCallsTab, model.calls,
-                        model.peers.Add(m.peerId, old with { AvatarLocation = m.path == null ? null : FSharpOption<string>.Some(m.path), IsAvatarLoaded = m.path != null })));
+                        model.peers.Add(m.peerId, old with { AvatarLocation = m.path, IsAvatarLoaded = m.path != null })));
                 case Message.SelectTab m: return only(new Model(model.chatId, m.missed, model.calls, model.peers));
                 case Message.Navigate m:
                     return Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>.Empty, NavigationMessage.NewPush(m.item.Item1));

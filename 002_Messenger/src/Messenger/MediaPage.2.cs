@@ -23,7 +23,7 @@ namespace Messenger
                 /// </summary>
                 public static ViewElement fileSize(long byteCounts)
                 {
-                    var text = Utils.stringifySize(byteCounts);
+                    var text = Shared.Utils.stringifySize(byteCounts);
                     AttributesBuilder attribs = null;
                     {
                         var size = Fonts.size(16d);

@@ -27,8 +27,8 @@ namespace Messenger
           FSharpFunc<Unit, Unit> fn = new MediaPage.View.Header.BackTapCommand(dispatch);
           // The icon entry pairs the glyph text with its font family. Both must come from the same
           // entry, or the glyph will not render as the icon.
-          string text = global::Icons.arrowLeft.Item1;
-          string fontFamily = global::Icons.arrowLeft.Item2;
+          string text = Icons.arrowLeft.Item1;
+          string fontFamily = Icons.arrowLeft.Item2;
           FSharpOption<double> fontSize = FSharpOption<double>.Some(24.0);
 
           // Sized to exactly one attribute, the command added next. Adding another tap attribute
@@ -104,8 +104,8 @@ namespace Messenger
           global::Xamarin.Forms.Thickness thickness = new global::Xamarin.Forms.Thickness(6.0);
           // Captures dispatch, so the command sends through the dispatch passed to this call.
           FSharpFunc<Unit, Unit> fn = new MediaPage.View.Header.ShareAction(dispatch);
-          string text = global::Icons.shareFilled.Item1;
-          string fontFamily = global::Icons.shareFilled.Item2;
+          string text = Icons.shareFilled.Item1;
+          string fontFamily = Icons.shareFilled.Item2;
           FSharpOption<double> fontSize = FSharpOption<double>.Some(24.0);
 
           // One slot, for the single command attribute.

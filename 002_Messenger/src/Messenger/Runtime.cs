@@ -9,7 +9,15 @@ namespace Messenger
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class Runtime
     {
-        public static string runtime => global::Xamarin.Forms.Device.RuntimePlatform;
+        // The Android head reads paths (Dependencies.init) before Forms.Init; until then the platform is its only head's.
+        public static string runtime
+        {
+            get
+            {
+                try { return global::Xamarin.Forms.Device.RuntimePlatform; }
+                catch (System.InvalidOperationException) { return global::Xamarin.Forms.Device.Android; }
+            }
+        }
 
         public static bool isiOS => runtime == global::Xamarin.Forms.Device.iOS;
 

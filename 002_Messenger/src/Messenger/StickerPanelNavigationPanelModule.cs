@@ -43,13 +43,13 @@ namespace Messenger
         {
             // This wires the sticker navigation panel's init, update and view to the empty model
             // as starting state.
-            return createView<Model, Messages>(empty, new InitFunction(), new UpdateFunction(), new ViewFunction());
+            return createView<StickersNavigationPanel.Model, StickersNavigationPanel.Messages>(empty, new InitFunction(), new UpdateFunction(), new ViewFunction());
         }
 
         [Serializable]
         internal sealed class StickerNavigationMapper<T, TMessage> : OptimizedClosures.FSharpFunc<TMessage, T, Tuple<T, FSharpList<FSharpFunc<FSharpFunc<TMessage, Unit>, Unit>>, NavigationMessage>>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal StickerNavigationMapper(FSharpFunc<TMessage, FSharpFunc<T, Tuple<T, FSharpList<FSharpFunc<FSharpFunc<TMessage, Unit>, Unit>>, StickersPanelPageNavigationMessage>>> update)
             {
                 this.update = update;
@@ -71,7 +71,7 @@ namespace Messenger
         [Serializable]
         internal sealed class LoopDispatcher<TMessage, T> : FSharpFunc<TMessage, Unit>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal LoopDispatcher(FSharpRef<LoopProgram<T, TMessage>> loop)
             {
                 this.loop = loop;
@@ -89,7 +89,7 @@ namespace Messenger
         [Serializable]
         internal sealed class ViewProducer<T, TMessage> : FSharpFunc<Unit, ViewElement>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal ViewProducer(FSharpFunc<T, FSharpFunc<FSharpFunc<TMessage, Unit>, ViewElement>> view, FSharpRef<LoopProgram<T, TMessage>> loop, FSharpFunc<TMessage, Unit> dispatch)
             {
                 this.view = view;
@@ -110,7 +110,7 @@ namespace Messenger
         internal sealed class SubscriptionInitializer<T, TMessage> : FSharpFunc<Unit, Unit>
         {
 
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal SubscriptionInitializer(FSharpFunc<FSharpFunc<TMessage, Unit>, Tuple<FSharpList<FSharpFunc<FSharpFunc<TMessage, Unit>, Unit>>, FSharpList<IDisposable>>> init, FSharpRef<List<IDisposable>> subs, FSharpRef<LoopProgram<T, TMessage>> loop, FSharpFunc<TMessage, Unit> dispatch)
             {
                 this.init = init;
@@ -180,7 +180,7 @@ namespace Messenger
         [Serializable]
         internal sealed class SubscriptionDisposer : FSharpFunc<IDisposable, Unit>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal SubscriptionDisposer()
             {
             }
@@ -193,7 +193,7 @@ namespace Messenger
         [Serializable]
         internal sealed class SubscriptionStopper<T, TMessage> : FSharpFunc<Unit, Unit>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal SubscriptionStopper(FSharpRef<List<IDisposable>> subs, FSharpRef<LoopProgram<T, TMessage>> loop)
             {
                 this.subs = subs;
@@ -214,7 +214,7 @@ namespace Messenger
         [Serializable]
         internal sealed class InitFunction : FSharpFunc<FSharpFunc<StickersNavigationPanel.Messages, Unit>, Tuple<FSharpList<FSharpFunc<FSharpFunc<StickersNavigationPanel.Messages, Unit>, Unit>>, FSharpList<IDisposable>>>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal InitFunction()
             {
             }
@@ -224,22 +224,22 @@ namespace Messenger
             }
         }
         [Serializable]
-        internal sealed class UpdateFunction : OptimizedClosures.FSharpFunc<StickersNavigationPanel.Messages, Model, Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<StickersNavigationPanel.Messages, Unit>, Unit>>, StickersPanelPageNavigationMessage>>
+        internal sealed class UpdateFunction : OptimizedClosures.FSharpFunc<StickersNavigationPanel.Messages, StickersNavigationPanel.Model, Tuple<StickersNavigationPanel.Model, FSharpList<FSharpFunc<FSharpFunc<StickersNavigationPanel.Messages, Unit>, Unit>>, StickersPanelPageNavigationMessage>>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal UpdateFunction()
             {
             }
-            public override Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<StickersNavigationPanel.Messages, Unit>, Unit>>, StickersPanelPageNavigationMessage> Invoke(StickersNavigationPanel.Messages message, Model model)
+            public override Tuple<StickersNavigationPanel.Model, FSharpList<FSharpFunc<FSharpFunc<StickersNavigationPanel.Messages, Unit>, Unit>>, StickersPanelPageNavigationMessage> Invoke(StickersNavigationPanel.Messages message, StickersNavigationPanel.Model model)
             {
                 return StickersNavigationPanel.update<StickersNavigationPanel.Messages>(message,model);
             }
         }
 
         [Serializable]
-        internal sealed partial class ViewFunction : OptimizedClosures.FSharpFunc<Model, FSharpFunc<StickersNavigationPanel.Messages, Unit>, ViewElement>
+        internal sealed partial class ViewFunction : OptimizedClosures.FSharpFunc<StickersNavigationPanel.Model, FSharpFunc<StickersNavigationPanel.Messages, Unit>, ViewElement>
         {
-            [@DebuggerNonUserCode()]
+            [DebuggerNonUserCode()]
             internal ViewFunction()
             {
             }

@@ -41,7 +41,7 @@ namespace Messenger
       }
       
       [global::System.Serializable()]
-      internal sealed class MessageDispatcher : FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>
+      internal sealed partial class MessageDispatcher : FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Core.Unit>
       {
         /// <summary>
         /// Holds the message sender given at construction so this closure can reach it later.

@@ -605,6 +605,14 @@ namespace AudioState
             }
         }
         /// <summary>
+        /// A PHONE_CALL_REQUEST push (loc_args: the caller first). The call itself reaches the app
+        /// with the session's updates once AppModule runs, so the push is only logged.
+        /// </summary>
+        internal static void HandleCallPush(Messenger.Android.Notifications.FcmPayload payload, Unit unitVar)
+        {
+            global::Log.trace("Messenger/Android/FcmPushListenerService").Invoke("Call push from " + payload.ani[0]);
+        }
+        /// <summary>
         /// Ends the call with the given internal call id. Returns null as unit.
         /// </summary>
         [Serializable]

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Messenger.Models;
-using Messenger.NewCallPage;
+using static Messenger.NewCallPage;
 using MtProto.Api.Scheme.Common;
 
 namespace App.Layout {

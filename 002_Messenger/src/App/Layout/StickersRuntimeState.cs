@@ -24,7 +24,7 @@ namespace App.Layout
 
         internal static readonly Tuple<long, DocumentEntry>[] StickerDocuments;
 
-        internal static readonly Dictionary<long, StickerSet> StickerSetsById;
+        internal static readonly Dictionary<long, MtProto.Api.Scheme.Messages.StickerSet> StickerSetsById;
 
         internal static readonly long RandomId;
 
@@ -39,7 +39,7 @@ namespace App.Layout
             SelectedPageStream = new EventStream<StickersNavigationPanel.SelectedPage>(FSharpOption<bool>.None);
             // Starts as an empty array, never null.
             StickerDocuments = new Tuple<long, DocumentEntry>[0];
-            StickerSetsById = new Dictionary<long, StickerSet>();
+            StickerSetsById = new Dictionary<long, MtProto.Api.Scheme.Messages.StickerSet>();
             // Eight random bytes become a long. Math.Abs keeps it non-negative but throws
             // OverflowException if they read as long.MinValue, which would fail this type's
             // initialization.

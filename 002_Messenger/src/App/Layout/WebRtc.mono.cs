@@ -14,9 +14,9 @@ namespace App.Layout
         static WebRtcBootstrap()
         {
             DependencyEntry = Messenger.Platform.Dependency.Container.deps[typeof(Messenger.Platform.Calls.WebRtc.IWebRtcManager)];
-            Descriptor = Messenger.Platform.Calls.WebRtc.afma;
-            // The manager comes from afmb, not from DependencyEntry; null stands for F#'s unit.
-            WebRtcManager = ((FSharpFunc<Unit, Messenger.Platform.Dependency.IDependency<Messenger.Platform.Calls.WebRtc.IWebRtcManager>>)Messenger.Platform.Calls.WebRtc.afmb)
+            Descriptor = typeof(Messenger.Platform.Calls.WebRtc.IWebRtcManager);
+            // The manager comes from the registered entry's factory; null stands for F#'s unit.
+            WebRtcManager = ((FSharpFunc<Unit, Messenger.Platform.Dependency.IDependency<Messenger.Platform.Calls.WebRtc.IWebRtcManager>>)DependencyEntry)
                 .Invoke(null)
                 .Dependency;
         }

@@ -114,7 +114,7 @@ namespace Messenger.ChatPage
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
                 // A null F# option means None, so there is no draft to format.
-                var acpt = model.acpt;
+                var acpt = model.draftMessage;
                 if (acpt == null)
                 {
                     // With no draft, the edit sends no text and no entities, and keeps only the

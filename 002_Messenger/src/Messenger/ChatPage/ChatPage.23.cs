@@ -133,7 +133,7 @@ namespace Messenger.ChatPage
 
             private int YieldSavingShade()
             {
-                if (model.progressSaveFile.IsSaving)
+                if (model.progressSaveFile.isVisible)
                 {
                     StateIndex = 4;
                     current = CreateSavingShade();
@@ -230,7 +230,7 @@ namespace Messenger.ChatPage
 
                 // The ref is attached so that code holding ProgressBarRef can reach the created
                 // ProgressBar. The bar starts at 0.0.
-                ViewRef<ProgressBar> progressBarRef = model.progressSaveFile.ProgressBarRef;
+                ViewRef<ProgressBar> progressBarRef = model.progressSaveFile.progressBar;
                 var progressAttributes = new AttributesBuilder(4);
                 progressAttributes.Add(ViewElement.RefAttribKey, progressBarRef.Unbox);
                 progressAttributes.Add(ViewAttributes.MarginAttribKey, new Thickness(0.0, 0.0, 0.0, 4.0));

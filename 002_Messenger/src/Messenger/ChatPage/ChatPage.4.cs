@@ -6,7 +6,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;
-using Old;
+
 using System;
 using System.Collections.Concurrent;
 using ChatModel = Messenger.Models.ChatPage.Model;
@@ -198,7 +198,7 @@ namespace Messenger.ChatPage
                     string text = OptionModule.DefaultValue<string>("", OptionModule.Map<DraftMessageEntry, string>(new gip(), formattedDraft));
                     // replyId is None when model.acpt is None, so the media is sent without a
                     // reply target.
-                    FSharpOption<int> replyId = OptionModule.Bind<DraftMessageEntry, int>(new giq(), model.acpt);
+                    FSharpOption<int> replyId = OptionModule.Bind<DraftMessageEntry, int>(new giq(), model.draftMessage);
                     FSharpAsync<InputPeer> inputPeer = Messenger.Shared.Storage.Peer.toInputPeerAsync(model.peerInfo.Id);
                     FSharpFunc<InputPeer, FSharpAsync<Unit>> sendToPeer = new SendMediaToPeer(model, mediaRandomId, media, formattedDraft, text, replyId);
                     return AsyncPrimitives.MakeAsync<Unit>(new BindInputPeerStep(inputPeer, sendToPeer));

@@ -181,7 +181,7 @@ namespace Messenger.ChatPage {
                         // With nothing selected, the forward, share and delete buttons use the
                         // disabled colour pair. Their commands are still attached, so they are
                         // only greyed out, not detached.
-                        if (model.MessagesSelected) {
+                        if (model.selectedMessages.Count > 0) {
                             scrutinee = new Tuple<Color, Color>(Colors.cbFgEnabledColor, Colors.cbBgEnabledColor);
                         }
                         else {

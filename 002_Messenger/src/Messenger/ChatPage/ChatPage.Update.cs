@@ -22,7 +22,7 @@ namespace Messenger.ChatPage
 
     /// <summary>
     /// The chat page's main update and view (the loop's program): history, send, reply, draft,
-    /// select, delete. The handlers of the other files do the work; media cases are a later issue.
+    /// select, delete, forward. The handlers of the other files do the work; media cases are a later issue.
     /// </summary>
     public static partial class ChatPage
     {
@@ -333,6 +333,9 @@ namespace Messenger.ChatPage
                     return Ret(Bump(model), none);
                 case Msg.SetReadHistory _:
                     return Ret(Bump(model), none);
+                case Msg.Forward x:
+                    // The forward page picks the chats; once sent, selection ends.
+                    return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewForward(x.Item, FSharpOption<FSharpFunc<Unit, Unit>>.Some(new DisableSelectionHandler()))));
                 default:
                     if (msg.IsSendMessage)
                     {
@@ -342,6 +345,8 @@ namespace Messenger.ChatPage
                         OptionModule.Iterate(new DraftEditorRestorer(null), model.inputRef.TryValue);
                         return Ret(With(ClearDraft(model, null), null, model.selectionEnabled, model.selectedMessages), SendText(model.chatId, text, replyTo));
                     }
+                    if (msg.IsForwardSelected && model.selectedMessages.Count > 0)
+                        return update(Msg.NewForward(ListModule.OfSeq(model.selectedMessages.Select(m => m.Raw))), model);
                     if (msg.IsCloseReply)
                         return Ret(With(model, null, model.selectionEnabled, model.selectedMessages), none);
                     // Media, stickers, calls, voice and the panels are a later issue.
@@ -364,6 +369,7 @@ namespace Messenger.ChatPage
             {
                 var ids = model.selectedMessages.Select(m => m.Id).ToArray();
                 bottom.Add(View.StackLayout(orientation: StackOrientation.Horizontal, children: new[] {
+                    View.Button(text: global::Localization.Resources.ForwardPage_Forward, command: () => dispatch.Invoke(Msg.ForwardSelected)),
                     View.Button(text: global::Localization.Resources.ChatPage_DeleteForMe, command: () => dispatch.Invoke(Msg.NewDeleteMultiple(ids, false))),
                     View.Button(text: global::Localization.Resources.ChatPage_DeleteForEveryone, command: () => dispatch.Invoke(Msg.NewDeleteMultiple(ids, true))),
                     View.Button(text: global::Localization.Resources.Common_Cancel, command: () => dispatch.Invoke(Msg.NewSetSelectionEnabled(false, null))) }));

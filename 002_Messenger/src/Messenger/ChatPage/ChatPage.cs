@@ -79,7 +79,7 @@ namespace Messenger.ChatPage
                     new ElapsedHandlerFactory());
                 // The subscription handle is stored in the model so a later state change can
                 // dispose it.
-                disposableTimer = FSharpOption<IDisposable>.Some(elapsed.SubscribeToObservable(new TimerElapsedObserver(model, newState)));
+                disposableTimer = FSharpOption<IDisposable>.Some(CommonExtensions.SubscribeToObservable(elapsed, new TimerElapsedObserver(model, newState)));
             }
             else if (newState.IsNone || newState.IsRecorded || newState.IsError)
             {
@@ -153,7 +153,7 @@ namespace Messenger.ChatPage
                         // the reset dispatches SetVoiceMessageState None with sending off.
                         Log.kprintf<Unit>(Tag, new PrintfFormat<Unit, Unit, string, Unit, Unit>("Deleting recorder voice!"), Log.LogType.Trace);
                         Log.kprintf<FSharpFunc<string, Unit>>(Tag, new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("Deleting voice at path %s"), Log.LogType.Trace).Invoke(voice.Path);
-                        Storage.Voices.DeleteByPath(voice.Path);
+                        Messenger.Shared.Storage.Storage.Voices.DeleteByPath(voice.Path);
                         return ResetVoiceRecorder(model, navigationMessage, Cmd.ofMsg<Model.Message>(Model.Message.NewSetVoiceMessageState(AudioRecorder.State.None, false, navigationMessage)));
                     }
                 // A state not matched above is reported as an Unknown error through

@@ -16,7 +16,15 @@ namespace Messenger.SettingsPage.Notification
             /// <summary>Kind 0 users, 1 groups, 2 channels.</summary>
             public sealed class ToggleShow : Message { public readonly int Kind; public ToggleShow(int kind) { Kind = kind; } }
             public sealed class OpenSound : Message { public readonly int Kind; public OpenSound(int kind) { Kind = kind; } }
+            /// <summary>The server's settings of one kind (account.getNotifySettings).</summary>
+            public sealed class KindLoaded : Message { public readonly int Kind; public readonly MtProto.Api.Scheme.Common.PeerNotifySettings Settings; public KindLoaded(int kind, MtProto.Api.Scheme.Common.PeerNotifySettings settings) { Kind = kind; Settings = settings; } }
+            public sealed class Done : Message { }
         }
+
+        /// <summary>Asks the server for the settings of users, groups and channels.</summary>
+        public static Tuple<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, FSharpList<IDisposable>> init(FSharpFunc<Message, Unit> dispatch) =>
+            Tuple.Create(ListModule.Concat(new[] { 0, 1, 2 }.Select(k => AccountRequests.getNotifySettings<Message>(k, s => new Message.KindLoaded(k, s), new Message.Done()))),
+                FSharpList<IDisposable>.Empty);
 
         static MessageSettings kindOf(Settings s, int kind) => kind == 0 ? s.User : kind == 1 ? s.Group : s.Channel;
         static Settings withKind(Settings s, int kind, MessageSettings m) => kind == 0 ? s with { User = m } : kind == 1 ? s with { Group = m } : s with { Channel = m };
@@ -27,9 +35,13 @@ namespace Messenger.SettingsPage.Notification
             {
                 case Message.Loaded l:
                     return SettingsRows.ret<Settings, Message>(l.Settings);
+                case Message.KindLoaded k:
+                    return SettingsRows.ret<Settings, Message>(withKind(model, k.Kind, AccountRequests.ofServer(kindOf(model, k.Kind), k.Settings)));
+                case Message.Done _:
+                    return SettingsRows.ret<Settings, Message>(model);
                 case Message.ToggleShow t:
-                    var m = kindOf(model, t.Kind);
-                    return SettingsRows.ret<Settings, Message>(withKind(model, t.Kind, m with { ShowNotifications = !m.ShowNotifications }));
+                    var m = kindOf(model, t.Kind) with { ShowNotifications = !kindOf(model, t.Kind).ShowNotifications };
+                    return Tuple.Create(withKind(model, t.Kind, m), AccountRequests.updateNotifySettings<Message>(t.Kind, m, new Message.Done()), NavigationMessage.NoOp);
                 default:
                     var o = (Message.OpenSound)msg;
                     return SettingsRows.ret<Settings, Message>(model, NavigationMessage.NewPush(AppPage.NewSoundSelection(new TypedMessageSettings(kindOf(model, o.Kind), null))));

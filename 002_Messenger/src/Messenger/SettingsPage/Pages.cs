@@ -46,7 +46,16 @@ namespace Messenger.SettingsPage
             public sealed class Loaded : Message { public readonly FSharpList<PrivacyRuleType> Rules; public Loaded(FSharpList<PrivacyRuleType> rules) { Rules = rules; } }
             public sealed class OpenRule : Message { public readonly PrivacyRuleType Rule; public OpenRule(PrivacyRuleType rule) { Rule = rule; } }
             public sealed class ToggleSyncContacts : Message { }
+            /// <summary>The rule of one category as the server keeps it (account.getPrivacy).</summary>
+            public sealed class RuleLoaded : Message { public readonly PrivacyRuleType Rule; public RuleLoaded(PrivacyRuleType rule) { Rule = rule; } }
+            public sealed class LoadFailed : Message { }
         }
+
+        /// <summary>Asks the server for the rule of every category.</summary>
+        public static Tuple<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, FSharpList<IDisposable>> init(FSharpFunc<Message, Unit> dispatch) =>
+            Tuple.Create(ListModule.Concat(AccountRequests.Categories.Select(c =>
+                AccountRequests.getPrivacy<Message>(c, who => new Message.RuleLoaded(new PrivacyRuleType(c, who)), new Message.LoadFailed()))),
+                FSharpList<IDisposable>.Empty);
 
         public static Model empty => global::App.Layout.PrivacyPageData.PrivacyState;
 
@@ -56,6 +65,11 @@ namespace Messenger.SettingsPage
             {
                 case Message.Loaded l:
                     return SettingsRows.ret<Model, Message>(new Model(model.PrivacyPolicy, model.TermsOfUse, model.Log, l.Rules, model.SyncContacts));
+                case Message.RuleLoaded r:
+                    return SettingsRows.ret<Model, Message>(new Model(model.PrivacyPolicy, model.TermsOfUse, model.Log,
+                        ListModule.OfSeq(model.Rules.Where(x => x.Category != r.Rule.Category).Append(r.Rule).OrderBy(x => x.Category)), model.SyncContacts));
+                case Message.LoadFailed _:
+                    return SettingsRows.ret<Model, Message>(model);
                 case Message.OpenRule o:
                     return SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(AppPage.NewSelectPrivacyRules(o.Rule.Category.ToString(), o.Rule.Category, o.Rule.Who)));
                 default:
@@ -85,13 +99,17 @@ namespace Messenger.SettingsPage
         {
             public sealed class Choose : Message { public readonly PrivacyModel.WhoCanSee Who; public Choose(PrivacyModel.WhoCanSee who) { Who = who; } }
             public sealed class SelectUsers : Message { public readonly PrivacyModel.SelectUsersNavigationMessage Kind; public SelectUsers(PrivacyModel.SelectUsersNavigationMessage kind) { Kind = kind; } }
+            /// <summary>The rule the server keeps after account.setPrivacy (the old one when it failed).</summary>
+            public sealed class Saved : Message { public readonly PrivacyModel.WhoCanSee Who; public Saved(PrivacyModel.WhoCanSee who) { Who = who; } }
         }
 
         public static Model create(string textKey, PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who) => new Model(textKey, category, who);
 
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model) =>
             msg is Message.Choose c
-                ? SettingsRows.ret<Model, Message>(new Model(model.TextKey, model.Category, c.Who))
+                ? Tuple.Create(model, AccountRequests.setPrivacy<Message>(model.Category, c.Who, who => new Message.Saved(who), new Message.Saved(model.Who)), NavigationMessage.NoOp)
+                : msg is Message.Saved s
+                ? SettingsRows.ret<Model, Message>(new Model(model.TextKey, model.Category, s.Who))
                 : SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(AppPage.NewSelectPrivacyUsers(model.TextKey, ((Message.SelectUsers)msg).Kind, Array.Empty<int>())));
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
@@ -161,6 +179,13 @@ namespace Messenger.SettingsPage
         public abstract class Message
         {
             public sealed class ClearCache : Message { }
+        }
+
+        /// <summary>The bytes the files of the local cache take now.</summary>
+        public static Model empty(long chatId)
+        {
+            var dir = new System.IO.DirectoryInfo(global::Xamarin.Essentials.FileSystem.CacheDirectory);
+            return new Model(chatId, dir.Exists ? dir.GetFiles("*", System.IO.SearchOption.AllDirectories).Sum(f => f.Length) : 0L);
         }
 
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
@@ -238,6 +263,14 @@ namespace Messenger.SettingsPage
             SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(((Message.Open)msg).Page));
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Settings", SettingsRows.row<Message>("Data and storage", null, dispatch, new Message.Open(AppPage.NewDataStorage(0L))));
+            SettingsRows.page("Settings",
+                SettingsRows.row<Message>("Profile", null, dispatch, new Message.Open(AppPage.Profile)),
+                SettingsRows.row<Message>("Privacy", null, dispatch, new Message.Open(AppPage.Privacy)),
+                SettingsRows.row<Message>("Notifications and sounds", null, dispatch, new Message.Open(AppPage.NotificationAndSound)),
+                SettingsRows.row<Message>("Appearance", null, dispatch, new Message.Open(AppPage.Appearance)),
+                SettingsRows.row<Message>("Data and storage", null, dispatch, new Message.Open(AppPage.NewDataStorage(0L))),
+                SettingsRows.row<Message>("Language", null, dispatch, new Message.Open(AppPage.Language)),
+                SettingsRows.row<Message>("Help", null, dispatch, new Message.Open(AppPage.Help)),
+                SettingsRows.row<Message>("Developer settings", null, dispatch, new Message.Open(AppPage.DeveloperSettings)));
     }
 }

@@ -29,6 +29,14 @@ namespace Messenger.SettingsPage
             public static Message Logout { get; } = new Simple();
             public sealed class Loaded : Message { public readonly Model Model; public Loaded(Model model) { Model = model; } }
             public sealed class ChangeField : Message { public readonly Field Field; public readonly string Text; public ChangeField(Field field, string text) { Field = field; Text = text; } }
+            /// <summary>Sends the changed fields (account.updateProfile / updateUsername).</summary>
+            public static Message Save { get; } = new Simple();
+            /// <summary>Opens the gallery to pick a new profile photo.</summary>
+            public static Message ChoosePhoto { get; } = new Simple();
+            public sealed class UploadPhoto : Message { public readonly UI.MediaPath Path; public UploadPhoto(UI.MediaPath path) { Path = path; } }
+            public sealed class PhotoUploaded : Message { public readonly PhotoEntry Photo; public PhotoUploaded(PhotoEntry photo) { Photo = photo; } }
+            public sealed class Saved : Message { public readonly MtProto.Api.Scheme.Common.User User; public Saved(MtProto.Api.Scheme.Common.User user) { User = user; } }
+            public sealed class Failed : Message { public readonly string Error; public Failed(string error) { Error = error; } }
         }
     }
 }

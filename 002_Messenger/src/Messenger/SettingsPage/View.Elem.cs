@@ -1,8 +1,6 @@
 using Fabulous;
 using Fabulous.XamarinForms;
 using static Fabulous.XamarinForms.InputTypes;
-using Messenger.InputTypes;
-using Messenger.Strings;
 using Microsoft.FSharp.Core;
 using System;
 using Xamarin.Forms;
@@ -61,7 +59,7 @@ namespace Messenger.SettingsPage
                     .FontSize(Runtime.isiOS ? Fonts.size(17.0) : Fonts.size(16.0))
                     .HorizontalTextAlignment(TextAlignment.Start)
                     .Text(title)
-                    .TextColor(Colors.textDark)
+                    .TextColor(mainTextColor)
                     .VerticalTextAlignment(TextAlignment.Center)
                     .Column(0)
                     .Row(0),

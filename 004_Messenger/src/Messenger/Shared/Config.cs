@@ -40,7 +40,7 @@ namespace Messenger.Shared
         {
             var value = System.Environment.GetEnvironmentVariable(FileVariable);
             return string.IsNullOrWhiteSpace(value)
-                ? Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "Messenger", "config.json")
+                ? Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create), "Messenger", "config.json")
                 : value;
         }
 

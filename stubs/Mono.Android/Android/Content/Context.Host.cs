@@ -15,6 +15,7 @@ namespace Android.Content
 		public const string VibratorService = "vibrator";
 		public const string ClipboardService = "clipboard";
 		public const string ConnectivityService = "connectivity";
+		public const string TelecomService = "telecom";
 
 		static Resources defaultResources;
 		public virtual Resources Resources => defaultResources ??= new Resources (new Configuration ());
@@ -37,6 +38,7 @@ namespace Android.Content
 			InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
 			SensorService => new Android.Hardware.SensorManager (),
 			PowerService => new Android.OS.PowerManager (),
+			TelecomService => Android.Telecom.TelecomManager.Instance,
 			_ => null,
 		};
 

@@ -22,7 +22,14 @@ namespace Messenger.ChatPage.Stickers
                 // The builder is sized for the six Add calls that follow. Keep the number in step
                 // if an attribute is added or removed. Text is centred both ways, so a short title
                 // stays in the middle of the label.
-                return Fabulous.ViewElement.Create<global::Xamarin.Forms.Label>(new AddStickerSetPage.TextLabelFactory(), new AddStickerSetPage.TextLabelUpdater(), new AddStickerSetPage.TextLabelKeyedNoOp(), new global::Fabulous.AttributesBuilder(6).Add<string>(Fabulous.XamarinForms.ViewAttributes.FontFamilyAttribKey, Fonts.mainRegular).Add<global::Fabulous.XamarinForms.InputTypes.FontSize.Value>(Fabulous.XamarinForms.ViewAttributes.FontSizeAttribKey, Fonts.size(17.0)).Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.HorizontalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Center).Add<string>(Fabulous.XamarinForms.ViewAttributes.TextAttribKey, text).Add<global::Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, global::Xamarin.Forms.Color.White).Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.VerticalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Center));
+                var attribs = new global::Fabulous.AttributesBuilder(6);
+                attribs.Add<string>(Fabulous.XamarinForms.ViewAttributes.FontFamilyAttribKey, Fonts.mainRegular);
+                attribs.Add<global::Fabulous.XamarinForms.InputTypes.FontSize.Value>(Fabulous.XamarinForms.ViewAttributes.FontSizeAttribKey, Fonts.size(17.0));
+                attribs.Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.HorizontalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Center);
+                attribs.Add<string>(Fabulous.XamarinForms.ViewAttributes.TextAttribKey, text);
+                attribs.Add<global::Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.TextColorAttribKey, global::Xamarin.Forms.Color.White);
+                attribs.Add<global::Xamarin.Forms.TextAlignment>(Fabulous.XamarinForms.ViewAttributes.VerticalTextAlignmentAttribKey, global::Xamarin.Forms.TextAlignment.Center);
+                return Fabulous.ViewElement.Create<global::Xamarin.Forms.Label>(new AddStickerSetPage.TextLabelFactory(), new AddStickerSetPage.TextLabelUpdater(), new AddStickerSetPage.TextLabelKeyedNoOp(), attribs);
             }
         }
         

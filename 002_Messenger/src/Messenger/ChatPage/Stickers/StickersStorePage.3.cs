@@ -22,7 +22,7 @@ namespace Messenger.ChatPage.Stickers
                 return null;
             // The continuation runs only after the clean-and-download step finishes.
             await StickersApi.cleanAndDownloadFeaturedStickers(Client.current);
-            return await FeaturedStickersLoadContinuation();
+            return (await new FeaturedStickersLoadContinuation().Invoke(null)).Value;
         }
 
         /// <summary>

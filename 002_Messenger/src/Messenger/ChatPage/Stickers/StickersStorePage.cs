@@ -9,6 +9,7 @@ using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Messages;
 using RequestError = MtProto.Client.Client.RequestError;
 using StickerUpdate = System.Tuple<string, Messenger.Models.Media.MediaFileUpdateField>;
+using StickerSetEntry = MtProto.Api.Scheme.Common.StickerSetEntry;
 
 namespace Messenger.ChatPage.Stickers
 {

@@ -210,7 +210,7 @@ namespace Messenger.CommunicationProfile.Profile {
                             var self3 = this;
                             global::Xamarin.Forms.FontAttributes fontAttributes =
                                 Runtime.isAndroid ? global::Xamarin.Forms.FontAttributes.None : global::Xamarin.Forms.FontAttributes.Bold;
-                            var fontSize = LabelParams.getFontSize(16.0, 17.0);
+                            var fontSize = global::Messenger.StartPage.LabelParams.getFontSize(16.0, 17.0);
                             var start2 = global::Xamarin.Forms.LayoutOptions.Start;
                             var black2 = global::Xamarin.Forms.Color.Black;
                             var center2 = global::Xamarin.Forms.LayoutOptions.Center;

@@ -457,7 +457,7 @@ namespace Messenger.CommunicationProfile.Profile
 
                         public override string Invoke(UserEntry user)
                         {
-                            return Messenger.Models.Common.User.fullname(user);
+                            return Messenger.UserHelpers.fullname(user.FirstName, user.LastName);
                         }
                     }
 

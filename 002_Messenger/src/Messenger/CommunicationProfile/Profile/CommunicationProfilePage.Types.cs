@@ -86,15 +86,17 @@ namespace Messenger.CommunicationProfile.Profile
         public readonly PopupState popup;
         public readonly FSharpOption<string> InviteLink;
         public readonly FSharpOption<string> NothingFoundMascot;
-        public Model(PeerData profile, FSharpOption<string> photo, ProfileFlags flags, AdminRights adminRights, CommunicationInfo communicationInfo, PopupState popup, FSharpOption<string> inviteLink, FSharpOption<string> nothingFoundMascot)
+        public readonly MenuState Menu;
+        public readonly ProfileDetails Details;
+        public Model(PeerData profile, FSharpOption<string> photo, ProfileFlags flags, AdminRights adminRights, CommunicationInfo communicationInfo, PopupState popup, FSharpOption<string> inviteLink, FSharpOption<string> nothingFoundMascot, MenuState menu = null, ProfileDetails details = null)
         {
             this.profile = profile; Photo = photo; Flags = flags; this.adminRights = adminRights; this.communicationInfo = communicationInfo;
-            this.popup = popup; InviteLink = inviteLink; NothingFoundMascot = nothingFoundMascot;
+            this.popup = popup; InviteLink = inviteLink; NothingFoundMascot = nothingFoundMascot; Menu = menu ?? MenuState.Empty; Details = details ?? ProfileDetails.Empty;
         }
     }
 
     /// <summary>What the profile page reacts to.</summary>
-    public abstract class Message
+    public abstract partial class Message
     {
         public static class Tags
         {
@@ -147,25 +149,7 @@ namespace Messenger.CommunicationProfile.Profile
             new Model(peer, peer.AvatarLocation, new ProfileFlags(Peer.getId(peer.Id) == Shared.Config.Current.SelfId, false, false),
                 new AdminRights(false, false), CommunicationInfo.Unknown, new PopupState(false), null, null);
 
-        public static Fabulous.ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch)
-        {
-            var title = model.profile.Title is PeerTitle.User u ? (u.FirstName + " " + u.LastName).Trim() : ((PeerTitle.Chat)model.profile.Title).Item;
-            return CreateProfileView(model, dispatch, model.Flags.NotificationsDisabled, Fabulous.XamarinForms.View.Label(text: title),
-                Fabulous.XamarinForms.View.Label(text: model.NothingFoundMascot == null ? "" : model.NothingFoundMascot.Value), Peer.getId(model.profile.Id), null);
-        }
-    }
-
-    public static partial class CommunicationProfilePage
-    {
-        public static partial class View
-        {
-            public static partial class MenuPanel
-            {
-                /// <summary>The tab row above the member list; the member list is the one tab shown.</summary>
-                public static Fabulous.ViewElement menuButtons(Model model, FSharpFunc<Message, Unit> dispatch) =>
-                    Fabulous.XamarinForms.View.StackLayout(orientation: global::Xamarin.Forms.StackOrientation.Horizontal);
-            }
-        }
+        public static Fabulous.ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) => profileView(model, dispatch);
     }
 
     public static partial class CommunicationProfilePage
@@ -189,7 +173,7 @@ namespace Messenger.CommunicationProfile.Profile
 
     public static partial class CommunicationProfilePage
     {
-        static Model withFlags(Model m, ProfileFlags f) => new Model(m.profile, m.Photo, f, m.adminRights, m.communicationInfo, m.popup, m.InviteLink, m.NothingFoundMascot);
+        static Model withFlags(Model m, ProfileFlags f) => new Model(m.profile, m.Photo, f, m.adminRights, m.communicationInfo, m.popup, m.InviteLink, m.NothingFoundMascot, m.Menu, m.Details);
 
         /// <summary>What the profile does with a message: back, mute, blocked and mascot change the model; opening another page navigates.</summary>
         public static Tuple<Model, Microsoft.FSharp.Collections.FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
@@ -197,22 +181,20 @@ namespace Messenger.CommunicationProfile.Profile
             var none = Fabulous.Cmd.none<Message>();
             switch (msg)
             {
-                case Message.ChangeNotificationSilent c:
-                    return Tuple.Create(withFlags(model, new ProfileFlags(model.Flags.IsSelf, model.Flags.IsBlocked, c.item)), none, NavigationMessage.NoOp);
                 case Message.SetNotificationSettings n:
                     var muted = n.item.MuteUntil != null && n.item.MuteUntil.Value > 0;
                     return Tuple.Create(withFlags(model, new ProfileFlags(model.Flags.IsSelf, model.Flags.IsBlocked, muted)), none, NavigationMessage.NoOp);
                 case Message.UpdateBlocked b when b.item.Item1 == Peer.getId(model.profile.Id):
                     return Tuple.Create(withFlags(model, new ProfileFlags(model.Flags.IsSelf, b.item.Item2, model.Flags.NotificationsDisabled)), none, NavigationMessage.NoOp);
                 case Message.NothingFoundMascotLoadedMessage m:
-                    return Tuple.Create(new Model(model.profile, model.Photo, model.Flags, model.adminRights, model.communicationInfo, model.popup, model.InviteLink, FSharpOption<string>.Some(m.item)), none, NavigationMessage.NoOp);
+                    return Tuple.Create(new Model(model.profile, model.Photo, model.Flags, model.adminRights, model.communicationInfo, model.popup, model.InviteLink, FSharpOption<string>.Some(m.item), model.Menu, model.Details), none, NavigationMessage.NoOp);
                 case Message _ when msg.Tag == Message.Tags.CopyInviteLink && model.InviteLink != null:
                     global::Xamarin.Essentials.Clipboard.SetTextAsync(model.InviteLink.Value);
                     return Tuple.Create(model, none, NavigationMessage.NoOp);
                 case Message.OpenAvatarPhoto _:
                     return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewAvatar(model.profile)));
                 default:
-                    return Tuple.Create(model, none, msg.Tag == Message.Tags.Return ? NavigationMessage.Pop : NavigationMessage.NoOp);
+                    return updateMore(msg, model);
             }
         }
     }
@@ -229,7 +211,7 @@ namespace Messenger.CommunicationProfile.Profile
 
         /// <summary>The header's mute button; its icon shows whether notifications are off.</summary>
         internal static System.Collections.Generic.IEnumerable<Fabulous.ViewElement> MuteButtonItems(FSharpFunc<Message, Unit> dispatch, bool notificationsDisabled, Fabulous.ViewElement _current) =>
-            roundItem(Localization.Resources.CommunicationProfilePage_Mute, notificationsDisabled ? Icons.notificationCircuit : Icons.notificationTurnOffCircuit,
+            roundItem(notificationsDisabled ? Localization.Resources.CommunicationProfilePage_Notice : Localization.Resources.CommunicationProfilePage_Mute, notificationsDisabled ? Icons.notificationCircuit : Icons.notificationTurnOffCircuit,
                 new ChangeNotificationSilentAction(dispatch, notificationsDisabled));
 
         /// <summary>The header's more button (block, delete contact).</summary>

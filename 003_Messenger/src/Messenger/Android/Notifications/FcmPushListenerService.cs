@@ -11,7 +11,8 @@ using Static = Messenger.Android.Static;
 using Messenger.Android;
 
 namespace Messenger.Android.Notifications {
-	using Resources = global::Localization.Resources;
+	// Not named "Resources": inside a Service that name is the inherited Context.Resources.
+	using Strings = global::Localization.Resources;
 	using PayloadHelpers = global::AudioState.PayloadHelpers;
 
 	[Service(Name = "com.meldenex.messenger.FcmPushListenerService")]
@@ -83,450 +84,450 @@ namespace Messenger.Android.Notifications {
 				}
 			} else if (string.Equals(name, "MESSAGE_TEXT")) {
 				var _x = args[0];
-				var _y = LocalizationController.formatString(Resources.NotificationMessageText, args);
+				var _y = LocalizationController.formatString(Strings.NotificationMessageText, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
 			} else if (string.Equals(name, "MESSAGE_NOTEXT")) {
 				var _x = args[0];
-				var _y = LocalizationController.formatString(Resources.NotificationMessageNoText, args);
+				var _y = LocalizationController.formatString(Strings.NotificationMessageNoText, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
 			} else if (string.Equals(name, "MESSAGE_PHOTO")) {
 				var _x = args[0];
-				var _y = LocalizationController.formatString(Resources.NotificationMessagePhoto, args);
+				var _y = LocalizationController.formatString(Strings.NotificationMessagePhoto, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
 			} else if (string.Equals(name, "MESSAGE_PHOTO_SECRET")) {
 				var _x = args[0];
-				var _y = LocalizationController.formatString(Resources.NotificationMessageSDPhoto, args);
+				var _y = LocalizationController.formatString(Strings.NotificationMessageSDPhoto, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
 			} else if (string.Equals(name, "MESSAGE_VIDEO")) {
 				var _x = args[0];
-				var _y = LocalizationController.formatString(Resources.NotificationMessageVideo, args);
+				var _y = LocalizationController.formatString(Strings.NotificationMessageVideo, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
 			} else if (string.Equals(name, "MESSAGE_VIDEO_SECRET")) {
 				var _x = args[0];
-				var _y = LocalizationController.formatString(Resources.NotificationMessageSDVideo, args);
+				var _y = LocalizationController.formatString(Strings.NotificationMessageSDVideo, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(_x, _y));
 			} else if (string.Equals(name, "MESSAGE_SCREENSHOT")) {
-				var text = Resources.ActionTakeScreenshoot.Replace("un1", args[0]);
+				var text = Strings.ActionTakeScreenshoot.Replace("un1", args[0]);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
 			} else if (string.Equals(name, "MESSAGE_ROUND")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageRound, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageRound, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_DOC")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageDocument, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageDocument, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_STICKER")) {
 				if (args.Length > 1 && !string.IsNullOrEmpty(args[1])) {
 					var x = args[0];
-					var y = LocalizationController.formatString(Resources.NotificationMessageStickerEmoji, args);
+					var y = LocalizationController.formatString(Strings.NotificationMessageStickerEmoji, args);
 
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 				} else {
 					var x = args[0];
-					var y = LocalizationController.formatString(Resources.NotificationMessageSticker, args);
+					var y = LocalizationController.formatString(Strings.NotificationMessageSticker, args);
 
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 				}
 			} else if (string.Equals(name, "MESSAGE_AUDIO")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageAudio, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageAudio, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_CONTACT")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageContact, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageContact, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 
 			} else if (string.Equals(name, "MESSAGE_GEO")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageMap, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageMap, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_GEOLIVE")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageLiveLocation, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageLiveLocation, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_GIF")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGif, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGif, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_GAME")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGame, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGame, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_INVOICE")) {
 				var x = args[0];
-				var y = LocalizationController.formatString(Resources.NotificationMessageInvoice, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageInvoice, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "MESSAGE_FWDS")) {
 				var count = args[1];
-				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
-				var text = LocalizationController.formatString(Resources.NotificationMessageForwardFew, new[] { args[0], few });
+				var few = LocalizationController.formatString(Strings.messages_many, new[] { count });
+				var text = LocalizationController.formatString(Strings.NotificationMessageForwardFew, new[] { args[0], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
 			} else if (string.Equals(name, "MESSAGE_PHOTOS")) {
 				var count = args[1];
-				var few = LocalizationController.formatString(Resources.Photos_many, new[] { count });
-				var text = LocalizationController.formatString(Resources.NotificationMessageFew, new[] { args[0], few });
+				var few = LocalizationController.formatString(Strings.Photos_many, new[] { count });
+				var text = LocalizationController.formatString(Strings.NotificationMessageFew, new[] { args[0], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
 			} else if (string.Equals(name, "MESSAGES")) {
 				var count = args[1];
-				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
-				var text = LocalizationController.formatString(Resources.NotificationMessageFew, new[] { args[0], few });
+				var few = LocalizationController.formatString(Strings.messages_many, new[] { count });
+				var text = LocalizationController.formatString(Strings.NotificationMessageFew, new[] { args[0], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[0], text));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_TEXT")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageText, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageText, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_NOTEXT")) {
-				var x = Resources.NotificationMessage;
-				var y = LocalizationController.formatString(Resources.ChannelMessageNoText, args);
+				var x = Strings.NotificationMessage;
+				var y = LocalizationController.formatString(Strings.ChannelMessageNoText, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_PHOTO")) {
-				var x = Resources.NotificationAttachPhoto;
-				var y = LocalizationController.formatString(Resources.ChannelMessagePhoto, args);
+				var x = Strings.NotificationAttachPhoto;
+				var y = LocalizationController.formatString(Strings.ChannelMessagePhoto, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_VIDEO")) {
-				var x = Resources.AttachVideo;
-				var y = LocalizationController.formatString(Resources.ChannelMessageVideo, args);
+				var x = Strings.AttachVideo;
+				var y = LocalizationController.formatString(Strings.ChannelMessageVideo, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_ROUND")) {
-				var x = Resources.AttachRound;
-				var y = LocalizationController.formatString(Resources.ChannelMessageRound, args);
+				var x = Strings.AttachRound;
+				var y = LocalizationController.formatString(Strings.ChannelMessageRound, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_DOC")) {
-				var x = Resources.AttachDocument;
-				var y = LocalizationController.formatString(Resources.ChannelMessageDocument, args);
+				var x = Strings.AttachDocument;
+				var y = LocalizationController.formatString(Strings.ChannelMessageDocument, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_STICKER")) {
 				if (args.Length > 1 && !string.IsNullOrEmpty(args[1])) {
 					var text = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s %s"));
-					var x = FSharpFunc<string, string>.InvokeFast(text, args[1], Resources.AttachSticker);
-					var y = LocalizationController.formatString(Resources.ChannelMessageStickerEmoji, args);
+					var x = FSharpFunc<string, string>.InvokeFast(text, args[1], Strings.AttachSticker);
+					var y = LocalizationController.formatString(Strings.ChannelMessageStickerEmoji, args);
 
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 				} else {
-					var x = Resources.AttachSticker;
-					var y = LocalizationController.formatString(Resources.ChannelMessageSticker, args);
+					var x = Strings.AttachSticker;
+					var y = LocalizationController.formatString(Strings.ChannelMessageSticker, args);
 
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 				}
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_AUDIO")) {
-				var x = Resources.AttachAudio;
-				var y = LocalizationController.formatString(Resources.ChannelMessageAudio, args);
+				var x = Strings.AttachAudio;
+				var y = LocalizationController.formatString(Strings.ChannelMessageAudio, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_CONTACT")) {
-				var x = Resources.AttachContact;
-				var y = LocalizationController.formatString(Resources.ChannelMessageContact, args);
+				var x = Strings.AttachContact;
+				var y = LocalizationController.formatString(Strings.ChannelMessageContact, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_GEO")) {
-				var x = Resources.AttachLocation;
-				var y = LocalizationController.formatString(Resources.ChannelMessageMap, args);
+				var x = Strings.AttachLocation;
+				var y = LocalizationController.formatString(Strings.ChannelMessageMap, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_GEOLIVE")) {
-				var x = Resources.AttachLocation;
-				var y = LocalizationController.formatString(Resources.ChannelMessageMap, args);
+				var x = Strings.AttachLocation;
+				var y = LocalizationController.formatString(Strings.ChannelMessageMap, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_GIF")) {
-				var x = Resources.AttachGif;
-				var y = LocalizationController.formatString(Resources.ChannelMessageGIF, args);
+				var x = Strings.AttachGif;
+				var y = LocalizationController.formatString(Strings.ChannelMessageGIF, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_GAME")) {
-				var x = Resources.AttachGame;
-				var y = LocalizationController.formatString(Resources.NotificationMessageGame, args);
+				var x = Strings.AttachGame;
+				var y = LocalizationController.formatString(Strings.NotificationMessageGame, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_FWDS")) {
 				var count = args[1];
-				var few = LocalizationController.formatString(Resources.ForwardedMessageCount_many, new[] { count });
-				var text = LocalizationController.formatString(Resources.ChannelMessageFew, new[] { args[0], few });
+				var few = LocalizationController.formatString(Strings.ForwardedMessageCount_many, new[] { count });
+				var text = LocalizationController.formatString(Strings.ChannelMessageFew, new[] { args[0], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(text, text));
 			} else if (string.Equals(name, "CHANNEL_MESSAGE_PHOTOS")) {
 				var count = args[1];
-				var few = LocalizationController.formatString(Resources.Photos_many, new[] { count });
-				var text = LocalizationController.formatString(Resources.ChannelMessageFew, new[] { args[0], few });
+				var few = LocalizationController.formatString(Strings.Photos_many, new[] { count });
+				var text = LocalizationController.formatString(Strings.ChannelMessageFew, new[] { args[0], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(text, text));
 			} else if (string.Equals(name, "CHANNEL_MESSAGES")) {
 				var count = args[1];
-				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
-				var text = LocalizationController.formatString(Resources.ChannelMessageFew, new[] { args[0], few });
+				var few = LocalizationController.formatString(Strings.messages_many, new[] { count });
+				var text = LocalizationController.formatString(Strings.ChannelMessageFew, new[] { args[0], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(text, text));
 			} else if (string.Equals(name, "CHAT_MESSAGE_TEXT")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupTextAlt, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupTextAlt, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_NOTEXT")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupNoText, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupNoText, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_PHOTO")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupPhoto, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupPhoto, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_VIDEO")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupVideo, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupVideo, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_ROUND")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupRound, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupRound, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_DOC")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupDocument, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupDocument, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_STICKER")) {
 				if (args.Length > 2 && !string.IsNullOrEmpty(args[2])) {
 					var x = args[1];
-					var y = LocalizationController.formatString(Resources.NotificationMessageGroupStickerEmoji, args);
+					var y = LocalizationController.formatString(Strings.NotificationMessageGroupStickerEmoji, args);
 
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 				} else {
 					var x = args[1];
-					var y = LocalizationController.formatString(Resources.NotificationMessageGroupSticker, args);
+					var y = LocalizationController.formatString(Strings.NotificationMessageGroupSticker, args);
 
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 				}
 			} else if (string.Equals(name, "CHAT_MESSAGE_AUDIO")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupAudio, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupAudio, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_CONTACT")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupContact, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupContact, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_GEO")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupMap, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupMap, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_GEOLIVE")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupLiveLocation, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupLiveLocation, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_GIF")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupGif, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupGif, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_GAME")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupGame, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupGame, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_INVOICE")) {
 				var x = args[1];
-				var y = LocalizationController.formatString(Resources.NotificationMessageGroupInvoice, args);
+				var y = LocalizationController.formatString(Strings.NotificationMessageGroupInvoice, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "CHAT_CREATED")) {
-				var y = LocalizationController.formatString(Resources.NotificationInvitedToGroup, args);
+				var y = LocalizationController.formatString(Strings.NotificationInvitedToGroup, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_TITLE_EDITED")) {
-				var y = LocalizationController.formatString(Resources.NotificationEditedGroupName, args);
+				var y = LocalizationController.formatString(Strings.NotificationEditedGroupName, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_PHOTO_EDITED")) {
-				var y = LocalizationController.formatString(Resources.NotificationEditedGroupPhoto, args);
+				var y = LocalizationController.formatString(Strings.NotificationEditedGroupPhoto, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_ADD_MEMBER")) {
-				var y = LocalizationController.formatString(Resources.NotificationGroupAddMember, args);
+				var y = LocalizationController.formatString(Strings.NotificationGroupAddMember, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_ADD_YOU")) {
-				var y = LocalizationController.formatString(Resources.NotificationGroupAddSelf, args);
+				var y = LocalizationController.formatString(Strings.NotificationGroupAddSelf, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_DELETE_MEMBER")) {
-				var y = LocalizationController.formatString(Resources.NotificationGroupKickMember, args);
+				var y = LocalizationController.formatString(Strings.NotificationGroupKickMember, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_DELETE_YOU")) {
-				var y = LocalizationController.formatString(Resources.NotificationGroupKickYou, args);
+				var y = LocalizationController.formatString(Strings.NotificationGroupKickYou, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_LEFT")) {
-				var y = LocalizationController.formatString(Resources.NotificationGroupLeftMember, args);
+				var y = LocalizationController.formatString(Strings.NotificationGroupLeftMember, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_RETURNED")) {
-				var y = LocalizationController.formatString(Resources.NotificationGroupReturned, args);
+				var y = LocalizationController.formatString(Strings.NotificationGroupReturned, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_JOINED")) {
-				var y = LocalizationController.formatString(Resources.NotificationGroupAddSelfMega, args);
+				var y = LocalizationController.formatString(Strings.NotificationGroupAddSelfMega, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_FWDS")) {
 				var count = args[2];
-				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
-				var y = LocalizationController.formatString(Resources.NotificationGroupFew, new[] { args[0], args[1], few });
+				var few = LocalizationController.formatString(Strings.messages_many, new[] { count });
+				var y = LocalizationController.formatString(Strings.NotificationGroupFew, new[] { args[0], args[1], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_MESSAGE_PHOTOS")) {
 				var count = args[2];
-				var few = LocalizationController.formatString(Resources.Photos_many, new[] { count });
-				var y = LocalizationController.formatString(Resources.NotificationGroupFew, new[] { args[0], args[1], few });
+				var few = LocalizationController.formatString(Strings.Photos_many, new[] { count });
+				var y = LocalizationController.formatString(Strings.NotificationGroupFew, new[] { args[0], args[1], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "CHAT_MESSAGES")) {
 				var count = args[2];
-				var few = LocalizationController.formatString(Resources.messages_many, new[] { count });
-				var y = LocalizationController.formatString(Resources.NotificationGroupFew, new[] { args[0], args[1], few });
+				var few = LocalizationController.formatString(Strings.messages_many, new[] { count });
+				var y = LocalizationController.formatString(Strings.NotificationGroupFew, new[] { args[0], args[1], few });
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "PINNED_TEXT")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedTextChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedTextChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedText, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedText, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_NOTEXT")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedNoTextChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedNoTextChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedNoText, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedNoText, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_PHOTO")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedPhotoChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedPhotoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedPhoto, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedPhoto, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_VIDEO")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVideoChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVideoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVideo, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVideo, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_ROUND")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRoundChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRoundChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRound, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRound, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_DOC")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRoundChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRoundChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedRound, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRound, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_STICKER")) {
 				return PayloadHelpers.BuildStickerText(payload, args, null);
 			} else if (string.Equals(name, "PINNED_AUDIO")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVoiceChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVoiceChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedVoice, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVoice, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_CONTACT")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedContactChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedContactChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedContact, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedContact, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GEO")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeoChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeo, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeo, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GEOLIVE")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeoLiveChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeoLiveChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGeoLive, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeoLive, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GAME")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGameChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGameChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGame, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGame, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_INVOICE")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedInvoiceChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedInvoiceChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedInvoice, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedInvoice, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GIF")) {
 				if ((payload.anm.amw == null)) {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGifChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGifChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Resources.NotificationActionPinnedGif, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGif, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 
 			} else if (string.Equals(name, "ENCRYPTED_MESSAGE")) {
-				var x = Resources.SecretChatName;
-				var y = LocalizationController.formatString(Resources.YouHaveNewMessage, args);
+				var x = Strings.SecretChatName;
+				var y = LocalizationController.formatString(Strings.YouHaveNewMessage, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else if (string.Equals(name, "ENCRYPTION_REQUEST")) {
@@ -557,8 +558,8 @@ namespace Messenger.Android.Notifications {
 					CallManager.CallSession.withCallId(payload.anm.amu.Value, new PayloadHelpers.CallEndHandler());
 				}
 
-				var x = Resources.CallMessageIncomingMissed;
-				var y = LocalizationController.formatString(Resources.NotificationCallMessageIncomingMissed, args);
+				var x = Strings.CallMessageIncomingMissed;
+				var y = LocalizationController.formatString(Strings.NotificationCallMessageIncomingMissed, args);
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else {

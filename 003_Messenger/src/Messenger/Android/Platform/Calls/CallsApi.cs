@@ -53,6 +53,8 @@ namespace Messenger.Android.Platform.Calls
             {
                 call = internalCall;
                 this.connection = connection;
+                sub = ObservableModule.Subscribe(new CallEventDispatcher { callApi = this }, ObservableModule.Filter(new CallIdMatcher { callApi = this }, Service.globalActionEvent.Publish));
+                init();
             }
 
             /// <summary>
@@ -64,7 +66,7 @@ namespace Messenger.Android.Platform.Calls
                 FSharpOption<Context> context = Static.CurrentContext;
                 if (context != null)
                 {
-                    var audioManager = (AudioManager)context.Value.GetSystemService(Context.AudioService);
+                    var audioManager = (global::Android.Media.AudioManager)context.Value.GetSystemService(Context.AudioService);
                     audioManager.Mode = mode;
                     audioManager.SpeakerphoneOn = speakerOn;
                 }
@@ -75,7 +77,7 @@ namespace Messenger.Android.Platform.Calls
                 FSharpOption<Context> context = Static.CurrentContext;
                 if (context != null)
                 {
-                    var audioManager = (AudioManager)context.Value.GetSystemService(Context.AudioService);
+                    var audioManager = (global::Android.Media.AudioManager)context.Value.GetSystemService(Context.AudioService);
                     audioManager.MicrophoneMute = !on;
                 }
             }

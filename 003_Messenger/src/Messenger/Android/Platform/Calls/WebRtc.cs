@@ -36,7 +36,7 @@ namespace Messenger.Android.Platform.Calls
             internal Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, System.Exception>>> onSet;
             internal Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<String, System.Exception>>> onCreate;
 
-            internal SdpObserver(Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, System.Exception>>> onSet, Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<String, System.Exception>>> onCreate)
+            internal SdpObserver(Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<String, System.Exception>>> onCreate, Microsoft.FSharp.Core.FSharpOption<TaskCompletionSource<Microsoft.FSharp.Core.FSharpResult<Microsoft.FSharp.Core.Unit, System.Exception>>> onSet)
             {
                 this.onSet = onSet;
                 this.onCreate = onCreate;

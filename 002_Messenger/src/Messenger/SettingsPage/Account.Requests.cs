@@ -1,0 +1,60 @@
+using System;
+using System.Linq;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Core;
+using MtProto.Api.Scheme.Common;
+using MtProto.Client;
+using Messenger.Models;
+using static Messenger.Shared.Storage.Types.Notification;
+
+namespace Messenger.SettingsPage
+{
+    /// <summary>
+    /// The account requests of the settings pages: privacy rules (account.getPrivacy / setPrivacy) and the
+    /// notification defaults of users, groups and channels (account.getNotifySettings / updateNotifySettings).
+    /// </summary>
+    internal static class AccountRequests
+    {
+        /// <summary>The categories shown on the privacy page, in the order of PrivacyModel.PrivacyCategory.</summary>
+        internal static readonly PrivacyModel.PrivacyCategory[] Categories = (PrivacyModel.PrivacyCategory[])Enum.GetValues(typeof(PrivacyModel.PrivacyCategory));
+
+        // PrivacyCategory names the InputPrivacyKey cases, in the same order.
+        static InputPrivacyKey keyOf(PrivacyModel.PrivacyCategory category) =>
+            (InputPrivacyKey)typeof(InputPrivacyKey).GetProperty(category.ToString()).GetValue(null);
+
+        internal static PrivacyModel.WhoCanSee whoOf(MtProto.Api.Scheme.Account.PrivacyRules rules) =>
+            rules.Rules.Any(r => r.IsPrivacyValueAllowAll) ? PrivacyModel.WhoCanSee.Everybody
+            : rules.Rules.Any(r => r.IsPrivacyValueAllowContacts) ? PrivacyModel.WhoCanSee.Contacts : PrivacyModel.WhoCanSee.Nobody;
+
+        static InputPrivacyRule ruleOf(PrivacyModel.WhoCanSee who) =>
+            who == PrivacyModel.WhoCanSee.Everybody ? InputPrivacyRule.InputPrivacyValueAllowAll
+            : who == PrivacyModel.WhoCanSee.Contacts ? InputPrivacyRule.InputPrivacyValueAllowContacts : InputPrivacyRule.InputPrivacyValueDisallowAll;
+
+        internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> getPrivacy<TMsg>(PrivacyModel.PrivacyCategory category, Func<PrivacyModel.WhoCanSee, TMsg> toMsg, TMsg onError) =>
+            PageRequests.run(Api.Account.getPrivacy(keyOf(category)), r => r.IsOk ? toMsg(whoOf(r.ResultValue)) : onError);
+
+        internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> setPrivacy<TMsg>(PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who, Func<PrivacyModel.WhoCanSee, TMsg> toMsg, TMsg onError) =>
+            PageRequests.run(Api.Account.setPrivacy(keyOf(category), new[] { ruleOf(who) }), r => r.IsOk ? toMsg(whoOf(r.ResultValue)) : onError);
+
+        /// <summary>Kind 0 users, 1 groups, 2 channels.</summary>
+        static InputNotifyPeer kindPeer(int kind) =>
+            kind == 0 ? InputNotifyPeer.InputNotifyUsers : kind == 1 ? InputNotifyPeer.InputNotifyChats : InputNotifyPeer.InputNotifyBroadcasts;
+
+        internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> getNotifySettings<TMsg>(int kind, Func<PeerNotifySettings, TMsg> toMsg, TMsg onError) =>
+            PageRequests.run(Api.Account.getNotifySettings(kindPeer(kind)), r => r.IsOk ? toMsg(r.ResultValue) : onError);
+
+        /// <summary>Shown notifications are unmuted (0); hidden ones muted for good (int.MaxValue).</summary>
+        internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> updateNotifySettings<TMsg>(int kind, MessageSettings settings, TMsg done) =>
+            PageRequests.run(Api.Account.updateNotifySettings(kindPeer(kind), new InputPeerNotifySettings(
+                FSharpOption<Bool>.Some(settings.ShowPreview ? Bool.BoolTrue : Bool.BoolFalse), null,
+                FSharpOption<int>.Some(settings.ShowNotifications ? 0 : int.MaxValue), FSharpOption<string>.Some(SoundModule.toString(settings.Sound)))), _ => done);
+
+        /// <summary>The settings of one kind as the server keeps them (the sound stays the local one).</summary>
+        internal static MessageSettings ofServer(MessageSettings local, PeerNotifySettings s) =>
+            local with
+            {
+                ShowNotifications = s.MuteUntil == null || s.MuteUntil.Value <= Messenger.Core.Date.getUnixTimestamp(),
+                ShowPreview = s.ShowPreviews == null || s.ShowPreviews.Value,
+            };
+    }
+}
