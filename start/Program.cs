@@ -28,6 +28,7 @@ namespace Messenger.Start
                 var files = application.FilesDir.AbsolutePath;
                 System.Environment.SetEnvironmentVariable("MESSENGER_DATA", System.IO.Path.GetDirectoryName(files));
                 System.Environment.SetEnvironmentVariable("HOME", files);
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(files, "Documents")); // .NET's Personal folder on Linux
                 application.OnCreate();
                 activity = new MainActivity();
                 activity.PerformCreate(null);

@@ -27,6 +27,17 @@ namespace Messenger.Server
     public sealed partial class Store
     {
         public readonly ConcurrentDictionary<int, AccountRecord> Accounts = new ConcurrentDictionary<int, AccountRecord>();
+        /// <summary>The parts of the files users upload (upload.saveFilePart), by (user, file id), until a request uses the file.</summary>
+        public readonly ConcurrentDictionary<(int, long), SortedDictionary<int, byte[]>> Uploads = new ConcurrentDictionary<(int, long), SortedDictionary<int, byte[]>>();
+        /// <summary>The bytes of the files the account requests keep (profile photos), by photo id.</summary>
+        public readonly ConcurrentDictionary<long, byte[]> PhotoFiles = new ConcurrentDictionary<long, byte[]>();
+
+        /// <summary>The uploaded file's bytes (its parts in order), taken out of Uploads; null when none was uploaded.</summary>
+        public byte[] TakeUpload(int userId, long fileId)
+        {
+            if (!Uploads.TryRemove((userId, fileId), out var parts)) return null;
+            lock (parts) return parts.Values.SelectMany(b => b).ToArray();
+        }
         public AccountRecord Account(UserRecord u) => Accounts.GetOrAdd(u.Id, _ => new AccountRecord());
     }
 
@@ -34,6 +45,11 @@ namespace Messenger.Server
     {
         object AnswerAccount(RpcContext c, UserRecord me, object request)
         {
+            switch (request)
+            {
+                case Upload_SaveFilePart r: return SavePart(me, r.FileId, r.FilePart, r.Bytes);
+                case Upload_SaveBigFilePart r: return SavePart(me, r.FileId, r.FilePart, r.Bytes);
+            }
             var a = store.Account(me);
             lock (a)
                 switch (request)
@@ -100,14 +116,24 @@ namespace Messenger.Server
                 ? Error(400, "USERNAME_OCCUPIED") : null;
         }
 
+        object SavePart(UserRecord me, long fileId, int part, byte[] bytes)
+        {
+            var parts = store.Uploads.GetOrAdd((me.Id, fileId), _ => new SortedDictionary<int, byte[]>());
+            lock (parts) parts[part] = bytes ?? new byte[0];
+            return Bool.BoolTrue;
+        }
+
         /// <summary>photos.uploadProfilePhoto: the uploaded file becomes the newest profile photo.</summary>
         object UploadProfilePhoto(UserRecord me, AccountRecord a, InputFile file)
         {
+            var bytes = store.TakeUpload(me.Id, Make.Get(file, "Id") is long fileId ? fileId : 0);
+            if (bytes == null) return Error(400, "FILE_PARTS_INVALID");
             var id = BitConverter.ToInt64(System.Security.Cryptography.RandomNumberGenerator.GetBytes(8));
+            store.PhotoFiles[id] = bytes;
             var photo = Make.Of<PhotoEntry>(new
             {
                 Id = id, AccessHash = id ^ me.AccessHash, FileReference = new byte[0], Date = Now, DcId = store.DcId,
-                Sizes = new[] { Make.Case<PhotoSize>("PhotoSizeEntry", new { Type = "x", W = 640, H = 640, Size = 0, Location = new { VolumeId = id, LocalId = 1 } }) },
+                Sizes = new[] { Make.Case<PhotoSize>("PhotoSizeEntry", new { Type = "x", W = 640, H = 640, Size = bytes.Length, Location = new { VolumeId = id, LocalId = 1 } }) },
             });
             a.Photos.Insert(0, photo);
             return Make.Of<PhotosNs.Photo>(new { Photo = Photo.NewPhotoEntry(photo), Users = new[] { AccountUser(me, me) } });

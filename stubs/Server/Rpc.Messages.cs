@@ -315,8 +315,8 @@ namespace Messenger.Server
 
         object NotifySettings(RpcContext c, UserRecord me, Account_UpdateNotifySettings r)
         {
-            // Only a single peer's settings are kept (the users/chats/broadcasts defaults are accepted and dropped).
-            if (!(Resolve((r.Peer as InputNotifyPeer.InputNotifyPeerEntry)?.Item.Peer, me) is PeerKey k)) return Bool.BoolTrue;
+            // A single peer's settings go with its dialog; the users/chats/broadcasts defaults are kept per account.
+            if (!(Resolve((r.Peer as InputNotifyPeer.InputNotifyPeerEntry)?.Item.Peer, me) is PeerKey k)) return KindNotifySettings(me, r);
             var d = store.Dialog(me, k);
             var s = r.Settings;
             d.ShowPreviews = OptBool(s.ShowPreviews);

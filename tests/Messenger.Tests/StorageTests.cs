@@ -26,7 +26,7 @@ namespace Messenger.Tests
 
 		public StorageTests ()
 		{
-			DBPath.setPath.Invoke (Path.Combine (Path.GetTempPath (), "messenger-test-" + Guid.NewGuid ().ToString ("N") + ".db"));
+			DBPath.setPath.Invoke (Directory.CreateDirectory (Path.Combine (Path.GetTempPath (), "messenger-test-" + Guid.NewGuid ().ToString ("N"))).FullName);
 			Tables.init ();
 			DbLayer.checkDbAndClearIfNeeded ();
 		}

@@ -28,8 +28,16 @@ namespace Messenger
                 case AppPage.Tags.Chat:
                     createChatPage(page, ref model);
                     break;
+                case AppPage.Tags.TakePhotoVideo:
+                    model = CreateTakePhotoVideoPageModel(page, null);
+                    break;
+                case AppPage.Tags.Images:
+                    model = CreateImagesPageModel(page, null);
+                    break;
                 default:
                     createContactsPagesOf(page, ref model);
+                    if (model == null) createSettingsPagesOf(page, ref model);
+                    if (model == null) createCallPagesOf(page, ref model);
                     break;
             }
         }

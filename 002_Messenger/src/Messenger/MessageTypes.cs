@@ -159,6 +159,12 @@ namespace Messenger
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly AppMode _unique_Suspended = new AppMode(2);
 
+        /// <summary>The case tags, where FSharp.Core's %A printer looks them up.</summary>
+        public static class Tags
+        {
+            public const int Foreground = 0, Background = 1, Suspended = 2;
+        }
+
         internal AppMode(int _tag)
         {
             this._tag = _tag;

@@ -29,7 +29,8 @@ namespace Messenger.Shared
     {
         public static string path = "messenger.db";
 
-        public static FSharpFunc<string, Unit> setPath => FuncConvert.FromFunc<string, Unit>(p => { path = p; return null; });
+        /// <summary>Takes the database's folder (SystemPath.Db); the file is messenger.db in it.</summary>
+        public static FSharpFunc<string, Unit> setPath => FuncConvert.FromFunc<string, Unit>(p => { path = System.IO.Path.Combine(p, "messenger.db"); return null; });
 
         public static string connectionString => new SqliteConnectionStringBuilder { DataSource = path }.ToString();
     }
