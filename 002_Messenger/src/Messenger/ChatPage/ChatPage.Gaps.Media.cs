@@ -22,8 +22,7 @@ namespace Messenger.ChatPage
     {
         static FSharpAsync<UploadedMedia> UploadGalleryMedia(GalleryMedia media, bool asFile)
         {
-            // GalleryMedia has no members yet (asked the lead for Path in needs-lead.txt); read it by name till then.
-            string path = (string)media.GetType().GetProperty("Path")?.GetValue(media), name = System.IO.Path.GetFileName(path);
+            string path = media.Path, name = System.IO.Path.GetFileName(path);
             long randomId = BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0);
             string md5;
             using (var f = System.IO.File.OpenRead(path)) md5 = Convert.ToHexString(Messenger.Core.Hash.md5(f)).ToLowerInvariant();

@@ -40,6 +40,10 @@ namespace Messenger.Platform
     [Serializable]
     public sealed partial class GalleryMedia
     {
+        public GalleryMedia(string path) { Path = path; }
+
+        /// <summary>The picked file on the device.</summary>
+        public string Path { get; }
     }
 
     /// <summary>
