@@ -1,9 +1,11 @@
 // The start: does Android's part and no more. It creates MessengerApplication and MainActivity, runs their lifecycle
 // (OnCreate, OnStart, OnResume) on the main looper, prints the shown Xamarin.Forms page as text each time it changes, and
-// reads commands:  tap <text> | type <placeholder-or-index> <text> | back | quit
+// reads commands:  tap <text> | type <placeholder-or-index> <text> | back | quit, and the host's (Host.cs): share, push,
+// background, notifications' actions, alarms, contacts sync. Posted notifications are printed when they change.
 using System;
 using System.Globalization;
 using System.Threading;
+using Android.Content;
 using Android.OS;
 using Messenger.Android;
 
@@ -14,7 +16,7 @@ namespace Messenger.Start
         static readonly Handler main = new Handler(Looper.MainLooper);
         static MessengerApplication application;
         static MainActivity activity;
-        static string shown;
+        static string shown, shownNotifications = "";
 
         static int Main()
         {
@@ -77,12 +79,26 @@ namespace Messenger.Start
                 case "tap": Screen.Tap(arg); break;
                 case "type": Screen.Type(arg); break;
                 case "back": activity.OnBackPressed(); break;
-                default: Console.WriteLine("? commands: tap <text> | type <placeholder-or-index> <text> | back | quit"); break;
+                case "share": activity = Host.Share(activity, Intent.ActionSend, "text/plain", arg, new string[0]); break;
+                case "share-file": activity = Host.Share(activity, arg.Contains(' ') ? Intent.ActionSendMultiple : Intent.ActionSend, "application/octet-stream", null, arg.Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
+                case "push": Host.Push(arg); break;
+                case "background": activity.PerformPause(); activity.PerformStop(); break;
+                case "foreground": activity.PerformStart(); activity.PerformResume(); break;
+                case "reply": { var r = arg.Split(' ', 2); Host.Act(int.Parse(r[0]), "Reply", r.Length > 1 ? r[1] : ""); break; }
+                case "read": Host.Act(int.Parse(arg), "Mark as read", null); break;
+                case "open": Host.Open(activity, int.Parse(arg)); break;
+                case "alarms": Host.Alarms(); break;
+                case "sync-contacts": Host.SyncContacts(); break;
+                default: Console.WriteLine("? commands: tap <text> | type <placeholder-or-index> <text> | back | share <text> | share-file <path>... | push <json> | background | foreground | reply <n> <text> | read <n> | open <n> | alarms | sync-contacts | quit"); break;
             }
         }
 
         static void ShowIfChanged()
         {
+            activity = Host.Finished(activity);
+            var notifications = Host.Notifications();
+            if (notifications != shownNotifications)
+                Console.Write("--- notifications ---\n" + (shownNotifications = notifications));
             var screen = Screen.Render();
             if (screen == shown)
                 return;

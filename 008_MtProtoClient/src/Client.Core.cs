@@ -330,12 +330,13 @@ namespace MtProto.Client
                 var s = createSocket();
                 await s.ConnectAsync(EndPoint, ct);
                 await s.SendAsync(new byte[] { 0xef }, SocketFlags.None, ct);
-                socket = FSharpOption<Socket>.Some(s);
+                // Requests go on the socket only once the key exchange on it is done.
                 if (AuthKey == null)
                 {
                     var made = await AuthKeyExchange.CreateAsync(s, ct);
                     AuthKey = made.Item1; Salt = made.Item2; TimeDelta = made.Item3;
                 }
+                socket = FSharpOption<Socket>.Some(s);
                 ConnectionState = ConnectionState.Connected;
                 // The loop lives as long as the socket (a connect attempt's token may end right after the connect).
                 FSharpAsync.Start(FSharpAsync.Ignore(BeginReceivingAsync<Unit>(CancellationToken.None)), null);

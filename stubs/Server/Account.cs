@@ -90,8 +90,8 @@ namespace Messenger.Server
             var a = u == null ? null : store.Account(u);
             return Make.Of<UserFull>(new
             {
-                User = AccountUser(u, me), About = a?.About,
-                ProfilePhoto = a?.Photos.Count > 0 ? Photo.NewPhotoEntry(a.Photos[0]) : null,
+                User = AccountUser(u, me), About = a?.About, Blocked = u != null && blocked.Contains((me.Id, u.Id)),
+                ProfilePhoto = a?.Photos.Count > 0 && Allows(u, InputPrivacyKey.InputPrivacyKeyProfilePhoto.Tag, me) ? Photo.NewPhotoEntry(a.Photos[0]) : null,
             });
         }
 
@@ -101,9 +101,25 @@ namespace Messenger.Server
             var user = UserOf(u, me);
             if (!(user is User.UserEntry e)) return user;
             var a = store.Account(u);
-            FSharpOption<UserProfilePhoto> photo = a.Photos.Count == 0 ? null : FSharpOption<UserProfilePhoto>.Some(
+            FSharpOption<UserProfilePhoto> photo = a.Photos.Count == 0 || !Allows(u, InputPrivacyKey.InputPrivacyKeyProfilePhoto.Tag, me) ? null : FSharpOption<UserProfilePhoto>.Some(
                 Make.Case<UserProfilePhoto>("UserProfilePhotoEntry", new { PhotoId = a.Photos[0].Id, DcId = store.DcId }));
-            return User.NewUserEntry(e.Item with { Username = a.Username == null ? null : FSharpOption<string>.Some(a.Username), Photo = photo });
+            return User.NewUserEntry(e.Item with
+            {
+                Username = a.Username == null ? null : FSharpOption<string>.Some(a.Username), Photo = photo,
+                Phone = Allows(u, InputPrivacyKey.InputPrivacyKeyPhoneNumber.Tag, me) ? e.Item.Phone : null,
+                Status = Allows(u, InputPrivacyKey.InputPrivacyKeyStatusTimestamp.Tag, me) ? e.Item.Status : FSharpOption<UserStatus>.Some(UserStatus.UserStatusRecently),
+            });
+        }
+
+        /// <summary>Whether u's privacy rules for key let viewer see it: a rule naming the viewer decides first, then everybody,
+        /// then contacts (viewer in u's contacts); no rule set lets everybody see.</summary>
+        bool Allows(UserRecord u, int key, UserRecord viewer)
+        {
+            if (u == null || viewer == null || u.Id == viewer.Id || !store.Account(u).Privacy.TryGetValue(key, out var rules)) return true;
+            bool named(InputUser[] xs) => xs.Any(x => InputUserOf(x, u)?.Id == viewer.Id);
+            if (rules.Any(x => x is InputPrivacyRule.InputPrivacyValueDisallowUsers d && named(d.Item.Users))) return false;
+            if (rules.Any(x => x is InputPrivacyRule.InputPrivacyValueAllowUsers al && named(al.Item.Users))) return true;
+            return rules.Any(x => x.IsInputPrivacyValueAllowAll) || rules.Any(x => x.IsInputPrivacyValueAllowContacts) && u.Contacts.Contains(viewer.Id);
         }
 
         /// <summary>Usernames: 5 to 32 letters, digits or underscores, starting with a letter, unique (empty: remove).</summary>

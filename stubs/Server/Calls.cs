@@ -2,7 +2,8 @@
 // callee (UpdateCallIncoming); phone.receivedCall acknowledges the ringing; call.connected (the callee answered and is
 // ready) tells the caller (UpdateCallConnected), who then offers; call.sendSignalingMessage relays offers, answers, ICE
 // candidates and video state to the addressee (UpdateCallSignaling); call.disconnect / phone.discardCall end the call
-// for the other side (UpdateCallDiscarded) and put it in both histories as a MessageActionPhoneCall service message.
+// for the other side (UpdateCallDiscarded) and put it in both histories as a MessageActionPhoneCall service message;
+// messages.search with the phone-calls filter lists those messages (the calls page's history; Missed: the missed incoming ones).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,8 +51,22 @@ namespace Messenger.Server
                 case Phone_DiscardCall r:
                     DiscardCall(c, me, r.PeerId, r.Reason);
                     return UpdatesOf(me, Array.Empty<Update>(), new Refs());
+                case Messages_Search r when r.Filter is MessagesFilter.InputMessagesFilterPhoneCalls f: return CallHistory(me, r, f.Item.Missed);
                 default: return null;
             }
+        }
+
+        /// <summary>The user's call messages, newest first, older than OffsetId (when given), at most Limit.</summary>
+        object CallHistory(UserRecord me, Messages_Search r, bool missed)
+        {
+            var page = me.Dialogs.Values.Where(d => d.Peer.Kind == 0).SelectMany(store.MessagesOf)
+                .Where(m => m.Action == "MessageActionPhoneCall" && (r.OffsetId <= 0 || m.Id < r.OffsetId)
+                    && (!missed || m.FromId != me.Id && Make.Get(m.ActionValues, "Reason") is PhoneCallDiscardReason p && p.IsPhoneCallDiscardReasonMissed))
+                .OrderByDescending(m => m.Id).Take(r.Limit > 0 ? r.Limit : 100).ToList();
+            var refs = new Refs();
+            foreach (var m in page) refs.Add(m);
+            return Make.Case<MtProto.Api.Scheme.Messages.Messages>("MessagesEntry",
+                new { Messages = page.Select(m => MessageOf(m, me.Id)).ToArray(), Chats = ChatsOf(me, refs.Chats), Users = UsersOf(me, refs.Users) });
         }
 
         bool LiveCall(string callId, UserRecord me, out CallRecord call) =>

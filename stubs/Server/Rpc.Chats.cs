@@ -33,13 +33,15 @@ namespace Messenger.Server
                 case Channels_LeaveChannel r: return LeaveChannel(me, ChannelOf(r.Channel));
                 case Channels_GetFullChannel r: return ChannelOf(r.Channel) is ChatRecord ch ? FullChat(me, ch) : Error(400, "CHANNEL_INVALID");
                 case Channels_GetParticipants r: return Participants(me, ChannelOf(r.Channel), r.Offset, r.Limit);
+                case Channels_CheckUsername r: return ChannelNameError(r.Username, me, null) == null ? Bool.BoolTrue : Bool.BoolFalse;
+                case Channels_UpdateUsername r: return UpdateChannelName(me, ChannelOf(r.Channel), r.Username);
                 case Messages_ExportChatInvite r: return ExportInvite(me, r.Peer);
                 case Messages_CheckChatInvite r: return CheckInvite(me, r.Hash);
                 case Messages_ImportChatInvite r:
-                    var byLink = store.Chats.Values.FirstOrDefault(x => x.InviteHash != null && x.InviteHash == r.Hash);
+                    var byLink = ByLink(r.Hash);
                     if (byLink == null) return Error(400, "INVITE_HASH_INVALID");
                     return byLink.Members.ContainsKey(me.Id) ? Error(400, "USER_ALREADY_PARTICIPANT") : Join(c, me, byLink, new[] { me }, "MessageActionChatJoinedByLink");
-                default: return AnswerCalls(c, me, request) ?? AnswerProfile(c, me, request) ?? AnswerAccount(c, me, request);
+                default: return AnswerCalls(c, me, request) ?? AnswerProfile(c, me, request) ?? AnswerAccount(c, me, request) ?? AnswerFiles(c, me, request);
             }
         }
 
@@ -140,8 +142,32 @@ namespace Messenger.Server
             return UpdatesOf(me, new[] { Make.Case<Update>("UpdateChannel", new { ChannelId = g.Id }) }, new Refs().Add(g.Key));
         }
 
-        ExportedChatInvite InviteOf(ChatRecord g) => g.InviteHash == null ? ExportedChatInvite.ChatInviteEmpty
+        /// <summary>A public channel's link is the link prefix and its name; the others have their exported invite (or none).</summary>
+        ExportedChatInvite InviteOf(ChatRecord g) =>
+            store.ChannelNames.TryGetValue(g.Id, out var name) ? ExportedChatInvite.NewChatInviteExported(new ChatInviteExported(store.MeUrl + name))
+            : g.InviteHash == null ? ExportedChatInvite.ChatInviteEmpty
             : ExportedChatInvite.NewChatInviteExported(new ChatInviteExported(store.MeUrl + "joinchat/" + g.InviteHash));
+
+        /// <summary>The chat an invite hash or a public channel's name leads to.</summary>
+        ChatRecord ByLink(string hash) => string.IsNullOrEmpty(hash) ? null
+            : store.Chats.Values.FirstOrDefault(x => x.InviteHash == hash) ?? store.Chats.Values.FirstOrDefault(x =>
+                store.ChannelNames.TryGetValue(x.Id, out var name) && string.Equals(name, hash, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>A channel name follows the username rules and is unique among users and channels (other than g).</summary>
+        RpcError ChannelNameError(string name, UserRecord me, ChatRecord g) =>
+            UsernameError(name, me) ?? (store.ChannelNames.Any(x => x.Key != g?.Id && string.Equals(x.Value, name, StringComparison.OrdinalIgnoreCase))
+                ? Error(400, "USERNAME_OCCUPIED") : null);
+
+        /// <summary>Makes a channel public under the name (empty: private again); only its creator may.</summary>
+        object UpdateChannelName(UserRecord me, ChatRecord g, string name)
+        {
+            if (g == null) return Error(400, "CHANNEL_INVALID");
+            if (g.CreatorId != me.Id) return Error(403, "CHAT_ADMIN_REQUIRED");
+            if (string.IsNullOrEmpty(name)) return store.ChannelNames.Remove(g.Id) ? Bool.BoolTrue : Bool.BoolFalse;
+            if (ChannelNameError(name, me, g) is RpcError e) return e;
+            store.ChannelNames[g.Id] = name;
+            return Bool.BoolTrue;
+        }
 
         object FullChat(UserRecord me, ChatRecord g)
         {
@@ -185,7 +211,7 @@ namespace Messenger.Server
 
         object CheckInvite(UserRecord me, string hash)
         {
-            var g = store.Chats.Values.FirstOrDefault(x => x.InviteHash != null && x.InviteHash == hash);
+            var g = ByLink(hash);
             if (g == null) return Error(400, "INVITE_HASH_INVALID");
             return g.Members.ContainsKey(me.Id) ? Make.Case<ChatInvite>("ChatInviteAlready", new { Chat = ChatOf(g, me) }) : Make.Case<ChatInvite>("ChatInviteEntry", new
             {
@@ -193,5 +219,11 @@ namespace Messenger.Server
                 ParticipantsCount = g.Members.Count, Participants = UsersOf(me, g.Members.Keys.Take(10)),
             });
         }
+    }
+
+    public sealed partial class Store
+    {
+        /// <summary>Public channels' names (channels.updateUsername): channel id to name.</summary>
+        public readonly Dictionary<int, string> ChannelNames = new Dictionary<int, string>();
     }
 }

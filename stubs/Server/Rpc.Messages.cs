@@ -51,6 +51,7 @@ namespace Messenger.Server
                     case Messages_ToggleDialogPin r: return TogglePin(c, me, r.Pinned, (r.Peer as InputDialogPeer.InputDialogPeerEntry)?.Item.Peer);
                     case Account_UpdateNotifySettings r: return NotifySettings(c, me, r);
                     case Account_UpdateStatus r: return UpdateStatus(c, me, r.Offline.IsBoolTrue);
+                    case Messages_SetTyping r: return SetTyping(c, me, r);
                     default: return AnswerChats(c, me, request);
                 }
         }
@@ -80,7 +81,7 @@ namespace Messenger.Server
                 Out = m.FromId == viewer, Post = post, Id = m.Id, FromId = post ? (int?)null : m.FromId, ToId = PeerOf(m.To),
                 FwdFrom = m.FwdDate == 0 ? null : Make.Of<MessageFwdHeader>(new { FromId = m.FwdFromId, Date = m.FwdDate, ChannelId = m.FwdChannelId, ChannelPost = m.FwdChannelPost }),
                 ReplyToMsgId = m.ReplyTo, Date = m.Date, Message = m.Text, Views = post ? (int?)1 : null,
-                Action = m.Action == null ? null : Make.Case<MessageAction>(m.Action, m.ActionValues),
+                Action = m.Action == null ? null : Make.Case<MessageAction>(m.Action, m.ActionValues), Media = m.Media,
             };
             return Make.Case<Message>(m.Action == null ? "MessageEntry" : "MessageService", fields);
         }
@@ -115,7 +116,7 @@ namespace Messenger.Server
         /// <summary>What u's other sessions get for a new message: the short form for plain text, else the full one.</summary>
         object NewMessageUpdates(UserRecord u, MessageRecord m, int pts)
         {
-            if (m.Action != null || m.FwdDate != 0 || m.To.Kind == 2) return UpdatesOf(u, new[] { NewMessageUpdate(m, u.Id, pts, 1) }, new Refs().Add(m));
+            if (m.Action != null || m.Media != null || m.FwdDate != 0 || m.To.Kind == 2) return UpdatesOf(u, new[] { NewMessageUpdate(m, u.Id, pts, 1) }, new Refs().Add(m));
             var f = new
             {
                 Out = m.FromId == u.Id, Id = m.Id, UserId = m.FromId == u.Id ? m.To.Id : m.FromId, FromId = m.FromId, ChatId = m.To.Id,
@@ -194,7 +195,7 @@ namespace Messenger.Server
                 if (!source.TryGetValue(r.Id[i], out var o) || o.Action != null) continue;
                 if (!me.RandomIds.TryGetValue(rid, out var m))
                 {
-                    m = new MessageRecord { FromId = me.Id, To = to, Text = o.Text };
+                    m = new MessageRecord { FromId = me.Id, To = to, Text = o.Text, Media = o.Media };
                     if (!r.NoFwdFrom && o.FwdDate != 0) { m.FwdDate = o.FwdDate; m.FwdFromId = o.FwdFromId; m.FwdChannelId = o.FwdChannelId; m.FwdChannelPost = o.FwdChannelPost; }
                     else if (!r.NoFwdFrom) { m.FwdDate = o.Date; m.FwdFromId = o.Post ? (int?)null : o.FromId; m.FwdChannelId = o.Post ? o.To.Id : (int?)null; m.FwdChannelPost = o.Post ? o.Id : (int?)null; }
                     var (pts, count) = Deliver(c, me, m);
@@ -337,6 +338,17 @@ namespace Messenger.Server
             if (offline) { me.OnlineUntil = 0; me.WasOnline = Now; } else me.OnlineUntil = Now + 300;
             var update = Make.Case<Update>("UpdateUserStatus", new { UserId = me.Id, Status = StatusOf(me) });
             foreach (var u in store.Users.Values.Where(u => u != me && u.Dialogs.ContainsKey(PeerKey.User(me.Id)))) PushTo(c, u, update);
+            return Bool.BoolTrue;
+        }
+
+        /// <summary>Typing (or another action) goes to the other side of a private chat, or to the group's other members, as UpdateShort.</summary>
+        object SetTyping(RpcContext c, UserRecord me, Messages_SetTyping r)
+        {
+            if (!(Resolve(r.Peer, me) is PeerKey k) || k.Kind == 2) return Error(400, "PEER_ID_INVALID");
+            var update = k.Kind == 0 ? Make.Case<Update>("UpdateUserTyping", new { UserId = me.Id, Action = r.Action })
+                : Make.Case<Update>("UpdateChatUserTyping", new { ChatId = k.Id, UserId = me.Id, Action = r.Action });
+            foreach (var uid in k.Kind == 0 ? new[] { k.Id } : store.Chats[k.Id].Members.Keys.ToArray())
+                if (uid != me.Id) PushTo(c, store.Users[uid], Make.Case<Updates>("UpdateShort", new { Update = update, Date = Now }));
             return Bool.BoolTrue;
         }
 

@@ -27,6 +27,8 @@ namespace Messenger.Server
         /// <summary>A service message: the MessageAction case name and its fields (null: a text message).</summary>
         public string Action;
         public object ActionValues;
+        /// <summary>The message's media (a Common.MessageMedia; null: none).</summary>
+        public object Media;
     }
 
     /// <summary>One dialog in a user's list: its messages (not for channels, whose messages live in the channel),

@@ -114,9 +114,11 @@ namespace Messenger.AppTests
         /// <summary>Signs up a new number through the app's pages unless the app is signed in already; ends on the chats list.</summary>
         public void EnsureSignedIn(string phone = "15550100", string first = "Test", string last = "User")
         {
-            if (!WaitForAny("Start Messaging", "Search").Contains("Start Messaging"))
+            if (Messenger.Shared.Config.Current?.SelfId > 0)
                 return;
-            Tap("Start Messaging");
+            var shown = WaitForAny("Start Messaging", "Phone number");
+            if (shown.Contains("Start Messaging"))
+                Tap("Start Messaging");
             WaitFor("Phone number");
             Type("1 " + phone.Substring(0, 1));
             Thread.Sleep(1500);
@@ -133,7 +135,7 @@ namespace Messenger.AppTests
             Type("2 " + last);
             Thread.Sleep(1500);
             Tap("Next");
-            WaitFor("Search", 60);
+            WaitFor("Send message", 60);
         }
 
         string WaitForAny(params string[] texts)

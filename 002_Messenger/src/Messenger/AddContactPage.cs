@@ -9,6 +9,7 @@ using MtProto.Api.Scheme.Common;
 using Xamarin.Forms;
 using View = Fabulous.XamarinForms.View;
 using ImportedContacts = MtProto.Api.Scheme.Contacts.ImportedContacts;
+using LocalContact = Messenger.Shared.SystemTypes.LocalContact;
 
 namespace Messenger
 {
@@ -46,15 +47,25 @@ namespace Messenger
             public sealed class Saved : Message { public readonly bool found; public Saved(bool found) { this.found = found; } }
             public sealed class Failed : Message { }
             public sealed class Close : Message { }
+            public sealed class Invite : Message { }
         }
+
+        const string NotOnServer = "Not on the server: kept in the address book; invite them.";
+
+        /// <summary>The person as an address-book entry (one who is not on the server is kept there, to invite).</summary>
+        static LocalContact local(Model model) =>
+            new LocalContact("added_" + model.Phone.Trim(), SetModule.Singleton(model.Phone.Trim()), model.FirstName.Trim(), model.LastName.Trim());
 
         public static Model empty(bool edit, bool fromContactsPage) => new Model(edit, fromContactsPage, "", "", "", false, null);
 
-        static FSharpAsync<bool> store(ImportedContacts imported)
+        /// <summary>Stores the answered users; one not imported (no account) goes to the stored address book instead.</summary>
+        static FSharpAsync<bool> store(ImportedContacts imported, Model model)
         {
             var users = imported.Users.OfType<MtProto.Api.Scheme.Common.User.UserEntry>().Select(u => u.Item).ToList();
-            return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Messenger.Shared.Storage.User.storeAsync(users),
-                FuncConvert.FromFunc<Unit, FSharpAsync<bool>>(_ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return(users.Count > 0)));
+            bool found = imported.Imported.Length > 0;
+            return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(found ? Messenger.Shared.Storage.User.storeAsync(users)
+                : Messenger.Shared.Storage.LocalContacts.storeAsync(new[] { local(model) }, false),
+                FuncConvert.FromFunc<Unit, FSharpAsync<bool>>(_ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return(found)));
         }
 
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
@@ -71,13 +82,16 @@ namespace Messenger
                     return Tuple.Create(model.With(saving: true), Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(
                         MtProto.Client.Client.Request.executeAsync(Messenger.Shared.Client.current, request),
                         FuncConvert.FromFunc<FSharpResult<ImportedContacts, MtProto.Client.Client.RequestError>, FSharpAsync<Message>>(r => r.IsOk
-                            ? ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(store(r.ResultValue), FuncConvert.FromFunc<bool, FSharpAsync<Message>>(found =>
+                            ? ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(store(r.ResultValue, model), FuncConvert.FromFunc<bool, FSharpAsync<Message>>(found =>
                                 ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Message>(new Message.Saved(found))))
                             : ExtraTopLevelOperators.DefaultAsyncBuilder.Return<Message>(new Message.Failed())))), NavigationMessage.NoOp);
                 case Message.Saved saved:
+                    ContactsPage.changed.Pub(null);
                     return saved.found
                         ? Tuple.Create(model.With(saving: false), none, NavigationMessage.CloseHoverPage)
-                        : Tuple.Create(model.With(saving: false, error: FSharpOption<string>.Some("Not on the server: invite from the contacts list.")), none, NavigationMessage.NoOp);
+                        : Tuple.Create(model.With(saving: false, error: FSharpOption<string>.Some(NotOnServer)), none, NavigationMessage.NoOp);
+                case Message.Invite _:
+                    return Tuple.Create(model, InviteContactsPage.inviteCmd<Message>(local(model)), NavigationMessage.CloseHoverPage);
                 case Message.Failed _:
                     return Tuple.Create(model.With(saving: false, error: FSharpOption<string>.Some(Localization.Resources.CreateChannelPage_Error)), none, NavigationMessage.NoOp);
                 case Message.Close _:
@@ -95,7 +109,9 @@ namespace Messenger
                 PageRequests.entry(model.LastName, "Last name", t => dispatch.Invoke(new Message.UpdateLastName(t))),
                 PageRequests.entry(model.Phone, "Phone", t => dispatch.Invoke(new Message.UpdatePhone(t)), Keyboard.Telephone),
                 View.Label(text: model.Error == null ? "" : model.Error.Value, textColor: Color.Red, isVisible: model.Error != null),
-                View.Button(text: "Add", command: () => dispatch.Invoke(new Message.Save())),
+                model.Error != null && model.Error.Value == NotOnServer
+                    ? View.Button(text: "Invite", command: () => dispatch.Invoke(new Message.Invite()))
+                    : View.Button(text: "Add", command: () => dispatch.Invoke(new Message.Save())),
                 View.Button(text: Localization.Resources.ChannelInfoPage_CancelButton, command: () => dispatch.Invoke(new Message.Close())),
             });
     }

@@ -32,7 +32,7 @@ namespace Messenger
                     bool connected = client.ConnectionState.IsConnected;
                     bool reconnected = connected && !wasConnected;
                     wasConnected = connected;
-                    if (!reconnected || !client.IsAuthorized)
+                    if (!reconnected || Shared.Config.Current.SelfId == 0)
                         return;
                 }
                 Differences.LoadDifferences((FSharpOption<int>)null, client).ContinueWith(t =>

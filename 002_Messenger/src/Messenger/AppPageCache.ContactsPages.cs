@@ -9,7 +9,7 @@ namespace Messenger
 
         /// <summary>
         /// The pages that start from the new message page: new message, invite, new group, new
-        /// channel (one file each: AppPageCache.CreateDialog.cs, ...).
+        /// channel, a channel's info (one file each: AppPageCache.CreateDialog.cs, ...).
         /// </summary>
         static partial void createContactsPagesOf(AppPage page, ref PageModel model)
         {
@@ -19,6 +19,11 @@ namespace Messenger
                 case AppPage.Tags.InviteContacts: createInviteContactsPage(page, ref model); break;
                 case AppPage.Tags.CreateGroup: createCreateGroupPage(page, ref model); break;
                 case AppPage.Tags.CreateChannel: createCreateChannelPage(page, ref model); break;
+                case AppPage.ContactsTags.ChannelInfo:
+                    var info = (AppPage.ChannelInfo)page;
+                    model = CreateSimpleLoopPageModel<ChannelInfoPage.Model, ChannelInfoPage.Message>(page, ChannelInfoPage.init(info.channelId, info.accessHash, info.title, info.link),
+                        ChannelInfoPage.update, ChannelInfoPage.view);
+                    break;
             }
         }
     }

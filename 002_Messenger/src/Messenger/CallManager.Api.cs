@@ -44,6 +44,13 @@ namespace Messenger
             /// <summary>Mutes or unmutes the microphone of the call.</summary>
             public static void setMicrophone(string internalId, bool on) => agent.Post(Message.NewSetMicrophone(internalId, on));
 
+            /// <summary>Turns the loudspeaker on or off.</summary>
+            public static void setSpeaker(string internalId, bool on) => agent.Post(Message.NewSetSpeaker(internalId, on));
+
+            /// <summary>Switches the video call to the front or the back camera.</summary>
+            public static void switchCamera(string internalId, bool front) =>
+                agent.Post(Message.NewSwitchCamera(internalId, front ? Platform.Calls.WebRtc.CameraPosition.Front : Platform.Calls.WebRtc.CameraPosition.Back));
+
             /// <summary>Runs f with the internal id of the call with this server call id, if there is one.</summary>
             public static Unit withCallId(string callId, FSharpFunc<string, Unit> f)
             {

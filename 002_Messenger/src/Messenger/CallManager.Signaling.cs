@@ -313,7 +313,9 @@ namespace Messenger
                 {
                     if (s.Args != null)
                         _ = exec(client, MtProto.Client.Api.Phone.discardCall(s.Args.Value.CallId,
-                            s.Timeout.contents == null ? CallScheme.DisconnectReason.Missed : CallScheme.DisconnectReason.Hangup));
+                            s.Timeout.contents == null ? CallScheme.DisconnectReason.Missed : CallScheme.DisconnectReason.Hangup))
+                            // The server has put the call in the history by now: the calls page and its store get it.
+                            .ContinueWith(_ => FSharpAsync.Start(global::Messenger.Storage.MessageStorage.loadCallHistory(0, CallsPage.callStream), null));
                     foreach (var c in s.Connections)
                     {
                         foreach (var d in c.Subscriptions) d.Dispose();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Fabulous;
 using Fabulous.XamarinForms;
 using Microsoft.FSharp.Collections;
@@ -17,8 +18,10 @@ namespace Messenger
     {
         public sealed class Model
         {
-            public Model(string internalId, CallInfo info, CallManager.CallState state, bool accepted, bool isMicrophoneOn, bool ended)
+            public Model(string internalId, CallInfo info, CallManager.CallState state, bool accepted, bool isMicrophoneOn, bool ended, bool isSpeakerOn = true, bool isFrontCamera = true)
             {
+                this.isSpeakerOn = isSpeakerOn;
+                this.isFrontCamera = isFrontCamera;
                 this.internalId = internalId;
                 this.info = info;
                 this.state = state;
@@ -34,6 +37,9 @@ namespace Messenger
             public bool accepted { get; }
             public bool isMicrophoneOn { get; }
             public bool ended { get; }
+            public bool isSpeakerOn { get; }
+            /// <summary>Which camera a video call sends.</summary>
+            public bool isFrontCamera { get; }
         }
 
         public static Model create(string internalId, CallInfo info) => new Model(internalId, info, null, false, true, false);
@@ -48,8 +54,8 @@ namespace Messenger
             return Tuple.Create(Cmd.none<Message>(), FSharpList<IDisposable>.Cons(sub, FSharpList<IDisposable>.Empty));
         }
 
-        static Model with(Model m, CallManager.CallState state = null, bool? accepted = null, bool? isMicrophoneOn = null, bool? ended = null) =>
-            new Model(m.internalId, m.info, state ?? m.state, accepted ?? m.accepted, isMicrophoneOn ?? m.isMicrophoneOn, ended ?? m.ended);
+        static Model with(Model m, CallManager.CallState state = null, bool? accepted = null, bool? isMicrophoneOn = null, bool? ended = null, bool? isSpeakerOn = null, bool? isFrontCamera = null) =>
+            new Model(m.internalId, m.info, state ?? m.state, accepted ?? m.accepted, isMicrophoneOn ?? m.isMicrophoneOn, ended ?? m.ended, isSpeakerOn ?? m.isSpeakerOn, isFrontCamera ?? m.isFrontCamera);
 
         static Cmds run(Action action) => Cmd.ofAsyncMsgOption(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc((Unit _) =>
         {
@@ -75,6 +81,12 @@ namespace Messenger
                     if (model.ended)
                         return Tuple.Create(model, Cmd.none<Message>(), NavigationMessage.NoOp);
                     return Tuple.Create(with(model, ended: true), run(() => CallManager.CallSession.endc(model.internalId)), NavigationMessage.Pop);
+                case 4:
+                    bool speaker = !model.isSpeakerOn;
+                    return Tuple.Create(with(model, isSpeakerOn: speaker), run(() => CallManager.CallSession.setSpeaker(model.internalId, speaker)), NavigationMessage.NoOp);
+                case 5:
+                    bool front = !model.isFrontCamera;
+                    return Tuple.Create(with(model, isFrontCamera: front), run(() => CallManager.CallSession.switchCamera(model.internalId, front)), NavigationMessage.NoOp);
                 default:
                     bool on = !model.isMicrophoneOn;
                     return Tuple.Create(with(model, isMicrophoneOn: on), run(() => CallManager.CallSession.setMicrophone(model.internalId, on)), NavigationMessage.NoOp);
@@ -170,10 +182,14 @@ namespace Messenger
                 : new[]
                 {
                     roundButton(Icons.micCircuit, model.isMicrophoneOn ? Colors.sea_green : Color.Gray, model.isMicrophoneOn ? "Microphone on" : "Microphone off", new ToggleMicrophoneDispatcher(dispatch), 0),
-                    roundButton(Icons.dropCallCircuit, Colors.failedCall, "End", new EndMessageDispatcher(dispatch), 1),
-                };
+                    roundButton(Icons.notificationCircuit, model.isSpeakerOn ? Colors.sea_green : Color.Gray, model.isSpeakerOn ? "Speaker on" : "Speaker off",
+                        FuncConvert.FromAction((Unit _) => dispatch.Invoke(Message.ToggleSpeaker)), 1),
+                    roundButton(Icons.dropCallCircuit, Colors.failedCall, "End", new EndMessageDispatcher(dispatch), 2),
+                }.Concat(model.info.IsVideo
+                    ? new[] { roundButton(Icons.arrowRight, Color.Gray, model.isFrontCamera ? "Front camera" : "Back camera", FuncConvert.FromAction((Unit _) => dispatch.Invoke(Message.SwitchCamera)), 3) }
+                    : new ViewElement[0]).ToArray();
             var rowAttribs = new AttributesBuilder(5);
-            rowAttribs.Add(ViewAttributes.ColumnDefinitionsAttribKey, new[] { InputTypes.Dimension.Star, InputTypes.Dimension.Star });
+            rowAttribs.Add(ViewAttributes.ColumnDefinitionsAttribKey, buttons.Select(_ => InputTypes.Dimension.Star).ToArray());
             rowAttribs.Add(ViewAttributes.ColumnSpacingAttribKey, global::App.Layout.CallScreenLayout.buttonSpacing);
             rowAttribs.Add(ViewAttributes.PaddingAttribKey, new Thickness(0.0, 0.0, 0.0, Size.spacingBetweenButtons + Size.safeAreaOffset));
             rowAttribs.Add(ViewAttributes.ChildrenAttribKey, buttons);

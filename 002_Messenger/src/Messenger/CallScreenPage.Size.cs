@@ -19,7 +19,9 @@ namespace Messenger
             public static Message Accept { get; } = new Message(0);
             public static Message End { get; } = new Message(1);
             public static Message ToggleMicrophone { get; } = new Message(2);
-            public override string ToString() => new[] { "Accept", "End", "ToggleMicrophone", "StateChanged" }[Tag];
+            public static Message ToggleSpeaker { get; } = new Message(4);
+            public static Message SwitchCamera { get; } = new Message(5);
+            public override string ToString() => new[] { "Accept", "End", "ToggleMicrophone", "StateChanged", "ToggleSpeaker", "SwitchCamera" }[Tag];
         }
 
         /// <summary>An F# view action as the tap effect's delegate.</summary>

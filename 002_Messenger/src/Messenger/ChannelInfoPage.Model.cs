@@ -42,6 +42,8 @@ namespace Messenger
             public sealed class CopyLink : Message { }
             public sealed class MembersLoaded : Message { public readonly FSharpList<string> item; public MembersLoaded(FSharpList<string> item) { this.item = item; } }
             public sealed class Failed : Message { }
+            public sealed class Leave : Message { }
+            public sealed class Left : Message { }
         }
 
         /// <summary>The model of a channel known by id, title and (when public) username.</summary>
@@ -71,6 +73,12 @@ namespace Messenger
                         ? FSharpOption<string>.Some(invite.Item.Link) : null);
                     return Tuple.Create(new Model(model.ChannelId, model.AccessHash, model.Title, full.Item.About, link, full.Item.ParticipantsCount, model.Members),
                         Cmd.none<Message>(), NavigationMessage.NoOp);
+                case Message.Leave _:
+                    // channels.leaveChannel; its updates take the channel out of the chats list.
+                    return Tuple.Create(model, PageRequests.run<Updates, Message>(MtProto.Client.Api.Channels.leaveChannel(PageRequests.inputChannel(model.ChannelId, model.AccessHash)),
+                        r => r.IsOk ? new Message.Left() : (Message)new Message.Failed()), NavigationMessage.NoOp);
+                case Message.Left _:
+                    return Tuple.Create(model, Cmd.none<Message>(), NavigationMessage.PopToRoot);
                 case Message.CopyLink _:
                     if (model.Link != null)
                         global::Xamarin.Essentials.Clipboard.SetTextAsync(model.Link.Value);
@@ -86,7 +94,7 @@ namespace Messenger
             {
                 View.Label(text: model.Title, fontAttributes: FontAttributes.Bold, padding: new Thickness(16, 8)),
                 View.Label(text: model.About, padding: new Thickness(16, 4)),
-                View.Label(text: Localization.Resources.CommunicationProfileHelper_Members + ": " + (model.MembersCount == null ? "" : model.MembersCount.Value.ToString()),
+                View.Label(text: model.MembersCount == null ? "" : string.Format(Localization.Resources.CommunicationProfileHelper_Members, model.MembersCount.Value),
                     padding: new Thickness(16, 4)),
             };
             foreach (string member in model.Members)
@@ -94,6 +102,7 @@ namespace Messenger
             if (model.Link != null)
                 rows.Add(View.Label(text: model.Link.Value, textColor: Colors.hyperlink, padding: new Thickness(16, 4),
                     gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(new Message.CopyLink())) }));
+            rows.Add(View.Button(text: "Leave channel", command: () => dispatch.Invoke(new Message.Leave())));
             return View.StackLayout(children: rows, created: FuncConvert.FromAction<object>(_ => dispatch.Invoke(new Message.Load())));
         }
 

@@ -324,7 +324,7 @@ namespace Messenger
                 case Message.Tags.OpenLeaveGroupDialog:
                     return Ret(model, Fabulous.Cmd.ofAsyncMsgOption(convert<Message>(((Message.OpenLeaveGroupDialog)msg).Peer, chats.TryFind(((Message.OpenLeaveGroupDialog)msg).Peer)?.Value, global::Localization.Resources.ChatsInfoPage_LeaveGroup)));
                 case Message.Tags.CreateCommunication:
-                    return Ret(model, null, NavigationMessage.NewPush(AppPage.Contacts));
+                    return Ret(model, null, NavigationMessage.NewPush(AppPage.CreateDialog));
                 case Message.Tags.ChangeUserTyping:
                     {
                         var typing = (Message.ChangeUserTyping)msg;

@@ -61,7 +61,7 @@ namespace Messenger
         /// <summary>The page's messages (an F# union: Tag, IsX, NewX).</summary>
         public abstract class Message
         {
-            public static class Tags { public const int ShowProfile = 0, RequestAddContact = 1, SearchFocused = 2, UpdateSearchStatus = 3, Load = 4, Loaded = 5, Invite = 6; }
+            public static class Tags { public const int ShowProfile = 0, RequestAddContact = 1, SearchFocused = 2, UpdateSearchStatus = 3, Load = 4, Loaded = 5, Invite = 6, Navigate = 7; }
             public abstract int Tag { get; }
             sealed class Simple : Message { readonly int tag; public Simple(int tag) { this.tag = tag; } public override int Tag => tag; }
             public sealed class ShowProfile : Message { public readonly PeerData item; public ShowProfile(PeerData item) { this.item = item; } public override int Tag => Tags.ShowProfile; }
@@ -73,6 +73,7 @@ namespace Messenger
                 public override int Tag => Tags.Loaded;
             }
             public sealed class Invite : Message { public readonly LocalContact item; public Invite(LocalContact item) { this.item = item; } public override int Tag => Tags.Invite; }
+            public sealed class Navigate : Message { public readonly NavigationMessage item; public Navigate(NavigationMessage item) { this.item = item; } public override int Tag => Tags.Navigate; }
             public static Message RequestAddContact { get; } = new Simple(Tags.RequestAddContact);
             public static Message SearchFocused { get; } = new Simple(Tags.SearchFocused);
             public static Message Load { get; } = new Simple(Tags.Load);
@@ -81,6 +82,9 @@ namespace Messenger
             public static Message NewLoaded(FSharpList<UserEntry> users, FSharpList<LocalContact> local) => new Loaded(users, local);
             public static Message NewInvite(LocalContact item) => new Invite(item);
         }
+
+        /// <summary>Published when a contact was added elsewhere (the add-contact hover); the shown list loads again.</summary>
+        public static readonly EventStream<Unit> changed = new EventStream<Unit>();
 
         public static Model empty(bool userDeniedContactsPermissions) =>
             new Model(new Contacts(FSharpList<PeerData>.Empty, FSharpList<LocalContact>.Empty, ""), new Dictionary<int, UserStatus>(),
@@ -131,6 +135,8 @@ namespace Messenger
                         model.userDeniedContactsPermissions), none, NavigationMessage.NoOp);
                 case Message.Invite invite:
                     return Tuple.Create(model, InviteContactsPage.inviteCmd<Message>(invite.item), NavigationMessage.NoOp);
+                case Message.Navigate navigate:
+                    return Tuple.Create(model, none, navigate.item);
                 default:
                     if (msg.Tag == Message.Tags.RequestAddContact)
                         return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewAddContact(0, true, false)));
@@ -163,6 +169,11 @@ namespace Messenger
                 gestureRecognizers: new[] { View.TapGestureRecognizer(new MessageDispatcher(dispatch, Message.NewInvite(contact))) },
                 key: "local_" + contact.Id);
 
+        /// <summary>A header row that opens another page (new group, new channel, new message, invite).</summary>
+        static ViewElement link(FSharpFunc<Message, Unit> dispatch, string text, AppPage page) =>
+            View.Label(text: text, textColor: Colors.selveliaGreen, padding: new Thickness(16, 10),
+                gestureRecognizers: new[] { View.TapGestureRecognizer(new MessageDispatcher(dispatch, new Message.Navigate(NavigationMessage.NewPush(page)))) });
+
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch)
         {
             var rows = new List<ViewElement>
@@ -172,9 +183,14 @@ namespace Messenger
                     null, null, null, null, null, null, null, null, null, null, null),
                 View.Label(text: Localization.Resources.ChatsInfoPage_AddContact, textColor: Colors.selveliaGreen, padding: new Thickness(16, 10),
                     gestureRecognizers: new[] { View.TapGestureRecognizer(new AddContactRequester(dispatch)) }),
+                link(dispatch, Localization.Resources.ChatsInfoPage_CreateGroup, AppPage.CreateGroup),
+                link(dispatch, "New channel", AppPage.CreateChannel),
+                link(dispatch, "New message", AppPage.CreateDialog),
+                link(dispatch, "Invite friends", AppPage.InviteContacts),
             };
             rows.AddRange(new ContactRowsGenerator(model, dispatch, null, 0, null));
-            rows.AddRange(model.contacts.local.Select(c => localContact(dispatch, c)));
+            rows.AddRange(model.contacts.local.Where(c => (c.FirstName + " " + c.LastName).IndexOf(model.contacts.searchText, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Select(c => localContact(dispatch, c)));
             return View.ScrollView(View.StackLayout(children: rows, spacing: 0d),
                 created: FuncConvert.FromAction<object>(_ => dispatch.Invoke(Message.Load)));
         }

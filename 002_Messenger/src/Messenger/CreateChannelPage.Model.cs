@@ -128,6 +128,7 @@ namespace Messenger
             public sealed class Failed : Message { }
             public sealed class Copied : Message { }
             public sealed class OpenChannel : Message { }
+            public sealed class OpenInfo : Message { }
             sealed class Simple : Message { }
             public static Message Return { get; } = new Simple();
             public static Message CreateChannel { get; } = new Simple();
@@ -237,6 +238,12 @@ namespace Messenger
                 NotificationActions.tryOpenChat(null, (long)(uint)((InputChannel.InputChannelEntry)model.CreatedChannel).Item.ChannelId | Peer.ChannelFlag);
                 return Tuple.Create(model, none, NavigationMessage.NoOp);
             }
+            if (msg is Message.OpenInfo && model.CreatedChannel != null)
+            {
+                var created = ((InputChannel.InputChannelEntry)model.CreatedChannel).Item;
+                return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChannelInfo(created.ChannelId, created.AccessHash, model.ChannelName,
+                    model.ChannelLink.IsCreated ? FSharpOption<string>.Some(model.ChannelLink.Url) : null)));
+            }
             // Adding members: the picker's chosen users are invited with channels.inviteToChannel.
             if (msg == Message.SaveManageChannel && model.CreatedChannel != null)
                 return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewSelectUsers(new Dictionary<int, UserEntry>(),
@@ -286,6 +293,7 @@ namespace Messenger
                         () => dispatch.Invoke(new Message.Copied())));
                 rows.Add(button("Add members", () => dispatch.Invoke(Message.SaveManageChannel)));
                 rows.Add(button("Open channel", () => dispatch.Invoke(new Message.OpenChannel())));
+                rows.Add(button("Channel info", () => dispatch.Invoke(new Message.OpenInfo())));
             }
             return View.ScrollView(View.StackLayout(children: rows, padding: new Thickness(16)));
         }

@@ -52,6 +52,7 @@ namespace Messenger
             public sealed class NewGroup : Message { }
             public sealed class NewChannel : Message { }
             public sealed class AddContact : Message { }
+            public sealed class InviteFriends : Message { }
             public sealed class JoinLink : Message { public readonly string hash; public JoinLink(string hash) { this.hash = hash; } }
             public sealed class Navigate : Message { public readonly NavigationMessage item; public Navigate(NavigationMessage item) { this.item = item; } }
         }
@@ -94,6 +95,8 @@ namespace Messenger
                     return Tuple.Create(model, JoinChannelPage.openLink<Message>(join.hash, nav => new Message.Navigate(nav)), NavigationMessage.NoOp);
                 case Message.Navigate navigate:
                     return Tuple.Create(model, none, navigate.item);
+                case Message.InviteFriends _:
+                    return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.InviteContacts));
                 case Message.AddContact _:
                     return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewAddContact(0, false, false)));
                 default:
@@ -112,6 +115,7 @@ namespace Messenger
                 row(Localization.Resources.ChatsInfoPage_CreateGroup, Colors.selveliaGreen, () => dispatch.Invoke(new Message.NewGroup()), "new_group"),
                 row("New channel", Colors.selveliaGreen, () => dispatch.Invoke(new Message.NewChannel()), "new_channel"),
                 row(Localization.Resources.ChatsInfoPage_AddContact, Colors.selveliaGreen, () => dispatch.Invoke(new Message.AddContact()), "add_contact"),
+                row("Invite friends", Colors.selveliaGreen, () => dispatch.Invoke(new Message.InviteFriends()), "invite_friends"),
             };
             string hash = JoinChannelPage.inviteHash(model.SearchText);
             if (hash != null)

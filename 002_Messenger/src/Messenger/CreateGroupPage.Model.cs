@@ -78,7 +78,7 @@ namespace Messenger
             public sealed class ChangeStep : Message { public readonly Steps item; public ChangeStep(Steps item) { this.item = item; } }
             public sealed class UpdateGroupName : Message { public readonly string item; public UpdateGroupName(string item) { this.item = item; } }
             public sealed class Loaded : Message { public readonly UserEntry[] item; public Loaded(UserEntry[] item) { this.item = item; } }
-            public sealed class Created : Message { }
+            public sealed class Created : Message { public readonly long peerId; public Created(long peerId) { this.peerId = peerId; } }
             public sealed class CreateFailed : Message { }
             sealed class Simple : Message { }
             public static Message SearchFocused { get; } = new Simple();
@@ -118,7 +118,9 @@ namespace Messenger
                 case Message.Loaded loaded:
                     long[] ids = new FoundPeersSequence(model, loaded.item, null, 0, null).Select(p => p.Id).ToArray();
                     return Tuple.Create(model.With(contactIds: ids), none, NavigationMessage.NoOp);
-                case Message.Created _:
+                case Message.Created created:
+                    // The new group's chat opens over the chats list.
+                    if (created.peerId != 0L) NotificationActions.tryOpenChat(null, created.peerId);
                     return Tuple.Create(model.With(isCreating: false), none, NavigationMessage.PopToRoot);
                 case Message.CreateFailed _:
                     return Tuple.Create(model.With(isCreating: false, failed: true), none, NavigationMessage.NoOp);
@@ -148,7 +150,7 @@ namespace Messenger
 
         internal static IEnumerable<ViewElement> photoPlaceholder(Unit _)
         {
-            yield return View.Label(text: Localization.Resources.Notification_GroupPhoto, textColor: Colors.darkGray);
+            yield return View.Label(text: "No group photo", textColor: Colors.darkGray);
         }
 
         static ViewElement entry(string text, string placeholder, Action<string> changed) =>
@@ -230,7 +232,7 @@ namespace Messenger
         {
             public override FSharpAsync<FSharpList<Cmds>> Invoke(FSharpResult<Updates, MtProto.Client.Client.RequestError> result) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpList<Cmds>.Cons(
-                    Cmd.ofMsg<Message>(result.IsOk ? new Message.Created() : new Message.CreateFailed()), FSharpList<Cmds>.Empty));
+                    Cmd.ofMsg<Message>(result.IsOk ? new Message.Created(JoinChannelPage.joinedPeer(result.ResultValue)) : new Message.CreateFailed()), FSharpList<Cmds>.Empty));
         }
 
         internal sealed class nxa : FSharpFunc<AsyncActivation<FSharpList<Cmds>>, AsyncReturn>

@@ -94,7 +94,7 @@ namespace Messenger
         /// </summary>
         public static FSharpAsync<Unit> load(FSharpOption<FSharpFunc<LoadingState, Unit>> updateState, MtProtoClient client) => ofTask(async () =>
         {
-            void report(LoadingState s) { Console.Error.WriteLine("DBG-FL " + s); if (updateState != null) updateState.Value.Invoke(s); }
+            void report(LoadingState s) { if (updateState != null) updateState.Value.Invoke(s); }
 
             report(LoadingState.Config);
             var config = await exec(client, Help.getConfig);
@@ -118,7 +118,6 @@ namespace Messenger
 
             report(LoadingState.User);
             await run(new FetchSelfFullUser(client).Invoke(null));
-            Console.Error.WriteLine("DBG-FL before Done");
             report(LoadingState.Done);
         });
 

@@ -30,14 +30,17 @@ namespace Messenger
             internal DelayedModelWork(ForwardPage.Model model) { this.model = model; }
         }
 
-        /// <summary>Forwards the messages to every chosen chat (with the typed text sent first), each with fresh random ids.</summary>
+        /// <summary>
+        /// Forwards the messages to every chosen chat (with the typed text sent first) through the message queue, each with
+        /// fresh random ids (ForwardMessageIdFactory, ForwardMessagesRequest): the copies show at once as pending and are sent
+        /// again while the server can't be reached.
+        /// </summary>
         internal sealed class PeerForwardHandler : FSharpFunc<InputPeer, FSharpAsync<Unit>>
         {
             readonly ForwardPage.Model model;
             internal PeerForwardHandler(ForwardPage.Model model, int selfId) { this.model = model; }
             public override FSharpAsync<Unit> Invoke(InputPeer fromPeer)
             {
-                var ids = model.messagesToForward.Select(m => (int)m.Id).ToArray();
                 var work = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 foreach (var peerId in model.selectedPeers.ToList())
                 {
@@ -45,9 +48,14 @@ namespace Messenger
                     var previous = work;
                     work = Then(previous, _ => Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), toPeer =>
                     {
-                        var forward = Run(MtProto.Client.Api.Messages.forwardMessages(false, false, false, false, !model.showAuthor, fromPeer, ids, ids.Select(__ => BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0)).ToArray(), toPeer, null));
-                        return string.IsNullOrWhiteSpace(text) ? forward
-                            : Then(Run(MtProto.Client.Api.Messages.sendMessage(false, false, false, true, toPeer, null, text.Trim(), BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0), null, null, null)), __ => forward);
+                        var requests = new List<Messenger.Shared.MessageQueue.QueueItemType>();
+                        if (!string.IsNullOrWhiteSpace(text))
+                            requests.Add(Messenger.Shared.MessageQueue.QueueItemType.NewSendMessage(new MtProto.Api.Scheme.Params.Messages_SendMessage(false, false, false, true, toPeer, null, text.Trim(), BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0), null, null, null)));
+                        var idFactory = new ForwardMessageIdFactory(Date.getUnixTimestamp());
+                        var items = model.messagesToForward.Select((m, i) => idFactory.Invoke(i, m)).ToArray();
+                        new ForwardMessagesRequest(model, fromPeer, requests, toPeer, items.Select(x => x.Item2).ToArray(), items.Select(x => x.Item1).ToArray(), items.Select(x => x.Item3).ToArray()).Invoke(null);
+                        return ExtraTopLevelOperators.DefaultAsyncBuilder.For(requests, FSharpFunc<Messenger.Shared.MessageQueue.QueueItemType, FSharpAsync<Unit>>.FromConverter(r =>
+                            Messenger.Server.MessageQueue.putAsync(r, Messenger.Shared.Client.current)));
                     }));
                 }
                 return work;

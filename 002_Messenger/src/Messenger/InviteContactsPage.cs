@@ -44,7 +44,7 @@ namespace Messenger
                 }
                 catch (Exception e)
                 {
-                    Log.error("InviteContactsPage").Invoke(e.Message);
+                    Log.warn("InviteContactsPage").Invoke("no share sheet (" + e.GetType().Name + "); the invitation to " + contact.FirstName + " " + string.Join(", ", contact.Phones) + ": " + InviteText);
                 }
             }), FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>.Empty);
 

@@ -41,13 +41,15 @@ namespace Messenger
 
         public static Model empty(ChatInviteEntry invite, string hash, FSharpFunc<long, Unit> onJoined) => new Model(invite, hash, onJoined, false, false);
 
-        /// <summary>The invite hash of a link such as https://t.me/joinchat/HASH or +HASH; null when text is no invite link.</summary>
+        /// <summary>The invite hash of a link such as https://t.me/joinchat/HASH, +HASH or t.me/NAME; null when text is no invite link.</summary>
         public static string inviteHash(string text)
         {
             if (string.IsNullOrWhiteSpace(text)) return null;
             text = text.Trim();
             int i = text.IndexOf("joinchat/", StringComparison.OrdinalIgnoreCase);
-            string hash = i >= 0 ? text.Substring(i + "joinchat/".Length) : text.StartsWith("+") ? text.Substring(1) : text.Contains("/+") ? text.Substring(text.IndexOf("/+") + 2) : null;
+            string hash = i >= 0 ? text.Substring(i + "joinchat/".Length) : text.StartsWith("+") ? text.Substring(1) : text.Contains("/+") ? text.Substring(text.IndexOf("/+") + 2)
+                // A public channel's link (t.me/NAME or the server's link prefix and NAME): the server takes the name as its invite.
+                : text.StartsWith(CreateChannelPage.PublicLinkPrefix, StringComparison.OrdinalIgnoreCase) || text.Contains("://") ? text.TrimEnd('/').Substring(text.TrimEnd('/').LastIndexOf('/') + 1) : null;
             return string.IsNullOrEmpty(hash) ? null : hash.TrimEnd('/');
         }
 
@@ -107,7 +109,7 @@ namespace Messenger
             View.StackLayout(padding: new Thickness(16), backgroundColor: Color.White, children: new[]
             {
                 View.Label(text: model.Invite.Title, fontAttributes: FontAttributes.Bold),
-                View.Label(text: Localization.Resources.CommunicationProfileHelper_Members + ": " + model.Invite.ParticipantsCount, textColor: Colors.darkGray),
+                View.Label(text: string.Format(Localization.Resources.CommunicationProfileHelper_Members, model.Invite.ParticipantsCount), textColor: Colors.darkGray),
                 View.Label(text: Localization.Resources.CreateChannelPage_Error, textColor: Color.Red, isVisible: model.Failed),
                 View.Button(text: "Join", command: () => dispatch.Invoke(new Message.Join())),
                 View.Button(text: Localization.Resources.ChannelInfoPage_CancelButton, command: () => dispatch.Invoke(new Message.Close())),

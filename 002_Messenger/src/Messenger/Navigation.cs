@@ -102,6 +102,9 @@ namespace Messenger
                     }
                     break;
             }
+            // A page that comes on top without a page model yet is built and started here.
+            if (!next.pages.IsEmpty && AppPageCache.getAnyType(next.pages.Head) == null)
+                AppPageCache.getOrCreate(next.pages.Head).init.Invoke(null);
             return Tuple.Create(next, FSharpList<FSharpFunc<FSharpFunc<TMessage, Unit>, Unit>>.Empty);
         }
     }

@@ -45,10 +45,10 @@ namespace Messenger
         public abstract class Message
         {
             public sealed class ContactsLoaded : Message { public readonly FSharpList<UserEntry> item; public ContactsLoaded(FSharpList<UserEntry> item) { this.item = item; } }
-            public sealed class Call : Message { public readonly int userId; public Call(int userId) { this.userId = userId; } }
+            public sealed class Call : Message { public readonly int userId; public readonly bool video; public Call(int userId, bool video = false) { this.userId = userId; this.video = video; } }
             public sealed class Navigate : Message { public readonly AppPage page; public Navigate(AppPage page) { this.page = page; } }
             public static Message NewContactsLoaded(FSharpList<UserEntry> item) => new ContactsLoaded(item);
-            public static Message NewCall(int userId) => new Call(userId);
+            public static Message NewCall(int userId, bool video = false) => new Call(userId, video);
             public static Message NewNavigate(AppPage page) => new Navigate(page);
         }
 
@@ -72,7 +72,7 @@ namespace Messenger
                 case Message.Call m:
                     // A created call opens its screen; a failure is reported the way the calls page does.
                     var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                    var call = builder.Bind(CallManager.CallInitializer.createOutgoing(m.userId, false),
+                    var call = builder.Bind(CallManager.CallInitializer.createOutgoing(m.userId, m.video),
                         FuncConvert.FromFunc((FSharpResult<Tuple<string, Platform.Calls.CallsApi.CallInfo>, Platform.Calls.CallsApi.CreateCallError> r) =>
                             r.IsOk
                                 ? builder.Return(FSharpOption<Message>.Some(Message.NewNavigate(AppPage.NewCallScreen(r.ResultValue.Item1, r.ResultValue.Item2))))
@@ -101,6 +101,8 @@ namespace Messenger
                     {
                         View.Label(text: name(u), fontSize: Fonts.size(17.0), fontFamily: Fonts.mainRegular, textColor: Color.Black),
                         View.Label(text: status(model, u.Id), fontSize: Fonts.size(14.0), fontFamily: Fonts.mainRegular, textColor: Colors.basic_dark06),
+                        View.Label(text: "Video call", fontSize: Fonts.size(14.0), fontFamily: Fonts.mainRegular, textColor: Colors.sea_green,
+                            gestureRecognizers: new[] { View.TapGestureRecognizer(FuncConvert.FromAction((Unit _) => dispatch.Invoke(Message.NewCall(u.Id, true)))) }),
                     },
                     padding: new Thickness(16.0, 8.0),
                     key: "new_call_" + u.Id,

@@ -90,7 +90,7 @@ namespace Messenger.CommunicationProfile
                 .GroupBy(u => u.Id).Select(g => g.First());
             rows.AddRange(shown.Select(u => View.Label(text: (model.SelectedIds.Contains(u.Id) ? "[x] " : "[ ] ") + PeerData.OfUserEntry(u).Title.Fullname,
                 padding: new Thickness(16, 8), key: u.Id.ToString(), gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(new Message.Toggle(u))) })));
-            rows.Add(View.Button(text: model.Confirming ? Localization.Resources.CreateChannelPage_Creating : "Add members", command: () => dispatch.Invoke(new Message.Confirm())));
+            rows.Add(View.Button(text: model.Confirming ? Localization.Resources.CreateChannelPage_Creating : "Add selected", command: () => dispatch.Invoke(new Message.Confirm())));
             return View.StackLayout(backgroundColor: Color.White, children: new[] { View.ScrollView(View.StackLayout(children: rows)) },
                 created: FuncConvert.FromAction<object>(_ => dispatch.Invoke(new Message.Load())));
         }

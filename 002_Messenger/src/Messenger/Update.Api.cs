@@ -164,18 +164,21 @@ namespace Messenger
             DefaultAsyncBuilder.Delay(new MessageIdUpdateWorkflow(randomId, id, msg));
 
         /// <summary>Stores a new message, then moves its peer's last message and unread count.</summary>
+        /// (A message already stored, e.g. from a difference, is not counted again.)
         internal static FSharpAsync<Unit> processNewMessageAsync(Dictionary<long, long> map, long id, long peer, DialogMessage msg) =>
-            Then(Messenger.Shared.Storage.PeerInfo.Db.existsPeerInfo(peer), (bool exists) =>
+            Then(Messenger.Shared.Storage.Message.getByIdsAsync(peer, new[] { id }), (FSharpList<DialogMessage> known) =>
                 Then(Messenger.Shared.Storage.Message.storeAsync(new[] { msg }), (Unit _) =>
-                    DefaultAsyncBuilder.Delay(new LastMessageSetter(peer, msg))));
+                    DefaultAsyncBuilder.Delay(new LastMessageSetter(peer, msg) { repeat = !known.IsEmpty })));
 
         internal sealed partial class LastMessageSetter
         {
+            internal bool repeat;
+
             public override FSharpAsync<Unit> Invoke(Unit unitVar) =>
                 changePeerInfo(peer, info =>
                 {
                     bool newer = info.LastMessageId == null || msg.Date >= info.LastMessageDate;
-                    bool unread = !msg.Out && (info.ReadInbox == null || msg.Id > info.ReadInbox.Value) && (!newer || info.LastMessageId == null || info.LastMessageId.Value != msg.Id);
+                    bool unread = !msg.Out && !repeat && (info.ReadInbox == null || msg.Id > info.ReadInbox.Value);
                     return info with
                     {
                         LastMessageId = newer ? FSharpOption<long>.Some(msg.Id) : info.LastMessageId,
@@ -370,19 +373,22 @@ namespace Messenger
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
         }
 
-        /// <summary>The sender of a short message is not stored yet: it is read from the server.</summary>
+        /// <summary>The sender of a short message is not stored yet (its access hash unknown): the difference from
+        /// just before the message brings it, with the users it mentions.</summary>
         internal sealed class rfa : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             readonly UpdateShortMessage message;
             internal rfa(UpdateShortMessage message) { this.message = message; }
             public override FSharpAsync<Unit> Invoke(Unit _) =>
                 Then(global::MtProto.Client.Client.Request.executeAsync(Messenger.Shared.Client.current,
-                        global::MtProto.Client.Api.Users.getUsers(new[] { InputUser.NewInputUserEntry(new InputUserEntry(message.UserId, 0L)) })),
-                    (FSharpResult<global::MtProto.Api.Core.TlVector<ApiUser>, global::MtProto.Client.Client.RequestError> result) =>
+                        global::MtProto.Client.Api.Updates.getDifference(message.Pts - message.PtsCount, null, message.Date - 1, 0)),
+                    (FSharpResult<MtProto.Api.Scheme.Updates.Difference, global::MtProto.Client.Client.RequestError> result) =>
                     {
-                        if (result.IsError)
+                        ApiUser[] found = !result.IsOk ? null : result.ResultValue is MtProto.Api.Scheme.Updates.Difference.DifferenceEntry d ? d.Item.Users
+                            : (result.ResultValue as MtProto.Api.Scheme.Updates.Difference.DifferenceSlice)?.Item.Users;
+                        if (found == null)
                             return DefaultAsyncBuilder.Zero();
-                        IEnumerable<UserEntry> users = result.ResultValue.OfType<ApiUser.UserEntry>().Select(u => u.Item).ToList();
+                        IEnumerable<UserEntry> users = found.OfType<ApiUser.UserEntry>().Select(u => u.Item).ToList();
                         return Then(Messenger.Shared.Storage.User.storeAsync(users), (Unit __) =>
                             Messenger.Shared.Storage.PeerData.storeAsync(users.Select(Messenger.Shared.Storage.Types.PeerData.OfUserEntry)));
                     });

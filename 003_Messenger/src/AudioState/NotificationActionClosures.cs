@@ -17,6 +17,14 @@ namespace AudioState
 {
     internal static partial class NotificationActionClosures
     {
+        /// <summary>
+        /// The connection that is up: startReplyIfRequired starts the reply connection only while the main one is
+        /// down, so the read goes through the main one when it is connected.
+        /// </summary>
+        static ProtoClient.MtProtoClient readClient() =>
+            SharedClient.current != null && ((ProtoClient.MtProtoClient)SharedClient.current).ConnectionState.Equals(ProtoClient.ConnectionState.Connected)
+                ? SharedClient.current : (ProtoClient.MtProtoClient)SharedClient.replyClient;
+
         internal static FSharpAsync<Unit> HandleReplyError(Receiver receiver, long peerId, Exception error)
         {
             Log.kprintf<FSharpFunc<Exception, Unit>>(
@@ -499,7 +507,7 @@ namespace AudioState
             {
                 var query = MtProto.Client.Api.Messages.readHistory(inputPeer, msgId);
                 var resp = ProtoClient.Request.executeAsync<AffectedMessages, RequestError>(
-                    (ProtoClient.MtProtoClient)SharedClient.replyClient, query);
+                    readClient(), query);
 
                 var handleResp = AsyncPrimitives.MakeAsync<Unit>(new BindResultAsync(resp, new SetInboxReadResultHandler(peerId, msgId)));
                 var stopClient = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new StopReplyClientFactory());
@@ -984,7 +992,7 @@ namespace AudioState
             {
                 var query = MtProto.Client.Api.Messages.readHistory(inputPeer, msgId);
                 var resp = ProtoClient.Request.executeAsync<AffectedMessages, RequestError>(
-                    (ProtoClient.MtProtoClient)SharedClient.replyClient, query);
+                    readClient(), query);
 
                 var handleResp = AsyncPrimitives.MakeAsync<Unit>(new BindResultAsync2(resp, new RequestResultHandler(peerId, msgId)));
                 var stopClient = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new StopReplyClientFactory2());

@@ -48,13 +48,13 @@ namespace Messenger.ChatPage
             }
         }
 
-        /// <summary>The grid's rows: the title (with its text and status), the messages, and the rest.</summary>
+        /// <summary>The grid's rows: the title (its text and status), the messages, and the input panel (the last two rows).</summary>
         internal sealed class ChildViewSequence : IEnumerable<ViewElement>
         {
             readonly ViewElement[] rows;
             internal ChildViewSequence(PageModel model, FSharpFunc<Msg, Unit> dispatch, ViewElement messagesView, ViewElement titleText, ViewElement status, ViewElement title, int pc, ViewElement current)
             {
-                rows = new[] { title, messagesView, titleText, status };
+                rows = new[] { title, messagesView, inputPanel(model, dispatch).WithAttribute(ViewAttributes.RowSpanAttribKey, 2) };
             }
 
             public IEnumerator<ViewElement> GetEnumerator() =>

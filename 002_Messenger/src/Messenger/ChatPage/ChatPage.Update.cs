@@ -139,7 +139,12 @@ namespace Messenger.ChatPage
             var changed = new List<ChatMessage>();
             foreach (var f in fields)
                 if (f.Item2 is Messenger.Shared.Storage.Message.MessageField.SentStatus s && model.messages.GetChatMessage(f.Item1) is { } row)
+                {
+                    // The read mark stays with the page (a later page of history comes as sent).
+                    if (s.Item == SentStatus.Read && (model.peerInfo.ReadOutbox == null || model.peerInfo.ReadOutbox.Value < f.Item1))
+                        model.peerInfo = model.peerInfo with { ReadOutbox = FSharpOption<int>.Some((int)f.Item1) };
                     changed.Add(ToChatMessage(model, row.Value.Raw with { SentStatus = s.Item }));
+                }
             model.messages.processMessages(changed);
         }
 
@@ -334,8 +339,18 @@ namespace Messenger.ChatPage
                 case Msg.SetReadHistory _:
                     return Ret(Bump(model), none);
                 case Msg.Forward x:
-                    // The forward page picks the chats; once sent, selection ends.
-                    return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewForward(x.Item, FSharpOption<FSharpFunc<Unit, Unit>>.Some(new DisableSelectionHandler()))));
+                    // The forward page picks the chats (the messages go with it), so selecting ends here.
+                    return Tuple.Create(With(model, model.replyTo, false, new List<ChatMessageCommon>()), none, NavigationMessage.NewShowHoverPage(HoverPage.NewForward(x.Item, FSharpOption<FSharpFunc<Unit, Unit>>.Some(new DisableSelectionHandler()))));
+                case Msg.SendSticker x:
+                {
+                    // A sticker from the panel goes through the queue like a text (the queue stores it as pending).
+                    long randomId = BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0);
+                    long peerId = model.chatId;
+                    return Ret(model, Cmd.ofAsyncMsgOption(Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), ip =>
+                        Then(Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendSticker(
+                                new MtProto.Api.Scheme.Params.Messages_SendMedia(false, false, false, ip, replyToMessageId(model, null), x.Item1, "", randomId, null, null, null), x.Item2), Messenger.Shared.Client.current),
+                            _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null)))));
+                }
                 default:
                     if (msg.IsSendMessage)
                     {
@@ -354,14 +369,32 @@ namespace Messenger.ChatPage
             }
         }
 
-        /// <summary>The chat: the title, the history (newest at the bottom), the reply line and the input with Send.</summary>
+        /// <summary>
+        /// The chat in the page's own layout (PageViewGenerator: the grid of title, history and panel, then the mention
+        /// overlay and the saving frame): the history (newest at the bottom, older pages on scroll), the reply line and the
+        /// input with Send, or the selection's actions.
+        /// </summary>
         public static ViewElement view(PageModel model, FSharpFunc<Msg, Unit> dispatch)
         {
             var rows = new List<ViewElement>();
             foreach (var m in Enumerable.Reverse(model.messages.cachedValues))
                 rows.Add(messageRow(model, m, dispatch));
+            Action older = () => { if (model.messages.FirstMessageId != null) dispatch.Invoke(Msg.NewFetch(model.messages.FirstMessageId.Value, Direction.Backward, new PeerInfoUpdatedHandler(model))); };
             if (model.messages.FirstMessageId != null)
-                rows.Insert(0, View.Button(text: "…", command: () => dispatch.Invoke(Msg.NewFetch(model.messages.FirstMessageId.Value, Direction.Backward, new PeerInfoUpdatedHandler(model)))));
+                rows.Insert(0, View.Button(text: "…", command: older));
+            // Scrolled to the top: the next older page (the list and dispatch stay the same for the page's life).
+            var messagesView = View.ScrollView(content: View.StackLayout(children: rows, padding: new Thickness(8)), verticalOptions: LayoutOptions.FillAndExpand,
+                created: FuncConvert.FromAction<object>(sv => ((ScrollView)sv).Scrolled += (_, e) => { if (e.ScrollY <= 0) older(); }));
+            var titleText = View.Label(text: model.peerData.Title.Fullname, fontAttributes: FontAttributes.Bold, margin: new Thickness(12, 8, 12, 0));
+            var title = View.StackLayout(children: new[] { titleText }, spacing: 0);
+            var attribs = new AttributesBuilder(1);
+            attribs.Add(ViewAttributes.ChildrenAttribKey, SeqModule.ToArray(new PageViewGenerator(model, dispatch, messagesView, titleText, null, title, null, 0, null)));
+            return ViewElement.Create<AbsoluteLayout>(new AbsoluteLayoutFactory(), new AbsoluteLayoutUpdater(), new AbsoluteLayoutAttachedUpdater(), attribs);
+        }
+
+        /// <summary>The bottom of the page: the reply line and the input with Send, or the selection's actions.</summary>
+        internal static ViewElement inputPanel(PageModel model, FSharpFunc<Msg, Unit> dispatch)
+        {
             var bottom = new List<ViewElement>();
             if (model.replyTo != null)
                 bottom.Add(View.Label(text: "↪ " + model.replyTo.Value.msg.Raw.Text, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.CloseReply)) }));
@@ -390,35 +423,35 @@ namespace Messenger.ChatPage
                     editor,
                     View.Button(text: global::Localization.Resources.ChatPage_Send, command: () => dispatch.Invoke(Msg.SendMessage)) }));
             }
-            return View.StackLayout(children: new[] {
-                View.Label(text: model.peerData.Title.Fullname, fontAttributes: FontAttributes.Bold, margin: new Thickness(12, 8)),
-                View.ScrollView(content: View.StackLayout(children: rows, padding: new Thickness(8)), verticalOptions: LayoutOptions.FillAndExpand),
-                View.StackLayout(children: bottom, padding: new Thickness(8)) });
+            return View.StackLayout(children: bottom, padding: new Thickness(0, 8, 0, 0)).WithAttribute(ViewElement.RefAttribKey, model.messagePanelRef.Unbox);
         }
 
-        /// <summary>One row: a select box, who wrote it, the message it replies to, its text and send state (⏱ pending, ✓ sent, ✓✓ read).</summary>
+        /// <summary>One row: a select box, the message it replies to, then the bubble (its text and time with the send mark: … pending, ✓ sent, ✓✓ read).</summary>
         static ViewElement messageRow(PageModel model, ChatMessage m, FSharpFunc<Msg, Unit> dispatch)
         {
             if (!(m is ChatMessage.Common common))
                 return View.Label(text: ((ChatMessage.Service)m).item2, horizontalTextAlignment: TextAlignment.Center);
             var c = common.item;
             bool selected = model.selectedMessages.Any(x => x.Id == c.Id);
-            string state = c.SentStatus == SentStatus.Pending ? " ⏱" : c.SentStatus == SentStatus.Failed ? " !" : c.SentStatus == SentStatus.Read ? " ✓✓" : c.IsOutgoing ? " ✓" : "";
             var replyTo = c.Raw.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && e.Item.ReplyToMsgId != null
                 ? model.messages.GetChatMessage(e.Item.ReplyToMsgId.Value) : null;
             Action reply = () => dispatch.Invoke(Msg.NewSetReplyContext(new ReplyContext(m)));
             Action select = () => dispatch.Invoke(model.selectionEnabled ? Msg.NewSelectMessage(!selected, c) : Msg.NewSetSelectionEnabled(true, FSharpOption<ChatMessageCommon>.Some(c)));
             var lines = new List<ViewElement>();
-            if (!c.IsOutgoing) lines.Add(View.Label(text: c.Sender.Title.Fullname, fontAttributes: FontAttributes.Bold));
             if (replyTo != null) lines.Add(View.Label(text: "↪ " + replyTo.Value.Raw.Text));
-            lines.Add(View.Label(text: c.Text + state, gestureRecognizers: new[] { View.TapGestureRecognizer(reply) }));
+            // The bubble's own parts (sender in groups, forwarded from, text, media), then its time with the send mark.
+            var info = Messenger.SharedControls.DefaultMessageView.messageInfo<Unit>(c.IsOutgoing, c.SentStatus, c.ViewsCount, c.Date, c.AuthorSignature, false);
+            lines.AddRange(new MessageView.MessageElementsSequence(dispatch, new FSharpRef<ChatMessageCommon>(c), c, info, !c.IsOutgoing, false,
+                !string.IsNullOrWhiteSpace(c.Text), false, new Thickness(12, 4), null, 0, null));
+            // The sequence puts the info under media only; a text bubble gets it at its end.
+            lines.Add(info);
             // Tapping the text replies to it; the box in front selects it (and starts selecting).
             return View.StackLayout(orientation: StackOrientation.Horizontal, padding: new Thickness(8, 4),
                 horizontalOptions: c.IsOutgoing ? LayoutOptions.End : LayoutOptions.Start,
                 backgroundColor: selected ? Color.LightBlue : Color.Transparent,
                 children: new[] {
                     View.Label(text: selected ? "☑" : "☐", gestureRecognizers: new[] { View.TapGestureRecognizer(select) }),
-                    View.StackLayout(children: lines, spacing: 0) });
+                    View.StackLayout(children: lines, spacing: 0, gestureRecognizers: new[] { View.TapGestureRecognizer(reply) }) });
         }
     }
 }

@@ -248,7 +248,14 @@ namespace Messenger.Models.ChatPage
             var e = raw.Message as Message.MessageEntry;
             long senderId = e != null && e.Item.FromId != null ? (long)(uint)e.Item.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : raw.Peer;
             PeerData sender = peersData.TryGetValue(senderId, out var pd) ? pd : PeerData.OfId(senderId);
-            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, null, media, null, null, false, false, false)));
+            // Sent messages up to the other side's read mark show as read (history from the server comes as sent).
+            if (raw.SentStatus == SentStatus.Sent && e != null && e.Item.Out && peerInfo.ReadOutbox != null && raw.Id <= peerInfo.ReadOutbox.Value)
+                raw = raw with { SentStatus = SentStatus.Read };
+            // A forwarded message names whom it came from.
+            var fwd = e?.Item.FwdFrom?.Value;
+            long? fwdId = fwd == null ? null : fwd.FromId != null ? (long)(uint)fwd.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : fwd.ChannelId != null ? (long)(uint)fwd.ChannelId.Value | Messenger.Shared.SystemTypes.Peer.ChannelFlag : (long?)null;
+            var forwardInfo = fwd == null ? null : FSharpOption<string>.Some(fwdId != null && peersData.TryGetValue(fwdId.Value, out var fp) ? fp.Title.Fullname : fwd.FromName?.Value);
+            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, null, media, forwardInfo, null, false, false, false)));
         }
 
         // Fields under the names other callers read.

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Client;
@@ -35,6 +36,41 @@ namespace Messenger.SettingsPage
 
         internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> setPrivacy<TMsg>(PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who, Func<PrivacyModel.WhoCanSee, TMsg> toMsg, TMsg onError) =>
             PageRequests.run(Api.Account.setPrivacy(keyOf(category), new[] { ruleOf(who) }), r => r.IsOk ? toMsg(whoOf(r.ResultValue)) : onError);
+
+        /// <summary>A category's rule as the server keeps it: who may see, and the users always / never allowed.</summary>
+        internal sealed class Rules
+        {
+            public readonly PrivacyModel.WhoCanSee Who;
+            public readonly int[] Allow, Never;
+            public Rules(PrivacyModel.WhoCanSee who, int[] allow, int[] never) { Who = who; Allow = allow; Never = never; }
+        }
+
+        internal static Rules rulesOf(MtProto.Api.Scheme.Account.PrivacyRules r) =>
+            new Rules(whoOf(r), r.Rules.OfType<PrivacyRule.PrivacyValueAllowUsers>().SelectMany(u => u.Item.Users).ToArray(),
+                r.Rules.OfType<PrivacyRule.PrivacyValueDisallowUsers>().SelectMany(u => u.Item.Users).ToArray());
+
+        internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> getRules<TMsg>(PrivacyModel.PrivacyCategory category, Func<Rules, TMsg> toMsg, TMsg onError) =>
+            PageRequests.run(Api.Account.getPrivacy(keyOf(category)), r => r.IsOk ? toMsg(rulesOf(r.ResultValue)) : onError);
+
+        /// <summary>account.setPrivacy with the exceptions first, then who may see.</summary>
+        internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> setRules<TMsg>(PrivacyModel.PrivacyCategory category, Rules rules, Func<Rules, TMsg> toMsg, TMsg onError) =>
+            Fabulous.Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc((Unit _) => FSharpAsync.AwaitTask(setRulesAsync(category, rules, toMsg, onError)))));
+
+        static async System.Threading.Tasks.Task<TMsg> setRulesAsync<TMsg>(PrivacyModel.PrivacyCategory category, Rules rules, Func<Rules, TMsg> toMsg, TMsg onError)
+        {
+            async System.Threading.Tasks.Task<InputUser[]> users(int[] ids)
+            {
+                var l = new System.Collections.Generic.List<InputUser>();
+                foreach (int id in ids) l.Add(await FSharpAsync.StartAsTask(Shared.InputUser.fromUserIdAsync(id), null, null));
+                return l.ToArray();
+            }
+            var list = new System.Collections.Generic.List<InputPrivacyRule>();
+            if (rules.Allow.Length > 0) list.Add(InputPrivacyRule.NewInputPrivacyValueAllowUsers(new InputPrivacyValueAllowUsers(await users(rules.Allow))));
+            if (rules.Never.Length > 0) list.Add(InputPrivacyRule.NewInputPrivacyValueDisallowUsers(new InputPrivacyValueDisallowUsers(await users(rules.Never))));
+            list.Add(ruleOf(rules.Who));
+            var r = await FSharpAsync.StartAsTask(MtProto.Client.Client.Request.executeAsync(Shared.Client.current, Api.Account.setPrivacy(keyOf(category), list.ToArray())), null, null);
+            return r.IsOk ? toMsg(rulesOf(r.ResultValue)) : onError;
+        }
 
         /// <summary>Kind 0 users, 1 groups, 2 channels.</summary>
         static InputNotifyPeer kindPeer(int kind) =>

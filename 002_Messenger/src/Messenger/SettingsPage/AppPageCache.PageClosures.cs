@@ -8,22 +8,6 @@ using Microsoft.FSharp.Core;
 namespace Messenger
 {
     /// <summary>
-    /// The navigation panel a page may show under its content. No page of this build has one (the main
-    /// pages draw their own tabs), so every page gets None.
-    /// </summary>
-    public static class NavigationPanel
-    {
-        public sealed class Model
-        {
-            public readonly NavigationPanelPage page;
-            public readonly FSharpFunc<Unit, Unit> init;
-            public Model(NavigationPanelPage page, FSharpFunc<Unit, Unit> init) { this.page = page; this.init = init; }
-        }
-
-        public static FSharpOption<Model> getModelIfPageNeedsIt(AppPage page) => null;
-    }
-
-    /// <summary>
     /// The closures of the decompiled page builders (AppPageCache.11.cs, AppPageCache_fs.cs ...): each page
     /// names its own subclass of these; they run the page's loop the way CreateLoopPageModel does.
     /// </summary>

@@ -22,7 +22,7 @@ namespace Messenger
                 FSharpOption<global::Xamarin.Forms.Thickness> iosBottomPadding, FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> panel, string key, FSharpRef<LoopProgram<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message>> loop, FSharpFunc<SettingsPage.SelectPrivacyRulesPage.Message, Unit> dispatch, FSharpOption<FSharpFunc<Unit, bool>> backHandler)
                 : base(stickerPanel, hoverPage, useSafeArea, started, ios, iosBottomPadding, panel, key, loop, dispatch, backHandler, SettingsPage.SelectPrivacyRulesPage.view) { }
         }
-        internal sealed class SelectPrivacyRulesPageEffects : LoopStart<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message> { internal SelectPrivacyRulesPageEffects(Models.PrivacyModel.PrivacyCategory category, FSharpRef<bool> started, FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> panel, FSharpRef<List<IDisposable>> disposables, FSharpRef<LoopProgram<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message>> loop) : base(started, panel, disposables, loop) { } }
+        internal sealed class SelectPrivacyRulesPageEffects : LoopStart<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message> { internal SelectPrivacyRulesPageEffects(Models.PrivacyModel.PrivacyCategory category, FSharpRef<bool> started, FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> panel, FSharpRef<List<IDisposable>> disposables, FSharpRef<LoopProgram<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message>> loop) : base(started, panel, disposables, loop, d => SettingsPage.SelectPrivacyRulesPage.init(category, d)) { } }
         internal sealed class SelectPrivacyRulesPageModelAction : LoopModelAction<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message> { internal SelectPrivacyRulesPageModelAction(FSharpRef<LoopProgram<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message>> loop) : base(loop) { } }
         internal sealed class SelectPrivacyRulesPageSignalHandler : LoopStop<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message> { internal SelectPrivacyRulesPageSignalHandler(FSharpRef<List<IDisposable>> disposables, string key, FSharpRef<LoopProgram<SettingsPage.SelectPrivacyRulesPage.Model, SettingsPage.SelectPrivacyRulesPage.Message>> loop) : base(disposables, key, loop) { } }
         internal sealed class SelectPrivacyRulesPageDefaultSignalHandler : NoAction { }
@@ -96,7 +96,15 @@ namespace Messenger
         internal sealed class AppearanceTeardown : NoAction { }
         // SelectUsers
         internal sealed class SelectUsersNavigationPanelMapper : PanelMapper { }
-        internal sealed class SelectUsersUpdater : LoopUpdater<SelectUsersPage.Model, SelectUsersPage.Message> { internal SelectUsersUpdater() : base(SelectUsersPage.update) { } }
+        internal sealed class SelectUsersUpdater : LoopUpdater<SelectUsersPage.Model, SelectUsersPage.Message>
+        {
+            // Done hands the picked users to the privacy rules page they were picked for.
+            internal SelectUsersUpdater() : base((msg, model) =>
+            {
+                if (msg is SelectUsersPage.Message.Done) SettingsPage.SelectPrivacyRulesPage.usersChosen(model.ChatTitle, model.Type, model.SelectedUserIds);
+                return SelectUsersPage.update(msg, model);
+            }) { }
+        }
         internal sealed class SelectUsersSubscriber : LoopView<SelectUsersPage.Model, SelectUsersPage.Message> { internal SelectUsersSubscriber() : base(SelectUsersPage.view) { } }
         internal sealed class SelectUsersDispatcher : LoopDispatch<SelectUsersPage.Model, SelectUsersPage.Message> { internal SelectUsersDispatcher(FSharpRef<LoopProgram<SelectUsersPage.Model, SelectUsersPage.Message>> loop) : base(loop) { } }
         internal sealed class SelectUsersBackHandler : LoopBack<SelectUsersPage.Model, SelectUsersPage.Message> { internal SelectUsersBackHandler(FSharpRef<LoopProgram<SelectUsersPage.Model, SelectUsersPage.Message>> loop, FSharpFunc<SelectUsersPage.Message, Unit> dispatch) : base(loop, dispatch) { } }

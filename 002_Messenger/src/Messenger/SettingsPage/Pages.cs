@@ -92,32 +92,82 @@ namespace Messenger.SettingsPage
             public readonly string TextKey;
             public readonly PrivacyModel.PrivacyCategory Category;
             public readonly PrivacyModel.WhoCanSee Who;
-            public Model(string textKey, PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who) { TextKey = textKey; Category = category; Who = who; }
+            /// <summary>The users always / never allowed to see the item.</summary>
+            public readonly int[] Allow, Never;
+            public Model(string textKey, PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who, int[] allow = null, int[] never = null)
+            { TextKey = textKey; Category = category; Who = who; Allow = allow ?? Array.Empty<int>(); Never = never ?? Array.Empty<int>(); }
         }
 
         public abstract class Message
         {
             public sealed class Choose : Message { public readonly PrivacyModel.WhoCanSee Who; public Choose(PrivacyModel.WhoCanSee who) { Who = who; } }
             public sealed class SelectUsers : Message { public readonly PrivacyModel.SelectUsersNavigationMessage Kind; public SelectUsers(PrivacyModel.SelectUsersNavigationMessage kind) { Kind = kind; } }
-            /// <summary>The rule the server keeps after account.setPrivacy (the old one when it failed).</summary>
-            public sealed class Saved : Message { public readonly PrivacyModel.WhoCanSee Who; public Saved(PrivacyModel.WhoCanSee who) { Who = who; } }
+            /// <summary>The users picked for an exception list (SelectUsersPage's Done).</summary>
+            public sealed class UsersChosen : Message
+            {
+                public readonly PrivacyModel.SelectUsersNavigationMessage Kind; public readonly int[] Users;
+                public UsersChosen(PrivacyModel.SelectUsersNavigationMessage kind, int[] users) { Kind = kind; Users = users; }
+            }
+            /// <summary>The rule the server keeps (account.getPrivacy, or after account.setPrivacy; unchanged when it failed).</summary>
+            internal sealed class Saved : Message { public readonly AccountRequests.Rules Rules; public Saved(AccountRequests.Rules rules) { Rules = rules; } }
         }
 
         public static Model create(string textKey, PrivacyModel.PrivacyCategory category, PrivacyModel.WhoCanSee who) => new Model(textKey, category, who);
 
-        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model) =>
-            msg is Message.Choose c
-                ? Tuple.Create(model, AccountRequests.setPrivacy<Message>(model.Category, c.Who, who => new Message.Saved(who), new Message.Saved(model.Who)), NavigationMessage.NoOp)
-                : msg is Message.Saved s
-                ? SettingsRows.ret<Model, Message>(new Model(model.TextKey, model.Category, s.Who))
-                : SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(AppPage.NewSelectPrivacyUsers(model.TextKey, ((Message.SelectUsers)msg).Kind, Array.Empty<int>())));
+        /// <summary>The shown rules pages (by TextKey, the category's name): the users page hands them the users picked.</summary>
+        static readonly System.Collections.Generic.Dictionary<string, FSharpFunc<Message, Unit>> shown = new System.Collections.Generic.Dictionary<string, FSharpFunc<Message, Unit>>();
+
+        sealed class Hidden : IDisposable
+        {
+            readonly string key;
+            public Hidden(string key) { this.key = key; }
+            public void Dispose() { lock (shown) shown.Remove(key); }
+        }
+
+        internal static void usersChosen(string textKey, PrivacyModel.SelectUsersNavigationMessage kind, System.Collections.Generic.IEnumerable<int> users)
+        {
+            FSharpFunc<Message, Unit> dispatch;
+            lock (shown) shown.TryGetValue(textKey, out dispatch);
+            dispatch?.Invoke(new Message.UsersChosen(kind, users.ToArray()));
+        }
+
+        /// <summary>Loads the category's rule from the server; the page takes the users picked for it while shown.</summary>
+        public static Tuple<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, FSharpList<IDisposable>> init(PrivacyModel.PrivacyCategory category, FSharpFunc<Message, Unit> dispatch)
+        {
+            lock (shown) shown[category.ToString()] = dispatch;
+            return Tuple.Create(AccountRequests.getRules<Message>(category, r => new Message.Saved(r), new Message.Saved(null)),
+                FSharpList<IDisposable>.Cons(new Hidden(category.ToString()), FSharpList<IDisposable>.Empty));
+        }
+
+        static FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>> save(Model model, AccountRequests.Rules rules) =>
+            AccountRequests.setRules<Message>(model.Category, rules, r => new Message.Saved(r), new Message.Saved(null));
+
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            switch (msg)
+            {
+                case Message.Choose c:
+                    return Tuple.Create(model, save(model, new AccountRequests.Rules(c.Who, model.Allow, model.Never)), NavigationMessage.NoOp);
+                case Message.UsersChosen u:
+                    bool allow = u.Kind == PrivacyModel.SelectUsersNavigationMessage.AlwaysAllow;
+                    return Tuple.Create(model, save(model, new AccountRequests.Rules(model.Who,
+                        allow ? u.Users : model.Allow.Except(u.Users).ToArray(), allow ? model.Never.Except(u.Users).ToArray() : u.Users)), NavigationMessage.NoOp);
+                case Message.Saved s:
+                    return SettingsRows.ret<Model, Message>(s.Rules == null ? model : new Model(model.TextKey, model.Category, s.Rules.Who, s.Rules.Allow, s.Rules.Never));
+                default:
+                    var kind = ((Message.SelectUsers)msg).Kind;
+                    return SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(AppPage.NewSelectPrivacyUsers(model.TextKey, kind,
+                        kind == PrivacyModel.SelectUsersNavigationMessage.AlwaysAllow ? model.Never : model.Allow)));
+            }
+        }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
             SettingsRows.page(model.TextKey,
                 Enum.GetValues(typeof(PrivacyModel.WhoCanSee)).Cast<PrivacyModel.WhoCanSee>()
                     .Select(w => SettingsRows.row<Message>((w == model.Who ? "* " : "") + w, null, dispatch, new Message.Choose(w)))
                     .Concat(Enum.GetValues(typeof(PrivacyModel.SelectUsersNavigationMessage)).Cast<PrivacyModel.SelectUsersNavigationMessage>()
-                        .Select(k => SettingsRows.row<Message>(k.ToString(), null, dispatch, new Message.SelectUsers(k)))).ToArray());
+                        .Select(k => SettingsRows.row<Message>(k.ToString(), (k == PrivacyModel.SelectUsersNavigationMessage.AlwaysAllow ? model.Allow : model.Never).Length + " users",
+                            dispatch, new Message.SelectUsers(k)))).ToArray());
     }
 
     /// <summary>Language: switching sets the culture, so the shown strings change.</summary>

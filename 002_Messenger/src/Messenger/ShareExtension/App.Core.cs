@@ -252,18 +252,18 @@ namespace Messenger.ShareExtension
                                 sendFile(peerId, inputPeer, path, client)))))))));
             });
 
-        /// <summary>Uploads the file as a document and sends it to the peer; a failed upload fails the sending.</summary>
+        /// <summary>Uploads the file as a document and sends it to the peer through the message queue; a failed upload fails the sending.</summary>
         static FSharpAsync<Unit> sendFile(long peerId, MtProto.Api.Scheme.Common.InputPeer inputPeer, string path, Messenger.Shared.Client.MessengerClient client) =>
             Then(Messenger.Shared.ApiExtensions.MediaApi.Document.uploadDocument(peerId, System.IO.Path.GetFileName(path), path, client), outcome =>
             {
                 if (outcome.IsError)
                     throw new InvalidOperationException("Upload of " + path + " failed: " + outcome.ErrorValue);
                 var document = outcome.ResultValue.Document;
-                return Then(Messenger.Shared.ApiExtensions.MediaApi.Document.sendDocuments(peerId, new[] { Tuple.Create(document.Id, document.AccessHash) }, client), result =>
-                {
-                    if (result.IsError) throw result.ErrorValue;
-                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-                });
+                var media = MtProto.Api.Scheme.Common.InputMedia.NewInputMediaDocument(new MtProto.Api.Scheme.Common.InputMediaDocument(
+                    MtProto.Api.Scheme.Common.InputDocument.NewInputDocumentEntry(new MtProto.Api.Scheme.Common.InputDocumentEntry(document.Id, document.AccessHash, document.FileReference))));
+                return Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMedia(
+                    new MtProto.Api.Scheme.Params.Messages_SendMedia(false, false, true, inputPeer, null, media, "",
+                        BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0), null, null, null)), client);
             });
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch)

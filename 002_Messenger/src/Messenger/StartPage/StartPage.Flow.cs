@@ -295,6 +295,8 @@ namespace Messenger.StartPage
             var attribs = new AttributesBuilder(6);
             if (viewRef != null) attribs.Add(ViewElement.RefAttribKey, viewRef.Unbox);
             attribs.Add(ViewAttributes.PlaceholderAttribKey, placeholder);
+            // Keyed by field, so the next step's entry is a new control, not the last one with its typed text.
+            attribs.Add(ViewElement.KeyAttribKey, placeholder);
             if (text != null) attribs.Add(ViewAttributes.TextAttribKey, text);
             attribs.Add(ViewAttributes.KeyboardAttribKey, keyboard);
             if (textChanged != null) attribs.Add(ViewAttributes.TextChangedAttribKey, textChanged);

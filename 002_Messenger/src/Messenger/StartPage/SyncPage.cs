@@ -35,7 +35,6 @@ namespace Messenger
         /// <summary>Starts the first load; its states come back as SetState and its end as Loaded.</summary>
         public static FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>> init(FSharpFunc<Message, Unit> dispatch)
         {
-            Console.Error.WriteLine("DBG-SP init");
             var updateState = FSharpOption<FSharpFunc<FirstLoad.LoadingState, Unit>>.Some(FuncConvert.FromAction<FirstLoad.LoadingState>(s => dispatch.Invoke(Message.NewSetState(s))));
             var load = FirstLoad.load(updateState, Shared.Client.current);
             return Fabulous.Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(load, FuncConvert.FromFunc((Unit _) => ExtraTopLevelOperators.DefaultAsyncBuilder.Return(Message.Loaded))));
@@ -43,7 +42,6 @@ namespace Messenger
 
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
         {
-            Console.Error.WriteLine("DBG-SP update " + msg.Tag);
             var none = FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>.Empty;
             if (msg is Message.SetState s)
                 return Tuple.Create(new Model(model.item, FSharpOption<FirstLoad.LoadingState>.Some(s.Item)), none, NavigationMessage.NoOp);

@@ -155,11 +155,11 @@ namespace Messenger.Android
         }
 
         /// <summary>
-        /// The background sync alarm (BackgroundSyncModule) fires OnBootReceiver, which runs the task set here.
+        /// The background sync alarm (BackgroundSyncModule) wakes BackgroundBroadcastReceiver, which runs the task set here.
         /// </summary>
         internal sealed class BackgroundSync : IBackgroundSync
         {
-            public void SetActive(bool value) => Messenger.Android.Platform.BackgroundSyncModule.setActive(value, typeof(OnBootReceiver));
+            public void SetActive(bool value) => Messenger.Android.Platform.BackgroundSyncModule.setActive(value, typeof(Messenger.Android.Platform.BackgroundBroadcastReceiver));
 
             public void SetTask(FSharpAsync<FSharpResult<BackgroundSyncSuccess, Exception>> task) => Messenger.Android.Platform.BackgroundSyncModule.currentTask = task;
         }

@@ -22,6 +22,12 @@ namespace Messenger.Android
         /// </summary>
         internal Lazy<SyncAdapter> getSyncAdapter;
 
+        public override void OnCreate()
+        {
+            base.OnCreate();
+            getSyncAdapter = new Lazy<SyncAdapter>(() => new SyncAdapter(this, true));
+        }
+
         public override IBinder OnBind(Intent intent)
         {
             return getSyncAdapter.Value.SyncAdapterBinder;
@@ -46,6 +52,12 @@ namespace Messenger.Android
         /// authenticator action arrives.
         /// </summary>
         internal Lazy<ContactsAuthenticator> getContactsAuthenticator;
+
+        public override void OnCreate()
+        {
+            base.OnCreate();
+            getContactsAuthenticator = new Lazy<ContactsAuthenticator>(() => new ContactsAuthenticator());
+        }
 
         public override IBinder OnBind(Intent intent)
         {

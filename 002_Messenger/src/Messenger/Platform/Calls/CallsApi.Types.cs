@@ -12,6 +12,8 @@ namespace Messenger.Platform.Calls
     {
         public sealed class CallType : WebRtc.TagUnion
         {
+            // The intent's "InternalCall" extra is JSON: Newtonsoft reads a CallType back by its Tag.
+            [Newtonsoft.Json.JsonConstructor]
             CallType(int tag) : base(tag) { }
             public static CallType Incoming { get; } = new CallType(0);
             public static CallType Outgoing { get; } = new CallType(1);

@@ -6,6 +6,7 @@ using Messenger.Android.Notifications;
 using Microsoft.FSharp.Core;
 using Newtonsoft.Json;
 using AndroidNotificationManager = Android.App.NotificationManager;
+using CallApiAction = Messenger.Platform.Calls.CallsApi.CallApiAction;
 
 namespace Messenger.Android.Platform.Calls
 {
@@ -32,6 +33,9 @@ namespace Messenger.Android.Platform.Calls
                 .SetContentTitle(call.call.Name)
                 .SetContentText(content)
                 .SetContentIntent(IntentModule.getMainActivityIntentUnique(true, FSharpOption<Bundle>.Some(extras)));
+            foreach (var action in answered || outgoing ? new[] { CallApiAction.End } : new[] { CallApiAction.Answer, CallApiAction.Decline })
+                builder.AddAction(new NotificationCompat.Action.Builder(0, action.ToString(),
+                    CallActionsReceiver.intentFor(Application.Context, call.internalId, action)).Build());
             var id = outgoing ? Constants.OutgoingCallNotificationId : Constants.IncomingCallNotificationId;
             if (answered)
                 manager.Cancel(outgoing ? Constants.IncomingCallNotificationId : Constants.OutgoingCallNotificationId);
