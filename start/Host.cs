@@ -70,6 +70,26 @@ namespace Messenger.Start
             service.OnMessageReceived(new RemoteMessage(new Dictionary<string, string> { ["p"] = json }));
         }
 
+        /// <summary>
+        /// The pushes the server replacement sent to this app's token (Firebase's part: lines of payload JSON in
+        /// <push folder>/<token>.push), taken a second apart on the main thread and handed over as Push does.
+        /// </summary>
+        static readonly System.Threading.Timer pushes = new System.Threading.Timer(_ => new Handler(Looper.MainLooper).Post(TakePushes), null, 1000, 1000);
+
+        static void TakePushes()
+        {
+            var token = Messenger.Shared.Config.Current?.TryGetPushToken(Messenger.Shared.TokenType.FCM);
+            var file = token == null ? null : System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("MESSENGER_PUSH_DIR")
+                ?? System.IO.Path.Combine(System.IO.Path.GetTempPath(), "messenger-push"), token.Value + ".push");
+            if (file == null || !System.IO.File.Exists(file))
+                return;
+            var taken = file + ".taken";
+            System.IO.File.Move(file, taken, true);
+            foreach (var json in System.IO.File.ReadAllLines(taken).Where(l => l.Length > 0))
+                Push(json);
+            System.IO.File.Delete(taken);
+        }
+
         /// <summary>The notification shade: one line per notification, its id, title, text and actions.</summary>
         internal static string Notifications() =>
             string.Concat(AndroidNotificationManager.Shown.OrderBy(n => n.Key).Select(n =>

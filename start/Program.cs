@@ -86,10 +86,14 @@ namespace Messenger.Start
                 case "foreground": activity.PerformStart(); activity.PerformResume(); break;
                 case "reply": { var r = arg.Split(' ', 2); Host.Act(int.Parse(r[0]), "Reply", r.Length > 1 ? r[1] : ""); break; }
                 case "read": Host.Act(int.Parse(arg), "Mark as read", null); break;
+                case "act": { var a = arg.Split(' ', 2); Host.Act(int.Parse(a[0]), a.Length > 1 ? a[1] : "", null); break; }
                 case "open": Host.Open(activity, int.Parse(arg)); break;
                 case "alarms": Host.Alarms(); break;
                 case "sync-contacts": Host.SyncContacts(); break;
-                default: Console.WriteLine("? commands: tap <text> | type <placeholder-or-index> <text> | back | share <text> | share-file <path>... | push <json> | background | foreground | reply <n> <text> | read <n> | open <n> | alarms | sync-contacts | quit"); break;
+                case "views": Console.Write(Screen.Views(activity)); break;
+                case "click": Screen.Click(arg); break;
+                case "hold": Screen.Hold(arg); break;
+                default: Console.WriteLine("? commands: tap <text> | type <placeholder-or-index> <text> | back | share <text> | share-file <path>... | push <json> | background | foreground | reply <n> <text> | read <n> | act <n> <button> | open <n> | alarms | sync-contacts | views | click <native view type> | hold <text> | quit"); break;
             }
         }
 

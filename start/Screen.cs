@@ -41,7 +41,8 @@ namespace Messenger.Start
                 yield break;
             yield return e;
             // A container of pages (NavigationContainer, NavigationPage, TabbedPage, ...) shows only the page in front.
-            var children = e.GetType().GetProperty("CurrentPage")?.GetValue(e) is Page front ? new Element[] { front } : Children(e);
+            var children = e.GetType().GetProperty("CurrentPage")?.GetValue(e) is Page front ? new Element[] { front }
+                : e is Messenger.Xamarin.FastList.FastListView list ? Rows(list) : Children(e);
             foreach (var c in children)
                 foreach (var d in Visible(c))
                     yield return d;
@@ -60,10 +61,59 @@ namespace Messenger.Start
 
         static bool IsTappable(Element e) => e is Button || e is View v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
 
+        // A FastListView's rows are made by the platform list (not logical children): here each row is made from its item
+        // (made again when the item changes), kept per list and key, with the list as its parent.
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Element, Dictionary<string, (Fabulous.ViewElement, View)>> rows =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Element, Dictionary<string, (Fabulous.ViewElement, View)>>();
+
+        static IEnumerable<Element> Rows(Messenger.Xamarin.FastList.FastListView list)
+        {
+            var kept = rows.GetOrCreateValue(list);
+            var items = list.Items ?? new Fabulous.ViewElement[0];
+            var shown = new List<Element>();
+            for (var i = 0; i < items.Length; i++)
+            {
+                var key = items[i].TryGetKey() is var k && k.IsSome ? k.Value : "#" + i;
+                var view = kept.TryGetValue(key, out var row) && ReferenceEquals(row.Item1, items[i]) ? row.Item2 : (View)items[i].Create();
+                view.Parent = list;
+                kept[key] = (items[i], view);
+                shown.Add(view);
+            }
+            return shown;
+        }
+
+        // The context menu a `hold` opened (a ContextMenuEffectRouter and its entries), shown like a dialog until one is tapped.
+        static Messenger.Xamarin.Effects.ContextMenuEffectRouter menuRouter;
+        static Messenger.Xamarin.Effects.ContextMenuItem[] menu;
+
+        /// <summary>A long press on the view showing text: the nearest view (up its parents) with a context menu effect opens its menu.</summary>
+        internal static void Hold(string text)
+        {
+            var page = CurrentPage();
+            var all = page == null ? new List<Element>() : Visible(page).ToList();
+            var target = all.FirstOrDefault(e => string.Equals(TextOf(e), text, StringComparison.OrdinalIgnoreCase))
+                ?? all.FirstOrDefault(e => TextOf(e)?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
+            for (var e = target; e != null; e = e.Parent)
+                if (e is View v && v.Effects.OfType<Messenger.Xamarin.Effects.ContextMenuEffectRouter>().FirstOrDefault() is var r && r?.Items != null)
+                {
+                    menuRouter = r;
+                    menu = r.Items(r.AttachedObject).Select(x => x.Item1).Where(x => x.Enabled).ToArray();
+                    return;
+                }
+            Console.WriteLine(target == null ? $"! nothing shows \"{text}\"" : $"! \"{text}\" has no context menu");
+        }
+
         internal static string Render()
         {
             var page = CurrentPage();
             var sb = new StringBuilder();
+            if (menu != null)
+            {
+                sb.AppendLine("+++ menu +++");
+                foreach (var item in menu)
+                    sb.AppendLine($"  < {item.Title} >");
+                return sb.ToString();
+            }
             var dialog = global::Xamarin.Forms.Platform.Android.PlatformDialog.Current;
             if (dialog != null)
             {
@@ -101,6 +151,20 @@ namespace Messenger.Start
 
         internal static void Tap(string text)
         {
+            if (menu != null)
+            {
+                var item = menu.FirstOrDefault(x => string.Equals(x.Title, text, StringComparison.OrdinalIgnoreCase))
+                    ?? menu.FirstOrDefault(x => x.Title.Contains(text, StringComparison.OrdinalIgnoreCase));
+                if (item == null)
+                {
+                    Console.WriteLine($"! the menu has no \"{text}\"");
+                    return;
+                }
+                var router = menuRouter;
+                menu = null;
+                router.Clicked?.Invoke(Tuple.Create(item, router.AttachedObject));
+                return;
+            }
             var dialog = global::Xamarin.Forms.Platform.Android.PlatformDialog.Current;
             if (dialog != null)
             {
@@ -173,6 +237,52 @@ namespace Messenger.Start
                 return;
             }
             input.GetType().GetProperty("Text").SetValue(input, value);
+        }
+
+        /// <summary>The `views` command: the renderers made for the shown page's elements (element -> renderer: its native view
+        /// tree, down to the views of child renderers), then the fragments the activity holds (the Digest tab's widgets are fragments).</summary>
+        internal static string Views(AndroidX.Fragment.App.FragmentActivity activity)
+        {
+            var page = CurrentPage();
+            if (page == null)
+                return "(no page)\n";
+            var lines = new List<string>();
+            foreach (var e in Visible(page))
+                if (e is VisualElement v && global::Xamarin.Forms.Platform.Android.Platform.GetRenderer(v) is var r && r != null
+                    && !(r is global::Xamarin.Forms.Platform.Android.DefaultRenderer) && !(r is global::Xamarin.Forms.Platform.Android.PageRenderer))
+                    lines.Add($"{e.GetType().Name} -> {r.GetType().Name}: {Native(r.GetType().GetProperty("Control")?.GetValue(r) as global::Android.Views.View ?? r.View)}");
+            var sb = new StringBuilder($"=== views of {page.Title ?? page.GetType().Name} ===\n");
+            foreach (var g in lines.GroupBy(l => l))
+                sb.AppendLine("  " + g.Key + (g.Count() > 1 ? $"  (x{g.Count()})" : ""));
+            Fragments(activity.SupportFragmentManager, "  ", sb);
+            return sb.ToString();
+        }
+
+        static string Native(global::Android.Views.View v) => v is global::Android.Views.ViewGroup g && g.ChildCount > 0
+            ? $"{v.GetType().Name}({string.Join(", ", Enumerable.Range(0, g.ChildCount).Select(g.GetChildAt).Where(c => !(c is global::Xamarin.Forms.Platform.Android.IVisualElementRenderer)).Select(Native))})"
+            : v is global::Android.Widget.ImageView { Drawable: { } d } ? $"{v.GetType().Name}[{d.GetType().Name}]" : v?.GetType().Name;
+
+        /// <summary>The `click` command: a tap on the first native view of that type in the shown page's renderers (as Android
+        /// delivers it: the view's click listener, e.g. SelveliaImageView's renderer passing it to the page's tap handler).</summary>
+        internal static void Click(string type)
+        {
+            var page = CurrentPage();
+            var view = page == null ? null : Visible(page).OfType<VisualElement>().Select(global::Xamarin.Forms.Platform.Android.Platform.GetRenderer)
+                .Where(r => r != null).SelectMany(r => All(r.View)).FirstOrDefault(v => v.GetType().Name == type);
+            if (view == null || !view.PerformClick())
+                Console.WriteLine(view == null ? $"! no native {type} on the page" : $"! {type} takes no click");
+        }
+
+        static IEnumerable<global::Android.Views.View> All(global::Android.Views.View v) => v is global::Android.Views.ViewGroup g
+            ? new[] { v }.Concat(Enumerable.Range(0, g.ChildCount).SelectMany(i => All(g.GetChildAt(i)))) : new[] { v };
+
+        static void Fragments(AndroidX.Fragment.App.FragmentManager manager, string indent, StringBuilder sb)
+        {
+            foreach (var f in manager.Fragments)
+            {
+                sb.AppendLine($"{indent}fragment {f.GetType().FullName} [{f.Tag}]: {Native(f.View) ?? "(no view)"}");
+                Fragments(f.ChildFragmentManager, indent + "  ", sb);
+            }
         }
     }
 }

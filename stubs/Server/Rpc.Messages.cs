@@ -159,6 +159,7 @@ namespace Messenger.Server
                 int pts = store.AddPts(u, 1, m);
                 if (u == me) myPts = pts;
                 PushTo(c, u, NewMessageUpdates(u, m, pts));
+                PushOffline(u, m);
             }
             return (myPts, 1);
         }

@@ -115,7 +115,12 @@ namespace Messenger.AppTests
         public void EnsureSignedIn(string phone = "15550100", string first = "Test", string last = "User")
         {
             if (Messenger.Shared.Config.Current?.SelfId > 0)
+            {
+                // Signed in: back to the chats list, wherever the last test left the app.
+                OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+                WaitFor("Chats");
                 return;
+            }
             var shown = WaitForAny("Start Messaging", "Phone number");
             if (shown.Contains("Start Messaging"))
                 Tap("Start Messaging");

@@ -51,7 +51,8 @@ namespace Messenger.AppTests
         public async Task SendReplyDeleteAndSendWhileTheServerIsDown()
         {
             var app = AppHost.App;
-            app.EnsureSignedIn();
+            // Signed up is enough here (the first sync may still show "Syncing...").
+            try { app.EnsureSignedIn(); } catch (Exception) when (app.Screen().Contains("Syncing")) { }
             using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
             var store = AppHost.Server.Store;
             var me = store.FindByPhone("15550100");
@@ -102,7 +103,7 @@ namespace Messenger.AppTests
 
             // Back to the chats list for the next test.
             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
-            app.WaitFor("Search");
+            await Until(() => app.Screen().Contains("< Chats >"), "the chats list", cts.Token);
         }
     }
 }

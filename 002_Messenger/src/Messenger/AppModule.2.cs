@@ -50,6 +50,7 @@ namespace Messenger
             Platform.IBackgroundSync backgroundSync = Platform.Dependency.Container.deps.TryGetValue(typeof(Platform.IBackgroundSync), out object entry)
                 ? ((FSharpFunc<Unit, Platform.Dependency.IDependency<Platform.IBackgroundSync>>)entry).Invoke(null).Dependency
                 : null;
+            backgroundSync?.SetTask(backgroundSyncTask);
             return FSharpMailboxProcessor<AppMessages.Message>.Start(
                 FuncConvert.FromFunc((FSharpMailboxProcessor<AppMessages.Message> inbox) =>
                     RunAgentLoop<Unit>(inbox, backgroundSync, new State(AppMode.Suspended, null))),
@@ -66,9 +67,13 @@ namespace Messenger
             {
                 FSharpAsync<State> next;
                 if (msg is AppMessages.Message.ModeChanged modeChanged)
+                {
+                    if (state.lockedModeOption == null)
+                        mode = modeChanged.Item;
                     next = backgroundSync == null
                         ? builder.Return(new State(modeChanged.Item, state.lockedModeOption))
                         : new ModeChangeHandler(backgroundSync, state, modeChanged.Item).Invoke(null);
+                }
                 else if (msg is AppMessages.Message.LockMode lockMode)
                     next = builder.Return(new State(state.currentMode2, FSharpOption<AppMode>.Some(lockMode.Item)));
                 else
@@ -76,6 +81,11 @@ namespace Messenger
                 return AsyncPrimitives.MakeAsync(new StateBindContinuation<a>(next, new MailboxStateRunner<a>(inbox, backgroundSync)));
             }));
         }
+
+        /// <summary>
+        /// The mode last asked for while not locked (the state's mode, known before its side effects finish).
+        /// </summary>
+        internal static AppMode mode = AppMode.Suspended;
 
         public static void initModule()
         {

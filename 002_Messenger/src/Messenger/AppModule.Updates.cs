@@ -32,7 +32,8 @@ namespace Messenger
                     bool connected = client.ConnectionState.IsConnected;
                     bool reconnected = connected && !wasConnected;
                     wasConnected = connected;
-                    if (!reconnected || Shared.Config.Current.SelfId == 0)
+                    // In the background the sync task loads the difference itself.
+                    if (!reconnected || Shared.Config.Current.SelfId == 0 || mode.IsBackground)
                         return;
                 }
                 Differences.LoadDifferences((FSharpOption<int>)null, client).ContinueWith(t =>
@@ -44,6 +45,45 @@ namespace Messenger
             subscribeUpdates(Shared.Client.current);
         }
 
+        /// <summary>
+        /// The background sync the alarm runs (Platform.IBackgroundSync): while the app is in the background and signed
+        /// in, the client connects, the difference since the stored state is loaded (its messages notified), and the
+        /// client stops again unless the app came back meanwhile.
+        /// </summary>
+        static readonly FSharpAsync<FSharpResult<Platform.BackgroundSyncSuccess, Exception>> backgroundSyncTask =
+            ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(FuncConvert.FromFunc((Unit _) => FSharpAsync.AwaitTask(syncInBackground())));
+
+        static async System.Threading.Tasks.Task<FSharpResult<Platform.BackgroundSyncSuccess, Exception>> syncInBackground()
+        {
+            try
+            {
+                if (!mode.IsBackground || Shared.Config.Current.SelfId == 0)
+                    return FSharpResult<Platform.BackgroundSyncSuccess, Exception>.NewOk(new Platform.BackgroundSyncSuccess());
+                await FSharpAsync.StartAsTask(Shared.Client.startCurrent(new DropStreamPublisher()), null, null);
+                subscribeUpdates(Shared.Client.current);
+                await Differences.LoadDifferences((FSharpOption<int>)null, Shared.Client.current);
+                return FSharpResult<Platform.BackgroundSyncSuccess, Exception>.NewOk(new Platform.BackgroundSyncSuccess());
+            }
+            catch (Exception e)
+            {
+                return FSharpResult<Platform.BackgroundSyncSuccess, Exception>.NewError(e);
+            }
+            finally
+            {
+                if (mode.IsBackground)
+                    Shared.Client.stopCurrent();
+            }
+        }
+
+        /// <summary>
+        /// The incoming messages a difference brought are notified while the app is in the background (in the
+        /// foreground the chats show them).
+        /// </summary>
+        internal static FSharpAsync<Unit> notifyInBackground(FSharpAsync<Unit> processing, System.Collections.Generic.IEnumerable<Message> messages) =>
+            !mode.IsBackground ? processing : ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(processing, FuncConvert.FromFunc((Unit _) =>
+                FSharpAsync.Ignore(FSharpAsync.Sequential(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(messages,
+                    m => Update.handleLocalNotificationAsync(Shared.SystemTypes.DialogMessageModule.map(m))))))));
+
         static void subscribeUpdates(MessengerClient client)
         {
             lock (updatesLock)
@@ -52,7 +92,7 @@ namespace Messenger
                     return;
                 updatesSubscription?.Dispose();
                 updatesClient = client;
-                updatesSubscription = client.UpdatesStream.Sub(FuncConvert.FromAction((Updates updates) => Update.handleUpdates(updates)));
+                updatesSubscription = client.UpdatesStream.Sub(FuncConvert.FromAction((Updates updates) => { Update.handleUpdates(updates); CallManager.CallSession.handleUpdates(updates); }));
             }
         }
     }

@@ -15,16 +15,11 @@ namespace Messenger
         /// <summary>A page of contacts: its load message goes again to it when a contact was added (ContactsPage.changed).</summary>
         internal static PageModel CreateReloadingPageModel<TModel, TMessage>(AppPage page, TModel initial,
             Func<TMessage, TModel, Tuple<TModel, FSharpList<FSharpFunc<FSharpFunc<TMessage, Unit>, Unit>>, NavigationMessage>> update,
-            Func<TModel, FSharpFunc<TMessage, Unit>, Fabulous.ViewElement> view, TMessage load)
-        {
-            PageModel model = CreateLoopPageModel<TModel, TMessage>(page, initial,
+            Func<TModel, FSharpFunc<TMessage, Unit>, Fabulous.ViewElement> view, TMessage load) =>
+            CreateLoopPageModel<TModel, TMessage>(page, initial,
                 FuncConvert.FromFunc((TMessage msg) => FuncConvert.FromFunc((TModel m) => update(msg, m))), view,
                 d => Tuple.Create(FSharpList<FSharpFunc<FSharpFunc<TMessage, Unit>, Unit>>.Empty,
                     ListModule.OfArray(new[] { ContactsPage.changed.Sub(FuncConvert.FromAction((Unit _) => d.Invoke(load))) })),
                 null);
-            // A pushed page's init is not run by the navigation (as the chat page does, it starts itself).
-            model.init.Invoke(null);
-            return model;
-        }
     }
 }

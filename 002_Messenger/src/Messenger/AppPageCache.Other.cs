@@ -38,6 +38,7 @@ namespace Messenger
                     createContactsPagesOf(page, ref model);
                     if (model == null) createSettingsPagesOf(page, ref model);
                     if (model == null) createCallPagesOf(page, ref model);
+                    if (model == null) createDigestPageOf(page, ref model);
                     break;
             }
         }

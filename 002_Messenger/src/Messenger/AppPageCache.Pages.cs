@@ -159,6 +159,8 @@ namespace Messenger
             string pageId = "Messenger/MainPage/" + page.Key;
             FSharpRef<FSharpOption<HoverPageModel>> hoverPage = new FSharpRef<FSharpOption<HoverPageModel>>(null);
             bool useSafeArea = SafeAreaUsage.getUseSafeArea(page);
+            // The main pages show the navigation panel under their view.
+            FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> panel = OptionModule.Map(new NavigationPanelMapper(), NavigationPanel.getModelIfPageNeedsIt(page));
             FSharpRef<LoopProgram<TModel, TMessage>> loop = new FSharpRef<LoopProgram<TModel, TMessage>>(
                 new LoopProgram<TModel, TMessage>(pageId, initial, update,
                     FuncConvert.FromFunc((TModel model) => FuncConvert.FromFunc((FSharpFunc<TMessage, Unit> d) => view(model, d)))));
@@ -167,12 +169,13 @@ namespace Messenger
 
             FSharpFunc<int, ViewElement> getView = FuncConvert.FromFunc((int stackLength) =>
                 BuildAppContentPage(
-                    view(loop.contents.state.contents, dispatch),
+                    panel == null ? view(loop.contents.state.contents, dispatch) : BuildPageGrid(panel, view(loop.contents.state.contents, dispatch), null),
                     hoverPage,
                     useSafeArea,
                     () => (onBack == null || onBack(loop.contents.state.contents, dispatch)) && GoBackFromStartPage(pageId, stackLength, null)));
             FSharpFunc<Unit, Unit> init = FuncConvert.FromAction((Unit _) =>
             {
+                panel?.Value.Item2.Invoke(null);
                 foreach (IDisposable subscription in subscriptions.contents)
                     subscription.Dispose();
                 loop.contents.stopped = false;

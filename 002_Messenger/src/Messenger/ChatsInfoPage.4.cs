@@ -76,7 +76,9 @@ namespace Messenger
                 // Only a successful result gets here, so the chat page drops its cache only after
                 // the server call succeeds. On error the cache is kept.
                 Streams.Page.resetChatPageCacheStream.Pub(peerId);
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                // The stored messages go too (the server tells other sessions only); the row stays, empty and read.
+                return AThen(Shared.Storage.Message.deleteAllAsync(peerId), (Unit _) =>
+                    StorePeerInfo(peerId, info => info with { LastMessageId = null, UnreadCount = 0, UnreadMark = false }));
             }
         }
 

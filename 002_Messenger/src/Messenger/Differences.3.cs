@@ -359,7 +359,7 @@ namespace Messenger
             {
                 // ToArray copies the updates collected so far; anything added to otherUpdates
                 // afterwards is not passed to processDiffs.
-                FSharpAsync<Unit> processing = processDiffs(messages, usersSeq, otherUpdates.ToArray(), chatsSeq, isGapFilling);
+                FSharpAsync<Unit> processing = AppModule.notifyInBackground(processDiffs(messages, usersSeq, otherUpdates.ToArray(), chatsSeq, isGapFilling), messages);
                 FSharpFunc<Unit, FSharpAsync<Unit>> refresh = new ManualRefreshStep(needManualRefresh);
                 // The manual refresh is bound after processDiffs, so it runs only once processing
                 // has finished without an exception.

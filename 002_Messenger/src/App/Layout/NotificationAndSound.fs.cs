@@ -39,7 +39,8 @@ namespace App.Layout
             {
                 // Only the major version counts, so any Android 8.x passes; other platforms are
                 // always unsupported.
-                a = DeviceInfo.Version.Major >= 8;
+                // The portable Xamarin.Essentials (what the host stand-in runs on) knows no device version: no channel sounds then.
+                try { a = DeviceInfo.Version.Major >= 8; } catch (NotImplementedInReferenceAssemblyException) { a = false; }
             }
             else
             {

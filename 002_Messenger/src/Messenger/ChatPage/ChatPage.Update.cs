@@ -109,6 +109,7 @@ namespace Messenger.ChatPage
                         return null;
                     }));
                     commandStream.Sub(FSharpFunc<Msg, Unit>.FromConverter(m => dispatch.Invoke(m)));
+                    MessageView.mediaLoadedStream.Sub(FSharpFunc<IEnumerable<Tuple<string, Messenger.Models.Media.MediaFileUpdateField>>, Unit>.FromConverter(u => dispatch.Invoke(Msg.NewMediaLoaded(u.ToList()))));
                     return null;
                 }), PageCmd.Empty);
                 yield return Cmd.ofMsg(Msg.NewFetch(0L, Direction.Backward, onDone));
@@ -351,6 +352,18 @@ namespace Messenger.ChatPage
                                 new MtProto.Api.Scheme.Params.Messages_SendMedia(false, false, false, ip, replyToMessageId(model, null), x.Item1, "", randomId, null, null, null), x.Item2), Messenger.Shared.Client.current),
                             _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null)))));
                 }
+                case Msg.MediaLoaded x:
+                {
+                    // The files that came: the rows of their media are made again with them.
+                    foreach (var u in x.item)
+                        model.media[u.Item1] = (model.media.TryGetValue(u.Item1, out var f) ? f : new Messenger.Models.Media.MediaFile(null, null, null, null)).updateField(u.Item2);
+                    var keys = new HashSet<string>(x.item.Select(u => u.Item1));
+                    model.messages.processMessages(model.messages.cachedValues.OfType<ChatMessage.Common>().Where(c => c.item.Media != null
+                        && keys.Contains(FSharpFunc<long, MtProto.Api.Scheme.Common.MessageMedia>.InvokeFast(Messenger.Storage.MediaStorage.getMessageMediaHash, c.item.Id, c.item.Media.Value.Item1)?.Value)).Select(c => ToChatMessage(model, c.item.Raw)).ToList());
+                    return Ret(Bump(model), none);
+                }
+                case Msg.OpenMedia x:
+                    return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewMedia(x.peerId, FSharpOption<MtProto.Api.Scheme.Common.MessageMedia>.Some(x.messageMedia), x.messageId)));
                 default:
                     if (msg.IsSendMessage)
                     {
@@ -432,6 +445,7 @@ namespace Messenger.ChatPage
             if (!(m is ChatMessage.Common common))
                 return View.Label(text: ((ChatMessage.Service)m).item2, horizontalTextAlignment: TextAlignment.Center);
             var c = common.item;
+            MessageView.fetchMedia(c);
             bool selected = model.selectedMessages.Any(x => x.Id == c.Id);
             var replyTo = c.Raw.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && e.Item.ReplyToMsgId != null
                 ? model.messages.GetChatMessage(e.Item.ReplyToMsgId.Value) : null;

@@ -331,6 +331,26 @@ namespace Messenger.ChatPage
             FSharpFunc<MtProto.Client.Client.MtProtoClient, FSharpAsync<Unit>>.FromConverter(client =>
                 MediaStorage.downloadMedia(new MediaStorage.MediaDownloadOptions(Messenger.Shared.Storage.Storage.Documents), new[] { Tuple.Create(msgId, date, media) }, stream, client));
 
+        static readonly HashSet<string> fetching = new HashSet<string>();
+
+        /// <summary>A row's photo or sticker not on the device yet: downloaded once, its file published on mediaLoadedStream.</summary>
+        internal static void fetchMedia(ChatMessageCommon msg)
+        {
+            var m = msg.Media?.Value;
+            var key = m == null || LocalPath(m.Item2) != null ? null : FSharpFunc<long, MessageMedia>.InvokeFast(MediaStorage.getMessageMediaHash, msg.Id, m.Item1);
+            lock (fetching) if (key == null || !fetching.Add(key.Value)) return;
+            if (m.Item1 is MessageMedia.MessageMediaPhoto { Item.Photo.Value: Photo.PhotoEntry p })
+                FSharpAsync.Start(ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(MediaStorage.downloadPhotoSize(Messenger.Shared.Storage.Storage.Images,
+                    p.Item.Sizes.OfType<PhotoSize.PhotoSizeEntry>().Select(x => x.Item).OrderByDescending(x => x.Size).First(), p.Item.Id, p.Item.AccessHash,
+                    new ImageView.PhotoFileLocationFactory(), new System.Threading.CancellationTokenSource(), Messenger.Shared.Client.current), FSharpFunc<FSharpResult<string, Exception>, FSharpAsync<Unit>>.FromConverter(r =>
+                {
+                    if (r.IsOk) mediaLoadedStream.Pub(new[] { Tuple.Create(key.Value, new MediaFileUpdateField(0, new MediaFileItem(FSharpOption<MediaFileItemState>.Some(MediaFileItemState.Loaded), FSharpOption<MediaLocation>.Some(MediaLocation.NewLocal(r.ResultValue))))) });
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                })), null);
+            else if (Messenger.Shared.SystemTypes.sticker(m.Item1) != null)
+                FSharpAsync.Start(forceLoadSingleMedia(msg.Id, m.Item1, mediaLoadedStream, msg.Date).Invoke(Messenger.Shared.Client.current), null);
+        }
+
         internal sealed class VideoSourceFactory : FSharpFunc<Unit, Unit>
         {
             readonly MessageMedia media; readonly long msgId; readonly DocumentEntry doc;

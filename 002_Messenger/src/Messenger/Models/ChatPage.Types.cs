@@ -255,7 +255,11 @@ namespace Messenger.Models.ChatPage
             var fwd = e?.Item.FwdFrom?.Value;
             long? fwdId = fwd == null ? null : fwd.FromId != null ? (long)(uint)fwd.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : fwd.ChannelId != null ? (long)(uint)fwd.ChannelId.Value | Messenger.Shared.SystemTypes.Peer.ChannelFlag : (long?)null;
             var forwardInfo = fwd == null ? null : FSharpOption<string>.Some(fwdId != null && peersData.TryGetValue(fwdId.Value, out var fp) ? fp.Title.Fullname : fwd.FromName?.Value);
-            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, null, media, forwardInfo, null, false, false, false)));
+            // The row's media with its file on the device (keyed as MediaStorage keeps it; empty until downloaded).
+            var mm = e?.Item.Media?.Value;
+            var key = mm == null ? null : FSharpFunc<long, MessageMedia>.InvokeFast(Messenger.Storage.MediaStorage.getMessageMediaHash, raw.Id, mm);
+            var rowMedia = mm == null || mm.IsMessageMediaEmpty ? null : FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>>.Some(Tuple.Create(mm, key != null && media.TryGetValue(key.Value, out var file) ? file : new Messenger.Models.Media.MediaFile(null, null, null, null)));
+            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, rowMedia, media, forwardInfo, null, false, false, false)));
         }
 
         // Fields under the names other callers read.

@@ -85,10 +85,11 @@ namespace Messenger.SettingsPage
                 FSharpOption<Bool>.Some(settings.ShowPreview ? Bool.BoolTrue : Bool.BoolFalse), null,
                 FSharpOption<int>.Some(settings.ShowNotifications ? 0 : int.MaxValue), FSharpOption<string>.Some(SoundModule.toString(settings.Sound)))), _ => done);
 
-        /// <summary>The settings of one kind as the server keeps them (the sound stays the local one).</summary>
+        /// <summary>The settings of one kind as the server keeps them (no sound kept there: the local one).</summary>
         internal static MessageSettings ofServer(MessageSettings local, PeerNotifySettings s) =>
             local with
             {
+                Sound = s.Sound == null ? local.Sound : SoundModule.fromString(s.Sound.Value),
                 ShowNotifications = s.MuteUntil == null || s.MuteUntil.Value <= Messenger.Core.Date.getUnixTimestamp(),
                 ShowPreview = s.ShowPreviews == null || s.ShowPreviews.Value,
             };

@@ -19,12 +19,25 @@ namespace Messenger.SettingsPage.Notification
             /// <summary>The server's settings of one kind (account.getNotifySettings).</summary>
             public sealed class KindLoaded : Message { public readonly int Kind; public readonly MtProto.Api.Scheme.Common.PeerNotifySettings Settings; public KindLoaded(int kind, MtProto.Api.Scheme.Common.PeerNotifySettings settings) { Kind = kind; Settings = settings; } }
             public sealed class Done : Message { }
+            /// <summary>The sound picked on the sound page for the kind opened last.</summary>
+            public sealed class SoundChosen : Message { public readonly Sound Sound; public SoundChosen(Sound sound) { Sound = sound; } }
         }
 
+        /// <summary>The shown page and the kind whose sound page it opened last: the sound page hands it the sound picked.</summary>
+        static FSharpFunc<Message, Unit> shown;
+        static int soundKind;
+
+        sealed class Hidden : IDisposable { public void Dispose() => shown = null; }
+
+        internal static void soundChosen(Sound sound) => shown?.Invoke(new Message.SoundChosen(sound));
+
         /// <summary>Asks the server for the settings of users, groups and channels.</summary>
-        public static Tuple<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, FSharpList<IDisposable>> init(FSharpFunc<Message, Unit> dispatch) =>
-            Tuple.Create(ListModule.Concat(new[] { 0, 1, 2 }.Select(k => AccountRequests.getNotifySettings<Message>(k, s => new Message.KindLoaded(k, s), new Message.Done()))),
-                FSharpList<IDisposable>.Empty);
+        public static Tuple<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, FSharpList<IDisposable>> init(FSharpFunc<Message, Unit> dispatch)
+        {
+            shown = dispatch;
+            return Tuple.Create(ListModule.Concat(new[] { 0, 1, 2 }.Select(k => AccountRequests.getNotifySettings<Message>(k, s => new Message.KindLoaded(k, s), new Message.Done()))),
+                FSharpList<IDisposable>.Cons(new Hidden(), FSharpList<IDisposable>.Empty));
+        }
 
         static MessageSettings kindOf(Settings s, int kind) => kind == 0 ? s.User : kind == 1 ? s.Group : s.Channel;
         static Settings withKind(Settings s, int kind, MessageSettings m) => kind == 0 ? s with { User = m } : kind == 1 ? s with { Group = m } : s with { Channel = m };
@@ -42,8 +55,12 @@ namespace Messenger.SettingsPage.Notification
                 case Message.ToggleShow t:
                     var m = kindOf(model, t.Kind) with { ShowNotifications = !kindOf(model, t.Kind).ShowNotifications };
                     return Tuple.Create(withKind(model, t.Kind, m), AccountRequests.updateNotifySettings<Message>(t.Kind, m, new Message.Done()), NavigationMessage.NoOp);
+                case Message.SoundChosen c:
+                    var withSound = kindOf(model, soundKind) with { Sound = c.Sound };
+                    return Tuple.Create(withKind(model, soundKind, withSound), AccountRequests.updateNotifySettings<Message>(soundKind, withSound, new Message.Done()), NavigationMessage.NoOp);
                 default:
                     var o = (Message.OpenSound)msg;
+                    soundKind = o.Kind;
                     return SettingsRows.ret<Settings, Message>(model, NavigationMessage.NewPush(AppPage.NewSoundSelection(new TypedMessageSettings(kindOf(model, o.Kind), null))));
             }
         }
@@ -51,7 +68,8 @@ namespace Messenger.SettingsPage.Notification
         public static ViewElement view(Settings model, FSharpFunc<Message, Unit> dispatch) =>
             SettingsRows.page("Notifications and sounds", new[] { "Users", "Groups", "Channels" }.SelectMany((name, k) => new[] {
                 SettingsRows.row<Message>(name, kindOf(model, k).ShowNotifications ? "on" : "off", dispatch, new Message.ToggleShow(k)),
-                SettingsRows.row<Message>(name + " sound", SoundModule.toString(kindOf(model, k).Sound), dispatch, new Message.OpenSound(k)) }).ToArray());
+                SettingsRows.row<Message>(name + " sound", kindOf(model, k).Sound.IsNoSound ? global::Localization.Resources.NotificationsSound_None : SoundModule.toString(kindOf(model, k).Sound),
+                    dispatch, new Message.OpenSound(k)) }).ToArray());
     }
 
     /// <summary>Picks the sound of one kind of message.</summary>
@@ -62,12 +80,16 @@ namespace Messenger.SettingsPage.Notification
             public sealed class Select : Message { public readonly Sound Sound; public Select(Sound sound) { Sound = sound; } }
         }
 
-        public static Tuple<TypedMessageSettings, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, TypedMessageSettings model) =>
-            SettingsRows.ret<TypedMessageSettings, Message>(model with { Settings = model.Settings with { Sound = ((Message.Select)msg).Sound } });
+        public static Tuple<TypedMessageSettings, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, TypedMessageSettings model)
+        {
+            NotificationAndSound.soundChosen(((Message.Select)msg).Sound);
+            return SettingsRows.ret<TypedMessageSettings, Message>(model with { Settings = model.Settings with { Sound = ((Message.Select)msg).Sound } });
+        }
 
         public static ViewElement view(TypedMessageSettings model, FSharpFunc<Message, Unit> dispatch) =>
             SettingsRows.page("Sound",
-                new[] { Sound.NoSound, Sound.Default }.Concat(global::App.Layout.NotificationSoundCatalog.AvailableSounds.Select(t => t.Item2))
-                    .Select(s => SettingsRows.row<Message>((Equals(s, model.Settings.Sound) ? "* " : "") + SoundModule.toString(s), null, dispatch, new Message.Select(s))).ToArray());
+                new[] { Tuple.Create(global::Localization.Resources.NotificationsSound_None, Sound.NoSound), Tuple.Create(global::Localization.Resources.NotificationsSound_Default, Sound.Default) }
+                    .Concat(global::App.Layout.NotificationSoundCatalog.AvailableSounds)
+                    .Select(s => SettingsRows.row<Message>((Equals(s.Item2, model.Settings.Sound) ? "* " : "") + s.Item1, null, dispatch, new Message.Select(s.Item2))).ToArray());
     }
 }

@@ -231,17 +231,17 @@ namespace Messenger.SettingsPage
             public sealed class ClearCache : Message { }
         }
 
+        /// <summary>The files kept on the device (downloaded images, voices, GIFs, documents).</summary>
+        static System.IO.FileInfo[] files() =>
+            new[] { Shared.Storage.Storage.Images, Shared.Storage.Storage.Voices, Shared.Storage.Storage.Gifs, Shared.Storage.Storage.Documents }
+                .Select(d => new System.IO.DirectoryInfo(d.Path)).Where(d => d.Exists).SelectMany(d => d.GetFiles("*", System.IO.SearchOption.AllDirectories)).ToArray();
+
         /// <summary>The bytes the files of the local cache take now.</summary>
-        public static Model empty(long chatId)
-        {
-            var dir = new System.IO.DirectoryInfo(global::Xamarin.Essentials.FileSystem.CacheDirectory);
-            return new Model(chatId, dir.Exists ? dir.GetFiles("*", System.IO.SearchOption.AllDirectories).Sum(f => f.Length) : 0L);
-        }
+        public static Model empty(long chatId) => new Model(chatId, files().Sum(f => f.Length));
 
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
         {
-            var dir = new System.IO.DirectoryInfo(global::Xamarin.Essentials.FileSystem.CacheDirectory);
-            if (dir.Exists) foreach (var f in dir.GetFiles("*", System.IO.SearchOption.AllDirectories)) f.Delete();
+            foreach (var f in files()) f.Delete();
             return SettingsRows.ret<Model, Message>(new Model(model.ChatId, 0L));
         }
 
@@ -287,11 +287,18 @@ namespace Messenger.SettingsPage
 
         public static Model empty => global::App.Layout.HelpPageState.HelpModel;
 
-        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model) =>
-            SettingsRows.ret<Model, Message>(model);
+        public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
+        {
+            global::Xamarin.Forms.Device.OpenUri(new global::System.Uri(((Message.OpenLink)msg).Url));
+            return SettingsRows.ret<Model, Message>(model);
+        }
 
+        /// <summary>The questions' links, then the privacy policy and the terms of use.</summary>
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Help", model.Links.Select(l => SettingsRows.row<Message>(l, null, dispatch, new Message.OpenLink(l))).ToArray());
+            SettingsRows.page("Help", model.Links.Select(l => SettingsRows.row<Message>(l, null, dispatch, new Message.OpenLink(l)))
+                .Concat(new[] { Tuple.Create(global::Localization.Resources.StartPage_Privacy, global::App.Layout.PrivacyPageData.PrivacyState.PrivacyPolicy),
+                    Tuple.Create(global::Localization.Resources.StartPage_Terms, global::App.Layout.PrivacyPageData.PrivacyState.TermsOfUse) }
+                    .Where(t => t.Item2 != null).Select(t => SettingsRows.row<Message>(t.Item1, null, dispatch, new Message.OpenLink(t.Item2.Value.ToString())))).ToArray());
     }
 }
 

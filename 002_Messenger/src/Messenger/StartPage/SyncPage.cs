@@ -45,6 +45,9 @@ namespace Messenger
             var none = FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>.Empty;
             if (msg is Message.SetState s)
                 return Tuple.Create(new Model(model.item, FSharpOption<FirstLoad.LoadingState>.Some(s.Item)), none, NavigationMessage.NoOp);
+            // Signed in: notifications and the push token are registered as a signed-in start does (MainPage).
+            Runtime.registerNotifications.Invoke(null);
+            PushTokenApi.registerDeviceForPushNotifications(Shared.Client.current);
             // The chats list replaces the sign-in pages, so back cannot return into them.
             long selfPeerId = (uint)Shared.Config.Current.SelfId | 4294967296L;
             return Tuple.Create(model, none, NavigationMessage.NewPushAndClear(AppPage.NewChatsInfoPage(Models.ChatsInfoPage.CommunicationType.Dialogs, selfPeerId)));

@@ -3,7 +3,8 @@ using Microsoft.FSharp.Core;
 namespace Messenger.Android
 {
     /// <summary>
-    /// Counts the started activities: the application is in the foreground while the count is above zero.
+    /// Counts the started activities: the application is in the foreground while the count is above zero; the mode
+    /// agent (AppModule) is told when it goes to the background and comes back.
     /// </summary>
     public static class AndroidApplication
     {
@@ -33,7 +34,12 @@ namespace Messenger.Android
 
         public static FSharpFunc<Message, Unit> post { get; } = FSharpFunc<Message, Unit>.FromConverter(message =>
         {
-            System.Threading.Interlocked.Add(ref startedActivities, message.Step);
+            int started = System.Threading.Interlocked.Add(ref startedActivities, message.Step);
+            // The last started activity stopping sends the app to the background; the first one starting brings it back.
+            if (started == 0 && message.IsDecreaseBackgroundCounter)
+                AppModule.post.Invoke(AppMessages.Message.NewModeChanged(AppMode.Background));
+            else if (started == 1 && message.IsIncreaseBackgroundCounter)
+                AppModule.post.Invoke(AppMessages.Message.NewModeChanged(AppMode.Foreground));
             return null;
         });
     }

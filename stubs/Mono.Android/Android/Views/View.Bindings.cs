@@ -9,7 +9,7 @@ namespace Android.Views
 	{
 		public int Height => 0;
 		public int Width => 0;
-		public void SetOnClickListener (IOnClickListener l) { }
+		public void SetOnClickListener (IOnClickListener l) => clickListener = l;
 
 		[Register ("android/view/View$OnClickListener", "", "Android.Views.View/IOnClickListenerInvoker")]
 		public partial interface IOnClickListener : IJavaObject

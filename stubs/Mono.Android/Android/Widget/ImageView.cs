@@ -9,6 +9,6 @@ namespace Android.Widget
 	{
 		public ImageView (Android.Content.Context context) : base (context) { }
 		protected ImageView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
-		public virtual void SetImageDrawable (Android.Graphics.Drawables.Drawable drawable) { }
+		public virtual void SetImageDrawable (Android.Graphics.Drawables.Drawable drawable) => Drawable = drawable;
 	}
 }

@@ -78,6 +78,7 @@ namespace Messenger.Xamarin.NavigationContainer
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new AsyncClosures.RemoveChildPageAsync(this, page));
         }
 
-        protected override bool OnBackButtonPressed() => onBackPressed.Invoke(null);
+        // The page in front handles back first (it pops itself or closes its overlay); the platform's handler gets the rest.
+        protected override bool OnBackButtonPressed() => wfj?.SendBackButtonPressed() == true || onBackPressed.Invoke(null);
     }
 }

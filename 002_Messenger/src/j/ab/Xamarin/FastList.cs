@@ -36,7 +36,8 @@ namespace j.ab.Xamarin
         /// </summary>
         static FastList()
         {
-            Items = BindableProperty.Create("Items", typeof(ViewElement[]), typeof(FastListView), FastListModule.DefaultItems, BindingMode.OneWay);
+            Items = BindableProperty.Create("Items", typeof(ViewElement[]), typeof(FastListView), FastListModule.DefaultItems, BindingMode.OneWay,
+                propertyChanged: (b, o, n) => ((FastListView)b).Interface?.OnItemsChanged((ViewElement[])o, (ViewElement[])n));
             ReverseLayoutProperty = BindableProperty.Create("ReverseLayout", typeof(bool), typeof(FastListView), false, BindingMode.OneWay);
             // ValueNone by default, so unless a height is given no fixed item height is set.
             FixedItemHeight = BindableProperty.Create("FixedItemHeight", typeof(FSharpValueOption<double>), typeof(FastListView), FSharpValueOption<double>.ValueNone, BindingMode.OneWay);

@@ -65,6 +65,9 @@ namespace Messenger.Android.Renderers
             var gestureRecognizers = Element.GestureRecognizers;
             foreach (var gestureRecognizer in gestureRecognizers)
             {
+                // The tap reaches the page's handler as Xamarin.Forms' own tap would.
+                if (gestureRecognizer is global::Xamarin.Forms.TapGestureRecognizer tap)
+                    tap.SendTapped(Element);
             }
         }
 

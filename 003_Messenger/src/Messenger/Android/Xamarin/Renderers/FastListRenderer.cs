@@ -341,6 +341,8 @@ namespace Messenger.Android.Xamarin.Renderers
             // The element calls back into this renderer through this interface for scroll requests
             // and item changes.
             this.@this.contents.Element.Interface = this.@this.contents;
+            // Items set before the renderer existed reach the adapter now.
+            itemsChanged(global::Messenger.Xamarin.FastList.FastListModule.DefaultItems, this.@this.contents.Element.Items);
 
             recycler.AddOnScrollListener(new RecyclerViewScrollListener(this.@this.contents, scrollEnabled));
 

@@ -1,0 +1,98 @@
+// Contacts and groups (issue 12): the app adds two contacts by phone and creates a group with them through its pages; the
+// group reaches the members' chats lists (two raw 008 clients of the same in-process server) with its title, and a member
+// who leaves it no longer has it.
+using System;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using Messenger.Server;
+using Microsoft.FSharp.Control;
+using MtProto.Api.Scheme.Common;
+using MtProto.Client;
+using Xunit;
+using Dialogs = MtProto.Api.Scheme.Messages.Dialogs;
+using Chat = MtProto.Api.Scheme.Common.Chat;
+using Dialog = MtProto.Api.Scheme.Common.Dialog;
+using Peer = MtProto.Api.Scheme.Common.Peer;
+
+namespace Messenger.AppTests
+{
+    public class ContactsTests
+    {
+        sealed class Member : Client.MtProtoClient
+        {
+            public Member(IPEndPoint endPoint) : base("test", endPoint) { }
+        }
+
+        static async Task<Member> SignedIn(UserRecord u, CancellationToken ct)
+        {
+            var client = new Member(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            await client.ConnectAsync(ct);
+            AppHost.Server.Store.AuthKeys.Values.First(k => k.Key.SequenceEqual(client.AuthKey)).UserId = u.Id;
+            return client;
+        }
+
+        /// <summary>The titles of the groups in the member's chats list (messages.getDialogs).</summary>
+        static async Task<string[]> GroupTitles(Member client, CancellationToken ct)
+        {
+            var res = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.getDialogs(false, null, 0, 0, InputPeer.InputPeerEmpty, 50, 0)), null, ct);
+            Assert.True(res.IsOk, res.IsError ? res.ErrorValue.ToString() : "");
+            var d = Assert.IsType<Dialogs.DialogsEntry>(res.ResultValue).Item;
+            var chatIds = d.Dialogs.OfType<Dialog.DialogEntry>().Select(x => x.Item.Peer).OfType<Peer.PeerChat>().Select(p => p.Item.ChatId).ToArray();
+            return d.Chats.OfType<Chat.ChatEntry>().Where(c => chatIds.Contains(c.Item.Id)).Select(c => c.Item.Title).ToArray();
+        }
+
+        void AddContact(AppHost app, string first, string phone)
+        {
+            app.Tap("Add contact");
+            app.WaitFor("Phone");
+            app.Type("First name " + first);
+            Thread.Sleep(500);
+            app.Type("Phone " + phone);
+            Thread.Sleep(500);
+            app.Tap("Add");
+            app.WaitFor("< " + first);
+        }
+
+        [Fact]
+        public async Task GroupReachesMembersChatsListsAndLeavingRemovesIt()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(30));
+            var ben = AppHost.Server.Store.AddUser("15551201", "Ben12", "Member");
+            var cal = AppHost.Server.Store.AddUser("15551202", "Cal12", "Member");
+            var cb = await SignedIn(ben, cts.Token);
+            var cc = await SignedIn(cal, cts.Token);
+
+            // From the chats list, its header's add icon opens the new message page.
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("Search");
+            app.Tap(Icons.addFilled.Item1);
+            app.WaitFor("Create group");
+            AddContact(app, "Ben12", "+15551201");
+            AddContact(app, "Cal12", "+15551202");
+            app.Tap("Create group");
+            app.WaitFor("Next");
+            app.Tap("Ben12");
+            app.Tap("Cal12");
+            app.Tap("Next");
+            app.WaitFor("Group name");
+            app.Type("Group name Team 12");
+            Thread.Sleep(500);
+            app.Tap("Create group");
+            // The new group's chat opens.
+            app.WaitFor("Message:");
+
+            Assert.Contains("Team 12", await GroupTitles(cb, cts.Token));
+            Assert.Contains("Team 12", await GroupTitles(cc, cts.Token));
+
+            var chatId = AppHost.Server.Store.Chats.Values.Single(g => g.Title == "Team 12").Id;
+            var left = await FSharpAsync.StartAsTask(Client.Request.executeAsync(cb, Api.Messages.deleteChatUser(chatId, InputUser.InputUserSelf)), null, cts.Token);
+            Assert.True(left.IsOk, left.IsError ? left.ErrorValue.ToString() : "");
+            Assert.DoesNotContain("Team 12", await GroupTitles(cb, cts.Token));
+            Assert.Contains("Team 12", await GroupTitles(cc, cts.Token));
+        }
+    }
+}

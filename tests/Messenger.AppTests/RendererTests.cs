@@ -1,0 +1,78 @@
+// The head's renderers joined (issue 16): the shown page's controls get their registered renderers with their native views
+// (the start's `views` command), and the Digest tab's renderer creates the news and sport fragments of the widget bindings.
+using System;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.FSharp.Control;
+using MtProto.Api.Scheme.Common;
+using MtProto.Client;
+using Xunit;
+
+namespace Messenger.AppTests
+{
+    public class RendererTests
+    {
+        sealed class Friend : Client.MtProtoClient
+        {
+            public Friend(IPEndPoint endPoint) : base("test", endPoint) { }
+        }
+
+        static string Views()
+        {
+            string s = null;
+            AppHost.OnMain(() => s = Start.Screen.Views((AndroidX.Fragment.App.FragmentActivity)Messenger.Android.Static.CurrentActivity.Value));
+            return s;
+        }
+
+        static string WaitForViews(string text)
+        {
+            string s = null;
+            for (var until = DateTime.UtcNow.AddSeconds(20); DateTime.UtcNow < until; Thread.Sleep(300))
+                if ((s = Views()).Contains(text))
+                    return s;
+            Assert.Fail($"the views do not show \"{text}\":\n{s}");
+            return s;
+        }
+
+        static void Navigate(NavigationMessage message) => AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(message)));
+
+        [Fact]
+        public async Task ChatsListControlsGetTheirRenderers()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            // A chat in the list, so the list (FastList) shows instead of "No chats yet".
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var friend = store.FindByPhone("15550161") ?? store.AddUser("15550161", "Renderer", "Friend");
+            var client = new Friend(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            await client.ConnectAsync(cts.Token);
+            store.AuthKeys.Values.First(k => k.Key.SequenceEqual(client.AuthKey)).UserId = friend.Id;
+            var sent = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.sendMessage(false, false, false, true,
+                InputPeer.NewInputPeerUser(new InputPeerUser(me.Id, me.AccessHash)), null, "Hi renderers", Random.Shared.NextInt64(), null, null, null)), null, cts.Token);
+            Assert.True(sent.IsOk);
+
+            var views = WaitForViews("FastListView -> FastListRenderer: RecyclerView");
+            Assert.Contains("SearchBarMessage -> ExtendedSearchBarRenderer: SearchView", views);
+            Assert.Contains("Label -> CustomLabelRenderer: CustomFormsTextView", views);
+        }
+
+        [Fact]
+        public void DigestTabCreatesTheWidgetFragments()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            Navigate(NavigationMessage.NewPushAndBackToRoot(AppPage.Digest));
+            app.WaitFor("Digest");
+            var views = WaitForViews("fragment Messenger.Widgets.Android.Sport.Fragment.Digest.DigestFragment [Sport]");
+            Assert.Contains("Digest -> DigestRenderer: CoordinatorLayout(FrameLayout", views);
+            Assert.Contains("fragment Messenger.Android.Xamarin.Renderers.DigestFragment [digest]: SwipeRefreshLayout", views);
+            Assert.Contains("fragment Messenger.Widgets.Android.News.Fragment.Digest.DigestFragment [News]", views);
+            Navigate(NavigationMessage.PopToRoot);
+            app.WaitFor("Search");
+        }
+    }
+}

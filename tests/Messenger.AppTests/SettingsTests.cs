@@ -1,0 +1,60 @@
+// Settings (issue 13): the app's account reaches Settings by the bottom navigation panel's tab and, on the privacy page,
+// lets nobody see its phone number; another account (a raw 008 client of the same in-process server) sees the phone
+// in users.getFullUser before, and no phone after.
+using System;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using Messenger.Server;
+using Microsoft.FSharp.Control;
+using MtProto.Api.Scheme.Common;
+using MtProto.Client;
+using Xunit;
+
+namespace Messenger.AppTests
+{
+    public class SettingsTests
+    {
+        sealed class Other : Client.MtProtoClient
+        {
+            public Other(IPEndPoint endPoint) : base("test", endPoint) { }
+        }
+
+        /// <summary>The phone of user u as the other account sees it (null: hidden).</summary>
+        static async Task<string> PhoneSeen(Other client, UserRecord u, CancellationToken ct)
+        {
+            var res = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client,
+                Api.Users.getFullUser(InputUser.NewInputUserEntry(new InputUserEntry(u.Id, u.AccessHash)))), null, ct);
+            Assert.True(res.IsOk, res.IsError ? res.ErrorValue.ToString() : "");
+            return Assert.IsType<MtProto.Api.Scheme.Common.User.UserEntry>(res.ResultValue.User).Item.Phone?.Value;
+        }
+
+        [Fact]
+        public async Task PhoneHiddenFromNobodyOnThePrivacyPageIsNotSeenByAnotherAccount()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(30));
+            var me = AppHost.Server.Store.Users[Messenger.Shared.Config.Current.SelfId];
+            var other = new Other(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            await other.ConnectAsync(cts.Token);
+            AppHost.Server.Store.AuthKeys.Values.First(k => k.Key.SequenceEqual(other.AuthKey)).UserId = AppHost.Server.Store.AddUser("15550401", "Olga", "Other").Id;
+            Assert.Equal(me.Phone, await PhoneSeen(other, me, cts.Token));
+
+            // Earlier tests may leave the app on a page without the panel: back to the chats list, then the Settings tab.
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("< Settings >");
+            app.Tap("Settings");
+            app.WaitFor("< Privacy >");
+            app.Tap("Privacy");
+            app.WaitFor("InputPrivacyKeyPhoneNumber: Everybody");
+            app.Tap("InputPrivacyKeyPhoneNumber: Everybody");
+            app.WaitFor("< Nobody >");
+            app.Tap("Nobody");
+            app.WaitFor("* Nobody");
+
+            Assert.Null(await PhoneSeen(other, me, cts.Token));
+        }
+    }
+}
