@@ -39,6 +39,7 @@ namespace Messenger
                     if (model == null) createSettingsPagesOf(page, ref model);
                     if (model == null) createCallPagesOf(page, ref model);
                     if (model == null) createDigestPageOf(page, ref model);
+                    if (model == null) createWebPagesOf(page, ref model);
                     break;
             }
         }

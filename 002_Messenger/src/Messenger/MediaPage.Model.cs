@@ -96,13 +96,7 @@ namespace Messenger
             if (model.file == null)
                 content = FView.Label(text: model.message == null ? "" : "Loading…", textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             else if (model.file.Value.Item2 != null && model.file.Value.Item2.StartsWith("image/"))
-            {
-                var attribs = new AttributesBuilder(2);
-                attribs.Add(ViewAttributes.ImageSourceAttribKey, InputTypes.Image.Value.NewImagePath(model.file.Value.Item1));
-                attribs.Add(ViewAttributes.ImageAspectAttribKey, Aspect.AspectFit);
-                content = ViewElement.Create<Image>(FuncConvert.FromFunc(() => new Image()), FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, Image>(ViewBuilders.UpdateImage),
-                    FuncConvert.FromAction((int k, FSharpValueOption<ViewElement> p, ViewElement c, object t) => ViewBuilders.UpdateViewAttachedProperties(k, p, c, t)), attribs);
-            }
+                content = Messenger.Xamarin.ControlViews.SelveliaImage(model.file.Value.Item1, null);
             else
                 content = FView.Label(text: Path.GetFileName(model.file.Value.Item1), textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             ViewElement header = model.message == null ? FView.StackLayout(orientation: StackOrientation.Horizontal, children: new[] { View.Header.backButton(dispatch) })

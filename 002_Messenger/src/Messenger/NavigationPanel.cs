@@ -23,12 +23,12 @@ namespace Messenger
         static readonly Tuple<string, int>[] tabs =
         {
             Tuple.Create("Chats", AppPage.Tags.ChatsInfoPage), Tuple.Create("Calls", AppPage.Tags.Calls),
-            Tuple.Create("Contacts", AppPage.Tags.Contacts), Tuple.Create("Settings", AppPage.SettingsTags.Settings),
+            Tuple.Create("Contacts", AppPage.Tags.Contacts), Tuple.Create("Digest", AppPage.DigestTags.Digest), Tuple.Create("Settings", AppPage.SettingsTags.Settings),
         };
 
         static NavigationMessage open(int tag) =>
             tag == AppPage.Tags.ChatsInfoPage ? NavigationMessage.PopToRoot
-            : NavigationMessage.NewPushAndBackToRoot(tag == AppPage.Tags.Calls ? AppPage.NewCalls(0L) : tag == AppPage.Tags.Contacts ? AppPage.Contacts : AppPage.Settings);
+            : NavigationMessage.NewPushAndBackToRoot(tag == AppPage.Tags.Calls ? AppPage.NewCalls(0L) : tag == AppPage.Tags.Contacts ? AppPage.Contacts : tag == AppPage.DigestTags.Digest ? AppPage.Digest : AppPage.Settings);
 
         static ViewElement view(int selected) =>
             XView.StackLayout(

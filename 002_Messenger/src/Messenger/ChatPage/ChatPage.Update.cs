@@ -109,6 +109,7 @@ namespace Messenger.ChatPage
                         return null;
                     }));
                     commandStream.Sub(FSharpFunc<Msg, Unit>.FromConverter(m => dispatch.Invoke(m)));
+                    FilePicker.fileStream.Sub(FSharpFunc<IEnumerable<UI.FilePickerArgs>, Unit>.FromConverter(f => dispatch.Invoke(Msg.NewSendDocuments(f.ToList()))));
                     MessageView.mediaLoadedStream.Sub(FSharpFunc<IEnumerable<Tuple<string, Messenger.Models.Media.MediaFileUpdateField>>, Unit>.FromConverter(u => dispatch.Invoke(Msg.NewMediaLoaded(u.ToList()))));
                     return null;
                 }), PageCmd.Empty);
@@ -289,6 +290,27 @@ namespace Messenger.ChatPage
                     _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null))));
         }
 
+        /// <summary>A photo from the gallery (the picker publishes it) sent as an uploaded photo through the queue.</summary>
+        static FSharpAsync<FSharpOption<Msg>> SendPickedPhoto(long peerId) => FSharpAsync.AwaitTask(System.Threading.Tasks.Task.Run(async () =>
+        {
+            var picked = new System.Threading.Tasks.TaskCompletionSource<UI.MediaPath>();
+            using (Messenger.MediaPicker.imageStream.Sub(FSharpFunc<UI.MediaPath, Unit>.FromConverter(p => { picked.TrySetResult(p); return null; })))
+            {
+                await FSharpAsync.StartAsTask(Messenger.MediaPicker.fromGallery, null, null);
+                if (await System.Threading.Tasks.Task.WhenAny(picked.Task, System.Threading.Tasks.Task.Delay(30000)) != picked.Task) return (FSharpOption<Msg>)null;
+            }
+            var path = picked.Task.Result;
+            long randomId = BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0);
+            string md5;
+            using (var f = System.IO.File.OpenRead(path.Path)) md5 = Convert.ToHexString(Messenger.Core.Hash.md5(f)).ToLowerInvariant();
+            var link = await FSharpAsync.StartAsTask(Helpers.getFileLinkForMd5(randomId, path.FileName, path.Path, FileLinkType.Photo, md5), null, null);
+            var ip = await FSharpAsync.StartAsTask(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), null, null);
+            var media = InputMedia.NewInputMediaUploadedPhoto(new InputMediaUploadedPhoto(InputFile.NewInputFileEntry(new InputFileEntry(link.Id, 0, path.FileName, md5)), null, null));
+            await FSharpAsync.StartAsTask(Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMedia(
+                new MtProto.Api.Scheme.Params.Messages_SendMedia(false, false, true, ip, null, media, "", randomId, null, null, null)), Messenger.Shared.Client.current), null, null);
+            return (FSharpOption<Msg>)null;
+        }));
+
         public static Tuple<PageModel, PageCmd, NavigationMessage> update(Msg msg, PageModel model)
         {
             var none = PageCmd.Empty;
@@ -362,6 +384,12 @@ namespace Messenger.ChatPage
                         && keys.Contains(FSharpFunc<long, MtProto.Api.Scheme.Common.MessageMedia>.InvokeFast(Messenger.Storage.MediaStorage.getMessageMediaHash, c.item.Id, c.item.Media.Value.Item1)?.Value)).Select(c => ToChatMessage(model, c.item.Raw)).ToList());
                     return Ret(Bump(model), none);
                 }
+                case Msg.PrepareUrl x when x.Item != null && System.Uri.TryCreate(x.Item.Value.Url, System.UriKind.Absolute, out var uri):
+                    return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewWebPage(uri)));
+                case Msg.SendDocuments x:
+                    // Picked files go as documents through the queue (it uploads them).
+                    return Ret(model, ListModule.Concat(x.Item.Select(f => Cmd.ofAsyncMsgOption(Then(Helpers.singleMedia(f.Name, f.fileLocation, new DocumentAttribute[0], model.chatId, null, "", null), req =>
+                        Then(Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMedia(req), Messenger.Shared.Client.current), _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null))))).ToList()));
                 case Msg.OpenMedia x:
                     return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewMedia(x.peerId, FSharpOption<MtProto.Api.Scheme.Common.MessageMedia>.Some(x.messageMedia), x.messageId)));
                 default:
@@ -375,6 +403,11 @@ namespace Messenger.ChatPage
                     }
                     if (msg.IsForwardSelected && model.selectedMessages.Count > 0)
                         return update(Msg.NewForward(ListModule.OfSeq(model.selectedMessages.Select(m => m.Raw))), model);
+                    // The attach sheet: photo or video, a file, the location.
+                    if (msg.IsShowAttachActions)
+                        return Ret(model, Cmd.ofAsyncMsgOption(new ActionSheetComputation(new[] { global::Localization.Resources.ChatPage_PhotoOrVideo, global::Localization.Resources.ChatPage_Documents, global::Localization.Resources.ChatPage_Location }).Invoke(null)));
+                    if (msg.IsAddMedia)
+                        return Ret(model, Cmd.ofAsyncMsgOption(SendPickedPhoto(model.chatId)));
                     if (msg.IsCloseReply)
                         return Ret(With(model, null, model.selectionEnabled, model.selectedMessages), none);
                     // Media, stickers, calls, voice and the panels are a later issue.
@@ -433,6 +466,8 @@ namespace Messenger.ChatPage
                     FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<object, Unit>>>>.FromConverter(k => FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, object>((p, c, t) => ViewBuilders.UpdateEditorAttachedProperties(k, p, c, t))),
                     editorAttribs);
                 bottom.Add(View.StackLayout(orientation: StackOrientation.Horizontal, children: new[] {
+                    Commands.stickers(new Thickness(4, 0), dispatch, null, model.inputRef),
+                    Views.icon(true, new Thickness(4, 0), Icons.fileCircuit.Item1, Icons.fileCircuit.Item2, FuncConvert.FromAction(() => dispatch.Invoke(Msg.ShowAttachActions)), null),
                     editor,
                     View.Button(text: global::Localization.Resources.ChatPage_Send, command: () => dispatch.Invoke(Msg.SendMessage)) }));
             }

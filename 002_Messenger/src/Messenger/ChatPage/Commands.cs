@@ -636,7 +636,7 @@ namespace Messenger.ChatPage
             /// </summary>
             public override Unit Invoke(Messenger.Xamarin.TextEditor.TextEditorView editor)
             {
-                ((Action)editor.GetValue(Messenger.Xamarin.TextEditor.TextEditorModule.HideInputKeyboardProperty)).Invoke();
+                ((Action)editor.GetValue(Messenger.Xamarin.TextEditor.TextEditorModule.HideInputKeyboardProperty))?.Invoke();
                 return null;
             }
         }
@@ -703,7 +703,7 @@ namespace Messenger.ChatPage
             /// </summary>
             public override Unit Invoke(Messenger.Xamarin.TextEditor.TextEditorView editor)
             {
-                ((Action)editor.GetValue(Messenger.Xamarin.TextEditor.TextEditorModule.HideInputKeyboardProperty)).Invoke();
+                ((Action)editor.GetValue(Messenger.Xamarin.TextEditor.TextEditorModule.HideInputKeyboardProperty))?.Invoke();
                 return null;
             }
         }

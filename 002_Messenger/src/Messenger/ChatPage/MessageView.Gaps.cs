@@ -363,8 +363,13 @@ namespace Messenger.ChatPage
         }
 
         // ---- text and sender
-        internal static ViewElement messageTextView<T>(FSharpFunc<Msg, Unit> dispatch, ChatMessageCommon model, Unit unitVar) =>
-            Fabulous.XamarinForms.View.Label(text: model.Text, fontSize: Fonts.size(16.0), fontFamily: Fonts.mainRegular, textColor: Color.FromHex("393939"), margin: new Thickness(12, 4));
+        internal static ViewElement messageTextView<T>(FSharpFunc<Msg, Unit> dispatch, ChatMessageCommon model, Unit unitVar)
+        {
+            // A text with a link: a tap opens it (the chat's PrepareUrl).
+            var link = System.Text.RegularExpressions.Regex.Match(model.Text ?? "", @"https?://\S+");
+            return Fabulous.XamarinForms.View.Label(text: model.Text, fontSize: Fonts.size(16.0), fontFamily: Fonts.mainRegular, textColor: Color.FromHex("393939"), margin: new Thickness(12, 4),
+                gestureRecognizers: link.Success ? new[] { Fabulous.XamarinForms.View.TapGestureRecognizer(() => dispatch.Invoke(Msg.NewPrepareUrl(FSharpOption<HyperLink>.Some(new HyperLink(link.Value))))) } : null);
+        }
 
         internal static IEnumerable<ViewElement> senderHeaderViews(ChatMessageCommon model, Thickness margin, Unit unitVar)
         {
