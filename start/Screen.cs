@@ -201,6 +201,13 @@ namespace Messenger.Start
                         tap.SendTapped(view);
                         return;
                     }
+                    // A view that answers clicks through the click effect (the round buttons of a profile).
+                    var click = view.Effects.OfType<Messenger.Xamarin.Effects.ClickEffectRouter>().FirstOrDefault(r => r.ClickCommand != null);
+                    if (click != null)
+                    {
+                        click.ClickCommand();
+                        return;
+                    }
                 }
             }
             Console.WriteLine($"! \"{text}\" does not react to a tap");

@@ -1,5 +1,6 @@
 // The head's renderers joined (issue 16): the shown page's controls get their registered renderers with their native views
-// (the start's `views` command), and the Digest tab's renderer creates the news and sport fragments of the widget bindings.
+// (the start's `views` command), the Digest tab's renderer creates the news and sport fragments of the widget bindings, and a
+// GIF received in a chat plays in a GifImageView with a GifDrawable.
 using System;
 using System.Linq;
 using System.Net;
@@ -71,6 +72,36 @@ namespace Messenger.AppTests
             Assert.Contains("Digest -> DigestRenderer: CoordinatorLayout(FrameLayout", views);
             Assert.Contains("fragment Messenger.Android.Xamarin.Renderers.DigestFragment [digest]: SwipeRefreshLayout", views);
             Assert.Contains("fragment Messenger.Widgets.Android.News.Fragment.Digest.DigestFragment [News]", views);
+            Navigate(NavigationMessage.PopToRoot);
+            app.WaitFor("Search");
+        }
+
+        [Fact]
+        public async Task ReceivedGifPlaysInGifImageView()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var friend = store.AddUser("15550162", "Gif", "Sender");
+            var client = new Friend(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            await client.ConnectAsync(cts.Token);
+            store.AuthKeys.Values.First(k => k.Key.SequenceEqual(client.AuthKey)).UserId = friend.Id;
+            // A 1 x 1 GIF uploaded in one part and sent as a document.
+            var gif = Convert.FromHexString("47494638396101000100800000000000FFFFFF21F90401000000002C00000000010001000002024401003B");
+            long fileId = Random.Shared.NextInt64() & long.MaxValue;
+            Assert.True((await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Upload.saveFilePart(fileId, 0, gif)), null, cts.Token)).IsOk);
+            var media = InputMedia.NewInputMediaUploadedDocument(new InputMediaUploadedDocument(false, InputFile.NewInputFileEntry(new InputFileEntry(fileId, 1, "dot.gif", "")),
+                null, "image/gif", new[] { DocumentAttribute.NewDocumentAttributeFilename(new DocumentAttributeFilename("dot.gif")) }, null, null));
+            var sent = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.sendMedia(false, false, true,
+                InputPeer.NewInputPeerUser(new InputPeerUser(me.Id, me.AccessHash)), null, media, "", Random.Shared.NextInt64(), null, null, null)), null, cts.Token);
+            Assert.True(sent.IsOk, sent.IsError ? sent.ErrorValue.ToString() : "");
+
+            long peer = (uint)friend.Id | Shared.SystemTypes.Peer.UserFlag;
+            for (var until = DateTime.UtcNow.AddSeconds(30); DateTime.UtcNow < until && !Views().Contains("GifImageView"); Thread.Sleep(1000))
+                AppHost.OnMain(() => Messenger.NotificationActions.tryOpenChat(null, peer));
+            WaitForViews("GifImage -> GifImageRenderer: GifImageView[GifDrawable]");
             Navigate(NavigationMessage.PopToRoot);
             app.WaitFor("Search");
         }

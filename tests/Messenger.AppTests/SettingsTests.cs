@@ -56,5 +56,39 @@ namespace Messenger.AppTests
 
             Assert.Null(await PhoneSeen(other, me, cts.Token));
         }
+
+        [Fact]
+        public void TheChatTitleOpensThePeersProfile()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            var petra = AppHost.Server.Store.AddUser("15550430", "Petra", "");
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("< Contacts >");
+            app.Tap("Contacts");
+            app.WaitFor("< Add contact >");
+            app.Tap("Add contact");
+            app.WaitFor("First name:");
+            app.Type("2 Petra");
+            app.WaitFor("First name: Petra");
+            app.Type("4 15550430");
+            app.WaitFor("Phone: 15550430");
+            app.Tap("Add");
+            app.WaitFor("last seen");
+            // The chat opens as from a notification once the app knows the contact.
+            long peer = (uint)petra.Id | Shared.SystemTypes.Peer.UserFlag;
+            for (var until = DateTime.UtcNow.AddSeconds(20); !app.Screen().Contains("Message:") && DateTime.UtcNow < until; Thread.Sleep(1000))
+                AppHost.OnMain(() => Messenger.NotificationActions.tryOpenChat(null, peer));
+            app.WaitFor("Message:");
+
+            // The chat's title opens the profile (name and phone); back is the chat again.
+            app.Tap("Petra");
+            app.WaitFor("+15550430");
+            Assert.Contains("Petra", app.Screen());
+            app.Back();
+            app.WaitFor("Message:");
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("< Chats >");
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
@@ -133,6 +134,9 @@ namespace Messenger
                 // Delayed so that PendingUpdatesBatch is not invoked until the message step has
                 // finished.
                 UnitAsync pendingUpdates = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new PendingUpdatesBatch(updates, peers));
+                // Groups we left go from the chats list.
+                foreach (long left in messages.Where(Update.leavesChat).Select(m => m.Peer).Distinct().ToList())
+                    pendingUpdates = ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(pendingUpdates, FuncConvert.FromFunc((Unit _) => Messenger.Shared.Storage.PeerInfo.removeAsync.Invoke(left)));
                 // Pending updates run only after the messages are stored, so updates act on
                 // messages already in the database.
                 return AsyncPrimitives.MakeAsync<Unit>(new BindComputation(messagesStored, new ComputationWrapper(pendingUpdates)));

@@ -48,9 +48,11 @@ namespace Messenger
             public readonly FSharpOption<Media> media;
             /// <summary>The file on the device and its mime type, once it is there.</summary>
             public readonly FSharpOption<Tuple<string, string>> file;
-            public Model(long peerId, long messageId, FSharpOption<DialogMessage> message, FSharpOption<Media> media, FSharpOption<Tuple<string, string>> file)
+            /// <summary>False once a tap on the media hid the header; the next tap shows it again.</summary>
+            public readonly bool isHeaderVisible;
+            public Model(long peerId, long messageId, FSharpOption<DialogMessage> message, FSharpOption<Media> media, FSharpOption<Tuple<string, string>> file, bool isHeaderVisible = true)
             {
-                this.peerId = peerId; this.messageId = messageId; this.message = message; this.media = media; this.file = file;
+                this.peerId = peerId; this.messageId = messageId; this.message = message; this.media = media; this.file = file; this.isHeaderVisible = isHeaderVisible;
             }
         }
 
@@ -60,6 +62,7 @@ namespace Messenger
             public sealed class Loaded : Message { public readonly Model item; public Loaded(Model item) { this.item = item; } }
             public static Message Return { get; } = new Simple();
             public static Message Share { get; } = new Simple();
+            public static Message ToggleHeader { get; } = new Simple();
         }
 
         public static Model defaultModel { get; } = new Model(0L, 0L, null, null, null);
@@ -85,6 +88,8 @@ namespace Messenger
         {
             if (msg is Message.Loaded loaded)
                 return Tuple.Create(loaded.item, Cmd.none<Message>(), NavigationMessage.NoOp);
+            if (msg == Message.ToggleHeader)
+                return Tuple.Create(new Model(model.peerId, model.messageId, model.message, model.media, model.file, !model.isHeaderVisible), Cmd.none<Message>(), NavigationMessage.NoOp);
             if (msg == Message.Share && model.message != null)
                 DependencyService.Get<Platform.IShare>()?.OpenShare(FSharpList<DialogMessage>.Cons(model.message.Value, FSharpList<DialogMessage>.Empty));
             return Tuple.Create(model, Cmd.none<Message>(), msg == Message.Return ? NavigationMessage.CloseHoverPage : NavigationMessage.NoOp);
@@ -96,14 +101,22 @@ namespace Messenger
             if (model.file == null)
                 content = FView.Label(text: model.message == null ? "" : "Loading…", textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             else if (model.file.Value.Item2 != null && model.file.Value.Item2.StartsWith("image/"))
-                content = Messenger.Xamarin.ControlViews.SelveliaImage(model.file.Value.Item1, null);
+                content = Messenger.Xamarin.ControlViews.SelveliaImage(model.file.Value.Item1, new ToggleHeaderTap(dispatch));
             else
                 content = FView.Label(text: Path.GetFileName(model.file.Value.Item1), textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             ViewElement header = model.message == null ? FView.StackLayout(orientation: StackOrientation.Horizontal, children: new[] { View.Header.backButton(dispatch) })
                 : model.media == null ? View.Header.viewMedia(dispatch, model.message.Value)
                 : View.Header.BuildMediaView(dispatch, model.message.Value, "", model.media.Value);
             return FView.Grid(backgroundColor: Color.Black, rowdefs: new[] { InputTypes.Dimension.Auto, InputTypes.Dimension.Star },
-                children: new[] { header, content.WithAttribute(ViewAttributes.RowAttribKey, 1) });
+                children: new[] { header.WithAttribute(ViewAttributes.IsVisibleAttribKey, model.isHeaderVisible), content.WithAttribute(ViewAttributes.RowAttribKey, 1) });
+        }
+
+        /// <summary>A tap on the media shows or hides the header.</summary>
+        internal sealed class ToggleHeaderTap : FSharpFunc<Unit, Unit>
+        {
+            readonly FSharpFunc<Message, Unit> dispatch;
+            internal ToggleHeaderTap(FSharpFunc<Message, Unit> dispatch) { this.dispatch = dispatch; }
+            public override Unit Invoke(Unit _) => dispatch.Invoke(Message.ToggleHeader);
         }
 
         public static partial class View

@@ -119,6 +119,9 @@ namespace Messenger
                     return DefaultAsyncBuilder.Zero();
                 return DefaultAsyncBuilder.Delay(new HandleUpdateNewMessage(map, newMessage.Item));
             }
+            // A channel's pts is its own: no check against the common one.
+            if (update is ApiUpdate.UpdateNewChannelMessage channelMessage)
+                return DefaultAsyncBuilder.Delay(new HandleUpdateNewMessage(map, new UpdateNewMessage(channelMessage.Item.Message, channelMessage.Item.Pts, channelMessage.Item.PtsCount)));
             return handle(update);
         }
 
@@ -130,6 +133,13 @@ namespace Messenger
             switch (update)
             {
                 case ApiUpdate.UpdateNewMessage x: return DefaultAsyncBuilder.Delay(new HandleUpdateNewMessage(new Dictionary<long, long>(), x.Item));
+                case ApiUpdate.UpdateNewChannelMessage x: return DefaultAsyncBuilder.Delay(new HandleUpdateNewMessage(new Dictionary<long, long>(), new UpdateNewMessage(x.Item.Message, x.Item.Pts, x.Item.PtsCount)));
+                case ApiUpdate.UpdateChannel x:
+                    // The container's chats are stored first: a channel we left goes from the chats list.
+                    return Then(Messenger.Shared.Storage.Channel.getAsync(x.Item.ChannelId), (FSharpOption<Channel> channel) =>
+                        channel != null && channel.Value.Left
+                            ? Messenger.Shared.Storage.PeerInfo.removeAsync.Invoke((long)(uint)x.Item.ChannelId | Messenger.Shared.SystemTypes.Peer.ChannelFlag)
+                            : DefaultAsyncBuilder.Zero());
                 case ApiUpdate.UpdateDeleteMessages x: return deletedMessages(x.Item);
                 case ApiUpdate.UpdateUserTyping x: return userTyping(x.Item);
                 case ApiUpdate.UpdateChatUserTyping x: return chatUserTyping(x.Item);
@@ -168,7 +178,15 @@ namespace Messenger
         internal static FSharpAsync<Unit> processNewMessageAsync(Dictionary<long, long> map, long id, long peer, DialogMessage msg) =>
             Then(Messenger.Shared.Storage.Message.getByIdsAsync(peer, new[] { id }), (FSharpList<DialogMessage> known) =>
                 Then(Messenger.Shared.Storage.Message.storeAsync(new[] { msg }), (Unit _) =>
-                    DefaultAsyncBuilder.Delay(new LastMessageSetter(peer, msg) { repeat = !known.IsEmpty })));
+                    Then(DefaultAsyncBuilder.Delay(new LastMessageSetter(peer, msg) { repeat = !known.IsEmpty }), (Unit __) =>
+                        // We left the group (messages.deleteChatUser of ourselves): its row goes from the chats list.
+                        leavesChat(msg) ? Messenger.Shared.Storage.PeerInfo.removeAsync.Invoke(peer)
+                            : DefaultAsyncBuilder.Zero())));
+
+        /// <summary>Whether the message says we left its group (messages.deleteChatUser of ourselves).</summary>
+        internal static bool leavesChat(DialogMessage msg) =>
+            msg.Message is ApiMessage.MessageService service && service.Item.Action is MessageAction.MessageActionChatDeleteUser left
+            && left.Item.UserId == Messenger.Shared.Config.Current.SelfId;
 
         internal sealed partial class LastMessageSetter
         {

@@ -43,7 +43,8 @@ namespace Messenger.ChatPage
         // ---- ChatPage.fsx.cs: the menu's text pattern and its fall-through
         internal static FSharpFunc<string, FSharpOption<Unit>> MatchFirst(string v) => CreateTextHandler(v);
 
-        internal static FSharpAsync<FSharpOption<Msg>> HandleNoIntent(string menu, Unit unitVar) => AsyncValue<FSharpOption<Msg>>(null);
+        internal static FSharpAsync<FSharpOption<Msg>> HandleNoIntent(string menu, Unit unitVar) =>
+            AsyncValue(menu == global::Localization.Resources.AttachContact ? FSharpOption<Msg>.Some(Msg.OpenSendContact) : null);
 
         // ---- ChatPage.cs / .22 / .17: voice recording
         static PageModel WithVoice(PageModel model, Messenger.Models.ChatPage.VoiceRecordingModel v) =>

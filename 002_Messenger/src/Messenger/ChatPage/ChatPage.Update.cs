@@ -392,6 +392,8 @@ namespace Messenger.ChatPage
                         Then(Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMedia(req), Messenger.Shared.Client.current), _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null))))).ToList()));
                 case Msg.OpenMedia x:
                     return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewMedia(x.peerId, FSharpOption<MtProto.Api.Scheme.Common.MessageMedia>.Some(x.messageMedia), x.messageId)));
+                case Msg.GoToPeerProfilePage x:
+                    return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChatProfile(x.Item)));
                 default:
                     if (msg.IsSendMessage)
                     {
@@ -405,11 +407,23 @@ namespace Messenger.ChatPage
                         return update(Msg.NewForward(ListModule.OfSeq(model.selectedMessages.Select(m => m.Raw))), model);
                     // The attach sheet: photo or video, a file, the location.
                     if (msg.IsShowAttachActions)
-                        return Ret(model, Cmd.ofAsyncMsgOption(new ActionSheetComputation(new[] { global::Localization.Resources.ChatPage_PhotoOrVideo, global::Localization.Resources.ChatPage_Documents, global::Localization.Resources.ChatPage_Location }).Invoke(null)));
+                        return Ret(model, Cmd.ofAsyncMsgOption(new ActionSheetComputation(new[] { global::Localization.Resources.ChatPage_PhotoOrVideo, global::Localization.Resources.ChatPage_Documents, global::Localization.Resources.ChatPage_Location, global::Localization.Resources.AttachContact }).Invoke(null)));
                     if (msg.IsAddMedia)
                         return Ret(model, Cmd.ofAsyncMsgOption(SendPickedPhoto(model.chatId)));
+                    if (msg.IsGoToProfilePage)
+                        return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChatProfile(model.peerData)));
                     if (msg.IsCloseReply)
                         return Ret(With(model, null, model.selectionEnabled, model.selectedMessages), none);
+                    // Contact (attach sheet): the contacts hover sends the chosen one (a sent contact drops the reply).
+                    if (msg.IsOpenSendContact)
+                        return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewSendContact(model.chatId, model.draftMessage, FuncConvert.FromAction<Unit>(_ => commandStream.Pub(Msg.CloseReply)))));
+                    // The sticker icon: the bottom panel opens (NoStickers first) or closes.
+                    if (msg.IsToggleStickersBottomPanel)
+                        return ToggleBottomPanel(model, null);
+                    if (msg.IsOpenBottomPanel)
+                        return OpenStickersPanel(model, null);
+                    if (msg.IsCloseStickersBottomPanel)
+                        return CloseStickersPanel2(model, null);
                     // Media, stickers, calls, voice and the panels are a later issue.
                     return Ret(model, none);
             }
@@ -432,7 +446,8 @@ namespace Messenger.ChatPage
             var messagesView = View.ScrollView(content: View.StackLayout(children: rows, padding: new Thickness(8)), verticalOptions: LayoutOptions.FillAndExpand,
                 created: FuncConvert.FromAction<object>(sv => ((ScrollView)sv).Scrolled += (_, e) => { if (e.ScrollY <= 0) older(); }));
             var titleText = View.Label(text: model.peerData.Title.Fullname, fontAttributes: FontAttributes.Bold, margin: new Thickness(12, 8, 12, 0));
-            var title = View.StackLayout(children: new[] { titleText }, spacing: 0);
+            // Tapping the title opens the peer's profile.
+            var title = View.StackLayout(children: new[] { titleText }, spacing: 0, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.GoToProfilePage)) });
             var attribs = new AttributesBuilder(1);
             attribs.Add(ViewAttributes.ChildrenAttribKey, SeqModule.ToArray(new PageViewGenerator(model, dispatch, messagesView, titleText, null, title, null, 0, null)));
             return ViewElement.Create<AbsoluteLayout>(new AbsoluteLayoutFactory(), new AbsoluteLayoutUpdater(), new AbsoluteLayoutAttachedUpdater(), attribs);
@@ -470,6 +485,10 @@ namespace Messenger.ChatPage
                     Views.icon(true, new Thickness(4, 0), Icons.fileCircuit.Item1, Icons.fileCircuit.Item2, FuncConvert.FromAction(() => dispatch.Invoke(Msg.ShowAttachActions)), null),
                     editor,
                     View.Button(text: global::Localization.Resources.ChatPage_Send, command: () => dispatch.Invoke(Msg.SendMessage)) }));
+                // The sticker panel the navigation opened for this chat (the page's own shell doesn't show it).
+                var shown = model.stickerPanelEnabled ? Messenger.AppPageCache.getAnyType(AppPage.NewChat(model)) : null;
+                if (shown != null && shown.Value.stickerPanelPage.IsOpen && shown.Value.stickerPanelPage.model != null)
+                    bottom.Add(shown.Value.stickerPanelPage.model.Value.view.Invoke(null));
             }
             return View.StackLayout(children: bottom, padding: new Thickness(0, 8, 0, 0)).WithAttribute(ViewElement.RefAttribKey, model.messagePanelRef.Unbox);
         }

@@ -347,7 +347,7 @@ namespace Messenger.ChatPage
                     if (r.IsOk) mediaLoadedStream.Pub(new[] { Tuple.Create(key.Value, new MediaFileUpdateField(0, new MediaFileItem(FSharpOption<MediaFileItemState>.Some(MediaFileItemState.Loaded), FSharpOption<MediaLocation>.Some(MediaLocation.NewLocal(r.ResultValue))))) });
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 })), null);
-            else if (Messenger.Shared.SystemTypes.sticker(m.Item1) != null)
+            else if (Messenger.Shared.SystemTypes.sticker(m.Item1) != null || Messenger.Shared.SystemTypes.gif(m.Item1) != null)
                 FSharpAsync.Start(forceLoadSingleMedia(msg.Id, m.Item1, mediaLoadedStream, msg.Date).Invoke(Messenger.Shared.Client.current), null);
         }
 
@@ -414,11 +414,17 @@ namespace Messenger.ChatPage
             Picture(onTap, key, file, maxSize).WithAttribute(ViewAttributes.HorizontalOptionsAttribKey, isOut ? LayoutOptions.End : LayoutOptions.Start);
     }
 
-    /// <summary>A GIF or a video shown as its picture; a tap plays it, a long press selects.</summary>
+    /// <summary>A GIF played from its local file, or a video (or a GIF not yet loaded) shown as its picture; a tap plays it.</summary>
     public static class GifView
     {
-        public static ViewElement view<T>(T onPlay, T onSelect, bool isVideo, string key, MediaFile file) =>
-            ImageView.view(onPlay as FSharpFunc<Unit, Unit> ?? new MessageView.NoOpAction(), key, null, file, FSharpValueOption<Size>.ValueNone);
+        public static ViewElement view<T>(T onPlay, T onSelect, bool isVideo, string key, MediaFile file)
+        {
+            var onTap = onPlay as FSharpFunc<Unit, Unit> ?? new MessageView.NoOpAction();
+            string path = MessageView.LocalPath(file);
+            if (!isVideo && path != null && onPlay is MessageView.GifDocumentPlayHandler h && Messenger.Shared.SystemTypes.gif(h.media)?.Value.MimeType == "image/gif")
+                return Messenger.Xamarin.ControlViews.GifImage(path, onTap, 200).WithAttribute(ViewElement.KeyAttribKey, key);
+            return ImageView.view(onTap, key, null, file, FSharpValueOption<Size>.ValueNone);
+        }
     }
 
     /// <summary>A shared contact: name and phone.</summary>

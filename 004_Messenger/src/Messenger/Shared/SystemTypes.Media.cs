@@ -20,9 +20,10 @@ namespace Messenger.Shared
 
         static bool animated(DocumentEntry doc) => doc != null && doc.Attributes.Any(x => x.IsDocumentAttributeAnimated);
 
-        public static FSharpOption<DocumentEntry> TryGetDocument(MessageMedia media) => documentOf(media) is DocumentEntry d ? some(d) : null;
+        /// <summary>A document played as video (it has a video attribute).</summary>
+        public static FSharpOption<DocumentEntry> TryGetDocument(MessageMedia media) => documentOf(media) is DocumentEntry d && videoOf(d) != null ? some(d) : null;
 
-        public static FSharpOption<DocumentEntry> document(MessageMedia media) => TryGetDocument(media);
+        public static FSharpOption<DocumentEntry> document(MessageMedia media) => documentOf(media) is DocumentEntry d ? some(d) : null;
 
         /// <summary>(document, sticker attribute, its size, whether it has a thumbnail of its own).</summary>
         public static FSharpOption<Tuple<DocumentEntry, DocumentAttributeSticker, DocumentAttributeImageSize, bool>> TryGetSticker(MessageMedia media)
