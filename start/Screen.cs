@@ -103,6 +103,19 @@ namespace Messenger.Start
             Console.WriteLine(target == null ? $"! nothing shows \"{text}\"" : $"! \"{text}\" has no context menu");
         }
 
+        /// <summary>The `press` / `release` commands: a finger down on (then up from) the page's microphone button, as the
+        /// button's touch handling reports it (its PressStarted / PressReleased commands).</summary>
+        internal static void Press(bool down)
+        {
+            var page = CurrentPage();
+            var button = page == null ? null : Visible(page).OfType<Messenger.Xamarin.RecordingVoice.RecordingVoiceView>().FirstOrDefault();
+            var command = down ? button?.PressStartedCommand : button?.PressReleasedCommand;
+            if (command == null)
+                Console.WriteLine("! no microphone button on the page");
+            else
+                command();
+        }
+
         internal static string Render()
         {
             var page = CurrentPage();
@@ -276,7 +289,11 @@ namespace Messenger.Start
             var page = CurrentPage();
             var view = page == null ? null : Visible(page).OfType<VisualElement>().Select(global::Xamarin.Forms.Platform.Android.Platform.GetRenderer)
                 .Where(r => r != null).SelectMany(r => All(r.View)).FirstOrDefault(v => v.GetType().Name == type);
-            if (view == null || !view.PerformClick())
+            var router = (view as global::Xamarin.Forms.Platform.Android.IVisualElementRenderer)?.Element.Effects.OfType<Messenger.Xamarin.Effects.ClickEffectRouter>().FirstOrDefault(e => e.ClickCommand != null);
+            if (view != null && view.PerformClick()) { }
+            else if (router != null)
+                router.ClickCommand(); // the click effect listens to touches, which the host has none of
+            else
                 Console.WriteLine(view == null ? $"! no native {type} on the page" : $"! {type} takes no click");
         }
 

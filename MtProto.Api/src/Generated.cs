@@ -41,20 +41,20 @@ namespace MtProto.Api.Scheme.Common
         [TlCtor(-280871174)] public sealed record _ChatEmpty() : Chat { public override int Tag => 0; }
         public static Chat ChatEmpty { get; } = new _ChatEmpty();
         public bool IsChatEmpty => Tag == 0;
-        [TlCtor(-1226541204)] public sealed record ChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry Item) : Chat { public override int Tag => 1; }
+        [TlCtor(1464306038)] public sealed record ChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry Item) : Chat { public override int Tag => 1; }
         public static Chat NewChatEntry(global::MtProto.Api.Scheme.Common.ChatEntry item) => new ChatEntry(item);
         public bool IsChatEntry => Tag == 1;
         [TlCtor(-744413585)] public sealed record ChatForbidden(global::MtProto.Api.Scheme.Common.ChatForbidden Item) : Chat { public override int Tag => 2; }
         public static Chat NewChatForbidden(global::MtProto.Api.Scheme.Common.ChatForbidden item) => new ChatForbidden(item);
         public bool IsChatForbidden => Tag == 2;
-        [TlCtor(-1666754515)] public sealed record Channel(global::MtProto.Api.Scheme.Common.Channel Item) : Chat { public override int Tag => 3; }
+        [TlCtor(-794326847)] public sealed record Channel(global::MtProto.Api.Scheme.Common.Channel Item) : Chat { public override int Tag => 3; }
         public static Chat NewChannel(global::MtProto.Api.Scheme.Common.Channel item) => new Channel(item);
         public bool IsChannel => Tag == 3;
         [TlCtor(210179642)] public sealed record ChannelForbidden(global::MtProto.Api.Scheme.Common.ChannelForbidden Item) : Chat { public override int Tag => 4; }
         public static Chat NewChannelForbidden(global::MtProto.Api.Scheme.Common.ChannelForbidden item) => new ChannelForbidden(item);
         public bool IsChannelForbidden => Tag == 4;
         public static class Tags { public const int ChatEmpty = 0; public const int ChatEntry = 1; public const int ChatForbidden = 2; public const int Channel = 3; public const int ChannelForbidden = 4; }
-        public static class constructors { public const int ChatEmpty = -280871174; public const int ChatEntry = -1226541204; public const int ChatForbidden = -744413585; public const int Channel = -1666754515; public const int ChannelForbidden = 210179642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        public static class constructors { public const int ChatEmpty = -280871174; public const int ChatEntry = 1464306038; public const int ChatForbidden = -744413585; public const int Channel = -794326847; public const int ChannelForbidden = 210179642; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-185094522)] public sealed partial record ChatAdminRights() : TlObject<ChatAdminRights>;
     [TlCtor(-738939012)] public sealed partial record ChatBannedRights() : TlObject<ChatBannedRights>;
@@ -238,7 +238,18 @@ namespace MtProto.Api.Scheme.Common
         public static class constructors { public const int InputChannelEmpty = 1046898743; public const int InputChannelEntry = -1129754458; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-1129754458)] public sealed partial record InputChannelEntry(int ChannelId, long AccessHash) : TlObject<InputChannelEntry>;
-    [TlCtor(434498226)] public sealed partial record InputChatPhoto() : TlObject<InputChatPhoto>;
+    public abstract partial record InputChatPhoto : TlObject<InputChatPhoto>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.InputChatUploadedPhoto Item { get; init; }
+        public global::MtProto.Api.Scheme.Common.InputFile File => Item.File;
+        [TlCtor(808385540)] public sealed record InputChatUploadedPhoto : InputChatPhoto { public InputChatUploadedPhoto(global::MtProto.Api.Scheme.Common.InputChatUploadedPhoto Item) { this.Item = Item; } public override int Tag => 0; }
+        public static InputChatPhoto NewInputChatUploadedPhoto(global::MtProto.Api.Scheme.Common.InputChatUploadedPhoto item) => new InputChatUploadedPhoto(item);
+        public bool IsInputChatUploadedPhoto => Tag == 0;
+        public static class Tags { public const int InputChatUploadedPhoto = 0; }
+        public static class constructors { public const int InputChatUploadedPhoto = 808385540; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(808385540)] public sealed partial record InputChatUploadedPhoto(global::MtProto.Api.Scheme.Common.InputFile File) : TlObject<InputChatUploadedPhoto>;
     public abstract partial record InputCheckPasswordSRP : TlObject<InputCheckPasswordSRP>
     {
         public abstract int Tag { get; }
@@ -620,9 +631,17 @@ namespace MtProto.Api.Scheme.Common
         [TlCtor(878223206)] public sealed record MessageActionChannelCreate(global::MtProto.Api.Scheme.Common.MessageActionChannelCreate Item) : MessageAction { public override int Tag => 6; }
         public static MessageAction NewMessageActionChannelCreate(global::MtProto.Api.Scheme.Common.MessageActionChannelCreate item) => new MessageActionChannelCreate(item);
         public bool IsMessageActionChannelCreate => Tag == 6;
-        public static class Tags { public const int MessageActionChatAddUser = 0; public const int MessageActionChatDeleteUser = 1; public const int MessageActionChatJoinedByLink = 2; public const int MessageActionContactSignUp = 3; public const int MessageActionPhoneCall = 4; public const int MessageActionChatCreate = 5; public const int MessageActionChannelCreate = 6; }
-        public static class constructors { public const int MessageActionChatAddUser = -222469653; public const int MessageActionChatDeleteUser = 903927004; public const int MessageActionChatJoinedByLink = 1635966764; public const int MessageActionContactSignUp = -522864192; public const int MessageActionPhoneCall = 540695075; public const int MessageActionChatCreate = -304184016; public const int MessageActionChannelCreate = 878223206; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+        [TlCtor(-893462250)] public sealed record MessageActionChatEditTitle(global::MtProto.Api.Scheme.Common.MessageActionChatEditTitle Item) : MessageAction { public override int Tag => 7; }
+        public static MessageAction NewMessageActionChatEditTitle(global::MtProto.Api.Scheme.Common.MessageActionChatEditTitle item) => new MessageActionChatEditTitle(item);
+        public bool IsMessageActionChatEditTitle => Tag == 7;
+        [TlCtor(1504200633)] public sealed record MessageActionChatEditPhoto(global::MtProto.Api.Scheme.Common.MessageActionChatEditPhoto Item) : MessageAction { public override int Tag => 8; }
+        public static MessageAction NewMessageActionChatEditPhoto(global::MtProto.Api.Scheme.Common.MessageActionChatEditPhoto item) => new MessageActionChatEditPhoto(item);
+        public bool IsMessageActionChatEditPhoto => Tag == 8;
+        public static class Tags { public const int MessageActionChatAddUser = 0; public const int MessageActionChatDeleteUser = 1; public const int MessageActionChatJoinedByLink = 2; public const int MessageActionContactSignUp = 3; public const int MessageActionPhoneCall = 4; public const int MessageActionChatCreate = 5; public const int MessageActionChannelCreate = 6; public const int MessageActionChatEditTitle = 7; public const int MessageActionChatEditPhoto = 8; }
+        public static class constructors { public const int MessageActionChatAddUser = -222469653; public const int MessageActionChatDeleteUser = 903927004; public const int MessageActionChatJoinedByLink = 1635966764; public const int MessageActionContactSignUp = -522864192; public const int MessageActionPhoneCall = 540695075; public const int MessageActionChatCreate = -304184016; public const int MessageActionChannelCreate = 878223206; public const int MessageActionChatEditTitle = -893462250; public const int MessageActionChatEditPhoto = 1504200633; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
+    [TlCtor(-893462250)] public sealed partial record MessageActionChatEditTitle(string Title) : TlObject<MessageActionChatEditTitle>;
+    [TlCtor(1504200633)] public sealed partial record MessageActionChatEditPhoto(global::MtProto.Api.Scheme.Common.Photo Photo) : TlObject<MessageActionChatEditPhoto>;
     [TlCtor(1782934631)] public sealed partial record MessageEditData() : TlObject<MessageEditData>;
     public abstract partial record MessageEntity : TlObject<MessageEntity>
     {
@@ -1173,7 +1192,21 @@ namespace MtProto.Api.Scheme.Common
         public static class constructors { public const int ChatFullEntry = 282845930; public const int ChannelFull = -2116846804; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
     }
     [TlCtor(-1127499322)] public sealed partial record ChatInviteExported(string Link) : TlObject<ChatInviteExported>;
-    [TlCtor(-1226541204)] public sealed partial record ChatEntry(bool Creator, bool Kicked, bool Left, bool Deactivated, int Id, string Title, int ParticipantsCount, int Date, int Version, FSharpOption<global::MtProto.Api.Scheme.Common.ChatAdminRights> AdminRights) : TlObject<ChatEntry>;
+    [TlCtor(1464306038)] public sealed partial record ChatEntry(bool Creator, bool Kicked, bool Left, bool Deactivated, int Id, string Title, int ParticipantsCount, int Date, int Version, FSharpOption<global::MtProto.Api.Scheme.Common.ChatAdminRights> AdminRights, FSharpOption<global::MtProto.Api.Scheme.Common.ChatPhoto> Photo) : TlObject<ChatEntry>;
+    public abstract partial record ChatPhoto : TlObject<ChatPhoto>
+    {
+        public abstract int Tag { get; }
+        public global::MtProto.Api.Scheme.Common.ChatPhotoEntry Item { get; init; }
+        public global::MtProto.Api.Scheme.Common.FileLocation PhotoSmall => Item.PhotoSmall;
+        public global::MtProto.Api.Scheme.Common.FileLocation PhotoBig => Item.PhotoBig;
+        public int DcId => Item.DcId;
+        [TlCtor(-985607262)] public sealed record ChatPhotoEntry : ChatPhoto { public ChatPhotoEntry(global::MtProto.Api.Scheme.Common.ChatPhotoEntry Item) { this.Item = Item; } public override int Tag => 0; }
+        public static ChatPhoto NewChatPhotoEntry(global::MtProto.Api.Scheme.Common.ChatPhotoEntry item) => new ChatPhotoEntry(item);
+        public bool IsChatPhotoEntry => Tag == 0;
+        public static class Tags { public const int ChatPhotoEntry = 0; }
+        public static class constructors { public const int ChatPhotoEntry = -985607262; public static Microsoft.FSharp.Collections.FSharpSet<int> All => constructorsAll; }
+    }
+    [TlCtor(-985607262)] public sealed partial record ChatPhotoEntry(global::MtProto.Api.Scheme.Common.FileLocation PhotoSmall, global::MtProto.Api.Scheme.Common.FileLocation PhotoBig, int DcId) : TlObject<ChatPhotoEntry>;
     [TlCtor(-41307783)] public sealed partial record ChatParticipantsForbidden(int ChatId, FSharpOption<global::MtProto.Api.Scheme.Common.ChatParticipant> SelfParticipant) : TlObject<ChatParticipantsForbidden>;
     [TlCtor(69625398)] public sealed partial record ChatParticipantsEntry(int ChatId, global::MtProto.Api.Scheme.Common.ChatParticipant[] Participants, int Version) : TlObject<ChatParticipantsEntry>;
     [TlCtor(-1120360765)] public sealed partial record DialogEntry(bool Pinned, bool UnreadMark, global::MtProto.Api.Scheme.Common.Peer Peer, int TopMessage, int ReadInboxMaxId, int ReadOutboxMaxId, int UnreadCount, int UnreadMentionsCount, global::MtProto.Api.Scheme.Common.PeerNotifySettings NotifySettings, FSharpOption<int> Pts, FSharpOption<global::MtProto.Api.Scheme.Common.DraftMessage> Draft, FSharpOption<int> FolderId) : TlObject<DialogEntry>;
@@ -1238,7 +1271,7 @@ namespace MtProto.Api.Scheme.Common
     [TlCtor(1634063316)] public sealed partial record DocumentAttributeSticker(string Alt, global::MtProto.Api.Scheme.Common.InputStickerSet Stickerset) : TlObject<DocumentAttributeSticker>;
     [TlCtor(2081666118)] public sealed partial record DocumentAttributeImageSize(int W, int H) : TlObject<DocumentAttributeImageSize>;
     [TlCtor(-744413585)] public sealed partial record ChatForbidden(int Id, string Title) : TlObject<ChatForbidden>;
-    [TlCtor(-1666754515)] public sealed partial record Channel(bool Creator, bool Left, bool Broadcast, bool Megagroup, int Id, FSharpOption<long> AccessHash, string Title, FSharpOption<string> Username, int Date, FSharpOption<int> ParticipantsCount, FSharpOption<global::MtProto.Api.Scheme.Common.ChatAdminRights> AdminRights) : TlObject<Channel>;
+    [TlCtor(-794326847)] public sealed partial record Channel(bool Creator, bool Left, bool Broadcast, bool Megagroup, int Id, FSharpOption<long> AccessHash, string Title, FSharpOption<string> Username, int Date, FSharpOption<int> ParticipantsCount, FSharpOption<global::MtProto.Api.Scheme.Common.ChatAdminRights> AdminRights, FSharpOption<global::MtProto.Api.Scheme.Common.ChatPhoto> Photo) : TlObject<Channel>;
     [TlCtor(210179642)] public sealed partial record ChannelForbidden(int Id, long AccessHash, string Title) : TlObject<ChannelForbidden>;
     [TlCtor(204610580)] public sealed partial record InputPeerPhotoFileLocation(bool Big, global::MtProto.Api.Scheme.Common.InputPeer Peer, long VolumeId, int LocalId) : TlObject<InputPeerPhotoFileLocation>;
     [TlCtor(-1707843099)] public sealed partial record InputDocumentFileLocation(long Id, long AccessHash, byte[] FileReference, string ThumbSize) : TlObject<InputDocumentFileLocation>;

@@ -36,7 +36,7 @@ namespace Messenger.Server
             {
                 case Auth_LogOut _: c.AuthKey.UserId = 0; return Bool.BoolTrue;
                 case Updates_GetState _: return State(me);
-                case Users_GetUsers r: return r.Id.Select(x => UserOf(InputUserOf(x, me), me)).ToArray();
+                case Users_GetUsers r: return r.Id.Select(x => AccountUser(InputUserOf(x, me), me)).ToArray();
                 case Users_GetFullUser r: return FullUser(InputUserOf(r.Id, me), me);
                 case Account_GetPassword _: return Password(me);
                 default: return AnswerMessages(c, me, request);

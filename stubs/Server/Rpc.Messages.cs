@@ -89,11 +89,11 @@ namespace Messenger.Server
         Chat ChatOf(ChatRecord g, UserRecord me) => Make.Case<Chat>(g.IsChannel ? "Channel" : "ChatEntry", new
         {
             Id = g.Id, AccessHash = g.AccessHash, Title = g.Title, Date = g.Date, Creator = g.CreatorId == me.Id, Left = !g.Members.ContainsKey(me.Id),
-            Broadcast = g.Broadcast, Megagroup = g.Megagroup, ParticipantsCount = g.Members.Count, Version = g.Version,
+            Broadcast = g.Broadcast, Megagroup = g.Megagroup, ParticipantsCount = g.Members.Count, Version = g.Version, Photo = ChatPhotoOf(g),
         });
 
         User[] UsersOf(UserRecord me, IEnumerable<int> ids) =>
-            ids.Append(me.Id).Distinct().Where(store.Users.ContainsKey).Select(id => UserOf(store.Users[id], me)).ToArray();
+            ids.Append(me.Id).Distinct().Where(store.Users.ContainsKey).Select(id => AccountUser(store.Users[id], me)).ToArray();
         Chat[] ChatsOf(UserRecord me, IEnumerable<int> ids) => ids.Distinct().Where(store.Chats.ContainsKey).Select(id => ChatOf(store.Chats[id], me)).ToArray();
 
         Updates UpdatesOf(UserRecord me, IEnumerable<Update> updates, Refs refs) => Make.Case<Updates>("UpdatesEntry", new
@@ -333,12 +333,12 @@ namespace Messenger.Server
             u.OnlineUntil > Now ? Make.Case<UserStatus>("UserStatusOnline", new { Expires = u.OnlineUntil })
             : u.WasOnline > 0 ? Make.Case<UserStatus>("UserStatusOffline", new { WasOnline = u.WasOnline }) : UserStatus.UserStatusRecently;
 
-        /// <summary>Online/offline: the users who have a dialog with me see the new status.</summary>
+        /// <summary>Online/offline: the users who have a dialog with me, and whom my last-seen rule lets see it, see the new status.</summary>
         object UpdateStatus(RpcContext c, UserRecord me, bool offline)
         {
             if (offline) { me.OnlineUntil = 0; me.WasOnline = Now; } else me.OnlineUntil = Now + 300;
             var update = Make.Case<Update>("UpdateUserStatus", new { UserId = me.Id, Status = StatusOf(me) });
-            foreach (var u in store.Users.Values.Where(u => u != me && u.Dialogs.ContainsKey(PeerKey.User(me.Id)))) PushTo(c, u, update);
+            foreach (var u in store.Users.Values.Where(u => u != me && u.Dialogs.ContainsKey(PeerKey.User(me.Id)) && Allows(me, InputPrivacyKey.InputPrivacyKeyStatusTimestamp.Tag, u))) PushTo(c, u, update);
             return Bool.BoolTrue;
         }
 

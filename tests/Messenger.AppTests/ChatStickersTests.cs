@@ -1,6 +1,6 @@
 // The sticker icon of a chat's input panel (issue 11): a tap opens the sticker panel under the input (it starts on the
 // "Choose a sticker set below" page); the set's tile opens the set, its sticker's tile sends it to the other account; a
-// second tap on the icon closes the panel.
+// second tap on the icon closes the panel. The bar's last icon opens the sticker store, where a set added shows in the panel.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,6 +94,51 @@ namespace Messenger.AppTests
             }
             app.Tap("\ue88b");
             await Until(() => !app.Screen().Contains("Choose a sticker set below"), app.Screen, cts.Token);
+
+            AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
+            await Until(() => app.Screen().Contains("< Chats >"), app.Screen, cts.Token);
+        }
+
+        [Fact]
+        public async Task SetAddedFromTheStoreShowsInThePanel()
+        {
+            var app = AppHost.App;
+            try { app.EnsureSignedIn(); } catch (Exception) when (app.Screen().Contains("Syncing")) { }
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var friend = store.AddUser("15550441", "Store", "Friend");
+            var client = new Friend(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            await client.ConnectAsync(cts.Token);
+            store.AuthKeys.Values.First(k => k.Key.SequenceEqual(client.AuthKey)).UserId = friend.Id;
+            var hi = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.sendMessage(false, false, false, true,
+                InputPeer.NewInputPeerUser(new InputPeerUser(me.Id, me.AccessHash)), null, "Store?", Random.Shared.NextInt64(), null, null, null)), null, cts.Token);
+            Assert.True(hi.IsOk, hi.IsError ? hi.ErrorValue.ToString() : "");
+            long peer = (uint)friend.Id | Shared.SystemTypes.Peer.UserFlag;
+            await Until(() => { AppHost.OnMain(() => Messenger.NotificationActions.tryOpenChat(null, peer)); Thread.Sleep(1000); return app.Screen().Contains("Store?"); }, app.Screen, cts.Token);
+
+            // The server serves one set, "Hearts", which the app's account has not installed.
+            var dir = System.IO.Directory.CreateTempSubdirectory().FullName;
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "Hearts"));
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(dir, "Hearts", "heart.png"), Convert.FromHexString("89504E470D0A1A0A0000000D49484452000000020000000208060000007BA55F6D0000001049444154789C63F8CF00C4FF191810000035F104FCA6E0B8E80000000049454E44AE426082"));
+            System.Environment.SetEnvironmentVariable("MESSENGER_SERVER_STICKERS", dir);
+            typeof(Messenger.Server.Store).GetField("stickerSets", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(store, null);
+            store.InstalledStickerSets[me.Id] = new List<long>();
+
+            // The panel's last icon opens the store; "Add" installs the set.
+            app.Tap("\ue88b");
+            await Until(() => app.Screen().Contains("Choose a sticker set below"), app.Screen, cts.Token);
+            app.Tap("+");
+            await Until(() => app.Screen().Contains("Hearts"), app.Screen, cts.Token);
+            app.Tap("Add");
+            await Until(() => app.Screen().Contains("Remove"), app.Screen, cts.Token);
+            Assert.Equal(new[] { "Hearts" }, store.Installed(me).Select(id => store.StickerSets.Single(s => s.Set.Id == id).Set.Title));
+
+            // Back in the chat, the set's tile in the panel's bar opens the set.
+            app.Back();
+            await Until(() => app.Screen().Contains("Store?"), app.Screen, cts.Token);
+            int n = 0;
+            await Until(() => { app.Type("Message " + (n++ % 2 == 0 ? "a" : "b")); return TapIn(null, typeof(global::Xamarin.Forms.Image)) && app.Screen().Contains("Hearts"); }, app.Screen, cts.Token);
 
             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
             await Until(() => app.Screen().Contains("< Chats >"), app.Screen, cts.Token);

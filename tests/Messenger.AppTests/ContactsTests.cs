@@ -2,6 +2,7 @@
 // group reaches the members' chats lists (two raw 008 clients of the same in-process server) with its title, and a member
 // who leaves it no longer has it.
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
@@ -93,6 +94,75 @@ namespace Messenger.AppTests
             Assert.True(left.IsOk, left.IsError ? left.ErrorValue.ToString() : "");
             Assert.DoesNotContain("Team 12", await GroupTitles(cb, cts.Token));
             Assert.Contains("Team 12", await GroupTitles(cc, cts.Token));
+        }
+
+        static async Task<T> Run<T>(Member client, Client.Request<T, Client.RequestError> request, CancellationToken ct)
+        {
+            var res = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, request), null, ct);
+            Assert.True(res.IsOk, res.IsError ? res.ErrorValue.ToString() : "");
+            return res.ResultValue;
+        }
+
+        /// <summary>Issues 12/13: the app creates a group with a photo picked from the gallery; the member's chats list carries the
+        /// group's photo and its file downloads with the picked bytes. The member then sets another photo: the app's chats list
+        /// gets it (the group's avatar is loaded on the device with those bytes).</summary>
+        [Fact]
+        public async Task GroupPhotoReachesTheMembersChatsLists()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(40));
+            var dan = AppHost.Server.Store.AddUser("15551203", "Dan12", "Member");
+            var cd = await SignedIn(dan, cts.Token);
+            var media = Directory.CreateTempSubdirectory("grpphoto").FullName;
+            var red = Enumerable.Range(0, 300).Select(i => (byte)i).ToArray();
+            File.WriteAllBytes(Path.Combine(media, "red.png"), red);
+            System.Environment.SetEnvironmentVariable("MESSENGER_MEDIA_DIR", media);
+
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("Search");
+            app.Tap(Icons.addFilled.Item1);
+            app.WaitFor("Create group");
+            AddContact(app, "Dan12", "+15551203");
+            app.Tap("Create group");
+            app.WaitFor("[ ] Dan12");
+            app.Tap("Dan12");
+            app.Tap("Next");
+            app.WaitFor("Group name");
+            app.Tap("Photo");
+            for (int i = 0; i < 40 && app.Screen().Contains("No group photo"); i++) Thread.Sleep(250);
+            app.Type("Group name Photo 12");
+            Thread.Sleep(500);
+            app.Tap("Create group");
+            app.WaitFor("Message:");
+
+            ChatEntry chat = null;
+            for (int i = 0; i < 40 && chat?.Photo == null; i++, Thread.Sleep(250))
+            {
+                var d = Assert.IsType<Dialogs.DialogsEntry>(await Run(cd, Api.Messages.getDialogs(false, null, 0, 0, InputPeer.InputPeerEmpty, 50, 0), cts.Token)).Item;
+                chat = d.Chats.OfType<Chat.ChatEntry>().Select(c => c.Item).FirstOrDefault(c => c.Title == "Photo 12");
+            }
+            Assert.NotNull(chat?.Photo);
+            var small = chat.Photo.Value.PhotoSmall.Item;
+            var file = await Run(cd, Api.Upload.getFile(false, InputFileLocation.NewInputPeerPhotoFileLocation(
+                new InputPeerPhotoFileLocation(false, InputPeer.NewInputPeerChat(new InputPeerChat(chat.Id)), small.VolumeId, small.LocalId)), 0, 1 << 20), cts.Token);
+            Assert.Equal(red, file.Bytes);
+
+            // The member sets another photo; the app loads it as the group's avatar.
+            var blue = red.Reverse().ToArray();
+            Assert.True(Bool.toBoolean(await Run(cd, Api.Upload.saveFilePart(77, 0, blue), cts.Token)));
+            await Run(cd, Api.Messages.editChatPhoto(chat.Id, InputChatPhoto.NewInputChatUploadedPhoto(
+                new InputChatUploadedPhoto(InputFile.NewInputFileEntry(new InputFileEntry(77, 1, "blue.png", ""))))), cts.Token);
+            long peerId = (long)(uint)chat.Id | Messenger.Shared.SystemTypes.Peer.ChatFlag;
+            Messenger.Shared.Storage.Types.PeerData peer = null;
+            for (int i = 0; i < 40; i++, Thread.Sleep(250))
+            {
+                peer = (await FSharpAsync.StartAsTask(Messenger.Shared.Storage.PeerData.getAsync(new[] { peerId }), null, cts.Token)).Single();
+                if (peer.PeerAvatar.IsPhoto && File.ReadAllBytes(Messenger.Shared.Storage.Storage.Images.GetPath(peer.AvatarLocation.Value)).SequenceEqual(blue)) break;
+            }
+            Assert.True(peer.PeerAvatar.IsPhoto);
+            Assert.Equal(blue, File.ReadAllBytes(Messenger.Shared.Storage.Storage.Images.GetPath(peer.AvatarLocation.Value)));
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
         }
     }
 }

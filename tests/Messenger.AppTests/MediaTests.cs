@@ -1,6 +1,7 @@
 // Media in a chat (issue 11): a photo the app sends through its message queue (the queue uploads the file in parts) reaches
 // the other account, whose download of it by its file location gives the same bytes; and a photo the other account uploads in
-// parts and sends is downloaded by the app's media storage (as the chat's image view does) with the same bytes.
+// parts and sends is downloaded by the app's media storage (as the chat's image view does) with the same bytes; an upload whose
+// connection drops after its first part goes on from the next part once connected again, and the photo arrives whole.
 using System;
 using System.IO;
 using System.Linq;
@@ -86,6 +87,52 @@ namespace Messenger.AppTests
                 received.Id, received.AccessHash, locations, new CancellationTokenSource(), Shared.Client.getMediaClient()), cts.Token);
             Assert.True(file.IsOk, file.IsError ? file.ErrorValue.ToString() : "");
             Assert.Equal(back, File.ReadAllBytes(file.ResultValue));
+        }
+
+        [Fact]
+        public async Task PhotoUploadInterruptedByADroppedConnectionResumesAndArrivesWhole()
+        {
+            var app = AppHost.App;
+            try { app.EnsureSignedIn(); } catch (Exception) when (app.Screen().Contains("Syncing")) { }
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var other = store.AddUser("15550178", "Resume", "Friend");
+
+            // A PNG header and 400000 more bytes: seven parts of 64 KiB.
+            var bytes = Convert.FromHexString("89504E470D0A1A0A0000000D4948445200000064000000500806000000").Concat(new byte[400000].Select((_, i) => (byte)(i * 13))).ToArray();
+            var path = Path.Combine(Directory.CreateTempSubdirectory("messenger-media-").FullName, "resume.png");
+            File.WriteAllBytes(path, bytes);
+            string md5;
+            using (var f = File.OpenRead(path)) md5 = Convert.ToHexString(Messenger.Core.Hash.md5(f)).ToLowerInvariant();
+            long randomId = Random.Shared.NextInt64();
+            var link = await Run(Shared.Storage.Helpers.getFileLinkForMd5(randomId, "resume.png", path, Shared.Storage.Types.FileLinkType.Photo, md5), cts.Token);
+
+            // Once the first part is acknowledged, the connection the upload goes on drops.
+            int dropped = 0;
+            var acknowledged = new System.Collections.Generic.List<int>();
+            using var progress = Shared.FileApi.fileEventStream.Sub(Microsoft.FSharp.Core.FuncConvert.FromAction<Tuple<string, Shared.FileEvent>>(e =>
+            {
+                if (e.Item1 != randomId.ToString()) return;
+                lock (acknowledged) acknowledged.Add(((Shared.FileEvent.UploadDownload)e.Item2).Item);
+                if (Interlocked.CompareExchange(ref dropped, 1, 0) == 0)
+                    Shared.Client.getMediaClient().Socket.Value.Shutdown(System.Net.Sockets.SocketShutdown.Both);
+            }));
+            var media = InputMedia.NewInputMediaUploadedPhoto(new InputMediaUploadedPhoto(InputFile.NewInputFileEntry(new InputFileEntry(link.Id, 0, "resume.png", md5)), null, null));
+            await Run(Messenger.Server.MessageQueue.putAsync(Shared.MessageQueue.QueueItemType.NewSendMedia(new Messages_SendMedia(false, false, true,
+                InputPeer.NewInputPeerUser(new InputPeerUser(other.Id, other.AccessHash)), null, media, "", randomId, null, null, null)), Shared.Client.current), cts.Token);
+
+            MessageRecord sent = null;
+            while (sent == null)
+            {
+                await Task.Delay(100, cts.Token);
+                lock (store.Gate)
+                    sent = other.Dialogs.TryGetValue(PeerKey.User(me.Id), out var d) ? d.Messages.Values.FirstOrDefault(m => m.Media != null) : null;
+            }
+            // Each part was acknowledged once, in order: the upload went on from the part the drop interrupted.
+            lock (acknowledged) Assert.Equal(new[] { 14, 28, 42, 57, 71, 85, 100 }, acknowledged);
+            var photo = (Photo.PhotoEntry)((MessageMedia.MessageMediaPhoto)sent.Media).Item.Photo.Value;
+            Assert.Equal(bytes, store.PhotoFiles[photo.Item.Id]);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Settings (issue 13): the app's account reaches Settings by the bottom navigation panel's tab and, on the privacy page,
 // lets nobody see its phone number; another account (a raw 008 client of the same in-process server) sees the phone
-// in users.getFullUser before, and no phone after.
+// in users.getFullUser before, and no phone after. Language: switching to French changes the settings page's strings.
+// A last-seen rule also holds in the lists another account gets (its contacts list shows "last seen recently").
 using System;
 using System.Linq;
 using System.Net;
@@ -87,6 +88,70 @@ namespace Messenger.AppTests
             Assert.Contains("Petra", app.Screen());
             app.Back();
             app.WaitFor("Message:");
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("< Chats >");
+        }
+
+        [Fact]
+        public void SwitchingTheLanguageChangesTheSettingsPagesStrings()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("< Settings >");
+            app.Tap("Settings");
+            app.WaitFor("< Language >");
+            app.Tap("Language");
+            app.WaitFor("< fr >");
+            app.Tap("fr");
+            app.WaitFor("< * fr >");
+            Assert.Contains("Langue", app.Screen());
+            app.Back();
+            app.WaitFor("< Confidentialité >");
+            Assert.Contains("Paramètres", app.Screen());
+            Assert.DoesNotContain("< Privacy >", app.Screen());
+
+            // Back to English for the tests after this one.
+            app.Tap("Langue");
+            app.WaitFor("< en >");
+            app.Tap("en");
+            app.WaitFor("< * en >");
+            app.Back();
+            app.WaitFor("< Privacy >");
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("< Chats >");
+        }
+
+        [Fact]
+        public async Task LastSeenHiddenFromNobodyIsNotShownInTheOtherAccountsContactsList()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(30));
+            var vera = AppHost.Server.Store.AddUser("15550450", "Vera", "Hidden");
+            var other = new Other(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            await other.ConnectAsync(cts.Token);
+            AppHost.Server.Store.AuthKeys.Values.First(k => k.Key.SequenceEqual(other.AuthKey)).UserId = vera.Id;
+            // Vera is online and lets nobody see her last seen time.
+            Assert.True((await FSharpAsync.StartAsTask(Client.Request.executeAsync(other, Api.Account.setPrivacy(InputPrivacyKey.InputPrivacyKeyStatusTimestamp,
+                new[] { InputPrivacyRule.InputPrivacyValueDisallowAll })), null, cts.Token)).IsOk);
+            Assert.True((await FSharpAsync.StartAsTask(Client.Request.executeAsync(other, Api.Account.updateStatus(Bool.BoolFalse)), null, cts.Token)).IsOk);
+
+            // The app's account adds her as a contact: the contacts list shows her as seen recently, not online.
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("< Contacts >");
+            app.Tap("Contacts");
+            app.WaitFor("< Add contact >");
+            app.Tap("Add contact");
+            app.WaitFor("First name:");
+            app.Type("2 Vera");
+            app.WaitFor("First name: Vera");
+            app.Type("4 15550450");
+            app.WaitFor("Phone: 15550450");
+            app.Tap("Add");
+            app.WaitFor("Vera Hidden");
+            var lines = app.Screen().Split('\n').Select(l => l.Trim()).ToList();
+            Assert.Equal("last seen recently", lines[lines.IndexOf("Vera Hidden") + 1]);
             AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
             app.WaitFor("< Chats >");
         }

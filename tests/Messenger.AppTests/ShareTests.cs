@@ -33,7 +33,7 @@ namespace Messenger.AppTests
             return client;
         }
 
-        static async Task<string[]> History(Other client, UserRecord with, CancellationToken ct)
+        internal static async Task<string[]> History(Client.MtProtoClient client, UserRecord with, CancellationToken ct)
         {
             var peer = InputPeer.NewInputPeerUser(new MtProto.Api.Scheme.Common.InputPeerUser(with.Id, with.AccessHash));
             var res = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.getHistory(peer, 0, 0, 0, 20, 0, 0, 0)), null, ct);

@@ -71,6 +71,10 @@ namespace Messenger
         var arg00 = (client = Shared.Client.current);
         startMessageQueue(arg00);
         SelfOnlineStatusManger.startSelfStatusUpdate ();
+        // The audio player's panel listens from the start (a voice message's play goes to it through AudioPanel.post).
+        foreach (var extension in PageExtensions.extensions)
+          if (extension.page == AppPage.AudioPanel)
+            extension.init.Invoke (null);
       }
     }
   }

@@ -40,6 +40,8 @@ namespace Messenger
                     if (model == null) createCallPagesOf(page, ref model);
                     if (model == null) createDigestPageOf(page, ref model);
                     if (model == null) createWebPagesOf(page, ref model);
+                    if (model == null) createLocationPageOf(page, ref model);
+                    if (model == null) createEditPageOf(page, ref model);
                     break;
             }
         }

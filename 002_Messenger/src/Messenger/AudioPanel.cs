@@ -150,11 +150,30 @@ namespace Messenger
                     Progress progress = new Progress(player.Position, player.Duration);
                     if (model.onProgress != null)
                         model.onProgress.Value.Invoke(progress);
+                    // The strip's bar shows how far the message has played.
+                    if (model.progressRef.TryValue != null && progress.duration != null && progress.duration.Value > TimeSpan.Zero)
+                    {
+                        ProgressBar bar = model.progressRef.Value;
+                        double played = progress.position.TotalMilliseconds / progress.duration.Value.TotalMilliseconds;
+                        Device.BeginInvokeOnMainThread(() => bar.Progress = played);
+                    }
                     // The end of the message ends the strip.
                     if (player.CurrentState.IsStopped)
                         return update<T>(Message.StopAndHidePlayer, model);
                     return Tuple.Create(model, none, NavigationMessage.NoOp);
             }
+        }
+
+        /// <summary>The strip's bar (the ticks move it through the ref).</summary>
+        static ViewElement progressBar(ViewRef<ProgressBar> progressRef)
+        {
+            var attribs = new AttributesBuilder(3);
+            attribs.Add(Fabulous.XamarinForms.ViewAttributes.WidthRequestAttribKey, 80.0);
+            attribs.Add(Fabulous.XamarinForms.ViewAttributes.VerticalOptionsAttribKey, LayoutOptions.Center);
+            attribs.Add(ViewElement.RefAttribKey, progressRef.Unbox);
+            return ViewElement.Create(FuncConvert.FromFunc(() => new ProgressBar()),
+                FuncConvert.FromAction<FSharpValueOption<ViewElement>, ViewElement, ProgressBar>(Fabulous.XamarinForms.ViewBuilders.UpdateProgressBar),
+                FuncConvert.FromAction<int, FSharpValueOption<ViewElement>, ViewElement, object>(Fabulous.XamarinForms.ViewBuilders.UpdateProgressBarAttachedProperties), attribs);
         }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch)
@@ -169,6 +188,7 @@ namespace Messenger
                 content: FView.StackLayout(orientation: StackOrientation.Horizontal, children: new[]
                 {
                     FView.Label(text: message == null ? string.Empty : message.sender + "  " + message.date.ToLocalTime().ToString("t"), verticalOptions: LayoutOptions.Center, horizontalOptions: LayoutOptions.FillAndExpand),
+                    progressBar(model.progressRef),
                     FView.Button(text: global::Localization.Resources.AudioPanel_Close, command: () => dispatch.Invoke(Message.StopAndHidePlayer)),
                 }));
         }

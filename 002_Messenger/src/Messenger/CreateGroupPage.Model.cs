@@ -66,8 +66,8 @@ namespace Messenger
             public bool IsValid => !string.IsNullOrWhiteSpace(GroupName) && SelectedUserIds.Count > 0;
 
             internal Model With(Steps step = null, string searchText = null, long[] contactIds = null, FSharpSet<long> selected = null, SearchStatus searchStatus = null,
-                string groupName = null, bool? isCreating = null, bool? failed = null) =>
-                new Model(step ?? Step, searchText ?? SearchText, SelectedImage, SearchFieldRef, FrameRef, FilteredUsers, contactIds ?? ContactIds, FoundIds,
+                string groupName = null, bool? isCreating = null, bool? failed = null, UI.MediaPath image = null) =>
+                new Model(step ?? Step, searchText ?? SearchText, image != null ? FSharpOption<UI.MediaPath>.Some(image) : SelectedImage, SearchFieldRef, FrameRef, FilteredUsers, contactIds ?? ContactIds, FoundIds,
                     selected ?? SelectedUserIds, searchStatus ?? SearchStatus, groupName ?? GroupName, isCreating ?? IsCreating, failed ?? Failed);
         }
 
@@ -80,6 +80,7 @@ namespace Messenger
             public sealed class Loaded : Message { public readonly UserEntry[] item; public Loaded(UserEntry[] item) { this.item = item; } }
             public sealed class Created : Message { public readonly long peerId; public Created(long peerId) { this.peerId = peerId; } }
             public sealed class CreateFailed : Message { }
+            public sealed class ImagePicked : Message { public readonly UI.MediaPath item; public ImagePicked(UI.MediaPath item) { this.item = item; } }
             sealed class Simple : Message { }
             public static Message SearchFocused { get; } = new Simple();
             public static Message Load { get; } = new Simple();
@@ -119,9 +120,12 @@ namespace Messenger
                     long[] ids = new FoundPeersSequence(model, loaded.item, null, 0, null).Select(p => p.Id).ToArray();
                     return Tuple.Create(model.With(contactIds: ids), none, NavigationMessage.NoOp);
                 case Message.Created created:
-                    // The new group's chat opens over the chats list.
+                    // The new group's chat opens over the chats list; the chosen photo is uploaded and set meanwhile.
                     if (created.peerId != 0L) NotificationActions.tryOpenChat(null, created.peerId);
+                    if (created.peerId != 0L && model.SelectedImage != null) CommunicationProfile.CommunicationEditPage.setPhotoAsync(created.peerId, model.SelectedImage.Value);
                     return Tuple.Create(model.With(isCreating: false), none, NavigationMessage.PopToRoot);
+                case Message.ImagePicked picked:
+                    return Tuple.Create(model.With(image: picked.item), none, NavigationMessage.NoOp);
                 case Message.CreateFailed _:
                     return Tuple.Create(model.With(isCreating: false, failed: true), none, NavigationMessage.NoOp);
             }
@@ -183,6 +187,9 @@ namespace Messenger
             else
             {
                 rows.AddRange(new ViewElementSequence(model, 0, null));
+                if (model.SelectedImage != null) rows.Add(Avatars.circleAvatar(64.0, model.SelectedImage.Value.Path, "create_group_photo"));
+                rows.Add(View.Button(text: Localization.Resources.Common_Photo,
+                    command: () => CommunicationProfile.CommunicationEditPage.pickPhoto(p => dispatch.Invoke(new Message.ImagePicked(p)))));
                 rows.Add(entry(model.GroupName, Localization.Resources.CommunicationEditPage_GroupName, t => dispatch.Invoke(new Message.UpdateGroupName(t))));
                 rows.AddRange(model.SelectedUserIds.Where(model.FilteredUsers.ContainsKey).Select(id => View.Label(text: model.FilteredUsers[id].Peer.Title.Fullname)));
                 rows.Add(View.Button(text: model.IsCreating ? Localization.Resources.CreateChannelPage_Creating : Localization.Resources.ChatsInfoPage_CreateGroup,

@@ -102,6 +102,8 @@ namespace Messenger
                 content = FView.Label(text: model.message == null ? "" : "Loading…", textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             else if (model.file.Value.Item2 != null && model.file.Value.Item2.StartsWith("image/"))
                 content = Messenger.Xamarin.ControlViews.SelveliaImage(model.file.Value.Item1, new ToggleHeaderTap(dispatch));
+            else if (model.file.Value.Item2 != null && model.file.Value.Item2.StartsWith("video/"))
+                content = Fabulous.Messenger.VideoPlayer.VideoPlayerExtension.CreateVideoPlayer(FSharpOption<string>.Some(model.file.Value.Item1), FSharpOption<bool>.Some(true));
             else
                 content = FView.Label(text: Path.GetFileName(model.file.Value.Item1), textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             ViewElement header = model.message == null ? FView.StackLayout(orientation: StackOrientation.Horizontal, children: new[] { View.Header.backButton(dispatch) })

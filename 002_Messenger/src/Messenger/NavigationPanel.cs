@@ -20,10 +20,10 @@ namespace Messenger
             public Model(NavigationPanelPage page, FSharpFunc<Unit, Unit> init) { this.page = page; this.init = init; }
         }
 
-        static readonly Tuple<string, int>[] tabs =
+        static Tuple<string, int>[] tabs => new[]
         {
-            Tuple.Create("Chats", AppPage.Tags.ChatsInfoPage), Tuple.Create("Calls", AppPage.Tags.Calls),
-            Tuple.Create("Contacts", AppPage.Tags.Contacts), Tuple.Create("Digest", AppPage.DigestTags.Digest), Tuple.Create("Settings", AppPage.SettingsTags.Settings),
+            Tuple.Create(global::Localization.Resources.NavigationPanel_Chats, AppPage.Tags.ChatsInfoPage), Tuple.Create(global::Localization.Resources.NavigationPanel_Calls, AppPage.Tags.Calls),
+            Tuple.Create(global::Localization.Resources.NavigationPanel_Contacts, AppPage.Tags.Contacts), Tuple.Create(global::Localization.Resources.NavigationPanel_Digest, AppPage.DigestTags.Digest), Tuple.Create(global::Localization.Resources.NavigationPanel_Settings, AppPage.SettingsTags.Settings),
         };
 
         static NavigationMessage open(int tag) =>

@@ -1,6 +1,6 @@
-// Plugin.Media replacement: CrossMedia.Current; on this machine picking, taking a photo and taking a video
-// all hand over the newest matching file of the folder the MESSENGER_MEDIA_DIR environment variable names
-// (no folder or no such file: null, as when the user cancels).
+// Plugin.Media replacement: CrossMedia.Current; on this machine picking (the gallery: a photo or a video), taking a
+// photo and taking a video all hand over the newest matching file of the folder the MESSENGER_MEDIA_DIR environment
+// variable names (no folder or no such file: null, as when the user cancels).
 using System;
 using System.IO;
 using System.Linq;
@@ -19,7 +19,7 @@ namespace Plugin.Media
             static readonly string[] photos = { ".jpg", ".jpeg", ".png", ".gif", ".webp", ".bmp" };
             static readonly string[] videos = { ".mp4", ".mov", ".3gp", ".mkv", ".webm" };
 
-            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default) => Task.FromResult(Newest(photos));
+            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default) => Task.FromResult(Newest(photos.Concat(videos).ToArray()));
             public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options, CancellationToken token = default) => Task.FromResult(Newest(photos));
             public Task<MediaFile> TakeVideoAsync(StoreVideoOptions options, CancellationToken token = default) => Task.FromResult(Newest(videos));
 

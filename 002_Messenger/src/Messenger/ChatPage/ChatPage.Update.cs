@@ -300,6 +300,14 @@ namespace Messenger.ChatPage
                 if (await System.Threading.Tasks.Task.WhenAny(picked.Task, System.Threading.Tasks.Task.Delay(30000)) != picked.Task) return (FSharpOption<Msg>)null;
             }
             var path = picked.Task.Result;
+            // A video from the gallery goes as a video document (its size and length unknown here: the row reads them from the file).
+            if (Messenger.Shared.ApiExtensions.MimeTypes.getMimeType(System.IO.Path.GetExtension(path.FileName)).StartsWith("video/"))
+            {
+                var video = DocumentAttribute.NewDocumentAttributeVideo(new DocumentAttributeVideo(false, true, path.fileType is UI.FileType.Video v ? (int)v.duration : 0, 0, 0));
+                var request = await FSharpAsync.StartAsTask(Helpers.singleMedia(path.FileName, path.Path, new[] { video }, peerId, null, "", null), null, null);
+                await FSharpAsync.StartAsTask(Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMedia(request), Messenger.Shared.Client.current), null, null);
+                return (FSharpOption<Msg>)null;
+            }
             long randomId = BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0);
             string md5;
             using (var f = System.IO.File.OpenRead(path.Path)) md5 = Convert.ToHexString(Messenger.Core.Hash.md5(f)).ToLowerInvariant();
@@ -390,8 +398,38 @@ namespace Messenger.ChatPage
                     // Picked files go as documents through the queue (it uploads them).
                     return Ret(model, ListModule.Concat(x.Item.Select(f => Cmd.ofAsyncMsgOption(Then(Helpers.singleMedia(f.Name, f.fileLocation, new DocumentAttribute[0], model.chatId, null, "", null), req =>
                         Then(Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMedia(req), Messenger.Shared.Client.current), _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null))))).ToList()));
+                case Msg.ShowLocation x:
+                    return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewLocation(x.Item.Lat, x.Item.Long)));
+                case Msg.SaveFileToDownloads x when FileSaveToDownloads.Current != null && x.Item.Media != null:
+                {
+                    // A downloaded file is copied to Downloads under its name; "Saving..." shows the progress meanwhile.
+                    var m = x.Item.Media.Value.Item1;
+                    var key = FSharpFunc<long, MessageMedia>.InvokeFast(Messenger.Storage.MediaStorage.getMessageMediaHash, x.Item.Id, m)?.Value;
+                    var path = key != null && model.media.TryGetValue(key, out var file) ? MessageView.LocalPath(file) : null;
+                    var doc = Messenger.Shared.SystemTypes.document(m);
+                    if (path == null || doc == null) return Ret(model, none);
+                    var name = doc.Value.Attributes.OfType<DocumentAttribute.DocumentAttributeFilename>().Select(a => a.Item.FileName).FirstOrDefault() ?? System.IO.Path.GetFileName(path);
+                    var bar = model.progressSaveFile.progressBar;
+                    model.progressSaveFile = new SaveFileToDownloads(true, bar);
+                    var progress = FSharpFunc<double, Unit>.FromConverter(p => { Device.BeginInvokeOnMainThread(() => { if (bar.TryValue != null) bar.Value.Progress = p; }); return null; });
+                    return Ret(Bump(model), Cmd.ofAsyncMsg(global::Async.map(FSharpFunc<FSharpResult<string, string>, Msg>.FromConverter(Msg.NewSaveFileToDownloadsResult),
+                        FSharpFunc<FSharpFunc<double, Unit>, string>.InvokeFast(FileSaveToDownloads.Current.Value.SaveToDownloads, progress, path, name))));
+                }
+                case Msg.SaveFileToDownloadsResult x:
+                    model.progressSaveFile = new SaveFileToDownloads(false, model.progressSaveFile.progressBar);
+                    UI.Toast.showToast(x.Item.IsOk ? x.Item.ResultValue : x.Item.ErrorValue, UI.Toast.TypeToast.Long);
+                    return Ret(Bump(model), none);
                 case Msg.OpenMedia x:
                     return Tuple.Create(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewMedia(x.peerId, FSharpOption<MtProto.Api.Scheme.Common.MessageMedia>.Some(x.messageMedia), x.messageId)));
+                // Voice: the microphone pressed (the permission, then the recorder starts), released (stop and send),
+                // locked, cancelled; the recorder's states come back as SetVoiceMessageState. StopVoiceRecording's fields:
+                // (fromBack, navigation, needSendVoice, cancelled): the released microphone sends, leaving the page keeps the file.
+                case Msg.StopVoiceRecording x:
+                    return StopVoiceRecording(model, x.Item3, x.Item2, x.Item1, x.Item4, null);
+                case Msg.SetVoiceMessageState _:
+                    return SetVoiceMessageState(msg, model, null);
+                case Msg.DeleteVoice x:
+                    return StopVoiceRecording(model, false, x.Item1, false, true, null);
                 case Msg.GoToPeerProfilePage x:
                     return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChatProfile(x.Item)));
                 default:
@@ -408,6 +446,8 @@ namespace Messenger.ChatPage
                     // The attach sheet: photo or video, a file, the location.
                     if (msg.IsShowAttachActions)
                         return Ret(model, Cmd.ofAsyncMsgOption(new ActionSheetComputation(new[] { global::Localization.Resources.ChatPage_PhotoOrVideo, global::Localization.Resources.ChatPage_Documents, global::Localization.Resources.ChatPage_Location, global::Localization.Resources.AttachContact }).Invoke(null)));
+                    if (msg.IsSendLocation)
+                        return Ret(model, Cmd.ofAsyncMsgOption(SendLocationPage.sendCurrentAsync(model.chatId)));
                     if (msg.IsAddMedia)
                         return Ret(model, Cmd.ofAsyncMsgOption(SendPickedPhoto(model.chatId)));
                     if (msg.IsGoToProfilePage)
@@ -424,7 +464,16 @@ namespace Messenger.ChatPage
                         return OpenStickersPanel(model, null);
                     if (msg.IsCloseStickersBottomPanel)
                         return CloseStickersPanel2(model, null);
-                    // Media, stickers, calls, voice and the panels are a later issue.
+                    if (msg.IsPrepareRecording)
+                        return Ret(model, Cmd.ofAsyncMsgOption(Then(Messenger.Platform.Permissions.requestPermission.Invoke(Messenger.Platform.Permissions.Permission.RecordVoice),
+                            r => AsyncValue(r.IsOk ? FSharpOption<Msg>.Some(Msg.StartRecording) : null))));
+                    if (msg.IsStartRecording)
+                        return Ret(model, AsyncCmd(new ModelAsyncMessage(model)));
+                    if (msg.IsInfiniteRecording)
+                        return ResetWithHaptic(model, null);
+                    if (msg.IsSendVoice && model.voiceRecording.recordingState is Messenger.Platform.AudioRecorder.State.Recorded recorded)
+                        return ResetVoiceRecorder(model, null, AsyncCmd(new AudioRecordingContext(model, recorded.Item)));
+                    // Media, stickers, calls and the panels are a later issue.
                     return Ret(model, none);
             }
         }
@@ -457,6 +506,7 @@ namespace Messenger.ChatPage
         internal static ViewElement inputPanel(PageModel model, FSharpFunc<Msg, Unit> dispatch)
         {
             var bottom = new List<ViewElement>();
+            bottom.Add(VoicePanel.recordingPanel(model, dispatch));
             if (model.replyTo != null)
                 bottom.Add(View.Label(text: "↪ " + model.replyTo.Value.msg.Raw.Text, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.CloseReply)) }));
             if (model.selectionEnabled)
@@ -484,7 +534,8 @@ namespace Messenger.ChatPage
                     Commands.stickers(new Thickness(4, 0), dispatch, null, model.inputRef),
                     Views.icon(true, new Thickness(4, 0), Icons.fileCircuit.Item1, Icons.fileCircuit.Item2, FuncConvert.FromAction(() => dispatch.Invoke(Msg.ShowAttachActions)), null),
                     editor,
-                    View.Button(text: global::Localization.Resources.ChatPage_Send, command: () => dispatch.Invoke(Msg.SendMessage)) }));
+                    View.Button(text: global::Localization.Resources.ChatPage_Send, command: () => dispatch.Invoke(Msg.SendMessage)),
+                    Commands.microphone(dispatch, model) }));
                 // The sticker panel the navigation opened for this chat (the page's own shell doesn't show it).
                 var shown = model.stickerPanelEnabled ? Messenger.AppPageCache.getAnyType(AppPage.NewChat(model)) : null;
                 if (shown != null && shown.Value.stickerPanelPage.IsOpen && shown.Value.stickerPanelPage.model != null)

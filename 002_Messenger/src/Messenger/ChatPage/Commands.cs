@@ -217,7 +217,7 @@ namespace Messenger.ChatPage
 
             // Built with the model's key attribute, so keyed matching in Fabulous treats renders
             // with the same key as the same element.
-            ViewElement microphoneView = ViewElement.Create<Messenger.Xamarin.RecordingVoice.RecordingVoiceView>(new Commands.RecordingVoiceViewFactory(), new Commands.RecordingVoiceViewNoOpUpdater(), Commands.CreateGenericNoOpUpdater<object>(), attribBuilder).WithAttribute<string>(Fabulous.ViewElement.KeyAttribKey, key);
+            ViewElement microphoneView = ViewElement.Create<Messenger.Xamarin.RecordingVoice.RecordingVoiceView>(new Commands.RecordingVoiceViewFactory(), new Commands.RecordingVoiceViewUpdater(), Commands.CreateGenericNoOpUpdater<object>(), attribBuilder).WithAttribute<string>(Fabulous.ViewElement.KeyAttribKey, key);
 
             Messenger.Models.ChatPage.VoiceRecordingModel item = model.voiceRecording;
             bool infinite = model.voiceRecording.acpg;
@@ -582,13 +582,17 @@ namespace Messenger.ChatPage
             }
         }
 
-        internal sealed partial class RecordingVoiceViewNoOpUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, Messenger.Xamarin.RecordingVoice.RecordingVoiceView, Unit>
+        internal sealed partial class RecordingVoiceViewUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, Messenger.Xamarin.RecordingVoice.RecordingVoiceView, Unit>
         {
-            internal RecordingVoiceViewNoOpUpdater()
+            internal RecordingVoiceViewUpdater()
             {
             }
 
-            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, Messenger.Xamarin.RecordingVoice.RecordingVoiceView target) => null;
+            public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, Messenger.Xamarin.RecordingVoice.RecordingVoiceView target)
+            {
+                Fabulous.Messenger.RecordingVoice.RecordingVoiceViewExtensions.UpdateRecordingVoiceView(prev, curr, target);
+                return null;
+            }
         }
 
         /// <summary>

@@ -197,6 +197,11 @@ namespace Messenger.ChatPage
                 // The client is read at tap time, so the load goes through whichever client is
                 // current then.
                 MtProto.Client.Client.MtProtoClient client = global::Messenger.Shared.Client.current;
+                // Until the file comes, the row shows it loading.
+                var key = FSharpFunc<long, MtProto.Api.Scheme.Common.MessageMedia>.InvokeFast(global::Messenger.Storage.MediaStorage.getMessageMediaHash, this.msgId, this.media);
+                if (key != null)
+                    mediaLoadedStream.Pub(new[] { Tuple.Create(key.Value, new global::Messenger.Models.Media.MediaFileUpdateField(2, new global::Messenger.Models.Media.MediaFileItem(
+                        FSharpOption<global::Messenger.Models.Media.MediaFileItemState>.Some(global::Messenger.Models.Media.MediaFileItemState.NewLoading(0.0)), null))) });
                 loading = loadMedia.Invoke(client);
                 // The load is started without waiting and with no cancellation token. Invoke
                 // returns before loading finishes, and repeated taps start separate loads.

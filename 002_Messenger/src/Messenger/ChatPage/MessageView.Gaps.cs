@@ -270,7 +270,7 @@ namespace Messenger.ChatPage
         }
 
         internal static string LocalPath(MediaFile file) =>
-            file == null ? null : LocalPath(file.photo) ?? LocalPath(file.file) ?? LocalPath(file.thumbnail);
+            file == null ? null : LocalPath(file.photo) ?? LocalPath(file.file) ?? LocalPath(file.thumbnail) ?? LocalPath(file.voice);
 
         internal sealed class MediaFileCheck : FSharpFunc<MediaFileItem, bool>
         {
@@ -349,6 +349,11 @@ namespace Messenger.ChatPage
                 })), null);
             else if (Messenger.Shared.SystemTypes.sticker(m.Item1) != null || Messenger.Shared.SystemTypes.gif(m.Item1) != null)
                 FSharpAsync.Start(forceLoadSingleMedia(msg.Id, m.Item1, mediaLoadedStream, msg.Date).Invoke(Messenger.Shared.Client.current), null);
+            // A voice message: asked for again at a later render until its file reaches the row (a stored file is
+            // published at once, maybe before the page listens).
+            else if (Messenger.Shared.SystemTypes.audio(m.Item1) != null)
+                FSharpAsync.Start(ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(forceLoadSingleMedia(msg.Id, m.Item1, mediaLoadedStream, msg.Date).Invoke(Messenger.Shared.Client.current),
+                    FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ => { lock (fetching) fetching.Remove(key.Value); return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero(); })), null);
         }
 
         internal sealed class VideoSourceFactory : FSharpFunc<Unit, Unit>

@@ -220,7 +220,9 @@ namespace Messenger.ChatPage
             if (document != null)
             {
                 DocumentEntry entry = document.Value;
-                FSharpFunc<Unit, Unit> onOpen = new DocumentLogHandler(media, msgId, entry);
+                // A file on the device is saved to Downloads; one not on the device yet is downloaded.
+                FSharpFunc<Unit, Unit> onOpen = LocalPath(file) != null ? FuncConvert.FromAction(() => dispatch.Invoke(Model.Message.NewSaveFileToDownloads(refMsg.contents)))
+                    : new DocumentLogHandler(media, msgId, entry);
                 // Logs the entry at debug level each time this view is built.
                 Log.kprintf<FSharpFunc<DocumentEntry, Unit>>(
                     "MessageViews",

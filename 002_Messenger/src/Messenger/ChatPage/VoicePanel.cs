@@ -1,6 +1,7 @@
 using System;
 using Fabulous;
 using Fabulous.XamarinForms;
+using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 
 namespace Messenger.ChatPage
@@ -29,6 +30,23 @@ namespace Messenger.ChatPage
                 textColor: recording ? Color.White : Color.Black, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             return Fabulous.XamarinForms.View.Frame(content: label, cornerRadius: size, hasShadow: false, padding: new Thickness(8d),
                 backgroundColor: recording ? Color.FromHex("#4A90E2") : Color.Transparent);
+        }
+
+        /// <summary>
+        /// Over the input while a recording runs: the time counter (the page's timer writes it), the lock frame
+        /// (a swipe up locks the recording) and Cancel (drops it).
+        /// </summary>
+        public static ViewElement recordingPanel(Messenger.Models.ChatPage.Model model, FSharpFunc<Messenger.ChatPage.Model.Message, Unit> dispatch)
+        {
+            var voice = model.voiceRecording;
+            var counter = Fabulous.XamarinForms.View.Label(text: global::Localization.Resources.RecordingAudioPanel_StartingTime, verticalOptions: LayoutOptions.Center)
+                .WithAttribute(ViewElement.RefAttribKey, voice.durationLabel.Unbox);
+            var lockFrame = Fabulous.XamarinForms.View.Frame(content: Fabulous.XamarinForms.View.Label(text: unlockIconParts.Item1, fontFamily: unlockIconParts.Item2),
+                hasShadow: false, padding: new Thickness(4d)).WithAttribute(ViewElement.RefAttribKey, voice.acpd.Unbox);
+            var cancel = Fabulous.XamarinForms.View.Label(text: global::Localization.Resources.ChatPage_Cancel, verticalOptions: LayoutOptions.Center,
+                gestureRecognizers: new[] { Fabulous.XamarinForms.View.TapGestureRecognizer(() => dispatch.Invoke(Messenger.ChatPage.Model.Message.NewStopVoiceRecording(false, null, false, true))) })
+                .WithAttribute(ViewElement.RefAttribKey, voice.acpc.Unbox);
+            return Fabulous.XamarinForms.View.StackLayout(orientation: StackOrientation.Horizontal, isVisible: voice.acpf.IsRecording, children: new[] { counter, lockFrame, cancel });
         }
     }
 }

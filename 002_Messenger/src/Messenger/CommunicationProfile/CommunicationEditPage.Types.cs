@@ -11,19 +11,21 @@ namespace Messenger.CommunicationProfile
 {
     public static partial class CommunicationEditPage
     {
-        /// <summary>The title and description of a group or channel being edited.</summary>
+        /// <summary>The title, description and photo (a picked picture, None: unchanged) of a group or channel being edited.</summary>
         public sealed class Model
         {
-            public readonly FSharpOption<InputChannel> channel;
+            public readonly Shared.Storage.Types.PeerData peer;
             public readonly string name;
             public readonly FSharpOption<string> description;
-            public Model(FSharpOption<InputChannel> channel, string name, FSharpOption<string> description) { this.channel = channel; this.name = name; this.description = description; }
+            public readonly FSharpOption<UI.MediaPath> photo;
+            public Model(Shared.Storage.Types.PeerData peer, string name, FSharpOption<string> description, FSharpOption<UI.MediaPath> photo = null) { this.peer = peer; this.name = name; this.description = description; this.photo = photo; }
         }
 
         public abstract class Message
         {
             public sealed class NameChanged : Message { public readonly string Text; public NameChanged(string text) { Text = text; } }
             public sealed class DescriptionChanged : Message { public readonly string Text; public DescriptionChanged(string text) { Text = text; } }
+            public sealed class PhotoPicked : Message { public readonly UI.MediaPath Photo; public PhotoPicked(UI.MediaPath photo) { Photo = photo; } }
             public sealed class Save : Message { }
             public sealed class Saved : Message { }
         }
@@ -46,13 +48,13 @@ namespace Messenger.CommunicationProfile
             switch (msg)
             {
                 case Message.NameChanged n:
-                    return Tuple.Create(new Model(model.channel, n.Text, model.description), Cmd.none<Message>(), NavigationMessage.NoOp);
+                    return Tuple.Create(new Model(model.peer, n.Text, model.description, model.photo), Cmd.none<Message>(), NavigationMessage.NoOp);
                 case Message.DescriptionChanged d:
-                    return Tuple.Create(new Model(model.channel, model.name, FSharpOption<string>.Some(d.Text)), Cmd.none<Message>(), NavigationMessage.NoOp);
-                case Message.Save _ when model.channel != null:
-                    var request = MtProto.Client.Api.Channels.editTitle(model.channel.Value, model.name);
-                    var run = MtProto.Client.Client.Request.executeAsync<Updates, MtProto.Client.Client.RequestError>(Shared.Client.current, request);
-                    return Tuple.Create(model, Cmd.ofAsyncMsg<Message>(FSharpAsync.StartAsTask(run, null, null).ContinueWith(_ => (Message)new Message.Saved()).ToAsync()), NavigationMessage.NoOp);
+                    return Tuple.Create(new Model(model.peer, model.name, FSharpOption<string>.Some(d.Text), model.photo), Cmd.none<Message>(), NavigationMessage.NoOp);
+                case Message.PhotoPicked p:
+                    return Tuple.Create(new Model(model.peer, model.name, model.description, FSharpOption<UI.MediaPath>.Some(p.Photo)), Cmd.none<Message>(), NavigationMessage.NoOp);
+                case Message.Save _:
+                    return Tuple.Create(model, Cmd.ofAsyncMsg<Message>(saveAsync(model).ToAsync()), NavigationMessage.NoOp);
                 default:
                     return Tuple.Create(model, Cmd.none<Message>(), NavigationMessage.Pop);
             }
@@ -61,7 +63,10 @@ namespace Messenger.CommunicationProfile
         static FSharpAsync<T> ToAsync<T>(this System.Threading.Tasks.Task<T> task) => FSharpAsync.AwaitTask(task);
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            Fabulous.XamarinForms.View.StackLayout(children: BuildEditView(model, dispatch, null)
+            Fabulous.XamarinForms.View.StackLayout(children: new[] { model.photo != null ? Avatars.circleAvatar(80.0, model.photo.Value.Path, "edit_photo")
+                    : Avatars.drawAvatar(80.0, model.peer.Id, model.peer.PeerAvatar, "edit_photo"),
+                    Fabulous.XamarinForms.View.Button(text: Localization.Resources.Common_Photo, command: () => pickPhoto(p => dispatch.Invoke(new Message.PhotoPicked(p)))) }
+                .Concat(BuildEditView(model, dispatch, null))
                 .Append(Fabulous.XamarinForms.View.Button(text: Localization.Resources.CommunicationProfilePage_Edit, command: () => dispatch.Invoke(new Message.Save()))).ToList());
     }
 

@@ -32,7 +32,8 @@ namespace Messenger.CommunicationProfile
                 new EntryViewUpdater(),
                 yhy<object>(),
                 InputAttributes(model.name, Resources.CommunicationEditPage_EnterName, new EntryFocusForwarder(dispatch).Invoke))
-                .WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
+                .WithAttribute<int>(ViewAttributes.RowAttribKey, 1)
+                .WithAttribute<EventHandler<TextChangedEventArgs>>(ViewAttributes.TextChangedAttribKey, (_, a) => dispatch.Invoke(new Message.NameChanged(a.NewTextValue)));
 
             ViewElement descriptionLabel = ViewElement.Create<Label>(
                 new HintLabelFactory(),

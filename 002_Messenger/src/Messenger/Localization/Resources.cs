@@ -199,6 +199,11 @@ namespace Localization
         public static string MessageViews_Me => Get("MessageViews_Me");
         public static string MessageViews_NoInf => Get("MessageViews_NoInf");
         public static string MessageViews_NotImpl => Get("MessageViews_NotImpl");
+        public static string NavigationPanel_Chats => Get("NavigationPanel_Chats");
+        public static string NavigationPanel_Calls => Get("NavigationPanel_Calls");
+        public static string NavigationPanel_Contacts => Get("NavigationPanel_Contacts");
+        public static string NavigationPanel_Digest => Get("NavigationPanel_Digest");
+        public static string NavigationPanel_Settings => Get("NavigationPanel_Settings");
         public static string NotFoundPage_Nothing => Get("NotFoundPage_Nothing");
         public static string Notification_Action_MarkAsRead => Get("Notification_Action_MarkAsRead");
         public static string Notification_Action_Reply => Get("Notification_Action_Reply");
@@ -317,6 +322,14 @@ namespace Localization
         public static string ProfilePage_UsernameHint => Get("ProfilePage_UsernameHint");
         public static string RecordingAudioPanel_StartingTime => Get("RecordingAudioPanel_StartingTime");
         public static string SecretChatName => Get("SecretChatName");
+        public static string SettingsPage_Appearance => Get("SettingsPage_Appearance");
+        public static string SettingsPage_DataAndStorage => Get("SettingsPage_DataAndStorage");
+        public static string SettingsPage_DeveloperSettings => Get("SettingsPage_DeveloperSettings");
+        public static string SettingsPage_Help => Get("SettingsPage_Help");
+        public static string SettingsPage_Language => Get("SettingsPage_Language");
+        public static string SettingsPage_NotificationsAndSounds => Get("SettingsPage_NotificationsAndSounds");
+        public static string SettingsPage_Privacy => Get("SettingsPage_Privacy");
+        public static string SettingsPage_Title => Get("SettingsPage_Title");
         public static string SharePage_ChooseChats => Get("SharePage_ChooseChats");
         public static string SharePage_Send => Get("SharePage_Send");
         public static string SharePage_SendComment => Get("SharePage_SendComment");

@@ -259,7 +259,8 @@ namespace Messenger.Models.ChatPage
             var mm = e?.Item.Media?.Value;
             var key = mm == null ? null : FSharpFunc<long, MessageMedia>.InvokeFast(Messenger.Storage.MediaStorage.getMessageMediaHash, raw.Id, mm);
             var rowMedia = mm == null || mm.IsMessageMediaEmpty ? null : FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>>.Some(Tuple.Create(mm, key != null && media.TryGetValue(key.Value, out var file) ? file : new Messenger.Models.Media.MediaFile(null, null, null, null)));
-            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, rowMedia, media, forwardInfo, null, false, false, false)));
+            bool downloading = rowMedia?.Value.Item2.file?.Value.State?.Value is Messenger.Models.Media.MediaFileItemState.Loading;
+            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, rowMedia, media, forwardInfo, null, false, downloading, false)));
         }
 
         // Fields under the names other callers read.

@@ -54,15 +54,15 @@ namespace Messenger.Platform
         }
 
         /// <summary>
-        /// The voice panel's state (F# union): None, Recording, Stopped (released before the
-        /// recorder started: the new file is dropped), Recorded, Playing, Error.
+        /// The voice panel's state (F# union): None, Stopped, Recording (tag 2, as the chat page
+        /// reads it), Recorded, Playing, Error.
         /// </summary>
         [Serializable]
         public class State
         {
             public static class Tags
             {
-                public const int None = 0, Recording = 1, Stopped = 2, Recorded = 3, Playing = 4, Error = 5;
+                public const int None = 0, Stopped = 1, Recording = 2, Recorded = 3, Playing = 4, Error = 5;
             }
 
             internal State(int tag) { Tag = tag; }
@@ -104,7 +104,7 @@ namespace Messenger.Platform
                 public AudioRecorder.Error Item => item;
             }
 
-            public override string ToString() => new[] { "None", "Recording", "Stopped", "Recorded", "Playing", "Error" }[Tag];
+            public override string ToString() => new[] { "None", "Stopped", "Recording", "Recorded", "Playing", "Error" }[Tag];
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Messenger.Platform
             for (int i = 0; i < bytes.Length; i++)
             {
                 int s = (int)((long)i * samples.Length / bytes.Length);
-                samples[s] = Math.Max(samples[s], (byte)Math.Abs((sbyte)bytes[i]));
+                samples[s] = Math.Max(samples[s], (byte)Math.Abs((int)(sbyte)bytes[i]));
             }
             return samples;
         }

@@ -40,14 +40,15 @@ namespace Messenger.Server
 
         static MtProto.Client.Client.MtProtoClient sendClient => queueClient ?? Messenger.Shared.Client.current;
 
-        /// <summary>Builds the item's payload, files it in PayloadQueue and starts sending it (unsentId: its row in UnsentMedia).</summary>
-        internal static FSharpAsync<Unit> sendQueueItemAsync(QueueItemType message, FSharpOption<long> unsentId)
+        /// <summary>Builds the item's payload, files it in PayloadQueue and starts sending it (unsentId: its row in UnsentMedia; via: the connection to send on, waited for).</summary>
+        internal static FSharpAsync<Unit> sendQueueItemAsync(QueueItemType message, FSharpOption<long> unsentId, MtProto.Client.Client.MtProtoClient via = null)
         {
             long id = unsentId == null ? 0L : unsentId.Value;
             return Then(getPayloadDataForMessageAsync<object>(message, null), result =>
                 Then(new HandlePayloadResult(message, id).Invoke(result), _ =>
                 {
                     // The send goes on by itself: the item is queued once its payload is filed.
+                    if (result.IsOk && via != null) return sendPayloadAsync(message, result.ResultValue, unsentId, via);
                     if (result.IsOk) start(sendPayloadAsync(message, result.ResultValue, unsentId));
                     return Done;
                 }));
@@ -82,10 +83,10 @@ namespace Messenger.Server
                 StorageMessage.getByIdAsync(QueuesCommon.getQueueItemIds(message).FirstOrDefault()));
         }
 
-        static FSharpAsync<Unit> sendPayloadAsync(QueueItemType message, byte[] payload, FSharpOption<long> unsentId)
+        static FSharpAsync<Unit> sendPayloadAsync(QueueItemType message, byte[] payload, FSharpOption<long> unsentId, MtProto.Client.Client.MtProtoClient via = null)
         {
             var ids = QueuesCommon.getQueueItemIds(message).ToArray();
-            var client = sendClient;
+            var client = via ?? sendClient;
             FSharpAsync<FSharpChoice<FSharpResult<Updates, MtProto.Client.Client.RequestError>, Exception>> answer = client == null
                 ? Ret(FSharpChoice<FSharpResult<Updates, MtProto.Client.Client.RequestError>, Exception>.NewChoice2Of2(new InvalidOperationException("No client")))
                 : FSharpAsync.Catch(MtProto.Client.Client.Request.executeAsync(client, toRequest(message, payload)));
@@ -106,7 +107,7 @@ namespace Messenger.Server
                 }
                 // Not reached the server: try again while the message still waits.
                 return Then(FSharpAsync.Sleep(3000), _ => Then(isStillPending(message), pending =>
-                    pending ? sendPayloadAsync(message, payload, unsentId) : Done));
+                    pending ? sendPayloadAsync(message, payload, unsentId, via) : Done));
             });
         }
 
@@ -297,15 +298,16 @@ namespace Messenger.Server
             public override FSharpAsync<Unit> Invoke(Unit _) => Done;
         }
 
-        /// <summary>putSync's send: connects when needed (startFn), then builds, files and sends the payload.</summary>
+        /// <summary>
+        /// putSync's send: connects when needed (startFn), then builds, files and sends the payload. startFn starts the
+        /// given (reply) connection only while the main one is down: then the send goes on it and is waited for (the
+        /// reply connection stops after it); else on the queue's.
+        /// </summary>
         internal sealed partial class DelayedSendMessageAsync
         {
             public override FSharpAsync<Unit> Invoke(Unit _) =>
                 Then(startFn.Invoke(30000).Invoke(FuncConvert.FromAction(() => { })), started =>
-                {
-                    if (started && queueClient == null) queueClient = client;
-                    return sendQueueItemAsync(message, null);
-                });
+                    sendQueueItemAsync(message, null, started && client.ConnectionState.Equals(MtProto.Client.Client.ConnectionState.Connected) ? client : null));
         }
 
         internal sealed partial class MessageSendThunk

@@ -185,7 +185,7 @@ namespace Messenger.SettingsPage
             public sealed class Select : Message { public readonly string Culture; public Select(string culture) { Culture = culture; } }
         }
 
-        public static Model empty => new Model(Local.getCurrentCulture(), new[] { "en", "ru" });
+        public static Model empty => new Model(Local.getCurrentCulture(), Local.availableCultures);
 
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
         {
@@ -195,7 +195,7 @@ namespace Messenger.SettingsPage
         }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Language", model.Languages.Select(l => SettingsRows.row<Message>((l == model.Current ? "* " : "") + l, null, dispatch, new Message.Select(l))).ToArray());
+            SettingsRows.page(global::Localization.Resources.SettingsPage_Language, model.Languages.Select(l => SettingsRows.row<Message>((l == model.Current ? "* " : "") + l, null, dispatch, new Message.Select(l))).ToArray());
     }
 
     /// <summary>Appearance: the font size of the app, kept in the local settings.</summary>
@@ -320,14 +320,14 @@ namespace Messenger.SettingsPage
             SettingsRows.ret<Model, Message>(model, NavigationMessage.NewPush(((Message.Open)msg).Page));
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Settings",
-                SettingsRows.row<Message>("Profile", null, dispatch, new Message.Open(AppPage.Profile)),
-                SettingsRows.row<Message>("Privacy", null, dispatch, new Message.Open(AppPage.Privacy)),
-                SettingsRows.row<Message>("Notifications and sounds", null, dispatch, new Message.Open(AppPage.NotificationAndSound)),
-                SettingsRows.row<Message>("Appearance", null, dispatch, new Message.Open(AppPage.Appearance)),
-                SettingsRows.row<Message>("Data and storage", null, dispatch, new Message.Open(AppPage.NewDataStorage(0L))),
-                SettingsRows.row<Message>("Language", null, dispatch, new Message.Open(AppPage.Language)),
-                SettingsRows.row<Message>("Help", null, dispatch, new Message.Open(AppPage.Help)),
-                SettingsRows.row<Message>("Developer settings", null, dispatch, new Message.Open(AppPage.DeveloperSettings)));
+            SettingsRows.page(global::Localization.Resources.SettingsPage_Title,
+                SettingsRows.row<Message>(global::Localization.Resources.ProfilePage_Title, null, dispatch, new Message.Open(AppPage.Profile)),
+                SettingsRows.row<Message>(global::Localization.Resources.SettingsPage_Privacy, null, dispatch, new Message.Open(AppPage.Privacy)),
+                SettingsRows.row<Message>(global::Localization.Resources.SettingsPage_NotificationsAndSounds, null, dispatch, new Message.Open(AppPage.NotificationAndSound)),
+                SettingsRows.row<Message>(global::Localization.Resources.SettingsPage_Appearance, null, dispatch, new Message.Open(AppPage.Appearance)),
+                SettingsRows.row<Message>(global::Localization.Resources.SettingsPage_DataAndStorage, null, dispatch, new Message.Open(AppPage.NewDataStorage(0L))),
+                SettingsRows.row<Message>(global::Localization.Resources.SettingsPage_Language, null, dispatch, new Message.Open(AppPage.Language)),
+                SettingsRows.row<Message>(global::Localization.Resources.SettingsPage_Help, null, dispatch, new Message.Open(AppPage.Help)),
+                SettingsRows.row<Message>(global::Localization.Resources.SettingsPage_DeveloperSettings, null, dispatch, new Message.Open(AppPage.DeveloperSettings)));
     }
 }

@@ -176,7 +176,8 @@ namespace Messenger.Storage
                         if (result.IsOk)
                         {
                             var loaded = new MediaFileItem(FSharpOption<MediaFileItemState>.Some(MediaFileItemState.Loaded), FSharpOption<MediaLocation>.Some(MediaLocation.NewLocal(result.ResultValue)));
-                            stream.Pub(new[] { Tuple.Create(key.Value, new MediaFileUpdateField(2, loaded)) });
+                            // An audio document (a voice message) is the media's voice part: the voice view plays that one.
+                            stream.Pub(new[] { Tuple.Create(key.Value, new MediaFileUpdateField(Messenger.Shared.SystemTypes.audio(item.Item3) != null ? 3 : 2, loaded)) });
                         }
                         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                     }));

@@ -46,7 +46,9 @@ namespace Messenger.Android
 
         public class AudioPlayerDependency : IDependency<IAudioPlayer>
         {
-            IAudioPlayer IDependency<IAudioPlayer>.Dependency => new Messenger.Android.Platform.AudioPlayer();
+            // One player for the app: the audio panel asks for it at every message (play, pause, the progress ticks).
+            static readonly IAudioPlayer player = new Messenger.Android.Platform.AudioPlayer();
+            IAudioPlayer IDependency<IAudioPlayer>.Dependency => player;
         }
 
         public class AppInfoDependency : IDependency<IAppInfo>

@@ -49,7 +49,7 @@ namespace Messenger.Shared
                     MtProto.Api.Scheme.Common.InputUser.NewInputUserEntry(new InputUserEntry(userId, h == null ? 0L : h.Value))), Storage.AccessHash.User.getAsync.Invoke(userId));
     }
 
-    /// <summary>Fetches the small profile pictures of users not on the device yet (in the background).</summary>
+    /// <summary>Fetches the small pictures of users, groups and channels not on the device yet (in the background).</summary>
     public static class AvatarManager
     {
         static readonly HashSet<long> loading = new HashSet<long>();
@@ -59,28 +59,42 @@ namespace Messenger.Shared
             foreach (var peer in peers.Where(p => p.AvatarLocation != null && !Storage.Storage.Images.Has(p.AvatarLocation.Value)).ToList())
             {
                 var userId = SystemTypes.Peer.TryGetUserId(peer.Id);
-                if (userId == null) continue;
                 lock (loading) if (!loading.Add(peer.Id)) continue;
-                FSharpAsync.Start(loadUserAvatar(peer, userId.Value, client), null);
+                FSharpAsync.Start(userId == null ? loadChatAvatar(peer, client) : loadUserAvatar(peer, userId.Value, client), null);
             }
         }
+
+        /// <summary>A group's or channel's stored photo (None without one).</summary>
+        static FSharpAsync<FSharpOption<ChatPhoto>> chatPhotoAsync(long peerId) =>
+            SystemTypes.Peer.TryGetChatId(peerId) is { } chatId
+                ? Async.map(FuncConvert.FromFunc<FSharpOption<ChatEntry>, FSharpOption<ChatPhoto>>(c => c?.Value.Photo), Storage.Chat.getAsync(chatId.Value))
+                : Async.map(FuncConvert.FromFunc<FSharpOption<Channel>, FSharpOption<ChatPhoto>>(c => c?.Value.Photo), Storage.Channel.getAsync(SystemTypes.Peer.getId(peerId)));
+
+        static FSharpAsync<Unit> loadChatAvatar(Storage.Types.PeerData peer, MtProtoClient client) =>
+            DefaultAsyncBuilder.Bind(chatPhotoAsync(peer.Id), FuncConvert.FromFunc<FSharpOption<ChatPhoto>, FSharpAsync<Unit>>(photo =>
+                DefaultAsyncBuilder.Bind(Storage.Peer.toInputPeerAsync(peer.Id), FuncConvert.FromFunc<InputPeer, FSharpAsync<Unit>>(inputPeer =>
+                    photo == null ? done(peer.Id) : loadSmall(peer, inputPeer, photo.Value.PhotoSmall.Item, client)))));
 
         static FSharpAsync<Unit> loadUserAvatar(Storage.Types.PeerData peer, int userId, MtProtoClient client) =>
             DefaultAsyncBuilder.Bind(Storage.User.getAsync(userId), FuncConvert.FromFunc<FSharpOption<UserEntry>, FSharpAsync<Unit>>(user =>
                 DefaultAsyncBuilder.Bind(Storage.Peer.toInputPeerAsync(peer.Id), FuncConvert.FromFunc<InputPeer, FSharpAsync<Unit>>(inputPeer =>
                 {
                     if (user == null || user.Value.Photo == null || !(user.Value.Photo.Value is UserProfilePhoto.UserProfilePhotoEntry photo)) return done(peer.Id);
-                    var small = photo.Item.PhotoSmall.Item;
-                    var location = InputFileLocation.NewInputPeerPhotoFileLocation(new InputPeerPhotoFileLocation(false, inputPeer, small.VolumeId, small.LocalId));
-                    return DefaultAsyncBuilder.Bind(RequestApi.executeAsync(client, MtProto.Client.Api.Upload.getFile(false, location, 0, 1048576)),
-                        FuncConvert.FromFunc<FSharpResult<MtProto.Api.Scheme.Upload.File, RequestError>, FSharpAsync<Unit>>(r =>
-                        {
-                            if (r.IsError) return done(peer.Id);
-                            System.IO.File.WriteAllBytes(Storage.Storage.Images.GetPath(peer.AvatarLocation.Value), r.ResultValue.Bytes);
-                            return DefaultAsyncBuilder.Bind(Storage.PeerData.storeAsync(new[] { peer with { IsAvatarLoaded = true } }),
-                                FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ => done(peer.Id)));
-                        }));
+                    return loadSmall(peer, inputPeer, photo.Item.PhotoSmall.Item, client);
                 }))));
+
+        static FSharpAsync<Unit> loadSmall(Storage.Types.PeerData peer, InputPeer inputPeer, FileLocationToBeDeprecated small, MtProtoClient client)
+        {
+            var location = InputFileLocation.NewInputPeerPhotoFileLocation(new InputPeerPhotoFileLocation(false, inputPeer, small.VolumeId, small.LocalId));
+            return DefaultAsyncBuilder.Bind(RequestApi.executeAsync(client, MtProto.Client.Api.Upload.getFile(false, location, 0, 1048576)),
+                FuncConvert.FromFunc<FSharpResult<MtProto.Api.Scheme.Upload.File, RequestError>, FSharpAsync<Unit>>(r =>
+                {
+                    if (r.IsError) return done(peer.Id);
+                    System.IO.File.WriteAllBytes(Storage.Storage.Images.GetPath(peer.AvatarLocation.Value), r.ResultValue.Bytes);
+                    return DefaultAsyncBuilder.Bind(Storage.PeerData.storeAsync(new[] { peer with { IsAvatarLoaded = true } }),
+                        FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ => done(peer.Id)));
+                }));
+        }
 
         static FSharpAsync<Unit> done(long peerId)
         {

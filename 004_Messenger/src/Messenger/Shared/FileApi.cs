@@ -70,6 +70,12 @@ namespace Messenger.Shared
                     {
                         result = await FSharpAsync.StartAsTask(uploadPart.Invoke(data).Invoke(client), null, FSharpOption<CancellationToken>.Some(cancellation.Token));
                         if (result.IsOk) break;
+                        // The connection dropped: it is made again and the part goes again (the server keeps the parts before it).
+                        if (!(result.ErrorValue is RequestError.RpcError) && (object)client is Client.ProtoConnection connection)
+                        {
+                            Client.stopConnection(connection);
+                            await FSharpAsync.StartAsTask(Client.startConnection(connection, 30000, connection.OnDrop), null, FSharpOption<CancellationToken>.Some(cancellation.Token));
+                        }
                     }
                     if (result.IsError) return FSharpResult<bool, string>.NewError(result.ErrorValue.ToString());
                     setFileProgress(key, FileEvent.NewUploadDownload((part + 1) * 100 / parts));

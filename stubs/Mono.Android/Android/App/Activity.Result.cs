@@ -9,7 +9,8 @@ namespace Android.App
 	public partial class Activity
 	{
 		public (Intent Intent, int RequestCode)? PendingRequest { get; private set; }
-		public virtual void StartActivityForResult (Intent intent, int requestCode) => PendingRequest = (intent, requestCode);
+		public virtual void StartActivityForResult (Intent intent, int requestCode) { PendingRequest = (intent, requestCode); AnswerPicker (intent); }
+		partial void AnswerPicker (Intent intent);
 		protected virtual void OnActivityResult (int requestCode, Result resultCode, Intent data) { }
 		public void SetPendingResult (Result resultCode, Intent data)
 		{

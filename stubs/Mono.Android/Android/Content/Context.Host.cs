@@ -16,6 +16,7 @@ namespace Android.Content
 		public const string ClipboardService = "clipboard";
 		public const string ConnectivityService = "connectivity";
 		public const string TelecomService = "telecom";
+		public const string LocationService = "location";
 
 		static Resources defaultResources;
 		public virtual Resources Resources => defaultResources ??= new Resources (new Configuration ());
@@ -39,6 +40,7 @@ namespace Android.Content
 			SensorService => new Android.Hardware.SensorManager (),
 			PowerService => new Android.OS.PowerManager (),
 			TelecomService => Android.Telecom.TelecomManager.Instance,
+			LocationService => new Android.Locations.LocationManager (),
 			_ => null,
 		};
 

@@ -1,5 +1,5 @@
 // Android host stand-in: android.media.MediaPlayer's data source and play state (the host has no speaker: playing only
-// moves the state; a looping player plays until stopped).
+// moves the state and the clock of MediaPlayer.Clock.cs; a looping player plays until stopped).
 using System;
 
 namespace Android.Media
@@ -13,7 +13,7 @@ namespace Android.Media
 		public void SetDataSource (Android.Content.Context context, Android.Net.Uri uri) => DataSource = uri;
 		public void Prepare ()
 		{
-			if (DataSource == null)
+			if (DataSource == null && path == null)
 				throw new Java.Lang.IllegalStateException ("No data source");
 			prepared = true;
 		}
@@ -22,8 +22,9 @@ namespace Android.Media
 			if (!prepared)
 				throw new Java.Lang.IllegalStateException ("Not prepared");
 			IsPlaying = true;
+			Run ();
 		}
-		public void Stop () { IsPlaying = false; prepared = false; }
+		public void Stop () { Hold (); IsPlaying = false; prepared = false; played = TimeSpan.Zero; }
 		public void Release () { Stop (); DataSource = null; }
 	}
 }

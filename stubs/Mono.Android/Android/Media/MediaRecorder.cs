@@ -1,5 +1,5 @@
 // Android host stand-in: android.media.MediaRecorder. The host has no microphone: a recording is silence, written to the output
-// file on Stop as 8000 zero bytes per second recorded.
+// file on Stop as an Ogg/Opus file of the recorded length (MediaRecorder.Ogg.cs).
 using System;
 using System.IO;
 using Android.Runtime;
@@ -22,7 +22,7 @@ namespace Android.Media
 		public void SetOutputFile (string path) => outputFile = path;
 		public void Prepare () { if (outputFile == null) throw new Java.Lang.IllegalStateException ("No output file"); }
 		public void Start () => started = DateTime.UtcNow;
-		public void Stop () => File.WriteAllBytes (outputFile, new byte [(int) ((DateTime.UtcNow - started).TotalSeconds * 8000)]);
+		public void Stop () => File.WriteAllBytes (outputFile, OggOpus (DateTime.UtcNow - started));
 		public void Release () { }
 	}
 }

@@ -18,7 +18,7 @@ namespace Android.Net
 			readonly string text;
 			public StringUri (string text) { this.text = text; }
 			public override string Scheme { get { int i = text.IndexOf (':'); return i < 0 ? null : text.Substring (0, i); } }
-			public override string Path => System.Uri.TryCreate (text, System.UriKind.Absolute, out var u) ? u.AbsolutePath : text;
+			public override string Path => System.Uri.TryCreate (text, System.UriKind.Absolute, out var u) ? System.Uri.UnescapeDataString (u.AbsolutePath) : text;
 			public override string ToString () => text;
 		}
 	}

@@ -24,5 +24,21 @@ namespace Fabulous.Messenger.RecordingVoice
             public static readonly AttributeKey<ViewRef<Frame>> SwipeUpViewRef = new AttributeKey<ViewRef<Frame>>("RecordingVoice_SwipeUpViewRef");
             public static readonly AttributeKey<ViewRef<Label>> SwipeLeftViewRef = new AttributeKey<ViewRef<Label>>("RecordingVoice_SwipeLeftViewRef");
         }
+
+        /// <summary>Updates the microphone button: the ContentView's attributes, then its commands, flags and view refs.</summary>
+        public static void UpdateRecordingVoiceView(FSharpValueOption<ViewElement> prev, ViewElement curr, global::Messenger.Xamarin.RecordingVoice.RecordingVoiceView target)
+        {
+            Fabulous.XamarinForms.ViewBuilders.UpdateContentView(prev, curr, target);
+            target.PressStartedCommand = Get(curr, AttributeKeys.PressStartedCommand);
+            target.PressReleasedCommand = Get(curr, AttributeKeys.PressReleasedCommand);
+            target.SwipeUpCommand = Get(curr, AttributeKeys.SwipeUpCommand);
+            target.SwipeLeftCommand = Get(curr, AttributeKeys.SwipeLeftCommand);
+            target.IsRecording = Get(curr, AttributeKeys.IsRecording);
+            target.IsInfiniteRecording = Get(curr, AttributeKeys.IsInfiniteRecording);
+            target.SwipeUpViewRef = Get(curr, AttributeKeys.SwipeUpViewRef);
+            target.SwipeLeftViewRef = Get(curr, AttributeKeys.SwipeLeftViewRef);
+        }
+
+        static T Get<T>(ViewElement curr, AttributeKey<T> key) => curr.TryGetAttributeKeyed(key) is var v && v.IsSome ? v.Value : default;
     }
 }

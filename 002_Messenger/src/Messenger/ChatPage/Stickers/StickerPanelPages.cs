@@ -65,7 +65,7 @@ namespace Messenger.ChatPage.Stickers
         }
     }
 
-    /// <summary>The bar under the sticker panel: favourites, recent and one icon per installed set.</summary>
+    /// <summary>The bar under the sticker panel: favourites, recent, one icon per installed set and the store.</summary>
     public static partial class StickersNavigationPanel
     {
         public sealed class SelectedPage
@@ -194,6 +194,9 @@ namespace Messenger.ChatPage.Stickers
                 items.Add(item(model, dispatch, page, StickerPanelCommon.sticker(p.Item2, model.files, new Size(32d, 32d),
                     FuncConvert.FromAction(() => dispatch.Invoke(new Messages.Select(page))))));
             }
+            // The last icon opens the sticker store.
+            items.Add(View.ContentView(content: View.Label(text: "+", horizontalTextAlignment: TextAlignment.Center, verticalTextAlignment: TextAlignment.Center), widthRequest: 44d, heightRequest: 44d,
+                gestureRecognizers: new[] { View.TapGestureRecognizer(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.NewPush(AppPage.StickersStore)))) }));
             return View.ScrollView(orientation: ScrollOrientation.Horizontal, heightRequest: 48d,
                 content: View.StackLayout(orientation: StackOrientation.Horizontal, spacing: 4d, children: items));
         }

@@ -231,11 +231,11 @@ namespace Messenger.ChatPage.Stickers
                 // Applies item.Id and the result to the two-argument log format.
                 FSharpFunc<long, StickerSetInstallResult>.InvokeFast<Unit>(new InstallResultCurry(log), item.Id, result);
 
-                // The date is cleared before the returned async runs initCmd, so the reload starts
-                // with no cached featured-stickers date.
-                Messenger.Shared.Config.Current.FeaturedStickersUpdateDate = null;
-
-                return global::Async.map<Messages, FSharpOption<Messages>>(new MessageSomeWrapper(), StickersStorePage.initCmd);
+                // As after an uninstall: the set is kept on the device first, then the panel and the
+                // store reload (with no cached featured-stickers date).
+                StickerSetEntry installed = item with { InstalledDate = FSharpOption<int>.Some(Date.getUnixTimestamp()) };
+                return AsyncPrimitives.MakeAsync<FSharpOption<Messages>>(new DeleteStickerSetThenFinish(
+                    Messenger.Shared.Storage.InstalledStickers.store(MtProto.Api.Scheme.Common.StickerSet.NewStickerSetEntry(installed)), new FeaturedStickersRefresher()));
             }
         }
 

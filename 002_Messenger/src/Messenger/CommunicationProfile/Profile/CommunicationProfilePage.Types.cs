@@ -193,6 +193,8 @@ namespace Messenger.CommunicationProfile.Profile
                     return Tuple.Create(model, none, NavigationMessage.NoOp);
                 case Message.OpenAvatarPhoto _:
                     return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewAvatar(model.profile)));
+                case Message _ when msg.Tag == Message.Tags.OpenEditInfoPage:
+                    return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewCommunicationEdit(model.profile)));
                 default:
                     return updateMore(msg, model);
             }

@@ -54,7 +54,10 @@ namespace Messenger.CommunicationProfile.Profile
 
             IEnumerable<ViewElement> Items()
             {
-                yield return FabulousView.Label(text: PeerAvatar.initials(model.profile.Title), fontSize: Fonts.size(24.0), textColor: Color.Black,
+                yield return model.profile.PeerAvatar.IsPhoto
+                    ? Avatars.drawAvatar(96.0, model.profile.Id, model.profile.PeerAvatar, "profile_avatar").WithAttribute(ViewAttributes.GestureRecognizersAttribKey,
+                        new[] { FabulousView.TapGestureRecognizer(new OpenAvatarPhotoAction(model, dispatch)) })
+                    : FabulousView.Label(text: PeerAvatar.initials(model.profile.Title), fontSize: Fonts.size(24.0), textColor: Color.Black,
                     gestureRecognizers: new[] { FabulousView.TapGestureRecognizer(new OpenAvatarPhotoAction(model, dispatch)) });
                 yield return FabulousView.Label(text: titleOf(model.profile), fontSize: Fonts.size(20.0), fontAttributes: FontAttributes.Bold, textColor: Color.Black);
                 string subtitle = model.Details.MembersCount != null ? string.Format(Localization.Resources.CommunicationProfileHelper_Members, model.Details.MembersCount.Value)

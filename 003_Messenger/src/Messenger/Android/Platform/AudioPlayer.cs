@@ -1,5 +1,5 @@
 using System;
-using System.Diagnostics;
+using Android.Media;
 using Messenger.Platform;
 using Messenger.Shared.Storage.Types;
 using Microsoft.FSharp.Control;
@@ -8,13 +8,13 @@ using Microsoft.FSharp.Core;
 namespace Messenger.Android.Platform
 {
     /// <summary>
-    /// The voice/music player. The host has no speaker, so playing only runs the clock: the state and
-    /// the position follow Play, Pause and Stop as they would on the device.
+    /// The voice/music player: a MediaPlayer on the file being played. The state follows Play, Pause and Stop; the end of
+    /// the file (the player's Completion) stops it.
     /// </summary>
     public partial class AudioPlayer : IAudioPlayer
     {
         private readonly FSharpEvent<FSharpHandler<AudioPlayerState>, AudioPlayerState> stateChanged = new FSharpEvent<FSharpHandler<AudioPlayerState>, AudioPlayerState>();
-        private readonly Stopwatch clock = new Stopwatch();
+        private MediaPlayer player;
         private IDisposable owned;
 
         public string Source { get; private set; }
@@ -23,9 +23,9 @@ namespace Messenger.Android.Platform
 
         public IEvent<FSharpHandler<AudioPlayerState>, AudioPlayerState> StateChanged => stateChanged.Publish;
 
-        public FSharpOption<TimeSpan> Duration => null;
+        public FSharpOption<TimeSpan> Duration => player == null || player.Duration < 0 ? null : FSharpOption<TimeSpan>.Some(TimeSpan.FromMilliseconds(player.Duration));
 
-        public TimeSpan Position => clock.Elapsed;
+        public TimeSpan Position => player == null ? TimeSpan.Zero : TimeSpan.FromMilliseconds(player.CurrentPosition);
 
         public int NumberOfLoops { get; set; }
 
@@ -37,27 +37,33 @@ namespace Messenger.Android.Platform
 
         public void Play(string source, bool autoPlay)
         {
-            if (source != Source)
+            if (source != Source || player == null)
             {
+                player?.Release();
                 Source = source;
-                clock.Reset();
+                player = new MediaPlayer();
+                player.SetDataSource(source);
+                player.Prepare();
+                player.Completion += (sender, e) => SetState(AudioPlayerState.Stopped);
             }
             if (autoPlay)
             {
-                clock.Start();
+                player.Start();
                 SetState(AudioPlayerState.Playing);
             }
         }
 
         public void Pause()
         {
-            clock.Stop();
+            player?.Pause();
             SetState(AudioPlayerState.Paused);
         }
 
         public void Stop()
         {
-            clock.Reset();
+            player?.Release();
+            player = null;
+            Source = null;
             SetState(AudioPlayerState.Stopped);
         }
 
@@ -65,7 +71,7 @@ namespace Messenger.Android.Platform
 
         public void Dispose()
         {
-            clock.Stop();
+            player?.Release();
             owned?.Dispose();
         }
     }

@@ -443,15 +443,17 @@ namespace Messenger.Shared.Storage
 
         public static FSharpAsync<FSharpList<ChatEntry>> getAllAsync() => Sql.read(readData, Sql.cmd("SELECT Raw FROM Chat"));
 
-        /// <summary>Chats go to the Chat table, channels to the Channel table; peer data is stored for both.</summary>
+        /// <summary>Chats go to the Chat table, channels to the Channel table; peer data is stored for both (their photos then load).</summary>
         public static FSharpAsync<Unit> storeAsync(IEnumerable<MtProto.Api.Scheme.Common.Chat> chats)
         {
             var list = chats.ToList();
             var entries = list.OfType<MtProto.Api.Scheme.Common.Chat.ChatEntry>().Select(c => c.Item).ToList();
             var channels = list.OfType<MtProto.Api.Scheme.Common.Chat.Channel>().Select(c => c.Item).ToList();
+            var peers = entries.Select(Types.PeerData.OfChatEntry).Concat(channels.Select(Channel.peerData)).ToList();
             return DefaultAsyncBuilder.Bind(Sql.all(entries, c => Sql.write("INSERT OR REPLACE INTO Chat (Id, Raw) VALUES (:id, :raw)", ("id", c.Id), ("raw", c.toBytes()))),
                 FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ => DefaultAsyncBuilder.Bind(Channel.storeAsync(channels),
-                    FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(__ => PeerData.storeAsync(entries.Select(Types.PeerData.OfChatEntry).Concat(channels.Select(Channel.peerData)).ToList())))));
+                    FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(__ => Sql.then(PeerData.storeAsync(peers),
+                        () => { if (Client.current != null) AvatarManager.loadAvatarsForPeersDataIfRequired(peers, Client.current); })))));
         }
 
         public static FSharpAsync<Unit> deleteChatAsync(int id) => Sql.write("DELETE FROM Chat WHERE Id = :id", ("id", id));
@@ -462,7 +464,7 @@ namespace Messenger.Shared.Storage
         public const string initQuery = "CREATE TABLE IF NOT EXISTS Channel (Id INTEGER PRIMARY KEY, AccessHash INTEGER NULL, Raw BLOB)";
 
         internal static Types.PeerData peerData(MtProto.Api.Scheme.Common.Channel c) =>
-            new Types.PeerData((long)(uint)c.Id | SystemTypes.Peer.ChannelFlag, Types.PeerTitle.NewChat(c.Title), c.Username, null, false);
+            Types.PeerData.OfChat((long)(uint)c.Id | SystemTypes.Peer.ChannelFlag, c.Title, c.Username, c.Photo);
 
         public static FSharpAsync<FSharpOption<MtProto.Api.Scheme.Common.Channel>> getAsync(int id) =>
             Sql.readOne(r => MtProto.Api.Scheme.Common.Channel.decode(new ArraySegment<byte>(Sql.blob(r, "Raw"))), Sql.cmd("SELECT Raw FROM Channel WHERE Id = :id", ("id", id)));

@@ -73,8 +73,14 @@ namespace Messenger.Shared.Storage.Types
                 PeerTitle.NewUser(u.FirstName == null ? "" : u.FirstName.Value, u.LastName == null ? "" : u.LastName.Value),
                 u.Username, u.Photo == null ? null : avatarOf(u.Photo.Value), false);
 
-        public static PeerData OfChatEntry(ChatEntry c) =>
-            new PeerData((long)(uint)c.Id | SystemTypes.Peer.ChatFlag, PeerTitle.NewChat(c.Title), null, null, false);
+        public static PeerData OfChatEntry(ChatEntry c) => OfChat((long)(uint)c.Id | SystemTypes.Peer.ChatFlag, c.Title, null, c.Photo);
+
+        /// <summary>A group or channel; its photo counts as loaded once the picture is on the device.</summary>
+        public static PeerData OfChat(long id, string title, FSharpOption<string> username, FSharpOption<ChatPhoto> photo)
+        {
+            string avatar = photo == null ? null : Hash.location(photo.Value.PhotoSmall);
+            return new PeerData(id, PeerTitle.NewChat(title), username, avatar == null ? null : FSharpOption<string>.Some(avatar), avatar != null && Storage.Images.Has(avatar));
+        }
     }
 
     public sealed record PeerInfo(long Id, FSharpOption<long> LastMessageId, int LastMessageDate, FSharpOption<long> LastFocusedMessageId, double LastFocusedOffset,
