@@ -104,5 +104,29 @@ namespace Messenger.AppTests
                 Assert.True(await online.Task.WaitAsync(TimeSpan.FromSeconds(20)));
             }
         }
+
+        [Fact]
+        public async Task OpeningTheChatClearsTheRowsUnreadCount()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var me = AppHost.Server.Store.FindByPhone("15550100");
+            var dee = AppHost.Server.Store.AddUser("15550903", "Dee", "Reader");
+            var cd = await SignedIn(dee, cts.Token);
+            await Send(cd, me, "Read me", cts.Token);
+            WaitForMatch(app, @"Dee Reader\s+\d\d:\d\d\s+Read me\s+1\s");
+            app.Tap("Read me");
+            app.WaitFor("Message:");
+            // One more comes while the chat is open: it is read too.
+            await Send(cd, me, "And me", cts.Token);
+            app.WaitFor("And me");
+            Thread.Sleep(1000);
+            app.Back();
+            // The row keeps no unread count (the app read the chat itself; the server tells only its other sessions).
+            WaitForMatch(app, @"Dee Reader\s+\d\d:\d\d\s+And me\r?\n(?!\s*\d+\r?\n)");
+            Thread.Sleep(1000);
+            WaitForMatch(app, @"Dee Reader\s+\d\d:\d\d\s+And me\r?\n(?!\s*\d+\r?\n)", 1);
+        }
     }
 }

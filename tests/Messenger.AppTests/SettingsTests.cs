@@ -75,7 +75,9 @@ namespace Messenger.AppTests
             app.Type("4 15550430");
             app.WaitFor("Phone: 15550430");
             app.Tap("Add");
-            app.WaitFor("last seen");
+            // Her row in the contacts list (name, then last seen) shows once the app has stored her; the rows of
+            // contacts earlier tests added show "last seen" already.
+            app.WaitFor("\n  Petra\n  last seen");
             // The chat opens as from a notification once the app knows the contact.
             long peer = (uint)petra.Id | Shared.SystemTypes.Peer.UserFlag;
             for (var until = DateTime.UtcNow.AddSeconds(20); !app.Screen().Contains("Message:") && DateTime.UtcNow < until; Thread.Sleep(1000))

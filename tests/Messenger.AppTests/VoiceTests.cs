@@ -68,6 +68,9 @@ namespace Messenger.AppTests
             Assert.InRange(audio.Duration, 1, 10);
             Assert.NotNull(audio.Waveform);
             Assert.Equal("OggS", Encoding.ASCII.GetString(store.Documents[voice.Id].Bytes, 0, 4));
+            // Read by the friend (✓✓), the own voice row keeps its play icon, not the upload label.
+            Assert.True((await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.readHistory(toMe, int.MaxValue)), null, cts.Token)).IsOk);
+            app.WaitFor("✓✓"); Assert.DoesNotContain("0%", app.Screen());
 
             // The friend sends it back: a voice row with its duration, and a tap on its play icon plays it.
             var back = InputMedia.NewInputMediaDocument(new InputMediaDocument(InputDocument.NewInputDocumentEntry(new InputDocumentEntry(voice.Id, voice.AccessHash, voice.FileReference))));

@@ -330,6 +330,8 @@ namespace Messenger
 
                 public IEnumerable<ChatsInfoPage.ChatInfoModel> Item => item;
 
+                /// <summary>The number of the load the rows come from (CreateMessageChannels).</summary>
+                internal int load;
             }
 
             public class PeersInfoChanged : Messenger.ChatsInfoPage.Message

@@ -239,9 +239,10 @@ namespace Messenger
         internal sealed class AwaitModelsMessages : FSharpFunc<Unit, FSharpAsync<Message>>
         {
             readonly Task<ChatInfoModel[]> models;
-            internal AwaitModelsMessages(Task<ChatInfoModel[]> models) { this.models = models; }
+            readonly int load;
+            internal AwaitModelsMessages(Task<ChatInfoModel[]> models, int load) { this.models = models; this.load = load; }
             public override FSharpAsync<Message> Invoke(Unit _) =>
-                AThen(FSharpAsync.AwaitTask(models), (ChatInfoModel[] chats) => AValue(Message.NewAddChats(chats)));
+                AThen(FSharpAsync.AwaitTask(models), (ChatInfoModel[] chats) => AValue<Message>(new Message.AddChats(chats) { load = load }));
         }
 
         internal sealed class AwaitModelsTitles : FSharpFunc<Unit, FSharpAsync<Message>>

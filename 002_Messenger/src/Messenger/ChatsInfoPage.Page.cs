@@ -167,6 +167,9 @@ namespace Messenger
         {
             readonly Dictionary<long, ChatInfoModel> chats = new Dictionary<long, ChatInfoModel>();
 
+            /// <summary>The number of the newest load whose rows are shown.</summary>
+            internal int shownLoad;
+
             public int Count { get { lock (chats) return chats.Count; } }
 
             public FSharpOption<ChatInfoModel> TryFind(long peerId)
@@ -344,6 +347,10 @@ namespace Messenger
                     chats.Update(((Message.DeleteDraft)msg).Peer, c => c.WithDraft(null));
                     return Ret(model.Touch());
                 case Message.Tags.AddChats:
+                    // Rows of a load older than the one shown would undo what came meanwhile (an unread count).
+                    if (((Message.AddChats)msg).load < chats.shownLoad)
+                        return Ret(model);
+                    chats.shownLoad = ((Message.AddChats)msg).load;
                     chats.Upsert(((Message.AddChats)msg).Item);
                     return Ret(model.Touch(loaded: true));
                 case Message.Tags.PeersInfoChanged:

@@ -129,6 +129,9 @@ namespace Messenger
             return false;
         }
 
+        /// <summary>Loads of the list so far (each load's rows carry its number).</summary>
+        static int loads;
+
         internal static Tuple<FSharpAsync<Message>, FSharpAsync<Message>> CreateMessageChannels(Unit unit)
         {
             FSharpAsync<IEnumerable<StoredPeerInfo>> peers = global::Async.map<FSharpList<StoredPeerInfo>, IEnumerable<StoredPeerInfo>>(
@@ -142,7 +145,7 @@ namespace Messenger
             // Two separate messages come out of the same load, so the page gets two updates from a
             // single read.
             return Tuple.Create(
-                ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Message>(new AwaitModelsMessages(models)),
+                ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Message>(new AwaitModelsMessages(models, System.Threading.Interlocked.Increment(ref loads))),
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Message>(new AwaitModelsTitles(models)));
         }
 

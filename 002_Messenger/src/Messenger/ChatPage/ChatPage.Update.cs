@@ -124,11 +124,15 @@ namespace Messenger.ChatPage
         static FSharpAsync<T> Then<S, T>(FSharpAsync<S> first, Func<S, FSharpAsync<T>> next) =>
             ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(first, FSharpFunc<S, FSharpAsync<T>>.FromConverter(x => next(x)));
 
-        /// <summary>Tells the server the chat is read up to its newest message (the sender then sees its read mark).</summary>
-        static PageCmd MarkRead(long peerId) =>
+        /// <summary>
+        /// Tells the server the chat is read up to maxId (0: its newest message; the sender then sees its read mark). The server
+        /// tells only the app's other sessions, so the stored read mark and unread count (the chats list's row) go down here.
+        /// </summary>
+        static PageCmd MarkRead(long peerId, long maxId = 0) =>
             Cmd.ofAsyncMsgOption(Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), ip =>
-                Then(MtProto.Client.Client.Request.executeAsync((MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, MtProto.Client.Api.Messages.readHistory(ip, int.MaxValue)),
-                    _ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null))));
+                Then(MtProto.Client.Client.Request.executeAsync((MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, MtProto.Client.Api.Messages.readHistory(ip, maxId > 0 ? (int)maxId : int.MaxValue)),
+                    _ => Then(maxId > 0 ? Messenger.Shared.Storage.PeerInfo.setInboxReadAsync(maxId, peerId) : ExtraTopLevelOperators.DefaultAsyncBuilder.Zero(),
+                        __ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null)))));
 
         /// <summary>A page of history from the server (offset 0: the newest), added to the chat.</summary>
         static PageCmd FetchPage(long peerId, long offsetId, Direction direction, FSharpFunc<PeerInfo, Unit> onDone) =>
@@ -334,8 +338,8 @@ namespace Messenger.ChatPage
                 {
                     var mine = x.Item.Where(m => m.Peer == model.chatId).ToList();
                     model.messages.processMessages(mine.Select(m => ToChatMessage(model, m)).ToList());
-                    bool incoming = mine.Any(m => m.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && !e.Item.Out);
-                    return Ret(Bump(model), incoming ? MarkRead(model.chatId) : none);
+                    long newestIncoming = mine.Where(m => m.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && !e.Item.Out).Select(m => m.Id).DefaultIfEmpty().Max();
+                    return Ret(Bump(model), newestIncoming > 0 ? MarkRead(model.chatId, newestIncoming) : none);
                 }
                 case Msg.Fetch x:
                     return Ret(model, FetchPage(model.chatId, x.offsetId, x.Item2, x.onDone));

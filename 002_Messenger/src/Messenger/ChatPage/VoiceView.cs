@@ -568,11 +568,11 @@ namespace Messenger.ChatPage
                 .WithAttribute(ViewAttributes.RowAttribKey, 1);
 
             // Without placeLeft the icon is yielded last. Here the progress label replaces it when
-            // a download is visible or the message status is Read.
+            // a download is visible or the message is not yet sent (read counts as sent).
             if (!placeLeft)
             {
                 ViewElement icon =
-                    downloadProgressVisible || model.SentStatus == SentStatus.Read ? progressLabel : playIcon;
+                    downloadProgressVisible || model.SentStatus != SentStatus.Sent && model.SentStatus != SentStatus.Read ? progressLabel : playIcon;
                 yield return CreateContentWrapper(model, model.IsOutgoing).Invoke(icon)
                     .WithAttribute(ViewAttributes.ColumnAttribKey, iconColumn)
                     .WithAttribute(ViewAttributes.RowAttribKey, 0);

@@ -247,7 +247,7 @@ namespace Messenger.Models.ChatPage
                 return FSharpOption<ChatMessage>.Some(ChatMessage.NewService(raw, string.Empty));
             var e = raw.Message as Message.MessageEntry;
             long senderId = e != null && e.Item.FromId != null ? (long)(uint)e.Item.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : raw.Peer;
-            PeerData sender = peersData.TryGetValue(senderId, out var pd) ? pd : PeerData.OfId(senderId);
+            PeerData sender = peersData.TryGetValue(senderId, out var pd) ? pd : senderId == peerData.Id ? peerData : PeerData.OfId(senderId);
             // Sent messages up to the other side's read mark show as read (history from the server comes as sent).
             if (raw.SentStatus == SentStatus.Sent && e != null && e.Item.Out && peerInfo.ReadOutbox != null && raw.Id <= peerInfo.ReadOutbox.Value)
                 raw = raw with { SentStatus = SentStatus.Read };

@@ -70,8 +70,9 @@ namespace Messenger.Shared
                     {
                         result = await FSharpAsync.StartAsTask(uploadPart.Invoke(data).Invoke(client), null, FSharpOption<CancellationToken>.Some(cancellation.Token));
                         if (result.IsOk) break;
-                        // The connection dropped: it is made again and the part goes again (the server keeps the parts before it).
-                        if (!(result.ErrorValue is RequestError.RpcError) && (object)client is Client.ProtoConnection connection)
+                        // The media connection dropped: it is made again and the part goes again (the server keeps the parts before it).
+                        // The main connection (Client.current) is left to its own reconnect: stopped here, it stayed down when the start was cancelled.
+                        if (!(result.ErrorValue is RequestError.RpcError) && (object)client is Client.ProtoConnection connection && connection.MediaOnly)
                         {
                             Client.stopConnection(connection);
                             await FSharpAsync.StartAsTask(Client.startConnection(connection, 30000, connection.OnDrop), null, FSharpOption<CancellationToken>.Some(cancellation.Token));

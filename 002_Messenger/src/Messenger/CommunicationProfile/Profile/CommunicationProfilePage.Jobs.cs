@@ -27,11 +27,13 @@ namespace Messenger.CommunicationProfile.Profile
         public readonly int Tab;
         public readonly List<Tuple<int, int, PhotoEntry>> Media;
         public readonly List<WebPageEntry> Links;
+        /// <summary>The files and videos sent (message id, document), shown under the photos.</summary>
+        public readonly List<Tuple<int, DocumentEntry>> Files;
         public readonly Dictionary<string, MediaFile> MediaFiles;
         public readonly Dictionary<int, UserEntry> Users;
-        public MenuState(int tab, List<Tuple<int, int, PhotoEntry>> media, List<WebPageEntry> links, Dictionary<string, MediaFile> mediaFiles, Dictionary<int, UserEntry> users)
-        { Tab = tab; Media = media; Links = links; MediaFiles = mediaFiles; Users = users; }
-        public static MenuState Empty => new MenuState(Tabs.Media, new List<Tuple<int, int, PhotoEntry>>(), new List<WebPageEntry>(), new Dictionary<string, MediaFile>(), new Dictionary<int, UserEntry>());
+        public MenuState(int tab, List<Tuple<int, int, PhotoEntry>> media, List<WebPageEntry> links, Dictionary<string, MediaFile> mediaFiles, Dictionary<int, UserEntry> users, List<Tuple<int, DocumentEntry>> files)
+        { Tab = tab; Media = media; Links = links; MediaFiles = mediaFiles; Users = users; Files = files; }
+        public static MenuState Empty => new MenuState(Tabs.Media, new List<Tuple<int, int, PhotoEntry>>(), new List<WebPageEntry>(), new Dictionary<string, MediaFile>(), new Dictionary<int, UserEntry>(), new List<Tuple<int, DocumentEntry>>());
     }
 
     /// <summary>What the tabs react to: a tab tapped, the history's media found, a photo on the device, the members' users.</summary>
@@ -40,8 +42,8 @@ namespace Messenger.CommunicationProfile.Profile
         public sealed class SelectTab : MenuMessage { public readonly int item; public SelectTab(int item) { this.item = item; } }
         public sealed class MediaLoaded : MenuMessage
         {
-            public readonly List<Tuple<int, int, PhotoEntry>> media; public readonly List<WebPageEntry> links;
-            public MediaLoaded(List<Tuple<int, int, PhotoEntry>> media, List<WebPageEntry> links) { this.media = media; this.links = links; }
+            public readonly List<Tuple<int, int, PhotoEntry>> media; public readonly List<WebPageEntry> links; public readonly List<Tuple<int, DocumentEntry>> files;
+            public MediaLoaded(List<Tuple<int, int, PhotoEntry>> media, List<WebPageEntry> links, List<Tuple<int, DocumentEntry>> files) { this.media = media; this.links = links; this.files = files; }
         }
         public sealed class FileLoaded : MenuMessage { public readonly string key, path; public FileLoaded(string key, string path) { this.key = key; this.path = path; } }
         public sealed class UsersLoaded : MenuMessage { public readonly List<UserEntry> item; public UsersLoaded(List<UserEntry> item) { this.item = item; } }
@@ -195,13 +197,14 @@ namespace Messenger.CommunicationProfile.Profile
             model.communicationInfo is CommunicationInfo.User u && u.Item.user != null && u.Item.user.Value is MtProto.Api.Scheme.Common.User.UserEntry e
                 ? FSharpOption<UserEntry>.Some(e.Item) : null;
 
-        /// <summary>The history's photos (message id, date, photo) and links, newest first, from messages.getHistory.</summary>
+        /// <summary>The history's photos (message id, date, photo), links and files (not stickers), newest first, from messages.getHistory.</summary>
         static Cmds loadMedia(long peerId) => ofTaskMsg(async () =>
         {
             InputPeer input = await run(SharedStorage.Peer.toInputPeerAsync(peerId));
             var result = await exec(MtProto.Client.Api.Messages.getHistory(input, 0, 0, 0, 100, 0, 0, 0));
             var media = new List<Tuple<int, int, PhotoEntry>>();
             var links = new List<WebPageEntry>();
+            var files = new List<Tuple<int, DocumentEntry>>();
             if (result.IsOk)
             {
                 MtProto.Api.Scheme.Common.Message[] messages = result.ResultValue switch
@@ -217,9 +220,11 @@ namespace Messenger.CommunicationProfile.Profile
                         media.Add(Tuple.Create(entry.Id, entry.Date, photo.Item));
                     else if (entry.Media.Value is MessageMedia.MessageMediaWebPage w && w.Item.Webpage is MtProto.Api.Scheme.Common.WebPage.WebPageEntry page)
                         links.Add(page.Item);
+                    else if (Messenger.Shared.SystemTypes.document(entry.Media.Value) is { } doc && Messenger.Shared.SystemTypes.sticker(entry.Media.Value) == null)
+                        files.Add(Tuple.Create(entry.Id, doc.Value));
                 }
             }
-            return Message.NewMenu(new MenuMessage.MediaLoaded(media, links));
+            return Message.NewMenu(new MenuMessage.MediaLoaded(media, links, files));
         });
 
         /// <summary>Each photo of the tab onto the device (stored ones at once), one FileLoaded per photo.</summary>
@@ -250,16 +255,16 @@ namespace Messenger.CommunicationProfile.Profile
             switch (msg)
             {
                 case MenuMessage.SelectTab t:
-                    return result(withMenu(model, new MenuState(t.item, m.Media, m.Links, m.MediaFiles, m.Users)), Cmd.none<Message>());
+                    return result(withMenu(model, new MenuState(t.item, m.Media, m.Links, m.MediaFiles, m.Users, m.Files)), Cmd.none<Message>());
                 case MenuMessage.MediaLoaded l:
-                    return result(withMenu(model, new MenuState(m.Tab, l.media, l.links, m.MediaFiles, m.Users)), downloadPhotos(l.media));
+                    return result(withMenu(model, new MenuState(m.Tab, l.media, l.links, m.MediaFiles, m.Users, l.files)), downloadPhotos(l.media));
                 case MenuMessage.FileLoaded f:
                     var files = new Dictionary<string, MediaFile>(m.MediaFiles);
                     var item = new MediaFileItem(FSharpOption<MediaFileItemState>.Some(MediaFileItemState.Loaded), FSharpOption<MediaLocation>.Some(MediaLocation.NewLocal(f.path)));
                     files[f.key] = new MediaFile(FSharpOption<MediaFileItem>.Some(item), null, null, null);
-                    return result(withMenu(model, new MenuState(m.Tab, m.Media, m.Links, files, m.Users)), Cmd.none<Message>());
+                    return result(withMenu(model, new MenuState(m.Tab, m.Media, m.Links, files, m.Users, m.Files)), Cmd.none<Message>());
                 case MenuMessage.UsersLoaded u:
-                    return result(withMenu(model, new MenuState(m.Tab, m.Media, m.Links, m.MediaFiles, u.item.ToDictionary(x => x.Id))), Cmd.none<Message>());
+                    return result(withMenu(model, new MenuState(m.Tab, m.Media, m.Links, m.MediaFiles, u.item.ToDictionary(x => x.Id), m.Files)), Cmd.none<Message>());
                 default:
                     return result(model, Cmd.none<Message>());
             }
@@ -287,10 +292,13 @@ namespace Messenger.CommunicationProfile.Profile
                 case Message.Loaded l:
                     ProfileData d = l.item;
                     var loaded = new Model(d.peer, d.peer.AvatarLocation, new ProfileFlags(model.Flags.IsSelf, d.isBlocked, d.notificationsDisabled), d.adminRights, d.info, model.popup,
-                        d.inviteLink, model.NothingFoundMascot, new MenuState(d.info.IsChat ? MenuState.Tabs.Members : model.Menu.Tab, model.Menu.Media, model.Menu.Links, model.Menu.MediaFiles, model.Menu.Users), d.details);
+                        d.inviteLink, model.NothingFoundMascot, new MenuState(d.info.IsChat ? MenuState.Tabs.Members : model.Menu.Tab, model.Menu.Media, model.Menu.Links, model.Menu.MediaFiles, model.Menu.Users, model.Menu.Files), d.details);
                     return result(loaded, ListModule.Append(loadMedia(peerId), d.info is CommunicationInfo.Chat chatInfo ? loadMembers(chatInfo.Item) : none));
                 case Message.Menu m:
                     return updateMenu(m.item, model);
+                case Message.OpenPhotoAndroid o:
+                    // A shared photo or file opens full screen (the media page reads the message from the device).
+                    return result(model, none, NavigationMessage.NewShowHoverPage(HoverPage.NewMedia(o.peerId, null, o.messageId)));
                 case Message.Done done:
                     return result(model, none, done.item);
                 case Message.ChangeNotificationSilent c:

@@ -129,12 +129,13 @@ namespace Messenger.CommunicationProfile.Profile
                             fontAttributes: model.Menu.Tab == tab ? FontAttributes.Bold : FontAttributes.None, verticalOptions: LayoutOptions.Center,
                             gestureRecognizers: new[] { FabulousView.TapGestureRecognizer(() => new MenuMessageDispatcher(dispatch).Invoke(new MenuMessage.SelectTab(tab))) })).ToList());
 
-                /// <summary>The tab shown: the photos in rows of three, the links, or nothing (the members come from ContactPage.view).</summary>
+                /// <summary>The tab shown: the photos in rows of three and the files under them, the links, or nothing (the members come from ContactPage.view).</summary>
                 internal static ViewElement tabContent(Model model, FSharpFunc<Message, Unit> dispatch)
                 {
                     MenuState menu = model.Menu;
                     if (menu.Tab == MenuState.Tabs.Media)
-                        return FabulousView.StackLayout(children: SeqModule.ToList(new MediaPage.MediaRowSequence(model.profile.Id, menu.Media, menu.MediaFiles, dispatch, null, 0, null)));
+                        return FabulousView.StackLayout(children: SeqModule.ToList(new MediaPage.MediaRowSequence(model.profile.Id, menu.Media, menu.MediaFiles, dispatch, null, 0, null))
+                            .Concat(menu.Files.Select(f => MediaPage.getFileRow(f.Item2, model.profile.Id, f.Item1, dispatch))).ToList());
                     if (menu.Tab == MenuState.Tabs.Links)
                         return FabulousView.StackLayout(margin: new Thickness(16, 0), children: menu.Links.SelectMany(link => SeqModule.ToList(new LinkPage.LinkSequence(link, null, 0, null))).ToList());
                     return FabulousView.StackLayout();
@@ -187,6 +188,16 @@ namespace Messenger.CommunicationProfile.Profile
                         attribs.Add(ViewAttributes.HeightRequestAttribKey, cellSize.Value);
                         attribs.Add(ViewAttributes.GestureRecognizersAttribKey, new[] { ViewElement.Create<TapGestureRecognizer>(new TapGestureRecognizerFactory(), new TapGestureRecognizerUpdater(), new SkipKeyedObjectChange(), tap) });
                         return ViewElement.Create<Messenger.Xamarin.ExtendedImage.ExtendedImageView>(new ExtendedImageFactory(), new ExtendedImageUpdater(), new SkipKeyedObjectApply(), attribs);
+                    }
+
+                    /// <summary>A shared file: its name (a video: "Video" and its length) and size (tap: opens it as a photo cell does).</summary>
+                    internal static ViewElement getFileRow(DocumentEntry doc, long peerId, int messageId, FSharpFunc<Message, Unit> dispatch)
+                    {
+                        DocumentAttributeVideo video = doc.Attributes.OfType<DocumentAttribute.DocumentAttributeVideo>().Select(a => a.Item).FirstOrDefault();
+                        string name = video != null ? $"Video {video.Duration / 60}:{video.Duration % 60:00}"
+                            : doc.Attributes.OfType<DocumentAttribute.DocumentAttributeFilename>().Select(a => a.Item.FileName).FirstOrDefault() ?? "";
+                        return FabulousView.StackLayout(margin: new Thickness(16, 4), gestureRecognizers: new[] { FabulousView.TapGestureRecognizer(new OpenPhotoDispatcher(peerId, messageId, dispatch)) },
+                            children: new[] { FabulousView.Label(text: name, textColor: Color.Black), FabulousView.Label(text: Messenger.Shared.Utils.stringifySize(doc.Size), textColor: Color.Gray) });
                     }
 
                     internal sealed class ExtendedImageFactory : FSharpFunc<Unit, Messenger.Xamarin.ExtendedImage.ExtendedImageView>
