@@ -41,7 +41,7 @@ namespace Messenger.Server
                     var byLink = ByLink(r.Hash);
                     if (byLink == null) return Error(400, "INVITE_HASH_INVALID");
                     return byLink.Members.ContainsKey(me.Id) ? Error(400, "USER_ALREADY_PARTICIPANT") : Join(c, me, byLink, new[] { me }, "MessageActionChatJoinedByLink");
-                default: return AnswerCalls(c, me, request) ?? AnswerProfile(c, me, request) ?? AnswerAccount(c, me, request) ?? AnswerFiles(c, me, request) ?? AnswerPush(c, me, request) ?? AnswerChatPhotos(c, me, request);
+                default: return AnswerCalls(c, me, request) ?? AnswerProfile(c, me, request) ?? AnswerAccount(c, me, request) ?? AnswerFiles(c, me, request) ?? AnswerPush(c, me, request) ?? AnswerChatPhotos(c, me, request) ?? AnswerChatAbout(c, me, request);
             }
         }
 

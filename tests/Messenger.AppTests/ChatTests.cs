@@ -105,5 +105,31 @@ namespace Messenger.AppTests
             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
             await Until(() => app.Screen().Contains("< Chats >"), "the chats list", cts.Token);
         }
+
+        /// <summary>A chat opened before the app has stored a non-contact who writes in it gets the writer's name as its title.</summary>
+        [Fact]
+        public async Task ChatOpenedBeforeTheAppHasAWriterGetsTheirName()
+        {
+            var app = AppHost.App;
+            try { app.EnsureSignedIn(); } catch (Exception) when (app.Screen().Contains("Syncing")) { }
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(40));
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var stranger = store.AddUser("15550411", "Stranger", "Writer");
+            var client = new Friend(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            await client.ConnectAsync(cts.Token);
+            store.AuthKeys.Values.First(k => k.Key.SequenceEqual(client.AuthKey)).UserId = stranger.Id;
+            long peer = (uint)stranger.Id | Shared.SystemTypes.Peer.UserFlag;
+            // The chat opens before the app has the writer (as when it opens while the app still fetches them).
+            AppHost.OnMain(() => Messenger.NotificationActions.tryOpenChat(null, peer));
+            app.WaitFor("Message:");
+            var hi = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.sendMessage(false, false, false, true,
+                InputPeer.NewInputPeerUser(new InputPeerUser(me.Id, me.AccessHash)), null, "Hi from a stranger", Random.Shared.NextInt64(), null, null, null)), null, cts.Token);
+            Assert.True(hi.IsOk, hi.IsError ? hi.ErrorValue.ToString() : "");
+            app.WaitFor("Hi from a stranger");
+            app.WaitFor("Stranger Writer", 5);
+            AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
+            await Until(() => app.Screen().Contains("< Chats >"), "the chats list", cts.Token);
+        }
     }
 }

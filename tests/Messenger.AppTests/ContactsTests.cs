@@ -163,6 +163,50 @@ namespace Messenger.AppTests
             Assert.True(peer.PeerAvatar.IsPhoto);
             Assert.Equal(blue, File.ReadAllBytes(Messenger.Shared.Storage.Storage.Images.GetPath(peer.AvatarLocation.Value)));
             AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("Dan12 Member changed the group photo of Photo 12");
+        }
+
+        /// <summary>Issues 12/13: the app's owner types a channel's description on its edit page (the channel's profile > More >
+        /// Edit channel); a member who joins gets it in the channel's full info.</summary>
+        [Fact]
+        public async Task ChannelDescriptionReachesMembers()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(40));
+            var cf = await SignedIn(AppHost.Server.Store.AddUser("15551204", "Fay13", "Member"), cts.Token);
+
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("Search");
+            app.Tap(Icons.addFilled.Item1);
+            app.WaitFor("New channel");
+            app.Tap("New channel");
+            app.WaitFor("Channel name");
+            app.Type("Channel name Desc 13");
+            Thread.Sleep(500);
+            app.Tap("CREATE");
+            app.WaitFor("Open channel");
+            app.Tap("Open channel");
+            app.WaitFor("Message:");
+            app.Tap("Desc 13");
+            app.WaitFor("More");
+            app.Tap("More");
+            app.WaitFor("Edit channel");
+            app.Tap("Edit channel");
+            app.WaitFor("Enter a description");
+            app.Type("Enter a description Notes of 13");
+            Thread.Sleep(500);
+            app.Tap("Edit");
+
+            var g = AppHost.Server.Store.Chats.Values.Single(x => x.Title == "Desc 13");
+            var channel = InputChannel.NewInputChannelEntry(new InputChannelEntry(g.Id, g.AccessHash));
+            await Run(cf, Api.Channels.joinChannel(channel), cts.Token);
+            string about = null;
+            for (int i = 0; i < 40 && about != "Notes of 13"; i++, Thread.Sleep(250))
+                about = (await Run(cf, Api.Channels.getFullChannel(channel), cts.Token)).FullChat is ChatFull.ChannelFull full ? full.Item.About : null;
+            Assert.Equal("Notes of 13", about);
+            AppHost.OnMain(() => AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot)));
+            app.WaitFor("Search");
         }
     }
 }

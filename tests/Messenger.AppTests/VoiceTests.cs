@@ -82,12 +82,15 @@ namespace Messenger.AppTests
             var player = Messenger.Platform.AudioPlayer.Instance();
             // The row plays once its file is on the device: the audio panel opens with the sender.
             await Until(() => { app.Tap(play); Thread.Sleep(500); return app.Screen().Contains("< Close >") && player.CurrentState.IsPlaying; }, app.Screen, cts.Token);
+            // The playing row shows its pause glyph (until its end).
+            string pause = Messenger.Icons.pauseCircuit.Item1;
+            app.WaitFor(pause);
             var first = player.Position;
             Thread.Sleep(700);
             Assert.True(player.Position > first, $"position {player.Position} after {first}");
             Assert.InRange(player.Duration.Value.TotalSeconds, audio.Duration, audio.Duration + 1);
-            // At its end the player stops and the panel closes.
-            await Until(() => player.CurrentState.IsStopped && !app.Screen().Contains("< Close >"), app.Screen, cts.Token);
+            // At its end the player stops, the panel closes and the row shows play again.
+            await Until(() => player.CurrentState.IsStopped && !app.Screen().Contains("< Close >") && !app.Screen().Contains(pause), app.Screen, cts.Token);
 
             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
             app.WaitFor("< Contacts >");

@@ -141,6 +141,8 @@ namespace Messenger
                     return Tuple.Create(new Model(FSharpOption<Tuple<string, AudioMessage>>.Some(Tuple.Create(play.path, play.message)), model.acjd, FSharpOption<FSharpFunc<Progress, Unit>>.Some(play.onProgress), model.frameRef, model.progressRef, model.timer), none, NavigationMessage.NoOp);
                 case Message._StopAndHidePlayer _:
                     player.Stop();
+                    // The stopped player's last progress (the chat's row turns back to play, also on Close).
+                    if (model.onProgress != null) model.onProgress.Value.Invoke(new Progress(player.Position, player.Duration));
                     model.timer.Stop();
                     model.acjd.Value = true;
                     return Tuple.Create(new Model(null, model.acjd, null, model.frameRef, model.progressRef, model.timer), none, NavigationMessage.NoOp);

@@ -21,6 +21,8 @@ namespace Messenger
 
         internal static string BuildPreviewText(ChatInfoModel @this, Messenger.Shared.SystemTypes.DialogMessage message, MessageEntry entry)
         {
+            if (message.Message.IsMessageService)
+                return DialogMessageText.serviceText(message, OptionModule.DefaultValue(string.Empty, @this.LastSenderName), @this.Title);
             if (message.Out)
             {
                 // Outgoing messages use the localized "You" format, and the sender name is never

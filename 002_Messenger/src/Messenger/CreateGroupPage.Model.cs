@@ -120,10 +120,11 @@ namespace Messenger
                     long[] ids = new FoundPeersSequence(model, loaded.item, null, 0, null).Select(p => p.Id).ToArray();
                     return Tuple.Create(model.With(contactIds: ids), none, NavigationMessage.NoOp);
                 case Message.Created created:
-                    // The new group's chat opens over the chats list; the chosen photo is uploaded and set meanwhile.
+                    // The new group's chat opens over the chats list (tryOpenChat goes back to the root itself: a PopToRoot here could
+                    // come after it and close the chat); the chosen photo is uploaded and set meanwhile.
                     if (created.peerId != 0L) NotificationActions.tryOpenChat(null, created.peerId);
                     if (created.peerId != 0L && model.SelectedImage != null) CommunicationProfile.CommunicationEditPage.setPhotoAsync(created.peerId, model.SelectedImage.Value);
-                    return Tuple.Create(model.With(isCreating: false), none, NavigationMessage.PopToRoot);
+                    return Tuple.Create(model.With(isCreating: false), none, created.peerId != 0L ? NavigationMessage.NoOp : NavigationMessage.PopToRoot);
                 case Message.ImagePicked picked:
                     return Tuple.Create(model.With(image: picked.item), none, NavigationMessage.NoOp);
                 case Message.CreateFailed _:

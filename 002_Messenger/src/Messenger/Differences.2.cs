@@ -255,8 +255,9 @@ namespace Messenger
                 IEnumerable<long> peers = SeqModule.Distinct(SeqModule.Map<DialogMessage, long>(new DialogMessagePeerSelector(), dialogMessages));
 
                 // The result feeds EntityDiffProcessor, which stores only the peers missing from
-                // this set.
-                FSharpAsync<FSharpSet<long>> existingPeers = Messenger.Shared.Storage.PeerInfo.getPeersExistInDbByIdsAsync(peers);
+                // this set. Channels, which the filter drops, are stored first (with their peer data).
+                FSharpAsync<FSharpSet<long>> existingPeers = ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Messenger.Shared.Storage.Chat.storeAsync(chats.OfType<Common.Chat.Channel>()),
+                    FuncConvert.FromFunc((Unit _) => Messenger.Shared.Storage.PeerInfo.getPeersExistInDbByIdsAsync(peers)));
                 FSharpFunc<FSharpSet<long>, UnitAsync> processEntities = new EntityDiffProcessor(updates, isGapFilling, dialogMessages, chatEntries, userEntries, peers);
                 return AsyncPrimitives.MakeAsync<Unit>(new PeerSetBinder(existingPeers, processEntities));
             }

@@ -123,6 +123,11 @@ namespace Messenger
             return message.Text;
         }
 
+        /// <summary>A service message's line: who renamed the group (to its new title) or changed its photo; "" for other actions.</summary>
+        public static string serviceText(Messenger.Shared.SystemTypes.DialogMessage message, string sender, string group) =>
+            !(message.Message is Message.MessageService s) ? "" : s.Item.Action is MessageAction.MessageActionChatEditTitle t ? string.Format(Localization.Resources.NotificationEditedGroupName, sender, t.Item.Title)
+            : s.Item.Action.IsMessageActionChatEditPhoto ? string.Format(Localization.Resources.NotificationEditedGroupPhoto, sender, group) : "";
+
         public static FSharpOption<long> forwardedFrom(Messenger.Shared.SystemTypes.DialogMessage msg)
         {
             FSharpOption<MessageFwdHeader> fwd = msg.FwdFrom;

@@ -105,7 +105,7 @@ namespace Messenger
             else if (model.file.Value.Item2 != null && model.file.Value.Item2.StartsWith("video/"))
                 content = Fabulous.Messenger.VideoPlayer.VideoPlayerExtension.CreateVideoPlayer(FSharpOption<string>.Some(model.file.Value.Item1), FSharpOption<bool>.Some(true));
             else
-                content = FView.Label(text: Path.GetFileName(model.file.Value.Item1), textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
+                content = FView.Label(text: (model.media?.Value as Media.Gif)?.item.xwf.Attributes.OfType<DocumentAttribute.DocumentAttributeFilename>().Select(a => a.Item.FileName).FirstOrDefault() ?? Path.GetFileName(model.file.Value.Item1), textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             ViewElement header = model.message == null ? FView.StackLayout(orientation: StackOrientation.Horizontal, children: new[] { View.Header.backButton(dispatch) })
                 : model.media == null ? View.Header.viewMedia(dispatch, model.message.Value)
                 : View.Header.BuildMediaView(dispatch, model.message.Value, "", model.media.Value);

@@ -70,7 +70,7 @@ namespace Messenger
                 this.x = x;
             }
             /// <summary>
-            /// Maps a dialog to its top message id. It returns Some only for a dialog entry whose
+            /// Maps a dialog to one past its top message id (the history offset). It returns Some only for a dialog entry whose
             /// peer is the channel in this update, and None for everything else.
             /// </summary>
             public override FSharpOption<int> Invoke(Dialog _arg27)
@@ -86,7 +86,7 @@ namespace Messenger
                         PeerChannel item2 = _arg29.Item;
                         if (item2.ChannelId == x.ChannelId)
                         {
-                            return FSharpOption<int>.Some(item.TopMessage);
+                            return FSharpOption<int>.Some(item.TopMessage + 1);
                         }
                     }
                     return null;
@@ -314,9 +314,10 @@ namespace Messenger
             }
             public override FSharpAsync<Unit> Invoke(Unit _arg29)
             {
-                // Fetches 100 messages going backward from lastMsg. The returned list is dropped,
-                // so any effect comes from whatever loadFromServer itself stores.
-                FSharpAsync<Unit> computation = FSharpAsync.Ignore<FSharpList<Messenger.Shared.SystemTypes.DialogMessage>>(Messenger.Storage.MessageStorage.loadFromServer(x.ChannelId, 100, lastMsg, Messenger.Shared.SystemTypes.Direction.Backward, Messenger.Shared.Client.current));
+                // Fetches 100 messages going backward from lastMsg; loadFromServer stores them without
+                // telling anyone, so they are announced as stored (the chats list and an open chat show them).
+                FSharpAsync<Unit> computation = global::Async.map(FuncConvert.FromFunc((FSharpList<Messenger.Shared.SystemTypes.DialogMessage> loaded) =>
+                    { Messenger.Shared.Storage.Message.stream.Pub(new Messenger.Shared.Storage.Message.Operation.Stored(loaded)); return (Unit)null; }), Messenger.Storage.MessageStorage.loadFromServer((long)(uint)x.ChannelId | Messenger.Shared.SystemTypes.Peer.ChannelFlag, 100, lastMsg, Messenger.Shared.SystemTypes.Direction.Backward, Messenger.Shared.Client.current));
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new Update.UnitAsyncFactory3();
                 return AsyncPrimitives.MakeAsync(new Update.MessageLoadBind(computation, binder));
             }

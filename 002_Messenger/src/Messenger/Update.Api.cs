@@ -140,6 +140,7 @@ namespace Messenger
                         channel != null && channel.Value.Left
                             ? Messenger.Shared.Storage.PeerInfo.removeAsync.Invoke((long)(uint)x.Item.ChannelId | Messenger.Shared.SystemTypes.Peer.ChannelFlag)
                             : DefaultAsyncBuilder.Zero());
+                case ApiUpdate.UpdateChannelTooLong x: return DefaultAsyncBuilder.Delay(new ChannelTooLongFetcher(x.Item));
                 case ApiUpdate.UpdateDeleteMessages x: return deletedMessages(x.Item);
                 case ApiUpdate.UpdateUserTyping x: return userTyping(x.Item);
                 case ApiUpdate.UpdateChatUserTyping x: return chatUserTyping(x.Item);

@@ -109,6 +109,8 @@ namespace Messenger.ChatPage
                         return null;
                     }));
                     commandStream.Sub(FSharpFunc<Msg, Unit>.FromConverter(m => dispatch.Invoke(m)));
+                    // Peers stored meanwhile (such as a first message's writer, fetched in the background): the chat's own is its title.
+                    Messenger.Shared.Storage.PeerData.stream.Sub(FSharpFunc<IEnumerable<PeerData>, Unit>.FromConverter(p => dispatch.Invoke(Msg.NewAddPeersData(true, p.ToList()))));
                     FilePicker.fileStream.Sub(FSharpFunc<IEnumerable<UI.FilePickerArgs>, Unit>.FromConverter(f => dispatch.Invoke(Msg.NewSendDocuments(f.ToList()))));
                     MessageView.mediaLoadedStream.Sub(FSharpFunc<IEnumerable<Tuple<string, Messenger.Models.Media.MediaFileUpdateField>>, Unit>.FromConverter(u => dispatch.Invoke(Msg.NewMediaLoaded(u.ToList()))));
                     return null;
@@ -339,13 +341,24 @@ namespace Messenger.ChatPage
                     var mine = x.Item.Where(m => m.Peer == model.chatId).ToList();
                     model.messages.processMessages(mine.Select(m => ToChatMessage(model, m)).ToList());
                     long newestIncoming = mine.Where(m => m.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && !e.Item.Out).Select(m => m.Id).DefaultIfEmpty().Max();
-                    return Ret(Bump(model), newestIncoming > 0 ? MarkRead(model.chatId, newestIncoming) : none);
+                    // Service lines name who acted: they are made again once the page has that peer's data.
+                    var services = mine.Where(m => m.Message.IsMessageService && !Messenger.Storage.ChatStorage.getSendersIdsToLoad(model, new[] { m }).IsEmpty).ToList();
+                    return Ret(Bump(model), ListModule.Append(newestIncoming > 0 ? MarkRead(model.chatId, newestIncoming) : none,
+                        services.Count == 0 ? none : Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new LoadChatMessagesAsync(model, services)))));
                 }
                 case Msg.Fetch x:
                     return Ret(model, FetchPage(model.chatId, x.offsetId, x.Item2, x.onDone));
                 case Msg.MessagesFieldChanged x:
                     ApplyFields(model, x.Item);
                     return Ret(Bump(model), none);
+                case Msg.AddPeersData x:
+                {
+                    var upsert = new PeerUpsert(model, x.checkExists);
+                    foreach (var pd in x.data) upsert.Invoke(pd);
+                    var own = x.data.FirstOrDefault(new SamePeerPredicate(model).Invoke);
+                    if (own != null) model.peerData = own;
+                    return Ret(own != null ? Bump(model) : model, none);
+                }
                 case Msg.DeleteSender x:
                     model.messages.RemoveRange(x.Item);
                     return Ret(Bump(model), none);
@@ -434,6 +447,16 @@ namespace Messenger.ChatPage
                     return SetVoiceMessageState(msg, model, null);
                 case Msg.DeleteVoice x:
                     return StopVoiceRecording(model, false, x.Item1, false, true, null);
+                // A tapped voice row plays (its pause glyph) until tapped again or played to its end (forced off); its row and the one playing before are made again.
+                case Msg.AudioMessageTapped x:
+                    return update(Msg.NewForceAudioMessageTapped(!(model.isPlayingAudioMessage.Item1 && model.isPlayingAudioMessage.Item2 == x.msgId), x.msgId), model);
+                case Msg.ForceAudioMessageTapped x:
+                {
+                    long before = model.isPlayingAudioMessage.Item2;
+                    model.isPlayingAudioMessage = Tuple.Create(x.IsForced, x.msgId);
+                    model.messages.processMessages(model.messages.cachedValues.OfType<ChatMessage.Common>().Where(c => c.item.Id == x.msgId || c.item.Id == before).Select(c => ToChatMessage(model, c.item.Raw)).ToList());
+                    return Ret(Bump(model), none);
+                }
                 case Msg.GoToPeerProfilePage x:
                     return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChatProfile(x.Item)));
                 default:

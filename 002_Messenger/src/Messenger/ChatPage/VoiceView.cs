@@ -326,7 +326,8 @@ namespace Messenger.ChatPage
                         AudioPanel.Message.NewPlayOrPause(
                             localPath.Value,
                             message,
-                            FuncConvert.FromAction<AudioPanel.Progress>(_ => { })));
+                            // The end of the message (the player stopped) turns the row's glyph back to play.
+                            FuncConvert.FromAction<AudioPanel.Progress>(_ => { if (Messenger.Platform.AudioPlayer.Instance().CurrentState.IsStopped) ChatPage.commandStream.Pub(Model.Message.NewForceAudioMessageTapped(false, model.MessageId)); })));
                 }
             });
         }

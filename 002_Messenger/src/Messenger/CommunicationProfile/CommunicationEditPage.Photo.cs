@@ -52,6 +52,9 @@ namespace Messenger.CommunicationProfile
             if (name != "" && name != model.peer.Title.Fullname)
                 await sendAsync(Peer.TryGetChatId(peerId) != null ? MtProto.Client.Api.Messages.editChatTitle(Peer.getId(peerId), name)
                     : MtProto.Client.Api.Channels.editTitle(await inputChannelAsync(peerId), name));
+            if (model.description != null)
+                await run(MtProto.Client.Client.Request.executeAsync(Shared.Client.current, MtProto.Client.Api.Messages.editChatAbout(
+                    await run(Shared.Storage.Peer.toInputPeerAsync(peerId)), model.description.Value.Trim())));
             if (model.photo != null)
                 await setPhotoAsync(peerId, model.photo.Value);
             return new Message.Saved();

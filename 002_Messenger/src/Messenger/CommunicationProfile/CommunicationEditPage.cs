@@ -50,7 +50,8 @@ namespace Messenger.CommunicationProfile
                 new EntryAttributeUpdater(),
                 yhw<object>(),
                 InputAttributes(description, Resources.CommunicationEditPage_EnterDescription, new FocusEventDispatcher(dispatch).Invoke))
-                .WithAttribute<int>(ViewAttributes.RowAttribKey, 3);
+                .WithAttribute<int>(ViewAttributes.RowAttribKey, 3)
+                .WithAttribute<EventHandler<TextChangedEventArgs>>(ViewAttributes.TextChangedAttribKey, (_, a) => dispatch.Invoke(new Message.DescriptionChanged(a.NewTextValue)));
 
             // The capacity 5 matches the five attributes added below. Keep the two in step when
             // adding attributes.

@@ -243,11 +243,11 @@ namespace Messenger.Models.ChatPage
         /// <summary>A stored message as a chat row: the sender from the peers the page knows; service messages as a line.</summary>
         public FSharpOption<ChatMessage> GetChatMessage(DialogMessage raw, FSharpOption<bool> isReply)
         {
-            if (raw.Message is Message.MessageService)
-                return FSharpOption<ChatMessage>.Some(ChatMessage.NewService(raw, string.Empty));
             var e = raw.Message as Message.MessageEntry;
-            long senderId = e != null && e.Item.FromId != null ? (long)(uint)e.Item.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : raw.Peer;
+            long senderId = raw.FromId != null ? (long)(uint)raw.FromId.Value | Messenger.Shared.SystemTypes.Peer.UserFlag : raw.Peer;
             PeerData sender = peersData.TryGetValue(senderId, out var pd) ? pd : senderId == peerData.Id ? peerData : PeerData.OfId(senderId);
+            if (raw.Message is Message.MessageService)
+                return FSharpOption<ChatMessage>.Some(ChatMessage.NewService(raw, DialogMessageText.serviceText(raw, sender.Title.Fullname, peerData.Title.Fullname)));
             // Sent messages up to the other side's read mark show as read (history from the server comes as sent).
             if (raw.SentStatus == SentStatus.Sent && e != null && e.Item.Out && peerInfo.ReadOutbox != null && raw.Id <= peerInfo.ReadOutbox.Value)
                 raw = raw with { SentStatus = SentStatus.Read };
@@ -260,7 +260,7 @@ namespace Messenger.Models.ChatPage
             var key = mm == null ? null : FSharpFunc<long, MessageMedia>.InvokeFast(Messenger.Storage.MediaStorage.getMessageMediaHash, raw.Id, mm);
             var rowMedia = mm == null || mm.IsMessageMediaEmpty ? null : FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>>.Some(Tuple.Create(mm, key != null && media.TryGetValue(key.Value, out var file) ? file : new Messenger.Models.Media.MediaFile(null, null, null, null)));
             bool downloading = rowMedia?.Value.Item2.file?.Value.State?.Value is Messenger.Models.Media.MediaFileItemState.Loading;
-            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, rowMedia, media, forwardInfo, null, false, downloading, false)));
+            return FSharpOption<ChatMessage>.Some(ChatMessage.NewCommon(new ChatMessageCommon(raw, sender, rowMedia, media, forwardInfo, null, isPlayingAudioMessage.Item1 && isPlayingAudioMessage.Item2 == raw.Id, downloading, false)));
         }
 
         // Fields under the names other callers read.

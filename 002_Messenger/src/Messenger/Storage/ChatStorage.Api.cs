@@ -36,9 +36,9 @@ namespace Messenger.Storage
         public static FSharpAsync<IEnumerable<ChatMessage>> dialogMessagesToChatMessages(Model model, FSharpOption<MtProtoClient> client, IEnumerable<DialogMessage> messages) =>
             ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new ChatMessagesBuilder(model, client, messages));
 
-        /// <summary>The peers the messages name (senders, users of actions) that the page has no data for.</summary>
+        /// <summary>The peers the messages name (senders, users of actions) that the page has no data for, and the user (the sender of the rows sent from the page).</summary>
         internal static FSharpSet<long> getSendersIdsToLoad(Model model, IEnumerable<DialogMessage> messages) =>
-            SetModule.OfSeq(new ReplyIdSequence(model, messages, null, null, null, null, null, null, null, 0, 0L).Where(id => !model.peersData.ContainsKey(id)));
+            SetModule.OfSeq(new ReplyIdSequence(model, messages, null, null, null, null, null, null, null, 0, 0L).Append((long)(uint)Messenger.Shared.Config.Current.SelfId | Messenger.Shared.SystemTypes.Peer.UserFlag).Where(id => !model.peersData.ContainsKey(id)));
 
         internal static void processSenders(Model model, FSharpList<Messenger.Shared.Storage.Types.PeerData> peersData)
         {
