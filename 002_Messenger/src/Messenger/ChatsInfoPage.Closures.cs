@@ -515,7 +515,9 @@ namespace Messenger
                 FSharpOption<DialogMessage> current = chat.Value.LastMessage;
                 if (current != null && (current.Value.Date > latest.Item2.Date || (current.Value.Date == latest.Item2.Date && current.Value.Id > latest.Item2.Id)))
                     return null;
-                return FSharpOption<ChatInfoModel>.Some(chat.Value.WithLastMessage(FSharpOption<DialogMessage>.Some(latest.Item2), chat.Value.LastSenderName));
+                // The previous sender's name stays only when the new message has the same sender.
+                return FSharpOption<ChatInfoModel>.Some(chat.Value.WithLastMessage(FSharpOption<DialogMessage>.Some(latest.Item2),
+                    current != null && Equals(current.Value.FromId, latest.Item2.FromId) ? chat.Value.LastSenderName : SenderName(chats, latest.Item2, null)));
             }
         }
 

@@ -315,9 +315,12 @@ namespace Messenger
             public override FSharpAsync<Unit> Invoke(Unit _arg29)
             {
                 // Fetches 100 messages going backward from lastMsg; loadFromServer stores them without
-                // telling anyone, so they are announced as stored (the chats list and an open chat show them).
-                FSharpAsync<Unit> computation = global::Async.map(FuncConvert.FromFunc((FSharpList<Messenger.Shared.SystemTypes.DialogMessage> loaded) =>
-                    { Messenger.Shared.Storage.Message.stream.Pub(new Messenger.Shared.Storage.Message.Operation.Stored(loaded)); return (Unit)null; }), Messenger.Storage.MessageStorage.loadFromServer((long)(uint)x.ChannelId | Messenger.Shared.SystemTypes.Peer.ChannelFlag, 100, lastMsg, Messenger.Shared.SystemTypes.Direction.Backward, Messenger.Shared.Client.current));
+                // telling anyone, so the unread count is counted again and they are announced as stored
+                // (the chats list and an open chat show them), then the peer info (the chats list's badge).
+                long peer = (long)(uint)x.ChannelId | Messenger.Shared.SystemTypes.Peer.ChannelFlag;
+                FSharpAsync<Unit> computation = Then(Messenger.Storage.MessageStorage.loadFromServer(peer, 100, lastMsg, Messenger.Shared.SystemTypes.Direction.Backward, Messenger.Shared.Client.current), (FSharpList<Messenger.Shared.SystemTypes.DialogMessage> loaded) =>
+                    Then(Messenger.Shared.Storage.PeerInfo.updateUnreadCountAsync(new[] { peer }), (Unit _) =>
+                    { Messenger.Shared.Storage.Message.stream.Pub(new Messenger.Shared.Storage.Message.Operation.Stored(loaded)); return changePeerInfo(peer, info => info); }));
                 FSharpFunc<Unit, FSharpAsync<Unit>> binder = new Update.UnitAsyncFactory3();
                 return AsyncPrimitives.MakeAsync(new Update.MessageLoadBind(computation, binder));
             }

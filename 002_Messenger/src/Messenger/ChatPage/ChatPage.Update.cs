@@ -341,8 +341,8 @@ namespace Messenger.ChatPage
                     var mine = x.Item.Where(m => m.Peer == model.chatId).ToList();
                     model.messages.processMessages(mine.Select(m => ToChatMessage(model, m)).ToList());
                     long newestIncoming = mine.Where(m => m.Message is MtProto.Api.Scheme.Common.Message.MessageEntry e && !e.Item.Out).Select(m => m.Id).DefaultIfEmpty().Max();
-                    // Service lines name who acted: they are made again once the page has that peer's data.
-                    var services = mine.Where(m => m.Message.IsMessageService && !Messenger.Storage.ChatStorage.getSendersIdsToLoad(model, new[] { m }).IsEmpty).ToList();
+                    // Rows name their sender (service lines also who acted): they are made again once the page has that peer's data.
+                    var services = mine.Where(m => !Messenger.Storage.ChatStorage.getSendersIdsToLoad(model, new[] { m }).IsEmpty).ToList();
                     return Ret(Bump(model), ListModule.Append(newestIncoming > 0 ? MarkRead(model.chatId, newestIncoming) : none,
                         services.Count == 0 ? none : Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new LoadChatMessagesAsync(model, services)))));
                 }

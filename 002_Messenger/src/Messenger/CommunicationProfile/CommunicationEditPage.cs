@@ -18,7 +18,9 @@ namespace Messenger.CommunicationProfile
         /// </summary>
         internal static IEnumerable<ViewElement> BuildEditView(CommunicationEditPage.Model model, FSharpFunc<CommunicationEditPage.Message, Unit> dispatch, Unit unitVar)
         {
-            string greeting = Resources.CommunicationEditPage_GroupName;
+            // A channel's page takes the channel page's labels.
+            bool channel = Shared.SystemTypes.Peer.TryGetChannelId(model.peer.Id) != null;
+            string greeting = channel ? Resources.CreateChannelPage_PlaceName : Resources.CommunicationEditPage_GroupName;
 
             ViewElement nameLabel = ViewElement.Create<Label>(
                 new LabelCreator(),
@@ -39,7 +41,7 @@ namespace Messenger.CommunicationProfile
                 new HintLabelFactory(),
                 new HintLabelUpdate(),
                 new HintLabelEquate(),
-                HeaderAttributes(Resources.CommunicationEditPage_GroupDescription, new Thickness(0.0, 16.0, 0.0, 0.0)))
+                HeaderAttributes(channel ? Resources.CreateChannelPage_Description : Resources.CommunicationEditPage_GroupDescription, new Thickness(0.0, 16.0, 0.0, 0.0)))
                 .WithAttribute<int>(ViewAttributes.RowAttribKey, 2);
 
             // A missing description is shown as an empty string, so the entry never gets a null
