@@ -1,7 +1,7 @@
 // The start: the rest of the host's part. A share from another app (a second MainActivity started with a SEND /
 // SEND_MULTIPLE intent, back to the first when it finishes), the app put in the background and back, a push as Firebase
 // delivers it, the notification shade (the posted notifications as text; their actions sent, with a typed reply), the
-// alarms sent now and a contacts sync run through the sync adapter.
+// alarms sent now and a contacts sync run through the sync adapter; the browser showing an address the app opened.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,6 +88,16 @@ namespace Messenger.Start
             foreach (var json in System.IO.File.ReadAllLines(taken).Where(l => l.Length > 0))
                 Push(json);
             System.IO.File.Delete(taken);
+        }
+
+        /// <summary>The activities the app started since the last look: a VIEW address opens in the browser, which shows it.</summary>
+        internal static string Started()
+        {
+            var shown = "";
+            while (Context.Started.TryDequeue(out var intent))
+                if (intent.Action == Intent.ActionView && intent.Data != null)
+                    shown += $"--- browser: {intent.Data} ---\n";
+            return shown;
         }
 
         /// <summary>The notification shade: one line per notification, its id, title, text and actions.</summary>

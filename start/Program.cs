@@ -102,6 +102,7 @@ namespace Messenger.Start
         static void ShowIfChanged()
         {
             activity = Host.Finished(activity);
+            Console.Write(Host.Started());
             var notifications = Host.Notifications();
             if (notifications != shownNotifications)
                 Console.Write("--- notifications ---\n" + (shownNotifications = notifications));

@@ -152,6 +152,8 @@ namespace Messenger.Start
                     sb.AppendLine($"  < {b.Text} >");
                 else if (e is Page p && p != page && !string.IsNullOrEmpty(p.Title))
                     sb.AppendLine($"  -- {p.Title} --");
+                else if (Address(e) is { } address)
+                    sb.AppendLine($"  web page: {address}");
                 else
                 {
                     var text = e is Label || e.GetType().GetProperty("Text")?.PropertyType == typeof(string) ? TextOf(e) : null;
@@ -161,6 +163,11 @@ namespace Messenger.Start
             }
             return sb.ToString();
         }
+
+        // A web view shows its address: a Xamarin.Forms WebView its source, a renderer's native one the page it loaded.
+        static string Address(Element e) => e is WebView { Source: UrlWebViewSource web } ? web.Url
+            : e is VisualElement v && global::Xamarin.Forms.Platform.Android.Platform.GetRenderer(v) is { } r
+                && r.GetType().GetProperty("Control")?.GetValue(r) is global::Android.Webkit.WebView { Url: { } url } ? url : null;
 
         internal static void Tap(string text)
         {

@@ -148,6 +148,51 @@ namespace Messenger.AppTests
             app.WaitFor("Search");
         }
 
+        [Fact]
+        public async Task GroupChatsCallButtonOpensTheGroupCallPage()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(30));
+            var (bob, _, _) = await Peer("15550176", cts.Token);
+            var self = AppHost.Server.Store.Users[SelfId];
+            // Bob makes a group with the app's user; the app opens its chat and taps the header's call button.
+            await Run(bob, Api.Messages.createChat(new[] { InputUser.NewInputUserEntry(new InputUserEntry(self.Id, self.AccessHash)) }, "Call group"), cts.Token);
+            long peer;
+            lock (AppHost.Server.Store.Gate) peer = (uint)AppHost.Server.Store.Chats.Values.Single(c => c.Title == "Call group").Id | Messenger.Shared.SystemTypes.Peer.ChatFlag;
+            for (var until = DateTime.UtcNow.AddSeconds(20); DateTime.UtcNow < until && !app.Screen().Contains(Messenger.Icons.newCallCircuit.Item1); await Task.Delay(1000))
+                AppHost.OnMain(() => Messenger.NotificationActions.tryOpenChat(null, peer));
+            app.Tap(Messenger.Icons.newCallCircuit.Item1);
+            app.WaitFor("web page: https://conference.example/group" + peer);
+        }
+
+        [Fact]
+        public async Task LeftCallScreenShowsTheReturnStripUntilTheCallEnds()
+        {
+            var app = AppHost.App;
+            app.EnsureSignedIn();
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(30));
+            var (bob, _, bobUpdates) = await Peer("15550175", cts.Token);
+            var self = AppHost.Server.Store.Users[SelfId];
+            var call = await Run(bob, Api.Call.initiate(InputPeer.NewInputPeerUser(new InputPeerUser(self.Id, self.AccessHash)), "Bob"), cts.Token);
+            app.WaitFor("Accept");
+            app.Tap("Accept");
+            Assert.Equal(call.CallId, bobUpdates.Next<ApiUpdate.UpdateCallConnected>(cts.Token).Item.CallId);
+            // Back from the call screen: the strip shows; tapping it brings the call screen back.
+            const string strip = "Tap to return to the call";
+            app.Back();
+            app.WaitFor(strip);
+            app.Tap(strip);
+            Assert.DoesNotContain(strip, app.WaitFor("Microphone on"));
+            // Left again, then Bob hangs up: the strip goes.
+            app.Back();
+            app.WaitFor(strip);
+            await Run(bob, Api.Call.disconnect(call.CallId, CallScheme.DisconnectReason.Hangup), cts.Token);
+            for (var until = DateTime.UtcNow.AddSeconds(10); DateTime.UtcNow < until && app.Screen().Contains(strip);)
+                await Task.Delay(200);
+            Assert.DoesNotContain(strip, app.Screen());
+        }
+
         static Messenger.Xamarin.GroupCallView.GroupCallView Find(global::Xamarin.Forms.Element e) =>
             e as Messenger.Xamarin.GroupCallView.GroupCallView
             ?? ((global::Xamarin.Forms.IElementController)e)?.LogicalChildren.Select(Find).FirstOrDefault(v => v != null);

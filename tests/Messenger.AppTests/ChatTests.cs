@@ -106,6 +106,30 @@ namespace Messenger.AppTests
             await Until(() => app.Screen().Contains("< Chats >"), "the chats list", cts.Token);
         }
 
+        [Fact]
+        public async Task LinkInAChatOpensTheWebPageWithItsAddress()
+        {
+            var app = AppHost.App;
+            try { app.EnsureSignedIn(); } catch (Exception) when (app.Screen().Contains("Syncing")) { }
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(40));
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var sender = store.AddUser("15550412", "Link", "Sender");
+            var client = new Friend(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            await client.ConnectAsync(cts.Token);
+            store.AuthKeys.Values.First(k => k.Key.SequenceEqual(client.AuthKey)).UserId = sender.Id;
+            var sent = await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.sendMessage(false, false, false, true,
+                InputPeer.NewInputPeerUser(new InputPeerUser(me.Id, me.AccessHash)), null, "Docs: https://example.com/docs", Random.Shared.NextInt64(), null, null, null)), null, cts.Token);
+            Assert.True(sent.IsOk, sent.IsError ? sent.ErrorValue.ToString() : "");
+            long peer = (uint)sender.Id | Shared.SystemTypes.Peer.UserFlag;
+            await Until(() => { AppHost.OnMain(() => Messenger.NotificationActions.tryOpenChat(null, peer)); Thread.Sleep(1000); return app.Screen().Contains("Docs: https://example.com/docs"); }, "the chat", cts.Token);
+            // The link's tap opens the web page, which shows the address.
+            app.Tap("Docs: https://example.com/docs");
+            app.WaitFor("web page: https://example.com/docs");
+            AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
+            await Until(() => app.Screen().Contains("< Chats >"), "the chats list", cts.Token);
+        }
+
         /// <summary>A chat opened before the app has stored a non-contact who writes in it gets the writer's name as its title.</summary>
         [Fact]
         public async Task ChatOpenedBeforeTheAppHasAWriterGetsTheirName()

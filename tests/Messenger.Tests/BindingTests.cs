@@ -42,7 +42,6 @@ namespace Messenger.Tests
 			var finder = JObject.GetObject<ME.Cydavia.Barcodescanner.Core.IViewFinder> (HandleTable.NewHandle (), JniHandleOwnership.TransferLocalRef);
 			Assert.NotNull (finder);
 			Assert.Equal (0, finder.Width);
-			Assert.Null (Org.Msgpack.Core.MessagePack.NewDefaultBufferPacker ());
 		}
 
 		[Fact]

@@ -327,6 +327,7 @@ namespace Messenger
                     if (s.CameraCapturer != null) { s.CameraCapturer.Value.Item1.StopCapture(); s.CameraCapturer.Value.Item1.Dispose(); }
                     if (s.PeerFactory != null) s.PeerFactory.Value.Dispose();
                     SetCallState(CallState.Ended, s, internalId);
+                    BackToCallPanel.post.Invoke(BackToCallPanel.Message.HideCall);
                     s.CallController.SetEnd();
                     s.CallController.CallEnded();
                     s.CallController.Dispose();

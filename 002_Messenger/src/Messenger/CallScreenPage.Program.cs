@@ -42,7 +42,16 @@ namespace Messenger
             public bool isFrontCamera { get; }
         }
 
-        public static Model create(string internalId, CallInfo info) => new Model(internalId, info, null, false, true, false);
+        /// <summary>A screen left during its call comes back as it was (its state kept current meanwhile); any other starts anew.</summary>
+        public static Model create(string internalId, CallInfo info) => left.TryRemove(internalId, out var kept) ? kept : new Model(internalId, info, null, false, true, false);
+
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<string, Model> left = new System.Collections.Concurrent.ConcurrentDictionary<string, Model>();
+        static readonly IDisposable leftStates = CallManager.sessionEvents.Sub(FuncConvert.FromAction((Tuple<string, CallManager.SessionEvent> e) =>
+        {
+            if (e.Item2.IsOnStateChanged && left.TryGetValue(e.Item1, out var kept))
+                if (e.Item2.State.Equals(CallManager.CallState.Ended)) left.TryRemove(e.Item1, out _);
+                else left[e.Item1] = with(kept, e.Item2.State);
+        }));
 
         /// <summary>The screen's start: the states of its call come as StateChanged.</summary>
         public static Tuple<Cmds, FSharpList<IDisposable>> start(Model model, FSharpFunc<Message, Unit> dispatch)
@@ -51,7 +60,20 @@ namespace Messenger
             {
                 if (e.Item1 == model.internalId && e.Item2.IsOnStateChanged) dispatch.Invoke(Message.NewStateChanged(e.Item2.State));
             }));
+            // The screen shows its call: no strip to return to it.
+            BackToCallPanel.post.Invoke(BackToCallPanel.Message.HideCall);
             return Tuple.Create(Cmd.none<Message>(), FSharpList<IDisposable>.Cons(sub, FSharpList<IDisposable>.Empty));
+        }
+
+        /// <summary>Back leaves the screen; during the call the strip over the pages brings it back.</summary>
+        public static bool onBack(Model model, FSharpFunc<Message, Unit> dispatch)
+        {
+            if (!model.ended)
+            {
+                left[model.internalId] = model;
+                BackToCallPanel.post.Invoke(BackToCallPanel.Message.NewShowCall(model.internalId, model.info));
+            }
+            return true;
         }
 
         static Model with(Model m, CallManager.CallState state = null, bool? accepted = null, bool? isMicrophoneOn = null, bool? ended = null, bool? isSpeakerOn = null, bool? isFrontCamera = null) =>

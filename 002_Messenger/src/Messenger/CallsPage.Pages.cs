@@ -46,7 +46,7 @@ namespace Messenger
                     AppPage.CallScreen call = (AppPage.CallScreen)page;
                     CallScreenPage.Model screen = CallScreenPage.create(call._internalId, call._info);
                     model = CreateLoopPageModel<CallScreenPage.Model, CallScreenPage.Message>(page, screen,
-                        callUpdate<CallScreenPage.Model, CallScreenPage.Message>(CallScreenPage.update), CallScreenPage.view, d => CallScreenPage.start(screen, d), null);
+                        callUpdate<CallScreenPage.Model, CallScreenPage.Message>(CallScreenPage.update), CallScreenPage.view, d => CallScreenPage.start(screen, d), CallScreenPage.onBack);
                     break;
                 case AppPage.Tags.GroupCallPage:
                     AppPage.GroupCallPage group = (AppPage.GroupCallPage)page;

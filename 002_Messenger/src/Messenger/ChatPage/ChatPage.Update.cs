@@ -459,6 +459,8 @@ namespace Messenger.ChatPage
                 }
                 case Msg.GoToPeerProfilePage x:
                     return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChatProfile(x.Item)));
+                case Msg.Navigate x:
+                    return Tuple.Create(model, none, NavigationMessage.NewPush(x.Item1));
                 default:
                     if (msg.IsSendMessage)
                     {
@@ -477,6 +479,9 @@ namespace Messenger.ChatPage
                         return Ret(model, Cmd.ofAsyncMsgOption(SendLocationPage.sendCurrentAsync(model.chatId)));
                     if (msg.IsAddMedia)
                         return Ret(model, Cmd.ofAsyncMsgOption(SendPickedPhoto(model.chatId)));
+                    // A group's call: the camera and the microphone, then the group call page (Navigate).
+                    if (msg.IsMakeGroupCall)
+                        return Ret(model, Cmd.ofAsyncMsgOption(new RequestVideoCallPermission(model).Invoke(null)));
                     if (msg.IsGoToProfilePage)
                         return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewChatProfile(model.peerData)));
                     if (msg.IsCloseReply)
@@ -522,8 +527,10 @@ namespace Messenger.ChatPage
             var messagesView = View.ScrollView(content: View.StackLayout(children: rows, padding: new Thickness(8)), verticalOptions: LayoutOptions.FillAndExpand,
                 created: FuncConvert.FromAction<object>(sv => ((ScrollView)sv).Scrolled += (_, e) => { if (e.ScrollY <= 0) older(); }));
             var titleText = View.Label(text: model.peerData.Title.Fullname, fontAttributes: FontAttributes.Bold, margin: new Thickness(12, 8, 12, 0));
-            // Tapping the title opens the peer's profile.
-            var title = View.StackLayout(children: new[] { titleText }, spacing: 0, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.GoToProfilePage)) });
+            // Tapping the title opens the peer's profile; a group's header offers the group call.
+            var header = Messenger.Shared.SystemTypes.Peer.TryGetChatId(model.chatId) == null ? new[] { titleText } : new[] { titleText,
+                Views.icon(true, new Thickness(4, 0), Icons.newCallCircuit.Item1, Icons.newCallCircuit.Item2, FuncConvert.FromAction(() => dispatch.Invoke(Msg.MakeGroupCall)), null) };
+            var title = View.StackLayout(orientation: StackOrientation.Horizontal, children: header, spacing: 0, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.GoToProfilePage)) });
             var attribs = new AttributesBuilder(1);
             attribs.Add(ViewAttributes.ChildrenAttribKey, SeqModule.ToArray(new PageViewGenerator(model, dispatch, messagesView, titleText, null, title, null, 0, null)));
             return ViewElement.Create<AbsoluteLayout>(new AbsoluteLayoutFactory(), new AbsoluteLayoutUpdater(), new AbsoluteLayoutAttachedUpdater(), attribs);

@@ -249,6 +249,15 @@ namespace Messenger.StartPage
                             return new UpdateResult(withSendCode(model, model.pageType, false, model.phoneNumberVerifyAnimation, withCode(s, s.phoneCodeHash, DateTime.Now, s.resendVisibility)), none, NavigationMessage.NoOp);
                     }
                 }
+                case Message.Tags.OpenTerms:
+                case Message.Tags.OpenPrivacy:
+                {
+                    // As Help's links: the address opens in the browser.
+                    var policies = global::App.Layout.PrivacyPageData.PrivacyState;
+                    var link = msg.Tag == Message.Tags.OpenTerms ? policies.TermsOfUse : policies.PrivacyPolicy;
+                    if (link != null) Device.OpenUri(link.Value);
+                    return new UpdateResult(model, none, NavigationMessage.NoOp);
+                }
                 case Message.Tags.SetImage:
                     return new UpdateResult(new Model(model.pageType, model.phoneInfo, model.firstName, model.lastName, model.username, model.login, model.password, FSharpOption<UI.MediaPath>.Some(((Message.SetImage)msg).Item), model.fieldValues, s, model.phoneFocus, model.isConnectionMaking, model.phoneNumberVerifyAnimation, model.keyboardShown, model.imageStateViewRef), none, NavigationMessage.NoOp);
                 default:
