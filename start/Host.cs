@@ -13,6 +13,7 @@ using Firebase.Messaging;
 using Messenger.Android;
 using Messenger.Android.Notifications;
 using AndroidNotificationManager = Android.App.NotificationManager;
+using EssentialsPlatform = Xamarin.Essentials.Platform;
 
 namespace Messenger.Start
 {
@@ -88,6 +89,21 @@ namespace Messenger.Start
             foreach (var json in System.IO.File.ReadAllLines(taken).Where(l => l.Length > 0))
                 Push(json);
             System.IO.File.Delete(taken);
+        }
+
+        static string shownClipboard;
+        static int sharesShown;
+
+        /// <summary>What reached the host through Xamarin.Essentials since the last look: the clipboard's new text, the texts shared.</summary>
+        internal static string Essentials()
+        {
+            var s = "";
+            if (EssentialsPlatform.ClipboardText != shownClipboard)
+                s += $"--- clipboard: {shownClipboard = EssentialsPlatform.ClipboardText}\n";
+            lock (EssentialsPlatform.Shared)
+                for (; sharesShown < EssentialsPlatform.Shared.Count; sharesShown++)
+                    s += $"--- share sheet: {EssentialsPlatform.Shared[sharesShown]}\n";
+            return s;
         }
 
         /// <summary>The notification shade: one line per notification, its id, title, text and actions.</summary>

@@ -105,6 +105,7 @@ namespace Messenger.Start
             var notifications = Host.Notifications();
             if (notifications != shownNotifications)
                 Console.Write("--- notifications ---\n" + (shownNotifications = notifications));
+            Console.Write(Host.Essentials());
             var screen = Screen.Render();
             if (screen == shown)
                 return;

@@ -102,7 +102,12 @@ namespace Messenger.Server
             if (!(user is User.UserEntry e)) return user;
             var a = store.Account(u);
             FSharpOption<UserProfilePhoto> photo = a.Photos.Count == 0 || !Allows(u, InputPrivacyKey.InputPrivacyKeyProfilePhoto.Tag, me) ? null : FSharpOption<UserProfilePhoto>.Some(
-                Make.Case<UserProfilePhoto>("UserProfilePhotoEntry", new { PhotoId = a.Photos[0].Id, DcId = store.DcId }));
+                Make.Case<UserProfilePhoto>("UserProfilePhotoEntry", new
+                {
+                    PhotoId = a.Photos[0].Id, DcId = store.DcId,
+                    // Its file (the photo's id as volume, as chat photos have) tells one avatar from another.
+                    PhotoSmall = new { VolumeId = a.Photos[0].Id, LocalId = 1 }, PhotoBig = new { VolumeId = a.Photos[0].Id, LocalId = 1 },
+                }));
             return User.NewUserEntry(e.Item with
             {
                 Username = a.Username == null ? null : FSharpOption<string>.Some(a.Username), Photo = photo,

@@ -33,7 +33,8 @@ namespace Messenger.Server
                 case Channels_LeaveChannel r: return LeaveChannel(me, ChannelOf(r.Channel));
                 case Channels_GetFullChannel r: return ChannelOf(r.Channel) is ChatRecord ch ? FullChat(me, ch) : Error(400, "CHANNEL_INVALID");
                 case Channels_GetParticipants r: return Participants(me, ChannelOf(r.Channel), r.Offset, r.Limit);
-                case Channels_CheckUsername r: return ChannelNameError(r.Username, me, null) == null ? Bool.BoolTrue : Bool.BoolFalse;
+                // A free name: true, a taken one: false; a name no channel may have gets its error.
+                case Channels_CheckUsername r: return ChannelNameError(r.Username, me, null) is RpcError e ? e.ErrorMessage == "USERNAME_INVALID" ? e : Bool.BoolFalse : Bool.BoolTrue;
                 case Channels_UpdateUsername r: return UpdateChannelName(me, ChannelOf(r.Channel), r.Username);
                 case Messages_ExportChatInvite r: return ExportInvite(me, r.Peer);
                 case Messages_CheckChatInvite r: return CheckInvite(me, r.Hash);

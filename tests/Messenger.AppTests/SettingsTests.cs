@@ -49,8 +49,8 @@ namespace Messenger.AppTests
             app.Tap("Settings");
             app.WaitFor("< Privacy >");
             app.Tap("Privacy");
-            app.WaitFor("InputPrivacyKeyPhoneNumber: Everybody");
-            app.Tap("InputPrivacyKeyPhoneNumber: Everybody");
+            app.WaitFor("Phone number: Everybody");
+            app.Tap("Phone number: Everybody");
             app.WaitFor("< Nobody >");
             app.Tap("Nobody");
             app.WaitFor("* Nobody");

@@ -21,8 +21,10 @@ namespace Messenger
                 case AppPage.Tags.CreateChannel: createCreateChannelPage(page, ref model); break;
                 case AppPage.ContactsTags.ChannelInfo:
                     var info = (AppPage.ChannelInfo)page;
-                    model = CreateSimpleLoopPageModel<ChannelInfoPage.Model, ChannelInfoPage.Message>(page, ChannelInfoPage.init(info.channelId, info.accessHash, info.title, info.link),
-                        ChannelInfoPage.update, ChannelInfoPage.view);
+                    // Loaded each time it starts, as the contacts pages (a page shown again keeps its views: no created event).
+                    model = CreateLoopPageModel<ChannelInfoPage.Model, ChannelInfoPage.Message>(page, ChannelInfoPage.init(info.channelId, info.accessHash, info.title, info.link),
+                        Microsoft.FSharp.Core.FuncConvert.FromFunc((ChannelInfoPage.Message msg) => Microsoft.FSharp.Core.FuncConvert.FromFunc((ChannelInfoPage.Model m) => ChannelInfoPage.update(msg, m))),
+                        ChannelInfoPage.view, d => System.Tuple.Create(Fabulous.Cmd.ofMsg<ChannelInfoPage.Message>(new ChannelInfoPage.Message.Load()), Microsoft.FSharp.Collections.FSharpList<System.IDisposable>.Empty), null);
                     break;
             }
         }

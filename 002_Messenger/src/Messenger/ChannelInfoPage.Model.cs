@@ -103,7 +103,7 @@ namespace Messenger
                 rows.Add(View.Label(text: model.Link.Value, textColor: Colors.hyperlink, padding: new Thickness(16, 4),
                     gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(new Message.CopyLink())) }));
             rows.Add(View.Button(text: "Leave channel", command: () => dispatch.Invoke(new Message.Leave())));
-            return View.StackLayout(children: rows, created: FuncConvert.FromAction<object>(_ => dispatch.Invoke(new Message.Load())));
+            return View.StackLayout(children: rows);
         }
 
         internal static partial class Views

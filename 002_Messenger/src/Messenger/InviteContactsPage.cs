@@ -68,7 +68,6 @@ namespace Messenger
             View.ScrollView(View.StackLayout(
                 children: model.contacts.Select(c => View.Label(text: (c.FirstName + " " + c.LastName).Trim() + "  " + string.Join(", ", c.Phones),
                     padding: new Thickness(16, 8), key: c.Id,
-                    gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(new Message.Invite(c))) })).ToList()),
-                created: FuncConvert.FromAction<object>(_ => dispatch.Invoke(new Message.Load())));
+                    gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(new Message.Invite(c))) })).ToList()));
     }
 }

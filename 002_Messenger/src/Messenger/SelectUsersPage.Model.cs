@@ -58,6 +58,10 @@ namespace Messenger
         public static Model defaultModel(string chatTitle, Models.PrivacyModel.SelectUsersNavigationMessage type, IEnumerable<int> excludedUsers) =>
             new Model(chatTitle, type, SetModule.OfSeq(excludedUsers), new CreateGroupUserItem[0], SetModule.Empty<int>());
 
+        /// <summary>Each time the page starts: its users load (a page shown again keeps its views: their created event doesn't come again).</summary>
+        public static Tuple<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, FSharpList<IDisposable>> init(FSharpFunc<Message, Unit> dispatch) =>
+            Tuple.Create(Cmd.ofMsg<Message>(new Message.Load()), FSharpList<IDisposable>.Empty);
+
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
         {
             switch (msg)
@@ -83,13 +87,13 @@ namespace Messenger
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch)
         {
-            var rows = new List<ViewElement> { View.Label(text: model.ChatTitle, fontAttributes: FontAttributes.Bold, padding: new Thickness(16, 8)) };
+            var rows = new List<ViewElement> { View.Label(text: SettingsPage.SettingsRows.text(model.ChatTitle) ?? model.ChatTitle, fontAttributes: FontAttributes.Bold, padding: new Thickness(16, 8)) };
             foreach (CreateGroupUserItem u in model.Users)
                 rows.Add(View.StackLayout(orientation: StackOrientation.Horizontal, key: u.Id.ToString(),
                     children: new[] { View.Label(text: (model.SelectedUserIds.Contains(u.Id) ? "[x] " : "") + u.Peer.Title.Fullname) }
                         .Concat(new CheckboxItemSequence(dispatch, u, true, 0, null)).ToList()));
             rows.Add(View.Button(text: "Done", command: () => dispatch.Invoke(new Message.Done())));
-            return View.ScrollView(View.StackLayout(children: rows), created: FuncConvert.FromAction<object>(_ => dispatch.Invoke(new Message.Load())));
+            return View.ScrollView(View.StackLayout(children: rows));
         }
 
         internal sealed class pve : FSharpFunc<CreateGroupUserItem, string>

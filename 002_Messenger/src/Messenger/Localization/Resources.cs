@@ -288,6 +288,7 @@ namespace Localization
         public static string NotificationMessageVideo => Get("NotificationMessageVideo");
         public static string NotificationsSound_Default => Get("NotificationsSound_Default");
         public static string NotificationsSound_None => Get("NotificationsSound_None");
+        public static string NotificationsSound_Title => Get("NotificationsSound_Title");
         public static string NotImplementedPage_NotImpl => Get("NotImplementedPage_NotImpl");
         public static string PasswordPage_Hint => Get("PasswordPage_Hint");
         public static string PasswordPage_Message => Get("PasswordPage_Message");

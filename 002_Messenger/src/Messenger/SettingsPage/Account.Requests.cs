@@ -79,11 +79,15 @@ namespace Messenger.SettingsPage
         internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> getNotifySettings<TMsg>(int kind, Func<PeerNotifySettings, TMsg> toMsg, TMsg onError) =>
             PageRequests.run(Api.Account.getNotifySettings(kindPeer(kind)), r => r.IsOk ? toMsg(r.ResultValue) : onError);
 
-        /// <summary>Shown notifications are unmuted (0); hidden ones muted for good (int.MaxValue).</summary>
+        /// <summary>Shown notifications are unmuted (0); hidden ones muted for good (int.MaxValue). Once the server has them, they
+        /// are kept on the device too, where the notifier reads them.</summary>
         internal static FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>> updateNotifySettings<TMsg>(int kind, MessageSettings settings, TMsg done) =>
-            PageRequests.run(Api.Account.updateNotifySettings(kindPeer(kind), new InputPeerNotifySettings(
+            Fabulous.Cmd.ofAsyncMsg(ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Client.Request.executeAsync(Shared.Client.current, Api.Account.updateNotifySettings(kindPeer(kind), new InputPeerNotifySettings(
                 FSharpOption<Bool>.Some(settings.ShowPreview ? Bool.BoolTrue : Bool.BoolFalse), null,
-                FSharpOption<int>.Some(settings.ShowNotifications ? 0 : int.MaxValue), FSharpOption<string>.Some(SoundModule.toString(settings.Sound)))), _ => done);
+                FSharpOption<int>.Some(settings.ShowNotifications ? 0 : int.MaxValue), FSharpOption<string>.Some(SoundModule.toString(settings.Sound))))),
+                FuncConvert.FromFunc<FSharpResult<Bool, Client.RequestError>, FSharpAsync<TMsg>>(r => r.IsOk
+                    ? global::Async.map(FuncConvert.FromFunc<Unit, TMsg>(_ => done), Shared.Storage.NotificationSettings.storeAsync(kind, settings))
+                    : ExtraTopLevelOperators.DefaultAsyncBuilder.Return(done))));
 
         /// <summary>The settings of one kind as the server keeps them (no sound kept there: the local one).</summary>
         internal static MessageSettings ofServer(MessageSettings local, PeerNotifySettings s) =>

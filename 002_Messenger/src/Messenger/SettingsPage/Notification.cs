@@ -66,7 +66,7 @@ namespace Messenger.SettingsPage.Notification
         }
 
         public static ViewElement view(Settings model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Notifications and sounds", new[] { "Users", "Groups", "Channels" }.SelectMany((name, k) => new[] {
+            SettingsRows.page(global::Localization.Resources.SettingsPage_NotificationsAndSounds, new[] { "Users", "Groups", "Channels" }.SelectMany((name, k) => new[] {
                 SettingsRows.row<Message>(name, kindOf(model, k).ShowNotifications ? "on" : "off", dispatch, new Message.ToggleShow(k)),
                 SettingsRows.row<Message>(name + " sound", kindOf(model, k).Sound.IsNoSound ? global::Localization.Resources.NotificationsSound_None : SoundModule.toString(kindOf(model, k).Sound),
                     dispatch, new Message.OpenSound(k)) }).ToArray());
@@ -87,7 +87,7 @@ namespace Messenger.SettingsPage.Notification
         }
 
         public static ViewElement view(TypedMessageSettings model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Sound",
+            SettingsRows.page(global::Localization.Resources.NotificationsSound_Title,
                 new[] { Tuple.Create(global::Localization.Resources.NotificationsSound_None, Sound.NoSound), Tuple.Create(global::Localization.Resources.NotificationsSound_Default, Sound.Default) }
                     .Concat(global::App.Layout.NotificationSoundCatalog.AvailableSounds)
                     .Select(s => SettingsRows.row<Message>((Equals(s.Item2, model.Settings.Sound) ? "* " : "") + s.Item1, null, dispatch, new Message.Select(s.Item2))).ToArray());

@@ -17,6 +17,9 @@ namespace Messenger.SettingsPage
         internal static ViewElement page(string title, params ViewElement[] rows) =>
             XView.ScrollView(content: XView.StackLayout(children: new[] { XView.Label(text: title) }.Concat(rows).ToList()));
 
+        /// <summary>The shown text of a privacy category, audience or exception list (resource PrivacyPage_ and its name).</summary>
+        internal static string text(object name) => global::Localization.Resources.ResourceManager.GetString("PrivacyPage_" + name, global::Localization.Resources.Culture);
+
         internal static Tuple<TModel, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>, NavigationMessage> ret<TModel, TMsg>(TModel model, NavigationMessage nav = null) =>
             Tuple.Create(model, FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>.Empty, nav ?? NavigationMessage.NoOp);
     }
@@ -79,8 +82,8 @@ namespace Messenger.SettingsPage
         }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Privacy",
-                model.Rules.Select(r => SettingsRows.row<Message>(r.Category.ToString(), r.Who.ToString(), dispatch, new Message.OpenRule(r)))
+            SettingsRows.page(global::Localization.Resources.SettingsPage_Privacy,
+                model.Rules.Select(r => SettingsRows.row<Message>(SettingsRows.text(r.Category), SettingsRows.text(r.Who), dispatch, new Message.OpenRule(r)))
                     .Append(SettingsRows.row<Message>("Sync contacts", model.SyncContacts.ToString(), dispatch, new Message.ToggleSyncContacts())).ToArray());
     }
 
@@ -162,11 +165,11 @@ namespace Messenger.SettingsPage
         }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page(model.TextKey,
+            SettingsRows.page(SettingsRows.text(model.Category),
                 Enum.GetValues(typeof(PrivacyModel.WhoCanSee)).Cast<PrivacyModel.WhoCanSee>()
-                    .Select(w => SettingsRows.row<Message>((w == model.Who ? "* " : "") + w, null, dispatch, new Message.Choose(w)))
+                    .Select(w => SettingsRows.row<Message>((w == model.Who ? "* " : "") + SettingsRows.text(w), null, dispatch, new Message.Choose(w)))
                     .Concat(Enum.GetValues(typeof(PrivacyModel.SelectUsersNavigationMessage)).Cast<PrivacyModel.SelectUsersNavigationMessage>()
-                        .Select(k => SettingsRows.row<Message>(k.ToString(), (k == PrivacyModel.SelectUsersNavigationMessage.AlwaysAllow ? model.Allow : model.Never).Length + " users",
+                        .Select(k => SettingsRows.row<Message>(SettingsRows.text(k), string.Format(SettingsRows.text("Users"), (k == PrivacyModel.SelectUsersNavigationMessage.AlwaysAllow ? model.Allow : model.Never).Length),
                             dispatch, new Message.SelectUsers(k)))).ToArray());
     }
 
@@ -218,7 +221,7 @@ namespace Messenger.SettingsPage
         }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Appearance", new[] { 10, 12, 14, 16, 18 }.Select(s => SettingsRows.row<Message>((s == model.FontSize ? "* " : "") + s, null, dispatch, new Message.SetFontSize(s))).ToArray());
+            SettingsRows.page(global::Localization.Resources.SettingsPage_Appearance, new[] { 10, 12, 14, 16, 18 }.Select(s => SettingsRows.row<Message>((s == model.FontSize ? "* " : "") + s, null, dispatch, new Message.SetFontSize(s))).ToArray());
     }
 
     /// <summary>Data and storage: the size of the local cache and clearing it.</summary>
@@ -246,7 +249,7 @@ namespace Messenger.SettingsPage
         }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Data and storage", SettingsRows.row<Message>("Clear cache", model.CacheSize + " B", dispatch, new Message.ClearCache()));
+            SettingsRows.page(global::Localization.Resources.SettingsPage_DataAndStorage, SettingsRows.row<Message>("Clear cache", model.CacheSize + " B", dispatch, new Message.ClearCache()));
     }
 
     /// <summary>Developer settings: developer mode and log capture, kept in the local settings.</summary>
@@ -270,7 +273,7 @@ namespace Messenger.SettingsPage
         }
 
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Developer settings",
+            SettingsRows.page(global::Localization.Resources.SettingsPage_DeveloperSettings,
                 SettingsRows.row<Message>("Developer mode", model.DeveloperMode.ToString(), dispatch, new Message.ToggleDeveloperMode()),
                 SettingsRows.row<Message>("Capture logs", model.CaptureLogs.ToString(), dispatch, new Message.ToggleCaptureLogs()));
     }
@@ -295,7 +298,7 @@ namespace Messenger.SettingsPage
 
         /// <summary>The questions' links, then the privacy policy and the terms of use.</summary>
         public static ViewElement view(Model model, FSharpFunc<Message, Unit> dispatch) =>
-            SettingsRows.page("Help", model.Links.Select(l => SettingsRows.row<Message>(l, null, dispatch, new Message.OpenLink(l)))
+            SettingsRows.page(global::Localization.Resources.SettingsPage_Help, model.Links.Select(l => SettingsRows.row<Message>(l, null, dispatch, new Message.OpenLink(l)))
                 .Concat(new[] { Tuple.Create(global::Localization.Resources.StartPage_Privacy, global::App.Layout.PrivacyPageData.PrivacyState.PrivacyPolicy),
                     Tuple.Create(global::Localization.Resources.StartPage_Terms, global::App.Layout.PrivacyPageData.PrivacyState.TermsOfUse) }
                     .Where(t => t.Item2 != null).Select(t => SettingsRows.row<Message>(t.Item1, null, dispatch, new Message.OpenLink(t.Item2.Value.ToString())))).ToArray());

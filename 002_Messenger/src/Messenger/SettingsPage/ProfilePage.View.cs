@@ -67,8 +67,13 @@ namespace Messenger.SettingsPage
                 return ret(picking, Cmd.ofAsyncMsg(ResolveSelectedAsync(picking, null)));
             }
             if (msg == Message.Logout)
-                return ret(model, Cmd.ofAsyncMsg(global::Async.map(FuncConvert.FromFunc((FSharpResult<Bool, Client.RequestError> _) => Message.NoOp),
-                    Client.Request.executeAsync(Shared.Client.current, Api.Auth.logOut))), NavigationMessage.NewPushAndReset(AppPage.Start));
+                return ret(model, Cmd.ofAsyncMsg(global::Async.map(FuncConvert.FromFunc((FSharpResult<Bool, Client.RequestError> _) =>
+                {
+                    // Signed out for good: the next start shows the start page, and the next account finds none of this one's data.
+                    Shared.Config.Current.Reset();
+                    Shared.Storage.Tables.clear();
+                    return Message.NoOp;
+                }), Client.Request.executeAsync(Shared.Client.current, Api.Auth.logOut))), NavigationMessage.NewPushAndReset(AppPage.Start));
             return ret(model);
         }
 

@@ -142,10 +142,15 @@ namespace Messenger.Shared.Storage
                 ("username", Sql.opt(p.Username)), ("avatar", Sql.opt(p.AvatarLocation)), ("loaded", p.IsAvatarLoaded ? 1 : 0));
         }
 
+        /// <summary>Stores and publishes the peers; the photos of users, groups and channels not on the device yet then load.</summary>
         public static FSharpAsync<Unit> storeAsync(IEnumerable<Types.PeerData> peers)
         {
             var list = peers.ToList();
-            return Sql.then(Sql.all(list, writeAsync), () => stream.Pub(list));
+            return Sql.then(Sql.all(list, writeAsync), () =>
+            {
+                stream.Pub(list);
+                if (Client.current != null) AvatarManager.loadAvatarsForPeersDataIfRequired(list, Client.current);
+            });
         }
 
         /// <summary>Stores only the peers not stored yet (known peers keep their data); nothing is published.</summary>
@@ -452,8 +457,7 @@ namespace Messenger.Shared.Storage
             var peers = entries.Select(Types.PeerData.OfChatEntry).Concat(channels.Select(Channel.peerData)).ToList();
             return DefaultAsyncBuilder.Bind(Sql.all(entries, c => Sql.write("INSERT OR REPLACE INTO Chat (Id, Raw) VALUES (:id, :raw)", ("id", c.Id), ("raw", c.toBytes()))),
                 FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(_ => DefaultAsyncBuilder.Bind(Channel.storeAsync(channels),
-                    FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(__ => Sql.then(PeerData.storeAsync(peers),
-                        () => { if (Client.current != null) AvatarManager.loadAvatarsForPeersDataIfRequired(peers, Client.current); })))));
+                    FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(__ => PeerData.storeAsync(peers)))));
         }
 
         public static FSharpAsync<Unit> deleteChatAsync(int id) => Sql.write("DELETE FROM Chat WHERE Id = :id", ("id", id));

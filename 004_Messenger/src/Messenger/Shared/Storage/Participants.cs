@@ -64,7 +64,8 @@ namespace Messenger.Shared.Storage
                 return d with { User = of(0, d.User), Group = of(1, d.Group), Channel = of(2, d.Channel) };
             }), Sql.read(r => Tuple.Create(Sql.int64(r, "Id"), readData(r)), Sql.cmd("SELECT * FROM NotificationSettings")));
 
-        static FSharpAsync<Unit> storeAsync(long id, Notification.MessageSettings s) =>
+        /// <summary>Keeps one kind's settings (0 users, 1 groups, 2 channels): what the notifier reads.</summary>
+        public static FSharpAsync<Unit> storeAsync(long id, Notification.MessageSettings s) =>
             Sql.write("INSERT OR REPLACE INTO NotificationSettings (Id, ShowNotifications, ShowPreview, Sound, MuteUntil) VALUES (:id, :show, :preview, :sound, :mute)",
                 ("id", id), ("show", s.ShowNotifications ? 1 : 0), ("preview", s.ShowPreview ? 1 : 0), ("sound", Notification.SoundModule.toString(s.Sound)), ("mute", Sql.opt(s.MuteUntil)));
 

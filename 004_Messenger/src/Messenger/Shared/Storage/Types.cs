@@ -68,10 +68,14 @@ namespace Messenger.Shared.Storage.Types
         static FSharpOption<string> avatarOf(UserProfilePhoto photo) =>
             photo is UserProfilePhoto.UserProfilePhotoEntry p ? FSharpOption<string>.Some(Hash.location(p.Item.PhotoSmall)) : null;
 
-        public static PeerData OfUserEntry(UserEntry u) =>
-            new PeerData((long)u.Id | 0x100000000L,
+        /// <summary>A user; the photo counts as loaded once the picture is on the device (as a group's).</summary>
+        public static PeerData OfUserEntry(UserEntry u)
+        {
+            var avatar = u.Photo == null ? null : avatarOf(u.Photo.Value);
+            return new PeerData((long)u.Id | 0x100000000L,
                 PeerTitle.NewUser(u.FirstName == null ? "" : u.FirstName.Value, u.LastName == null ? "" : u.LastName.Value),
-                u.Username, u.Photo == null ? null : avatarOf(u.Photo.Value), false);
+                u.Username, avatar, avatar != null && Storage.Images.Has(avatar.Value));
+        }
 
         public static PeerData OfChatEntry(ChatEntry c) => OfChat((long)(uint)c.Id | SystemTypes.Peer.ChatFlag, c.Title, null, c.Photo);
 
