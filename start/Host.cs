@@ -1,7 +1,7 @@
 // The start: the rest of the host's part. A share from another app (a second MainActivity started with a SEND /
 // SEND_MULTIPLE intent, back to the first when it finishes), the app put in the background and back, a push as Firebase
 // delivers it, the notification shade (the posted notifications as text; their actions sent, with a typed reply), the
-// alarms sent now and a contacts sync run through the sync adapter.
+// alarms sent now, a contacts sync run through the sync adapter, and the activities the app starts (printed).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -127,6 +127,16 @@ namespace Messenger.Start
                 activity.PerformNewIntent(new Intent(notification.ContentIntent.Intent));
             else
                 Console.WriteLine($"! no notification ({id})");
+        }
+
+        /// <summary>The activities the app started since the last call, one line each: the intent's action (or activity), data and type
+        /// (a file opened in another app: VIEW, the file and its type).</summary>
+        internal static string Started()
+        {
+            var lines = "";
+            while (Context.Started.TryDequeue(out var i))
+                lines += $"# activity started: {i.Action ?? i.Component?.Name} {i.Data} {i.Type}\n";
+            return lines;
         }
 
         /// <summary>Sends every alarm that is set now, as if its time had come.</summary>

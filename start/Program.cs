@@ -1,6 +1,6 @@
 // The start: does Android's part and no more. It creates MessengerApplication and MainActivity, runs their lifecycle
 // (OnCreate, OnStart, OnResume) on the main looper, prints the shown Xamarin.Forms page as text each time it changes, and
-// reads commands:  tap <text> | type <placeholder-or-index> <text> | back | quit, and the host's (Host.cs): share, push,
+// reads commands:  tap <text> | tap #<n> | type <placeholder-or-index> <text> | back | quit, and the host's (Host.cs): share, push,
 // background, notifications' actions, alarms, contacts sync, press / release of the microphone button. Posted notifications are printed when they change.
 using System;
 using System.Globalization;
@@ -95,13 +95,14 @@ namespace Messenger.Start
                 case "hold": Screen.Hold(arg); break;
                 case "press": Screen.Press(true); break;
                 case "release": Screen.Press(false); break;
-                default: Console.WriteLine("? commands: tap <text> | type <placeholder-or-index> <text> | back | share <text> | share-file <path>... | push <json> | background | foreground | reply <n> <text> | read <n> | act <n> <button> | open <n> | alarms | sync-contacts | views | click <native view type> | hold <text> | press | release | quit"); break;
+                default: Console.WriteLine("? commands: tap <text> | tap #<n> | type <placeholder-or-index> <text> | back | share <text> | share-file <path>... | push <json> | background | foreground | reply <n> <text> | read <n> | act <n> <button> | open <n> | alarms | sync-contacts | views | click <native view type> | hold <text> | press | release | quit"); break;
             }
         }
 
         static void ShowIfChanged()
         {
             activity = Host.Finished(activity);
+            Console.Write(Host.Started());
             var notifications = Host.Notifications();
             if (notifications != shownNotifications)
                 Console.Write("--- notifications ---\n" + (shownNotifications = notifications));

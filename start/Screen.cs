@@ -1,5 +1,6 @@
 // The start: the shown Xamarin.Forms page as text (title, labels, entries with placeholders, buttons), and the typed
-// commands that act on it (tap a view by its text, type into an entry by its number or placeholder).
+// commands that act on it (tap a view by its text or, for a tappable view that shows no text, by its number #n; type into an entry
+// by its number or placeholder).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,7 @@ namespace Messenger.Start
 {
     static class Screen
     {
-        static List<Element> inputs = new List<Element>();
+        static List<Element> inputs = new List<Element>(), pictures = new List<Element>();
 
         internal static Page CurrentPage()
         {
@@ -141,6 +142,7 @@ namespace Messenger.Start
                 return "(no page)\n";
             sb.AppendLine($"=== {page.Title ?? page.GetType().Name} ===");
             inputs = new List<Element>();
+            pictures = new List<Element>();
             foreach (var e in Visible(page))
             {
                 if (IsInput(e))
@@ -157,6 +159,12 @@ namespace Messenger.Start
                     var text = e is Label || e.GetType().GetProperty("Text")?.PropertyType == typeof(string) ? TextOf(e) : null;
                     if (!string.IsNullOrWhiteSpace(text))
                         sb.AppendLine(IsTappable(e) ? $"  < {text} >" : $"  {text}");
+                    // A tappable view that shows no text (a photo, a sticker, a set's tile): `tap #n` taps it.
+                    else if (IsTappable(e) && Visible(e).All(x => string.IsNullOrWhiteSpace(TextOf(x))))
+                    {
+                        pictures.Add(e);
+                        sb.AppendLine($"  < #{pictures.Count} {e.GetType().Name} >");
+                    }
                 }
             }
             return sb.ToString();
@@ -191,7 +199,8 @@ namespace Messenger.Start
             }
             var page = CurrentPage();
             var all = page == null ? new List<Element>() : Visible(page).ToList();
-            var target = all.FirstOrDefault(e => string.Equals(TextOf(e), text, StringComparison.OrdinalIgnoreCase))
+            var target = text.StartsWith("#") && int.TryParse(text.Substring(1), out var n) && Render() != null && n >= 1 && n <= pictures.Count ? pictures[n - 1]
+                : all.FirstOrDefault(e => string.Equals(TextOf(e), text, StringComparison.OrdinalIgnoreCase))
                 ?? all.FirstOrDefault(e => TextOf(e)?.Contains(text, StringComparison.OrdinalIgnoreCase) == true);
             if (target == null)
             {

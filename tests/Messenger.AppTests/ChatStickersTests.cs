@@ -37,8 +37,9 @@ namespace Messenger.AppTests
             AppHost.OnMain(() =>
             {
                 global::Xamarin.Forms.Element root = Start.Screen.CurrentPage();
-                IEnumerable<global::Xamarin.Forms.Element> All(global::Xamarin.Forms.Element e) =>
-                    new[] { e }.Concat(((global::Xamarin.Forms.IElementController)e).LogicalChildren.SelectMany(All));
+                // As the screen shows it: of a container of pages, only the page in front (not the pages it keeps, e.g. the store).
+                IEnumerable<global::Xamarin.Forms.Element> All(global::Xamarin.Forms.Element e) => new[] { e }.Concat((e.GetType().GetProperty("CurrentPage")?.GetValue(e) is global::Xamarin.Forms.Page front
+                    ? new global::Xamarin.Forms.Element[] { front } : ((global::Xamarin.Forms.IElementController)e).LogicalChildren.ToArray()).SelectMany(All));
                 if (label != null)
                     root = All(root).FirstOrDefault(e => e is global::Xamarin.Forms.Label l && l.Text == label)?.Parent;
                 var target = root == null ? null : All(root).Where(e => e is global::Xamarin.Forms.View v && v.GestureRecognizers.OfType<global::Xamarin.Forms.TapGestureRecognizer>().Any()

@@ -87,7 +87,13 @@ namespace Messenger
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
         {
             if (msg is Message.Loaded loaded)
+            {
+                // A document that is neither a picture nor a video is opened by another app (FileOpen: Android's VIEW intent); the page shows its name.
+                var file = loaded.item.file?.Value;
+                if (file != null && !(file.Item2 ?? "").StartsWith("image/") && !(file.Item2 ?? "").StartsWith("video/"))
+                    Messenger.ChatPage.FileOpen.Current?.Value.OpenLocalFile.Invoke(Tuple.Create(file.Item1, fileName(loaded.item), file.Item2 ?? ""));
                 return Tuple.Create(loaded.item, Cmd.none<Message>(), NavigationMessage.NoOp);
+            }
             if (msg == Message.ToggleHeader)
                 return Tuple.Create(new Model(model.peerId, model.messageId, model.message, model.media, model.file, !model.isHeaderVisible), Cmd.none<Message>(), NavigationMessage.NoOp);
             if (msg == Message.Share && model.message != null)
@@ -105,13 +111,17 @@ namespace Messenger
             else if (model.file.Value.Item2 != null && model.file.Value.Item2.StartsWith("video/"))
                 content = Fabulous.Messenger.VideoPlayer.VideoPlayerExtension.CreateVideoPlayer(FSharpOption<string>.Some(model.file.Value.Item1), FSharpOption<bool>.Some(true));
             else
-                content = FView.Label(text: (model.media?.Value as Media.Gif)?.item.xwf.Attributes.OfType<DocumentAttribute.DocumentAttributeFilename>().Select(a => a.Item.FileName).FirstOrDefault() ?? Path.GetFileName(model.file.Value.Item1), textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
+                content = FView.Label(text: fileName(model), textColor: Color.White, horizontalOptions: LayoutOptions.Center, verticalOptions: LayoutOptions.Center);
             ViewElement header = model.message == null ? FView.StackLayout(orientation: StackOrientation.Horizontal, children: new[] { View.Header.backButton(dispatch) })
                 : model.media == null ? View.Header.viewMedia(dispatch, model.message.Value)
                 : View.Header.BuildMediaView(dispatch, model.message.Value, "", model.media.Value);
             return FView.Grid(backgroundColor: Color.Black, rowdefs: new[] { InputTypes.Dimension.Auto, InputTypes.Dimension.Star },
                 children: new[] { header.WithAttribute(ViewAttributes.IsVisibleAttribKey, model.isHeaderVisible), content.WithAttribute(ViewAttributes.RowAttribKey, 1) });
         }
+
+        /// <summary>A document's name: its file name attribute, else the name of its file on the device.</summary>
+        static string fileName(Model model) =>
+            (model.media?.Value as Media.Gif)?.item.xwf.Attributes.OfType<DocumentAttribute.DocumentAttributeFilename>().Select(a => a.Item.FileName).FirstOrDefault() ?? Path.GetFileName(model.file.Value.Item1);
 
         /// <summary>A tap on the media shows or hides the header.</summary>
         internal sealed class ToggleHeaderTap : FSharpFunc<Unit, Unit>

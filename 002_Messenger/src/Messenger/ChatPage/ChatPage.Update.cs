@@ -306,7 +306,7 @@ namespace Messenger.ChatPage
                 if (await System.Threading.Tasks.Task.WhenAny(picked.Task, System.Threading.Tasks.Task.Delay(30000)) != picked.Task) return (FSharpOption<Msg>)null;
             }
             var path = picked.Task.Result;
-            // A video from the gallery goes as a video document (its size and length unknown here: the row reads them from the file).
+            // A video from the gallery goes as a video document: its length as the picker gives it, its width and height unknown (0).
             if (Messenger.Shared.ApiExtensions.MimeTypes.getMimeType(System.IO.Path.GetExtension(path.FileName)).StartsWith("video/"))
             {
                 var video = DocumentAttribute.NewDocumentAttributeVideo(new DocumentAttributeVideo(false, true, path.fileType is UI.FileType.Video v ? (int)v.duration : 0, 0, 0));
@@ -589,8 +589,11 @@ namespace Messenger.ChatPage
             var info = Messenger.SharedControls.DefaultMessageView.messageInfo<Unit>(c.IsOutgoing, c.SentStatus, c.ViewsCount, c.Date, c.AuthorSignature, false);
             lines.AddRange(new MessageView.MessageElementsSequence(dispatch, new FSharpRef<ChatMessageCommon>(c), c, info, !c.IsOutgoing, false,
                 !string.IsNullOrWhiteSpace(c.Text), false, new Thickness(12, 4), null, 0, null));
-            // The sequence puts the info under media only; a text bubble gets it at its end.
-            lines.Add(info);
+            // Videos, voice messages and files show the time in their own view; text, photos, stickers, GIFs, places and contacts get it at the end.
+            var media = c.Media?.Value.Item1;
+            if (media == null || Messenger.Shared.SystemTypes.document(media) == null || Messenger.Shared.SystemTypes.sticker(media) != null
+                || Messenger.Shared.SystemTypes.TryGetDocument(media) == null && Messenger.Shared.SystemTypes.gif(media) != null)
+                lines.Add(info);
             // Tapping the text replies to it; the box in front selects it (and starts selecting).
             return View.StackLayout(orientation: StackOrientation.Horizontal, padding: new Thickness(8, 4),
                 horizontalOptions: c.IsOutgoing ? LayoutOptions.End : LayoutOptions.Start,

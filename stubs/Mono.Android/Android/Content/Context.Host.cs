@@ -1,4 +1,4 @@
-// Android host stand-in: android.content.Context's resources, system services, files and activity start; calls answer defaults.
+// Android host stand-in: android.content.Context's resources, system services, files and activity start (kept for the host); calls answer defaults.
 using System;
 using Android.Content.Res;
 
@@ -26,7 +26,9 @@ namespace Android.Content
 		public virtual Java.IO.File FilesDir => Dir ("files");
 		public virtual Java.IO.File CacheDir => Dir ("cache");
 		public virtual Java.IO.File GetExternalFilesDir (string type) => Dir (type == null ? "external" : "external/" + type);
-		public virtual void StartActivity (Intent intent) { }
+		// An activity started for another app (e.g. a VIEW intent that opens a file) is kept for the host to show.
+		public virtual void StartActivity (Intent intent) => Started.Enqueue (intent);
+		public static readonly System.Collections.Concurrent.ConcurrentQueue<Intent> Started = new System.Collections.Concurrent.ConcurrentQueue<Intent> ();
 		// No receivers are registered on the host, so a broadcast reaches nobody.
 		public virtual void SendBroadcast (Intent intent) { }
 		public virtual ISharedPreferences GetSharedPreferences (string name, FileCreationMode mode) => FileSharedPreferences.Open (FilesDir.Path, name);

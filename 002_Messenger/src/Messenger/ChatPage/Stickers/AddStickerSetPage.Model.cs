@@ -61,6 +61,8 @@ namespace Messenger.ChatPage.Stickers
             StickerSetEntry changed = set with { InstalledDate = install ? FSharpOption<int>.Some(Date.getUnixTimestamp()) : null };
             if (install) await Shared.Storage.InstalledStickers.store(StickerSet.NewStickerSetEntry(changed));
             else await Shared.Storage.InstalledStickers.deleteById(set.Id);
+            // As the store's own Add / Remove: the featured sets are fetched again (with their install state), and the store reloads.
+            Shared.Config.Current.FeaturedStickersUpdateDate = null;
             Shared.StickerApi.stickersUpdated.Pub(null);
             return FSharpOption<Messages>.Some(new Messages.InstalledChanged(changed));
         }));

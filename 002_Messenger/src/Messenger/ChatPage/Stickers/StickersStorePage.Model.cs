@@ -79,7 +79,9 @@ namespace Messenger.ChatPage.Stickers
                     await StickersApi.cleanAndDownloadFeaturedStickers(Shared.Client.current);
                 FSharpList<StickerSetCovered> featured = await Shared.Storage.FeaturedStickers.getAllAsync();
                 FSharpList<StickerSet> installed = await Shared.Storage.InstalledStickers.getAllAsync();
-                var sets = featured.Select(c => c.Set.Item).ToArray();
+                // A featured set comes as its cover; its stickers are in the set the download stored (when there is one).
+                var full = (await Shared.Storage.StickerSets.getByStickerSetIds(featured.Select(c => c.Set.Item.Set.Item.Id))).Select(s => s.Item).ToDictionary(s => s.Set.Item.Id);
+                var sets = featured.Select(c => full.TryGetValue(c.Set.Item.Set.Item.Id, out var f) ? f : c.Set.Item).ToArray();
                 var ids = new HashSet<long>(installed.Select(s => s.Id).Concat(sets.Where(s => s.Set.InstalledDate != null).Select(s => s.Set.Id)));
                 return (Messages)new Messages.Loaded(new StickerSetModel(sets, ids));
             }));
@@ -150,8 +152,12 @@ namespace Messenger.ChatPage.Stickers
                     return Tuple.Create(model, Cmd.ofAsyncMsgOption(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new UninstallStickerSetWorkflow(uninstall.item))), NavigationMessage.NoOp);
                 case Messages.Reload _:
                     return Tuple.Create(model, Cmd.ofAsyncMsg(initCmd), NavigationMessage.NoOp);
+                case Messages.OpenStickerSetPage open:
+                    // The set's own page, installed as the store knows it (the stored featured set may be older).
+                    var set = open.item.Set.Item;
+                    var installedDate = model.ywi.installed.Contains(set.Id) ? set.InstalledDate ?? FSharpOption<int>.Some(Date.getUnixTimestamp()) : null;
+                    return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewStickerSet(open.item with { Set = StickerSet.NewStickerSetEntry(set with { InstalledDate = installedDate }) })));
             }
-            // OpenStickerSetPage: the app has no page for one set yet; the store shows its first stickers.
             return Tuple.Create(model, none, NavigationMessage.NoOp);
         }
 
