@@ -1,7 +1,8 @@
 // The start: the rest of the host's part. A share from another app (a second MainActivity started with a SEND /
 // SEND_MULTIPLE intent, back to the first when it finishes), the app put in the background and back, a push as Firebase
 // delivers it, the notification shade (the posted notifications as text; their actions sent, with a typed reply), the
-// alarms sent now and a contacts sync run through the sync adapter; the browser showing an address the app opened.
+// alarms sent now, a contacts sync run through the sync adapter, and the activities the app starts (printed; an address opened
+// in the browser as the browser shows it).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,16 +92,6 @@ namespace Messenger.Start
             System.IO.File.Delete(taken);
         }
 
-        /// <summary>The activities the app started since the last look: a VIEW address opens in the browser, which shows it.</summary>
-        internal static string Started()
-        {
-            var shown = "";
-            while (Context.Started.TryDequeue(out var intent))
-                if (intent.Action == Intent.ActionView && intent.Data != null)
-                    shown += $"--- browser: {intent.Data} ---\n";
-            return shown;
-        }
-
         static string shownClipboard;
         static int sharesShown;
 
@@ -153,6 +144,17 @@ namespace Messenger.Start
                 activity.PerformNewIntent(new Intent(notification.ContentIntent.Intent));
             else
                 Console.WriteLine($"! no notification ({id})");
+        }
+
+        /// <summary>The activities the app started since the last call, one line each: the intent's action (or activity), data and type
+        /// (a file opened in another app: VIEW, the file and its type); a web address as the browser shows it.</summary>
+        internal static string Started()
+        {
+            var lines = "";
+            while (Context.Started.TryDequeue(out var i))
+                lines += i.Action == Intent.ActionView && i.Data?.Scheme is "http" or "https" ? $"--- browser: {i.Data} ---\n"
+                    : $"# activity started: {i.Action ?? i.Component?.Name} {i.Data} {i.Type}\n";
+            return lines;
         }
 
         /// <summary>Sends every alarm that is set now, as if its time had come.</summary>
