@@ -20,6 +20,10 @@ namespace Messenger.Server
             {
                 case Contacts_GetContacts _: return GetContacts(me);
                 case Contacts_ImportContacts r: return ImportContacts(me, r);
+                case Contacts_AddContact r:
+                    if (!(InputUserOf(r.Id, me) is UserRecord added) || added == me) return Error(400, "CONTACT_ID_INVALID");
+                    me.Contacts.Add(added.Id);
+                    return UpdatesOf(me, new Update[0], new Refs().Add(PeerKey.User(added.Id)));
                 case Contacts_DeleteContacts r:
                     foreach (var u in r.Id.Select(x => InputUserOf(x, me)).Where(u => u != null)) me.Contacts.Remove(u.Id);
                     return Bool.BoolTrue;

@@ -48,6 +48,10 @@ namespace Messenger.Server
                     case Messages_DeleteHistory r: return DeleteHistory(c, me, r);
                     case Messages_SaveDraft r: return SaveDraft(c, me, r);
                     case Messages_ReadHistory r: return ReadHistory(c, me, r.Peer, r.MaxId);
+                    case Messages_MarkDialogUnread r:
+                        if (!(Resolve((r.Peer as InputDialogPeer.InputDialogPeerEntry)?.Item.Peer, me) is PeerKey mk) || !me.Dialogs.TryGetValue(mk, out var md)) return Error(400, "PEER_ID_INVALID");
+                        md.UnreadMark = r.Unread;
+                        return Bool.BoolTrue;
                     case Messages_ToggleDialogPin r: return TogglePin(c, me, r.Pinned, (r.Peer as InputDialogPeer.InputDialogPeerEntry)?.Item.Peer);
                     case Account_UpdateNotifySettings r: return NotifySettings(c, me, r);
                     case Account_UpdateStatus r: return UpdateStatus(c, me, r.Offline.IsBoolTrue);
@@ -278,6 +282,7 @@ namespace Messenger.Server
             {
                 int top = store.TopOf(d)?.Id ?? 0;
                 if (maxId <= 0 || maxId > top) maxId = top;
+                d.UnreadMark = false;
                 if (maxId > d.ReadInboxMaxId)
                 {
                     d.ReadInboxMaxId = maxId;
@@ -355,7 +360,7 @@ namespace Messenger.Server
 
         Dialog DialogOf(UserRecord me, DialogRecord d) => Make.Of<Dialog>(new
         {
-            Pinned = d.Pinned, Peer = PeerOf(d.Peer), TopMessage = store.TopOf(d)?.Id ?? 0, ReadInboxMaxId = d.ReadInboxMaxId,
+            Pinned = d.Pinned, UnreadMark = d.UnreadMark, Peer = PeerOf(d.Peer), TopMessage = store.TopOf(d)?.Id ?? 0, ReadInboxMaxId = d.ReadInboxMaxId,
             ReadOutboxMaxId = d.ReadOutboxMaxId, UnreadCount = store.UnreadOf(me, d), NotifySettings = NotifyOf(d),
             Pts = d.Peer.Kind == 2 ? store.Chats[d.Peer.Id].Pts : (int?)null, Draft = d.DraftText == null ? null : DraftOf(d),
         });

@@ -41,7 +41,7 @@ namespace Messenger.Server
         public long CreatedSeq;
         /// <summary>Channel dialogs: messages up to this id were cleared for this user.</summary>
         public int ClearedUpTo;
-        public bool Pinned;
+        public bool Pinned, UnreadMark;
         public long PinOrder;
         public int? MuteUntil;
         public bool? Silent, ShowPreviews;

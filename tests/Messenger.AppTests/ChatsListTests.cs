@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Messenger.AppTests
 {
-    public class ChatsListTests
+    public partial class ChatsListTests
     {
         sealed class Other : Client.MtProtoClient
         {

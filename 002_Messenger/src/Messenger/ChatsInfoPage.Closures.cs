@@ -368,10 +368,11 @@ namespace Messenger
                     }));
         }
 
-        /// <summary>Drops the peer's messages and its row; the list hears of it through the peer info stream.</summary>
+        /// <summary>Drops the peer's row, then its messages (the list reload that their deletion starts no longer finds the row);
+        /// the list hears of it through the peer info stream.</summary>
         internal static FSharpAsync<Unit> DeleteLocally(long peerId) =>
-            AThen(Messenger.Shared.Storage.Message.deleteAllAsync(peerId), (Unit _) =>
-                AThen(Messenger.Shared.Storage.PeerInfo.removeAsync.Invoke(peerId), (Unit __) =>
+            AThen(Messenger.Shared.Storage.PeerInfo.removeAsync.Invoke(peerId), (Unit _) =>
+                AThen(Messenger.Shared.Storage.Message.deleteAllAsync(peerId), (Unit __) =>
                 {
                     Streams.Page.resetChatPageCacheStream.Pub(peerId);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
@@ -402,7 +403,11 @@ namespace Messenger
             public override FSharpAsync<FSharpOption<T>> Invoke(Unit _) =>
                 NoneAfter<T>(AThen(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), (InputPeer peer) =>
                     AThen(Execute(global::MtProto.Client.Api.Messages.readHistory(peer, int.MaxValue)), (FSharpResult<MtProto.Api.Scheme.Messages.AffectedMessages, RequestError> result) =>
-                        StorePeerInfo(peerId, info => info with { UnreadCount = 0, UnreadMark = false }))));
+                    {
+                        // The read is applied here: its pts step is taken, so no later difference brings it again (over a newer unread mark).
+                        if (result.IsOk) Update.checkPts(result.ResultValue.Pts, result.ResultValue.PtsCount, "readHistory");
+                        return StorePeerInfo(peerId, info => info with { UnreadCount = 0, UnreadMark = false });
+                    })));
         }
 
         internal sealed class AddContactAction<T> : FSharpFunc<Unit, FSharpAsync<FSharpOption<T>>>
@@ -417,7 +422,12 @@ namespace Messenger
                         var input = InputUser.NewInputUserEntry(new InputUserEntry(userId, OptionModule.DefaultValue(0L, hash)));
                         return AThen(Execute(global::MtProto.Client.Api.Contacts.addContact(false, input,
                                 entry?.FirstName?.Value ?? "", entry?.LastName?.Value ?? "", entry?.Phone?.Value ?? "")),
-                            (FSharpResult<Updates, RequestError> result) => ExtraTopLevelOperators.DefaultAsyncBuilder.Zero());
+                            (FSharpResult<Updates, RequestError> result) =>
+                            {
+                                // The answer's users (the new contact) are stored; the contacts list loads again.
+                                if (result.IsOk) { Update.handleUpdates(result.ResultValue); ContactsPage.changed.Pub(null); }
+                                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                            });
                     })));
         }
 

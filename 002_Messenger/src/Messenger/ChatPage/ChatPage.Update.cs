@@ -109,6 +109,8 @@ namespace Messenger.ChatPage
                         return null;
                     }));
                     commandStream.Sub(FSharpFunc<Msg, Unit>.FromConverter(m => dispatch.Invoke(m)));
+                    // What the chat's users do (typing…), shown under the title.
+                    CommonExtensions.SubscribeToObservable(UserActionStatusManager.stream, FSharpFunc<Tuple<long, int, SendMessageAction, string>, Unit>.FromConverter(a => dispatch.Invoke(Msg.NewChangeUserTyping(a.Item1, a.Item2, a.Item3, a.Item4))));
                     // Peers stored meanwhile (such as a first message's writer, fetched in the background): the chat's own is its title.
                     Messenger.Shared.Storage.PeerData.stream.Sub(FSharpFunc<IEnumerable<PeerData>, Unit>.FromConverter(p => dispatch.Invoke(Msg.NewAddPeersData(true, p.ToList()))));
                     FilePicker.fileStream.Sub(FSharpFunc<IEnumerable<UI.FilePickerArgs>, Unit>.FromConverter(f => dispatch.Invoke(Msg.NewSendDocuments(f.ToList()))));
@@ -128,13 +130,18 @@ namespace Messenger.ChatPage
 
         /// <summary>
         /// Tells the server the chat is read up to maxId (0: its newest message; the sender then sees its read mark). The server
-        /// tells only the app's other sessions, so the stored read mark and unread count (the chats list's row) go down here.
+        /// tells only the app's other sessions, so the stored read mark and unread count (the chats list's row) go down here, and
+        /// the read's pts step is taken here (no later difference brings it again, over a newer unread mark).
         /// </summary>
         static PageCmd MarkRead(long peerId, long maxId = 0) =>
             Cmd.ofAsyncMsgOption(Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), ip =>
                 Then(MtProto.Client.Client.Request.executeAsync((MtProto.Client.Client.MtProtoClient)Messenger.Shared.Client.current, MtProto.Client.Api.Messages.readHistory(ip, maxId > 0 ? (int)maxId : int.MaxValue)),
-                    _ => Then(maxId > 0 ? Messenger.Shared.Storage.PeerInfo.setInboxReadAsync(maxId, peerId) : ExtraTopLevelOperators.DefaultAsyncBuilder.Zero(),
-                        __ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null)))));
+                    r =>
+                    {
+                        if (r.IsOk) Messenger.Update.checkPts(r.ResultValue.Pts, r.ResultValue.PtsCount, "readHistory");
+                        return Then(maxId > 0 ? Messenger.Shared.Storage.PeerInfo.setInboxReadAsync(maxId, peerId) : ExtraTopLevelOperators.DefaultAsyncBuilder.Zero(),
+                            __ => ExtraTopLevelOperators.DefaultAsyncBuilder.Return<FSharpOption<Msg>>(null));
+                    })));
 
         /// <summary>A page of history from the server (offset 0: the newest), added to the chat.</summary>
         static PageCmd FetchPage(long peerId, long offsetId, Direction direction, FSharpFunc<PeerInfo, Unit> onDone) =>
@@ -363,8 +370,13 @@ namespace Messenger.ChatPage
                     model.messages.RemoveRange(x.Item);
                     return Ret(Bump(model), none);
                 case Msg.DraftInput x:
+                    // Text typed (not a restored draft) tells the other side, as recording a voice message does.
+                    if (!string.IsNullOrEmpty(x.Item) && x.Item != model.draftMessage?.Value.Message)
+                        UserActionStatusManager.processUserAction(SendMessageAction.SendMessageTypingAction, model.chatId);
                     // An emptied input drops the draft (also after a send, when the input is cleared).
                     return Ret(string.IsNullOrEmpty(x.Item) ? (model.draftMessage == null ? model : ClearDraft(model, null)) : SaveDraftText(model, x.Item, null), none);
+                case Msg.ChangeUserTyping x:
+                    return UpdateTypingUser(model, x.Item2, x.Item1, x.Item4, x.Item3, null);
                 case Msg.DraftMessage x:
                     return RestoreDraft(model, x.Item, null);
                 case Msg.SetReplyContext x:
@@ -522,8 +534,9 @@ namespace Messenger.ChatPage
             var messagesView = View.ScrollView(content: View.StackLayout(children: rows, padding: new Thickness(8)), verticalOptions: LayoutOptions.FillAndExpand,
                 created: FuncConvert.FromAction<object>(sv => ((ScrollView)sv).Scrolled += (_, e) => { if (e.ScrollY <= 0) older(); }));
             var titleText = View.Label(text: model.peerData.Title.Fullname, fontAttributes: FontAttributes.Bold, margin: new Thickness(12, 8, 12, 0));
-            // Tapping the title opens the peer's profile.
-            var title = View.StackLayout(children: new[] { titleText }, spacing: 0, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.GoToProfilePage)) });
+            // The chat's user typing (any action, as the chats list says) shows under the title; tapping the title opens the peer's profile.
+            bool typing = model.userActivity.actionType is UserActionType.Single action && !action.Item.IsSendMessageCancelAction;
+            var title = View.StackLayout(children: typing ? new[] { titleText, View.Label(text: "typing…", margin: new Thickness(12, 0)) } : new[] { titleText }, spacing: 0, gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(Msg.GoToProfilePage)) });
             var attribs = new AttributesBuilder(1);
             attribs.Add(ViewAttributes.ChildrenAttribKey, SeqModule.ToArray(new PageViewGenerator(model, dispatch, messagesView, titleText, null, title, null, 0, null)));
             return ViewElement.Create<AbsoluteLayout>(new AbsoluteLayoutFactory(), new AbsoluteLayoutUpdater(), new AbsoluteLayoutAttachedUpdater(), attribs);
