@@ -161,8 +161,9 @@ namespace Messenger.Start
                     var text = e is Label || e.GetType().GetProperty("Text")?.PropertyType == typeof(string) ? TextOf(e) : null;
                     if (!string.IsNullOrWhiteSpace(text))
                         sb.AppendLine(IsTappable(e) ? $"  < {text} >" : $"  {text}");
-                    // A tappable view that shows no text (a photo, a sticker, a set's tile): `tap #n` taps it.
-                    else if (IsTappable(e) && Visible(e).All(x => string.IsNullOrWhiteSpace(TextOf(x))))
+                    // A tappable view that shows no text (a photo, a sticker, a set's tile) or only an icon font's glyph (private use
+                    // area, e.g. a group chat's call icon): `tap #n` taps it.
+                    else if (IsTappable(e) && Visible(e).All(x => string.IsNullOrWhiteSpace(TextOf(x)) || TextOf(x).All(c => c >= '\uE000' && c <= '\uF8FF')))
                     {
                         pictures.Add(e);
                         sb.AppendLine($"  < #{pictures.Count} {e.GetType().Name} >");
