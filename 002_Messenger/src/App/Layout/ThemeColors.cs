@@ -77,7 +77,7 @@ namespace App.Layout
             Color.FromRgb(233, 233, 233);
 
         internal static readonly Color Slate =
-            Color.FromRgba(60, 60, 67, 0.6);
+            Color.FromRgba(60 / 255d, 60 / 255d, 67 / 255d, 0.6);
 
         internal static readonly Color Steel = Color.FromRgb(138, 138, 142);
 
@@ -139,7 +139,7 @@ namespace App.Layout
 
         internal static readonly Color Straw = Color.FromHex("e8d06d");
         internal static readonly Color ios_editSearchFontColor = Color.FromHex("f5f5f5");
-        internal static readonly Color ios_editSearchCancelBackgoundColor = Color.FromRgba((float)60, 60, 67, 0.60);
+        internal static readonly Color ios_editSearchCancelBackgoundColor = Color.FromRgba(60 / 255d, 60 / 255d, 67 / 255d, 0.60);
         internal static readonly Color iosBlack = Color.FromHex("#3c3c43");
         internal static readonly Color iosPlaceHolderColor = Color.FromHex("#f1c763");
         /// <summary>
@@ -162,7 +162,7 @@ namespace App.Layout
         /// 0x61 alpha is 97 of 255, about 38% black.
         /// </summary>
         internal static readonly Color greyOverlay = Color.FromHex("#61000000");
-        internal static readonly Color separator_ios = Color.FromRgba(60, 60, 67, 0.29);
+        internal static readonly Color separator_ios = Color.FromRgba(60 / 255d, 60 / 255d, 67 / 255d, 0.29);
         internal static readonly Color seperatorLine = Color.FromRgb(60, 60, 67);
 
 
