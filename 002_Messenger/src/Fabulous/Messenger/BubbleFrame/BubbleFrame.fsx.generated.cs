@@ -22,7 +22,7 @@ namespace Fabulous.Messenger.BubbleFrame {
                 shellNavBarIsVisible, shellPresentationMode, shellSearchHandler, shellTabBarBackgroundColor, shellTabBarDisabledColor,
                 shellTabBarForegroundColor, shellTabBarIsVisible, shellTabBarTitleColor, shellTabBarUnselectedColor, shellTitleColor,
                 shellTitleView, shellUnselectedColor, shellNavBarHasShadow,
-                automationId, classId, effects, menu, styleId, tag, created);
+                automationId, classId, effects, menu, styleId, tag, created, key, @ref);
 
             AttributesBuilder attribBuilder = new AttributesBuilder(attribCount);
 
@@ -30,6 +30,13 @@ namespace Fabulous.Messenger.BubbleFrame {
             // The casts line them up with the AttributeKey<T> that AddIfSome expects.
             AddIfSome<object>(attribBuilder, (AttributeKey<object>)Fabulous.XamarinForms.ViewExtensions.TagAttribKey, tag);
             AddIfSome<Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>>(attribBuilder, (AttributeKey<Microsoft.FSharp.Core.FSharpFunc<object, Microsoft.FSharp.Core.Unit>>)ViewElement.CreatedAttribKey, created);
+            AddIfSome(attribBuilder, ViewElement.KeyAttribKey, key);
+            if ((object)@ref != null)
+            {
+                // A typed ViewRef<BubbleFrameControl> is stored unboxed, as the other builders store it.
+                object refValue = @ref.Value;
+                attribBuilder.Add<ViewRef>(ViewElement.RefAttribKey, refValue is ViewRef<global::Messenger.Xamarin.BubbleFrame.BubbleFrameControl> typedRef ? typedRef.Unbox : (ViewRef)refValue);
+            }
 
             AddIfSome(attribBuilder, Fabulous.XamarinForms.ViewAttributes.AutomationIdAttribKey, automationId);
             AddIfSome(attribBuilder, Fabulous.XamarinForms.ViewAttributes.ClassIdAttribKey, classId);
