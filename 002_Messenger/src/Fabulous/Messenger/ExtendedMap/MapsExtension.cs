@@ -543,7 +543,7 @@ namespace Fabulous.Messenger.ExtendedMap
             // object.Equals also copes with a null span. The map moves only when the requested
             // span differs from the previous render's, so a render that repeats the same region
             // does not pull the map back from where the user panned.
-            UpdateAttribute(prevOpt, source, MapRequestingRegionAttribKey, (a, b) => object.Equals(a, b), null, v => target.MoveToRegion(v));
+            UpdateAttribute(prevOpt, source, MapRequestingRegionAttribKey, (a, b) => object.Equals(a, b), null, v => { if (v != null) target.MoveToRegion(v); });
             UpdateAttribute(prevOpt, source, MapZoomButtonsEnabledAttribKey, (a, b) => a == b, false, v => target.ZoomButtonsEnabled = v);
             // Dropping cornerRadius resets it to 0.0.
             UpdateAttribute(prevOpt, source, MapCornerRadiusAttribKey, (a, b) => a == b, 0.0, v => target.CornerRadius = v);
