@@ -121,12 +121,12 @@ namespace Fabulous.Messenger.ProgressLabel
                 horizontalTextAlignment, lineBreakMode, lineHeight, maxLines, padding,
                 text, textColor, textDecorations, textType, verticalTextAlignment,
                 gestureRecognizers, horizontalOptions, margin, verticalOptions,
-                anchorX, anchorY, backgroundColor, behaviors, clip, flowDirection,
+                anchorX, anchorY, background, backgroundColor, behaviors, clip, flowDirection,
                 height, inputTransparent, isEnabled, isTabStop, isVisible,
                 minimumHeight, minimumWidth, opacity, resources,
                 rotation, rotationX, rotationY, scale, scaleX, scaleY,
                 styles, styleSheets, tabIndex, translationX, translationY, visual, width,
-                focused, unfocused, style, styleClasses,
+                focused, unfocused, sizeChanged, style, styleClasses,
                 shellBackButtonBehavior, shellBackgroundColor, shellDisabledColor, shellForegroundColor,
                 shellFlyoutBehavior, shellNavBarIsVisible, shellPresentationMode, shellSearchHandler,
                 shellTabBarBackgroundColor, shellTabBarDisabledColor, shellTabBarForegroundColor,
@@ -184,6 +184,7 @@ namespace Fabulous.Messenger.ProgressLabel
 
             AddIfSome(attribBuilder, ViewAttributes.AnchorXAttribKey, anchorX);
             AddIfSome(attribBuilder, ViewAttributes.AnchorYAttribKey, anchorY);
+            AddIfSome(attribBuilder, ViewAttributes.BackgroundAttribKey, background);
             AddIfSome(attribBuilder, ViewAttributes.BackgroundColorAttribKey, backgroundColor);
             AddListIfSome(attribBuilder, ViewAttributes.BehaviorsAttribKey, behaviors);
             AddIfSome(attribBuilder, ViewAttributes.ClipAttribKey, clip);
@@ -221,6 +222,10 @@ namespace Fabulous.Messenger.ProgressLabel
             {
                 var handler = unfocused.Value;
                 attribBuilder.Add(ViewAttributes.VisualElementUnfocusedAttribKey, new EventHandler<FocusEventArgs>((sender, args) => handler.Invoke(args)));
+            }
+            if (sizeChanged != null)
+            {
+                attribBuilder.Add(ViewAttributes.SizeChangedAttribKey, ViewConverters.makeVisualElementSizeChangedEventHandler(sizeChanged.Value));
             }
 
             AddListIfSome(attribBuilder, ViewAttributes.GestureRecognizersAttribKey, gestureRecognizers);
