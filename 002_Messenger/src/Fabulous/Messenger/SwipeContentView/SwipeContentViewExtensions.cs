@@ -122,7 +122,8 @@ namespace Fabulous.Messenger.SwipeContentView
             var num56 = shellTitleView != null ? num55 + 1 : num55;
             var num57 = shellUnselectedColor != null ? num56 + 1 : num56;
             var num58 = shellNavBarHasShadow != null ? num57 + 1 : num57;
-            var num59 = automationId != null ? num58 + 1 : num58;
+            var num58k = key != null ? num58 + 1 : num58;
+            var num59 = automationId != null ? num58k + 1 : num58k;
             var num60 = classId != null ? num59 + 1 : num59;
             var num61 = effects != null ? num60 + 1 : num60;
             var num62 = menu != null ? num61 + 1 : num61;
@@ -164,6 +165,13 @@ namespace Fabulous.Messenger.SwipeContentView
             }
             FSharpOption<string> option4;
             string value1;
+            if(key == null) {
+            }
+            else {
+                option4 = key;
+                value1 = option4.Value;
+                attribs.Add<string>(ViewElement.KeyAttribKey, value1);
+            }
             if(automationId == null) {
             }
             else {
