@@ -192,11 +192,42 @@ namespace Messenger.ChatPage {
                 // through SharedClient.current.
                 SharedClient.MessengerClient client = SharedClient.current;
                 // The Updates response is discarded. The draft is deleted only after this request
-                // has completed.
-                FSharpAsync<Unit> send = FSharpAsync.Ignore(MtClient.Request.executeAsync<Updates, MtClient.RequestError>(client, request));
-                FSharpFunc<Unit, FSharpAsync<Unit>> deleteDraft = new DeleteDraftAsync(model);
-                return AsyncPrimitives.MakeAsync<Unit>(new SequenceUnitAsync2(send, deleteDraft));
+                // has completed successfully.
+                FSharpAsync<FSharpResult<Updates, MtClient.RequestError>> send = MtClient.Request.executeAsync<Updates, MtClient.RequestError>(client, request);
+                FSharpFunc<FSharpResult<Updates, MtClient.RequestError>, FSharpAsync<Unit>> deleteDraft = new HandleSendResultFunc(model);
+                return AsyncPrimitives.MakeAsync<Unit>(new BindSendResultAsync(send, deleteDraft));
             }
+        }
+
+        private sealed class HandleSendResultFunc : FSharpFunc<FSharpResult<Updates, MtClient.RequestError>, FSharpAsync<Unit>> {
+            private readonly PageModel model;
+
+            internal HandleSendResultFunc(PageModel model) {
+                this.model = model;
+            }
+
+            public override FSharpAsync<Unit> Invoke(FSharpResult<Updates, MtClient.RequestError> result) {
+                if (result.IsOk) {
+                    return new DeleteDraftAsync(model).Invoke(null);
+                }
+                kprintf<FSharpFunc<FSharpResult<Updates, MtClient.RequestError>, Unit>>(ChatPage.Tag,
+                    new PrintfFormat<FSharpFunc<FSharpResult<Updates, MtClient.RequestError>, Unit>, Unit, string, Unit, FSharpResult<Updates, MtClient.RequestError>>("%A"),
+                    LogType.Error).Invoke(result);
+                return DefaultAsyncBuilder.Zero();
+            }
+        }
+
+        private sealed class BindSendResultAsync : FSharpFunc<AsyncActivation<Unit>, AsyncReturn> {
+            private readonly FSharpAsync<FSharpResult<Updates, MtClient.RequestError>> computation;
+            private readonly FSharpFunc<FSharpResult<Updates, MtClient.RequestError>, FSharpAsync<Unit>> binder;
+
+            internal BindSendResultAsync(FSharpAsync<FSharpResult<Updates, MtClient.RequestError>> computation, FSharpFunc<FSharpResult<Updates, MtClient.RequestError>, FSharpAsync<Unit>> binder) {
+                this.computation = computation;
+                this.binder = binder;
+            }
+
+            public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) =>
+                AsyncPrimitives.Bind<Unit, FSharpResult<Updates, MtClient.RequestError>>(ctxt, computation, binder);
         }
 
         /// <summary>
