@@ -67,10 +67,10 @@ namespace Messenger.ChatPage
 
             public override FSharpAsync<Unit> Invoke(DraftMessageEntry formattedDraft)
             {
-                // The text comes from the draft as stored, while the entities come from the
-                // formatted result. The reply markup of the message being edited is kept.
+                // The text and the entities both come from the formatted result. The reply
+                // markup of the message being edited is kept.
                 var request = Messages.editMessage(true, inputPeer, (int) editMessage.Id,
-                    FSharpOption<string>.Some(draft.Message), FSharpOption<InputMedia>.None,
+                    FSharpOption<string>.Some(formattedDraft.Message), FSharpOption<InputMedia>.None,
                     editMessage.ReplyMarkup, formattedDraft.Entities, FSharpOption<int>.None);
                 // The server's reply is discarded. A failed request still fails the async, so
                 // later steps do not run.
