@@ -282,7 +282,7 @@ namespace Messenger.ChatPage
                     return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.Unit>(new global::Messenger.ChatPage.ChatPage.BindUnitAsync4(alert, continuation));
                 }
 
-                alert = global::UI.Alert.show("", global::Localization.Resources.ChatPage_ReportSuccessMessage, global::Localization.Resources.ChatPage_ReportOk);
+                alert = global::UI.Alert.show("", _arg51.ErrorValue.ToString(), global::Localization.Resources.ChatPage_ReportOk);
                 continuation = new global::Messenger.ChatPage.ChatPage.UnitContinuationFactory();
                 return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.Unit>(new global::Messenger.ChatPage.ChatPage.BindUnitContinuation2(alert, continuation));
             }
