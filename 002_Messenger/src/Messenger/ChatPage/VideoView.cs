@@ -144,7 +144,7 @@ namespace Messenger.ChatPage
 			// built before the layout element is created.
 			FSharpList<ViewElement> _arg9 = SeqModule.ToList<ViewElement>(new ChildViewsSequence(automationId, model, media, isLoading, content, duration, _arg8, bottomView, 0, null));
 			FSharpList<ViewElement> _arg10 = SeqModule.ToList<ViewElement>(new EffectsSequence(refMsg, startDownload, onTapped, 0, null));
-			double _arg12 = _arg8.Width;
+			double _arg12 = _arg8.Height;
 			double _arg18 = _arg8.Width;
 
 
@@ -152,7 +152,7 @@ namespace Messenger.ChatPage
 			AttributesBuilder _arg19 = new AttributesBuilder(_arg7);
 			_arg19.Add(ViewAttributes.EffectsAttribKey, SeqModule.ToArray<ViewElement>(_arg10));
 			_arg21 = _arg19;
-			// Height and width are both taken from the computed width.
+			// Height and width are taken from the computed size.
 			_arg21.Add(ViewAttributes.HeightRequestAttribKey, _arg12);
 			_arg21.Add(ViewAttributes.WidthRequestAttribKey, _arg18);
 
