@@ -166,11 +166,11 @@ namespace Messenger
                 // A declined dialog finishes at once, without reading storage or sending anything.
                 if (confirmed)
                 {
-                    var accessHash = Shared.Storage.AccessHash.User.getAsync.Invoke(UserId);
-                    var request = new ClearHistoryRequest(peerId, UserId);
-                    // The access hash is read first, and the request is built only once that
-                    // lookup has finished, from its result.
-                    return AsyncPrimitives.MakeAsync<Unit>(new AsyncBindAccessHash(accessHash, request));
+                    // A chat peer is addressed by its chat id alone; no access hash is needed.
+                    var peer = InputPeer.NewInputPeerChat(new InputPeerChat(UserId));
+                    var request = Api.Messages.deleteHistory(true, false, peer, int.MaxValue);
+                    var execution = Client.Request.executeAsync(Shared.Client.current, request);
+                    return AsyncPrimitives.MakeAsync<Unit>(new AsyncBindRequest(execution, new DeleteHistoryResultHandler(peerId, UserId)));
                 }
 
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();

@@ -463,7 +463,9 @@ namespace Messenger
             readonly long peerId;
             readonly int userId;
             internal ConfirmedClearUser(long peerId, int userId) { this.peerId = peerId; this.userId = userId; }
-            public override FSharpAsync<Unit> Invoke(bool confirmed) => new ConfirmedClearChat(peerId, userId).Invoke(confirmed);
+            public override FSharpAsync<Unit> Invoke(bool confirmed) => confirmed
+                ? AsyncPrimitives.MakeAsync<Unit>(new AsyncBindAccessHash(Messenger.Shared.Storage.AccessHash.User.getAsync.Invoke(userId), new ClearHistoryRequest(peerId, userId)))
+                : ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
 
         internal sealed class AsyncBindUserConfirm : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
