@@ -125,6 +125,10 @@ namespace Messenger
 
             public override FSharpAsync<Unit> Invoke(MediaFile file)
             {
+                if (file == null)
+                {
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                }
                 MediaPath mediaPath;
                 FileType fileType = FileType.Unknown;
                 string filePath = file.Path;
