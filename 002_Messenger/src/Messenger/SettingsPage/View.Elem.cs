@@ -3,6 +3,7 @@ using Fabulous.XamarinForms;
 using static Fabulous.XamarinForms.InputTypes;
 using Microsoft.FSharp.Core;
 using System;
+using System.Linq;
 using Xamarin.Forms;
 
 namespace Messenger.SettingsPage
@@ -64,7 +65,9 @@ namespace Messenger.SettingsPage
                     .Column(0)
                     .Row(0),
                     BoxView().Color(color).HeightRequest(1).Column(0).Row(1)
-                });
+                }.Concat(FSharpOption<ViewElement>.get_IsSome(button)
+                    ? new[] { button.Value.Column(1).Row(0) }
+                    : new ViewElement[0]));
 
                 return Grid()
                     .BackgroundColor(Color.White)
