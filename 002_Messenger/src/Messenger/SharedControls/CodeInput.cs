@@ -42,7 +42,7 @@ namespace Messenger.SharedControls
                     inputField.Focus();
                   }
                 })
-            }))
+            }).Column(index))
           .ToList();
 
         // One auto-sized column per digit, all in one auto-sized row.
