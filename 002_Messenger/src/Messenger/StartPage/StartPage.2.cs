@@ -390,11 +390,11 @@ namespace Messenger.StartPage {
             // and later updated from these attributes. Layout flags are added after Create, so
             // they are applied even when every optional setting is absent.
             var view = ViewElement.Create<StackLayout>(new StackLayoutFactory(), new StackLayoutUpdater(), new EmptyKeyedUpdateListener(), attribs)
-                .WithAttribute(ViewAttributes.LayoutFlagsAttribKey, AbsoluteLayoutFlags.All);
-            // With AbsoluteLayoutFlags.All every bound is proportional to the parent. X 0 aligns
-            // the left edge and Y 1 aligns the bottom edge with the parent's, and width 1 spans
-            // the full width. Changing the flags would turn these values into device units.
-            var bounds = new Rectangle(0d, 1d, 1d, 1d);
+                .WithAttribute(ViewAttributes.LayoutFlagsAttribKey, AbsoluteLayoutFlags.PositionProportional | AbsoluteLayoutFlags.WidthProportional);
+            // Position and width are proportional to the parent: X 0 aligns the left edge and Y 1
+            // aligns the bottom edge with the parent's, and width 1 spans the full width. The
+            // height is not proportional, so AutoSize gives the stack its own measured height.
+            var bounds = new Rectangle(0d, 1d, 1d, AbsoluteLayout.AutoSize);
             // The bounds are attached last, alongside the flags, so they are read together by the
             // AbsoluteLayout parent.
             return FSharpOption<ViewElement>.Some(view.WithAttribute(ViewAttributes.LayoutBoundsAttribKey, bounds));
