@@ -182,7 +182,7 @@ namespace App.Layout {
 		/// </summary>
 		internal static readonly Size ScreenSize = DeviceModule.screenSize.Value;
 		internal static readonly Size defaultCarouselSize = StartPage.CarouselSize;
-		internal static readonly bool IsSmallScreen = !(defaultCarouselSize.Height < 1500d);
+		internal static readonly bool IsSmallScreen = defaultCarouselSize.Height < 1500d;
 		/// <summary>
 		/// This is a static int, so it starts at 0 until something assigns it.
 		/// </summary>
