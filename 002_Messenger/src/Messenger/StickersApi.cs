@@ -99,12 +99,20 @@ namespace Messenger
         {
             var stickersReq = SeqModule.Map(FuncConvert.FromFunc((StickerSet s) =>
             {
-                // This catches only exceptions raised while building the request. A failure while
-                // the request runs surfaces from Parallel below instead.
+                // This catches exceptions raised while building the request, and TryWith catches a
+                // failure while the request runs, so one failed set does not stop the others.
                 try
                 {
                     var ent = s.Item;
-                    return Shared.StickerApi.getStickerSetStickers(InputStickerSet.NewInputStickerSetID(new InputStickerSetID(ent.Id, ent.AccessHash)), client);
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.TryWith(
+                        Shared.StickerApi.getStickerSetStickers(InputStickerSet.NewInputStickerSetID(new InputStickerSetID(ent.Id, ent.AccessHash)), client),
+                        FuncConvert.FromFunc((Exception runErr) =>
+                        {
+                            Log.kprintf<FSharpFunc<Exception, Unit>>("Stickers",
+                                      new PrintfFormat<FSharpFunc<Exception, Unit>, Unit, string, Unit, Exception>("StickerApi.getStickerSetStickers failed: %A"),
+                                      Log.LogType.Trace).Invoke(runErr);
+                            return Async.retn<FSharpOption<MessagesStickerSet>>(null);
+                        }));
                 }
                 catch (Exception e)
                 {
