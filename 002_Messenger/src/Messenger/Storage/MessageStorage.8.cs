@@ -196,9 +196,9 @@ namespace Messenger.Storage {
         } else {
           calls = SeqModule.Empty<Call>();
         }
-        // All calls come first and missed calls follow. Nothing here removes a call that both
-        // searches return, so it can appear twice.
-        IEnumerable<Call> allCalls = SeqModule.Append<Call>(calls, missedCalls);
+        // All calls come first and missed calls follow. A call that both searches return is kept
+        // only once.
+        IEnumerable<Call> allCalls = SeqModule.Distinct<Call>(SeqModule.Append<Call>(calls, missedCalls));
         // Choose and Append are lazy. The saver and every subscriber each enumerate the arrays
         // again and rerun getCall on them.
         FSharpAsync<Unit> save = Calls.addBatchAsync(allCalls);
