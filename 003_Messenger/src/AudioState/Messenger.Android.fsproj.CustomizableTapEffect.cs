@@ -58,8 +58,8 @@ namespace AudioState
             public override Unit Invoke(Android.Views.View.TouchEventArgs x)
             {
                 // ActionMasked strips the pointer index, so a second finger reports PointerDown or
-                // PointerUp and falls to the default case. Every action other than Down and Up
-                // does nothing.
+                // PointerUp and falls to the default case. Cancel only resets the style, and every
+                // other action does nothing.
                 switch (x.Event.ActionMasked)
                 {
                     case MotionEventActions.Down:
@@ -73,6 +73,9 @@ namespace AudioState
                         // Recognizers are visited in collection order. A view with no recognizers
                         // just gets its style reset.
                         SeqModule.Iterate(new GestureDispatcher(view), gestures);
+                        return null;
+                    case MotionEventActions.Cancel:
+                        effect.ResetStyle.Invoke(view);
                         return null;
                     default:
                         return null;
