@@ -39,6 +39,9 @@ namespace Messenger.Android.Effects
                         startX = x.Event.RawX;
                         startY = x.Event.RawY;
                         break;
+                    case MotionEventActions.Cancel:
+                        e.PressReleasedCommand.Invoke();
+                        break;
                     case MotionEventActions.Up:
                         float deltaX = x.Event.RawX - startX;
                         float absDeltaX = Math.Abs(deltaX);
