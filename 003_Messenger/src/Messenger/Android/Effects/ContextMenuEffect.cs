@@ -34,9 +34,9 @@ namespace Messenger.Android.Effects {
                     var found = Element.Effects.FirstOrDefault(candidate => candidate is ContextMenuEffectRouter);
                     if (found != null) {
                         var effect = (ContextMenuEffectRouter)found;
-                        // Stores a callback instead of showing at once; OnDetached invokes it, so
-                        // the menu is built and shown on detach. With no CreateMenu the option
-                        // stays null and detach only disposes the detector.
+                        // Builds the menu-showing callback, which a long press on the view invokes;
+                        // OnDetached then only unhooks the touch handler. With no CreateMenu the
+                        // option stays null and detach only disposes the detector.
                         detached =
                             effect.Items == null
                                 ? null
@@ -45,10 +45,10 @@ namespace Messenger.Android.Effects {
                                     // dismiss handler clears popupMenu to allow the next one.
                                     if (popupMenu == null) {
                                         var createMenu = effect.Items(effect.AttachedObject).Select(entry => entry.Item1).ToArray();
-                                        // Anchored to Control, whereas show() anchors to
-                                        // Container; Control can be null for effects on layouts,
-                                        // which would throw into the catch below.
-                                        var menu = new PopupMenu(Control.Context, Control, GravityFlags.NoGravity, global::Android.Resource.Attribute.PopupMenuStyle, 0);
+                                        // Anchored to Control; effects on layouts have no
+                                        // Control, so those anchor to Container as show() does.
+                                        var anchor = Control ?? Container;
+                                        var menu = new PopupMenu(anchor.Context, anchor, GravityFlags.NoGravity, global::Android.Resource.Attribute.PopupMenuStyle, 0);
                                         for (var i = 0; i < createMenu.Length; i++) {
                                             var contextMenuItemModel = createMenu[i];
                                             // Item id equals the array index, so the click handler
@@ -84,10 +84,44 @@ namespace Messenger.Android.Effects {
                                         popupMenu = menu;
                                     }
                                 }));
+                        if (detached != null) {
+                            var showMenu = detached.Value;
+                            var view = Container ?? Control;
+                            _detector = new GestureDetector(view.Context, new LongPressListener(() => {
+                                // The reflection in updatePopUpMenuIconsEnabled can throw; logged
+                                // here as show() does, outside the attach's catch.
+                                try {
+                                    showMenu.Invoke(null);
+                                } catch (Exception ex) {
+                                    global::Log.kprintf<FSharpFunc<Exception, Unit>>("Messenger/Android/ContextMenuEffect", new PrintfFormat<FSharpFunc<Exception, Unit>, Unit, string, Unit, Exception>("Could not show ContextMenuEffect: %A"), global::Log.LogType.Trace).Invoke(ex);
+                                }
+                            }));
+                            EventHandler<global::Android.Views.View.TouchEventArgs> onTouch = (sender, args) => {
+                                // Left unhandled, so the view's own tap gesture still gets the touch.
+                                args.Handled = false;
+                                _detector?.OnTouchEvent(args.Event);
+                            };
+                            view.Touch += onTouch;
+                            detached = FSharpOption<FSharpFunc<Unit, Unit>>.Some(FuncConvert.FromAction(() => {
+                                view.Touch -= onTouch;
+                            }));
+                        }
                     }
                 } catch (Exception e) {
                     global::Log.kprintf<FSharpFunc<Exception, Unit>>("Messenger/Android/ContextMenuEffect", new PrintfFormat<FSharpFunc<Exception, Unit>, Unit, string, Unit, Exception>("Could not attach ContextMenuEffect: %A"), global::Log.LogType.Trace).Invoke(e);
                 }
+            }
+        }
+
+        private class LongPressListener : GestureDetector.SimpleOnGestureListener {
+            private readonly Action _onLongPress;
+
+            public LongPressListener(Action onLongPress) {
+                _onLongPress = onLongPress;
+            }
+
+            public override void OnLongPress(MotionEvent e) {
+                _onLongPress();
             }
         }
 
