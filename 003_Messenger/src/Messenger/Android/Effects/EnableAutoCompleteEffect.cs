@@ -57,9 +57,16 @@ namespace Messenger.Android.Effects
 
         private void OnTextChanged(object sender, global::Android.Text.TextChangedEventArgs e)
         {
-            // Each text change posts its own delayed run, so several quick edits each trigger
-            // OnWork about 500 ms later.
-            _inputHandler = new Handler();
+            // Each text change replaces the pending delayed run, so OnWork runs about 500 ms
+            // after the latest edit.
+            if (_inputHandler == null)
+            {
+                _inputHandler = new Handler();
+            }
+            else if (_runnable != null)
+            {
+                _inputHandler.RemoveCallbacks(_runnable);
+            }
             _runnable = AutoCompleteControlModule.mkRunnable((obj) => {
                 OnWork(sender as AutoCompleteTextView, obj);
             },e);
@@ -87,10 +94,9 @@ namespace Messenger.Android.Effects
             // added.
             if (result != null && Char.IsPunctuation(e.Text.LastOrDefault()))
             {
-                // The suffix is appended to the changed text and the combined string is inserted
-                // at index 0.
+                // The suffix is inserted at the cursor position.
                 var postfix = result.Value.Listener();
-                ApplyPostfix((EditText)this.Control, IndexedModule.mkIndexed(0, e.Text.ToString() + postfix));
+                ApplyPostfix((EditText)this.Control, IndexedModule.mkIndexed(((EditText)this.Control).SelectionStart, postfix));
             }
             // Removes the run that was just posted on this handler.
             this._inputHandler.RemoveCallbacks(_runnable);
@@ -100,7 +106,7 @@ namespace Messenger.Android.Effects
         {
             var startIndex = editText.SelectionStart;
             editText.Text = editText.Text.Insert(x.Index, x.Value);
-            editText.SetSelection(startIndex + 2);
+            editText.SetSelection(startIndex + x.Value.Length);
         }
 
         protected override void OnDetached()
