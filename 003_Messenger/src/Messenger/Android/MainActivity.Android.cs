@@ -226,8 +226,8 @@ namespace Messenger.Android
         void global::Android.App.Application.IActivityLifecycleCallbacks.OnActivityStarted(Activity activity)
         {
             // Each started activity raises the counter and each stopped one lowers it, so the
-            // counter tracks how many activities are visible; the flag only reflects the latest
-            // start or stop.
+            // counter tracks how many activities are visible; the flag turns true only once no
+            // started activity remains.
             StaticModule.IsAppInBackground = false;
             AndroidApplication.post.Invoke(AndroidApplication.Message.IncreaseBackgroundCounter);
         }
@@ -250,7 +250,10 @@ namespace Messenger.Android
 
         void global::Android.App.Application.IActivityLifecycleCallbacks.OnActivityStopped(Activity activity)
         {
-            StaticModule.IsAppInBackground = true;
+            if (AndroidApplication.StartedActivities <= 1)
+            {
+                StaticModule.IsAppInBackground = true;
+            }
             AndroidApplication.post.Invoke(AndroidApplication.Message.DecreaseBackgroundCounter);
         }
     }
