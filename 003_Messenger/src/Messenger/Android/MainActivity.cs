@@ -403,7 +403,7 @@ namespace Messenger.Android {
         internal void unregisterProximity() {
             // Releases the held wake lock before dropping the reference, so the screen-off lock is
             // not leaked.
-            if (!(proximityWakelock is null))
+            if (!(proximityWakelock is null) && proximityWakelock.Value.IsHeld)
                 proximityWakelock.Value.Release();
             proximityWakelock = null;
             var sensorManager = (SensorManager)GetSystemService(Context.SensorService);
