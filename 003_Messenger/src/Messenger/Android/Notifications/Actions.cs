@@ -54,7 +54,7 @@ namespace Messenger.Android.Notifications
 
                 // The request code is the group id, so each chat group gets its own PendingIntent.
                 // UpdateCurrent swaps in the latest peer and message extras for a repeated group.
-                var replyPendingIntent = PendingIntent.GetBroadcast(context, groupId, replyIntent, PendingIntentFlags.UpdateCurrent);
+                var replyPendingIntent = PendingIntent.GetBroadcast(context, groupId, replyIntent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Mutable);
                 // The typed reply comes back in the broadcast's results under ReplyTextKey. The
                 // receiver must read it with the same key.
                 var remoteInput = new AndroidX.Core.App.RemoteInput.Builder(ReplyTextKey)
@@ -93,7 +93,7 @@ namespace Messenger.Android.Notifications
                 // This shares the request code with the reply intent but has a different action
                 // string. Android therefore keeps the two PendingIntents apart instead of merging
                 // them.
-                var replyPendingIntent = PendingIntent.GetBroadcast(context, groupId, replyIntent, PendingIntentFlags.UpdateCurrent);
+                var replyPendingIntent = PendingIntent.GetBroadcast(context, groupId, replyIntent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
 
                 var action = new NotificationCompat.Action
                     .Builder(Resource.Drawable.msg_reply, Resources.Notification_Action_MarkAsRead, replyPendingIntent)
