@@ -24,6 +24,7 @@ namespace Android.Media
 		public AudioFocusRequest RequestAudioFocus (AudioFocusRequestClass focusRequest) { FocusHolder = focusRequest; return AudioFocusRequest.Granted; }
 		public AudioFocusRequest RequestAudioFocus (IOnAudioFocusChangeListener l, Stream streamType, AudioFocus durationHint) => AudioFocusRequest.Granted;
 		public AudioFocusRequest AbandonAudioFocusRequest (AudioFocusRequestClass focusRequest) { if (FocusHolder == focusRequest) FocusHolder = null; return AudioFocusRequest.Granted; }
+		public AudioFocusRequest AbandonAudioFocus (IOnAudioFocusChangeListener l) => AudioFocusRequest.Granted;
 
 		// Focus never changes hands on the host, so no change is ever reported to a listener.
 		[Register ("android/media/AudioManager$OnAudioFocusChangeListener", "", "Android.Media.AudioManager/IOnAudioFocusChangeListenerInvoker")]

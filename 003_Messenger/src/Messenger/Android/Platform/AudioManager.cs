@@ -19,6 +19,8 @@ namespace Messenger.Android.Platform
             set { CurrentFocusRequest = value; }
         }
 
+        private static FocusListener focusListener;
+
         /// <summary>Takes ownership of audio focus if isActive is true, relinquishing when false.</summary>
         /// <param name="isActive">true if the app is actively manipulating audio; otherwise, false.</param>
         public static void setActive(bool isActive)
@@ -60,8 +62,9 @@ namespace Messenger.Android.Platform
                         else
                         {
                             // Before API 26, focus is requested with a listener and the voice-call
-                            // stream, and no request object is stored.
+                            // stream, and the listener is stored in place of a request object.
                             var listener = new FocusListener();
+                            focusListener = listener;
                             result = am.RequestAudioFocus(listener,
                                 global::Android.Media.Stream.VoiceCall, global::Android.Media.AudioFocus.GainTransient);
                         }
@@ -76,15 +79,18 @@ namespace Messenger.Android.Platform
                         return;
                     }
 
-                    // Release only happens when a stored request exists, so deactivating twice, or
-                    // deactivating when none was stored, changes nothing.
-                    if (audioFocus != null)
+                    // Release only happens when a stored request or listener exists, so deactivating
+                    // twice, or deactivating when none was stored, changes nothing.
+                    if (audioFocus != null || focusListener != null)
                     {
-                        var result = am.AbandonAudioFocusRequest(audioFocus.Value);
+                        var result = audioFocus != null
+                            ? am.AbandonAudioFocusRequest(audioFocus.Value)
+                            : am.AbandonAudioFocus(focusListener);
 
                         // The request is cleared before the play broadcast, so a later call does
                         // not try to release the same request again.
                         audioFocus = null;
+                        focusListener = null;
 
                         currentApp.SendBroadcast(new global::Android.Content.Intent("com.android.music.musicservicecommand")
                             .PutExtra("command", "play"));
