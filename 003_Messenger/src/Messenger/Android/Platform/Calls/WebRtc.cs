@@ -133,6 +133,7 @@ namespace Messenger.Android.Platform.Calls
             internal int lastWidth;
             internal int lastHeight;
             internal int lastFps;
+            internal SurfaceTextureHelper? surfaceTextureHelper;
             /// <summary>
             /// The size and frame rate are remembered so SwitchCamera can restart capture with the
             /// same settings after a failed switch.
@@ -224,6 +225,7 @@ namespace Messenger.Android.Platform.Calls
             void IDisposable.Dispose()
             {
                 capturer.Dispose();
+                surfaceTextureHelper?.Dispose();
             }
         }
         
@@ -903,8 +905,11 @@ namespace Messenger.Android.Platform.Calls
                     // The video source must be a SharedVideoSource. Frames go to that source's
                     // capturer observer, and a new capture helper is created for each capturer,
                     // using the process-wide shared GL context.
-                    capturer.Initialize(SurfaceTextureHelper.Create("CaptureThread", WebRtc.eglBase.Value.EglBaseContext), WebRtc.context.Value, videoSourceLocal.source.CapturerObserver);
-                    return Microsoft.FSharp.Core.FSharpResult<Messenger.Platform.Calls.WebRtc.IVideoCapturer, Messenger.Platform.Calls.WebRtc.CameraCapturerError>.NewOk((Messenger.Platform.Calls.WebRtc.IVideoCapturer) new WebRtc.SharedVideoCapturer(capturer));
+                    var helper = SurfaceTextureHelper.Create("CaptureThread", WebRtc.eglBase.Value.EglBaseContext);
+                    capturer.Initialize(helper, WebRtc.context.Value, videoSourceLocal.source.CapturerObserver);
+                    var shared = new WebRtc.SharedVideoCapturer(capturer);
+                    shared.surfaceTextureHelper = helper;
+                    return Microsoft.FSharp.Core.FSharpResult<Messenger.Platform.Calls.WebRtc.IVideoCapturer, Messenger.Platform.Calls.WebRtc.CameraCapturerError>.NewOk((Messenger.Platform.Calls.WebRtc.IVideoCapturer) shared);
                 } 
                 catch (System.Exception e) 
                 {
