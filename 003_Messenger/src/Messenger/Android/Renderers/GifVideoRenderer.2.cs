@@ -5,8 +5,8 @@ namespace Messenger.Android.Renderers
   using global::Android.Widget;
   using Messenger.Xamarin.GifVideo;
   using Microsoft.FSharp.Core;
-  using Xamarin.Forms;
-  using Xamarin.Forms.Platform.Android;
+  using global::Xamarin.Forms;
+  using global::Xamarin.Forms.Platform.Android;
   using AndroidView = global::Android.Views.View;
 
   public class GifVideoRenderer : ViewRenderer<GifVideo, VideoView>
@@ -20,11 +20,11 @@ namespace Messenger.Android.Renderers
     {
       base.OnElementChanged(e);
 
-      if (e.OldElement != null)
+      if (e.NewElement != null)
       {
         // The callbacks are F# functions, so each C# lambda is converted before assignment.
-        e.OldElement.OnDispose = FuncConvert.FromAction<VideoView>(view => view.Dispose());
-        e.OldElement.OnPlay = FuncConvert.FromAction<VideoView>(view =>
+        e.NewElement.OnDispose = FuncConvert.FromAction<VideoView>(view => view.Dispose());
+        e.NewElement.OnPlay = FuncConvert.FromAction<VideoView>(view =>
         {
           // Start is called only when the view is paused, so an already playing clip keeps its
           // position.
@@ -33,11 +33,11 @@ namespace Messenger.Android.Renderers
             view.Start();
           }
         });
-        e.OldElement.OnStop = FuncConvert.FromAction<VideoView>(view =>
+        e.NewElement.OnStop = FuncConvert.FromAction<VideoView>(view =>
         {
           view.StopPlayback();
         });
-        e.OldElement.OnSetSource = FuncConvert.FromAction<VideoView>(view =>
+        e.NewElement.OnSetSource = FuncConvert.FromAction<VideoView>(view =>
         {
           // The path is read from whichever element this renderer holds when the callback runs, so
           // a later element change alters the source.
