@@ -79,12 +79,7 @@ namespace Messenger.Android.Xamarin.Renderers
 
         public void OnRefresh(IOnCompleteListener onCompleted)
         {
-            // Completion is signalled only when topBarAction is set; otherwise the listener is
-            // never notified.
-            if (DigestFragment.topBarAction != null)
-            {
-                onCompleted.OnComplete();
-            }
+            onCompleted.OnComplete();
         }
 
         private sealed class ConsumeInsetsListener : Java.Lang.Object, IOnApplyWindowInsetsListener
