@@ -55,7 +55,7 @@ namespace Messenger.Android.Xamarin.Renderers
       TaskCompletionSource<Unit> taskCompletionSource = new TaskCompletionSource<Unit>();
       CancellationTokenSource timeout = CancellationTokenSource.CreateLinkedTokenSource(new CancellationToken[] { cancellationToken });
       timeout.CancelAfter(2000);
-      using (timeout.Token.Register(() => taskCompletionSource.TrySetCanceled()))
+      timeout.Token.Register(() => taskCompletionSource.TrySetCanceled());
       {
         IDisposable sub = null;
         sub = CommonExtensions.SubscribeToObservable<T>(event_, FuncConvert.FromAction<T>(v =>
