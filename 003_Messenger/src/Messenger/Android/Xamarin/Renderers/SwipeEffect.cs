@@ -65,11 +65,11 @@ namespace Messenger.Android.Xamarin.Renderers
                             // coordinates.
                             if (diffX > 0.0f)
                             {
-                                swipeAction.Invoke(Direction.Right);
+                                if (right) swipeAction.Invoke(Direction.Right);
                             }
                             else
                             {
-                                swipeAction.Invoke(Direction.Left);
+                                if (left) swipeAction.Invoke(Direction.Left);
                             }
                         }
                     }
@@ -77,11 +77,11 @@ namespace Messenger.Android.Xamarin.Renderers
                     {
                         if (diffY > 0.0f)
                         {
-                            swipeAction.Invoke(Direction.Down);
+                            if (down) swipeAction.Invoke(Direction.Down);
                         }
                         else
                         {
-                            swipeAction.Invoke(Direction.Up);
+                            if (up) swipeAction.Invoke(Direction.Up);
                         }
                     }
                 }
