@@ -144,14 +144,13 @@ namespace Messenger.Shared.ApiExtensions
 
             /// <summary>
             /// Builds a sendMedia request for an uploaded item by id and access hash. The media is
-            /// built as InputMediaPhoto, not as a document input.
+            /// built as InputMediaDocument.
             /// </summary>
             internal static UpdatesRequest sendDocument(InputPeer peer, SendDocument msg)
             {
-                var document = InputMedia.NewInputMediaPhoto(
-                    new InputMediaPhoto(
-                        InputPhoto.NewInputPhotoEntry(new InputPhotoEntry(msg.DocumentId, msg.AccessHash, new byte[0])),
-                        null));
+                var document = InputMedia.NewInputMediaDocument(
+                    new InputMediaDocument(
+                        InputDocument.NewInputDocumentEntry(new InputDocumentEntry(msg.DocumentId, msg.AccessHash, new byte[0]))));
                 // An empty entity list is sent as no entities rather than an empty array.
                 var entities = msg.Entities.IsEmpty
                     ? null
