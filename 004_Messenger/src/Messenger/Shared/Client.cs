@@ -118,10 +118,9 @@ namespace Messenger.Shared
                         // The salt and its expiry are both stored before any fetch starts, so
                         // later checks already see the new expiry.
                         client.Salt = newSalt.Salt;
-                        // The new expiry is based on salts.Now, the time carried in the
-                        // FutureSalts, not on the local unixNow. For example, Now 1000 plus
-                        // ValidUntil 1800 gives 2800.
-                        client.SaltExpiresAt = FSharpOption<int>.Some(salts.Now + newSalt.ValidUntil);
+                        // The new expiry is the absolute ValidUntil time carried in the chosen
+                        // salt, not a value derived from the local unixNow.
+                        client.SaltExpiresAt = FSharpOption<int>.Some(newSalt.ValidUntil);
 
                         if (needFetch)
                         {
