@@ -122,10 +122,10 @@ namespace Messenger.Shared
         {
             try
             {
-                // Each read gets its own connection, which is disposed here. The write connection
-                // is kept, and the write lock is released only for commands outside a transaction.
-                // Commands joined to a transaction never post Unlock here.
-                if (!isWrite) { command.Connection.Dispose(); }
+                // Each read outside a transaction gets its own connection, which is disposed here.
+                // The write connection is kept, and the write lock is released only for commands
+                // outside a transaction. Commands joined to a transaction never post Unlock here.
+                if (!isWrite) { if (command.Transaction == null) { command.Connection.Dispose(); } }
                 else if (command.Transaction == null) { DbLayer.writerLock.Post(DbLayer.LockMessage.Unlock); }
                 command.Dispose();
             }
