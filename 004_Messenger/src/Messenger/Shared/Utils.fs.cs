@@ -90,10 +90,10 @@ namespace Messenger.Shared {
       return pipeWriter.FlushAsync().AsTask();
     }
     public static FSharpAsync<byte[]> generateWaveform(PipeReader reader, double duration, int sampleRate) {
-      // The factor 2 treats the input as two bytes per sample; samplesPerResult halves it back, so
-      // 1 s at 8000 Hz gives 16000, then 16000 / 2 / 63 = 126 bytes per bar.
+      // The factor 2 treats the input as two bytes per sample; samplesPerResult splits those bytes
+      // into 63 bars, rounded up, so 1 s at 8000 Hz gives 16000, then 16000 / 63 = 254 bytes per bar.
       var samples = (int)(duration * sampleRate * 2);
-      var samplesPerResult = samples / 2 / 63;
+      var samplesPerResult = (samples + 62) / 63;
 
       var waveform = ArrayModule.Create<ushort>(63, 0);
 
