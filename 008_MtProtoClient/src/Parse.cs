@@ -125,7 +125,7 @@ namespace MtProto.Client
             var item = ddx(offset.contents);
             var rest = item.Item3;
             var body = item.Item2;
-            var inner = proc(authId, sessionId, msgId, body, reqId, processed, abort);
+            var inner = proc(authId, sessionId, item.Item1, body, reqId, processed, abort);
             var advance = builder.Delay(FuncConvert.FromFunc<Unit, FSharpAsync<Unit>>(unit =>
             {
                 offset.contents = rest;
