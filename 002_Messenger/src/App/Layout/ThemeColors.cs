@@ -69,7 +69,7 @@ namespace App.Layout
         internal static readonly Color Sunflower = Color.FromRgb(255, 225, 122);
 
         internal static readonly Color SurfaceTranslucent =
-            Color.FromRgba(243, 243, 243, 0.95);
+            Color.FromRgba(243 / 255d, 243 / 255d, 243 / 255d, 0.95);
 
         internal static readonly Color Snow = Color.FromRgb(248, 248, 248);
 
