@@ -155,6 +155,7 @@ namespace Fabulous.Messenger.ExtendedImage
                 ((menu == null) ? 0 : 1) +
                 ((styleId == null) ? 0 : 1) +
                 ((@ref == null) ? 0 : 1) +
+                ((key == null) ? 0 : 1) +
                 ((tag == null) ? 0 : 1) +
                 ((created == null) ? 0 : 1)
                 ;
@@ -162,6 +163,8 @@ namespace Fabulous.Messenger.ExtendedImage
 
             if (@ref != null)
                 attribBuilder.Add(ViewElement.RefAttribKey, @ref.Value.Unbox);
+            if (key != null)
+                attribBuilder.Add(ViewElement.KeyAttribKey, key.Value);
             if (tag != null)
                 attribBuilder.Add(Fabulous.XamarinForms.ViewExtensions.TagAttribKey, tag.Value);
             if (created != null)
