@@ -26,7 +26,7 @@ namespace Messenger.Android.Notifications
             if (bundle != null)
                 intent.PutExtras(bundle.Value);
             var code = unique ? System.Threading.Interlocked.Increment(ref requestCode) : 0;
-            return PendingIntent.GetActivity(context, code, intent, PendingIntentFlags.UpdateCurrent);
+            return PendingIntent.GetActivity(context, code, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
         }
 
         /// <summary>Opens the app through its launcher screen (SplashActivity), which forwards the extras.</summary>
