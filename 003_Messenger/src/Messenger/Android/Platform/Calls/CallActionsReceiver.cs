@@ -31,7 +31,7 @@ namespace Messenger.Android.Platform.Calls
         {
             var intent = new Intent(context, typeof(CallActionsReceiver)).SetAction(ActionName)
                 .PutExtra(InternalIdKey, internalId).PutExtra(ActionKey, action.Tag);
-            return PendingIntent.GetBroadcast(context, action.Tag, intent, PendingIntentFlags.UpdateCurrent);
+            return PendingIntent.GetBroadcast(context, action.Tag, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
         }
     }
 }
