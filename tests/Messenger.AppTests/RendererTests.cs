@@ -7,6 +7,7 @@ using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
 using MtProto.Api.Scheme.Common;
 using MtProto.Client;
 using Xunit;
@@ -104,6 +105,17 @@ namespace Messenger.AppTests
             WaitForViews("GifImage -> GifImageRenderer: GifImageView[GifDrawable]");
             Navigate(NavigationMessage.PopToRoot);
             app.WaitFor("Search");
+        }
+
+        [Fact]
+        public async Task ListScrollWaitForAChildEndsAfterItsTimeout()
+        {
+            // The fast list's scroll to an item not laid out yet waits for that item's view, at most 2 s.
+            var awaiter = (FSharpFunc<IEvent<EventHandler<EventArgs>, EventArgs>, Task<Unit>>)typeof(Messenger.Android.Xamarin.Renderers.Helpers)
+                .GetMethod("CreateEventAwaiter", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).MakeGenericMethod(typeof(EventArgs))
+                .Invoke(null, new object[] { CancellationToken.None, FuncConvert.FromFunc<EventArgs, bool>(_ => true) });
+            var wait = awaiter.Invoke(new FSharpEvent<EventHandler<EventArgs>, EventArgs>().Publish);
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => wait.WaitAsync(TimeSpan.FromSeconds(10)));
         }
     }
 }
