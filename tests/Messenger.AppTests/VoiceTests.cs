@@ -95,5 +95,40 @@ namespace Messenger.AppTests
             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
             app.WaitFor("< Contacts >");
         }
+
+        [Fact]
+        public async Task AfterAShareClosesTheMicrophoneRecords()
+        {
+            var app = AppHost.App;
+            try { app.EnsureSignedIn(); } catch (Exception) when (app.Screen().Contains("Syncing")) { }
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var friend = store.AddUser("15550461", "Share", "Friend");
+            var client = new Friend(new IPEndPoint(IPAddress.Loopback, AppHost.Server.Port));
+            await client.ConnectAsync(cts.Token);
+            store.AuthKeys.Values.First(k => k.Key.SequenceEqual(client.AuthKey)).UserId = friend.Id;
+            var toMe = InputPeer.NewInputPeerUser(new InputPeerUser(me.Id, me.AccessHash));
+            Assert.True((await FSharpAsync.StartAsTask(Client.Request.executeAsync(client, Api.Messages.sendMessage(false, false, false, true, toMe, null, "Share and say", Random.Shared.NextInt64(), null, null, null)), null, cts.Token)).IsOk);
+            app.WaitFor("Share and say");
+
+            // Another app shares a text; its page is cancelled and the app's own activity is in front again.
+            var activity = (Messenger.Android.MainActivity)Messenger.Android.Static.CurrentActivity.Value;
+            Messenger.Android.MainActivity share = null;
+            AppHost.OnMain(() => share = Start.Host.Share(activity, global::Android.Content.Intent.ActionSend, "text/plain", "A shared text", new string[0]));
+            app.WaitFor("Choose chats");
+            app.Tap("Cancel");
+            AppHost.OnMain(() => Start.Host.Finished(share));
+
+            // Held down, the chat's microphone records (the app is in the foreground).
+            app.Tap("Share and say");
+            app.WaitFor("Message:");
+            AppHost.OnMain(() => Start.Screen.Press(true));
+            app.WaitFor("0:01");
+            AppHost.OnMain(() => Start.Screen.Press(false));
+
+            AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.PopToRoot));
+            app.WaitFor("< Contacts >");
+        }
     }
 }
