@@ -1,6 +1,7 @@
 // The chats list's row menu and typing (issue 21), from another account's message (a raw client, as ChatsListTests):
-// Add contact puts the user on the Contacts tab; Clear and delete removes the row every time; Mark as unread stays on the
-// dialog (getDialogs) and over a difference after a reconnect; typing in the chat reaches the other side.
+// Add contact puts the user on the Contacts tab; Clear and delete removes the row every time; Clear history of a group
+// clears it on the server; Mark as unread stays on the dialog (getDialogs) and over a difference after a reconnect; typing
+// in the chat reaches the other side.
 using System;
 using System.Linq;
 using System.Threading;
@@ -95,6 +96,32 @@ namespace Messenger.AppTests
             Hold("Gil Marker");
             app.WaitFor("< Mark as read >", 1);
             app.Tap("Mark as read");
+        }
+
+        [Fact]
+        public async Task ClearHistoryOfAGroupClearsItOnTheServer()
+        {
+            using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(60));
+            AppHost.App.EnsureSignedIn();
+            var store = AppHost.Server.Store;
+            var me = store.FindByPhone("15550100");
+            var ivy = await SignedIn(store.AddUser("15552105", "Ivy", "Grouper"), cts.Token);
+            var made = await FSharpAsync.StartAsTask(Client.Request.executeAsync(ivy, Api.Messages.createChat(
+                new[] { InputUser.NewInputUserEntry(new InputUserEntry(me.Id, me.AccessHash)) }, "Clear group")), null, cts.Token);
+            Assert.True(made.IsOk, made.IsError ? made.ErrorValue.ToString() : "");
+            ChatRecord group;
+            lock (store.Gate) group = store.Chats.Values.Single(c => c.Title == "Clear group");
+            var sent = await FSharpAsync.StartAsTask(Client.Request.executeAsync(ivy, Api.Messages.sendMessage(false, false, false, true,
+                InputPeer.NewInputPeerChat(new InputPeerChat(group.Id)), null, "Clear me", Random.Shared.NextInt64(), null, null, null)), null, cts.Token);
+            Assert.True(sent.IsOk, sent.IsError ? sent.ErrorValue.ToString() : "");
+            var app = AppHost.App;
+            WaitForMatch(app, @"Clear group\s+\d\d:\d\d\s+[^\n]*Clear me");
+            Hold("Clear group");
+            app.Tap("Clear history");
+            app.WaitFor("Delete this chat?");
+            app.Tap("Yes");
+            // The group's own history is cleared on the server.
+            Until(() => { lock (store.Gate) return me.Dialogs[group.Key].Messages.Count == 0; });
         }
 
         static void Until(Func<bool> done, int seconds = 20)
