@@ -1,4 +1,4 @@
-// Messenger server replacement: a group's or channel's description (issues 12, 13): messages.editChatAbout, from the in-memory store;
+// Messenger server replacement: a group's or channel's description: messages.editChatAbout, from the in-memory store;
 // members see it in the full info (getFullChat / channels.getFullChannel).
 using MtProto.Api.Scheme.Common;
 using MtProto.Api.Scheme.Params;

@@ -1,4 +1,4 @@
-// Messenger server replacement: a group's or channel's photo and title (issues 12, 13): messages.editChatPhoto/editChatTitle,
+// Messenger server replacement: a group's or channel's photo and title: messages.editChatPhoto/editChatTitle,
 // channels.editPhoto/editTitle, from the in-memory store; the members get the service message (with the changed chat) as updates.
 using System;
 using System.Collections.Concurrent;

@@ -1,4 +1,4 @@
-// Messenger server replacement: media in chats (issue 11). messages.sendMedia / sendMultiMedia / uploadMedia turn uploaded files (their parts
+// Messenger server replacement: media in chats. messages.sendMedia / sendMultiMedia / uploadMedia turn uploaded files (their parts
 // came by upload.saveFilePart), known photos and documents (stickers), locations and contacts into message media;
 // upload.getFile serves the stored photos, documents, profile photos and sticker set thumbs by location, in slices.
 // Sticker sets are made from the image files of a folder (MESSENGER_SERVER_STICKERS: one set per subfolder, one sticker

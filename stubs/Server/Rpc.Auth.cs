@@ -1,4 +1,4 @@
-// Messenger server replacement: sign-in and first-sync requests (issue 8), from the in-memory store.
+// Messenger server replacement: sign-in and first-sync requests, from the in-memory store.
 // The sign-in code goes to the server's log, as a text message would deliver it.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Messenger server replacement: contacts, basic groups and channels (issue 12): create, invite, join by link, leave,
+// Messenger server replacement: contacts, basic groups and channels: create, invite, join by link, leave,
 // full info and participants, from the in-memory store; members get the service messages as updates.
 using System;
 using System.Collections.Generic;

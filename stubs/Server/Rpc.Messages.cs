@@ -1,5 +1,5 @@
 // Messenger server replacement: dialogs, history, send/forward/delete, drafts, read marks, pins, notify settings and the
-// update difference (issues 9, 10), answered from the in-memory store; new messages and changes reach the other
+// update difference, answered from the in-memory store; new messages and changes reach the other
 // sessions of every user they concern as pushed Updates, each pts step logged for updates.getDifference.
 // Answers are built by field name (Make), so they follow the schema as it grows.
 using System;

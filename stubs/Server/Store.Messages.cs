@@ -1,5 +1,5 @@
-// Messenger server replacement: messages, dialogs, chats/channels and the per-user update log in the in-memory store
-// (issues 9, 10, 12). Private and group messages take ids from one server-wide counter (each member's box holds the same
+// Messenger server replacement: messages, dialogs, chats/channels and the per-user update log in the in-memory store.
+// Private and group messages take ids from one server-wide counter (each member's box holds the same
 // record); a channel numbers its own messages and keeps its own pts.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
-// Messenger server replacement: users, sign-in codes and update state in the in-memory store (issue 8); each user's
-// dialogs, pts log and contacts (issues 9, 10, 12).
+// Messenger server replacement: users, sign-in codes and update state in the in-memory store; each user's
+// dialogs, pts log and contacts.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;

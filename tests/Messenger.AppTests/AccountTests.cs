@@ -1,4 +1,4 @@
-// Profiles, settings and contact pages (issue 23): another account's photo reaches the app's chats list; users' notifications
+// Profiles, settings and contact pages: another account's photo reaches the app's chats list; users' notifications
 // turned off in Settings keep a message from posting one; Channel info and Invite friends show their content when shown again;
 // the channel link copied and the invitation shared reach the host; a channel username that no channel may have gets the error.
 using System;

@@ -1,4 +1,4 @@
-// Background sync (issue 15): with the app's activity paused and stopped the app goes to the background (its session stops,
+// Background sync: with the app's activity paused and stopped the app goes to the background (its session stops,
 // the sync alarm is set); another account (a raw 008 client of the in-process server) writes; the alarm's sync loads the
 // difference (and the server replacement pushes it to the stopped app's token): the message shows as a notification with the
 // sender and the text; its Reply action, sent while the app is still in the background, reaches the other account.

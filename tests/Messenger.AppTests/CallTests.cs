@@ -1,4 +1,4 @@
-// Calls (issue 14): the app's CallManager against a second account that is a raw client driving the call requests
+// Calls: the app's CallManager against a second account that is a raw client driving the call requests
 // (one app per process). Signalling goes through the server replacement both ways; media through the org.webrtc stand-in.
 using System;
 using System.Linq;

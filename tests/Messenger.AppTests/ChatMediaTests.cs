@@ -1,4 +1,4 @@
-// Media in the chat page (issue 11): a photo the other account sends shows in its row of the chat (the row's image view
+// Media in the chat page: a photo the other account sends shows in its row of the chat (the row's image view
 // downloads it) and tapping it opens the full-screen media view.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The sticker icon of a chat's input panel (issue 11): a tap opens the sticker panel under the input (it starts on the
+// The sticker icon of a chat's input panel: a tap opens the sticker panel under the input (it starts on the
 // "Choose a sticker set below" page); the set's tile opens the set, its sticker's tile sends it to the other account; a
 // second tap on the icon closes the panel. The bar's last icon opens the sticker store, where a set added shows in the panel.
 using System;

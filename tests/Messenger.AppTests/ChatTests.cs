@@ -1,4 +1,4 @@
-// A chat (issue 10), through the chat page as the app runs it: a text sent from the page reaches the other account
+// A chat, through the chat page as the app runs it: a text sent from the page reaches the other account
 // (a raw 008 client of the same in-process server) through the message queue, a reply carries the quoted message, a
 // message deleted for everyone leaves both sides, and a message sent while the server is down shows as pending and
 // is sent once the server is back.

@@ -1,4 +1,4 @@
-// The chats list's row menu and typing (issue 21), from another account's message (a raw client, as ChatsListTests):
+// The chats list's row menu and typing, from another account's message (a raw client, as ChatsListTests):
 // Add contact puts the user on the Contacts tab; Clear and delete removes the row every time; Clear history of a group
 // clears it on the server; Mark as unread stays on the dialog (getDialogs) and over a difference after a reconnect; typing
 // in the chat reaches the other side.

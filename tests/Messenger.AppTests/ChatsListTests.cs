@@ -1,4 +1,4 @@
-// The chats list (issue 9), as the app shows it: a message from another account (a raw 008 client of the same in-process
+// The chats list, as the app shows it: a message from another account (a raw 008 client of the same in-process
 // server) reaches the list through the update path and puts that chat on top with one unread; a message whose push the
 // app never got arrives after a reconnect, through the difference; typing shows in the row; online status reaches the app.
 using System;

@@ -1,4 +1,4 @@
-// Contacts and groups (issue 12): the app adds two contacts by phone and creates a group with them through its pages; the
+// Contacts and groups: the app adds two contacts by phone and creates a group with them through its pages; the
 // group reaches the members' chats lists (two raw 008 clients of the same in-process server) with its title, and a member
 // who leaves it no longer has it.
 using System;
@@ -103,7 +103,7 @@ namespace Messenger.AppTests
             return res.ResultValue;
         }
 
-        /// <summary>Issues 12/13: the app creates a group with a photo picked from the gallery; the member's chats list carries the
+        /// <summary>The app creates a group with a photo picked from the gallery; the member's chats list carries the
         /// group's photo and its file downloads with the picked bytes. The member then sets another photo: the app's chats list
         /// gets it (the group's avatar is loaded on the device with those bytes).</summary>
         [Fact]
@@ -166,7 +166,7 @@ namespace Messenger.AppTests
             app.WaitFor("Dan12 Member changed the group photo of Photo 12");
         }
 
-        /// <summary>Issues 12/13: the app's owner types a channel's description on its edit page (the channel's profile > More >
+        /// <summary>The app's owner types a channel's description on its edit page (the channel's profile > More >
         /// Edit channel); a member who joins gets it in the channel's full info.</summary>
         [Fact]
         public async Task ChannelDescriptionReachesMembers()

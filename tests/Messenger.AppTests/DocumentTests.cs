@@ -1,4 +1,4 @@
-// Files in a chat (issue 11): a file picked from the chat's attach sheet ("Documents": the Android picker answers with the newest
+// Files in a chat: a file picked from the chat's attach sheet ("Documents": the Android picker answers with the newest
 // file of the picker's folder, MESSENGER_MEDIA_DIR) reaches the other account with its name, and its download gives the same bytes.
 using System;
 using System.IO;

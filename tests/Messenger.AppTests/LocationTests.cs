@@ -1,4 +1,4 @@
-// Media in the chat page (issue 11), the location: the attach sheet's Location sends the current position (the setting
+// Media in the chat page, the location: the attach sheet's Location sends the current position (the setting
 // MESSENGER_LOCATION gives the stand-in's position); the other account gets it as a geo point with those coordinates, and a
 // tap on the message's map preview opens the location view at that place.
 using System;

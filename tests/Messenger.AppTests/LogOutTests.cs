@@ -1,4 +1,4 @@
-// Log out (issue 23): the profile page's Log out forgets the signed-in state (what the next start reads says signed out) and
+// Log out: the profile page's Log out forgets the signed-in state (what the next start reads says signed out) and
 // the account's database; another account signing in then sees none of its chats. The test ends signed in as the first
 // account again, as the tests after it expect.
 using System;

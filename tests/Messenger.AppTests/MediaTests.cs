@@ -1,4 +1,4 @@
-// Media in a chat (issue 11): a photo the app sends through its message queue (the queue uploads the file in parts) reaches
+// Media in a chat: a photo the app sends through its message queue (the queue uploads the file in parts) reaches
 // the other account, whose download of it by its file location gives the same bytes; and a photo the other account uploads in
 // parts and sends is downloaded by the app's media storage (as the chat's image view does) with the same bytes; an upload whose
 // connection drops after its first part goes on from the next part once connected again, and the photo arrives whole.

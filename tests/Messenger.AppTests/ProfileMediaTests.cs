@@ -1,4 +1,4 @@
-// Shared media (issue 11): a file sent in a chat is listed on the Media tab of the peer's profile, and a tap opens it full screen.
+// Shared media: a file sent in a chat is listed on the Media tab of the peer's profile, and a tap opens it full screen.
 using System;
 using System.IO;
 using System.Linq;

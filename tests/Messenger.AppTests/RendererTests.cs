@@ -1,4 +1,4 @@
-// The head's renderers joined (issue 16): the shown page's controls get their registered renderers with their native views
+// The head's renderers joined: the shown page's controls get their registered renderers with their native views
 // (the start's `views` command), the Digest tab's renderer creates the news and sport fragments of the widget bindings, and a
 // GIF received in a chat plays in a GifImageView with a GifDrawable.
 using System;

@@ -1,4 +1,4 @@
-// Settings (issue 13): the app's account reaches Settings by the bottom navigation panel's tab and, on the privacy page,
+// Settings: the app's account reaches Settings by the bottom navigation panel's tab and, on the privacy page,
 // lets nobody see its phone number; another account (a raw 008 client of the same in-process server) sees the phone
 // in users.getFullUser before, and no phone after. Language: switching to French changes the settings page's strings.
 // A last-seen rule also holds in the lists another account gets (its contacts list shows "last seen recently").

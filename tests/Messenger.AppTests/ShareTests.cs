@@ -1,4 +1,4 @@
-// Notifications and push (issue 15): another account (a raw 008 client of the in-process server) writes to the app's user;
+// Notifications and push: another account (a raw 008 client of the in-process server) writes to the app's user;
 // the push of that message, handed to the app's FcmPushListenerService as Firebase would, shows a notification with the
 // sender and the text; its Reply action, sent with a typed reply, sends the reply, which the other account reads.
 using System;

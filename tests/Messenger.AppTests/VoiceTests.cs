@@ -1,4 +1,4 @@
-// Voice messages in the chat page (issue 11): held down, the microphone records (over the host's audio stand-in) and, let
+// Voice messages in the chat page: held down, the microphone records (over the host's audio stand-in) and, let
 // go, sends the recording as a voice document with its duration and waveform; a voice message shows as a row with its
 // duration and plays (the audio panel's player position advances, the panel closes at its end).
 using System;

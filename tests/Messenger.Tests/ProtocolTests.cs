@@ -1,6 +1,6 @@
-// Protocol tests (issue 4): a client from 008 makes an auth key with the server replacement (stubs/Server, in-process on
+// Protocol tests: a client from 008 makes an auth key with the server replacement (stubs/Server, in-process on
 // a free 127.0.0.1 port), gets help.getConfig back over the encrypted session and an rpc_error as RequestError.RpcError;
-// the decoder's error paths; messages between two accounts (issue 9): a pushed update, dialog order and unread count,
+// the decoder's error paths; messages between two accounts: a pushed update, dialog order and unread count,
 // and the difference after a reconnect.
 using System;
 using System.Linq;
