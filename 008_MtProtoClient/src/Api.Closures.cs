@@ -1,4 +1,4 @@
-// Written for issue 4: closures the request builders name that no file defines (after joining
+// Closures the request builders name that no file defines (after joining
 // the short-named ones); each is one of the three shared kinds in Client.Halves.cs.
 
 namespace d.l.Client

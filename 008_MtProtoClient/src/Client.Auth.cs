@@ -1,4 +1,4 @@
-// Client core written for issue 4: the auth-key exchange (req_pq_multi, req_DH_params with RSA over a
+// Client core: the auth-key exchange (req_pq_multi, req_DH_params with RSA over a
 // ServerKeys entry, set_client_DH_params), run on a fresh socket before the receive loop starts.
 using System;
 using System.IO;

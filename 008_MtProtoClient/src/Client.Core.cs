@@ -1,4 +1,4 @@
-// Client core written for issue 4: the types the request layer and the receive path stand on
+// Client core: the types the request layer and the receive path stand on
 // (RequestError, Request<T,E>, RequestType<T>, SerializedType, ConnectionState, mailbox types,
 // AwaitingRequest, ServerKey, Transport, Crypto, Parse.processBody, the MtProtoClient body).
 using System;

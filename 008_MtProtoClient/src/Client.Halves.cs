@@ -1,4 +1,4 @@
-// Written for issue 4: the missing halves of partial closures (fields and Invoke that no file held).
+// The missing halves of partial closures (fields and Invoke that no file held).
 using System;
 using System.Net;
 using System.Net.Sockets;
