@@ -68,7 +68,7 @@ namespace MtProto.Client {
             /// </summary>
             public static Request<PhoneCall, RequestError> confirmCallRaw(Phone_ConfirmCall req) => new Request<PhoneCall, RequestError>(new SerializeParams(req), 30000, RequestType<PhoneCall>.NewResponse(PhoneCall.constructorsAll, (x => PhoneCall.decode(x))), new PassError(), false, true, true);
 
-#if REPEAT // receivedCall, discardCall, setCallRating, saveCallDebug (+Raw): built from Api.4.cs
+#if REPEAT // receivedCall, discardCall, setCallRating, saveCallDebug (+Raw): built from Api.Calls.cs
             /// <summary>
             /// Notify the server that a phone call was received
             /// </summary>

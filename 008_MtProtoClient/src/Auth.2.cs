@@ -1,9 +1,0 @@
-namespace MtProto.Client
-{
-  public static partial class Api
-  {
-    public static partial class Auth
-    {
-    }
-  }
-}
