@@ -442,7 +442,7 @@ namespace MtProto.Client
         }
 
 
-        // The endpoint search of the connect (Client.9.cs).
+        // The endpoint search of the connect (Client.EndpointSearch.cs).
         internal sealed class cgx : FSharpFunc<Unit, bool>
         {
             readonly FSharpRef<bool> loop; readonly IEnumerator<Tuple<IPEndPoint, int>> e;

@@ -307,7 +307,7 @@ namespace MtProto.Client
         /// <summary>
         /// Completes the async computation at once with a result that was already computed.
         /// </summary>
-#if REPEAT // exact repeat of Client.ReturnResult in Client.8.cs (ConnectResult = FSharpResult<Unit, Exception>)
+#if REPEAT // exact repeat of Client.ReturnResult in Client.WaitForAuthorization.cs (ConnectResult = FSharpResult<Unit, Exception>)
         [Serializable]
         internal sealed class ReturnResult : FSharpFunc<AsyncActivation<ConnectResult>, AsyncReturn>
         {
