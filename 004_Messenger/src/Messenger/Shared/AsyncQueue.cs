@@ -4,7 +4,7 @@ using System;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
-using AsyncSupport;
+using Messenger.Shared.StartupCode;
 
 
 namespace Messenger.Shared{

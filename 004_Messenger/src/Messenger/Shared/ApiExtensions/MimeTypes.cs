@@ -4,6 +4,6 @@ namespace Messenger.Shared.ApiExtensions {
     /// <summary>
     /// Expression-bodied property: re-reads the shared table on each access, never caches.
     /// </summary>
-    internal static Microsoft.FSharp.Collections.FSharpMap<string, string> mimeTypes => AsyncSupport.MimeTypeTable.MimeTypesByExtension;
+    internal static Microsoft.FSharp.Collections.FSharpMap<string, string> mimeTypes => Messenger.Shared.StartupCode.MimeTypeTable.MimeTypesByExtension;
   }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AsyncSupport;
+using Messenger.Shared.StartupCode;
 using MtProto.Api.Scheme.Common;
 using SchemeEntity = MtProto.Api.Scheme.Common.MessageEntity;
 

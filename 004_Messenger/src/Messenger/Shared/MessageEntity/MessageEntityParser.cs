@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using AsyncSupport;
+using Messenger.Shared.StartupCode;
 using Microsoft.FSharp.Core;
 
 namespace Messenger.Shared.MessageEntity

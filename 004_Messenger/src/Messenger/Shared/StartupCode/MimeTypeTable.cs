@@ -1,7 +1,7 @@
 using System;
 using Microsoft.FSharp.Collections;
 
-namespace AsyncSupport
+namespace Messenger.Shared.StartupCode
 {
     /// <summary>
     /// Holds a fixed mapping from file extension to content type. It is built once, the first time

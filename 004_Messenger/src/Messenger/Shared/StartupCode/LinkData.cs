@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Messenger.Shared.MessageEntity;
 using Microsoft.FSharp.Control;
 
-namespace AsyncSupport
+namespace Messenger.Shared.StartupCode
 {
 	internal static class LinkData
 	{

@@ -2,7 +2,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 
-namespace AsyncSupport
+namespace Messenger.Shared.StartupCode
 {
     internal static class AsyncValues
     {

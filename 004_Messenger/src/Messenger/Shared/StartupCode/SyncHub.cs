@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 using static Messenger.Shared.Client;
 using static Messenger.Shared.Client.Media;
 
-namespace AsyncSupport{
+namespace Messenger.Shared.StartupCode{
     internal static partial class SyncHub
     {
         /// <summary>

@@ -6,7 +6,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using static Messenger.Shared.Client;
 
-namespace AsyncSupport
+namespace Messenger.Shared.StartupCode
 {
     internal static partial class SyncHub
     {
