@@ -205,7 +205,7 @@ public static partial class Api
         }
 
         /// <summary>
-        /// Exposed as a value, not a method. Every read returns whatever d.l.Client.Api.ResetNotifySettingsRequest holds,
+        /// Exposed as a value, not a method. Every read returns whatever StartupCode.Api.ResetNotifySettingsRequest holds,
         /// so callers may share a single Request instance.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -213,7 +213,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.ResetNotifySettingsRequest;
+                return global::MtProto.Client.StartupCode.Api.ResetNotifySettingsRequest;
             }
         }
 
@@ -226,7 +226,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.ResetNotifySettingsParams;
+                return global::MtProto.Client.StartupCode.Api.ResetNotifySettingsParams;
             }
         }
 
@@ -375,7 +375,7 @@ public static partial class Api
         }
 
         /// <summary>
-        /// A shared Request value like resetNotifySettings. It reads d.l.Client.Api.GetAccountTTLRequest on every
+        /// A shared Request value like resetNotifySettings. It reads StartupCode.Api.GetAccountTTLRequest on every
         /// access.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
@@ -383,7 +383,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.GetAccountTTLRequest;
+                return global::MtProto.Client.StartupCode.Api.GetAccountTTLRequest;
             }
         }
 
@@ -395,7 +395,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.GetAccountTTLParams;
+                return global::MtProto.Client.StartupCode.Api.GetAccountTTLParams;
             }
         }
 
@@ -464,14 +464,14 @@ public static partial class Api
         }
 
         /// <summary>
-        /// A shared Request value. It reads d.l.Client.Api.GetAuthorizationsRequest on every access.
+        /// A shared Request value. It reads StartupCode.Api.GetAuthorizationsRequest on every access.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError> getAuthorizations
         {
             get
             {
-                return global::d.l.Client.Api.GetAuthorizationsRequest;
+                return global::MtProto.Client.StartupCode.Api.GetAuthorizationsRequest;
             }
         }
 
@@ -483,7 +483,7 @@ public static partial class Api
         {
             get
             {
-                return global::d.l.Client.Api.GetAuthorizationsParams;
+                return global::MtProto.Client.StartupCode.Api.GetAuthorizationsParams;
             }
         }
 
@@ -508,14 +508,14 @@ public static partial class Api
 
         /// <summary>
         /// A shared Request value. Its reply type is Account.Password, and it reads
-        /// d.l.Client.Api.GetPasswordRequest on every access.
+        /// StartupCode.Api.GetPasswordRequest on every access.
         /// </summary>
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static Client.Request<MtProto.Api.Scheme.Account.Password, Client.RequestError> getPassword
         {
             get
             {
-                return global::d.l.Client.Api.GetPasswordRequest;
+                return global::MtProto.Client.StartupCode.Api.GetPasswordRequest;
             }
         }
 

@@ -1,7 +1,7 @@
 // Closures the request builders name that no file defines (after joining
 // the short-named ones); each is one of the three shared kinds in Client.Halves.cs.
 
-namespace d.l.Client
+namespace MtProto.Client.StartupCode
 {
     internal static partial class Api
     {

@@ -312,25 +312,25 @@ namespace MtProto.Client
 		public static class Updates
 		{
 			/// <summary>
-			/// Delegates to Startup.Client.Api, so every access returns whatever that member
+			/// Delegates to StartupCode.Api, so every access returns whatever that member
 			/// yields. This property does not build a new request itself.
 			/// </summary>
 			public static Request<MtProto.Api.Scheme.Updates.State, RequestError> getState
 			{
 				get
 				{
-					return d.l.Client.Api.GetUpdatesStateRequest;
+					return StartupCode.Api.GetUpdatesStateRequest;
 				}
 			}
 			/// <summary>
 			/// Internal accessor for the parameter object behind getState, also taken from
-			/// Startup.Client.Api.
+			/// StartupCode.Api.
 			/// </summary>
 			internal static MtProto.Api.Scheme.Params.Updates_GetState getStateRequest
 			{
 				get
 				{
-					return d.l.Client.Api.GetUpdatesStateParams;
+					return StartupCode.Api.GetUpdatesStateParams;
 				}
 			}
 			/// <summary>

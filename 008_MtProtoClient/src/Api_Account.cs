@@ -10,7 +10,7 @@ namespace MtProto.Client
       /// Parameter object for the no-argument getPassword request. Builders that take no input read
       /// a shared value instead of building a new one on each call.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_GetPassword getPasswordParams => d.l.Client.Api.GetPasswordParams;
+      internal static MtProto.Api.Scheme.Params.Account_GetPassword getPasswordParams => StartupCode.Api.GetPasswordParams;
 
       ///<summary>Returns the current 2FA password configuration.</summary>
       ///<param name="req">Request parameters</param>
@@ -109,13 +109,13 @@ namespace MtProto.Client
       public static Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError> getTmpPasswordRaw(MtProto.Api.Scheme.Params.Account_GetTmpPassword req) => new Request<MtProto.Api.Scheme.Account.TmpPassword, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Account.TmpPassword>.NewResponse(MtProto.Api.Scheme.Account.TmpPassword.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Account.TmpPassword>()),new PassError(),false,true,true);
 
       ///<summary>Get all logged-in web sessions of the current user.</summary>
-      public static Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError> getWebAuthorizations => d.l.Client.Api.GetWebAuthorizationsRequest;
+      public static Request<MtProto.Api.Scheme.Account.WebAuthorizations, RequestError> getWebAuthorizations => StartupCode.Api.GetWebAuthorizationsRequest;
 
       /// <summary>
       /// Parameter object for getWebAuthorizations. It comes from the same shared source as the
       /// ready-made request above, so repeated calls do not allocate new parameters.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_GetWebAuthorizations getWebAuthorizationsParams => d.l.Client.Api.GetWebAuthorizationsParams;
+      internal static MtProto.Api.Scheme.Params.Account_GetWebAuthorizations getWebAuthorizationsParams => StartupCode.Api.GetWebAuthorizationsParams;
 
       ///<summary>Get all logged-in web sessions of the current user.</summary>
       ///<param name="req">Request parameters</param>
@@ -142,26 +142,26 @@ namespace MtProto.Client
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorization req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Terminate all web sessions</summary>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizations => d.l.Client.Api.ResetWebAuthorizationsRequest;
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizations => StartupCode.Api.ResetWebAuthorizationsRequest;
 
       /// <summary>
       /// Parameter object for resetWebAuthorizations, which takes no arguments. It has its own
       /// serializer (deq233) in the Raw builder below.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations resetWebAuthorizationsParams => d.l.Client.Api.ResetWebAuthorizationsParams;
+      internal static MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations resetWebAuthorizationsParams => StartupCode.Api.ResetWebAuthorizationsParams;
 
       ///<summary>Terminate all web sessions</summary>
       ///<param name="req">Request parameters</param>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resetWebAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_ResetWebAuthorizations req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Returns all saved Telegram Passport documents, for more info see the passport docs »</summary>
-      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getAllSecureValues => d.l.Client.Api.GetAllSecureValuesRequest;
+      public static Request<MtProto.Api.Core.TlVector<MtProto.Api.Scheme.Common.SecureValue>, RequestError> getAllSecureValues => StartupCode.Api.GetAllSecureValuesRequest;
 
       /// <summary>
       /// Parameter object for getAllSecureValues. Its reply is a vector, so it is parsed against
       /// tlVectorSet rather than a constructorsAll set.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_GetAllSecureValues getAllSecureValuesParams => d.l.Client.Api.GetAllSecureValuesParams;
+      internal static MtProto.Api.Scheme.Params.Account_GetAllSecureValues getAllSecureValuesParams => StartupCode.Api.GetAllSecureValuesParams;
 
       ///<summary>Returns all saved Telegram Passport documents, for more info see the passport docs »</summary>
       ///<param name="req">Request parameters</param>
@@ -371,26 +371,26 @@ namespace MtProto.Client
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> confirmPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>Resend the code to verify an email to be set with <see cref="MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings">account.updatePasswordSettings</see>.Possible erorrs: 400 CODE_INVALID: Code invalid.</summary>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmail => d.l.Client.Api.ResendPasswordEmailRequest;
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmail => StartupCode.Api.ResendPasswordEmailRequest;
 
       /// <summary>
       /// Parameter object for resendPasswordEmail, which takes no arguments. It comes from the same
       /// shared source as the ready-made request above.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_ResendPasswordEmail resendPasswordEmailParams => d.l.Client.Api.ResendPasswordEmailParams;
+      internal static MtProto.Api.Scheme.Params.Account_ResendPasswordEmail resendPasswordEmailParams => StartupCode.Api.ResendPasswordEmailParams;
 
       ///<summary>Resend the code to verify an email to be set with <see cref="MtProto.Api.Scheme.Params.Account_UpdatePasswordSettings">account.updatePasswordSettings</see>.</summary>
       ///<param name="req">Request parameters</param>
       public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> resendPasswordEmailRaw(MtProto.Api.Scheme.Params.Account_ResendPasswordEmail req) => new Request<MtProto.Api.Scheme.Common.Bool, RequestError>(new SerializeParams(req),30000,RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DecodeReply<MtProto.Api.Scheme.Common.Bool>()),new PassError(),false,true,true);
 
       ///<summary>If an email change was requested by calling account.updatePasswordSettings and the <see cref="MtProto.Api.Scheme.Params.Account_ConfirmPasswordEmail">confirmPasswordEmail</see> method was called, this method aborts the email change process.Possible erorrs: 400 CODE_INVALID: Code invalid.</summary>
-      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> cancelPasswordEmail => d.l.Client.Api.CancelPasswordEmailRequest;
+      public static Request<MtProto.Api.Scheme.Common.Bool, RequestError> cancelPasswordEmail => StartupCode.Api.CancelPasswordEmailRequest;
 
       /// <summary>
       /// Parameter object for cancelPasswordEmail, which takes no arguments, read from the same
       /// shared source as the request above.
       /// </summary>
-      internal static MtProto.Api.Scheme.Params.Account_CancelPasswordEmail cancelPasswordEmailParams => d.l.Client.Api.CancelPasswordEmailParams;
+      internal static MtProto.Api.Scheme.Params.Account_CancelPasswordEmail cancelPasswordEmailParams => StartupCode.Api.CancelPasswordEmailParams;
     }
   }
 }

@@ -12,13 +12,13 @@ namespace MtProto.Client {
       /// so each read hands back that one shared request rather than building a new one.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.Config, RequestError> getConfig { get { return d.l.Client.Api.GetConfigRequest; } }
+      public static Request<MtProto.Api.Scheme.Common.Config, RequestError> getConfig { get { return StartupCode.Api.GetConfigRequest; } }
       /// <summary>
       /// The internal Req properties expose the params object of the shared request. A caller can
       /// pass it to the matching Raw method to get a fresh Request with the same body.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetConfig getConfigReq { get { return d.l.Client.Api.GetConfigParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetConfig getConfigReq { get { return StartupCode.Api.GetConfigParams; } }
       /// <summary>
       /// Raw variants skip argument handling. Each wraps the given params object as it is and keeps
       /// the same 30000 and flags as the typed helpers, so mixing the two forms changes only how
@@ -32,9 +32,9 @@ namespace MtProto.Client {
       /// A parameterless call, so Client.Api holds it as one value, as with getConfig.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.NearestDc, RequestError> getNearestDc { get { return d.l.Client.Api.GetNearestDcRequest; } }
+      public static Request<MtProto.Api.Scheme.Common.NearestDc, RequestError> getNearestDc { get { return StartupCode.Api.GetNearestDcRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetNearestDc getNearestDcReq { get { return d.l.Client.Api.GetNearestDcParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetNearestDc getNearestDcReq { get { return StartupCode.Api.GetNearestDcParams; } }
       public static Request<MtProto.Api.Scheme.Common.NearestDc, RequestError> getNearestDcRaw(MtProto.Api.Scheme.Params.Help_GetNearestDc req) {
           return new Request<MtProto.Api.Scheme.Common.NearestDc, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.NearestDc>.NewResponse(MtProto.Api.Scheme.Common.NearestDc.constructorsAll, msg => MtProto.Api.Scheme.Common.NearestDc.decode(msg)), new PassError(), false, true, true);
       }
@@ -55,9 +55,9 @@ namespace MtProto.Client {
       /// The invite text request is shared from Client.Api like the other parameterless calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.InviteText, RequestError> getInviteText { get { return d.l.Client.Api.GetInviteTextRequest; } }
+      public static Request<MtProto.Api.Scheme.Help.InviteText, RequestError> getInviteText { get { return StartupCode.Api.GetInviteTextRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetInviteText getInviteTextReq { get { return d.l.Client.Api.GetInviteTextParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetInviteText getInviteTextReq { get { return StartupCode.Api.GetInviteTextParams; } }
       public static Request<MtProto.Api.Scheme.Help.InviteText, RequestError> getInviteTextRaw(MtProto.Api.Scheme.Params.Help_GetInviteText req) {
           return new Request<MtProto.Api.Scheme.Help.InviteText, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.InviteText>.NewResponse(MtProto.Api.Scheme.Help.InviteText.constructorsAll, msg => MtProto.Api.Scheme.Help.InviteText.decode(msg)), new PassError(), false, true, true);
       }
@@ -67,9 +67,9 @@ namespace MtProto.Client {
       /// params for the Raw form.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.Support, RequestError> getSupport { get { return d.l.Client.Api.GetSupportRequest; } }
+      public static Request<MtProto.Api.Scheme.Help.Support, RequestError> getSupport { get { return StartupCode.Api.GetSupportRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetSupport getSupportReq { get { return d.l.Client.Api.GetSupportParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetSupport getSupportReq { get { return StartupCode.Api.GetSupportParams; } }
       public static Request<MtProto.Api.Scheme.Help.Support, RequestError> getSupportRaw(MtProto.Api.Scheme.Params.Help_GetSupport req) {
           return new Request<MtProto.Api.Scheme.Help.Support, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.Support>.NewResponse(MtProto.Api.Scheme.Help.Support.constructorsAll, msg => MtProto.Api.Scheme.Help.Support.decode(msg)), new PassError(), false, true, true);
       }
@@ -107,9 +107,9 @@ namespace MtProto.Client {
       /// The CDN config request is shared from Client.Api like the other parameterless calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError> getCdnConfig { get { return d.l.Client.Api.GetCdnConfigRequest; } }
+      public static Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError> getCdnConfig { get { return StartupCode.Api.GetCdnConfigRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetCdnConfig getCdnConfigReq { get { return d.l.Client.Api.GetCdnConfigParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetCdnConfig getCdnConfigReq { get { return StartupCode.Api.GetCdnConfigParams; } }
       public static Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError> getCdnConfigRaw(MtProto.Api.Scheme.Params.Help_GetCdnConfig req) {
           return new Request<MtProto.Api.Scheme.Common.CdnConfig, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.CdnConfig>.NewResponse(MtProto.Api.Scheme.Common.CdnConfig.constructorsAll, msg => MtProto.Api.Scheme.Common.CdnConfig.decode(msg)), new PassError(), false, true, true);
       }
@@ -131,9 +131,9 @@ namespace MtProto.Client {
       /// The proxy data request is shared from Client.Api like the other parameterless calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.ProxyData, RequestError> getProxyData { get { return d.l.Client.Api.GetProxyDataRequest; } }
+      public static Request<MtProto.Api.Scheme.Help.ProxyData, RequestError> getProxyData { get { return StartupCode.Api.GetProxyDataRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetProxyData getProxyDataReq { get { return d.l.Client.Api.GetProxyDataParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetProxyData getProxyDataReq { get { return StartupCode.Api.GetProxyDataParams; } }
       public static Request<MtProto.Api.Scheme.Help.ProxyData, RequestError> getProxyDataRaw(MtProto.Api.Scheme.Params.Help_GetProxyData req) {
           return new Request<MtProto.Api.Scheme.Help.ProxyData, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.ProxyData>.NewResponse(MtProto.Api.Scheme.Help.ProxyData.constructorsAll, msg => MtProto.Api.Scheme.Help.ProxyData.decode(msg)), new PassError(), false, true, true);
       }
@@ -143,9 +143,9 @@ namespace MtProto.Client {
       /// calls.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError> getTermsOfServiceUpdate { get { return d.l.Client.Api.GetTermsOfServiceUpdateRequest; } }
+      public static Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError> getTermsOfServiceUpdate { get { return StartupCode.Api.GetTermsOfServiceUpdateRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate getTermsOfServiceUpdateReq { get { return d.l.Client.Api.GetTermsOfServiceUpdateParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate getTermsOfServiceUpdateReq { get { return StartupCode.Api.GetTermsOfServiceUpdateParams; } }
       public static Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError> getTermsOfServiceUpdateRaw(MtProto.Api.Scheme.Params.Help_GetTermsOfServiceUpdate req) {
           return new Request<MtProto.Api.Scheme.Help.TermsOfServiceUpdate, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Help.TermsOfServiceUpdate>.NewResponse(MtProto.Api.Scheme.Help.TermsOfServiceUpdate.constructorsAll, msg => MtProto.Api.Scheme.Help.TermsOfServiceUpdate.decode(msg)), new PassError(), false, true, true);
       }
@@ -181,9 +181,9 @@ namespace MtProto.Client {
       /// is produced here.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Common.JSONValue, RequestError> getAppConfig { get { return d.l.Client.Api.GetAppConfigRequest; } }
+      public static Request<MtProto.Api.Scheme.Common.JSONValue, RequestError> getAppConfig { get { return StartupCode.Api.GetAppConfigRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetAppConfig getAppConfigReq { get { return d.l.Client.Api.GetAppConfigParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetAppConfig getAppConfigReq { get { return StartupCode.Api.GetAppConfigParams; } }
       public static Request<MtProto.Api.Scheme.Common.JSONValue, RequestError> getAppConfigRaw(MtProto.Api.Scheme.Params.Help_GetAppConfig req) {
           return new Request<MtProto.Api.Scheme.Common.JSONValue, RequestError>(new SerializeParams(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.JSONValue>.NewResponse(MtProto.Api.Scheme.Common.JSONValue.constructorsAll, msg => MtProto.Api.Scheme.Common.JSONValue.decode(msg)), new PassError(), false, true, true);
       }
@@ -219,9 +219,9 @@ namespace MtProto.Client {
       /// object are exposed.
       /// </summary>
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      public static Request<MtProto.Api.Scheme.Help.SupportName, RequestError> getSupportName { get { return d.l.Client.Api.GetSupportNameRequest; } }
+      public static Request<MtProto.Api.Scheme.Help.SupportName, RequestError> getSupportName { get { return StartupCode.Api.GetSupportNameRequest; } }
       [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
-      internal static MtProto.Api.Scheme.Params.Help_GetSupportName getSupportNameReq { get { return d.l.Client.Api.GetSupportNameParams; } }
+      internal static MtProto.Api.Scheme.Params.Help_GetSupportName getSupportNameReq { get { return StartupCode.Api.GetSupportNameParams; } }
     }
   }
 }

@@ -426,15 +426,15 @@ namespace MtProto.Client
          
          /// <summary>
          /// getAllDrafts is a property, not a method. It builds no request per call and returns
-         /// whatever d.l.Client.Api.GetAllDraftsRequest holds.
+         /// whatever StartupCode.Api.GetAllDraftsRequest holds.
          /// </summary>
-         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDrafts { get { return d.l.Client.Api.GetAllDraftsRequest; } }
+         public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDrafts { get { return StartupCode.Api.GetAllDraftsRequest; } }
          
          /// <summary>
-         /// This is internal and returns whatever d.l.Client.Api.GetAllDraftsParams holds. It gives callers inside the
+         /// This is internal and returns whatever StartupCode.Api.GetAllDraftsParams holds. It gives callers inside the
          /// assembly the parameter object for getAllDraftsRaw.
          /// </summary>
-         internal static Messages_GetAllDrafts getAllDraftsParams { get { return d.l.Client.Api.GetAllDraftsParams; } }
+         internal static Messages_GetAllDrafts getAllDraftsParams { get { return StartupCode.Api.GetAllDraftsParams; } }
          
          /// <summary>
          /// getAllDraftsRaw builds a new Request on each call, unlike the getAllDrafts property.

@@ -19,7 +19,7 @@ using Help = MtProto.Api.Scheme.Help;
 using Account = MtProto.Api.Scheme.Account;
 using Payments = MtProto.Api.Scheme.Payments;
 
-namespace d.l.Client
+namespace MtProto.Client.StartupCode
 {
     /// <summary>
     /// Ready-made requests that take no arguments. Callers pass the paired Request and Params

@@ -4,7 +4,7 @@ using System.Numerics;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
-namespace d.l.Client
+namespace MtProto.Client.StartupCode
 {
     internal static class Auth
     {

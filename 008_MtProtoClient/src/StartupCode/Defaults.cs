@@ -4,9 +4,9 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using ServerKey = MtProto.Client.Client.ServerKey;
 using ServerKeys = MtProto.Defaults.ServerKeys;
-namespace d
+namespace MtProto.Client
 {
-    namespace l
+    namespace StartupCode
     {
         static class Defaults
         {
