@@ -305,13 +305,13 @@ namespace Messenger.Shared
                 }));
 
         /// <summary>The step of the main loop: keep the salt fresh.</summary>
-        internal static FSharpAsync<Unit> bsa(ProtoConnection client, Unit unitVar) => new SaltRefreshAsync(client).Invoke(null);
+        internal static FSharpAsync<Unit> refreshSaltAsync(ProtoConnection client, Unit unitVar) => new SaltRefreshAsync(client).Invoke(null);
 
         /// <summary>
         /// The future salt valid now (server time), and whether more should be fetched (fewer
         /// than two left after it). None when none is valid now.
         /// </summary>
-        internal static FSharpOption<Tuple<FutureSalt, bool>> bsb(ProtoConnection client, FutureSalts salts)
+        internal static FSharpOption<Tuple<FutureSalt, bool>> findValidSalt(ProtoConnection client, FutureSalts salts)
         {
             int now = (int)(DateTime.UtcNow - Messenger.Core.Date.unixDate).TotalSeconds + client.TimeDelta;
             var valid = salts.Salts.Where(s => s.ValidSince <= now && now < s.ValidUntil).OrderBy(s => s.ValidSince).ToList();
@@ -322,7 +322,7 @@ namespace Messenger.Shared
         }
 
         /// <summary>Fetches the next salts from the server into the client (a failure is logged and left for the next round).</summary>
-        internal static FSharpAsync<Unit> bsc(ProtoConnection client, Unit unitVar) =>
+        internal static FSharpAsync<Unit> fetchFutureSaltsAsync(ProtoConnection client, Unit unitVar) =>
             DefaultAsyncBuilder.Bind(RequestApi.executeAsync(client, MtProto.Client.Api.Common.getFutureSalts(32)),
                 FuncConvert.FromFunc<FSharpResult<FutureSalts, RequestError>, FSharpAsync<Unit>>(r =>
                 {
@@ -332,14 +332,14 @@ namespace Messenger.Shared
                 }));
 
         /// <summary>Known salts but no expiry yet: take the salt valid now (fetching more when needed).</summary>
-        internal static FSharpAsync<Unit> brr(ProtoConnection client, FutureSalts salts)
+        internal static FSharpAsync<Unit> takeValidSaltAsync(ProtoConnection client, FutureSalts salts)
         {
-            var found = bsb(client, salts);
-            if (found == null) return bsc(client, null);
+            var found = findValidSalt(client, salts);
+            if (found == null) return fetchFutureSaltsAsync(client, null);
             client.Salt = found.Value.Item1.Salt;
             client.SaltExpiresAt = FSharpOption<int>.Some(found.Value.Item1.ValidUntil);
             client.Save();
-            return found.Value.Item2 ? bsc(client, null) : DefaultAsyncBuilder.Zero();
+            return found.Value.Item2 ? fetchFutureSaltsAsync(client, null) : DefaultAsyncBuilder.Zero();
         }
 
         internal sealed class ExpiryLogCallback : FSharpFunc<string, FSharpFunc<int, Unit>>
@@ -404,7 +404,7 @@ namespace Messenger.Shared
             {
                 var salts = client.FutureSalts;
                 if (salts == null) return DefaultAsyncBuilder.Zero();
-                var found = bsb(client, salts.Value);
+                var found = findValidSalt(client, salts.Value);
                 if (found != null)
                 {
                     client.Salt = found.Value.Item1.Salt;

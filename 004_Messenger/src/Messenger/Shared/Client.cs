@@ -101,7 +101,7 @@ namespace Messenger.Shared
 
                     // A null option means no usable salt was found. Item2 says whether more future
                     // salts should be fetched.
-                    FSharpOption<Tuple<FutureSalt, bool>> found = bsb(client, salts);
+                    FSharpOption<Tuple<FutureSalt, bool>> found = findValidSalt(client, salts);
                     if (found != null)
                     {
                         FutureSalt newSalt = found.Value.Item1;
@@ -124,31 +124,31 @@ namespace Messenger.Shared
 
                         if (needFetch)
                         {
-                            // Fetching only happens when bsb asked for it. Otherwise the new salt
+                            // Fetching only happens when findValidSalt asked for it. Otherwise the new salt
                             // is enough and the async finishes at once.
-                            return AsyncPrimitives.MakeAsync<Unit>(new SaltFetchAsyncBody(bsc(client, null), new SaltFetchContinuation()));
+                            return AsyncPrimitives.MakeAsync<Unit>(new SaltFetchAsyncBody(fetchFutureSaltsAsync(client, null), new SaltFetchContinuation()));
                         }
 
                         return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                     }
 
-                    // No salt was picked from the future salts, so bsc runs and the retry binder
+                    // No salt was picked from the future salts, so fetchFutureSaltsAsync runs and the retry binder
                     // then continues with this client.
-                    return AsyncPrimitives.MakeAsync<Unit>(new RetryAsyncBody(bsc(client, null), new RetryWithClientBinder(client)));
+                    return AsyncPrimitives.MakeAsync<Unit>(new RetryAsyncBody(fetchFutureSaltsAsync(client, null), new RetryWithClientBinder(client)));
                 }
 
                 // Reached only when the refresh condition did not hold. With no future salts at
-                // all, there is nothing to pick from, so bsc runs first.
+                // all, there is nothing to pick from, so fetchFutureSaltsAsync runs first.
                 if (futureSalts == null)
                 {
-                    return AsyncPrimitives.MakeAsync<Unit>(new NullSaltAsyncBody(bsc(client, null), new NullSaltBinder()));
+                    return AsyncPrimitives.MakeAsync<Unit>(new NullSaltAsyncBody(fetchFutureSaltsAsync(client, null), new NullSaltBinder()));
                 }
 
-                // The future salts are known but no expiry is set yet, so brr runs with the known
+                // The future salts are known but no expiry is set yet, so takeValidSaltAsync runs with the known
                 // salts before the step completes.
                 if (saltExpiresAt == null)
                 {
-                    return AsyncPrimitives.MakeAsync<Unit>(new BindUnitAsync(brr(client, futureSalts.Value), new UnitAsyncFactory()));
+                    return AsyncPrimitives.MakeAsync<Unit>(new BindUnitAsync(takeValidSaltAsync(client, futureSalts.Value), new UnitAsyncFactory()));
                 }
 
                 // The current salt is valid for more than five minutes, so nothing is done.
@@ -305,8 +305,8 @@ namespace Messenger.Shared
 
             public override FSharpAsync<Unit> Invoke(Unit _arg11)
             {
-                // Runs bsa for this client, then completes with no further work.
-                FSharpAsync<Unit> step = bsa(client, null);
+                // Runs refreshSaltAsync for this client, then completes with no further work.
+                FSharpAsync<Unit> step = refreshSaltAsync(client, null);
                 FSharpFunc<Unit, FSharpAsync<Unit>> next = new CompleteUnitAsyncFactory();
                 return AsyncPrimitives.MakeAsync<Unit>(new BindUnitStep(step, next));
             }

@@ -10,7 +10,7 @@ namespace Messenger.Shared.Storage
     public static partial class UsersFull
     {
         /// <summary>Writes (or replaces) the full user, keyed by the id of the user it describes.</summary>
-        internal static FSharpAsync<Unit> bwj(UserFull user, MtProto.Api.Scheme.Common.User obj, Unit unitVar)
+        internal static FSharpAsync<Unit> writeRowAsync(UserFull user, MtProto.Api.Scheme.Common.User obj, Unit unitVar)
         {
             var command = new SqliteCommand(Helpers.upsert("UserFull",
                 ListModule.OfArray(new[] { Tuple.Create("Id", ":id"), Tuple.Create("Data", ":data") }),

@@ -308,7 +308,7 @@ namespace Messenger.Shared.Storage
         if (obj.IsUserEmpty)
           return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         else
-          return UsersFull.bwj(this.user, obj, null);
+          return UsersFull.writeRowAsync(this.user, obj, null);
       }
     }
 
