@@ -294,7 +294,7 @@ namespace MtProto.Client
                                 // Disconnect must finish before the retry starts. Otherwise the
                                 // new attempt would hit IsConnected again.
                                 x.DisconnectNoLock();
-                                return dbs(x, result, endpoint, dcId);
+                                return retryEndpointAsync(x, result, endpoint, dcId);
                             // Any other socket error is treated as specific to this endpoint, so
                             // the caller moves on. These errors are not logged, unlike non-socket
                             // failures.

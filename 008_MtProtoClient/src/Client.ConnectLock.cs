@@ -104,7 +104,7 @@ public static partial class Client
 
         public override FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>> Invoke(Exception edi)
         {
-            return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(dbu(x, edi));
+            return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(connectNoLockFailed(x, edi));
         }
     }
 
@@ -128,7 +128,7 @@ public static partial class Client
 
         public override AsyncReturn Invoke(AsyncActivation<FSharpResult<Unit, Exception>> ctxt)
         {
-            // Exceptions from ConnectNoLockAsync are turned into a recovery computation by dbu
+            // Exceptions from ConnectNoLockAsync are turned into a recovery computation by connectNoLockFailed
             // while the semaphore is still held, so the recovery runs under the same exclusion and
             // before the release in the enclosing finally.
             return AsyncPrimitives.TryWith(ctxt, computation, new ConnectFailureHandler(x));
@@ -409,7 +409,7 @@ public static partial class Client
 
         public override FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>> Invoke(Exception edi)
         {
-            return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(dbt(x, edi));
+            return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(connectAsyncFailed(x, edi));
         }
     }
 
@@ -431,7 +431,7 @@ public static partial class Client
         public override AsyncReturn Invoke(AsyncActivation<FSharpResult<Unit, Exception>> ctxt)
         {
             // Outermost handler: catches anything not handled inside, including a cancelled or
-            // failed semaphore wait, and hands it to dbt, so ConnectAsync ends with a result from
+            // failed semaphore wait, and hands it to connectAsyncFailed, so ConnectAsync ends with a result from
             // the recovery routine rather than an unhandled exception.
             return AsyncPrimitives.TryWith(ctxt, computation, new ConnectAsyncFailureHandler(x));
         }

@@ -155,7 +155,7 @@ namespace MtProto.Client
             public override FSharpAsync<FSharpResult<Unit, Exception>> Invoke(Unit unitVar)
             {
                 // 5000 is the connect timeout in milliseconds (five seconds).
-                FSharpAsync<Unit> computation1 = dbp(x, 5000, endpoint, s);
+                FSharpAsync<Unit> computation1 = connectSocketAsync(x, 5000, endpoint, s);
                 FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2 = new cdx(x, s);
                 return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cdy(computation1, part2));
             }
@@ -175,9 +175,9 @@ namespace MtProto.Client
             }
             public override FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>> Invoke(Exception edi)
             {
-                // Returning Some for every exception means all of them are handled by dbo and none
+                // Returning Some for every exception means all of them are handled by connectToEndpointFailed and none
                 // is rethrown past this point.
-                return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(dbo(x, edi));
+                return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(connectToEndpointFailed(x, edi));
             }
         }
 

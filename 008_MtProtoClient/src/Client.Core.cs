@@ -247,7 +247,7 @@ namespace MtProto.Client
         /// <summary>The client body: connection, auth key, session and the send/receive state.</summary>
         public abstract partial class MtProtoClient
         {
-            internal static int dcg = 1;
+            internal static int initState = 1;
             internal string name;
             internal FSharpOption<Socket> socket;
             internal FSharpOption<CancellationTokenSource> checkAliveToken;
@@ -480,7 +480,7 @@ namespace MtProto.Client
                 FSharpAsync<Unit> all = builder.Zero();
                 for (int i = 0; i < count; i++)
                 {
-                    var item = ddx(offset.contents);
+                    var item = readMessage(offset.contents);
                     offset.contents = item.Item3;
                     all = builder.Combine(all, processBody(authId, sessionId, item.Item1, item.Item2, reqId, processed, abort));
                 }

@@ -207,27 +207,27 @@ namespace MtProto.Client
         {
             readonly MtProtoClientMailbox mailbox; readonly IRequest req; readonly SerializedType packet;
             internal cbt(MtProtoClientMailbox mailbox, IRequest req, SerializedType packet) { this.mailbox = mailbox; this.req = req; this.packet = packet; }
-            public override FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> Invoke(Unit _) => dbl<b>(mailbox, req, packet, null);
+            public override FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> Invoke(Unit _) => trySendPacket<b>(mailbox, req, packet, null);
         }
 
         /// <summary>Sends a packet of the queue, or fails it when the error allows no retry.</summary>
-        internal static FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> dbl<b>(MtProtoClientMailbox mailbox, IRequest req, SerializedType packet, FSharpOption<RequestError> error) =>
+        internal static FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> trySendPacket<b>(MtProtoClientMailbox mailbox, IRequest req, SerializedType packet, FSharpOption<RequestError> error) =>
             error != null && !error.Value.IsSocketError
                 ? ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<ArraySegment<b>, RequestError>.NewError(error.Value))
                 : ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new ccl<b>(mailbox, req, packet, error));
 
         /// <summary>Whether the client can send now.</summary>
-        internal static bool dbm(MtProtoClientMailbox mailbox, Unit _) => mailbox.client.ConnectionState.IsConnected && mailbox.client.Socket != null;
+        internal static bool canSend(MtProtoClientMailbox mailbox, Unit _) => mailbox.client.ConnectionState.IsConnected && mailbox.client.Socket != null;
 
         /// <summary>A failed send: the client is marked disconnected and the request fails with SocketError.</summary>
-        internal static FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> dbj<b>(MtProtoClientMailbox mailbox, Socket socket, Exception error)
+        internal static FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> sendFailed<b>(MtProtoClientMailbox mailbox, Socket socket, Exception error)
         {
             mailbox.client.ConnectionState = ConnectionState.Disconnected;
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<ArraySegment<b>, RequestError>.NewError(RequestError.SocketError));
         }
 
         /// <summary>The mailbox loop: each queued request gets its packet (numbered by the state) and is sent.</summary>
-        internal static FSharpAsync<b> dbn<b>(MtProtoClientMailbox mailbox, FSharpMailboxProcessor<MtProtoClientMailboxMessage> inbox, MtProtoClientMailboxState state)
+        internal static FSharpAsync<b> mailboxLoop<b>(MtProtoClientMailbox mailbox, FSharpMailboxProcessor<MtProtoClientMailboxMessage> inbox, MtProtoClientMailboxState state)
         {
             var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
             return builder.Bind(inbox.Receive(null), FuncConvert.FromFunc<MtProtoClientMailboxMessage, FSharpAsync<b>>(msg =>
@@ -235,16 +235,16 @@ namespace MtProto.Client
                 if (!(msg is MtProtoClientMailboxMessage.Send send)) return builder.Return(default(b));
                 var packet = send.item.GetPacket(state.msgSeqNo, state.seqNo);
                 var next = new MtProtoClientMailboxState(state.msgSeqNo + 1, state.seqNo + 1);
-                return builder.Bind(dbl<byte>(mailbox, send.item, packet.Item4, null), FuncConvert.FromFunc<FSharpResult<ArraySegment<byte>, RequestError>, FSharpAsync<b>>(r =>
+                return builder.Bind(trySendPacket<byte>(mailbox, send.item, packet.Item4, null), FuncConvert.FromFunc<FSharpResult<ArraySegment<byte>, RequestError>, FSharpAsync<b>>(r =>
                 {
                     send.item.OnDone(r);
-                    return dbn<b>(mailbox, inbox, next);
+                    return mailboxLoop<b>(mailbox, inbox, next);
                 }));
             }));
         }
 
         /// <summary>Keeps the connection alive: pings every 30 seconds while connected.</summary>
-        internal static FSharpAsync<Unit> dbw(MtProtoClient client, bool first) =>
+        internal static FSharpAsync<Unit> keepAliveLoop(MtProtoClient client, bool first) =>
             FSharpAsync.AwaitTask(System.Threading.Tasks.Task.Run(async () =>
             {
                 while (client.checkAliveToken != null && !client.checkAliveToken.Value.IsCancellationRequested)
@@ -407,21 +407,21 @@ namespace MtProto.Client
             }
         }
 
-        internal static FSharpAsync<FSharpResult<Unit, Exception>> dbr(Exception e) =>
+        internal static FSharpAsync<FSharpResult<Unit, Exception>> errorResult(Exception e) =>
             ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<Unit, Exception>.NewError(e));
-        internal static FSharpAsync<FSharpResult<Unit, Exception>> dbt(MtProtoClient x, Exception e) => dbr(e);
-        internal static FSharpAsync<FSharpResult<Unit, Exception>> dbu(MtProtoClient x, Exception e) => dbr(e);
-        internal static FSharpAsync<FSharpResult<Unit, Exception>> dbo(MtProtoClient x, Exception e) { x.DisconnectNoLock(); return dbr(e); }
+        internal static FSharpAsync<FSharpResult<Unit, Exception>> connectAsyncFailed(MtProtoClient x, Exception e) => errorResult(e);
+        internal static FSharpAsync<FSharpResult<Unit, Exception>> connectNoLockFailed(MtProtoClient x, Exception e) => errorResult(e);
+        internal static FSharpAsync<FSharpResult<Unit, Exception>> connectToEndpointFailed(MtProtoClient x, Exception e) { x.DisconnectNoLock(); return errorResult(e); }
 
         /// <summary>Connects the socket to the endpoint within the timeout.</summary>
-        internal static FSharpAsync<Unit> dbp(MtProtoClient x, int timeout, IPEndPoint endpoint, Socket s)
+        internal static FSharpAsync<Unit> connectSocketAsync(MtProtoClient x, int timeout, IPEndPoint endpoint, Socket s)
         {
             x.socket = FSharpOption<Socket>.Some(s);
             return FSharpAsync.AwaitTask(x.Connect(endpoint, timeout, CancellationToken.None));
         }
 
         /// <summary>Tries the endpoint once more after a stale socket was dropped.</summary>
-        internal static FSharpAsync<bool> dbs(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result, IPEndPoint endpoint, int dcId) =>
+        internal static FSharpAsync<bool> retryEndpointAsync(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result, IPEndPoint endpoint, int dcId) =>
             ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(x.ConnectToEndpointAsync(endpoint), FuncConvert.FromFunc<FSharpResult<Unit, Exception>, FSharpAsync<bool>>(r =>
             {
                 result.contents = FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>.Some(Tuple.Create(r, endpoint, dcId));
@@ -527,12 +527,12 @@ namespace MtProto.Client
 
         internal sealed partial class RetryClosure<b>
         {
-            public override FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> Invoke(Unit _) => Client.dbl<b>(this.@this, req, packet, error);
+            public override FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> Invoke(Unit _) => Client.trySendPacket<b>(this.@this, req, packet, error);
         }
 
         internal sealed partial class cdb<b>
         {
-            public override FSharpAsync<b> Invoke(MtProtoClientMailboxState state) => Client.dbn<b>(this.@this, inbox, state);
+            public override FSharpAsync<b> Invoke(MtProtoClientMailboxState state) => Client.mailboxLoop<b>(this.@this, inbox, state);
         }
 
         internal sealed partial class ConnectDelay

@@ -26,7 +26,7 @@ namespace MtProto.Client
                 T LogFormat<T>(Log.LogType logType, string format) =>
                     Log.kprintf<T>("MtProto/Client", new PrintfFormat<T, Unit, string, Unit>(format), logType);
 
-                if (dcg < 1)
+                if (initState < 1)
                     LanguagePrimitives.IntrinsicFunctions.FailInit();
                 // Validate bits
                 if (msgId % 4 == 0)

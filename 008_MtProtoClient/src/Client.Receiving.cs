@@ -21,9 +21,9 @@ namespace MtProto.Client
       public FSharpAsync<FSharpResult<TResult, Exception>> BeginReceivingAsync<TResult>(CancellationToken ct)
       {
         MtProtoClient client = this;
-        // When dcg is below 1, FailInit throws an initialization error before any work starts. The
+        // When initState is below 1, FailInit throws an initialization error before any work starts. The
         // same guard appears in both Dispose methods.
-        if (dcg < 1)
+        if (initState < 1)
         {
           LanguagePrimitives.IntrinsicFunctions.FailInit();
         }
@@ -62,7 +62,7 @@ namespace MtProto.Client
       public void Dispose(bool disposing)
       {
         MtProtoClient client = this;
-        if (dcg < 1)
+        if (initState < 1)
         {
           LanguagePrimitives.IntrinsicFunctions.FailInit();
         }
@@ -87,7 +87,7 @@ namespace MtProto.Client
       void IDisposable.Dispose()
       {
         MtProtoClient _ = this;
-        if (dcg < 1)
+        if (initState < 1)
         {
           LanguagePrimitives.IntrinsicFunctions.FailInit();
         }
@@ -210,7 +210,7 @@ namespace MtProto.Client
         checkAliveToken = FSharpOption<CancellationTokenSource>.Some(cancellationTokenSource);
         // The loop gets the new source's token, so stopCheckAlive cancels it through
         // checkAliveToken.
-        FSharpAsync.StartAsTask<Unit>(dbw(this, true), (FSharpOption<TaskCreationOptions>)null, FSharpOption<CancellationToken>.Some(cancellationTokenSource.Token));
+        FSharpAsync.StartAsTask<Unit>(keepAliveLoop(this, true), (FSharpOption<TaskCreationOptions>)null, FSharpOption<CancellationToken>.Some(cancellationTokenSource.Token));
       }
     }
 

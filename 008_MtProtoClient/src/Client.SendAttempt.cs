@@ -59,9 +59,9 @@ namespace MtProto.Client
 					FSharpFunc<FSharpResult<Unit, Exception>, FSharpAsync<Unit>> arg50;
 					FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> arg30;
 					FSharpFunc<Unit, FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>>> arg60;
-					// When dbm returns false, the request is not failed. It waits for a connection
+					// When canSend returns false, the request is not failed. It waits for a connection
 					// and then runs again from the start.
-					if (!Client.dbm(this.@this, null))
+					if (!Client.canSend(this.@this, null))
 					{
 							Log.kprintf<FSharpFunc<string, Unit>>("MtProto/Client/Queue",
 									new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>(
@@ -115,12 +115,12 @@ namespace MtProto.Client
 					FSharpFunc<string, ConnectionState>.InvokeFast<Unit>(new MtProto.Client.Client.ConnectionStateHandlerFactory(arg70),
 							this0.client.DisplayName, this0.client.ConnectionState);
 
-					// The state is set to Disconnected before dbl runs, and the old state has
-					// already been logged above. dbl then receives SocketError as the carried
+					// The state is set to Disconnected before trySendPacket runs, and the old state has
+					// already been logged above. trySendPacket then receives SocketError as the carried
 					// error.
 					this0.client.ConnectionState = ConnectionState.Disconnected;
 					return Client
-							.dbl<b>(this.@this, req, packet, FSharpOption<RequestError>.Some(RequestError.SocketError));
+							.trySendPacket<b>(this.@this, req, packet, FSharpOption<RequestError>.Some(RequestError.SocketError));
 			}
 		}
 		/// <summary>
@@ -384,8 +384,8 @@ namespace MtProto.Client
 						MtProtoClientMailbox arg20 = this.@this;
 						FSharpMailboxProcessor<MtProtoClientMailboxMessage> arg31 = inbox;
 						int arg33 = this.@this.client.SeqNo;
-						// dbn runs the loop with this first state.
-						return MtProto.Client.Client.dbn<Microsoft.FSharp.Core.Unit>(arg20, arg31, new MtProtoClientMailboxState(this.@this.client.MsgSeqNo, arg33));
+						// mailboxLoop runs the loop with this first state.
+						return MtProto.Client.Client.mailboxLoop<Microsoft.FSharp.Core.Unit>(arg20, arg31, new MtProtoClientMailboxState(this.@this.client.MsgSeqNo, arg33));
 				}
 		}
 		[Serializable]

@@ -199,7 +199,7 @@ namespace MtProto.Client
             public override FSharpOption<FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>>> Invoke(Exception edi)
             {
                 // Every exception yields a handling computation, so the TryWith never rethrows.
-                return FSharpOption<FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>>>.Some(Client.dbj<b>(this.@this, socket, edi));
+                return FSharpOption<FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>>>.Some(Client.sendFailed<b>(this.@this, socket, edi));
             }
         }
 
@@ -216,7 +216,7 @@ namespace MtProto.Client
 
             public override AsyncReturn Invoke(AsyncActivation<FSharpResult<ArraySegment<b>, RequestError>> ctxt)
             {
-                // Any exception from sendAsync or from the after-send step goes to dbj along with
+                // Any exception from sendAsync or from the after-send step goes to sendFailed along with
                 // the socket. The handler always returns Some, so no exception leaves this block
                 // unhandled.
                 return AsyncPrimitives.TryWith<FSharpResult<ArraySegment<b>, RequestError>>(ctxt, computation, new SendErrorHandler<b>(this.@this, socket));
@@ -281,12 +281,12 @@ namespace MtProto.Client
 
             public override FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> Invoke(FSharpResult<ArraySegment<b>, RequestError> result)
             {
-                // Tag 1 is the Error case of FSharpResult. The error is passed to dbl wrapped in
+                // Tag 1 is the Error case of FSharpResult. The error is passed to trySendPacket wrapped in
                 // Some, together with the same request and the already serialized packet.
                 if (result.Tag == 1)
                 {
                     RequestError error = result.ErrorValue;
-                    return Client.dbl<b>(this.@this, req, packet, FSharpOption<RequestError>.Some(error));
+                    return Client.trySendPacket<b>(this.@this, req, packet, FSharpOption<RequestError>.Some(error));
                 }
                 // Ok results pass through unchanged and are not retried.
                 return AsyncPrimitives.MakeAsync<FSharpResult<ArraySegment<b>, RequestError>>(new ReturnReceived<b>(result));

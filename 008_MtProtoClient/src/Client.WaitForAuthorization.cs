@@ -344,7 +344,7 @@ namespace MtProto.Client
       public override FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>> Invoke(Exception edi)
       {
         // The handler always returns Some, which marks every exception as handled.
-        return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(Client.dbr(edi));
+        return FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>.Some(Client.errorResult(edi));
       }
     }
 

@@ -8,7 +8,7 @@ namespace MtProto.Client
     {
         public abstract partial class MtProtoClient : IDisposable
         {
-            private static void logg(string name, string format)
+            private static void logTrace(string name, string format)
             {
                 Log.kprintf<FSharpFunc<string, Unit>>(
                     "MtProto/Client",
@@ -16,7 +16,7 @@ namespace MtProto.Client
                     Log.LogType.Trace).Invoke(name);
             }
 
-            private static void logv(Exception ex)
+            private static void logVerbose(Exception ex)
             {
                 Log.kprintf<FSharpFunc<Exception, Unit>>(
                     "MtProto/Client",
@@ -36,7 +36,7 @@ namespace MtProto.Client
 
             internal FSharpResult<Unit, Exception> DisconnectNoLock()
             {
-                logg(name, "(%s) Disconnecting from the server...");
+                logTrace(name, "(%s) Disconnecting from the server...");
                 // The keep-alive check is stopped before the state and socket are changed.
                 this.stopCheckAlive();
 
@@ -64,11 +64,11 @@ namespace MtProto.Client
                             // the socket unusable for reconnecting.
                             socket.Shutdown(SocketShutdown.Both);
                             socket.Disconnect(false);
-                            logg(name, "(%s) Disconnected!");
+                            logTrace(name, "(%s) Disconnected!");
                         }
                         else
                         {
-                            logg(name, "(%s) Already disconnected! socket.Connected = true");
+                            logTrace(name, "(%s) Already disconnected! socket.Connected = true");
                         }
                         socket.Close();
                         socket.Dispose();
@@ -79,14 +79,14 @@ namespace MtProto.Client
                     {
                         // The connection state has already been set to Disconnected, so a failure
                         // here only reports the error to the caller.
-                        logg(name, "(%s) Disconnecting error. It seems that client already disconnected");
-                        logv(ex);
+                        logTrace(name, "(%s) Disconnecting error. It seems that client already disconnected");
+                        logVerbose(ex);
                         this.Socket = null;
                         return FSharpResult<Unit, Exception>.NewError(ex);
                     }
                 }
 
-                logg(name, "(%s) Already disconnected!");
+                logTrace(name, "(%s) Already disconnected!");
                 return FSharpResult<Unit, Exception>.NewOk(null);
             }
         }

@@ -101,7 +101,7 @@ namespace MtProto.Client
             }
         }
 
-        internal static Tuple<long, ArraySegment<byte>, ArraySegment<byte>> ddx (ArraySegment<byte> msg)
+        internal static Tuple<long, ArraySegment<byte>, ArraySegment<byte>> readMessage (ArraySegment<byte> msg)
         {
 
             var mid = BinaryPrimitives.ReadInt64LittleEndian(msg.AsSpan(0, 8));
@@ -122,7 +122,7 @@ namespace MtProto.Client
             var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
             kprintf(Tag, new PrintfFormat<FSharpFunc<int, FSharpFunc<long, Unit>>, Unit, string, Unit>("Processing message no %i in container... (msgId %i)"), LogType.Verbose)
                 .Invoke(index).Invoke(msgId);
-            var item = ddx(offset.contents);
+            var item = readMessage(offset.contents);
             var rest = item.Item3;
             var body = item.Item2;
             var inner = proc(authId, sessionId, item.Item1, body, reqId, processed, abort);
