@@ -153,10 +153,10 @@ namespace MtProto.Client
             /// property below is also built once, so both values are shared for the life of the
             /// process.
             /// </summary>
-            internal static Params.Auth_RequestPasswordRecovery dfn { get; } = new Params.Auth_RequestPasswordRecovery();
+            internal static Params.Auth_RequestPasswordRecovery requestPasswordRecoveryParams { get; } = new Params.Auth_RequestPasswordRecovery();
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="requestPasswordRecovery"]/*' />
             public static Request<M.Auth.PasswordRecovery, RequestError> requestPasswordRecovery { get; } =
-                requestPasswordRecoveryRaw(dfn);
+                requestPasswordRecoveryRaw(requestPasswordRecoveryParams);
             
             /// <include file='../docs/Api.xml' path='api/group[@name="Auth"]/function[@name="requestPasswordRecoveryRaw"]/*' />
             public static Request<M.Auth.PasswordRecovery, RequestError> requestPasswordRecoveryRaw(

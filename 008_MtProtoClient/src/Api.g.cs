@@ -17,12 +17,12 @@ namespace MtProto.Client {
             /// <summary>
             /// Get phone call configuration
             /// </summary>
-            public static Request<DataJSON, RequestError> getCallConfig { get; } = getCallConfigRaw(dem);
+            public static Request<DataJSON, RequestError> getCallConfig { get; } = getCallConfigRaw(getCallConfigParams);
 
             /// <summary>
             /// Get phone call configuration
             /// </summary>
-            internal static Phone_GetCallConfig dem { get => new Phone_GetCallConfig(); }
+            internal static Phone_GetCallConfig getCallConfigParams { get => new Phone_GetCallConfig(); }
 
             /// <summary>
             /// Get phone call configuration

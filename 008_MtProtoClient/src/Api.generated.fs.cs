@@ -69,16 +69,16 @@ namespace MtProto.Client
                 new Request<SetClientDHParamsAnswer, RequestError>(new SerializeParams(req), 30000, RequestType<SetClientDHParamsAnswer>.NewResponse(SetClientDHParamsAnswer.constructorsAll, FSharpFunc<ArraySegment<byte>, SetClientDHParamsAnswer>.FromConverter(msg=>SetClientDHParamsAnswer.decode(msg))), new PassError(),false,true,true);
             /// <summary>
             /// This is a single shared instance created once in a static initializer, not a new
-            /// request per call. Every use sends the same DestroyAuthKey object, which is the dej
+            /// request per call. Every use sends the same DestroyAuthKey object, which is the destroyAuthKeyParams
             /// property below.
             /// </summary>
             public static Request<DestroyAuthKeyRes, RequestError> destroyAuthKey { get; } =
-                new Request<DestroyAuthKeyRes, RequestError>(new SerializeParams(dej), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroyAuthKeyRes>.FromConverter(msg=>DestroyAuthKeyRes.decode(msg))), new PassError(),false,true,true);
+                new Request<DestroyAuthKeyRes, RequestError>(new SerializeParams(destroyAuthKeyParams), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroyAuthKeyRes>.FromConverter(msg=>DestroyAuthKeyRes.decode(msg))), new PassError(),false,true,true);
             // aux value for above function destroyAuthKey
-            internal static DestroyAuthKey dej { get; } = new DestroyAuthKey();
+            internal static DestroyAuthKey destroyAuthKeyParams { get; } = new DestroyAuthKey();
             /// <summary>
             /// Raw form of destroyAuthKey that sends a caller-supplied DestroyAuthKey instead of
-            /// the shared dej instance.
+            /// the shared destroyAuthKeyParams instance.
             /// </summary>
             public static Request<DestroyAuthKeyRes, RequestError> destroyAuthKeyRaw(DestroyAuthKey req) =>
                 new Request<DestroyAuthKeyRes, RequestError>(new SerializeParams(req), 30000, RequestType<DestroyAuthKeyRes>.NewResponse(DestroyAuthKeyRes.constructorsAll, FSharpFunc<ArraySegment<byte>, DestroyAuthKeyRes>.FromConverter(msg=>DestroyAuthKeyRes.decode(msg))), new PassError(),false,true,true);

@@ -359,14 +359,14 @@ namespace MtProto.Client
                 );
             /// <summary>
             /// Each read of this property builds a new Request, but every one of them wraps the
-            /// same shared parameter object held in del. Callers that need their own parameter
+            /// same shared parameter object held in getGroupsForDiscussionParams. Callers that need their own parameter
             /// instance should call getGroupsForDiscussionRaw directly.
             /// </summary>
             public static Request<Chats, RequestError> getGroupsForDiscussion
             {
                 get
                 {
-                    { return getGroupsForDiscussionRaw(del); };
+                    { return getGroupsForDiscussionRaw(getGroupsForDiscussionParams); };
                 }
             }
             /// <summary>
@@ -374,9 +374,9 @@ namespace MtProto.Client
             /// getGroupsForDiscussion read. The operation takes no arguments, so one instance
             /// serves all calls.
             /// </summary>
-            internal static Params.Channels_GetGroupsForDiscussion del { get; } = new Params.Channels_GetGroupsForDiscussion();
+            internal static Params.Channels_GetGroupsForDiscussion getGroupsForDiscussionParams { get; } = new Params.Channels_GetGroupsForDiscussion();
             /// <summary>
-            /// Also used by the getGroupsForDiscussion property with the shared del instance.
+            /// Also used by the getGroupsForDiscussion property with the shared getGroupsForDiscussionParams instance.
             /// </summary>
             public static Request<Chats, RequestError> getGroupsForDiscussionRaw(Params.Channels_GetGroupsForDiscussion req) => new Request<Chats, RequestError>(new SerializeParams(req),
                 30000,
