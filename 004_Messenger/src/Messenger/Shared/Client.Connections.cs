@@ -133,8 +133,8 @@ namespace Messenger.Shared
         /// <summary>The AES-IGE cipher the platform supplies (None: the managed one).</summary>
         public static FSharpOption<AesProcessor> processAes
         {
-            get => SyncHub.PendingDecoder;
-            set => SyncHub.PendingDecoder = value;
+            get => SyncHub.ProcessAes;
+            set => SyncHub.ProcessAes = value;
         }
 
         public static MessengerClient current => (MessengerClient)SyncHub.ActiveClient;
@@ -147,23 +147,23 @@ namespace Messenger.Shared
 
         public static void stopCurrent() => SyncHub.SyncMailbox.Post(new ClientSyncMessage.Stop());
 
-        public static MessengerClient replyClient => (MessengerClient)SyncHub.RetryClient;
+        public static MessengerClient replyClient => (MessengerClient)SyncHub.ReplyClient;
 
         /// <summary>A connection of its own for answering from a notification while the app is closed.</summary>
         public static MessengerClient getReplyClient() => current.withName("ReplyConnection", false);
 
-        public static void setReplyClient(MessengerClient client) => SyncHub.RetryClient = client;
+        public static void setReplyClient(MessengerClient client) => SyncHub.ReplyClient = client;
 
         public static void stopReplyClient()
         {
-            if (SyncHub.RetryClient != null) stopConnection(SyncHub.RetryClient);
+            if (SyncHub.ReplyClient != null) stopConnection(SyncHub.ReplyClient);
         }
 
         /// <summary>Connects the reply connection unless the main one is up; true once a connection is up.</summary>
         public static FSharpAsync<bool> startReplyIfRequired(int timeout, FSharpFunc<Unit, Unit> drop)
         {
             if (current != null && current.ConnectionState.Equals(ConnectionState.Connected)) return DefaultAsyncBuilder.Return(true);
-            return startConnection(SyncHub.RetryClient, timeout, drop);
+            return startConnection(SyncHub.ReplyClient, timeout, drop);
         }
 
         public static MessengerClient getMediaClient()

@@ -22,10 +22,10 @@ namespace Messenger.Shared.StartupCode
                 return null;
             });
             SyncMailbox = FSharpMailboxProcessor<ClientSyncMessage>.Start(FuncConvert.FromFunc<FSharpMailboxProcessor<ClientSyncMessage>, FSharpAsync<Unit>>(inbox => FSharpAsync.AwaitTask(syncLoop(inbox))), null);
-            RetryMailbox = FSharpMailboxProcessor<ClientSyncMessage>.Start(FuncConvert.FromFunc<FSharpMailboxProcessor<ClientSyncMessage>, FSharpAsync<Unit>>(inbox => FSharpAsync.AwaitTask(syncLoop(inbox))), null);
+            ReplyMailbox = FSharpMailboxProcessor<ClientSyncMessage>.Start(FuncConvert.FromFunc<FSharpMailboxProcessor<ClientSyncMessage>, FSharpAsync<Unit>>(inbox => FSharpAsync.AwaitTask(syncLoop(inbox))), null);
             MediaMailbox = FSharpMailboxProcessor<Media.Message>.Start(FuncConvert.FromFunc<FSharpMailboxProcessor<Media.Message>, FSharpAsync<Unit>>(inbox => FSharpAsync.AwaitTask(mediaLoop(inbox))), null);
             SyncMailbox.Error += (sender, e) => ErrorHandler.Invoke(e);
-            RetryMailbox.Error += (sender, e) => ErrorHandler.Invoke(e);
+            ReplyMailbox.Error += (sender, e) => ErrorHandler.Invoke(e);
             MediaMailbox.Error += (sender, e) => ErrorHandler.Invoke(e);
         }
 

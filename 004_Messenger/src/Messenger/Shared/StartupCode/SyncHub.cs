@@ -11,9 +11,9 @@ namespace Messenger.Shared.StartupCode{
     {
         /// <summary>
         /// Curried callback taking a flag, three byte arrays, two ints and a final byte array; None
-        /// means no decoder is waiting.
+        /// means the managed cipher is used.
         /// </summary>
-        internal static FSharpOption<FSharpFunc<bool,FSharpFunc<byte[],FSharpFunc<byte[],FSharpFunc<byte[],FSharpFunc<int,FSharpFunc<int,FSharpFunc<byte[],Unit>>>>>>>> PendingDecoder;
+        internal static FSharpOption<FSharpFunc<bool,FSharpFunc<byte[],FSharpFunc<byte[],FSharpFunc<byte[],FSharpFunc<int,FSharpFunc<int,FSharpFunc<byte[],Unit>>>>>>>> ProcessAes;
 
         /// <summary>
         /// One SHA256 per thread, because a single SHA256 instance must not be shared across
@@ -22,16 +22,16 @@ namespace Messenger.Shared.StartupCode{
         internal static readonly ThreadLocal<SHA256> Sha256Pool;
 
         /// <summary>
-        /// SyncMailbox and RetryMailbox carry the same message type, each paired with its own
+        /// SyncMailbox and ReplyMailbox carry the same message type, each paired with its own
         /// connection field below.
         /// </summary>
         internal static readonly FSharpMailboxProcessor<ClientSyncMessage> SyncMailbox;
 
         internal static ProtoConnection ActiveClient;
 
-        internal static readonly FSharpMailboxProcessor<ClientSyncMessage> RetryMailbox;
+        internal static readonly FSharpMailboxProcessor<ClientSyncMessage> ReplyMailbox;
 
-        internal static ProtoConnection RetryClient;
+        internal static ProtoConnection ReplyClient;
 
         internal static readonly FSharpMailboxProcessor<Message> MediaMailbox;
 
