@@ -155,7 +155,7 @@ namespace Messenger.Shared
                                     finished(command, false);
                                     return DefaultAsyncBuilder.Return(result);
                                 })))))))),
-                    FuncConvert.FromFunc<Exception, FSharpAsync<a>>(edi => bzu<a>(command, edi)))));
+                    FuncConvert.FromFunc<Exception, FSharpAsync<a>>(edi => readFailed<a>(command, edi)))));
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace Messenger.Shared
                                     finished(command, false);
                                     return DefaultAsyncBuilder.Return(result);
                                 })))))))),
-                    FuncConvert.FromFunc<Exception, FSharpAsync<FSharpOption<a>>>(edi => bzv<a>(command, edi)))));
+                    FuncConvert.FromFunc<Exception, FSharpAsync<FSharpOption<a>>>(edi => tryReadSingleFailed<a>(command, edi)))));
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace Messenger.Shared
                                     finished(command, true);
                                     return DefaultAsyncBuilder.Zero();
                                 })))))),
-                    FuncConvert.FromFunc<Exception, FSharpAsync<Unit>>(edi => bzw(command, edi)))));
+                    FuncConvert.FromFunc<Exception, FSharpAsync<Unit>>(edi => writeFailed(command, edi)))));
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ namespace Messenger.Shared
                                             return DefaultAsyncBuilder.Zero();
                                         }));
                                     })))))),
-                    FuncConvert.FromFunc<Exception, FSharpAsync<Unit>>(edi => bzx(edi)))));
+                    FuncConvert.FromFunc<Exception, FSharpAsync<Unit>>(edi => backupFailed(edi)))));
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace Messenger.Shared
                                     finished(command, false);
                                     return DefaultAsyncBuilder.Return(_arg2);
                                 })))))),
-                    FuncConvert.FromFunc<Exception, FSharpAsync<object>>(edi => bzy(command, edi)))));
+                    FuncConvert.FromFunc<Exception, FSharpAsync<object>>(edi => scalarFailed(command, edi)))));
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace Messenger.Shared
                                     a result = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<a>(_arg2);
                                     return DefaultAsyncBuilder.Return(result);
                                 })))))),
-                    FuncConvert.FromFunc<Exception, FSharpAsync<a>>(edi => bzz<a>(command, edi)))));
+                    FuncConvert.FromFunc<Exception, FSharpAsync<a>>(edi => scalarUnboxFailed<a>(command, edi)))));
         }
     }
 }

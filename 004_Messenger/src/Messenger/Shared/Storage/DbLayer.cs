@@ -171,21 +171,21 @@ namespace Messenger.Shared
             return rethrow<a>(e);
         }
 
-        internal static FSharpAsync<a> bzu<a>(SqliteCommand command, Exception e) => failed<a>(command, false, e);
+        internal static FSharpAsync<a> readFailed<a>(SqliteCommand command, Exception e) => failed<a>(command, false, e);
 
-        internal static FSharpAsync<FSharpOption<a>> bzv<a>(SqliteCommand command, Exception e) => failed<FSharpOption<a>>(command, false, e);
+        internal static FSharpAsync<FSharpOption<a>> tryReadSingleFailed<a>(SqliteCommand command, Exception e) => failed<FSharpOption<a>>(command, false, e);
 
-        internal static FSharpAsync<Unit> bzw(SqliteCommand command, Exception e) => failed<Unit>(command, true, e);
+        internal static FSharpAsync<Unit> writeFailed(SqliteCommand command, Exception e) => failed<Unit>(command, true, e);
 
-        internal static FSharpAsync<Unit> bzx(Exception e)
+        internal static FSharpAsync<Unit> backupFailed(Exception e)
         {
             DbLayer.writerLock.Post(DbLayer.LockMessage.Unlock);
             return rethrow<Unit>(e);
         }
 
-        internal static FSharpAsync<object> bzy(SqliteCommand command, Exception e) => failed<object>(command, false, e);
+        internal static FSharpAsync<object> scalarFailed(SqliteCommand command, Exception e) => failed<object>(command, false, e);
 
-        internal static FSharpAsync<a> bzz<a>(SqliteCommand command, Exception e) => failed<a>(command, false, e);
+        internal static FSharpAsync<a> scalarUnboxFailed<a>(SqliteCommand command, Exception e) => failed<a>(command, false, e);
     }
 }
 
