@@ -19,8 +19,8 @@ namespace Messenger.Android.Xamarin.Renderers
 
     public AsyncAnimatorListener()
     {
-      this.onSuccess = new global::AudioState.PageTransitions.NoOpAction();
-      this.completion = FSharpAsync.FromContinuations<Unit>(new global::AudioState.PageTransitions.OnSuccessSetter { listener = this });
+      this.onSuccess = new PageTransitions.NoOpAction();
+      this.completion = FSharpAsync.FromContinuations<Unit>(new PageTransitions.OnSuccessSetter { listener = this });
     }
 
     public FSharpAsync<Unit> Async

@@ -1,6 +1,5 @@
 using Android.Graphics;
 using Android.Views;
-using AudioState;
 using Messenger.Xamarin.BubbleFrame;
 using Microsoft.FSharp.Core;
 

@@ -21,13 +21,13 @@ namespace Messenger.Android.Xamarin.Renderers
     {
       // Touching RendererStatics first runs its static constructor, which clears the shared player
       // and sets the init level to 2 before Counter is set.
-      AudioState.RendererStatics.Counter = 0;
-      _ = AudioState.RendererStatics.Counter;
+      RendererStatics.Counter = 0;
+      _ = RendererStatics.Counter;
     }
   }
 }
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
   internal static class RendererStatics
   {

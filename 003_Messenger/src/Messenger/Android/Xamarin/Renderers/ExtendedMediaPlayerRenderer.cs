@@ -15,7 +15,7 @@ namespace Messenger.Android.Xamarin.Renderers
   using global::Xamarin.Forms.Platform.Android;
   using ExtendedMediaPlayer = global::Messenger.Xamarin.ExtendedMediaPlayerView;
   using static global::Messenger.Xamarin.ExtendedMediaPlayer;
-  using static global::AudioState.RendererStatics;
+  using static global::Messenger.Android.Xamarin.Renderers.RendererStatics;
 
   /// <summary>
   /// Renders an ExtendedMediaPlayer with one ExoPlayer held in a static field, so every renderer

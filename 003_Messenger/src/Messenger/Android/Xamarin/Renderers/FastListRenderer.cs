@@ -2,7 +2,6 @@ namespace Messenger.Android.Xamarin.Renderers
 {
     using System;
     using System.Collections.Generic;
-    using AudioState;
     using Messenger.Xamarin.FastList;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;

@@ -15,7 +15,7 @@ namespace Messenger.Android.Xamarin.Renderers
   using global::Xamarin.Forms;
   using global::Xamarin.Forms.Platform.Android;
   using AView = global::Android.Views.View;
-  using static global::AudioState.PageTransitions;
+  using static global::Messenger.Android.Xamarin.Renderers.PageTransitions;
 
   [Serializable]
   public partial class NavigationContainerRenderer : VisualElementRenderer<global::Messenger.Xamarin.NavigationContainer.NavigationContainer>

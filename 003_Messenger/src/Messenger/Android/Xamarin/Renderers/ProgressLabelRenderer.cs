@@ -66,7 +66,7 @@ namespace Messenger.Android.Xamarin.Renderers
       // The old subscription is disposed before the new one is made, so two streams never write to
       // the label.
       progressLabelRenderer.disposeSub();
-      this.sub = CommonExtensions.SubscribeToObservable<string>(((ProgressLabel) progressLabel).ValueChanged, (FSharpFunc<string, Unit>) new AudioState.LabelUpdates.ProgressValueHandler(progressLabel));
+      this.sub = CommonExtensions.SubscribeToObservable<string>(((ProgressLabel) progressLabel).ValueChanged, (FSharpFunc<string, Unit>) new LabelUpdates.ProgressValueHandler(progressLabel));
     }
   }
 }

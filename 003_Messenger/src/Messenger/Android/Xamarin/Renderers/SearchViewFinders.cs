@@ -1,11 +1,9 @@
 using Android.Views;
 using Android.Widget;
 
-using Messenger.Android.Xamarin.Renderers;
-
 using Microsoft.FSharp.Core;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
     internal static partial class SearchViewFinders
     {

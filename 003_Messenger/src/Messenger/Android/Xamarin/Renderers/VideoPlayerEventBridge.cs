@@ -2,13 +2,11 @@ using System;
 
 using Android.Media;
 
-using Messenger.Android.Xamarin.Renderers;
-
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
     internal static class VideoPlayerEventBridge
     {
@@ -27,7 +25,7 @@ namespace AudioState
 
             public override Unit Invoke(EventHandler eventDelegate)
             {
-                ((Android.Widget.VideoView)eventTarget).Prepared += eventDelegate;
+                ((global::Android.Widget.VideoView)eventTarget).Prepared += eventDelegate;
                 // Unit is represented as null in F# interop, so returning null means "no value".
                 return null;
             }
@@ -48,7 +46,7 @@ namespace AudioState
 
             public override Unit Invoke(EventHandler eventDelegate)
             {
-                ((Android.Widget.VideoView)eventTarget).Prepared -= eventDelegate;
+                ((global::Android.Widget.VideoView)eventTarget).Prepared -= eventDelegate;
                 return null;
             }
         }

@@ -2,11 +2,9 @@ using System;
 
 using Android.Graphics;
 
-using Messenger.Android.Xamarin.Renderers;
-
 using Microsoft.FSharp.Core;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
     internal static class BarsRenderingHelpers
     {

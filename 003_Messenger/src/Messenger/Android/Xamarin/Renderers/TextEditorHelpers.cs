@@ -1,10 +1,8 @@
 using Android.Views.InputMethods;
 
-using Messenger.Android.Xamarin.Renderers;
-
 using Xamarin.Forms.Platform.Android;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
     internal static class TextEditorHelpers
     {

@@ -19,7 +19,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Glide.Transformations;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
   internal static partial class GlideTransformationHelpers
   {

@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
     internal static class LabelUpdates
     {

@@ -1,7 +1,7 @@
 using Android.Graphics;
 using Microsoft.FSharp.Core;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
 	static class EdgeShapes
 	{

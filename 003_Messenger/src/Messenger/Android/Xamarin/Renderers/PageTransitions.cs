@@ -8,7 +8,7 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
     /// <summary>
     /// F# closures for page transitions and container callbacks; F# unit crosses into C# as null,
@@ -88,9 +88,9 @@ namespace AudioState
         {
             public NavigationContainerRenderer renderer;
             public Page toPage;
-            public Android.Views.View fromPageView;
+            public global::Android.Views.View fromPageView;
 
-            internal BringPageToFront(NavigationContainerRenderer renderer, Page toPage, Android.Views.View fromPageView)
+            internal BringPageToFront(NavigationContainerRenderer renderer, Page toPage, global::Android.Views.View fromPageView)
             {
                 this.renderer = renderer;
                 this.toPage = toPage;
@@ -139,10 +139,10 @@ namespace AudioState
         {
             public NavigationContainerRenderer renderer;
             public Page toPage;
-            public Android.Views.View fromPageView;
+            public global::Android.Views.View fromPageView;
             public FSharpAsync<Unit> toPageAnimation;
 
-            internal BringPageToFrontAsync(NavigationContainerRenderer renderer, Page toPage, Android.Views.View fromPageView, FSharpAsync<Unit> toPageAnimation)
+            internal BringPageToFrontAsync(NavigationContainerRenderer renderer, Page toPage, global::Android.Views.View fromPageView, FSharpAsync<Unit> toPageAnimation)
             {
                 this.renderer = renderer;
                 this.toPage = toPage;
@@ -183,10 +183,10 @@ namespace AudioState
         {
             public NavigationContainerRenderer renderer;
             public Page toPage;
-            public Android.Views.View fromPageView;
+            public global::Android.Views.View fromPageView;
             public FSharpAsync<Unit> fromPageAnimation;
 
-            internal AnimateAndBindStep(NavigationContainerRenderer renderer, Page toPage, Android.Views.View fromPageView, FSharpAsync<Unit> fromPageAnimation)
+            internal AnimateAndBindStep(NavigationContainerRenderer renderer, Page toPage, global::Android.Views.View fromPageView, FSharpAsync<Unit> fromPageAnimation)
             {
                 this.renderer = renderer;
                 this.toPage = toPage;
@@ -230,10 +230,10 @@ namespace AudioState
         {
             public NavigationContainerRenderer renderer;
             public Page toPage;
-            public Android.Views.View fromPageView;
-            public Android.Views.View toPageView;
+            public global::Android.Views.View fromPageView;
+            public global::Android.Views.View toPageView;
 
-            internal TranslateViewsStep(NavigationContainerRenderer renderer, Page toPage, Android.Views.View fromPageView, Android.Views.View toPageView)
+            internal TranslateViewsStep(NavigationContainerRenderer renderer, Page toPage, global::Android.Views.View fromPageView, global::Android.Views.View toPageView)
             {
                 this.renderer = renderer;
                 this.toPage = toPage;
@@ -296,8 +296,8 @@ namespace AudioState
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                Android.Views.View fromPageView = renderer.getRenderer(fromPage).View;
-                Android.Views.View toPageView = renderer.getRenderer(toPage).View;
+                global::Android.Views.View fromPageView = renderer.getRenderer(fromPage).View;
+                global::Android.Views.View toPageView = renderer.getRenderer(toPage).View;
 
                 // The from page starts from 0, whatever offset an earlier transition left on it.
                 fromPageView.TranslationX = 0f;
@@ -462,9 +462,9 @@ namespace AudioState
         /// </summary>
         internal sealed class AnimateToPageStep : FSharpFunc<FSharpAsync<Unit>, FSharpAsync<Unit>>
         {
-            public Android.Views.View toPage;
+            public global::Android.Views.View toPage;
 
-            internal AnimateToPageStep(Android.Views.View toPage)
+            internal AnimateToPageStep(global::Android.Views.View toPage)
             {
                 this.toPage = toPage;
             }
@@ -523,8 +523,8 @@ namespace AudioState
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                Android.Views.View fromPageView = renderer.getRenderer(fromPage).View;
-                Android.Views.View toPageView = renderer.getRenderer(toPage).View;
+                global::Android.Views.View fromPageView = renderer.getRenderer(fromPage).View;
+                global::Android.Views.View toPageView = renderer.getRenderer(toPage).View;
 
                 // Both pages get fixed starting offsets, so the result does not depend on where an
                 // earlier transition left them.
@@ -676,10 +676,10 @@ namespace AudioState
 
             public override IVisualElementRenderer Invoke(Unit _)
             {
-                IVisualElementRenderer created = Xamarin.Forms.Platform.Android.Platform.CreateRendererWithContext(page, renderer.ctx);
+                IVisualElementRenderer created = global::Xamarin.Forms.Platform.Android.Platform.CreateRendererWithContext(page, renderer.ctx);
                 // The new renderer is registered on the page, so later lookups of the page's
                 // renderer find this one instead of creating another.
-                Xamarin.Forms.Platform.Android.Platform.SetRenderer(page, created);
+                global::Xamarin.Forms.Platform.Android.Platform.SetRenderer(page, created);
                 return created;
             }
         }

@@ -1,18 +1,17 @@
-namespace AudioState
+namespace Messenger.Android.Xamarin.Renderers
 {
-    using Android.OS;
+    using global::Android.OS;
     using AndroidX.RecyclerView.Widget;
     using Fabulous;
-    using Messenger.Android.Xamarin.Renderers;
     using Messenger.Xamarin.FastList;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;
     using System;
     using System.Diagnostics;
     using System.Threading;
-    using Xamarin.Forms;
-    using Xamarin.Forms.Platform.Android;
-    using View = Xamarin.Forms.View;
+    using global::Xamarin.Forms;
+    using global::Xamarin.Forms.Platform.Android;
+    using View = global::Xamarin.Forms.View;
 
     /// <summary>
     /// Helpers for a RecyclerView-backed fast list: item height measurement, host page lookup,
