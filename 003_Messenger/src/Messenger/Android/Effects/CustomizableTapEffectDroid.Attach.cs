@@ -4,7 +4,7 @@ namespace Messenger.Android.Effects
 {
     public partial class CustomizableTapEffectDroid
     {
-        // Attaches through the effect's closure (AudioState TapEffectBindings).
-        void AttachTapEffect(Effect effect) => new global::AudioState.TapEffectBindings.TapEffectAttacher { @this = this }.Invoke(effect);
+        // Attaches through the effect's closure (TapEffectBindings).
+        void AttachTapEffect(Effect effect) => new TapEffectBindings.TapEffectAttacher { @this = this }.Invoke(effect);
     }
 }

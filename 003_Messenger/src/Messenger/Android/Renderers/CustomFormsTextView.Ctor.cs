@@ -9,7 +9,7 @@ namespace Messenger.Android.Renderers
         {
         }
 
-        // The view's emoji helper, made on first use (AudioState EmojiHelpers).
-        internal EmojiTextViewHelper GetEmojiHelper() => global::AudioState.EmojiHelpers.GetOrCreateEmojiHelper(this, null);
+        // The view's emoji helper, made on first use (EmojiHelpers).
+        internal EmojiTextViewHelper GetEmojiHelper() => EmojiHelpers.GetOrCreateEmojiHelper(this, null);
     }
 }

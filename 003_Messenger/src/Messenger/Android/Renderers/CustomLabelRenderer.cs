@@ -41,7 +41,7 @@ namespace Messenger.Android.Renderers
 
         public CustomLabelRenderer(Context context) : base(context)
         {
-            this.spannableField = new Lazy<FieldInfo>(() => new global::AudioState.EmojiHelpers.SpannableStringFieldGetter().Invoke(null));
+            this.spannableField = new Lazy<FieldInfo>(() => new EmojiHelpers.SpannableStringFieldGetter().Invoke(null));
         }
 
         protected override TextView CreateNativeControl() => new CustomFormsTextView(this.Context);

@@ -1,5 +1,4 @@
 using Android.Views;
-using Messenger.Android.Effects;
 using Messenger.Xamarin.Effects;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -11,7 +10,7 @@ using Xamarin.Forms;
 
 using View = Android.Views.View;
 
-namespace AudioState {
+namespace Messenger.Android.Effects {
   internal static class SwipeHelpers {
     /// <summary>
     /// Sets each coordinate only while it is empty, so the first event after a reset fixes the

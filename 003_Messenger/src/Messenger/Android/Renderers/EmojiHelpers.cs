@@ -3,11 +3,9 @@ using System.Reflection;
 using AndroidX.Emoji.Text;
 using AndroidX.Emoji.Widget;
 
-using Messenger.Android.Renderers;
-
 using Microsoft.FSharp.Core;
 
-namespace AudioState
+namespace Messenger.Android.Renderers
 {
     internal static class EmojiHelpers
     {

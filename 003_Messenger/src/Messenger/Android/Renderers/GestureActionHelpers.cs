@@ -5,7 +5,7 @@ using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-namespace AudioState
+namespace Messenger.Android.Renderers
 {
   internal static class GestureActionHelpers
   {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Android.Views;
-using Messenger.Android.Effects;
 using Messenger.Xamarin.Effects;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Control;
@@ -10,16 +9,16 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Xamarin.Forms;
 
-namespace AudioState
+namespace Messenger.Android.Effects
 {
     internal static class TapEffectBindings
     {
         [Serializable]
         internal sealed class GestureDispatcher : FSharpFunc<IGestureRecognizer, Unit>
         {
-            public Xamarin.Forms.View view;
+            public global::Xamarin.Forms.View view;
 
-            internal GestureDispatcher(Xamarin.Forms.View view)
+            internal GestureDispatcher(global::Xamarin.Forms.View view)
             {
                 this.view = view;
             }
@@ -44,18 +43,18 @@ namespace AudioState
         }
 
         [Serializable]
-        internal sealed class TouchStyleHandler : FSharpFunc<Android.Views.View.TouchEventArgs, Unit>
+        internal sealed class TouchStyleHandler : FSharpFunc<global::Android.Views.View.TouchEventArgs, Unit>
         {
             public CustomizableTapEffect effect;
-            public Xamarin.Forms.View view;
+            public global::Xamarin.Forms.View view;
 
-            internal TouchStyleHandler(CustomizableTapEffect effect, Xamarin.Forms.View view)
+            internal TouchStyleHandler(CustomizableTapEffect effect, global::Xamarin.Forms.View view)
             {
                 this.effect = effect;
                 this.view = view;
             }
 
-            public override Unit Invoke(Android.Views.View.TouchEventArgs x)
+            public override Unit Invoke(global::Android.Views.View.TouchEventArgs x)
             {
                 // ActionMasked strips the pointer index, so a second finger reports PointerDown or
                 // PointerUp and falls to the default case. Cancel only resets the style, and every
@@ -84,7 +83,7 @@ namespace AudioState
         }
 
         [Serializable]
-        internal sealed class TouchHandlerAttacher : FSharpFunc<EventHandler<Android.Views.View.TouchEventArgs>, Unit>
+        internal sealed class TouchHandlerAttacher : FSharpFunc<EventHandler<global::Android.Views.View.TouchEventArgs>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public ViewGroup eventTarget;
@@ -94,7 +93,7 @@ namespace AudioState
                 this.eventTarget = eventTarget;
             }
 
-            public override Unit Invoke(EventHandler<Android.Views.View.TouchEventArgs> eventDelegate)
+            public override Unit Invoke(EventHandler<global::Android.Views.View.TouchEventArgs> eventDelegate)
             {
                 eventTarget.Touch += eventDelegate;
                 return null;
@@ -102,7 +101,7 @@ namespace AudioState
         }
 
         [Serializable]
-        internal sealed class TouchHandlerDetacher : FSharpFunc<EventHandler<Android.Views.View.TouchEventArgs>, Unit>
+        internal sealed class TouchHandlerDetacher : FSharpFunc<EventHandler<global::Android.Views.View.TouchEventArgs>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public ViewGroup eventTarget;
@@ -112,7 +111,7 @@ namespace AudioState
                 this.eventTarget = eventTarget;
             }
 
-            public override Unit Invoke(EventHandler<Android.Views.View.TouchEventArgs> eventDelegate)
+            public override Unit Invoke(EventHandler<global::Android.Views.View.TouchEventArgs> eventDelegate)
             {
                 eventTarget.Touch -= eventDelegate;
                 return null;
@@ -123,31 +122,31 @@ namespace AudioState
         internal sealed class TouchCallbackAdapter
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpFunc<object, FSharpFunc<Android.Views.View.TouchEventArgs, Unit>> callback;
+            public FSharpFunc<object, FSharpFunc<global::Android.Views.View.TouchEventArgs, Unit>> callback;
 
-            public TouchCallbackAdapter(FSharpFunc<object, FSharpFunc<Android.Views.View.TouchEventArgs, Unit>> callback)
+            public TouchCallbackAdapter(FSharpFunc<object, FSharpFunc<global::Android.Views.View.TouchEventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, Android.Views.View.TouchEventArgs delegateArg1)
+            internal void Invoke(object delegateArg0, global::Android.Views.View.TouchEventArgs delegateArg1)
             {
-                FSharpFunc<object, Android.Views.View.TouchEventArgs>.InvokeFast(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, global::Android.Views.View.TouchEventArgs>.InvokeFast(callback, delegateArg0, delegateArg1);
             }
         }
 
         [Serializable]
-        internal sealed class TouchHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<Android.Views.View.TouchEventArgs, Unit>>, EventHandler<Android.Views.View.TouchEventArgs>>
+        internal sealed class TouchHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<global::Android.Views.View.TouchEventArgs, Unit>>, EventHandler<global::Android.Views.View.TouchEventArgs>>
         {
             internal TouchHandlerFactory()
             {
             }
 
-            public override EventHandler<Android.Views.View.TouchEventArgs> Invoke(FSharpFunc<object, FSharpFunc<Android.Views.View.TouchEventArgs, Unit>> callback)
+            public override EventHandler<global::Android.Views.View.TouchEventArgs> Invoke(FSharpFunc<object, FSharpFunc<global::Android.Views.View.TouchEventArgs, Unit>> callback)
             {
                 // Turns the curried F# callback into the two-argument EventHandler shape that the
                 // Android Touch event expects.
-                return new EventHandler<Android.Views.View.TouchEventArgs>(new TouchCallbackAdapter(callback).Invoke);
+                return new EventHandler<global::Android.Views.View.TouchEventArgs>(new TouchCallbackAdapter(callback).Invoke);
             }
         }
 
@@ -178,13 +177,13 @@ namespace AudioState
                 // The cast throws InvalidCastException if e is any other effect type.
                 CustomizableTapEffect effect = (CustomizableTapEffect)(object)e;
                 // Element must be a Xamarin.Forms.View, or this cast throws.
-                Xamarin.Forms.View view = (Xamarin.Forms.View)@this.Element;
-                FSharpFunc<Android.Views.View.TouchEventArgs, Unit> callback = new TouchStyleHandler(effect, view);
+                global::Xamarin.Forms.View view = (global::Xamarin.Forms.View)@this.Element;
+                FSharpFunc<global::Android.Views.View.TouchEventArgs, Unit> callback = new TouchStyleHandler(effect, view);
                 ViewGroup container = @this.Container;
                 // Subscribing to the observable from CreateEvent adds one handler to
                 // container.Touch. Disposing the returned subscription removes that same handler.
                 IDisposable disposable = CommonExtensions.SubscribeToObservable(
-                    (IObservable<Android.Views.View.TouchEventArgs>)RuntimeHelpers.CreateEvent<EventHandler<Android.Views.View.TouchEventArgs>, Android.Views.View.TouchEventArgs>(
+                    (IObservable<global::Android.Views.View.TouchEventArgs>)RuntimeHelpers.CreateEvent<EventHandler<global::Android.Views.View.TouchEventArgs>, global::Android.Views.View.TouchEventArgs>(
                         new TouchHandlerAttacher(container),
                         new TouchHandlerDetacher(container),
                         new TouchHandlerFactory()),
