@@ -329,7 +329,7 @@ namespace Messenger.Android.Platform
       }
     }
 }
-namespace AudioState
+namespace Messenger.Android.Platform
 {
   internal static class LogManagerInitializer
   {

@@ -222,7 +222,7 @@ namespace Messenger.Android
         public class AudioRecorderDependency : IDependency<Messenger.Platform.AudioRecorder.Api>
         {
             Messenger.Platform.AudioRecorder.Api IDependency<Messenger.Platform.AudioRecorder.Api>.Dependency =>
-                AudioState.RecorderState.RecorderApi;
+                Messenger.Android.Platform.RecorderState.RecorderApi;
         }
 
         public class PlatformAddressBookContactsDependency : IDependency<Messenger.Platform.AddressBookContacts.IAddressBookContacts>

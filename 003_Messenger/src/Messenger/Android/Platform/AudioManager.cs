@@ -1,7 +1,6 @@
 namespace Messenger.Android.Platform
 {
-    using AudioState;
-    using static AudioState.ManagerState;
+    using static global::Messenger.Android.Platform.ManagerState;
 
     /// <summary>Provides access to the ability to manipulate device audio.</summary>
     [global::Microsoft.FSharp.Core.RequireQualifiedAccess]
@@ -136,7 +135,7 @@ namespace Messenger.Android.Platform
     }
 }
 
-namespace AudioState
+namespace Messenger.Android.Platform
 {
     using static Messenger.Android.Platform.AudioManager;
 

@@ -44,8 +44,8 @@ namespace Messenger.Android.Platform
                 recorder.Start();
                 lock (startedAt)
                 {
-                    AudioState.RecorderState.RecorderSessions[path] = recorder;
-                    AudioState.RecorderState.SessionCounter++;
+                    RecorderState.RecorderSessions[path] = recorder;
+                    RecorderState.SessionCounter++;
                     startedAt[path] = DateTime.UtcNow;
                 }
                 return new Recording(path);
@@ -61,9 +61,9 @@ namespace Messenger.Android.Platform
                 DateTime started;
                 lock (startedAt)
                 {
-                    recorder = AudioState.RecorderState.RecorderSessions[recording.Path];
+                    recorder = RecorderState.RecorderSessions[recording.Path];
                     started = startedAt[recording.Path];
-                    AudioState.RecorderState.RecorderSessions.Remove(recording.Path);
+                    RecorderState.RecorderSessions.Remove(recording.Path);
                     startedAt.Remove(recording.Path);
                 }
                 recorder.Stop();

@@ -30,7 +30,7 @@ namespace Messenger.Android.Platform
         {
             var pending = GoAsync();
             FSharpAsync.StartWithContinuations(
-                new global::AudioState.BackgroundSyncState.IgnoreTaskAsync().Invoke(null),
+                new BackgroundSyncState.IgnoreTaskAsync().Invoke(null),
                 FuncConvert.FromAction<Unit>(_ => pending.Finish()),
                 FuncConvert.FromAction<Exception>(_ => pending.Finish()),
                 FuncConvert.FromAction<OperationCanceledException>(_ => pending.Finish()),

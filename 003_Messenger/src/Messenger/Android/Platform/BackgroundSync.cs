@@ -7,7 +7,6 @@ using Android.OS;
 using Messenger.Platform;
 using Android.App;
 using Messenger.Android.Platform;
-using AudioState;
 
 namespace Messenger.Android.Platform
 {
@@ -71,7 +70,7 @@ namespace Messenger.Android.Platform
     }
 }
 
-namespace AudioState
+namespace Messenger.Android.Platform
 {
     internal static class BackgroundSyncState
     {

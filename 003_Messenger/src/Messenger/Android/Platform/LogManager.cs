@@ -4,7 +4,7 @@ namespace Messenger.Android.Platform
 {
     /// <summary>
     /// Log capture state: the capturing process (None while not capturing), the config it was read
-    /// from and its CaptureLogs value; AudioState.LogManagerInitializer sets them up.
+    /// from and its CaptureLogs value; LogManagerInitializer sets them up.
     /// </summary>
     [RequireQualifiedAccess]
     [CompilationMapping(SourceConstructFlags.Module)]
@@ -17,8 +17,8 @@ namespace Messenger.Android.Platform
 
         static LogManager()
         {
-            AudioState.LogManagerInitializer.InitState = 0;
-            _ = AudioState.LogManagerInitializer.InitState;
+            LogManagerInitializer.InitState = 0;
+            _ = LogManagerInitializer.InitState;
         }
     }
 }

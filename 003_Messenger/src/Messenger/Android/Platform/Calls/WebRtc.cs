@@ -75,8 +75,8 @@ namespace Messenger.Android.Platform.Calls
         /// Both values are lazily created singletons held elsewhere. Every capturer shares this one
         /// GL context, created on first use.
         /// </summary>
-        public static Lazy<EglBase> eglBase => global::AudioState.WebRtcLazies.LazyEglBase;
-        internal static Lazy<global::Android.Content.Context> context => global::AudioState.WebRtcLazies.LazyContext;
+        public static Lazy<EglBase> eglBase => WebRtcLazies.LazyEglBase;
+        internal static Lazy<global::Android.Content.Context> context => WebRtcLazies.LazyContext;
         
         /// <summary>
         /// The shared description type is mapped by union case tag: 0 for answer, 1 for offer, 2

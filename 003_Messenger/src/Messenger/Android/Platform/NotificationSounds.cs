@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Messenger.Android.Platform;
 using Messenger.Shared.Storage.Types;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 
-namespace AudioState
+namespace Messenger.Android.Platform
 {
     internal static partial class NotificationSoundBridge
     {
@@ -13,13 +12,13 @@ namespace AudioState
         /// A null uri becomes an empty option, so nothing is played; otherwise the handler gets the
         /// uri.
         /// </summary>
-        internal static void PlayIfUriPresent(NotificationSoundPlayer x, Android.Net.Uri uri)
+        internal static void PlayIfUriPresent(NotificationSoundPlayer x, global::Android.Net.Uri uri)
         {
-            FSharpOption<Android.Net.Uri> arg00 = OptionModule.OfObj(uri);
+            FSharpOption<global::Android.Net.Uri> arg00 = OptionModule.OfObj(uri);
             OptionModule.Iterate(new UriPlayHandler(x), arg00);
         }
 
-        internal sealed partial class UriPlayHandler : FSharpFunc<Android.Net.Uri, Unit>
+        internal sealed partial class UriPlayHandler : FSharpFunc<global::Android.Net.Uri, Unit>
         {
             public NotificationSoundPlayer Player;
 

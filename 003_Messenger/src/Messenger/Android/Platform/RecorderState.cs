@@ -1,7 +1,6 @@
-namespace AudioState
+namespace Messenger.Android.Platform
 {
     using System.Collections.Generic;
-    using static AudioState.RecorderState;
 
     /// <summary>
     /// Holds the process-wide recorder state, built once by the static constructor before any

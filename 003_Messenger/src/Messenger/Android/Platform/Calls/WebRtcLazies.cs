@@ -4,7 +4,7 @@ using static Messenger.Android.Platform.Calls.WebRtc;
 using Microsoft.FSharp.Control;
 using Org.Webrtc;
 
-namespace AudioState
+namespace Messenger.Android.Platform.Calls
 {
     internal static class WebRtcLazies
     {
