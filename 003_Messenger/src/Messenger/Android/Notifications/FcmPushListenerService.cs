@@ -13,7 +13,6 @@ using Messenger.Android;
 namespace Messenger.Android.Notifications {
 	// Not named "Resources": inside a Service that name is the inherited Context.Resources.
 	using Strings = global::Localization.Resources;
-	using PayloadHelpers = global::AudioState.PayloadHelpers;
 
 	[Service(Name = "com.meldenex.messenger.FcmPushListenerService")]
 	[Serializable]

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using Microsoft.FSharp.Core;
-namespace AudioState
+namespace Messenger.Android.Notifications
 {
     static class PayloadHelpers
     {
@@ -426,24 +426,24 @@ namespace AudioState
                 {
                     // "%s %s" joins the two strings with one space between them.
                     FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s %s"));
-                    string title = FSharpFunc<string, string>.InvokeFast<string>(new PayloadHelpers.StringFuncCurryB(format), args[1], Localization.Resources.AttachSticker);
-                    string text = Messenger.Android.Localization.LocalizationController.formatString(Localization.Resources.ChannelMessageStickerEmoji, args);
+                    string title = FSharpFunc<string, string>.InvokeFast<string>(new PayloadHelpers.StringFuncCurryB(format), args[1], global::Localization.Resources.AttachSticker);
+                    string text = Messenger.Android.Localization.LocalizationController.formatString(global::Localization.Resources.ChannelMessageStickerEmoji, args);
                     return FSharpOption<Tuple<string, string>>.Some(new Tuple<string, string>(title, text));
                 }
                 else
                 {
                     // With no usable args[1], the title is the bare sticker label and the text
                     // uses the variant without the emoji.
-                    string title = Localization.Resources.AttachSticker;
-                    string text = Messenger.Android.Localization.LocalizationController.formatString(Localization.Resources.ChannelMessageSticker, args);
+                    string title = global::Localization.Resources.AttachSticker;
+                    string text = Messenger.Android.Localization.LocalizationController.formatString(global::Localization.Resources.ChannelMessageSticker, args);
                     return FSharpOption<Tuple<string, string>>.Some(new Tuple<string, string>(title, text));
                 }
             }
             else if (args.Length > 2 && !string.IsNullOrEmpty(args[2]))
             {
                 FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s %s"));
-                string title = FSharpFunc<string, string>.InvokeFast<string>(new PayloadHelpers.StringFuncCurryC(format), args[2], Localization.Resources.AttachSticker);
-                string text = Messenger.Android.Localization.LocalizationController.formatString(Localization.Resources.NotificationActionPinnedStickerEmoji, args);
+                string title = FSharpFunc<string, string>.InvokeFast<string>(new PayloadHelpers.StringFuncCurryC(format), args[2], global::Localization.Resources.AttachSticker);
+                string text = Messenger.Android.Localization.LocalizationController.formatString(global::Localization.Resources.NotificationActionPinnedStickerEmoji, args);
                 return FSharpOption<Tuple<string, string>>.Some(new Tuple<string, string>(title, text));
             }
             else
@@ -451,8 +451,8 @@ namespace AudioState
                 // This branch reads args[1] without a length check, so args must hold at least two
                 // entries when amw is set and args[2] is empty or absent.
                 FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s %s"));
-                string title = FSharpFunc<string, string>.InvokeFast<string>(new PayloadHelpers.StringFuncCurryD(format), args[1], Localization.Resources.AttachSticker);
-                string text = Messenger.Android.Localization.LocalizationController.formatString(Localization.Resources.NotificationActionPinnedSticker, args);
+                string title = FSharpFunc<string, string>.InvokeFast<string>(new PayloadHelpers.StringFuncCurryD(format), args[1], global::Localization.Resources.AttachSticker);
+                string text = Messenger.Android.Localization.LocalizationController.formatString(global::Localization.Resources.NotificationActionPinnedSticker, args);
                 return FSharpOption<Tuple<string, string>>.Some(new Tuple<string, string>(title, text));
             }
         }
@@ -492,13 +492,13 @@ namespace AudioState
         /// Produces the pending intent that opens the app, passing the optional bundle through.
         /// </summary>
         [Serializable]
-        internal sealed class OpenAppIntentProvider : FSharpFunc<FSharpOption<Android.OS.Bundle>, Android.App.PendingIntent> 
+        internal sealed class OpenAppIntentProvider : FSharpFunc<FSharpOption<global::Android.OS.Bundle>, global::Android.App.PendingIntent> 
         {
             [DebuggerNonUserCode]
             internal OpenAppIntentProvider()
             {
             }
-            public override Android.App.PendingIntent Invoke(FSharpOption<Android.OS.Bundle> bundle)
+            public override global::Android.App.PendingIntent Invoke(FSharpOption<global::Android.OS.Bundle> bundle)
             {
                 // The true argument selects the unique variant of the open-app intent.
                 return Messenger.Android.Notifications.IntentModule.getOpenAppIntentUnique(true, bundle);
@@ -527,7 +527,7 @@ namespace AudioState
                 FSharpOption<int> extraValue = tupledArg.Item5;
                 // A fresh provider is created for each message so that the inbox can create the
                 // intent later.
-                FSharpFunc<FSharpOption<Android.OS.Bundle>, Android.App.PendingIntent> openAppIntent = new PayloadHelpers.OpenAppIntentProvider();
+                FSharpFunc<FSharpOption<global::Android.OS.Bundle>, global::Android.App.PendingIntent> openAppIntent = new PayloadHelpers.OpenAppIntentProvider();
                 Messenger.Android.Notifications.NotificationManager.inbox.Post(Messenger.Android.Notifications.NotificationManager.Msg.NewFcmMessage(openAppIntent, title, text, peer, extraKey, extraValue));
                 // Returns null, which represents F# unit.
                 return null;
