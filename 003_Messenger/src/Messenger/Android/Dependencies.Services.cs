@@ -118,13 +118,13 @@ namespace Messenger.Android
         }
 
         /// <summary>
-        /// A video's preview is its thumbnail as JPEG bytes (AudioState.ThumbnailCompression).
+        /// A video's preview is its thumbnail as JPEG bytes (ThumbnailCompression).
         /// </summary>
         internal sealed class MediaHelper : IMediaHelper
         {
             public FSharpAsync<FSharpOption<byte[]>> CreateVideoPreview(string fileName, bool needThumbnail)
             {
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new AudioState.ThumbnailCompression.VideoThumbnailAsync(fileName));
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new ThumbnailCompression.VideoThumbnailAsync(fileName));
             }
         }
 

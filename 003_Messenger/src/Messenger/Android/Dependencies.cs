@@ -99,10 +99,10 @@ namespace Messenger.Android
                 Register<IActionSheet>(() => new ActionSheetDependency());
                 Register<IViewDisposer>(() => new ViewDisposerDependency());
                 // The shared toasts show as Android toasts; the chat page's document picker, saving to Downloads and opening a file (a VIEW intent) are the Android ones.
-                global::UI.Toast.Current = FSharpOption<FSharpFunc<string, FSharpFunc<global::UI.Toast.TypeToast, Unit>>>.Some(new global::AudioState.ChatUriParser.ToastPresenter());
-                Messenger.ChatPage.FilePicker.Current = FSharpOption<Messenger.ChatPage.FilePicker.SendFileApi>.Some(new Messenger.ChatPage.FilePicker.SendFileApi(new global::AudioState.ChatUriParser.PickFileStarter()));
-                Messenger.ChatPage.FileSaveToDownloads.Current = FSharpOption<Messenger.ChatPage.FileSaveToDownloads.File>.Some(new Messenger.ChatPage.FileSaveToDownloads.File(new global::AudioState.ChatUriParser.DownloadFileFunc()));
-                Messenger.ChatPage.FileOpen.Current = FSharpOption<Messenger.ChatPage.FileOpen.FileOpenApi>.Some(new Messenger.ChatPage.FileOpen.FileOpenApi(new global::AudioState.ChatUriParser.OpenFileTupleHandler()));
+                global::UI.Toast.Current = FSharpOption<FSharpFunc<string, FSharpFunc<global::UI.Toast.TypeToast, Unit>>>.Some(new ChatUriParser.ToastPresenter());
+                Messenger.ChatPage.FilePicker.Current = FSharpOption<Messenger.ChatPage.FilePicker.SendFileApi>.Some(new Messenger.ChatPage.FilePicker.SendFileApi(new ChatUriParser.PickFileStarter()));
+                Messenger.ChatPage.FileSaveToDownloads.Current = FSharpOption<Messenger.ChatPage.FileSaveToDownloads.File>.Some(new Messenger.ChatPage.FileSaveToDownloads.File(new ChatUriParser.DownloadFileFunc()));
+                Messenger.ChatPage.FileOpen.Current = FSharpOption<Messenger.ChatPage.FileOpen.FileOpenApi>.Some(new Messenger.ChatPage.FileOpen.FileOpenApi(new ChatUriParser.OpenFileTupleHandler()));
 
                 // The shared config, client and log capture are set up only when no other entry
                 // point has already built them, so one process never ends up with two main

@@ -15,7 +15,6 @@ using Android.Views;
 using AndroidX.AppCompat.App;
 using AndroidX.Core.Provider;
 using AndroidX.Emoji.Text;
-using AudioState;
 using Com.Aghajari.Rlottie;
 using Firebase;
 using Firebase.Crashlytics;

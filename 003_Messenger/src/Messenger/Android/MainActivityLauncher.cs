@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Microsoft.FSharp.Core;
 using Newtonsoft.Json;
-using AudioState;
 using IntentFlags = Android.Content.ActivityFlags;
 using Uri = Android.Net.Uri;
 

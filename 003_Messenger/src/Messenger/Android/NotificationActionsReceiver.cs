@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using AndroidX.Core.App;
-using AudioState;
 using Messenger.Android.Notifications;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;

@@ -1,6 +1,5 @@
 using System;
 using Android.OS;
-using AudioState;
 using Messenger.Android.Notifications;
 using Messenger.Platform;
 using Messenger.Shared.Storage.Types;

@@ -8,7 +8,7 @@ namespace Messenger.Android
 {
     /// <summary>
     /// The process-wide Android state: the application, the resumed activity and the live contexts.
-    /// Its fields are set up by AudioState.ActivityBootstrap's static constructor.
+    /// Its fields are set up by ActivityBootstrap's static constructor.
     /// </summary>
     public static class Static
     {
@@ -19,8 +19,8 @@ namespace Messenger.Android
 
         static Static()
         {
-            AudioState.ActivityBootstrap.InitStage = 0;
-            _ = AudioState.ActivityBootstrap.InitStage;
+            ActivityBootstrap.InitStage = 0;
+            _ = ActivityBootstrap.InitStage;
         }
 
         public static FSharpOption<AppCompatActivity> CurrentActivity

@@ -21,7 +21,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
-namespace AudioState {
+namespace Messenger.Android {
 /// <summary>
 /// Shared permission state for the Android side. The fields are static readonly, so each is created
 /// once, when the class is first touched, and lives for the whole process.

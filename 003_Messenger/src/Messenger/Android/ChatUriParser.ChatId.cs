@@ -1,6 +1,6 @@
 using Android.Database;
 
-namespace AudioState
+namespace Messenger.Android
 {
     internal static partial class ChatUriParser
     {

@@ -1,4 +1,4 @@
-namespace AudioState
+namespace Messenger.Android
 {
     /// <summary>
     /// What the running Android offers: awe is whether notification channels exist (Android 8.0, API 26, and later).

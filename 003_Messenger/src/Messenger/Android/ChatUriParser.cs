@@ -18,17 +18,17 @@ using Microsoft.FSharp.Core;
 using MtProto.Api.Core;
 using AppStartData = Messenger.Models.Common.AppStartData;
 using CallSession = Messenger.CallManager.CallSession;
-using Environment = Android.OS.Environment;
-using GalleryPage = UI.Streams.GalleryPage;
 using InternalCall = Messenger.Android.Models.InternalCall;
-using MainActivity = Messenger.Android.MainActivity;
 using NotificationManager = Messenger.Android.Notifications.NotificationManager;
 using PeerInfo = Messenger.Shared.Storage.Streams.PeerInfo;
 using StoredMessage = Messenger.Shared.Storage.Message;
 using TypeToast = UI.Toast.TypeToast;
 
-namespace AudioState
+namespace Messenger.Android
 {
+    using Environment = global::Android.OS.Environment;
+    using GalleryPage = global::UI.Streams.GalleryPage;
+
     internal static partial class ChatUriParser
     {
         /// <summary>
@@ -265,7 +265,7 @@ namespace AudioState
             {
                 // The task is created on the UI thread through InvokeOnMainThreadAsync. Start does
                 // not wait on it, so Invoke returns at once.
-                FSharpAsync<Unit> mainThreadFetch = FSharpAsync.AwaitTask<Unit>(Xamarin.Forms.Device.InvokeOnMainThreadAsync<Unit>(new Func<Task<Unit>>(new FetchDataTaskStarter(this.fetchData).Invoke)));
+                FSharpAsync<Unit> mainThreadFetch = FSharpAsync.AwaitTask<Unit>(global::Xamarin.Forms.Device.InvokeOnMainThreadAsync<Unit>(new Func<Task<Unit>>(new FetchDataTaskStarter(this.fetchData).Invoke)));
                 FSharpAsync.Start(mainThreadFetch, null);
                 return null;
             }
@@ -318,10 +318,10 @@ namespace AudioState
                 switch (typeToast)
                 {
                     case TypeToast.Long:
-                        Android.Widget.Toast.MakeText(Android.App.Application.Context, msg, Android.Widget.ToastLength.Long).Show();
+                        global::Android.Widget.Toast.MakeText(global::Android.App.Application.Context, msg, global::Android.Widget.ToastLength.Long).Show();
                         return null;
                     case TypeToast.Short:
-                        Android.Widget.Toast.MakeText(Android.App.Application.Context, msg, Android.Widget.ToastLength.Short).Show();
+                        global::Android.Widget.Toast.MakeText(global::Android.App.Application.Context, msg, global::Android.Widget.ToastLength.Short).Show();
                         return null;
                     default:
                         return null;
@@ -340,7 +340,7 @@ namespace AudioState
 
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                Android.App.Application.Context.StartActivity(this.intent);
+                global::Android.App.Application.Context.StartActivity(this.intent);
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
         }
@@ -453,7 +453,7 @@ namespace AudioState
                 // and the file must lie under a path that provider exposes; otherwise
                 // GetUriForFile throws. This call runs outside the try-with around StartActivity,
                 // so its exceptions reach the async started by OpenFileTupleHandler.
-                Android.Net.Uri uri = AndroidX.Core.Content.FileProvider.GetUriForFile(Android.App.Application.Context, Android.App.Application.Context.PackageName + ".fileprovider", file);
+                global::Android.Net.Uri uri = AndroidX.Core.Content.FileProvider.GetUriForFile(global::Android.App.Application.Context, global::Android.App.Application.Context.PackageName + ".fileprovider", file);
                 Intent intent = new Intent(Intent.ActionView);
                 FSharpAsync<Unit> setData;
                 // mimeType must not be null, since it is trimmed before the check. A blank or
@@ -1010,7 +1010,7 @@ namespace AudioState
             }
         }
 
-        internal sealed class DefaultAppFactory : FSharpFunc<Unit, Xamarin.Forms.Application>
+        internal sealed class DefaultAppFactory : FSharpFunc<Unit, global::Xamarin.Forms.Application>
         {
             public FSharpOption<InternalCall> call;
 
@@ -1019,7 +1019,7 @@ namespace AudioState
                 this.call = call;
             }
 
-            public override Xamarin.Forms.Application Invoke(Unit unitVar)
+            public override global::Xamarin.Forms.Application Invoke(Unit unitVar)
             {
                 AppStartData startData;
                 // A null option is None and starts the app with NoData. Otherwise the call's awg
@@ -1082,8 +1082,8 @@ namespace AudioState
                 {
                     clearFlag.Invoke(flags[i]);
                 }
-                this.Activity.@this.contents.Window.SetStatusBarColor(Android.Graphics.Color.White);
-                this.Activity.@this.contents.Window.SetNavigationBarColor(new Android.Graphics.Color(this.Activity.defaultNavigationBarColor));
+                this.Activity.@this.contents.Window.SetStatusBarColor(global::Android.Graphics.Color.White);
+                this.Activity.@this.contents.Window.SetNavigationBarColor(new global::Android.Graphics.Color(this.Activity.defaultNavigationBarColor));
                 this.Activity.@this.contents.Window.DecorView.SystemUiVisibility = this.Activity.defaultSystemUiVisibility;
                 // This assignment replaces the one above. LightStatusBar gives dark status bar
                 // icons on the white status bar set above.

@@ -22,7 +22,7 @@ using Microsoft.FSharp.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-namespace AudioState {
+namespace Messenger.Android {
 internal static class ActionSheetHandlers {
 
 [Serializable]

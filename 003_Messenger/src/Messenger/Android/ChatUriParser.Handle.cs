@@ -1,7 +1,7 @@
 using Android.OS;
 using Microsoft.FSharp.Core;
 
-namespace AudioState
+namespace Messenger.Android
 {
     internal static partial class ChatUriParser
     {

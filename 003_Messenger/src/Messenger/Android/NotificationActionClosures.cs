@@ -13,7 +13,7 @@ using Receiver = Messenger.Android.NotificationActionsReceiver;
 using RequestError = MtProto.Client.Client.RequestError;
 using SharedClient = Messenger.Shared.Client;
 
-namespace AudioState
+namespace Messenger.Android
 {
     internal static partial class NotificationActionClosures
     {

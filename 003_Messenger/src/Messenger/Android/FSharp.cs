@@ -17,7 +17,7 @@ using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using WindowSoftInputModeAdjust = Xamarin.Forms.PlatformConfiguration.AndroidSpecific.WindowSoftInputModeAdjust;
 
-namespace AudioState {
+namespace Messenger.Android {
   internal static class ThumbnailCompression
   {
     [global::System.Serializable]
@@ -413,7 +413,7 @@ namespace Messenger.Android
       {
         get
         {
-          return AudioState.ActivityBootstrap.PendingActivityResults;
+          return ActivityBootstrap.PendingActivityResults;
         }
       }
 
@@ -422,7 +422,7 @@ namespace Messenger.Android
       {
         get
         {
-          return AudioState.ActivityBootstrap.ActivityTask;
+          return ActivityBootstrap.ActivityTask;
         }
       }
 
@@ -431,7 +431,7 @@ namespace Messenger.Android
       {
         get
         {
-          return AudioState.ActivityBootstrap.ActivitySource;
+          return ActivityBootstrap.ActivitySource;
         }
       }
 
@@ -440,11 +440,11 @@ namespace Messenger.Android
       {
         get
         {
-          return AudioState.ActivityBootstrap.CurrentApplication;
+          return ActivityBootstrap.CurrentApplication;
         }
         set
         {
-          AudioState.ActivityBootstrap.CurrentApplication = value;
+          ActivityBootstrap.CurrentApplication = value;
         }
       }
 
@@ -453,7 +453,7 @@ namespace Messenger.Android
       {
         get
         {
-          return AudioState.ActivityBootstrap.MainActivityType;
+          return ActivityBootstrap.MainActivityType;
         }
       }
 
@@ -462,7 +462,7 @@ namespace Messenger.Android
       {
         get
         {
-          return AudioState.ActivityBootstrap.SplashActivityType;
+          return ActivityBootstrap.SplashActivityType;
         }
       }
 
@@ -472,11 +472,11 @@ namespace Messenger.Android
         get
         {
           // The getter returns IsInitialized from ActivityBootstrap, despite the property name.
-          return AudioState.ActivityBootstrap.IsInitialized;
+          return ActivityBootstrap.IsInitialized;
         }
         set
         {
-          AudioState.ActivityBootstrap.IsInitialized = value;
+          ActivityBootstrap.IsInitialized = value;
         }
       }
     }
@@ -520,12 +520,12 @@ namespace Messenger.Android
       public const int OutgoingCallNotificationServiceId = 204;
       static Constants()
       {
-        AudioState.ActivityBootstrap.InitStage = 0;
-        _ = AudioState.ActivityBootstrap.InitStage;
+        ActivityBootstrap.InitStage = 0;
+        _ = ActivityBootstrap.InitStage;
       }
     }
 }
-namespace AudioState
+namespace Messenger.Android
 {
   internal static class CrashlyticsLogging
   {

@@ -5,7 +5,7 @@ using Android;
 using Android.Content;
 using AndroidX.AppCompat.App;
 
-namespace AudioState {
+namespace Messenger.Android {
 	internal static class ActivityBootstrap {
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
 		internal static readonly System.Collections.Generic.List<TaskCompletionSource<AppCompatActivity>> PendingActivityResults = new System.Collections.Generic.List<TaskCompletionSource<AppCompatActivity>> ();
@@ -14,7 +14,7 @@ namespace AudioState {
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
 		internal static readonly Task<AppCompatActivity> ActivityTask = RegisterCurrentActivitySource ();
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
-		internal static Microsoft.FSharp.Core.FSharpOption<Xamarin.Forms.Application> CurrentApplication;
+		internal static Microsoft.FSharp.Core.FSharpOption<global::Xamarin.Forms.Application> CurrentApplication;
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
 		internal static readonly Type MainActivityType = Messenger.Android.StaticModule.getType ("MainActivity");
 		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
@@ -23,7 +23,7 @@ namespace AudioState {
 		internal static bool IsInitialized = true;
 
 		static ActivityBootstrap () {
-			Messenger.Android.Static.contexts = new System.Collections.Generic.HashSet<Android.Content.Context> ();
+			Messenger.Android.Static.contexts = new System.Collections.Generic.HashSet<global::Android.Content.Context> ();
 			System.Threading.Volatile.Write (ref Messenger.Android.Static.amp, 1);
 			Messenger.Android.Static.currentActivity = default;
 			System.Threading.Volatile.Write (ref Messenger.Android.Static.amp, 2);
@@ -55,6 +55,6 @@ namespace AudioState {
 namespace Messenger.Android {
 	[Microsoft.FSharp.Core.RequireQualifiedAccess]
 	public static class Runtime {
-		public static bool hasChannels => AudioState.FeatureFlags.awe;
+		public static bool hasChannels => FeatureFlags.awe;
 	}
 }

@@ -4,10 +4,11 @@ using Android.Database;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using UI;
-using GalleryPage = UI.Streams.GalleryPage;
 
-namespace AudioState
+namespace Messenger.Android
 {
+    using GalleryPage = global::UI.Streams.GalleryPage;
+
     internal static partial class ChatUriParser
     {
         /// <summary>

@@ -7,7 +7,7 @@ using Microsoft.FSharp.Core;
 using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
 using Object = Java.Lang.Object;
 
-namespace AudioState {
+namespace Messenger.Android {
   internal static class TranscodeWorkflow {
     /// <summary>
     /// Polls the Java future until it finishes or the token is cancelled, and yields Ok with

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using Microsoft.FSharp.Core;
 
 
-namespace AudioState
+namespace Messenger.Android
 {
     static class MainActivityIntents
     {
