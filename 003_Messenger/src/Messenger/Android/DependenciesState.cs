@@ -1,8 +1,8 @@
 using Microsoft.FSharp.Core;
 
-namespace j.q.Android
+namespace Messenger.Android
 {
-    static class Dependencies
+    static class DependenciesState
     {
         /// <summary>
         /// Shared setup flags; both start cleared and are set elsewhere.
