@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using AndroidX.RecyclerView.Widget;
-using Messenger.Android.Xamarin.Renderers;
 using Messenger.Core;
 using static Messenger.Xamarin.ExtendedMediaPlayer;
 using Microsoft.FSharp.Collections;
