@@ -1,6 +1,0 @@
-namespace Messenger.ChatPage
-{
-    public static partial class MessageView
-    {
-    }
-}
