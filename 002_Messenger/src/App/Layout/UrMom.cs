@@ -308,7 +308,7 @@ namespace App.Layout {
         }
     }
 }
-namespace j.ab.Xamarin {
+namespace Messenger.Xamarin.BindableProperties {
     static class LottieView {
         /// <summary>
         /// OneWay bindings flow from the source to the view only. The source defaults to NoSource.
@@ -371,35 +371,35 @@ namespace Messenger.Xamarin {
             public static BindableProperty TextProperty {
                 get
                 {
-                    return global::j.ab.Xamarin.CopyAwareLabel.TextBindable;
+                    return global::Messenger.Xamarin.BindableProperties.CopyAwareLabel.TextBindable;
                 }
             }
             [CompilationMapping(SourceConstructFlags.Value)]
             public static BindableProperty TextColorProp {
                 get
                 {
-                    return global::j.ab.Xamarin.CopyAwareLabel.TextColorBindable;
+                    return global::Messenger.Xamarin.BindableProperties.CopyAwareLabel.TextColorBindable;
                 }
             }
             [CompilationMapping(SourceConstructFlags.Value)]
             public static BindableProperty FontSizeProp {
                 get
                 {
-                    return global::j.ab.Xamarin.CopyAwareLabel.FontSizeBindable;
+                    return global::Messenger.Xamarin.BindableProperties.CopyAwareLabel.FontSizeBindable;
                 }
             }
             [CompilationMapping(SourceConstructFlags.Value)]
             public static BindableProperty FontAttributesProp {
                 get
                 {
-                    return global::j.ab.Xamarin.CopyAwareLabel.FontAttributesBindable;
+                    return global::Messenger.Xamarin.BindableProperties.CopyAwareLabel.FontAttributesBindable;
                 }
             }
             [CompilationMapping(SourceConstructFlags.Value)]
             public static BindableProperty FontFamilyProp {
                 get
                 {
-                    return global::j.ab.Xamarin.CopyAwareLabel.FontFamilyBindable;
+                    return global::Messenger.Xamarin.BindableProperties.CopyAwareLabel.FontFamilyBindable;
                 }
             }
         }
@@ -413,7 +413,7 @@ namespace Messenger.Xamarin {
             public static BindableProperty ValueChangedProperty {
                 get
                 {
-                    return global::j.ab.Xamarin.ProgressLabel.ValueChangedBindable;
+                    return global::Messenger.Xamarin.BindableProperties.ProgressLabel.ValueChangedBindable;
                 }
             }
         }
@@ -427,7 +427,7 @@ namespace Messenger.Xamarin {
             public static BindableProperty Source {
                 get
                 {
-                    return global::j.ab.Xamarin.ExtendedMediaPlayer.adkf;
+                    return global::Messenger.Xamarin.BindableProperties.ExtendedMediaPlayer.adkf;
                 }
             }
         }

@@ -5,7 +5,7 @@ namespace Messenger.Xamarin.LottieView
 {
     /// <summary>
     /// Plays a Lottie animation; the platform renderer draws it. Its bindable properties live in
-    /// j.ab.Xamarin.LottieView.
+    /// Messenger.Xamarin.BindableProperties.LottieView.
     /// </summary>
     public class LottieAnimationView : View
     {

@@ -537,24 +537,24 @@ namespace Messenger.Xamarin
         }
 
         /// <summary>
-        /// Every member here reads straight through to j.ab.Xamarin.LottieView and returns its
-        /// property as is.
+        /// Every member here reads straight through to
+        /// Messenger.Xamarin.BindableProperties.LottieView and returns its property as is.
         /// </summary>
         [RequireQualifiedAccess]
         [CompilationMapping(SourceConstructFlags.Module)]
         public static class LottieViewModule
         {
             [CompilationMapping(SourceConstructFlags.Value)]
-            public static BindableProperty LottieViewSourceProperty => j.ab.Xamarin.LottieView.LottieViewSourceProperty;
+            public static BindableProperty LottieViewSourceProperty => Messenger.Xamarin.BindableProperties.LottieView.LottieViewSourceProperty;
 
             [CompilationMapping(SourceConstructFlags.Value)]
-            public static BindableProperty LottieViewRepeatProperty => j.ab.Xamarin.LottieView.LottieViewRepeatProperty;
+            public static BindableProperty LottieViewRepeatProperty => Messenger.Xamarin.BindableProperties.LottieView.LottieViewRepeatProperty;
 
             [CompilationMapping(SourceConstructFlags.Value)]
-            public static BindableProperty StopAnimationProperty => j.ab.Xamarin.LottieView.StopAnimationProperty;
+            public static BindableProperty StopAnimationProperty => Messenger.Xamarin.BindableProperties.LottieView.StopAnimationProperty;
 
             [CompilationMapping(SourceConstructFlags.Value)]
-            public static BindableProperty AnimationScaleProperty => j.ab.Xamarin.LottieView.AnimationScaleProperty;
+            public static BindableProperty AnimationScaleProperty => Messenger.Xamarin.BindableProperties.LottieView.AnimationScaleProperty;
         }
     }
 }

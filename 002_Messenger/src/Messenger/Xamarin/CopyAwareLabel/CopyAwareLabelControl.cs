@@ -6,7 +6,7 @@ namespace Messenger.Xamarin
     {
         /// <summary>
         /// The iOS label whose text can be selected and copied. Its bindable properties live in
-        /// j.ab.Xamarin.CopyAwareLabel.
+        /// Messenger.Xamarin.BindableProperties.CopyAwareLabel.
         /// </summary>
         public class CopyAwareLabelControl : View
         {

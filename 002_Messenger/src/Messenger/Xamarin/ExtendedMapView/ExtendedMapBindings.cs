@@ -8,13 +8,13 @@ namespace Messenger.Xamarin.ExtendedMapView
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class ExtendedMapViewModule
     {
-        public static BindableProperty ZoomButtonsEnabledProperty => j.ab.Xamarin.ExtendedMapView.ZoomButtonsEnabledProperty;
-        public static BindableProperty CornerRadiusProperty => j.ab.Xamarin.ExtendedMapView.CornerRadiusProperty;
+        public static BindableProperty ZoomButtonsEnabledProperty => Messenger.Xamarin.BindableProperties.ExtendedMapView.ZoomButtonsEnabledProperty;
+        public static BindableProperty CornerRadiusProperty => Messenger.Xamarin.BindableProperties.ExtendedMapView.CornerRadiusProperty;
     }
 
     /// <summary>
     /// A map with switchable zoom buttons and rounded corners; its bindable properties live in
-    /// j.ab.Xamarin.ExtendedMapView.
+    /// Messenger.Xamarin.BindableProperties.ExtendedMapView.
     /// </summary>
     public class ExtendedMapBindings : Map
     {

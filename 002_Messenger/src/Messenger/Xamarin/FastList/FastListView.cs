@@ -68,18 +68,19 @@ namespace Messenger.Xamarin.FastList
     }
 
     /// <summary>
-    /// The bindable properties of the list; they live in j.ab.Xamarin.FastList.
+    /// The bindable properties of the list; they live in
+    /// Messenger.Xamarin.BindableProperties.FastList.
     /// </summary>
     [RequireQualifiedAccess]
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class FastListModule
     {
-        public static ViewElement[] DefaultItems => j.ab.Xamarin.FastList.EmptyItems;
-        public static BindableProperty ItemsProperty => j.ab.Xamarin.FastList.Items;
-        public static BindableProperty ReverseLayoutProperty => j.ab.Xamarin.FastList.ReverseLayoutProperty;
-        public static BindableProperty FixedItemHeightProperty => j.ab.Xamarin.FastList.FixedItemHeight;
-        public static BindableProperty PaddingProperty => j.ab.Xamarin.FastList.Padding;
-        public static BindableProperty ScrollStateToRestoreProperty => j.ab.Xamarin.FastList.ScrollStateToRestoreProperty;
+        public static ViewElement[] DefaultItems => Messenger.Xamarin.BindableProperties.FastList.EmptyItems;
+        public static BindableProperty ItemsProperty => Messenger.Xamarin.BindableProperties.FastList.Items;
+        public static BindableProperty ReverseLayoutProperty => Messenger.Xamarin.BindableProperties.FastList.ReverseLayoutProperty;
+        public static BindableProperty FixedItemHeightProperty => Messenger.Xamarin.BindableProperties.FastList.FixedItemHeight;
+        public static BindableProperty PaddingProperty => Messenger.Xamarin.BindableProperties.FastList.Padding;
+        public static BindableProperty ScrollStateToRestoreProperty => Messenger.Xamarin.BindableProperties.FastList.ScrollStateToRestoreProperty;
     }
 
     /// <summary>

@@ -4,19 +4,20 @@ using Xamarin.Forms;
 namespace Messenger.Xamarin.InputField
 {
     /// <summary>
-    /// The bindable properties of the input field; they live in j.ab.Xamarin.InputField.
+    /// The bindable properties of the input field; they live in
+    /// Messenger.Xamarin.BindableProperties.InputField.
     /// </summary>
     [RequireQualifiedAccess]
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class InputFieldModule
     {
-        public static BindableProperty UseBorderProperty => j.ab.Xamarin.InputField.UseBorderProperty;
-        public static BindableProperty KeepFocusProperty => j.ab.Xamarin.InputField.KeepFocusProperty;
-        public static BindableProperty CornerRadiusProperty => j.ab.Xamarin.InputField.CornerRadiusProperty;
-        public static BindableProperty FocusByDefaultProperty => j.ab.Xamarin.InputField.FocusByDefaultProperty;
-        public static BindableProperty IsOTPInput => j.ab.Xamarin.InputField.IsOTPInputProperty;
-        public static BindableProperty BecomeFirstResponderProperty => j.ab.Xamarin.InputField.BecomeFirstResponderProperty;
-        public static BindableProperty ResignFirstResponderProperty => j.ab.Xamarin.InputField.ResignFirstResponderProperty;
+        public static BindableProperty UseBorderProperty => Messenger.Xamarin.BindableProperties.InputField.UseBorderProperty;
+        public static BindableProperty KeepFocusProperty => Messenger.Xamarin.BindableProperties.InputField.KeepFocusProperty;
+        public static BindableProperty CornerRadiusProperty => Messenger.Xamarin.BindableProperties.InputField.CornerRadiusProperty;
+        public static BindableProperty FocusByDefaultProperty => Messenger.Xamarin.BindableProperties.InputField.FocusByDefaultProperty;
+        public static BindableProperty IsOTPInput => Messenger.Xamarin.BindableProperties.InputField.IsOTPInputProperty;
+        public static BindableProperty BecomeFirstResponderProperty => Messenger.Xamarin.BindableProperties.InputField.BecomeFirstResponderProperty;
+        public static BindableProperty ResignFirstResponderProperty => Messenger.Xamarin.BindableProperties.InputField.ResignFirstResponderProperty;
     }
 
     /// <summary>

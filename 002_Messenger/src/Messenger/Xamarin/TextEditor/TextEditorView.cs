@@ -4,17 +4,18 @@ using Xamarin.Forms;
 namespace Messenger.Xamarin.TextEditor
 {
     /// <summary>
-    /// The bindable properties of the text editor; they live in j.ab.Xamarin.TextEditor.
+    /// The bindable properties of the text editor; they live in
+    /// Messenger.Xamarin.BindableProperties.TextEditor.
     /// </summary>
     [RequireQualifiedAccess]
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class TextEditorModule
     {
-        public static BindableProperty MaxLinesProperty => j.ab.Xamarin.TextEditor.MaxLinesProperty;
-        public static BindableProperty KeepFocusProperty => j.ab.Xamarin.TextEditor.KeepFocusProperty;
-        public static BindableProperty BecomeFirstResponderProperty => j.ab.Xamarin.TextEditor.BecomeFirstResponderProperty;
-        public static BindableProperty ResignFirstResponderProperty => j.ab.Xamarin.TextEditor.ResignFirstResponderProperty;
-        public static BindableProperty HideInputKeyboardProperty => j.ab.Xamarin.TextEditor.HideInputKeyboardProperty;
+        public static BindableProperty MaxLinesProperty => Messenger.Xamarin.BindableProperties.TextEditor.MaxLinesProperty;
+        public static BindableProperty KeepFocusProperty => Messenger.Xamarin.BindableProperties.TextEditor.KeepFocusProperty;
+        public static BindableProperty BecomeFirstResponderProperty => Messenger.Xamarin.BindableProperties.TextEditor.BecomeFirstResponderProperty;
+        public static BindableProperty ResignFirstResponderProperty => Messenger.Xamarin.BindableProperties.TextEditor.ResignFirstResponderProperty;
+        public static BindableProperty HideInputKeyboardProperty => Messenger.Xamarin.BindableProperties.TextEditor.HideInputKeyboardProperty;
     }
 
     /// <summary>

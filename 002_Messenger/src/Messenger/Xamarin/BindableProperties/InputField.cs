@@ -3,7 +3,7 @@ using System.Diagnostics;
 using global::Xamarin.Forms;
 using InputFieldControl = Messenger.Xamarin.InputField.InputFieldControl;
 
-namespace j.ab.Xamarin; 
+namespace Messenger.Xamarin.BindableProperties; 
 
 internal static class InputField
 {

@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 
-namespace j.ab.Xamarin
+namespace Messenger.Xamarin.BindableProperties
 {
 	internal static class ExtendedMapView {
 		/// <summary>

@@ -1,7 +1,7 @@
 using System.Diagnostics;
 using global::Xamarin.Forms;
 
-namespace j.ab.Xamarin
+namespace Messenger.Xamarin.BindableProperties
 {
     internal static class ExtendedMediaPlayer
     {

@@ -1,4 +1,4 @@
-namespace j.ab.Xamarin
+namespace Messenger.Xamarin.BindableProperties
 {
     using System.Diagnostics;
     using Fabulous;

@@ -3,7 +3,7 @@ using System.Diagnostics;
 using global::Xamarin.Forms;
 using TextEditorView = Messenger.Xamarin.TextEditor.TextEditorView;
 
-namespace j.ab.Xamarin; 
+namespace Messenger.Xamarin.BindableProperties; 
 
 internal static class TextEditor
 {
