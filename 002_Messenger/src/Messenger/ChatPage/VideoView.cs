@@ -292,7 +292,7 @@ namespace Messenger.ChatPage
 			}
 		}
 		/// <summary>
-		/// Selects the optional size stored in acrr of a media file item.
+		/// Selects the optional size of a media file item.
 		/// </summary>
 		[Serializable]
 		internal sealed class FileItemSizeSelector : FSharpFunc<MediaFileItem, FSharpOption<Size>>
@@ -303,7 +303,7 @@ namespace Messenger.ChatPage
 			}
 			public override FSharpOption<Size> Invoke(MediaFileItem x)
 			{
-				return x.acrr;
+				return x.size;
 			}
 		}
 		[Serializable]

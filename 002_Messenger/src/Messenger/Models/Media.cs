@@ -64,7 +64,7 @@ namespace Messenger.Models.Media
         {
             State = state;
             this.uri = uri;
-            acrr = size;
+            this.size = size;
             this.name = name;
         }
 
@@ -72,7 +72,7 @@ namespace Messenger.Models.Media
         public readonly FSharpOption<string> name;
 
         /// <summary>The picture size of the item when known (photo/video thumbnail).</summary>
-        public readonly FSharpOption<global::Xamarin.Forms.Size> acrr;
+        public readonly FSharpOption<global::Xamarin.Forms.Size> size;
 
         public FSharpOption<MediaFileItemState> State { get; }
         public FSharpOption<MediaFileItemState> acrt => State;
