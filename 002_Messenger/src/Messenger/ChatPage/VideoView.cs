@@ -27,9 +27,9 @@ namespace Messenger.ChatPage
 			Messenger.Models.Media.MediaFile media = _arg5.Value.Item2;
 			MessageMedia messageMedia = _arg5.Value.Item1;
 			bool isLoading;
-			// isLoading is true only when media.acry is Some, its acrt is Some, and that state is
+			// isLoading is true only when media.file is Some, its State is Some, and that state is
 			// Loading; every missing level counts as not loading.
-			FSharpOption<Messenger.Models.Media.MediaFileItem> _arg14 = media.acry;
+			FSharpOption<Messenger.Models.Media.MediaFileItem> _arg14 = media.file;
 			FSharpOption<Messenger.Models.Media.MediaFileItem> _arg13;
 			Messenger.Models.Media.MediaFileItem _arg15;
 			FSharpOption<Messenger.Models.Media.MediaFileItemState> _arg16;
@@ -39,7 +39,7 @@ namespace Messenger.ChatPage
 			{
 				_arg13 = _arg14;
 				_arg15 = _arg13.Value;
-				_arg16 = _arg15.acrt;
+				_arg16 = _arg15.State;
 				if (_arg16 != null)
 				{
 					f = _arg16;

@@ -75,7 +75,6 @@ namespace Messenger.Models.Media
         public readonly FSharpOption<global::Xamarin.Forms.Size> size;
 
         public FSharpOption<MediaFileItemState> State { get; }
-        public FSharpOption<MediaFileItemState> acrt => State;
         public readonly FSharpOption<MediaLocation> uri;
         public FSharpOption<MediaLocation> Location => uri;
 
@@ -103,8 +102,6 @@ namespace Messenger.Models.Media
 
         public FSharpOption<MediaFileItem> thumbnailData => thumbnail;
         public FSharpOption<MediaFileItem> fileData => file;
-        public FSharpOption<MediaFileItem> acrx => thumbnail;
-        public FSharpOption<MediaFileItem> acry => file;
         public FSharpOption<MediaFileItem> CurrentState => voice;
 
         /// <summary>This media file with one part replaced.</summary>

@@ -140,7 +140,7 @@ namespace Messenger.ChatPage.Stickers
             }
         }
         /// <summary>
-        /// Gives Some doc.Id when acrx on the media is Some, and None when it is None.
+        /// Gives Some doc.Id when the media's thumbnail is Some, and None when it is None.
         /// </summary>
         [System.Serializable]
         internal sealed class MediaFileDocumentIdMapper : Microsoft.FSharp.Core.FSharpFunc<Messenger.Models.Media.MediaFile, Microsoft.FSharp.Core.FSharpOption<long>>
@@ -153,12 +153,12 @@ namespace Messenger.ChatPage.Stickers
             }
             public override Microsoft.FSharp.Core.FSharpOption<long> Invoke(Messenger.Models.Media.MediaFile media)
             {
-              return Microsoft.FSharp.Core.OptionModule.Map<Messenger.Models.Media.MediaFileItem, long>((Microsoft.FSharp.Core.FSharpFunc<Messenger.Models.Media.MediaFileItem, long>)new StickersStorePage.MediaFileItemIdSelector(doc), media.acrx);
+              return Microsoft.FSharp.Core.OptionModule.Map<Messenger.Models.Media.MediaFileItem, long>((Microsoft.FSharp.Core.FSharpFunc<Messenger.Models.Media.MediaFileItem, long>)new StickersStorePage.MediaFileItemIdSelector(doc), media.thumbnail);
             }
         }
         /// <summary>
         /// Maps a document to Some of its id only when getStickerMedia finds media for it (using
-        /// model.ywj) and that media has acrx set. Otherwise it gives None, so Choose drops it.
+        /// model.ywj) and that media has a thumbnail. Otherwise it gives None, so Choose drops it.
         /// </summary>
         [System.Serializable]
         internal sealed class DocumentMediaIdSelector : Microsoft.FSharp.Core.FSharpFunc<MtProto.Api.Scheme.Common.DocumentEntry, Microsoft.FSharp.Core.FSharpOption<long>>
@@ -302,7 +302,7 @@ namespace Messenger.ChatPage.Stickers
               // here: None is null, so Value would throw. A document listed in two sets appears
               // twice.
               a = Microsoft.FSharp.Collections.ArrayModule.Collect<System.Tuple<MtProto.Api.Scheme.Messages.StickerSetEntry, MtProto.Api.Scheme.Common.DocumentEntry[]>, MtProto.Api.Scheme.Common.DocumentEntry>((Microsoft.FSharp.Core.FSharpFunc<System.Tuple<MtProto.Api.Scheme.Messages.StickerSetEntry, MtProto.Api.Scheme.Common.DocumentEntry[]>, MtProto.Api.Scheme.Common.DocumentEntry[]>)g, b.stickersForSet.Value);
-              // Collects the ids of documents whose stored media exists and has acrx set. This set
+              // Collects the ids of documents whose stored media exists and has a thumbnail. This set
               // is built eagerly from the state at the moment Invoke runs. Example: documents 10,
               // 11 and 12 where only 11 has such media give {11}.
               Microsoft.FSharp.Collections.FSharpSet<long> c = new Microsoft.FSharp.Collections.FSharpSet<long>(Microsoft.FSharp.Collections.SeqModule.Choose<MtProto.Api.Scheme.Common.DocumentEntry, long>((Microsoft.FSharp.Core.FSharpFunc<MtProto.Api.Scheme.Common.DocumentEntry, Microsoft.FSharp.Core.FSharpOption<long>>)new StickersStorePage.DocumentMediaIdSelector(model), (System.Collections.Generic.IEnumerable<MtProto.Api.Scheme.Common.DocumentEntry>)a));
