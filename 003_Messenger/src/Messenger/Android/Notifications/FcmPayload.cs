@@ -12,20 +12,20 @@ namespace Messenger.Android.Notifications
     [Serializable]
     public sealed class CustomPayload
     {
-        [JsonProperty("msg_id")] public FSharpOption<int> amt;
-        [JsonProperty("call_id")] public FSharpOption<string> amu;
-        [JsonProperty("channel_id")] public FSharpOption<int> amv;
+        [JsonProperty("msg_id")] public FSharpOption<int> msgId;
+        [JsonProperty("call_id")] public FSharpOption<string> callId;
+        [JsonProperty("channel_id")] public FSharpOption<int> channelId;
         /// <summary>The sender inside a group or channel; unset for a channel's own post.</summary>
-        [JsonProperty("chat_from_id")] public FSharpOption<int> amw;
-        [JsonProperty("call_access_hash")] public FSharpOption<long> amx;
-        [JsonProperty("chat_id")] public FSharpOption<int> amy;
-        [JsonProperty("from_id")] public FSharpOption<int> amz;
-        [JsonProperty("encryption_id")] public FSharpOption<int> ana;
+        [JsonProperty("chat_from_id")] public FSharpOption<int> chatFromId;
+        [JsonProperty("call_access_hash")] public FSharpOption<long> callAccessHash;
+        [JsonProperty("chat_id")] public FSharpOption<int> chatId;
+        [JsonProperty("from_id")] public FSharpOption<int> fromId;
+        [JsonProperty("encryption_id")] public FSharpOption<int> encryptionId;
         /// <summary>DC_UPDATE: the data centre's id and its "ip:port".</summary>
-        [JsonProperty("dc")] public FSharpOption<int> anb;
-        [JsonProperty("addr")] public FSharpOption<string> anc;
-        [JsonProperty("mention")] public FSharpOption<int> ane;
-        [JsonProperty("silent")] public FSharpOption<int> anf;
+        [JsonProperty("dc")] public FSharpOption<int> dc;
+        [JsonProperty("addr")] public FSharpOption<string> addr;
+        [JsonProperty("mention")] public FSharpOption<int> mention;
+        [JsonProperty("silent")] public FSharpOption<int> silent;
     }
 
     /// <summary>
@@ -46,6 +46,6 @@ namespace Messenger.Android.Notifications
 
         /// <summary>The chat the push is about: its channel, chat, sender or secret chat id, in that order.</summary>
         [JsonIgnore]
-        public FSharpOption<long> Peer => NotificationActions.getPeerId(anm.amv, anm.amy, anm.amz, anm.ana, FSharpOption<string>.Some(anj));
+        public FSharpOption<long> Peer => NotificationActions.getPeerId(anm.channelId, anm.chatId, anm.fromId, anm.encryptionId, FSharpOption<string>.Some(anj));
     }
 }

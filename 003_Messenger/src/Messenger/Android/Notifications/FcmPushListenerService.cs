@@ -63,9 +63,9 @@ namespace Messenger.Android.Notifications {
 			if (string.Equals(name, "DC_UPDATE")) {
 				var up = payload.anm;
 
-				if (up.anc != null && up.anb != null) {
-					var ep = up.anc.Value;
-					var id = up.anb.Value;
+				if (up.addr != null && up.dc != null) {
+					var ep = up.addr.Value;
+					var id = up.dc.Value;
 
 					try {
 						var x = ep.Split(':');
@@ -418,7 +418,7 @@ namespace Messenger.Android.Notifications {
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "PINNED_TEXT")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedTextChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -426,7 +426,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_NOTEXT")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedNoTextChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -434,7 +434,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_PHOTO")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedPhotoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -442,7 +442,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_VIDEO")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVideoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -450,7 +450,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_ROUND")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRoundChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -458,7 +458,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_DOC")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRoundChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -468,7 +468,7 @@ namespace Messenger.Android.Notifications {
 			} else if (string.Equals(name, "PINNED_STICKER")) {
 				return PayloadHelpers.BuildStickerText(payload, args, null);
 			} else if (string.Equals(name, "PINNED_AUDIO")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVoiceChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -476,7 +476,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_CONTACT")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedContactChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -484,7 +484,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GEO")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -492,7 +492,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GEOLIVE")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeoLiveChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -500,7 +500,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GAME")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGameChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -508,7 +508,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_INVOICE")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedInvoiceChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -516,7 +516,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GIF")) {
-				if ((payload.anm.amw == null)) {
+				if ((payload.anm.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGifChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -553,8 +553,8 @@ namespace Messenger.Android.Notifications {
 			} else if (string.Equals(name, "PHONE_CALL_MISSED")) {
 				global::Log.kprintf<FSharpFunc<FcmPayload, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<FcmPayload, Unit>, Unit, string, Unit, FcmPayload>("PHONE_CALL_MISSED: %A"), global::Log.LogType.Trace).Invoke(payload);
 
-				if (payload.anm.amu != null) {
-					CallManager.CallSession.withCallId(payload.anm.amu.Value, new PayloadHelpers.CallEndHandler());
+				if (payload.anm.callId != null) {
+					CallManager.CallSession.withCallId(payload.anm.callId.Value, new PayloadHelpers.CallEndHandler());
 				}
 
 				var x = Strings.CallMessageIncomingMissed;

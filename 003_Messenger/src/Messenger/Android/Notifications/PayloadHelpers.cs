@@ -7,14 +7,14 @@ namespace Messenger.Android.Notifications
     static class PayloadHelpers
     {
         /// <summary>
-        /// Compares ana, anb, anc, ane and anf in that order, returning the first non-zero result.
+        /// Compares encryptionId, dc, addr, mention and silent in that order, returning the first non-zero result.
         /// The structural comparer orders None before Some, and Some values by their contents.
         /// </summary>
         internal static int CompareCustomPayload(Messenger.Android.Notifications.CustomPayload _this, Messenger.Android.Notifications.CustomPayload obj, Unit unitVar)
         {
             // Returning early keeps later fields from being compared once an earlier one has
             // decided the order.
-            int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.ana, obj.ana);
+            int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.encryptionId, obj.encryptionId);
             if (first < 0)
             {
                 return first;
@@ -25,7 +25,7 @@ namespace Messenger.Android.Notifications
                 {
                     return first;
                 }
-                int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.anb, obj.anb);
+                int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.dc, obj.dc);
                 if (second < 0)
                 {
                     return second;
@@ -36,7 +36,7 @@ namespace Messenger.Android.Notifications
                     {
                         return second;
                     }
-                    int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, _this.anc, obj.anc);
+                    int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(LanguagePrimitives.GenericComparer, _this.addr, obj.addr);
                     if (third < 0)
                     {
                         return third;
@@ -47,7 +47,7 @@ namespace Messenger.Android.Notifications
                         {
                             return third;
                         }
-                        int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.ane, obj.ane);
+                        int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.mention, obj.mention);
                         if (fourth < 0)
                         {
                             return fourth;
@@ -58,14 +58,14 @@ namespace Messenger.Android.Notifications
                             {
                                 return fourth;
                             }
-                            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.anf, obj.anf);
+                            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.silent, obj.silent);
                         }
                     }
                 }
             }
         }
         /// <summary>
-        /// Compares amw, amx, amy and amz in that order, then hands off to CompareCustomPayload for
+        /// Compares chatFromId, callAccessHash, chatId and fromId in that order, then hands off to CompareCustomPayload for
         /// the rest. The first non-zero result decides, so field order here sets the sort order.
         /// </summary>
         internal static int CompareCustomPayloadAfter(Messenger.Android.Notifications.CustomPayload _this, Messenger.Android.Notifications.CustomPayload obj, int n, Unit unitVar)
@@ -78,7 +78,7 @@ namespace Messenger.Android.Notifications
             }
             else
             {
-                int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.amw, obj.amw);
+                int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.chatFromId, obj.chatFromId);
                 if (first < 0)
                 {
                     return first;
@@ -89,7 +89,7 @@ namespace Messenger.Android.Notifications
                     {
                         return first;
                     }
-                    int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<long>>(LanguagePrimitives.GenericComparer, _this.amx, obj.amx);
+                    int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<long>>(LanguagePrimitives.GenericComparer, _this.callAccessHash, obj.callAccessHash);
                     if (second < 0)
                     {
                         return second;
@@ -100,7 +100,7 @@ namespace Messenger.Android.Notifications
                         {
                             return second;
                         }
-                        int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.amy, obj.amy);
+                        int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.chatId, obj.chatId);
                         if (third < 0)
                         {
                             return third;
@@ -111,7 +111,7 @@ namespace Messenger.Android.Notifications
                             {
                                 return third;
                             }
-                            int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.amz, obj.amz);
+                            int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(LanguagePrimitives.GenericComparer, _this.fromId, obj.fromId);
                             if (fourth < 0)
                             {
                                 return fourth;
@@ -123,7 +123,7 @@ namespace Messenger.Android.Notifications
                                     return fourth;
                                 }
                                 // Only when all four fields here tie does the comparison continue
-                                // with ana and the fields after it.
+                                // with encryptionId and the fields after it.
                                 return PayloadHelpers.CompareCustomPayload(_this, obj, (Unit)null);
                             }
                         }
@@ -137,7 +137,7 @@ namespace Messenger.Android.Notifications
         /// </summary>
         internal static int CompareCustomPayloadWith(IComparer comp, Messenger.Android.Notifications.CustomPayload _this, Messenger.Android.Notifications.CustomPayload objTemp, Unit unitVar)
         {
-            int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.ana, objTemp.ana);
+            int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.encryptionId, objTemp.encryptionId);
             if (first < 0)
             {
                 return first;
@@ -148,7 +148,7 @@ namespace Messenger.Android.Notifications
                 {
                     return first;
                 }
-                int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.anb, objTemp.anb);
+                int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.dc, objTemp.dc);
                 if (second < 0)
                 {
                     return second;
@@ -159,7 +159,7 @@ namespace Messenger.Android.Notifications
                     {
                         return second;
                     }
-                    int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, _this.anc, objTemp.anc);
+                    int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<string>>(comp, _this.addr, objTemp.addr);
                     if (third < 0)
                     {
                         return third;
@@ -170,7 +170,7 @@ namespace Messenger.Android.Notifications
                         {
                             return third;
                         }
-                        int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.ane, objTemp.ane);
+                        int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.mention, objTemp.mention);
                         if (fourth < 0)
                         {
                             return fourth;
@@ -181,7 +181,7 @@ namespace Messenger.Android.Notifications
                             {
                                 return fourth;
                             }
-                            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.anf, objTemp.anf);
+                            return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.silent, objTemp.silent);
                         }
                     }
                 }
@@ -199,7 +199,7 @@ namespace Messenger.Android.Notifications
             }
             else
             {
-                int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amw, objTemp.amw);
+                int first = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.chatFromId, objTemp.chatFromId);
                 if (first < 0)
                 {
                     return first;
@@ -210,7 +210,7 @@ namespace Messenger.Android.Notifications
                     {
                         return first;
                     }
-                    int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<long>>(comp, _this.amx, objTemp.amx);
+                    int second = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<long>>(comp, _this.callAccessHash, objTemp.callAccessHash);
                     if (second < 0)
                     {
                         return second;
@@ -221,7 +221,7 @@ namespace Messenger.Android.Notifications
                         {
                             return second;
                         }
-                        int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amy, objTemp.amy);
+                        int third = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.chatId, objTemp.chatId);
                         if (third < 0)
                         {
                             return third;
@@ -232,7 +232,7 @@ namespace Messenger.Android.Notifications
                             {
                                 return third;
                             }
-                            int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amz, objTemp.amz);
+                            int fourth = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<int>>(comp, _this.fromId, objTemp.fromId);
                             if (fourth < 0)
                             {
                                 return fourth;
@@ -243,7 +243,7 @@ namespace Messenger.Android.Notifications
                                 {
                                     return fourth;
                                 }
-                                // Reaching here means amw through amz all tied under comp.
+                                // Reaching here means chatFromId through fromId all tied under comp.
                                 return PayloadHelpers.CompareCustomPayloadWith(comp, _this, objTemp, (Unit)null);
                             }
                         }
@@ -260,47 +260,47 @@ namespace Messenger.Android.Notifications
         {
             // The seed of 0 contributes nothing on the first step, because both shifts of 0 are 0.
             int hash = 0;
-            // Fields are folded in from anf back to amt, the reverse of declaration order, so
+            // Fields are folded in from silent back to msgId, the reverse of declaration order, so
             // moving a line changes every hash value. Each step is hash = -1640531527 + fieldHash
             // + (hash << 6) + (hash >> 2), with int arithmetic wrapping silently on overflow.
-            // Starting from 0, the first step gives -1640531527 plus the hash of anf.
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.anf) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.ane) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.anc) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.anb) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.ana) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amz) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amy) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<long>>(comp, _this.amx) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amw) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amv) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.amu) + ((hash << 6) + (hash >> 2)));
-            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amt) + ((hash << 6) + (hash >> 2)));
+            // Starting from 0, the first step gives -1640531527 plus the hash of silent.
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.silent) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.mention) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.addr) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.dc) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.encryptionId) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.fromId) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.chatId) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<long>>(comp, _this.callAccessHash) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.chatFromId) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.channelId) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<string>>(comp, _this.callId) + ((hash << 6) + (hash >> 2)));
+            hash = -1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<int>>(comp, _this.msgId) + ((hash << 6) + (hash >> 2)));
             return hash;
         }
         /// <summary>
-        /// Compares amx through anf with the given comparer and stops at the first mismatch. amt,
-        /// amu, amv and amw are not read here.
+        /// Compares callAccessHash through silent with the given comparer and stops at the first mismatch. msgId,
+        /// callId, channelId and chatFromId are not read here.
         /// </summary>
         internal static bool EqualsCustomPayloadWith(Messenger.Android.Notifications.CustomPayload _this, Messenger.Android.Notifications.CustomPayload that, IEqualityComparer comp, Unit unitVar)
         {
-            // amx is checked first. Any mismatch returns false without reading the remaining
+            // callAccessHash is checked first. Any mismatch returns false without reading the remaining
             // fields.
-            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<long>>(comp, _this.amx, that.amx))
+            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<long>>(comp, _this.callAccessHash, that.callAccessHash))
             {
-                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amy, that.amy))
+                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.chatId, that.chatId))
                 {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.amz, that.amz))
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.fromId, that.fromId))
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.ana, that.ana))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.encryptionId, that.encryptionId))
                         {
-                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.anb, that.anb))
+                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.dc, that.dc))
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, _this.anc, that.anc))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<string>>(comp, _this.addr, that.addr))
                                 {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.ane, that.ane))
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.mention, that.mention))
                                     {
-                                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.anf, that.anf);
+                                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<int>>(comp, _this.silent, that.silent);
                                     }
                                     else
                                     {
@@ -338,31 +338,31 @@ namespace Messenger.Android.Notifications
             }
         }
         /// <summary>
-        /// Compares amv through anf with ER semantics, stopping at the first mismatch. Under these
+        /// Compares channelId through silent with ER semantics, stopping at the first mismatch. Under these
         /// semantics NaN equals itself, which makes the relation usable as an identity.
         /// </summary>
         internal static bool EqualsCustomPayload(Messenger.Android.Notifications.CustomPayload _this, Messenger.Android.Notifications.CustomPayload obj, Unit unitVar)
         {
-            // amt and amu are not part of this check.
-            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.amv, obj.amv))
+            // msgId and callId are not part of this check.
+            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.channelId, obj.channelId))
             {
-                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.amw, obj.amw))
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.chatFromId, obj.chatFromId))
                 {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<long>>(_this.amx, obj.amx))
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<long>>(_this.callAccessHash, obj.callAccessHash))
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.amy, obj.amy))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.chatId, obj.chatId))
                         {
-                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.amz, obj.amz))
+                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.fromId, obj.fromId))
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.ana, obj.ana))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.encryptionId, obj.encryptionId))
                                 {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.anb, obj.anb))
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.dc, obj.dc))
                                     {
-                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(_this.anc, obj.anc))
+                                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<string>>(_this.addr, obj.addr))
                                         {
-                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.ane, obj.ane))
+                                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.mention, obj.mention))
                                             {
-                                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.anf, obj.anf);
+                                                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<int>>(_this.silent, obj.silent);
                                             }
                                             else
                                             {
@@ -411,14 +411,14 @@ namespace Messenger.Android.Notifications
         }
         /// <summary>
         /// Builds the sticker notification title and text. It takes one of three paths, depending
-        /// on whether amw is set and on which args entry holds a non-empty prefix. It always
+        /// on whether chatFromId is set and on which args entry holds a non-empty prefix. It always
         /// returns Some.
         /// </summary>
         internal static FSharpOption<Tuple<string, string>> BuildStickerText(Messenger.Android.Notifications.FcmPayload payload, string[] args, Unit unitVar)
         {
-            // An unset amw selects the channel-message strings. A set amw selects the
+            // An unset chatFromId selects the channel-message strings. A set chatFromId selects the
             // pinned-sticker strings.
-            if (payload.anm.amw == null)
+            if (payload.anm.chatFromId == null)
             {
                 // args[1], when present and non-empty, is put in front of the sticker label. For
                 // example, "X" gives the title "X " followed by AttachSticker.
@@ -449,7 +449,7 @@ namespace Messenger.Android.Notifications
             else
             {
                 // This branch reads args[1] without a length check, so args must hold at least two
-                // entries when amw is set and args[2] is empty or absent.
+                // entries when chatFromId is set and args[2] is empty or absent.
                 FSharpFunc<string, FSharpFunc<string, string>> format = PrintfModule.PrintFormatToStringThen<FSharpFunc<string, FSharpFunc<string, string>>>(new PrintfFormat<FSharpFunc<string, FSharpFunc<string, string>>, Unit, string, string, Tuple<string, string>>("%s %s"));
                 string title = FSharpFunc<string, string>.InvokeFast<string>(new PayloadHelpers.StringFuncCurryD(format), args[1], global::Localization.Resources.AttachSticker);
                 string text = Messenger.Android.Localization.LocalizationController.formatString(global::Localization.Resources.NotificationActionPinnedSticker, args);
@@ -778,8 +778,8 @@ namespace Messenger.Android.Notifications
                 string title = tupledArg.Item1;
                 string text = tupledArg.Item2;
                 // The peer comes from the payload's Peer. The extra key comes from anl and the
-                // extra value from anm.amt, filling positions three, four and five.
-                return new Tuple<string, string, FSharpOption<long>, FSharpOption<string>, FSharpOption<int>>(title, text, this.payload.Peer, this.payload.anl, this.payload.anm.amt);
+                // extra value from anm.msgId, filling positions three, four and five.
+                return new Tuple<string, string, FSharpOption<long>, FSharpOption<string>, FSharpOption<int>>(title, text, this.payload.Peer, this.payload.anl, this.payload.anm.msgId);
             }
         }
         /// <summary>
