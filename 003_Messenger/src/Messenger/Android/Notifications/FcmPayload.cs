@@ -35,17 +35,17 @@ namespace Messenger.Android.Notifications
     [Serializable]
     public sealed class FcmPayload
     {
-        [JsonProperty("loc_args")] public string[] ani = new string[0];
-        [JsonProperty("loc_key")] public string anj;
-        [JsonProperty("sound")] public FSharpOption<string> anl;
-        [JsonProperty("custom")] public CustomPayload anm = new CustomPayload();
+        [JsonProperty("loc_args")] public string[] locArgs = new string[0];
+        [JsonProperty("loc_key")] public string locKey;
+        [JsonProperty("sound")] public FSharpOption<string> sound;
+        [JsonProperty("custom")] public CustomPayload custom = new CustomPayload();
 
         /// <summary>A push without a localization key names no text to show or job to run.</summary>
         [JsonIgnore]
-        public bool CanBeProcessed => !string.IsNullOrEmpty(anj);
+        public bool CanBeProcessed => !string.IsNullOrEmpty(locKey);
 
         /// <summary>The chat the push is about: its channel, chat, sender or secret chat id, in that order.</summary>
         [JsonIgnore]
-        public FSharpOption<long> Peer => NotificationActions.getPeerId(anm.channelId, anm.chatId, anm.fromId, anm.encryptionId, FSharpOption<string>.Some(anj));
+        public FSharpOption<long> Peer => NotificationActions.getPeerId(custom.channelId, custom.chatId, custom.fromId, custom.encryptionId, FSharpOption<string>.Some(locKey));
     }
 }

@@ -57,11 +57,11 @@ namespace Messenger.Android.Notifications {
 		}
 
 		internal FSharpOption<Tuple<string, string>> getTitleAndText(FcmPayload payload) {
-			var args = payload.ani;
-			var name = payload.anj;
+			var args = payload.locArgs;
+			var name = payload.locKey;
 
 			if (string.Equals(name, "DC_UPDATE")) {
-				var up = payload.anm;
+				var up = payload.custom;
 
 				if (up.addr != null && up.dc != null) {
 					var ep = up.addr.Value;
@@ -418,7 +418,7 @@ namespace Messenger.Android.Notifications {
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(args[1], y));
 			} else if (string.Equals(name, "PINNED_TEXT")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedTextChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -426,7 +426,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_NOTEXT")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedNoTextChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -434,7 +434,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_PHOTO")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedPhotoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -442,7 +442,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_VIDEO")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVideoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -450,7 +450,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_ROUND")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRoundChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -458,7 +458,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_DOC")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRoundChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -468,7 +468,7 @@ namespace Messenger.Android.Notifications {
 			} else if (string.Equals(name, "PINNED_STICKER")) {
 				return PayloadHelpers.BuildStickerText(payload, args, null);
 			} else if (string.Equals(name, "PINNED_AUDIO")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedVoiceChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -476,7 +476,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_CONTACT")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedContactChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -484,7 +484,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GEO")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeoChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -492,7 +492,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GEOLIVE")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGeoLiveChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -500,7 +500,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GAME")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGameChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -508,7 +508,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_INVOICE")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedInvoiceChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -516,7 +516,7 @@ namespace Messenger.Android.Notifications {
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_GIF")) {
-				if ((payload.anm.chatFromId == null)) {
+				if ((payload.custom.chatFromId == null)) {
 					var y = LocalizationController.formatString(Strings.NotificationActionPinnedGifChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
@@ -546,15 +546,15 @@ namespace Messenger.Android.Notifications {
 				return null;
 			} else if (string.Equals(name, "PHONE_CALL_REQUEST")) {
 				AppModule.initModule();
-				if (payload.ani.Length > 1) {
+				if (payload.locArgs.Length > 1) {
 					PayloadHelpers.HandleCallPush(payload, null);
 				}
 				return null;
 			} else if (string.Equals(name, "PHONE_CALL_MISSED")) {
 				global::Log.kprintf<FSharpFunc<FcmPayload, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<FcmPayload, Unit>, Unit, string, Unit, FcmPayload>("PHONE_CALL_MISSED: %A"), global::Log.LogType.Trace).Invoke(payload);
 
-				if (payload.anm.callId != null) {
-					CallManager.CallSession.withCallId(payload.anm.callId.Value, new PayloadHelpers.CallEndHandler());
+				if (payload.custom.callId != null) {
+					CallManager.CallSession.withCallId(payload.custom.callId.Value, new PayloadHelpers.CallEndHandler());
 				}
 
 				var x = Strings.CallMessageIncomingMissed;
@@ -562,7 +562,7 @@ namespace Messenger.Android.Notifications {
 
 				return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(x, y));
 			} else {
-				global::Log.kprintf<FSharpFunc<string, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("unhandled loc_key = \"%s\""), global::Log.LogType.Error).Invoke(payload.anj);
+				global::Log.kprintf<FSharpFunc<string, Unit>>("Messenger/Android/FcmPushListenerService", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("unhandled loc_key = \"%s\""), global::Log.LogType.Error).Invoke(payload.locKey);
 
 				return null;
 			}

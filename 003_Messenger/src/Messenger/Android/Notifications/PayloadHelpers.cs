@@ -418,7 +418,7 @@ namespace Messenger.Android.Notifications
         {
             // An unset chatFromId selects the channel-message strings. A set chatFromId selects the
             // pinned-sticker strings.
-            if (payload.anm.chatFromId == null)
+            if (payload.custom.chatFromId == null)
             {
                 // args[1], when present and non-empty, is put in front of the sticker label. For
                 // example, "X" gives the title "X " followed by AttachSticker.
@@ -610,7 +610,7 @@ namespace Messenger.Android.Notifications
         /// </summary>
         internal static void HandleCallPush(Messenger.Android.Notifications.FcmPayload payload, Unit unitVar)
         {
-            global::Log.trace("Messenger/Android/FcmPushListenerService").Invoke("Call push from " + payload.ani[0]);
+            global::Log.trace("Messenger/Android/FcmPushListenerService").Invoke("Call push from " + payload.locArgs[0]);
         }
         /// <summary>
         /// Ends the call with the given internal call id. Returns null as unit.
@@ -777,9 +777,9 @@ namespace Messenger.Android.Notifications
             {
                 string title = tupledArg.Item1;
                 string text = tupledArg.Item2;
-                // The peer comes from the payload's Peer. The extra key comes from anl and the
-                // extra value from anm.msgId, filling positions three, four and five.
-                return new Tuple<string, string, FSharpOption<long>, FSharpOption<string>, FSharpOption<int>>(title, text, this.payload.Peer, this.payload.anl, this.payload.anm.msgId);
+                // The peer comes from the payload's Peer. The extra key comes from sound and the
+                // extra value from custom.msgId, filling positions three, four and five.
+                return new Tuple<string, string, FSharpOption<long>, FSharpOption<string>, FSharpOption<int>>(title, text, this.payload.Peer, this.payload.sound, this.payload.custom.msgId);
             }
         }
         /// <summary>
