@@ -64,7 +64,7 @@ namespace Messenger
             FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(((Func<ViewElement>)(() =>
             {
                 // null is how the F# unit argument is passed.
-                ViewElement arg_1 = (navigationPanelPage_).whp.Invoke(null);
+                ViewElement arg_1 = navigationPanelPage_.view.Invoke(null);
                 AttributeKey<int> propKey = ViewAttributes.RowAttribKey;
                 // Row 1 is the Auto row declared in rowDefs.
                 int t = 1;
@@ -131,7 +131,7 @@ namespace Messenger
             NavigationPanelPage navigationPanelPage_ = _pat0.Value.Item1;
             FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(((Func<ViewElement>)(() =>
             {
-                ViewElement arg_1 = (navigationPanelPage_).whp.Invoke(null);
+                ViewElement arg_1 = navigationPanelPage_.view.Invoke(null);
                 AttributeKey<int> propKey = ViewAttributes.RowAttribKey;
                 int t = 1;
                 return arg_1.WithAttribute<int>(propKey, t);
@@ -186,7 +186,7 @@ namespace Messenger
             NavigationPanelPage navigationPanelPage_ = _pat0.Value.Item1;
             FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(((Func<ViewElement>)(() =>
             {
-                ViewElement arg_1 = (navigationPanelPage_).whp.Invoke(null);
+                ViewElement arg_1 = navigationPanelPage_.view.Invoke(null);
                 AttributeKey<int> propKey = ViewAttributes.RowAttribKey;
                 int t = 1;
                 return arg_1.WithAttribute<int>(propKey, t);
@@ -241,7 +241,7 @@ namespace Messenger
             NavigationPanelPage navigationPanelPage_ = _pat0.Value.Item1;
             FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(((Func<ViewElement>)(() =>
             {
-                ViewElement arg_1 = (navigationPanelPage_).whp.Invoke(null);
+                ViewElement arg_1 = navigationPanelPage_.view.Invoke(null);
                 AttributeKey<int> propKey = ViewAttributes.RowAttribKey;
                 int t = 1;
                 return arg_1.WithAttribute<int>(propKey, t);

@@ -20,7 +20,7 @@ namespace Messenger {
       FSharpList<Fabulous.ViewElement> d = FSharpList<Fabulous.ViewElement>.Empty;
       // The panel is placed in row 1, the Auto row, so it takes only the height it needs. Unit is
       // passed as null because that is how F# represents unit.
-      Fabulous.ViewElement d1 = b.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
+      Fabulous.ViewElement d1 = b.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
       viewElementList = FSharpList<Fabulous.ViewElement>.Cons(d1, d);
       // The content gets no row attribute, so the grid places it in row 0, the Star row, which
       // takes the remaining height.
@@ -87,7 +87,7 @@ namespace Messenger {
       NavigationPanelPage b = a.Value.Item1;
       FSharpList<Fabulous.ViewElement> viewElementList;
       FSharpList<Fabulous.ViewElement> d = FSharpList<Fabulous.ViewElement>.Empty;
-      Fabulous.ViewElement d1 = b.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
+      Fabulous.ViewElement d1 = b.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
       viewElementList = FSharpList<Fabulous.ViewElement>.Cons(d1, d);
       Fabulous.ViewElement d2 = arg;
       FSharpList<Fabulous.ViewElement> fvesChildren = FSharpList<Fabulous.ViewElement>.Cons(d2, viewElementList);
@@ -141,7 +141,7 @@ namespace Messenger {
       NavigationPanelPage b = a.Value.Item1;
       FSharpList<Fabulous.ViewElement> viewElementList;
       FSharpList<Fabulous.ViewElement> d = FSharpList<Fabulous.ViewElement>.Empty;
-      Fabulous.ViewElement d1 = b.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
+      Fabulous.ViewElement d1 = b.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
       viewElementList = FSharpList<Fabulous.ViewElement>.Cons(d1, d);
       Fabulous.ViewElement d2 = arg;
       FSharpList<Fabulous.ViewElement> fvesChildren = FSharpList<Fabulous.ViewElement>.Cons(d2, viewElementList);
@@ -195,7 +195,7 @@ namespace Messenger {
       NavigationPanelPage b = a.Value.Item1;
       FSharpList<Fabulous.ViewElement> viewElementList;
       FSharpList<Fabulous.ViewElement> d = FSharpList<Fabulous.ViewElement>.Empty;
-      Fabulous.ViewElement d1 = b.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
+      Fabulous.ViewElement d1 = b.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
       viewElementList = FSharpList<Fabulous.ViewElement>.Cons(d1, d);
       Fabulous.ViewElement d2 = arg;
       FSharpList<Fabulous.ViewElement> fvesChildren = FSharpList<Fabulous.ViewElement>.Cons(d2, viewElementList);
@@ -249,7 +249,7 @@ namespace Messenger {
       NavigationPanelPage b = a.Value.Item1;
       FSharpList<Fabulous.ViewElement> viewElementList;
       FSharpList<Fabulous.ViewElement> d = FSharpList<Fabulous.ViewElement>.Empty;
-      Fabulous.ViewElement d1 = b.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
+      Fabulous.ViewElement d1 = b.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1);
       viewElementList = FSharpList<Fabulous.ViewElement>.Cons(d1, d);
       Fabulous.ViewElement d2 = arg;
       FSharpList<Fabulous.ViewElement> fvesChildren = FSharpList<Fabulous.ViewElement>.Cons(d2, viewElementList);

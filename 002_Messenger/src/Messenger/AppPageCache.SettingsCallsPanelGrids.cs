@@ -65,8 +65,8 @@ namespace Messenger {
             // None. Only the panel page (Item1) is used; Item2 is not read here.
             var backButton = tupledArg.Value.Item1;
             // The content gets no Row attribute, so it sits in row 0; the panel is set to row 1.
-            // The null argument is F#'s unit value passed to whp.
-            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
+            // The null argument is F#'s unit value passed to view.
+            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
             FSharpList<Dimension> columnDefinitions = FSharpList<Dimension>.Cons(Dimension.Star, (FSharpList<Dimension>.Empty));
             // Row 0 is star and row 1 is auto, so the panel takes its own height and the content
             // fills the rest. On an 800-unit-high grid with a 60-unit panel, the content gets 740.
@@ -125,7 +125,7 @@ namespace Messenger {
         {
             var tupledArg = navigationPanelPage;
             var backButton = tupledArg.Value.Item1;
-            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
+            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
             FSharpList<Dimension> columnDefinitions = FSharpList<Dimension>.Cons(Dimension.Star, (FSharpList<Dimension>.Empty));
             FSharpList<Dimension> rowDefinitions = FSharpList<Dimension>.Cons(Dimension.Star, FSharpList<Dimension>.Cons(Dimension.Auto, (FSharpList<Dimension>.Empty)));
             var attribs = new Fabulous.AttributesBuilder(5);
@@ -178,7 +178,7 @@ namespace Messenger {
         {
             var tupledArg = navigationPanelPage;
             var backButton = tupledArg.Value.Item1;
-            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
+            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
             FSharpList<Dimension> columnDefinitions = FSharpList<Dimension>.Cons(Dimension.Star, (FSharpList<Dimension>.Empty));
             FSharpList<Dimension> rowDefinitions = FSharpList<Dimension>.Cons(Dimension.Star, FSharpList<Dimension>.Cons(Dimension.Auto, (FSharpList<Dimension>.Empty)));
             var attribs = new Fabulous.AttributesBuilder(5);
@@ -228,7 +228,7 @@ namespace Messenger {
         {
             var tupledArg = navigationPanelPage;
             var backButton = tupledArg.Value.Item1;
-            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
+            FSharpList<ViewElement> children = FSharpList<ViewElement>.Cons(arg, FSharpList<ViewElement>.Cons(backButton.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), (FSharpList<ViewElement>.Empty)));
             FSharpList<Dimension> columnDefinitions = FSharpList<Dimension>.Cons(Dimension.Star, (FSharpList<Dimension>.Empty));
             FSharpList<Dimension> rowDefinitions = FSharpList<Dimension>.Cons(Dimension.Star, FSharpList<Dimension>.Cons(Dimension.Auto, (FSharpList<Dimension>.Empty)));
             var attribs = new Fabulous.AttributesBuilder(5);

@@ -23,8 +23,8 @@ namespace Messenger
 			NavigationPanelPage _arg_1 = pageProp.Value.Item1;
 
 			// The content goes first with no Row attribute, so it lands in row 0, and the panel is
-			// pinned to row 1. Null is passed to whp because F# Unit is null at runtime.
-			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.whp.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
+			// pinned to row 1. Null is passed to view because F# Unit is null at runtime.
+			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.view.Invoke(null).WithAttribute<int>(ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> columnDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty);
 			// Row 0 is Star and row 1 is Auto, so the panel takes its measured height and the
 			// content fills the rest. For example, 800 of height with a 56-high panel leaves 744
@@ -95,7 +95,7 @@ namespace Messenger
 			// A None argument throws here, as in BuildNavigationGrid.
 			NavigationPanelPage _arg_1 = pageProp.Value.Item1;
 
-			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.whp.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
+			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.view.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> columnDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty);
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> rowDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Auto, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty));
 
@@ -144,7 +144,7 @@ namespace Messenger
 			FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>>> pageProp = navigationPanelPage;
 			NavigationPanelPage _arg_1 = pageProp.Value.Item1;
 
-			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.whp.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
+			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.view.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> columnDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty);
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> rowDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Auto, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty));
 
@@ -193,7 +193,7 @@ namespace Messenger
 			FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>>> pageProp = navigationPanelPage;
 			NavigationPanelPage _arg_1 = pageProp.Value.Item1;
 
-			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.whp.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
+			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.view.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> columnDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty);
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> rowDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Auto, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty));
 
@@ -242,7 +242,7 @@ namespace Messenger
 			FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Core.Unit>>> pageProp = navigationPanelPage;
 			NavigationPanelPage _arg_1 = pageProp.Value.Item1;
 
-			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.whp.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
+			FSharpList<Fabulous.ViewElement> children = FSharpList<Fabulous.ViewElement>.Cons(arg, FSharpList<Fabulous.ViewElement>.Cons(_arg_1.view.Invoke(null).WithAttribute<int>(Fabulous.XamarinForms.ViewAttributes.RowAttribKey, 1), FSharpList<Fabulous.ViewElement>.Empty));
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> columnDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty);
 			FSharpList<Fabulous.XamarinForms.InputTypes.Dimension> rowDefs = FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Star, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Cons(Fabulous.XamarinForms.InputTypes.Dimension.Auto, FSharpList<Fabulous.XamarinForms.InputTypes.Dimension>.Empty));
 

@@ -47,7 +47,7 @@ namespace Messenger {
 			NavigationPanelPage panel = navigationPanelPage.Value.Item1;
 			// arg carries no row attribute, so it sits in row 0, and the panel is placed in row 1.
 			// Invoke(null) passes F# unit, which is null at runtime.
-			ViewElement[] children = { arg, panel.whp.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
+			ViewElement[] children = { arg, panel.view.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
 			InputTypes.Dimension[] columns = { InputTypes.Dimension.Star };
 			// Star then Auto means the panel takes its own height and the content fills the rest.
 			// With zero row spacing, an 800-unit grid and a 56-unit panel leave 744 for the
@@ -88,7 +88,7 @@ namespace Messenger {
 		internal static ViewElement BuildNavigationGridSecond(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar)
 		{
 			NavigationPanelPage panel = navigationPanelPage.Value.Item1;
-			ViewElement[] children = { arg, panel.whp.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
+			ViewElement[] children = { arg, panel.view.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
 			InputTypes.Dimension[] columns = { InputTypes.Dimension.Star };
 			InputTypes.Dimension[] rows = { InputTypes.Dimension.Star, InputTypes.Dimension.Auto };
 			var attribs = new AttributesBuilder(5);
@@ -125,7 +125,7 @@ namespace Messenger {
 		internal static ViewElement BuildNavigationGridThird2(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar)
 		{
 			NavigationPanelPage panel = navigationPanelPage.Value.Item1;
-			ViewElement[] children = { arg, panel.whp.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
+			ViewElement[] children = { arg, panel.view.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
 			InputTypes.Dimension[] columns = { InputTypes.Dimension.Star };
 			InputTypes.Dimension[] rows = { InputTypes.Dimension.Star, InputTypes.Dimension.Auto };
 			var attribs = new AttributesBuilder(5);
@@ -162,7 +162,7 @@ namespace Messenger {
 		internal static ViewElement BuildNavigationGridFourth2(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar)
 		{
 			NavigationPanelPage panel = navigationPanelPage.Value.Item1;
-			ViewElement[] children = { arg, panel.whp.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
+			ViewElement[] children = { arg, panel.view.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) };
 			InputTypes.Dimension[] columns = { InputTypes.Dimension.Star };
 			InputTypes.Dimension[] rows = { InputTypes.Dimension.Star, InputTypes.Dimension.Auto };
 			var attribs = new AttributesBuilder(5);

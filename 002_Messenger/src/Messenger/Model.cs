@@ -144,16 +144,16 @@ namespace Messenger
     }
 
     /// <summary>
-    /// The bottom navigation panel of a main page: whp gives its current view.
+    /// The bottom navigation panel of a main page: view gives its current view.
     /// </summary>
     [Serializable]
     public sealed class NavigationPanelPage
     {
-        public readonly FSharpFunc<Unit, ViewElement> whp;
+        public readonly FSharpFunc<Unit, ViewElement> view;
 
-        public NavigationPanelPage(FSharpFunc<Unit, ViewElement> whp)
+        public NavigationPanelPage(FSharpFunc<Unit, ViewElement> view)
         {
-            this.whp = whp;
+            this.view = view;
         }
     }
 
