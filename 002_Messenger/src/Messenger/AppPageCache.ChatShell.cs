@@ -138,7 +138,7 @@ public static partial class AppPageCache
                 this.stateIndex = 3;
                 // The extension's view is built at the moment it is yielded, not when the sequence
                 // is created.
-                this.current = mainPageExtension.whm.Invoke((global::Microsoft.FSharp.Core.Unit)null);
+                this.current = mainPageExtension.createView.Invoke(null);
                 return 1;
             }
             // When the extensions run out, state 4 is set before Dispose, so a failing Dispose

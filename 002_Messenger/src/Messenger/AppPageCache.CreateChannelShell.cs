@@ -69,7 +69,7 @@ namespace Messenger
           stateIndex = 3;
           // Each extension that passes the filter adds one element after the grid, in the
           // enumerator's order.
-          current = extension.whm.Invoke(null);
+          current = extension.createView.Invoke(null);
           return 1;
         }
         // The state is set to 4 before disposing, so a throwing Dispose still leaves the sequence

@@ -65,7 +65,7 @@ namespace Messenger
                 if (advance && @enum.MoveNext())
                 {
                     StateIndex = 3;
-                    current = @enum.Current.whm.Invoke(null);
+                    current = @enum.Current.createView.Invoke(null);
                     return 1;
                 }
                 StateIndex = 4;

@@ -112,9 +112,9 @@ namespace Messenger
                 {
                     var ext = this.@enum.Current;
                     this.State = 3;
-                    // Each extension view is built only when its turn comes, with one whm call per
+                    // Each extension view is built only when its turn comes, with one createView call per
                     // yielded element.
-                    this.current = ext.whm.Invoke(null);
+                    this.current = ext.createView.Invoke(null);
                     return 1;
                 }
 
@@ -195,7 +195,7 @@ namespace Messenger
             {
                 // A fresh enumeration restarts at state 0 but shares the same FSharpRef cells. It
                 // therefore rebuilds the grid from their contents at that moment and invokes each
-                // extension's whm again.
+                // extension's createView again.
                 return new global::Messenger.AppPageCache.PageLayoutSequence(this.stickerPanelPage, this.hoverPage, this.addContentSafeAreaPadding, this.navigationPanelPage, this.loop, this.dispatch, null, 0, null);
             }
         }

@@ -117,7 +117,7 @@ namespace Messenger
             List<ViewElement> children = new List<ViewElement> { content };
             foreach (MainPageExtension extension in PageExtensions.extensions)
                 if (extension.isVisible.Invoke(null))
-                    children.Add(extension.whm.Invoke(null));
+                    children.Add(extension.createView.Invoke(null));
             FSharpOption<HoverPageModel> hover = hoverPage.contents;
             if (hover != null)
                 children.Add(hover.Value.getView.Invoke(null));

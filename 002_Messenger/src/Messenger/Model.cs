@@ -158,25 +158,23 @@ namespace Messenger
     }
 
     /// <summary>
-    /// A panel every page shows over its content (audio player, back to call, connecting): whm
+    /// A panel every page shows over its content (audio player, back to call, connecting): createView
     /// gives its view, init (re)starts its loop, isVisible tells whether it shows now.
     /// </summary>
     [Serializable]
     public sealed class MainPageExtension
     {
         public readonly AppPage page;
-        public readonly FSharpFunc<Unit, ViewElement> whm;
+        public readonly FSharpFunc<Unit, ViewElement> createView;
         public readonly FSharpFunc<Unit, Unit> init;
         public readonly FSharpFunc<Unit, bool> isVisible;
 
-        public MainPageExtension(AppPage page, FSharpFunc<Unit, ViewElement> whm, FSharpFunc<Unit, Unit> init, FSharpFunc<Unit, bool> isVisible)
+        public MainPageExtension(AppPage page, FSharpFunc<Unit, ViewElement> createView, FSharpFunc<Unit, Unit> init, FSharpFunc<Unit, bool> isVisible)
         {
             this.page = page;
-            this.whm = whm;
+            this.createView = createView;
             this.init = init;
             this.isVisible = isVisible;
         }
-
-        public FSharpFunc<Unit, ViewElement> createView => whm;
     }
 }
