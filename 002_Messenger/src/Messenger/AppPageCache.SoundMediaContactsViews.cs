@@ -21,7 +21,7 @@ namespace Messenger
         /// <summary>
         /// Decides what a back press does on the sound selection page. Open overlays are dealt with
         /// before the page or the navigation stack. A lone hover page is closed. A sticker panel is
-        /// closed only when whl is set. In both of those cases the method returns false without
+        /// closed only when isOpen is set. In both of those cases the method returns false without
         /// calling ValidateNavigationStack. The page's own backPressed callback runs only when
         /// neither overlay is open. _arg2 is the F# unit argument and is never read.
         /// </summary>
@@ -31,7 +31,7 @@ namespace Messenger
             // snapshot even though some branches publish messages.
             global::Microsoft.FSharp.Core.FSharpOption<HoverPageModel> hover = hoverPage.contents;
 
-            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.whk;
+            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.model;
 
             if (backPressed != null)
             {
@@ -55,9 +55,9 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        // When whl is false, the sticker panel stays open and the press falls
+                        // When isOpen is false, the sticker panel stays open and the press falls
                         // through to the stack check.
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             // The mascot fade goes out on the chat page stream before the panel
                             // close goes out on the app stream. Every handler in this file uses
@@ -100,7 +100,7 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -191,7 +191,7 @@ namespace Messenger
         {
             global::Microsoft.FSharp.Core.FSharpOption<HoverPageModel> hover = hoverPage.contents;
 
-            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.whk;
+            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.model;
 
             if (backPressed != null)
             {
@@ -213,9 +213,9 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        // The sticker panel is closed only when whl is set. Otherwise the press
+                        // The sticker panel is closed only when isOpen is set. Otherwise the press
                         // reaches ShouldHandleBackPop.
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -251,7 +251,7 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -333,7 +333,7 @@ namespace Messenger
         {
             global::Microsoft.FSharp.Core.FSharpOption<HoverPageModel> hover = hoverPage.contents;
 
-            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.whk;
+            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.model;
 
             if (backPressed != null)
             {
@@ -355,9 +355,9 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        // The sticker panel is closed only when whl is set. Otherwise the press
+                        // The sticker panel is closed only when isOpen is set. Otherwise the press
                         // reaches ShouldHandleNavPop.
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -393,7 +393,7 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -473,7 +473,7 @@ namespace Messenger
         {
             global::Microsoft.FSharp.Core.FSharpOption<HoverPageModel> hover = hoverPage.contents;
 
-            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.whk;
+            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.model;
 
             if (backPressed != null)
             {
@@ -495,9 +495,9 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        // The sticker panel is closed only when whl is set. Otherwise the press
+                        // The sticker panel is closed only when isOpen is set. Otherwise the press
                         // reaches ShouldHandleStackPop.
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -533,7 +533,7 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -613,7 +613,7 @@ namespace Messenger
         {
             global::Microsoft.FSharp.Core.FSharpOption<HoverPageModel> hover = hoverPage.contents;
 
-            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.whk;
+            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.model;
 
             if (backPressed != null)
             {
@@ -635,9 +635,9 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        // The sticker panel is closed only when whl is set. Otherwise the press
+                        // The sticker panel is closed only when isOpen is set. Otherwise the press
                         // reaches ShouldHandleLastPop.
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -673,7 +673,7 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -753,7 +753,7 @@ namespace Messenger
         {
             global::Microsoft.FSharp.Core.FSharpOption<HoverPageModel> hover = hoverPage.contents;
 
-            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.whk;
+            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.model;
 
             if (backPressed != null)
             {
@@ -775,9 +775,9 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        // The sticker panel is closed only when whl is set. Otherwise the press
+                        // The sticker panel is closed only when isOpen is set. Otherwise the press
                         // reaches CanPopBackstack.
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -813,7 +813,7 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -893,7 +893,7 @@ namespace Messenger
         {
             global::Microsoft.FSharp.Core.FSharpOption<HoverPageModel> hover = hoverPage.contents;
 
-            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.whk;
+            global::Microsoft.FSharp.Core.FSharpOption<StickerPanelPageModel> sticker = stickerPanelPage.model;
 
             if (backPressed != null)
             {
@@ -915,9 +915,9 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        // The sticker panel is closed only when whl is set. Otherwise the press
+                        // The sticker panel is closed only when isOpen is set. Otherwise the press
                         // reaches CanPopBackstackAlt.
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));
@@ -953,7 +953,7 @@ namespace Messenger
                 {
                     if (sticker != null)
                     {
-                        if (stickerPanelPage.whl != false)
+                        if (stickerPanelPage.isOpen != false)
                         {
                             global::Messenger.ChatPage.ChatPage.commandStream.Pub(global::Messenger.ChatPage.Model.Message.NewFadeMascot(true));
                             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseStickersPanelPage));

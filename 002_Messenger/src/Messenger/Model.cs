@@ -83,23 +83,22 @@ namespace Messenger
     [Serializable]
     public sealed partial class StickerPanelPageContainer
     {
-        public FSharpOption<StickerPanelPageModel> whk;
-        public bool whl;
+        public FSharpOption<StickerPanelPageModel> model;
+        public bool isOpen;
 
         public StickerPanelPageContainer(FSharpOption<StickerPanelPageModel> model, bool isOpen)
         {
-            whk = model;
-            whl = isOpen;
+            this.model = model;
+            this.isOpen = isOpen;
         }
 
-        public FSharpOption<StickerPanelPageModel> model => whk;
-        public FSharpOption<StickerPanelPageModel> StickerPanelPage => whk;
-        public FSharpOption<StickerPanelPageModel> PanelModel => whk;
-        public FSharpOption<StickerPanelPageModel> StickerPanelModel => whk;
-        public bool IsOpen => whl;
-        public bool IsShown => whl;
-        public bool appearingView => whl;
-        public bool IsMascotVisible => whl;
+        public FSharpOption<StickerPanelPageModel> StickerPanelPage => model;
+        public FSharpOption<StickerPanelPageModel> PanelModel => model;
+        public FSharpOption<StickerPanelPageModel> StickerPanelModel => model;
+        public bool IsOpen => isOpen;
+        public bool IsShown => isOpen;
+        public bool appearingView => isOpen;
+        public bool IsMascotVisible => isOpen;
     }
 
     /// <summary>

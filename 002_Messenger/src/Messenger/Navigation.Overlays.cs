@@ -29,12 +29,12 @@ namespace Messenger
                         hover.Value.init.Invoke(null);
                     break;
                 case NavigationMessage.OpenStickersBottomPanel open:
-                    if (page.stickerPanelPage.whk != null)
-                        page.stickerPanelPage.whk.Value.dispose.Invoke(null);
+                    if (page.stickerPanelPage.model != null)
+                        page.stickerPanelPage.model.Value.dispose.Invoke(null);
                     StickerPanelPageModel panel = null;
                     createStickerPanel(open.Item, ref panel);
-                    page.stickerPanelPage.whk = panel == null ? null : FSharpOption<StickerPanelPageModel>.Some(panel);
-                    page.stickerPanelPage.whl = panel != null;
+                    page.stickerPanelPage.model = panel == null ? null : FSharpOption<StickerPanelPageModel>.Some(panel);
+                    page.stickerPanelPage.isOpen = panel != null;
                     panel?.init.Invoke(null);
                     break;
                 case NavigationMessage.StickersPanelNavigation _:
@@ -44,7 +44,7 @@ namespace Messenger
                     if (msg.IsCloseHoverPage)
                         closeHoverPage(page);
                     else if (msg.IsCloseStickersPanelPage)
-                        page.stickerPanelPage.whl = false;
+                        page.stickerPanelPage.isOpen = false;
                     break;
             }
         }
