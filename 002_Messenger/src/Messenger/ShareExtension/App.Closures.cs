@@ -118,7 +118,7 @@ namespace Messenger.ShareExtension
             internal ChatRowsEnumerable(FSharpFunc<Message, Unit> dispatch, SelectingModel model, ViewElement header, ViewElement peers, ViewElement comment, ViewElement cancel, bool hasSelection, int pc, ViewElement current)
             {
                 rows = new List<ViewElement> { header, peers.WithRow(1), comment };
-                if (hasSelection) rows.Add(SharePageView(dispatch, model.wvg.wvc.Count).WithRow(3));
+                if (hasSelection) rows.Add(SharePageView(dispatch, model.wvg.selected.Count).WithRow(3));
                 rows.Add(cancel.WithRow(hasSelection ? 4 : 3));
             }
             public IEnumerator<ViewElement> GetEnumerator() => rows.GetEnumerator();
@@ -148,7 +148,7 @@ namespace Messenger.ShareExtension
                 .WithGestureRecognizers(FabView.TapGestureRecognizer(() => dispatch.Invoke(Message.NewPeerTapped(id))));
 
         internal static ViewElement scrollViewForPeers(string key, CommonModel common, FSharpFunc<Message, Unit> dispatch, FSharpList<long> ids) =>
-            FabView.ScrollView(content: FabView.StackLayout(children: ids.Select(id => toPeerView(dispatch, id, common.wvc.Contains(id), common.wva)).ToList())).WithKey(key);
+            FabView.ScrollView(content: FabView.StackLayout(children: ids.Select(id => toPeerView(dispatch, id, common.selected.Contains(id), common.peers)).ToList())).WithKey(key);
 
         internal static class SafeArea
         {

@@ -27,32 +27,32 @@ namespace Messenger.ShareExtension
     {
         internal const string Tag = "Messenger/ShareExtension/App";
 
-        /// <summary>What Selecting and Searching share: peers (wvb, recent first) with their data (wva) and the picked ones (wvc).</summary>
+        /// <summary>What Selecting and Searching share: peers (peerIds, recent first) with their data (peers) and the picked ones (selected).</summary>
         public sealed class CommonModel
         {
-            internal readonly FSharpMap<long, PeerData> wva;
-            internal readonly FSharpList<long> wvb;
-            internal readonly FSharpSet<long> wvc;
+            internal readonly FSharpMap<long, PeerData> peers;
+            internal readonly FSharpList<long> peerIds;
+            internal readonly FSharpSet<long> selected;
             internal readonly string comment;
             internal readonly Task<ShareContent> content;
             internal readonly bool applySafeArea;
 
             internal CommonModel(FSharpMap<long, PeerData> peers, FSharpList<long> peerIds, FSharpSet<long> selected, string comment, Task<ShareContent> content, bool applySafeArea)
             {
-                wva = peers; wvb = peerIds; wvc = selected; this.comment = comment; this.content = content; this.applySafeArea = applySafeArea;
+                this.peers = peers; this.peerIds = peerIds; this.selected = selected; this.comment = comment; this.content = content; this.applySafeArea = applySafeArea;
             }
 
-            public FSharpList<long> PeerIds => wvb;
-            public FSharpSet<long> SelectedPeers => wvc;
+            public FSharpList<long> PeerIds => peerIds;
+            public FSharpSet<long> SelectedPeers => selected;
             public bool ApplySafeArea => applySafeArea;
             /// <summary>The shared text shown over the comment field, when there is one.</summary>
             public FSharpOption<string> PlaceholderText =>
                 content.IsCompleted && !content.IsFaulted && !content.Result.Item1.IsEmpty ? FSharpOption<string>.Some(content.Result.Item1.Head.item) : null;
 
             internal CommonModel With(FSharpMap<long, PeerData> peers = null, FSharpList<long> peerIds = null, FSharpSet<long> selected = null, string comment = null, bool? applySafeArea = null) =>
-                new CommonModel(peers ?? wva, peerIds ?? wvb, selected ?? wvc, comment ?? this.comment, content, applySafeArea ?? this.applySafeArea);
+                new CommonModel(peers ?? this.peers, peerIds ?? this.peerIds, selected ?? this.selected, comment ?? this.comment, content, applySafeArea ?? this.applySafeArea);
 
-            public int GetHashCode(IEqualityComparer comp) => wvb.GetHashCode() ^ wvc.GetHashCode();
+            public int GetHashCode(IEqualityComparer comp) => peerIds.GetHashCode() ^ selected.GetHashCode();
             public bool Equals(CommonModel other, IEqualityComparer comp) => Equals(other);
         }
 
@@ -184,10 +184,10 @@ namespace Messenger.ShareExtension
                     return Tuple.Create(model, ofAsync(Then(Messenger.Shared.Storage.PeerData.getAsync(load.item), data =>
                         ExtraTopLevelOperators.DefaultAsyncBuilder.Return(Message.NewPeersDataLoaded(data)))));
                 case Message.PeersDataLoaded data when common != null:
-                    var peers = data.item.Aggregate(common.wva, (map, p) => map.Add(p.Id, p));
-                    return Tuple.Create(withCommon(model, common.With(peers: peers, peerIds: ListModule.Filter(FuncConvert.FromFunc<long, bool>(peers.ContainsKey), common.wvb))), none);
+                    var peers = data.item.Aggregate(common.peers, (map, p) => map.Add(p.Id, p));
+                    return Tuple.Create(withCommon(model, common.With(peers: peers, peerIds: ListModule.Filter(FuncConvert.FromFunc<long, bool>(peers.ContainsKey), common.peerIds))), none);
                 case Message.PeerTapped tapped when common != null:
-                    var selected = common.wvc.Contains(tapped.item) ? common.wvc.Remove(tapped.item) : common.wvc.Add(tapped.item);
+                    var selected = common.selected.Contains(tapped.item) ? common.selected.Remove(tapped.item) : common.selected.Add(tapped.item);
                     return Tuple.Create(withCommon(model, common.With(selected: selected)), none);
                 case Message.CommentTextChanged text when common != null:
                     return Tuple.Create(withCommon(model, common.With(comment: text.item ?? "")), none);
@@ -196,7 +196,7 @@ namespace Messenger.ShareExtension
                         return Tuple.Create(Model.NewSelecting(new SelectingModel(common)), none);
                     var query = status.item is SearchStatus.Searching searching ? searching.item ?? "" : "";
                     var found = ListModule.Filter(FuncConvert.FromFunc<long, bool>(id =>
-                        title(common.wva.TryFind(id)?.Value).IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0), common.wvb);
+                        title(common.peers.TryFind(id)?.Value).IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0), common.peerIds);
                     return Tuple.Create(Model.NewSearching(new SearchModel(common, string.IsNullOrEmpty(query) ? null : new ActiveSearch(query, found))), none);
                 case Message m when m.Tag == 15 && common != null:
                     return Tuple.Create(Model.NewSearching(new SearchModel(common, null)), none);
@@ -204,7 +204,7 @@ namespace Messenger.ShareExtension
                     return Tuple.Create(Model.NewSelecting(new SelectingModel(common)), none);
                 case Message m when m.Tag == 20 && common != null:
                     return Tuple.Create(withCommon(model, common.With(applySafeArea: true)), none);
-                case Message m when (m.IsCheckAndSend || m.IsSend) && common != null && !common.wvc.IsEmpty:
+                case Message m when (m.IsCheckAndSend || m.IsSend) && common != null && !common.selected.IsEmpty:
                     return Tuple.Create(Model.Sending, Cmd.ofMsg(Message.NewSending(send(common))));
                 case Message.Sending sending:
                     return Tuple.Create(model, ofAsync(ExtraTopLevelOperators.DefaultAsyncBuilder.TryWith(
@@ -241,7 +241,7 @@ namespace Messenger.ShareExtension
                 var files = content.Item2.Where(f => f != null).Select(f => f.Value.Item2.item).ToList();
                 var client = Messenger.Shared.Client.current;
                 var builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.For(common.wvc.ToList(), FuncConvert.FromFunc((long peerId) =>
+                return builder.For(common.selected.ToList(), FuncConvert.FromFunc((long peerId) =>
                     Then(Messenger.Shared.Storage.Peer.toInputPeerAsync(peerId), inputPeer =>
                         builder.Combine(
                             builder.For(texts, FuncConvert.FromFunc((string text) =>
@@ -274,7 +274,7 @@ namespace Messenger.ShareExtension
             if (model is Model.Selecting)
                 return BuildSharePage(model, dispatch, null);
             var search = (model as Model.Searching)?.item;
-            var shown = search == null ? common.wvb : search.wvk == null ? common.wvb : search.wvk.wvi;
+            var shown = search == null ? common.peerIds : search.wvk == null ? common.peerIds : search.wvk.wvi;
             var rows = new List<ViewElement>
             {
                 FabView.Label(text: global::Localization.Resources.SharePage_ChooseChats),
@@ -284,12 +284,12 @@ namespace Messenger.ShareExtension
             foreach (var id in shown.Take(40))
             {
                 var peerId = id;
-                var text = (common.wvc.Contains(id) ? "[x] " : "[ ] ") + title(common.wva.TryFind(id)?.Value);
+                var text = (common.selected.Contains(id) ? "[x] " : "[ ] ") + title(common.peers.TryFind(id)?.Value);
                 rows.Add(FabView.Label(text: text).WithGestureRecognizers(FabView.TapGestureRecognizer(() => dispatch.Invoke(Message.NewPeerTapped(peerId)))));
             }
             rows.Add(entry(common.comment, global::Localization.Resources.SharePage_SendComment, (s, e) => dispatch.Invoke(Message.NewCommentTextChanged(e.NewTextValue))));
-            if (!common.wvc.IsEmpty)
-                rows.Add(SharePageView(dispatch, common.wvc.Count));
+            if (!common.selected.IsEmpty)
+                rows.Add(SharePageView(dispatch, common.selected.Count));
             rows.Add(FabView.Label(text: global::Localization.Resources.Common_Cancel).WithGestureRecognizers(FabView.TapGestureRecognizer(() => dispatch.Invoke(Message.GoBack))));
             return FabView.ScrollView(content: FabView.StackLayout(children: rows));
         }

@@ -94,10 +94,10 @@ namespace Messenger.ShareExtension
                 /// </summary>
                 public override ViewElement Invoke(int i, long id)
                 {
-                    // The flag passed is whether id is in model.wvj.wvc, and model.wvj.wva is
+                    // The flag passed is whether id is in model.wvj.selected, and model.wvj.peers is
                     // passed along as is. The model is captured when the factory is built, so
                     // later model changes need a new factory.
-                    ViewElement peerView = toPeerView(dispatch, id, model.wvj.wvc.Contains(id), model.wvj.wva);
+                    ViewElement peerView = toPeerView(dispatch, id, model.wvj.selected.Contains(id), model.wvj.peers);
                     return peerView
                         .WithAttribute(ViewAttributes.RowAttribKey, i % 1)
                         .WithAttribute(ViewAttributes.ColumnAttribKey, i / 1);
