@@ -118,7 +118,7 @@ namespace Messenger.ShareExtension
             internal ChatRowsEnumerable(FSharpFunc<Message, Unit> dispatch, SelectingModel model, ViewElement header, ViewElement peers, ViewElement comment, ViewElement cancel, bool hasSelection, int pc, ViewElement current)
             {
                 rows = new List<ViewElement> { header, peers.WithRow(1), comment };
-                if (hasSelection) rows.Add(SharePageView(dispatch, model.wvg.selected.Count).WithRow(3));
+                if (hasSelection) rows.Add(SharePageView(dispatch, model.common.selected.Count).WithRow(3));
                 rows.Add(cancel.WithRow(hasSelection ? 4 : 3));
             }
             public IEnumerator<ViewElement> GetEnumerator() => rows.GetEnumerator();

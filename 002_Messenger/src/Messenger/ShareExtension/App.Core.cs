@@ -58,28 +58,28 @@ namespace Messenger.ShareExtension
 
         public sealed class SelectingModel
         {
-            internal readonly CommonModel wvg;
-            internal SelectingModel(CommonModel common) { wvg = common; }
-            public CommonModel Common => wvg;
-            public int GetHashCode(IEqualityComparer comp) => wvg.GetHashCode(comp);
+            internal readonly CommonModel common;
+            internal SelectingModel(CommonModel common) { this.common = common; }
+            public CommonModel Common => common;
+            public int GetHashCode(IEqualityComparer comp) => common.GetHashCode(comp);
             public bool Equals(SelectingModel other, IEqualityComparer comp) => Equals(other);
         }
 
-        /// <summary>A search being typed: its text (wvh) and the matching peers (wvi).</summary>
+        /// <summary>A search being typed: its text and the matching peers (peerIds).</summary>
         public sealed class ActiveSearch
         {
-            internal readonly string wvh;
-            internal readonly FSharpList<long> wvi;
-            internal ActiveSearch(string text, FSharpList<long> ids) { wvh = text; wvi = ids; }
+            internal readonly string text;
+            internal readonly FSharpList<long> peerIds;
+            internal ActiveSearch(string text, FSharpList<long> ids) { this.text = text; peerIds = ids; }
         }
 
-        /// <summary>The search page: the common state (wvj) and the search, null before any text (wvk).</summary>
+        /// <summary>The search page: the common state and the search, null before any text.</summary>
         public sealed class SearchModel
         {
-            internal readonly CommonModel wvj;
-            internal readonly ActiveSearch wvk;
-            internal SearchModel(CommonModel common, ActiveSearch search) { wvj = common; wvk = search; }
-            public int GetHashCode(IEqualityComparer comp) => wvj.GetHashCode(comp);
+            internal readonly CommonModel common;
+            internal readonly ActiveSearch search;
+            internal SearchModel(CommonModel common, ActiveSearch search) { this.common = common; this.search = search; }
+            public int GetHashCode(IEqualityComparer comp) => common.GetHashCode(comp);
             public bool Equals(SearchModel other, IEqualityComparer comp) => Equals(other);
         }
 
@@ -160,7 +160,7 @@ namespace Messenger.ShareExtension
         static CommonModel commonOf(Model model) => ModelModule.tryGetCommonModel(model)?.Value;
 
         static Model withCommon(Model model, CommonModel common) =>
-            model is Model.Searching s ? Model.NewSearching(new SearchModel(common, s.item.wvk)) : Model.NewSelecting(new SelectingModel(common));
+            model is Model.Searching s ? Model.NewSearching(new SearchModel(common, s.item.search)) : Model.NewSelecting(new SelectingModel(common));
 
         static string title(PeerData data) => data?.Title switch
         {
@@ -274,11 +274,11 @@ namespace Messenger.ShareExtension
             if (model is Model.Selecting)
                 return BuildSharePage(model, dispatch, null);
             var search = (model as Model.Searching)?.item;
-            var shown = search == null ? common.peerIds : search.wvk == null ? common.peerIds : search.wvk.wvi;
+            var shown = search == null ? common.peerIds : search.search == null ? common.peerIds : search.search.peerIds;
             var rows = new List<ViewElement>
             {
                 FabView.Label(text: global::Localization.Resources.SharePage_ChooseChats),
-                entry(search?.wvk?.wvh ?? "", global::Localization.Resources.ChatsInfoPage_Search,
+                entry(search?.search?.text ?? "", global::Localization.Resources.ChatsInfoPage_Search,
                     (s, e) => dispatch.Invoke(Message.NewUpdateSearchStatus(string.IsNullOrEmpty(e.NewTextValue) ? SearchStatus.Disabled : SearchStatus.NewSearching(e.NewTextValue)))),
             };
             foreach (var id in shown.Take(40))

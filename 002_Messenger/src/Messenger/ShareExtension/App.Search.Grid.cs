@@ -94,10 +94,10 @@ namespace Messenger.ShareExtension
                 /// </summary>
                 public override ViewElement Invoke(int i, long id)
                 {
-                    // The flag passed is whether id is in model.wvj.selected, and model.wvj.peers is
+                    // The flag passed is whether id is in model.common.selected, and model.common.peers is
                     // passed along as is. The model is captured when the factory is built, so
                     // later model changes need a new factory.
-                    ViewElement peerView = toPeerView(dispatch, id, model.wvj.selected.Contains(id), model.wvj.peers);
+                    ViewElement peerView = toPeerView(dispatch, id, model.common.selected.Contains(id), model.common.peers);
                     return peerView
                         .WithAttribute(ViewAttributes.RowAttribKey, i % 1)
                         .WithAttribute(ViewAttributes.ColumnAttribKey, i / 1);
@@ -211,7 +211,7 @@ namespace Messenger.ShareExtension
                 }
 
                 /// <summary>
-                /// Yields header, then recentHeader and recent only while model.wvk is null, then
+                /// Yields header, then recentHeader and recent only while model.search is null, then
                 /// peopleHeader and people: 5 children when null, 3 otherwise. pc holds the resume
                 /// point, and 6 is the finished state.
                 /// </summary>
@@ -220,9 +220,9 @@ namespace Messenger.ShareExtension
                     switch (pc)
                     {
                         case 1:
-                            // wvk is read when the sequence reaches this step, not when it is
+                            // search is read when the sequence reaches this step, not when it is
                             // created, so a re-enumeration can see a different value.
-                            if (model.wvk == null)
+                            if (model.search == null)
                             {
                                 pc = 2;
                                 current = recentHeader;
@@ -294,7 +294,7 @@ namespace Messenger.ShareExtension
 
                 /// <summary>
                 /// Must stay in step with SearchContentSequence, giving one row size per child.
-                /// With wvk null it gives first, 28, Auto, 28, Star (5 rows). Otherwise it gives
+                /// With search null it gives first, 28, Auto, 28, Star (5 rows). Otherwise it gives
                 /// first, 28, Star (3 rows).
                 /// </summary>
                 public override int GenerateNext(ref IEnumerable<Dimension> next)
@@ -305,7 +305,7 @@ namespace Messenger.ShareExtension
                         // optional recent rows.
                         case 1:
                         case 2:
-                            if (model.wvk == null)
+                            if (model.search == null)
                             {
                                 pc = 3;
                                 current = Dimension.NewAbsolute(28.0);
@@ -361,7 +361,7 @@ namespace Messenger.ShareExtension
                 public override Dimension LastGenerated => current;
 
                 /// <summary>
-                /// A fresh enumerator starts at pc 0 and re-runs the platform check and the wvk
+                /// A fresh enumerator starts at pc 0 and re-runs the platform check and the search
                 /// test.
                 /// </summary>
                 public override IEnumerator<Dimension> GetFreshEnumerator()
@@ -468,19 +468,19 @@ namespace Messenger.ShareExtension
         public static class ModelModule
         {
             /// <summary>
-            /// Selecting and Searching keep the shared state under different fields (wvg and wvj).
+            /// Selecting and Searching each keep the shared state in their common field.
             /// Any other case gives null, which is None for an F# option.
             /// </summary>
             public static FSharpOption<CommonModel> tryGetCommonModel(Model model)
             {
                 if (model is Model.Selecting selecting)
                 {
-                    return FSharpOption<CommonModel>.Some(selecting.item.wvg);
+                    return FSharpOption<CommonModel>.Some(selecting.item.common);
                 }
 
                 if (model is Model.Searching searching)
                 {
-                    return FSharpOption<CommonModel>.Some(searching.item.wvj);
+                    return FSharpOption<CommonModel>.Some(searching.item.common);
                 }
 
                 return null;

@@ -45,10 +45,10 @@ namespace Messenger.ShareExtension {
         internal SearchChatIdsGetter() {
         }
         /// <summary>
-        /// Returns wvi unchanged and does not copy it.
+        /// Returns peerIds unchanged and does not copy it.
         /// </summary>
         public override FSharpList<long> Invoke(ActiveSearch search) {
-          return search.wvi;
+          return search.peerIds;
         }
       }
       
@@ -58,10 +58,10 @@ namespace Messenger.ShareExtension {
         internal SearchTextSelector() {
         }
         /// <summary>
-        /// Returns wvh as is, which may be null or empty.
+        /// Returns text as is, which may be null or empty.
         /// </summary>
         public override string Invoke(ActiveSearch search) {
-          return search.wvh;
+          return search.text;
         }
       }
       
@@ -71,11 +71,11 @@ namespace Messenger.ShareExtension {
         internal SearchTextGetter() {
         }
         /// <summary>
-        /// Same projection as SearchTextSelector. Both must keep returning wvh if either is
+        /// Same projection as SearchTextSelector. Both must keep returning text if either is
         /// changed.
         /// </summary>
         public override string Invoke(ActiveSearch search) {
-          return search.wvh;
+          return search.text;
         }
       }
       
