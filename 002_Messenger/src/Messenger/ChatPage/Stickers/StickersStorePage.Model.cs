@@ -43,13 +43,13 @@ namespace Messenger.ChatPage.Stickers
                 FSharpOption<Tuple<MessagesStickerSetEntry, DocumentEntry[]>[]>.Some(sets.Select(s => Tuple.Create(s, s.Documents.OfType<Document.DocumentEntry>().Select(d => d.Item).ToArray())).ToArray());
         }
 
-        /// <summary>ywi: the sets; ywj: the sticker files by key; version: counts the media updates.</summary>
+        /// <summary>stickerSets: the sets; files: the sticker files by key; version: counts the media updates.</summary>
         public sealed class Model
         {
-            public readonly StickerSetModel ywi;
-            public readonly Dictionary<string, MediaFile> ywj;
+            public readonly StickerSetModel stickerSets;
+            public readonly Dictionary<string, MediaFile> files;
             public readonly long version;
-            public Model(StickerSetModel ywi, Dictionary<string, MediaFile> ywj, long version) { this.ywi = ywi; this.ywj = ywj; this.version = version; }
+            public Model(StickerSetModel stickerSets, Dictionary<string, MediaFile> files, long version) { this.stickerSets = stickerSets; this.files = files; this.version = version; }
         }
 
         public abstract class Messages
@@ -140,12 +140,12 @@ namespace Messenger.ChatPage.Stickers
             switch (msg)
             {
                 case Messages.Loaded loaded:
-                    var m = new Model(loaded.item, model.ywj, model.version + 1);
+                    var m = new Model(loaded.item, model.files, model.version + 1);
                     var download = FSharpList<FSharpFunc<FSharpFunc<Messages, Unit>, Unit>>.Cons(FuncConvert.FromAction<FSharpFunc<Messages, Unit>>(_ =>
                         FSharpAsync.Start(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new DownloadStickerMediaWorkflow(m)), null)), none);
                     return Tuple.Create(m, download, NavigationMessage.NoOp);
                 case Messages.StickersLoaded loaded:
-                    return Tuple.Create(new Model(model.ywi, StickerPanelCommon.apply(model.ywj, loaded.item), model.version + 1), none, NavigationMessage.NoOp);
+                    return Tuple.Create(new Model(model.stickerSets, StickerPanelCommon.apply(model.files, loaded.item), model.version + 1), none, NavigationMessage.NoOp);
                 case Messages.Install install:
                     return Tuple.Create(model, Cmd.ofAsyncMsgOption(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new StickerSetInstallStarter(install.item))), NavigationMessage.NoOp);
                 case Messages.Uninstall uninstall:
@@ -155,7 +155,7 @@ namespace Messenger.ChatPage.Stickers
                 case Messages.OpenStickerSetPage open:
                     // The set's own page, installed as the store knows it (the stored featured set may be older).
                     var set = open.item.Set.Item;
-                    var installedDate = model.ywi.installed.Contains(set.Id) ? set.InstalledDate ?? FSharpOption<int>.Some(Date.getUnixTimestamp()) : null;
+                    var installedDate = model.stickerSets.installed.Contains(set.Id) ? set.InstalledDate ?? FSharpOption<int>.Some(Date.getUnixTimestamp()) : null;
                     return Tuple.Create(model, none, NavigationMessage.NewPush(AppPage.NewStickerSet(open.item with { Set = StickerSet.NewStickerSetEntry(set with { InstalledDate = installedDate }) })));
             }
             return Tuple.Create(model, none, NavigationMessage.NoOp);
@@ -164,12 +164,12 @@ namespace Messenger.ChatPage.Stickers
         public static ViewElement view(Model model, FSharpFunc<Messages, Unit> dispatch)
         {
             Func<Messages, Unit> d = dispatch.Invoke;
-            if (model.ywi.sets.Length == 0)
+            if (model.stickerSets.sets.Length == 0)
                 return new LoadingViewFactory().Invoke(null, "Loading…");
-            var rows = model.ywi.stickersForSet.Value.Select(x =>
+            var rows = model.stickerSets.stickersForSet.Value.Select(x =>
             {
                 StickerSetEntry set = x.Item1.Set.Item;
-                bool installed = model.ywi.installed.Contains(set.Id);
+                bool installed = model.stickerSets.installed.Contains(set.Id);
                 Func<Unit> toggle = InstallToggleAction(d, set, installed);
                 return View.StackLayout(padding: new Thickness(12, 8), children: new[]
                 {
@@ -181,7 +181,7 @@ namespace Messenger.ChatPage.Stickers
                             gestureRecognizers: new[] { View.TapGestureRecognizer(() => { toggle(); }) }),
                     }),
                     View.StackLayout(orientation: StackOrientation.Horizontal, children: x.Item2.Take(5).Select(doc =>
-                        StickerViewBuilder(d, x.Item1, doc)(null, StickerPageCommon.getStickerMedia(doc, model.ywj) is FSharpOption<MediaFile> f ? f.Value : new MediaFile(null, null, null, null))).ToList()),
+                        StickerViewBuilder(d, x.Item1, doc)(null, StickerPageCommon.getStickerMedia(doc, model.files) is FSharpOption<MediaFile> f ? f.Value : new MediaFile(null, null, null, null))).ToList()),
                 });
             });
             return View.ScrollView(content: View.StackLayout(children: rows.ToList()));

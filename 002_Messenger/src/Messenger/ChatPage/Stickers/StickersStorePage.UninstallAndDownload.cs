@@ -158,7 +158,7 @@ namespace Messenger.ChatPage.Stickers
         }
         /// <summary>
         /// Maps a document to Some of its id only when getStickerMedia finds media for it (using
-        /// model.ywj) and that media has a thumbnail. Otherwise it gives None, so Choose drops it.
+        /// model.files) and that media has a thumbnail. Otherwise it gives None, so Choose drops it.
         /// </summary>
         [System.Serializable]
         internal sealed class DocumentMediaIdSelector : Microsoft.FSharp.Core.FSharpFunc<MtProto.Api.Scheme.Common.DocumentEntry, Microsoft.FSharp.Core.FSharpOption<long>>
@@ -171,7 +171,7 @@ namespace Messenger.ChatPage.Stickers
             }
             public override Microsoft.FSharp.Core.FSharpOption<long> Invoke(MtProto.Api.Scheme.Common.DocumentEntry doc)
             {
-              return Microsoft.FSharp.Core.OptionModule.Bind<Messenger.Models.Media.MediaFile, long>((Microsoft.FSharp.Core.FSharpFunc<Messenger.Models.Media.MediaFile, Microsoft.FSharp.Core.FSharpOption<long>>)new StickersStorePage.MediaFileDocumentIdMapper(doc), StickerPageCommon.getStickerMedia(doc, model.ywj));
+              return Microsoft.FSharp.Core.OptionModule.Bind<Messenger.Models.Media.MediaFile, long>((Microsoft.FSharp.Core.FSharpFunc<Messenger.Models.Media.MediaFile, Microsoft.FSharp.Core.FSharpOption<long>>)new StickersStorePage.MediaFileDocumentIdMapper(doc), StickerPageCommon.getStickerMedia(doc, model.files));
             }
         }
         /// <summary>
@@ -297,7 +297,7 @@ namespace Messenger.ChatPage.Stickers
             {
               StickersStorePage.DocumentsSelector g = new StickersStorePage.DocumentsSelector();
               MtProto.Api.Scheme.Common.DocumentEntry[] a;
-              StickersStorePage.StickerSetModel b = model.ywi;
+              StickersStorePage.StickerSetModel b = model.stickerSets;
               // Flattens the documents of all sets into one array. stickersForSet must be Some
               // here: None is null, so Value would throw. A document listed in two sets appears
               // twice.
