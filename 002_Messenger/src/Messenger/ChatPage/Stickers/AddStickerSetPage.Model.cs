@@ -29,9 +29,9 @@ namespace Messenger.ChatPage.Stickers
 
         public sealed class Model
         {
-            public readonly StickerSetInfo ywx;
+            public readonly StickerSetInfo stickerSet;
             public readonly Dictionary<string, MediaFile> files;
-            public Model(StickerSetInfo ywx, Dictionary<string, MediaFile> files) { this.ywx = ywx; this.files = files; }
+            public Model(StickerSetInfo stickerSet, Dictionary<string, MediaFile> files) { this.stickerSet = stickerSet; this.files = files; }
         }
 
         public abstract class Messages
@@ -47,7 +47,7 @@ namespace Messenger.ChatPage.Stickers
             new Model(new StickerSetInfo(set.Set.Item, set.Documents.OfType<Document.DocumentEntry>().Select(d => d.Item).ToArray()), new Dictionary<string, MediaFile>());
 
         public static Tuple<FSharpList<FSharpFunc<FSharpFunc<Messages, Unit>, Unit>>, FSharpList<IDisposable>> init(Model model, FSharpFunc<Messages, Unit> dispatch) =>
-            Tuple.Create(StickerPanelCommon.download<Messages>(model.ywx.stickers, global::App.Layout.MediaStreams.MediaFileUpdated),
+            Tuple.Create(StickerPanelCommon.download<Messages>(model.stickerSet.stickers, global::App.Layout.MediaStreams.MediaFileUpdated),
                 ListModule.OfArray(new[] { global::App.Layout.MediaStreams.MediaFileUpdated.Sub(FuncConvert.FromAction<MediaUpdates>(u => dispatch.Invoke(new Messages.MediaUpdated(u)))) }));
 
         /// <summary>Installs or removes the set on the server, then on the device; None when the server refuses.</summary>
@@ -72,11 +72,11 @@ namespace Messenger.ChatPage.Stickers
             switch (msg)
             {
                 case Messages.MediaUpdated updated:
-                    return Tuple.Create(new Model(model.ywx, StickerPanelCommon.apply(model.files, updated.item)), Cmd.none<Messages>(), NavigationMessage.NoOp);
+                    return Tuple.Create(new Model(model.stickerSet, StickerPanelCommon.apply(model.files, updated.item)), Cmd.none<Messages>(), NavigationMessage.NoOp);
                 case Messages.InstalledChanged changed:
-                    return Tuple.Create(new Model(new StickerSetInfo(changed.item, model.ywx.stickers), model.files), Cmd.none<Messages>(), NavigationMessage.NoOp);
+                    return Tuple.Create(new Model(new StickerSetInfo(changed.item, model.stickerSet.stickers), model.files), Cmd.none<Messages>(), NavigationMessage.NoOp);
             }
-            return Tuple.Create(model, Cmd.ofAsyncMsgOption(toggle(model.ywx.setItem, msg == Messages.Install)), NavigationMessage.NoOp);
+            return Tuple.Create(model, Cmd.ofAsyncMsgOption(toggle(model.stickerSet.setItem, msg == Messages.Install)), NavigationMessage.NoOp);
         }
 
         internal static ViewElement viewSticker<T>(T dispatch, DocumentEntry doc, MediaFile file) =>
@@ -85,10 +85,10 @@ namespace Messenger.ChatPage.Stickers
         public static ViewElement view(Model model, FSharpFunc<Messages, Unit> dispatch) =>
             View.StackLayout(children: new[]
             {
-                new StickerHeaderBuilder().Invoke(null, model.ywx.setItem.Title).WithAttribute(ViewAttributes.BackgroundColorAttribKey, Color.FromHex("#007AFF")),
-                new StickerCountLabel().Invoke(null, Tuple.Create("{0} stickers", model.ywx.stickers.Length)),
-                View.ScrollView(content: StickerPanelCommon.rows(new StickerListBuilder(dispatch).Invoke(null, Tuple.Create(model.ywx.stickers, model.files, 0L)), 5)),
-                View.Label(text: model.ywx.setItem.InstalledDate != null ? "Remove stickers" : "Add stickers", horizontalTextAlignment: TextAlignment.Center,
+                new StickerHeaderBuilder().Invoke(null, model.stickerSet.setItem.Title).WithAttribute(ViewAttributes.BackgroundColorAttribKey, Color.FromHex("#007AFF")),
+                new StickerCountLabel().Invoke(null, Tuple.Create("{0} stickers", model.stickerSet.stickers.Length)),
+                View.ScrollView(content: StickerPanelCommon.rows(new StickerListBuilder(dispatch).Invoke(null, Tuple.Create(model.stickerSet.stickers, model.files, 0L)), 5)),
+                View.Label(text: model.stickerSet.setItem.InstalledDate != null ? "Remove stickers" : "Add stickers", horizontalTextAlignment: TextAlignment.Center,
                     textColor: Color.FromHex("#007AFF"), margin: new Thickness(16), gestureRecognizers: new[] { View.TapGestureRecognizer(new InstallToggleHandler(model, dispatch)) }),
             });
 

@@ -55,7 +55,7 @@ namespace Messenger.ChatPage.Stickers
             public override Unit Invoke(Unit unitVar0)
             {
                 // setItem must be non-null here. Otherwise reading InstalledDate throws on tap.
-                MtProto.Api.Scheme.Common.StickerSetEntry item = this.model.ywx.setItem;
+                MtProto.Api.Scheme.Common.StickerSetEntry item = this.model.stickerSet.setItem;
                 // A non-null InstalledDate means the pack is installed, so the tap sends
                 // Uninstall. A null date sends Install. The check uses the model captured when the
                 // handler was built, not the current one.
