@@ -160,10 +160,10 @@ public static partial class ChatPage {
             
             Messenger.Platform.AudioRecorder.Recording d = _arg104.ResultValue;
             // The model was captured when the flow began, so this tag is read from that snapshot
-            // and not from any model state that arrives while recording starts. When acpf has tag
+            // and not from any model state that arrives while recording starts. When recordingState has tag
             // 2, the new file is deleted at once and the state goes back to None rather than to
             // Recording.
-            if (model.voiceRecording.acpf.Tag == 2) {
+            if (model.voiceRecording.recordingState.Tag == 2) {
                 // The path is logged before the delete, so it is still recorded if the delete
                 // throws.
                 Log.kprintf<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>>(Messenger.ChatPage.ChatPage.Tag, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit, string, Microsoft.FSharp.Core.Unit, string>("Deleting voice at path %s"), Log.LogType.Trace).Invoke(d.adru);

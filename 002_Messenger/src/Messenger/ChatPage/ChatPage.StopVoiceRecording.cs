@@ -177,14 +177,14 @@ namespace Messenger.ChatPage
             }
 
             /// <summary>
-            /// These synchronous steps run before the recording is stopped: acpj is stopped and the
-            /// optional acpk subscription is disposed.
+            /// These synchronous steps run before the recording is stopped: timeCounterTimer is stopped and the
+            /// optional durationDisposableTimer subscription is disposed.
             /// </summary>
             public override FSharpAsync<Message> Invoke(Unit unitVar)
             {
-                model.voiceRecording.acpj.Stop();
+                model.voiceRecording.timeCounterTimer.Stop();
 
-                FSharpOption<IDisposable> subscription = model.voiceRecording.acpk;
+                FSharpOption<IDisposable> subscription = model.voiceRecording.durationDisposableTimer;
                 // A None FSharpOption is null at runtime, so this is the Some check.
                 if (subscription != null)
                 {
@@ -240,10 +240,10 @@ namespace Messenger.ChatPage
                         return 1;
                     case 1:
                     case 2:
-                        // acpl is read when enumeration reaches this step, not when the sequence
+                        // resetRequested is read when enumeration reaches this step, not when the sequence
                         // is built, so the model's current flag decides whether DeleteVoice
                         // follows.
-                        if (model.voiceRecording.acpl)
+                        if (model.voiceRecording.resetRequested)
                         {
                             Log.kprintf<Unit>(Tag, new PrintfFormat<Unit, Unit, string, Unit, Unit>("Return DeleteVoice message!"), Log.LogType.Trace);
                             StepIndex = 3;
@@ -257,7 +257,7 @@ namespace Messenger.ChatPage
                         current = null;
                         return 0;
                     // Step 3 (after DeleteVoice) and step 4 end here, so at most two lists are
-                    // produced. For example, needSendVoice true with acpl true gives [SendVoice]
+                    // produced. For example, needSendVoice true with resetRequested true gives [SendVoice]
                     // and then [DeleteVoice].
                     default:
                         StepIndex = 4;
@@ -286,7 +286,7 @@ namespace Messenger.ChatPage
             public override IEnumerator<CmdList> GetFreshEnumerator()
             {
                 // Each enumeration starts over at step 0 with the same model and flag, so both
-                // needSendVoice and acpl are evaluated again every time.
+                // needSendVoice and resetRequested are evaluated again every time.
                 return new VoiceCommandSequence(model, needSendVoice, 0, null);
             }
         }

@@ -77,9 +77,9 @@ namespace Messenger.ChatPage
         {
             Animation animation = new Animation();
             Easing cubicOut = Easing.CubicOut;
-            FSharpOption<global::Xamarin.Forms.Label> cancelOption = model.voiceRecording.acpc.TryValue;
-            FSharpOption<Messenger.Xamarin.RecordingVoice.RecordingVoiceView> microphoneOption = model.voiceRecording.acpe.TryValue;
-            FSharpOption<global::Xamarin.Forms.Frame> lockOption = model.voiceRecording.acpd.TryValue;
+            FSharpOption<global::Xamarin.Forms.Label> cancelOption = model.voiceRecording.ringAnim.TryValue;
+            FSharpOption<Messenger.Xamarin.RecordingVoice.RecordingVoiceView> microphoneOption = model.voiceRecording.duration.TryValue;
+            FSharpOption<global::Xamarin.Forms.Frame> lockOption = model.voiceRecording.opusObserver.TryValue;
             bool flag = cancelOption == null;
             if (!flag)
             {
@@ -154,7 +154,7 @@ namespace Messenger.ChatPage
         {
             ViewElement frame = VoicePanel.animatedFrame(model);
 
-            string key = model.voiceRecording.acpi;
+            string key = model.voiceRecording.buttonHolder;
             // These handlers capture the model passed to this render. ApplyVoiceTransition reads
             // that model's view refs when the gesture fires, not when the view is built.
             Action prepareRecording = delegate
@@ -184,13 +184,13 @@ namespace Messenger.ChatPage
             FSharpOption<Action> swipeLeftOption = FSharpOption<Action>.Some(deleteVoice);
             // This flag is true only when the union case tag equals 2. Every other case is passed
             // as not recording.
-            bool isRecording = model.voiceRecording.acpf.Tag == 2;
+            bool isRecording = model.voiceRecording.recordingState.Tag == 2;
             FSharpOption<bool> isRecordingOption = FSharpOption<bool>.Some(isRecording);
-            bool isInfiniteRecording = model.voiceRecording.acpg;
+            bool isInfiniteRecording = model.voiceRecording.startButtonPressed;
             FSharpOption<bool> isInfiniteRecordingOption = FSharpOption<bool>.Some(isInfiniteRecording);
-            Fabulous.ViewRef<global::Xamarin.Forms.Frame> lockRef = model.voiceRecording.acpd;
+            Fabulous.ViewRef<global::Xamarin.Forms.Frame> lockRef = model.voiceRecording.opusObserver;
             FSharpOption<Fabulous.ViewRef<global::Xamarin.Forms.Frame>> lockRefOption = FSharpOption<Fabulous.ViewRef<global::Xamarin.Forms.Frame>>.Some(lockRef);
-            Fabulous.ViewRef<global::Xamarin.Forms.Label> cancelRef = model.voiceRecording.acpc;
+            Fabulous.ViewRef<global::Xamarin.Forms.Label> cancelRef = model.voiceRecording.ringAnim;
             FSharpOption<Fabulous.ViewRef<global::Xamarin.Forms.Label>> cancelRefOption = FSharpOption<Fabulous.ViewRef<global::Xamarin.Forms.Label>>.Some(cancelRef);
 
             // A capacity of 13 matches the five attributes added directly plus the eight added
@@ -198,7 +198,7 @@ namespace Messenger.ChatPage
             AttributesBuilder attribBuilder = new AttributesBuilder(13);
             // Binds the created RecordingVoiceView to the model's microphone ref.
             // ApplyVoiceTransition later reads the view back through that ref.
-            attribBuilder.Add<Fabulous.ViewRef>(Fabulous.ViewElement.RefAttribKey, model.voiceRecording.acpe.Unbox);
+            attribBuilder.Add<Fabulous.ViewRef>(Fabulous.ViewElement.RefAttribKey, model.voiceRecording.duration.Unbox);
             attribBuilder.Add<global::Xamarin.Forms.Color>(Fabulous.XamarinForms.ViewAttributes.BackgroundColorAttribKey, global::Xamarin.Forms.Color.Transparent);
             attribBuilder.Add<global::Xamarin.Forms.Thickness>(Fabulous.XamarinForms.ViewAttributes.MarginAttribKey, Views.zeroThickness);
             attribBuilder.Add<global::Xamarin.Forms.Thickness>(Fabulous.XamarinForms.ViewAttributes.PaddingAttribKey, Views.zeroThickness);
@@ -220,7 +220,7 @@ namespace Messenger.ChatPage
             ViewElement microphoneView = ViewElement.Create<Messenger.Xamarin.RecordingVoice.RecordingVoiceView>(new Commands.RecordingVoiceViewFactory(), new Commands.RecordingVoiceViewUpdater(), Commands.CreateGenericNoOpUpdater<object>(), attribBuilder).WithAttribute<string>(Fabulous.ViewElement.KeyAttribKey, key);
 
             Messenger.Models.ChatPage.VoiceRecordingModel item = model.voiceRecording;
-            bool infinite = model.voiceRecording.acpg;
+            bool infinite = model.voiceRecording.startButtonPressed;
             Tuple<Messenger.Models.ChatPage.VoiceRecordingModel, bool> itemValue = new Tuple<Messenger.Models.ChatPage.VoiceRecordingModel, bool>(item, infinite);
             object o = itemValue;
             // The item value pairs the whole voice recording model with its infinite flag and is

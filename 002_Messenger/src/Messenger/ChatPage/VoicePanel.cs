@@ -23,7 +23,7 @@ namespace Messenger.ChatPage
 
         public static ViewElement animatedFrame(Messenger.Models.ChatPage.Model model)
         {
-            bool recording = model.voiceRecording.acpf.Tag == 2;
+            bool recording = model.voiceRecording.recordingState.Tag == 2;
             Tuple<string, string> icon = recording ? sendIconParts : micIconParts;
             double size = 24d * Messenger.Shared.Config.Current.FontSize / 12d;
             ViewElement label = Fabulous.XamarinForms.View.Label(text: icon.Item1, fontFamily: icon.Item2, fontSize: Fonts.size(size),
@@ -42,11 +42,11 @@ namespace Messenger.ChatPage
             var counter = Fabulous.XamarinForms.View.Label(text: global::Localization.Resources.RecordingAudioPanel_StartingTime, verticalOptions: LayoutOptions.Center)
                 .WithAttribute(ViewElement.RefAttribKey, voice.durationLabel.Unbox);
             var lockFrame = Fabulous.XamarinForms.View.Frame(content: Fabulous.XamarinForms.View.Label(text: unlockIconParts.Item1, fontFamily: unlockIconParts.Item2),
-                hasShadow: false, padding: new Thickness(4d)).WithAttribute(ViewElement.RefAttribKey, voice.acpd.Unbox);
+                hasShadow: false, padding: new Thickness(4d)).WithAttribute(ViewElement.RefAttribKey, voice.opusObserver.Unbox);
             var cancel = Fabulous.XamarinForms.View.Label(text: global::Localization.Resources.ChatPage_Cancel, verticalOptions: LayoutOptions.Center,
                 gestureRecognizers: new[] { Fabulous.XamarinForms.View.TapGestureRecognizer(() => dispatch.Invoke(Messenger.ChatPage.Model.Message.NewStopVoiceRecording(false, null, false, true))) })
-                .WithAttribute(ViewElement.RefAttribKey, voice.acpc.Unbox);
-            return Fabulous.XamarinForms.View.StackLayout(orientation: StackOrientation.Horizontal, isVisible: voice.acpf.IsRecording, children: new[] { counter, lockFrame, cancel });
+                .WithAttribute(ViewElement.RefAttribKey, voice.ringAnim.Unbox);
+            return Fabulous.XamarinForms.View.StackLayout(orientation: StackOrientation.Horizontal, isVisible: voice.recordingState.IsRecording, children: new[] { counter, lockFrame, cancel });
         }
     }
 }

@@ -69,16 +69,7 @@ namespace Messenger.Models.ChatPage
         // The same fields under the names other callers read.
         public ViewRef<LottieAnimationView> lottieView => textEditor;
         public ViewRef<Label> durationLabel => timeCounter;
-        public ViewRef<Label> acpc => ringAnim;
-        public ViewRef<Frame> acpd => opusObserver;
-        public ViewRef<RecordingVoiceView> acpe => duration;
-        public Messenger.Platform.AudioRecorder.State acpf => recordingState;
-        public bool acpg => startButtonPressed;
         public string performer => recorded;
-        public string acpi => buttonHolder;
-        public System.Timers.Timer acpj => timeCounterTimer;
-        public FSharpOption<IDisposable> acpk => durationDisposableTimer;
-        public bool acpl => resetRequested;
     }
 
     /// <summary>One row of the chat: a message (Common) or a service line (Service: its text).</summary>
