@@ -53,9 +53,9 @@ namespace Messenger.ChatPage
                                         // Fullname passes through, and string.Format prints it as
                                         // empty text.
                                         var peerName =
-                                            string.Equals(model.acpo.Title.Fullname, string.Empty)
+                                            string.Equals(model.peerData.Title.Fullname, string.Empty)
                                                 ? Resources.ChatPage_Unknown
-                                                : model.acpo.Title.Fullname;
+                                                : model.peerData.Title.Fullname;
                                         // A ref cell lets the confirmation callback write the
                                         // answer and the later step read it. It starts at
                                         // disableAreYouSure, so when the dialog is skipped the

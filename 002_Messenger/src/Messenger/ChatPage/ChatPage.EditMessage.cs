@@ -114,8 +114,8 @@ namespace Messenger.ChatPage
             public override FSharpAsync<Unit> Invoke(Unit unit)
             {
                 // A null F# option means None, so there is no draft to format.
-                var acpt = model.draftMessage;
-                if (acpt == null)
+                var draft = model.draftMessage;
+                if (draft == null)
                 {
                     // With no draft, the edit sends no text and no entities, and keeps only the
                     // existing reply markup.
@@ -125,7 +125,7 @@ namespace Messenger.ChatPage
                     return FSharpAsync.Ignore(Request.executeAsync(SharedClient.current, request));
                 }
 
-                var messageDraft = acpt.Value;
+                var messageDraft = draft.Value;
                 var formatDraft = DraftApi.formatDraft(messageDraft, SharedClient.current);
                 // Formatting the draft needs the client and runs first. The edit request is sent
                 // only after it completes.
@@ -207,7 +207,7 @@ namespace Messenger.ChatPage
             }
 
             /// <summary>
-            /// The edit is delayed so that model.acpt is read when the async runs, not when this
+            /// The edit is delayed so that model.draftMessage is read when the async runs, not when this
             /// continuation is made. Because of the bind, the panel is reset only after the edit
             /// completes without error.
             /// </summary>

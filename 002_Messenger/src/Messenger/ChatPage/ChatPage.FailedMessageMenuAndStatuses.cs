@@ -25,7 +25,7 @@ namespace Messenger.ChatPage
                 // Only the first message whose id matches is passed to ChatMessageRemover. If no
                 // message has that id, the remover is never called.
                 var remover = new ChatMessageRemover(model);
-                var messages = model.acpr;
+                var messages = model.selectedMessages;
                 OptionModule.Iterate<ChatMessageCommon>(remover, SeqModule.TryFind<ChatMessageCommon>(new ChatMessageIdMatcher(id), messages));
                 return default;
             }
@@ -44,7 +44,7 @@ namespace Messenger.ChatPage
             {
                 // The result of Remove is dropped, so removing a message that is not in the list
                 // goes unreported.
-                var b = model.acpr.Remove(msg);
+                var b = model.selectedMessages.Remove(msg);
                 return default;
             }
         }
@@ -315,7 +315,7 @@ namespace Messenger.ChatPage
             /// <summary>
             /// Matches a peer to the peer currently open in the model, by Id only.
             /// </summary>
-            public override bool Invoke(PeerData pd) => pd.Id == model.acpo.Id;
+            public override bool Invoke(PeerData pd) => pd.Id == model.peerData.Id;
         }
 
         [Serializable] internal sealed class ParticipantIdSelector : FSharpFunc<CommunicationParticipant, int>

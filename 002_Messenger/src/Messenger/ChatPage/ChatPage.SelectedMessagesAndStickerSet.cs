@@ -156,7 +156,7 @@ namespace Messenger.ChatPage
         }
 
         /// <summary>
-        /// This class reads the selection from model.acpr each time it is invoked, not when it is
+        /// This class reads the selection from model.selectedMessages each time it is invoked, not when it is
         /// constructed.
         /// </summary>
         [Serializable]
@@ -175,9 +175,9 @@ namespace Messenger.ChatPage
             {
                 // An empty selection never reaches storage. It completes at once with null, which
                 // is how FSharpOption represents None.
-                if (model.acpr.Count  > 0) {
-                    List<ChatMessageCommon> messages = model.acpr;
-                    // Seq.Map is lazy, so msgIds is recomputed from model.acpr each time it is
+                if (model.selectedMessages.Count  > 0) {
+                    List<ChatMessageCommon> messages = model.selectedMessages;
+                    // Seq.Map is lazy, so msgIds is recomputed from model.selectedMessages each time it is
                     // enumerated. The log line and the storage query each see the list as it is
                     // when they enumerate it.
                     IEnumerable<long> msgIds = SeqModule.Map<ChatMessageCommon, long>(
@@ -375,7 +375,7 @@ namespace Messenger.ChatPage
             {
                 // List.Remove drops only the first element equal to msg. If msg is absent it does
                 // nothing, and any duplicates beyond the first stay selected.
-                model.acpr.Remove(msg);
+                model.selectedMessages.Remove(msg);
                 return null;
             }
         }

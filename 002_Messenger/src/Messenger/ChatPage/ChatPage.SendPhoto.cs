@@ -23,7 +23,7 @@ namespace Messenger.ChatPage {
     public static partial class ChatPage {
         /// <summary>
         /// Async step that builds the text message for an already resolved peer. It uses the saved
-        /// draft entry taken from model.acpt.
+        /// draft entry of model.peerInfo.
         /// </summary>
         internal sealed class GetDraftMessageFunc : FSharpFunc<InputPeer, FSharpAsync<FSharpOption<ChatMessage>>> {
             public PageModel model;
@@ -37,7 +37,7 @@ namespace Messenger.ChatPage {
                 // id handed to the send builder is non-negative. A fresh id is drawn on every
                 // Invoke, so each send attempt gets its own id.
                 var randomId = Math.Abs(BitConverter.ToInt64(getRandomBytes(8), 0));
-                FSharpAsync<FSharpOption<DraftMessageEntry>> formattedDraft = ChatPage.getFormattedDraft(model.acpt);
+                FSharpAsync<FSharpOption<DraftMessageEntry>> formattedDraft = ChatPage.getFormattedDraft(model.peerInfo);
                 FSharpFunc<FSharpOption<DraftMessageEntry>, FSharpAsync<FSharpOption<ChatMessage>>> send = new DraftSendBuilder(model, inputPeer, randomId);
                 // The draft is formatted first and the send builder runs on its result. The
                 // builder receives an option, so it also handles the case where there is no draft

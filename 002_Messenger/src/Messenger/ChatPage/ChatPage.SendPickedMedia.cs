@@ -196,7 +196,7 @@ namespace Messenger.ChatPage
                     // With no formatted draft, the caption falls back to an empty string rather
                     // than null.
                     string text = OptionModule.DefaultValue<string>("", OptionModule.Map<DraftMessageEntry, string>(new gip(), formattedDraft));
-                    // replyId is None when model.acpt is None, so the media is sent without a
+                    // replyId is None when model.draftMessage is None, so the media is sent without a
                     // reply target.
                     FSharpOption<int> replyId = OptionModule.Bind<DraftMessageEntry, int>(new giq(), model.draftMessage);
                     FSharpAsync<InputPeer> inputPeer = Messenger.Shared.Storage.Peer.toInputPeerAsync(model.peerInfo.Id);

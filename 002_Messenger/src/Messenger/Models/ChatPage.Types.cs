@@ -256,9 +256,6 @@ namespace Messenger.Models.ChatPage
 
         // Fields under the names other callers read.
         internal PeerInfo peer => peerInfo;
-        internal PeerInfo acpt => peerInfo;
-        internal PeerData acpo => peerData;
-        internal List<ChatMessageCommon> acpr => selectedMessages;
         internal bool stickersPanelOpened => stickerPanelEnabled;
         internal FSharpRef<bool> keepKeyboardOpen => isAfterReply;
         /// <summary>A chat with no messages yet (it shows the hello mascot).</summary>
