@@ -56,9 +56,9 @@ namespace Messenger.ChatPage
             internal SameAccountPredicate(ChatMessageCommon msg) => this.msg = msg;
 
             /// <summary>
-            /// Two messages match when their acnt values are equal.
+            /// Two messages match when their Id values are equal.
             /// </summary>
-            public override bool Invoke(ChatMessageCommon m) => m.acnt == msg.acnt;
+            public override bool Invoke(ChatMessageCommon m) => m.Id == msg.Id;
         }
 
         /// <summary>

@@ -244,7 +244,7 @@ namespace Messenger.ChatPage
     internal sealed class LoadDialogMessageByAccountThunk : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.Unit, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.ChatPage.Model.Message>>>
     {
       /// <summary>
-      /// This holds the ChatMessageCommon item itself, not the ChatMessage union. Its acnt value is
+      /// This holds the ChatMessageCommon item itself, not the ChatMessage union. Its Id value is
       /// the lookup key.
       /// </summary>
       public global::Messenger.Models.ChatPage.ChatMessageCommon msg;
@@ -258,9 +258,9 @@ namespace Messenger.ChatPage
       {
         global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.Shared.SystemTypes.DialogMessage>> lookup;
         global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.Shared.SystemTypes.DialogMessage>, global::Microsoft.FSharp.Control.FSharpAsync<global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.ChatPage.Model.Message>>> handler;
-        // The stored message is looked up with the acnt value of the captured item, and the result
+        // The stored message is looked up with the Id value of the captured item, and the result
         // goes to DelayedForwardHandler.
-        lookup = global::Messenger.Shared.Storage.Message.getByIdAsync(this.msg.acnt);
+        lookup = global::Messenger.Shared.Storage.Message.getByIdAsync(this.msg.Id);
         handler = new global::Messenger.ChatPage.ChatPage.DelayedForwardHandler();
         return global::Microsoft.FSharp.Control.AsyncPrimitives.MakeAsync<global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.ChatPage.Model.Message>>((global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.AsyncActivation<global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.ChatPage.Model.Message>>, global::Microsoft.FSharp.Control.AsyncReturn>)new global::Messenger.ChatPage.ChatPage.BindDialogMessageComputation(lookup, handler));
       }

@@ -334,7 +334,7 @@ namespace Messenger.ChatPage
                 // The id array has exactly one element, so each report covers a single message.
                 global::MtProto.Client.Client.Request<global::MtProto.Api.Scheme.Common.Bool, global::MtProto.Client.Client.RequestError> request = global::MtProto.Client.Api.Messages.report(_arg50, new int[1]
                 {
-                    (int)this.msg.acnt
+                    (int)this.msg.Id
                 }, this.reason);
                 // The client is read when this step runs, after the peer lookup, not when the flow
                 // was assembled.

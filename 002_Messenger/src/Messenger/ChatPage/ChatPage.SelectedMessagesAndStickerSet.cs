@@ -49,7 +49,7 @@ namespace Messenger.ChatPage
         {
             public override long Invoke(ChatMessageCommon m)
             {
-                return m.acnt;
+                return m.Id;
             }
         }
 
@@ -392,9 +392,9 @@ namespace Messenger.ChatPage
 
             public override bool Invoke(ChatMessageCommon m)
             {
-                // This matches on acnt, the same field the loader sends to storage as a message
+                // This matches on Id, the same field the loader sends to storage as a message
                 // id, so both sides must keep using that field.
-                return m.acnt == id;
+                return m.Id == id;
             }
         }
 

@@ -13,9 +13,9 @@ namespace Messenger.ChatPage
     {
         internal static ViewElement view(ChatMessageCommon msg)
         {
-            // Only an acoj holding true shows the filled check; false or None (null) shows the
+            // Only a Selected holding true shows the filled check; false or None (null) shows the
             // empty circle.
-            var portion = msg.acoj is { Value: true }
+            var portion = msg.Selected is { Value: true }
                 ? Icons.checkCircuitFilled
                 : Icons.emptyCircleCheckbox;
 
@@ -27,16 +27,16 @@ namespace Messenger.ChatPage
                 vAlign: TextAlignment.Center,
                 fontSize: Fonts.size(24),
                 lineBreakMode: LineBreakMode.TailTruncation,
-                textColor: msg.acoj is { Value: true } ? Colors.sea_green : Colors.secondaryButtonTextColor,
+                textColor: msg.Selected is { Value: true } ? Colors.sea_green : Colors.secondaryButtonTextColor,
                 fontFamily: fontFamily,
                 text: icon
             );
 
-            // Opacity 0 for a None acoj hides the marker while the view still takes its layout
+            // Opacity 0 for a None Selected hides the marker while the view still takes its layout
             // space.
             return ContentView
             (
-                opacity: msg.acoj != null ? 1 : 0,
+                opacity: msg.Selected != null ? 1 : 0,
                 horizontalOptions: LayoutOptions.Start,
                 verticalOptions: LayoutOptions.Center,
                 padding: new Thickness(0, 8, 4, 0),

@@ -138,7 +138,7 @@ namespace Messenger.ChatPage
 			// The builder is sized for exactly the four attributes added below: effects, height,
 			// width and children. Adding an attribute here means raising this count.
 			_arg7 = 4;
-			ViewElement bottomView = SharedControls.DefaultMessageView.messageInfo<int>(model.acny, model.acnz, model.acoe, model.acnw, model.acnx, true);
+			ViewElement bottomView = SharedControls.DefaultMessageView.messageInfo<int>(model.IsOutgoing, model.SentStatus, model.ViewsCount, model.Date, model.AuthorSignature, true);
 			ViewElement thumbView;
 			// Each sequence is enumerated once into a list, so the child views and effects are all
 			// built before the layout element is created.
@@ -197,13 +197,13 @@ namespace Messenger.ChatPage
 			}
 			Thickness _arg25;
 			double _arg24 = zero_2;
-			// Margins apply only when model.acoa has visible text. With model.acny set, only the
+			// Margins apply only when model.Text has visible text. With model.IsOutgoing set, only the
 			// right side gets _arg12. Otherwise the left gets _arg18 and the right gets _arg24, so
 			// off Android that is Thickness(6, 0, 8, 0).
-			if (!string.IsNullOrWhiteSpace(model.acoa))
+			if (!string.IsNullOrWhiteSpace(model.Text))
 			{
 				Thickness _arg26;
-				if (model.acny)
+				if (model.IsOutgoing)
 				{
 					_arg26 = new Thickness(0.0, 0.0, _arg12, 0.0);
 				}
@@ -220,7 +220,7 @@ namespace Messenger.ChatPage
 			}
 			// This must test the same condition as above, so that mediaMessage always receives the
 			// zero thickness and the framed path always receives the computed margins.
-			if (string.IsNullOrWhiteSpace(model.acoa))
+			if (string.IsNullOrWhiteSpace(model.Text))
 			{
 				return mediaMessage(model, thumbView, _arg25, default(Unit));
 			}

@@ -127,17 +127,9 @@ namespace Messenger.Models.ChatPage
         public bool forwChn => forwGiven && Raw.Peer != 0 && Messenger.Shared.SystemTypes.Peer.TryGetChannelId(Raw.Peer) != null;
 
         // The same fields under the names other callers read.
-        public long acnt => Id;
         public long peer => PeerId;
-        public int acnw => Date;
-        public FSharpOption<string> acnx => AuthorSignature;
         public bool IsOut => IsOutgoing;
-        public bool acny => IsOutgoing;
         public SentStatus status => SentStatus;
-        public SentStatus acnz => SentStatus;
-        public string acoa => Text;
-        public FSharpOption<int> acoe => ViewsCount;
-        public FSharpOption<bool> acoj => Selected;
         public FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> media => Media;
         public FSharpOption<Tuple<MessageMedia, Messenger.Models.Media.MediaFile>> AttachedMedia => Media;
     }
