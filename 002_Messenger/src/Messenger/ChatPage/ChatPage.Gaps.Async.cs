@@ -144,7 +144,7 @@ namespace Messenger.ChatPage
             public override FSharpAsync<Msg> Invoke(FSharpResult<byte[], AudioRecorder.Error> result) =>
                 AsyncValue(result.IsError
                     ? Msg.NewSetVoiceMessageState(AudioRecorder.State.NewError(result.ErrorValue), false, navigationMessage)
-                    : Msg.NewSetVoiceMessageState(AudioRecorder.State.NewRecorded(new AudioRecorder.Recorded(recorded.adrx, recorded.duration, result.ResultValue)), needSendVoice, navigationMessage));
+                    : Msg.NewSetVoiceMessageState(AudioRecorder.State.NewRecorded(new AudioRecorder.Recorded(recorded.path, recorded.duration, result.ResultValue)), needSendVoice, navigationMessage));
         }
 
         internal sealed class ReturnStopRecordingMessage : ReturnWith<FSharpOption<Msg>> { internal ReturnStopRecordingMessage(FSharpOption<Msg> m) : base(m) { } }
@@ -173,7 +173,7 @@ namespace Messenger.ChatPage
         internal sealed partial class AudioRecordingContext
         {
             public override FSharpAsync<FSharpOption<Msg>> Invoke(Unit unitVar) =>
-                new AudioMessageWorkflow(model, Recording, Path.GetFileName(Recording.adrx), Recording.adrx).Invoke(null);
+                new AudioMessageWorkflow(model, Recording, Path.GetFileName(Recording.path), Recording.path).Invoke(null);
         }
 
         /// <summary>Sending a file of the chat: the draft's entities and the send-media request of a local file

@@ -166,8 +166,8 @@ public static partial class ChatPage {
             if (model.voiceRecording.recordingState.Tag == 2) {
                 // The path is logged before the delete, so it is still recorded if the delete
                 // throws.
-                Log.kprintf<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>>(Messenger.ChatPage.ChatPage.Tag, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit, string, Microsoft.FSharp.Core.Unit, string>("Deleting voice at path %s"), Log.LogType.Trace).Invoke(d.adru);
-                Messenger.Shared.Storage.Storage.Voices.DeleteByPath(d.adru);
+                Log.kprintf<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>>(Messenger.ChatPage.ChatPage.Tag, new Microsoft.FSharp.Core.PrintfFormat<Microsoft.FSharp.Core.FSharpFunc<string, Microsoft.FSharp.Core.Unit>, Microsoft.FSharp.Core.Unit, string, Microsoft.FSharp.Core.Unit, string>("Deleting voice at path %s"), Log.LogType.Trace).Invoke(d.path);
+                Messenger.Shared.Storage.Storage.Voices.DeleteByPath(d.path);
                 // State None clears the voice UI after the discarded file is removed.
                 Messenger.ChatPage.Model.Message e = Messenger.ChatPage.Model.Message.NewSetVoiceMessageState(Messenger.Platform.AudioRecorder.State.None, false, null);
                 

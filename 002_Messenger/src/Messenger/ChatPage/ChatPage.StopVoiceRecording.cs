@@ -39,9 +39,9 @@ namespace Messenger.ChatPage
                 if (cancelled)
                 {
                     Log.kprintf<Unit>(Tag, new PrintfFormat<Unit, Unit, string, Unit, Unit>("Deleting voice because recording is cancelled!"), Log.LogType.Trace);
-                    Log.kprintf<FSharpFunc<string, Unit>>(Tag, new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("Deleting voice at path %s"), Log.LogType.Trace).Invoke(recorded.adrx);
-                    // The file at adrx is deleted before the state is reset to None.
-                    Messenger.Shared.Storage.Storage.Voices.DeleteByPath(recorded.adrx);
+                    Log.kprintf<FSharpFunc<string, Unit>>(Tag, new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("Deleting voice at path %s"), Log.LogType.Trace).Invoke(recorded.path);
+                    // The file at path is deleted before the state is reset to None.
+                    Messenger.Shared.Storage.Storage.Voices.DeleteByPath(recorded.path);
 
                     var m = Message.NewSetVoiceMessageState(AudioRecorder.State.None, false, navigationMessage);
                     return AsyncPrimitives.MakeAsync<Message>(new ReturnMessageSecond(m));
@@ -51,7 +51,7 @@ namespace Messenger.ChatPage
                 // This is reached only for a successful, uncancelled recording.
                 // VoiceRecordedResultHandler gets needSendVoice and recorded, and decides from the
                 // waveform result whether to send or discard.
-                FSharpAsync<FSharpResult<byte[], AudioRecorder.Error>> waveformResult = AudioRecorder.generateWaveform.Invoke(recorded.adrx);
+                FSharpAsync<FSharpResult<byte[], AudioRecorder.Error>> waveformResult = AudioRecorder.generateWaveform.Invoke(recorded.path);
                 FSharpFunc<FSharpResult<byte[], AudioRecorder.Error>, FSharpAsync<Message>> onWaveform = new VoiceRecordedResultHandler(needSendVoice, navigationMessage, recorded);
 
                 return AsyncPrimitives.MakeAsync<Message>(new BindRecordingResult2(waveformResult, onWaveform));

@@ -12,29 +12,29 @@ namespace Messenger.Platform
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class AudioRecorder
     {
-        /// <summary>A recording under way, into the file at adru.</summary>
+        /// <summary>A recording under way, into the file at path.</summary>
         [Serializable]
         public sealed class Recording
         {
-            public readonly string adru;
-            public Recording(string path) { adru = path; }
-            public string Path => adru;
+            public readonly string path;
+            public Recording(string path) { this.path = path; }
+            public string Path => path;
         }
 
-        /// <summary>A finished recording: its file (adrx), length and waveform (empty until read).</summary>
+        /// <summary>A finished recording: its file (path), length and waveform (empty until read).</summary>
         [Serializable]
         public sealed class Recorded
         {
-            public readonly string adrx;
+            public readonly string path;
             public readonly TimeSpan duration;
             public readonly byte[] waveform;
             public Recorded(string path, TimeSpan duration, byte[] waveform)
             {
-                adrx = path;
+                this.path = path;
                 this.duration = duration;
                 this.waveform = waveform;
             }
-            public string Path => adrx;
+            public string Path => path;
         }
 
         /// <summary>Why the recorder failed (F# union: Unknown of exn).</summary>
