@@ -6,19 +6,19 @@ namespace Messenger
 {
     /// <summary>
     /// The bar of sticker sets under a sticker panel page (StickerPanelNavigationPanelModule.createView):
-    /// whh gives its view, whi (re)starts its loop and subscriptions, whj stops them.
+    /// view gives its view, init (re)starts its loop and subscriptions, dispose stops them.
     /// </summary>
     public sealed class StickerPanelNavigationPanel
     {
-        public readonly FSharpFunc<Unit, ViewElement> whh;
-        public readonly FSharpFunc<Unit, Unit> whi;
-        public readonly FSharpFunc<Unit, Unit> whj;
+        public readonly FSharpFunc<Unit, ViewElement> view;
+        public readonly FSharpFunc<Unit, Unit> init;
+        public readonly FSharpFunc<Unit, Unit> dispose;
 
-        public StickerPanelNavigationPanel(FSharpFunc<Unit, ViewElement> whh, FSharpFunc<Unit, Unit> whi, FSharpFunc<Unit, Unit> whj)
+        public StickerPanelNavigationPanel(FSharpFunc<Unit, ViewElement> view, FSharpFunc<Unit, Unit> init, FSharpFunc<Unit, Unit> dispose)
         {
-            this.whh = whh;
-            this.whi = whi;
-            this.whj = whj;
+            this.view = view;
+            this.init = init;
+            this.dispose = dispose;
         }
     }
 

@@ -265,7 +265,7 @@ namespace Messenger
                 // loop's latest view. The content sets no row, so it sits in row 0 and the bar is
                 // placed in row 1.
                 attribs.Add(ViewAttributes.ChildrenAttribKey, new[] { loop.contents.currentView.contents, 
-                    navPanel.whh.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) });
+                    navPanel.view.Invoke(null).WithAttribute(ViewAttributes.RowAttribKey, 1) });
                 return ViewElement.Create<Grid>(new GridFactory(), new GridUpdater(), new GridAttachedPropertiesUpdater(), attribs);
             }
         }
@@ -300,7 +300,7 @@ namespace Messenger
                 Log.trace(Tag).Invoke("Init called...");
                 // The navigation panel is set up before the page's own state is reset and its init
                 // runs.
-                navPanel.whi.Invoke(null);
+                navPanel.init.Invoke(null);
                 if (subs.contents == null)
                 {
                     subs.contents = new List<IDisposable>();
@@ -368,7 +368,7 @@ namespace Messenger
                 Log.trace(Tag).Invoke("Dispose called...");
                 // The navigation panel is torn down first, then each subscription is disposed in
                 // list order.
-                navPanel.whj.Invoke(null);
+                navPanel.dispose.Invoke(null);
                 var l = subs.contents;
                 // The list is not cleared here. It is emptied at the start of the next init.
                 SeqModule.Iterate(new DisposableDisposer(), l);
