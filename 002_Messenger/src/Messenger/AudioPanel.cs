@@ -12,7 +12,7 @@ namespace Messenger
     /// <summary>
     /// The player strip over every page while a voice message plays (PlayOrPause starts, pauses or
     /// resumes one; StopAndHidePlayer ends it). Messages come through post from anywhere; the
-    /// timer reports the position to the message's progress callback. acjd: the strip is hidden.
+    /// timer reports the position to the message's progress callback. isHidden: the strip is hidden.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class AudioPanel
@@ -51,16 +51,16 @@ namespace Messenger
         public sealed class Model
         {
             public readonly FSharpOption<Tuple<string, AudioMessage>> current;
-            public readonly FSharpRef<bool> acjd;
+            public readonly FSharpRef<bool> isHidden;
             public readonly FSharpOption<FSharpFunc<Progress, Unit>> onProgress;
             public readonly ViewRef<Frame> frameRef;
             public readonly ViewRef<ProgressBar> progressRef;
             public readonly Timer timer;
 
-            public Model(FSharpOption<Tuple<string, AudioMessage>> current, FSharpRef<bool> acjd, FSharpOption<FSharpFunc<Progress, Unit>> onProgress, ViewRef<Frame> frameRef, ViewRef<ProgressBar> progressRef, Timer timer)
+            public Model(FSharpOption<Tuple<string, AudioMessage>> current, FSharpRef<bool> isHidden, FSharpOption<FSharpFunc<Progress, Unit>> onProgress, ViewRef<Frame> frameRef, ViewRef<ProgressBar> progressRef, Timer timer)
             {
                 this.current = current;
-                this.acjd = acjd;
+                this.isHidden = isHidden;
                 this.onProgress = onProgress;
                 this.frameRef = frameRef;
                 this.progressRef = progressRef;
@@ -137,15 +137,15 @@ namespace Messenger
                     }
                     player.Play(play.path, true);
                     model.timer.Start();
-                    model.acjd.Value = false;
-                    return Tuple.Create(new Model(FSharpOption<Tuple<string, AudioMessage>>.Some(Tuple.Create(play.path, play.message)), model.acjd, FSharpOption<FSharpFunc<Progress, Unit>>.Some(play.onProgress), model.frameRef, model.progressRef, model.timer), none, NavigationMessage.NoOp);
+                    model.isHidden.Value = false;
+                    return Tuple.Create(new Model(FSharpOption<Tuple<string, AudioMessage>>.Some(Tuple.Create(play.path, play.message)), model.isHidden, FSharpOption<FSharpFunc<Progress, Unit>>.Some(play.onProgress), model.frameRef, model.progressRef, model.timer), none, NavigationMessage.NoOp);
                 case Message._StopAndHidePlayer _:
                     player.Stop();
                     // The stopped player's last progress (the chat's row turns back to play, also on Close).
                     if (model.onProgress != null) model.onProgress.Value.Invoke(new Progress(player.Position, player.Duration));
                     model.timer.Stop();
-                    model.acjd.Value = true;
-                    return Tuple.Create(new Model(null, model.acjd, null, model.frameRef, model.progressRef, model.timer), none, NavigationMessage.NoOp);
+                    model.isHidden.Value = true;
+                    return Tuple.Create(new Model(null, model.isHidden, null, model.frameRef, model.progressRef, model.timer), none, NavigationMessage.NoOp);
                 default:
                     if (model.current == null)
                         return Tuple.Create(model, none, NavigationMessage.NoOp);
@@ -186,7 +186,7 @@ namespace Messenger
                 hasShadow: true,
                 padding: new Thickness(8.0),
                 verticalOptions: LayoutOptions.Start,
-                isVisible: !model.acjd.Value,
+                isVisible: !model.isHidden.Value,
                 content: FView.StackLayout(orientation: StackOrientation.Horizontal, children: new[]
                 {
                     FView.Label(text: message == null ? string.Empty : message.sender + "  " + message.date.ToLocalTime().ToString("t"), verticalOptions: LayoutOptions.Center, horizontalOptions: LayoutOptions.FillAndExpand),

@@ -11,19 +11,19 @@ namespace Messenger
 {
     /// <summary>
     /// The strip over every page while a call runs and its screen is not shown; a tap opens the
-    /// call screen again. The calls part posts ShowCall / HideCall (post). acig: the strip is hidden.
+    /// call screen again. The calls part posts ShowCall / HideCall (post). isHidden: the strip is hidden.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class BackToCallPanel
     {
         public sealed class Model
         {
-            public readonly FSharpRef<bool> acig;
+            public readonly FSharpRef<bool> isHidden;
             public readonly FSharpOption<Tuple<string, CallInfo>> call;
 
-            public Model(FSharpRef<bool> acig, FSharpOption<Tuple<string, CallInfo>> call)
+            public Model(FSharpRef<bool> isHidden, FSharpOption<Tuple<string, CallInfo>> call)
             {
-                this.acig = acig;
+                this.isHidden = isHidden;
                 this.call = call;
             }
         }
@@ -64,11 +64,11 @@ namespace Messenger
             switch (msg)
             {
                 case Message.ShowCall show:
-                    model.acig.Value = false;
-                    return Tuple.Create(new Model(model.acig, FSharpOption<Tuple<string, CallInfo>>.Some(Tuple.Create(show.internalId, show.info))), none, NavigationMessage.NoOp);
+                    model.isHidden.Value = false;
+                    return Tuple.Create(new Model(model.isHidden, FSharpOption<Tuple<string, CallInfo>>.Some(Tuple.Create(show.internalId, show.info))), none, NavigationMessage.NoOp);
                 case Message._HideCall _:
-                    model.acig.Value = true;
-                    return Tuple.Create(new Model(model.acig, null), none, NavigationMessage.NoOp);
+                    model.isHidden.Value = true;
+                    return Tuple.Create(new Model(model.isHidden, null), none, NavigationMessage.NoOp);
                 default:
                     if (model.call == null)
                         return Tuple.Create(model, none, NavigationMessage.NoOp);
@@ -87,7 +87,7 @@ namespace Messenger
                 padding: new Thickness(6.0),
                 textColor: Color.White,
                 backgroundColor: Color.FromHex("#3CB371"),
-                isVisible: !model.acig.Value,
+                isVisible: !model.isHidden.Value,
                 gestureRecognizers: new[] { FView.TapGestureRecognizer(FuncConvert.FromAction((Unit _) => dispatch.Invoke(Message.ReturnToCall))) });
     }
 }

@@ -11,7 +11,7 @@ namespace Messenger
 {
     /// <summary>
     /// The strip over every page that shows while the current client is not connected.
-    /// achy: the strip shows.
+    /// isVisible: the strip shows.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class ConnectingPanel
@@ -21,14 +21,14 @@ namespace Messenger
         public sealed class Model
         {
             public readonly ConnectionState connectionState;
-            public readonly bool achy;
+            public readonly bool isVisible;
             public readonly int changes;
             public readonly bool networkLost;
 
-            public Model(ConnectionState connectionState, bool achy, int changes, bool networkLost)
+            public Model(ConnectionState connectionState, bool isVisible, int changes, bool networkLost)
             {
                 this.connectionState = connectionState;
-                this.achy = achy;
+                this.isVisible = isVisible;
                 this.changes = changes;
                 this.networkLost = networkLost;
             }
@@ -91,6 +91,6 @@ namespace Messenger
                 padding: new Thickness(4.0),
                 textColor: Color.White,
                 backgroundColor: Color.FromHex("#5A8BD6"),
-                isVisible: model.achy);
+                isVisible: model.isVisible);
     }
 }

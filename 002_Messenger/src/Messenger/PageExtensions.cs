@@ -137,7 +137,7 @@ namespace Messenger
             public override bool Invoke(Unit unit)
             {
                 AudioPanel.Model model = AudioPanelProgram.Value.state.Value;
-                return !model.acjd.Value;
+                return !model.isHidden.Value;
             }
         }
 
@@ -231,7 +231,7 @@ namespace Messenger
             public override bool Invoke(Unit unit)
             {
                 BackToCallPanel.Model model = BackToCallPanelProgram.Value.state.Value;
-                return !model.acig.Value;
+                return !model.isHidden.Value;
             }
         }
 
@@ -324,7 +324,7 @@ namespace Messenger
             {
                 // Unlike the checks for the other two panels, this flag is returned as is, not
                 // negated.
-                return ConnectingPanelProgram.Value.state.Value.achy;
+                return ConnectingPanelProgram.Value.state.Value.isVisible;
             }
         }
     }
