@@ -79,7 +79,7 @@ namespace Messenger.ChatPage
 		internal static Size getImageSizeFromFile(MediaFile media)
 		{
 			FSharpOption<Size> size = new OptionalFileItemSizeSelector().Invoke(media.thumbnail) ?? new OptionalFileItemSizeSelector().Invoke(media.file);
-			return size == null ? MediaCommon.size : MediaCommon.calculateMediaSize(MediaCommon.size, size.Value).ackm;
+			return size == null ? MediaCommon.size : MediaCommon.calculateMediaSize(MediaCommon.size, size.Value).size;
 		}
 
 		internal sealed partial class OptionalFileItemSizeSelector

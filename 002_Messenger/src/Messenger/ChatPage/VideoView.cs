@@ -120,9 +120,9 @@ namespace Messenger.ChatPage
 				{
 					_arg6 = attr_1.Value;
 					// Both sides are scaled together through MediaCommon.calculateMediaSize
-					// against MediaCommon.size, and only its ackm is kept.
+					// against MediaCommon.size, and only its size is kept.
 					_arg11 = new Size((double)_arg6.W, (double)_arg6.H);
-					_arg11_1 = MediaCommon.calculateMediaSize(MediaCommon.size, _arg11).ackm;
+					_arg11_1 = MediaCommon.calculateMediaSize(MediaCommon.size, _arg11).size;
 				}
 				else
 				{

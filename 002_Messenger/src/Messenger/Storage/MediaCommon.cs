@@ -19,11 +19,11 @@ namespace Messenger.Storage
         /// <summary>The largest box a photo or video takes in a message.</summary>
         public static Size size => new Size(screenWidth.Value * 0.7, screenWidth.Value * 0.7);
 
-        /// <summary>A media size fitted into a box; ackm is the fitted size.</summary>
+        /// <summary>A media size fitted into a box; size is the fitted size.</summary>
         public sealed class MediaSize
         {
-            public MediaSize(Size ackm) { this.ackm = ackm; }
-            public readonly Size ackm;
+            public MediaSize(Size size) { this.size = size; }
+            public readonly Size size;
         }
 
         /// <summary>Scales size down (keeping its ratio) so it fits into max.</summary>
