@@ -113,9 +113,9 @@ namespace Messenger
                     // nothing is cached the lookup gives None and the size falls back to 0. Any
                     // other media kind also gives 0.
                     long fileSize = media is MediaPage.Media.Photo photo
-                        ? photo.item.xwm.Size
+                        ? photo.item.size.Size
                         : media is MediaPage.Media.Gif gif
-                            ? OptionModule.DefaultValue(0L, OptionModule.Map<string, long>(new Header.evo(), Messenger.Shared.Storage.Storage.Gifs.Get(Messenger.Shared.Storage.Hash.document(gif.item.xwf))))
+                            ? OptionModule.DefaultValue(0L, OptionModule.Map<string, long>(new Header.evo(), Messenger.Shared.Storage.Storage.Gifs.Get(Messenger.Shared.Storage.Hash.document(gif.item.document))))
                             : 0;
                     return Header.viewMedia(dispatch, message);
                 }

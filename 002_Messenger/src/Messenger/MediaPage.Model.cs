@@ -21,8 +21,8 @@ namespace Messenger
     {
         public abstract class Media
         {
-            public sealed class PhotoItem { public readonly PhotoEntry photo; public readonly PhotoSizeEntry xwm; public PhotoItem(PhotoEntry photo, PhotoSizeEntry xwm) { this.photo = photo; this.xwm = xwm; } }
-            public sealed class GifItem { public readonly DocumentEntry xwf; public GifItem(DocumentEntry xwf) { this.xwf = xwf; } }
+            public sealed class PhotoItem { public readonly PhotoEntry photo; public readonly PhotoSizeEntry size; public PhotoItem(PhotoEntry photo, PhotoSizeEntry size) { this.photo = photo; this.size = size; } }
+            public sealed class GifItem { public readonly DocumentEntry document; public GifItem(DocumentEntry document) { this.document = document; } }
             public sealed class Photo : Media { public readonly PhotoItem item; public Photo(PhotoItem item) { this.item = item; } }
             public sealed class Gif : Media { public readonly GifItem item; public Gif(GifItem item) { this.item = item; } }
 
@@ -121,7 +121,7 @@ namespace Messenger
 
         /// <summary>A document's name: its file name attribute, else the name of its file on the device.</summary>
         static string fileName(Model model) =>
-            (model.media?.Value as Media.Gif)?.item.xwf.Attributes.OfType<DocumentAttribute.DocumentAttributeFilename>().Select(a => a.Item.FileName).FirstOrDefault() ?? Path.GetFileName(model.file.Value.Item1);
+            (model.media?.Value as Media.Gif)?.item.document.Attributes.OfType<DocumentAttribute.DocumentAttributeFilename>().Select(a => a.Item.FileName).FirstOrDefault() ?? Path.GetFileName(model.file.Value.Item1);
 
         /// <summary>A tap on the media shows or hides the header.</summary>
         internal sealed class ToggleHeaderTap : FSharpFunc<Unit, Unit>
