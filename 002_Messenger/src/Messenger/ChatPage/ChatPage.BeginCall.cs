@@ -158,12 +158,10 @@ namespace Messenger.ChatPage
                                                                         }
                                                                         else
                                                                         {
-                                                                            var dataSaving = AudioManager.impl.Value.adsj;
-                                                                            var dataSaving2 = dataSaving;
                                                                             // This is invoked with true only after the call is
                                                                             // created, and before the navigation message is
                                                                             // returned.
-                                                                            dataSaving2.Invoke(true);
+                                                                            AudioManager.impl.Value.setActive.Invoke(true);
                                                                             // The call screen gets both parts of the success
                                                                             // result: the string and the CallInfo.
                                                                             var value = NewNavigate(AppPage.NewCallScreen(_arg68.ResultValue.Item1, _arg68.ResultValue.Item2), true);

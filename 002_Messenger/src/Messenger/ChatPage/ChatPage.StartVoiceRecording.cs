@@ -144,7 +144,7 @@ public static partial class ChatPage {
             
             // This runs on both outcomes, before the result is inspected, so it happens whether
             // recording started or failed.
-            Messenger.Platform.AudioManager.impl.Value.adsj.Invoke(true);
+            Messenger.Platform.AudioManager.impl.Value.setActive.Invoke(true);
             // In FSharpResult, tag 1 is Error and tag 0 is Ok, so ErrorValue is only read on the
             // failure path.
             if (_arg104.Tag == 1) {

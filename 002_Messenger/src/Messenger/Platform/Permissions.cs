@@ -86,7 +86,7 @@ namespace Messenger.Platform
     }
 
     /// <summary>
-    /// The platform's audio focus: adsj switches the app's audio session on or off.
+    /// The platform's audio focus: setActive switches the app's audio session on or off.
     /// </summary>
     [CompilationMapping(SourceConstructFlags.Module)]
     public static class AudioManager
@@ -94,11 +94,11 @@ namespace Messenger.Platform
         [Serializable]
         public sealed class AudioManagerImpl
         {
-            public readonly FSharpFunc<bool, Unit> adsj;
+            public readonly FSharpFunc<bool, Unit> setActive;
 
             public AudioManagerImpl(FSharpFunc<bool, Unit> setActive)
             {
-                adsj = setActive;
+                this.setActive = setActive;
             }
         }
 
