@@ -148,7 +148,7 @@ namespace App.Layout {
             /// Records page as the container's current page.
             /// </summary>
             public override FSharpAsync<Unit> Invoke(Unit unitVar) {
-                x.wfj = page;
+                x.currentPage = page;
                 return DefaultAsyncBuilder.Zero();
             }
         }
@@ -203,9 +203,9 @@ namespace App.Layout {
             /// current.
             /// </summary>
             public override FSharpAsync<Unit> Invoke(Unit unitVar) {
-                Page a = x.wfj;
+                Page a = x.currentPage;
                 // Pushing the page that is already current does nothing. The check compares
-                // against wfj, which changes only after the transition finishes, so a second push
+                // against currentPage, which changes only after the transition finishes, so a second push
                 // during a transition is compared with the older page.
                 if (!(LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<Page>(page, a))) {
                     bool b;
@@ -297,7 +297,7 @@ namespace App.Layout {
                         r = DefaultAsyncBuilder.Zero();
                     }
                     FSharpAsync<Unit> k = r;
-                    // This is wrapped in Delay so that wfj is set only after the transition above
+                    // This is wrapped in Delay so that currentPage is set only after the transition above
                     // has finished, not when this async is built.
                     FSharpAsync<Unit> setCurrent = DefaultAsyncBuilder.Delay<Unit>(new SetCurrentPageAsync(x, page));
                     FSharpFunc<Unit, FSharpAsync<Unit>> next = new ReturnComputationAsync(setCurrent);

@@ -43,16 +43,16 @@ namespace Messenger.Xamarin.NavigationContainer
         internal FSharpFunc<Tuple<Page, FSharpOption<PageAnimation>>, FSharpFunc<Page, FSharpFunc<Page, FSharpAsync<Unit>>>> getAnimator = new AsyncClosures.PageAnimationAsyncStep();
         internal FSharpFunc<Unit, bool> onBackPressed = new AsyncClosures.AlwaysFalseUnitPredicate();
         /// <summary>The page shown now.</summary>
-        internal Page wfj;
+        internal Page currentPage;
 
         public NavigationContainer(Page startPage)
         {
-            wfj = startPage;
+            currentPage = startPage;
             children.Add(startPage);
             InternalChildren.Add(startPage);
         }
 
-        public Page CurrentPage => wfj;
+        public Page CurrentPage => currentPage;
 
         public void SetGetAnimator(FSharpFunc<Tuple<Page, FSharpOption<PageAnimation>>, FSharpFunc<Page, FSharpFunc<Page, FSharpAsync<Unit>>>> f) => getAnimator = f;
         public void SetPutChild(FSharpFunc<Page, Unit> f) => putChild = f;
@@ -79,6 +79,6 @@ namespace Messenger.Xamarin.NavigationContainer
         }
 
         // The page in front handles back first (it pops itself or closes its overlay); the platform's handler gets the rest.
-        protected override bool OnBackButtonPressed() => wfj?.SendBackButtonPressed() == true || onBackPressed.Invoke(null);
+        protected override bool OnBackButtonPressed() => currentPage?.SendBackButtonPressed() == true || onBackPressed.Invoke(null);
     }
 }
