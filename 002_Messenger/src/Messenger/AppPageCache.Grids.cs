@@ -6,7 +6,7 @@ using Xamarin.Forms;
 namespace Messenger
 {
     /// <summary>
-    /// The grid closures of the navigation-panel layouts (AppPageCache.2-6): every factory makes a
+    /// The grid closures of the navigation-panel layouts (the *PanelGrids pieces of AppPageCache): every factory makes a
     /// new Grid, every updater patches it (ViewBuilders.UpdateGrid), every attached updater places
     /// a child (row/column). The numbered names are the ones the layouts use.
     /// </summary>

@@ -375,7 +375,7 @@ namespace Messenger
             }
         }
             // The rest of the group call page's closures, written from their use above and in
-        // AppPageCache.15.cs: the state machine's fields, its content, its grid and the page view.
+        // AppPageCache.ContactsCallModels.cs: the state machine's fields, its content, its grid and the page view.
         internal sealed partial class GridChildrenSequence
         {
             public StickerPanelPageContainer stickerPanelPage;

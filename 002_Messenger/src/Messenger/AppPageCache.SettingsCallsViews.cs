@@ -448,7 +448,7 @@ namespace Messenger
             return view;
         }
             // Written from their use above: the first three pages' grids and back checks are those of
-        // AppPageCache.2.cs, and the keyed updaters of these pages do nothing.
+        // AppPageCache.SettingsCallsPanelGrids.cs, and the keyed updaters of these pages do nothing.
         internal static ViewElement BuildAppearancePageGrid(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildPageGrid(navigationPanelPage, arg, unitVar);
         internal static ViewElement BuildSelectUsersPageGrid(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildPageGrid(navigationPanelPage, arg, unitVar);
         internal static ViewElement BuildSelectPrivacyRulesPageGrid(FSharpOption<Tuple<NavigationPanelPage, FSharpFunc<Unit, Unit>>> navigationPanelPage, ViewElement arg, Unit unitVar) => BuildPageGrid(navigationPanelPage, arg, unitVar);

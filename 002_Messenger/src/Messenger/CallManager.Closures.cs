@@ -12,7 +12,7 @@ using SdpType = MtProto.Api.Scheme.Call.SdpType;
 namespace Messenger
 {
     // The call session's small closures (curried loggers, selectors, async steps), written from their
-    // uses in CallManager.2/.3/.5/.7/.8.cs.
+    // uses in CallManager.CallSession.FormatStages/.CallSession.State/.CallSession.Message.ConnectionCases/.CallSession.ConnectionSteps/.CallSession.MessageHandler.cs.
     public static partial class CallManager
     {
         public static partial class CallSession

@@ -12,7 +12,7 @@ using InputPhoneCall = MtProto.Api.Scheme.Common.InputPhoneCall;
 namespace Messenger
 {
     // The call session's work over the WebRTC interfaces and the client's call requests, written from
-    // the uses in CallManager.7/.8.cs: peer connections, offers and answers, candidates and video state go
+    // the uses in CallManager.CallSession.ConnectionSteps/.CallSession.MessageHandler.cs: peer connections, offers and answers, candidates and video state go
     // to the other participant as Call.SignalingMessage (relayed by the server), and come back as updates.
     public static partial class CallManager
     {

@@ -12,7 +12,7 @@ using XamarinTapEffect = Messenger.Xamarin.Effects.CustomizableTapEffect;
 
 namespace Messenger
 {
-    // The call screen's model, update and view, written from their callers (AppPageCache.9/.15,
+    // The call screen's model, update and view, written from their callers (AppPageCache.CallLocationCreateViews/.ContactsCallModels,
     // BackToCallPanel, CallManager) and from the screen's closures (CallScreenPage.cs, .2.cs).
     public static partial class CallScreenPage
     {

@@ -9,7 +9,7 @@ using View = Fabulous.XamarinForms.View;
 
 namespace Messenger
 {
-    /// <summary>The state and closures of ChannelPageSequence (CreateChannelPage.11) and the rows it names.</summary>
+    /// <summary>The state and closures of ChannelPageSequence (CreateChannelPage.ChannelPageSequence) and the rows it names.</summary>
     public static partial class CreateChannelPage
     {
         internal sealed partial class ChannelPageSequence

@@ -10,7 +10,7 @@ using Cmds = Microsoft.FSharp.Collections.FSharpList<Microsoft.FSharp.Core.FShar
 namespace Messenger
 {
     /// <summary>
-    /// The group call of a chat, written from its callers (AppPage.GroupCallPage, AppPageCache.9/.15/.21):
+    /// The group call of a chat, written from its callers (AppPage.GroupCallPage, AppPageCache.CallLocationCreateViews/.ContactsCallModels/.GroupCallShell):
     /// the conference view (GroupCallView) for the chat's group as the user's name; when the
     /// conference ends the page closes.
     /// </summary>

@@ -9,7 +9,7 @@ namespace Messenger
 {
     /// <summary>
     /// A place on the map (a location message opened full screen), written from its callers
-    /// (AppPageCache.9.cs, App/Layout/LocationDefaults.cs): the map around the point, with a pin on it.
+    /// (AppPageCache.CallLocationCreateViews.cs, App/Layout/LocationDefaults.cs): the map around the point, with a pin on it.
     /// </summary>
     public static class LocationPage
     {

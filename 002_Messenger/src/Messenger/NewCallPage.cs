@@ -17,7 +17,7 @@ namespace Messenger
 {
     /// <summary>
     /// The page that picks whom to call (the calls page's "new call" row), written from its callers
-    /// (AppPageCache.7/.12, App/Layout/NewCallPageDefaults.cs): the contacts, a tap calls one.
+    /// (AppPageCache.SettingsCallsViews/.HelpCallsModels, App/Layout/NewCallPageDefaults.cs): the contacts, a tap calls one.
     /// </summary>
     public static class NewCallPage
     {

@@ -4,7 +4,7 @@ using Microsoft.FSharp.Core;
 
 namespace Messenger
 {
-    /// <summary>The camera page and the chosen-images page as pages of the app (AppPageCache.14.cs builds them).</summary>
+    /// <summary>The camera page and the chosen-images page as pages of the app (AppPageCache.MediaInviteModels.cs builds them).</summary>
     public abstract partial class AppPage
     {
         public static AppPage NewTakePhotoVideo(long peerId, FSharpFunc<Tuple<string, string>, Unit> send, FSharpFunc<Unit, Unit> onPageClosed, bool isImageMode) =>

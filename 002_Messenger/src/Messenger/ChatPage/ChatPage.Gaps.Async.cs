@@ -203,7 +203,7 @@ namespace Messenger.ChatPage
             }
         }
 
-        // ---- ChatPage.18.cs: group call
+        // ---- ChatPage.GroupCall.cs: group call
         internal sealed class ReturnGroupCallMessage : ReturnWith<FSharpOption<Msg>> { internal ReturnGroupCallMessage(FSharpOption<Msg> m) : base(m) { } }
         internal sealed class ReturnNoGroupCallMessage : ReturnWith<FSharpOption<Msg>> { internal ReturnNoGroupCallMessage(FSharpOption<Msg> m) : base(m) { } }
 
@@ -271,7 +271,7 @@ namespace Messenger.ChatPage
                     FSharpFunc<Unit, FSharpAsync<Unit>>.FromConverter(_ => new MarkInboxReadStep(model, messageId, newUnreadCount).Invoke(null)));
         }
 
-        // ---- ChatPage.3.cs / .4.cs: media send and the failed message's menu
+        // ---- ChatPage.InputPanel.cs / .SendPickedMedia.cs: media send and the failed message's menu
         /// <summary>Formats the draft (its text is the caption) and sends the media in the background.</summary>
         internal sealed class DelayedMediaSend : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
@@ -343,7 +343,7 @@ namespace Messenger.ChatPage
             internal static string maxFileSizeInMbString => "1500";
         }
 
-        // ---- ChatPage.5.cs / .15.cs: the message's context menu
+        // ---- ChatPage.MessageMenu.cs / .EditMessage.cs: the message's context menu
         /// <summary>The menu's other choices: reply, forward.</summary>
         internal static FSharpAsync<FSharpOption<Msg>> ylw(Messenger.Models.ChatPage.ChatMessage msg, System.Collections.Concurrent.ConcurrentDictionary<long, PeerData> peersData, string choice, Unit unitVar)
         {

@@ -18,7 +18,7 @@ namespace Messenger.ChatPage
     internal class FrameUpdaterOf : ViewUpdaterOf<Frame> { internal FrameUpdaterOf() : base(ViewBuilders.UpdateFrame) { } }
     internal class ProgressBarUpdaterOf : ViewUpdaterOf<ProgressBar> { internal ProgressBarUpdaterOf() : base(ViewBuilders.UpdateProgressBar) { } }
 
-    /// <summary>The page's full layout (ChatPage.23.cs's PageViewGenerator): its state and the views it takes.</summary>
+    /// <summary>The page's full layout (ChatPage.PageView.cs's PageViewGenerator): its state and the views it takes.</summary>
     public static partial class ChatPage
     {
         internal sealed partial class PageViewGenerator

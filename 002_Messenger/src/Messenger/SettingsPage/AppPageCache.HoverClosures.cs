@@ -14,7 +14,7 @@ using SelectUsers = Messenger.CommunicationProfile.SelectUsersPage;
 namespace Messenger
 {
     /// <summary>
-    /// The closures of the hover pages of AppPageCache.cs and AppPageCache.17.cs: a dimmed backdrop (a tap closes
+    /// The closures of the hover pages of AppPageCache.cs and AppPageCache.HoverPageClosures.cs: a dimmed backdrop (a tap closes
     /// the hover page) and, at the bottom, the page's own view in a panel the given share of the height high.
     /// </summary>
     public static partial class AppPageCache
@@ -201,7 +201,7 @@ namespace Messenger
             public override IEnumerator<ViewElement> GetFreshEnumerator() => new ChildrenSequence(height, stackRef, pageName, loop, 0, null);
         }
 
-        // The join-channel hover page (AppPageCache.17.cs builds its layout).
+        // The join-channel hover page (AppPageCache.HoverPageClosures.cs builds its layout).
         internal sealed class JoinChannelBackgroundLookup : RefLookup<PancakeView> { internal JoinChannelBackgroundLookup(ViewRef<PancakeView> r) : base(r) { } }
         internal sealed class JoinChannelViewBuilder : LoopView<JoinChannelPage.Model, JoinChannelPage.Message> { internal JoinChannelViewBuilder(FSharpFunc<Unit, FSharpOption<VisualElement>> background) : base(JoinChannelPage.view) { } }
         internal sealed class JoinChannelUpdater : LoopUpdater<JoinChannelPage.Model, JoinChannelPage.Message> { internal JoinChannelUpdater() : base(JoinChannelPage.update) { } }

@@ -8,7 +8,7 @@ using Microsoft.FSharp.Core;
 namespace Messenger
 {
     /// <summary>
-    /// The closures of the decompiled page builders (AppPageCache.11.cs, AppPageCache_fs.cs ...): each page
+    /// The closures of the decompiled page builders (AppPageCache.PrivacyLanguageModels.cs, AppPageCache_fs.cs ...): each page
     /// names its own subclass of these; they run the page's loop the way CreateLoopPageModel does.
     /// </summary>
     public static partial class AppPageCache

@@ -12,7 +12,7 @@ using Panel = Microsoft.FSharp.Core.FSharpOption<System.Tuple<Messenger.Navigati
 
 namespace Messenger
 {
-    // The closures the page builders of AppPageCache.16.cs name: a peer's profile and a chat.
+    // The closures the page builders of AppPageCache.ProfileChatStoreModels.cs name: a peer's profile and a chat.
     public static partial class AppPageCache
     {
         internal class StartFn<TMsg> : FSharpFunc<FSharpFunc<TMsg, Unit>, Tuple<FSharpList<FSharpFunc<FSharpFunc<TMsg, Unit>, Unit>>, FSharpList<IDisposable>>>

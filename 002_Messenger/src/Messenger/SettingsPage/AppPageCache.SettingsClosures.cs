@@ -6,7 +6,7 @@ using Microsoft.FSharp.Core;
 
 namespace Messenger
 {
-    // The closures the page builders of AppPageCache.11.cs and AppPageCache_fs.cs name, one set per page.
+    // The closures the page builders of AppPageCache.PrivacyLanguageModels.cs and AppPageCache_fs.cs name, one set per page.
     public static partial class AppPageCache
     {
         // SelectPrivacyRulesPage

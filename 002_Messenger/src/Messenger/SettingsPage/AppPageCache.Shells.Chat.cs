@@ -16,7 +16,7 @@ namespace Messenger
 {
     public static partial class AppPageCache
     {
-        // AppPageCache.18.cs: the chat page.
+        // AppPageCache.ChatShell.cs: the chat page.
         internal sealed class air : VisibleExtension { }
         internal sealed class aio : GridCreate { }
         internal sealed class aip : GridUpdate { }

@@ -16,7 +16,7 @@ namespace Messenger
 {
     public static partial class AppPageCache
     {
-        // AppPageCache.20.cs: the new channel page.
+        // AppPageCache.CreateChannelShell.cs: the new channel page.
         internal sealed class axu : VisibleExtension { }
         internal sealed class axr : GridCreate { }
         internal sealed class axs : GridUpdate { }

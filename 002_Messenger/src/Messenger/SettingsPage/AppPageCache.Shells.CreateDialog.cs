@@ -16,7 +16,7 @@ namespace Messenger
 {
     public static partial class AppPageCache
     {
-        // AppPageCache.19.cs: the new message page.
+        // AppPageCache.CreateDialogShell.cs: the new message page.
         internal sealed class ExtensionVisibleFilter : VisibleExtension { }
         internal sealed class PageGridCreator : GridCreate { }
         internal sealed class PageGridUpdater : GridUpdate { }

@@ -16,7 +16,7 @@ namespace Messenger
 {
     public static partial class AppPageCache
     {
-        // AppPageCache.22.cs: the invite page.
+        // AppPageCache.InviteContactsShell.cs: the invite page.
         internal sealed class MainPageExtensionFilter : VisibleExtension { }
         internal sealed class InviteContactsGridFactory : GridCreate { }
         internal sealed class InviteContactsGridUpdater : GridUpdate { }

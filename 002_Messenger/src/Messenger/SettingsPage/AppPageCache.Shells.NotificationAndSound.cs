@@ -16,7 +16,7 @@ namespace Messenger
 {
     public static partial class AppPageCache
     {
-        // AppPageCache.23.cs: notifications and sounds.
+        // AppPageCache.NotificationAndSoundShell.cs: notifications and sounds.
         internal sealed class blk : VisibleExtension { }
         internal sealed class blh : GridCreate { }
         internal sealed class bli : GridUpdate { }

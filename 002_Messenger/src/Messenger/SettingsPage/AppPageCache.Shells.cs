@@ -15,7 +15,7 @@ using Panel = Microsoft.FSharp.Core.FSharpOption<System.Tuple<Messenger.Navigati
 namespace Messenger
 {
     /// <summary>
-    /// The page shells of AppPageCache.17-23.cs: a content page holding an absolute layout whose first child
+    /// The page shells of AppPageCache.HoverPageClosures.cs to AppPageCache.NotificationAndSoundShell.cs: a content page holding an absolute layout whose first child
     /// is the page's grid (its view over all rows, the sticker panel in the last row, the hover page on top)
     /// and then the visible panels every page shows (PageExtensions).
     /// </summary>

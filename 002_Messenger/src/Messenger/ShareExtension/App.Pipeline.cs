@@ -11,7 +11,7 @@ using MediaTuple = System.Tuple<string, string, long, MtProto.Api.Scheme.Common.
 
 namespace Messenger.ShareExtension
 {
-    /// <summary>The remaining steps of the shared-files pipeline in App.3.cs.</summary>
+    /// <summary>The remaining steps of the shared-files pipeline in App.InputMedia.cs.</summary>
     public static partial class App
     {
         internal sealed class TraceLogInvoker : OptimizedClosures.FSharpFunc<string, string, Unit>

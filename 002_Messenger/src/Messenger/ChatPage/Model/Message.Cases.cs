@@ -11,7 +11,7 @@ using MtProto.Api.Scheme.Messages;
 namespace Messenger.ChatPage.Model
 {
     /// <summary>
-    /// The union's tag and the cases whose factories stand in Message.cs and Message.2.cs but whose
+    /// The union's tag and the cases whose factories stand in Message.cs and Message.FactoriesTags25To60.cs but whose
     /// case classes were missing; the voice recorder's factories (tags 97 to 107).
     /// </summary>
     public partial class Message

@@ -225,7 +225,7 @@ namespace Messenger.CommunicationProfile.Profile
     {
         public static partial class View
         {
-            /// <summary>Closures of showLink (CommunicationProfilePage.11): the caption, the link label, its tap and the grid.</summary>
+            /// <summary>Closures of showLink (CommunicationProfilePage.View.ShowLink): the caption, the link label, its tap and the grid.</summary>
             internal sealed class InviteLabelFactory : FSharpFunc<Unit, global::Xamarin.Forms.Label> { public override global::Xamarin.Forms.Label Invoke(Unit u) => new global::Xamarin.Forms.Label(); }
             internal sealed class InviteLabelUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<Fabulous.ViewElement>, Fabulous.ViewElement, global::Xamarin.Forms.Label, Unit>
             { public override Unit Invoke(FSharpValueOption<Fabulous.ViewElement> prev, Fabulous.ViewElement curr, global::Xamarin.Forms.Label target) { Fabulous.XamarinForms.ViewBuilders.UpdateLabel(prev, curr, target); return null; } }

@@ -12,12 +12,12 @@ using NotificationSettings = Messenger.Shared.Storage.Types.Notification.Setting
 namespace Messenger
 {
     /// <summary>
-    /// The closures the page builders of AppPageCache.10/.12/.13/.14/.15.cs name: each runs the
+    /// The closures the page builders of AppPageCache.ProfileChatStartViews/.HelpCallsModels/.SoundStorageModels/.MediaInviteModels/.ContactsCallModels.cs name: each runs the
     /// page's loop through the shared closures of SettingsPage/AppPageCache.PageClosures.cs.
     /// </summary>
     public static partial class AppPageCache
     {
-        // AppPageCache.12.cs: help, new call, calls
+        // AppPageCache.HelpCallsModels.cs: help, new call, calls
         internal sealed class HelpNavigationPanelMapper : PanelMapper { }
         internal sealed class HelpPageUpdate : LoopUpdater<SettingsPage.HelpPage.Model, SettingsPage.HelpPage.Message> { internal HelpPageUpdate() : base(SettingsPage.HelpPage.update) { } }
         internal sealed class HelpPageSubscribe : LoopView<SettingsPage.HelpPage.Model, SettingsPage.HelpPage.Message> { internal HelpPageSubscribe() : base(SettingsPage.HelpPage.view) { } }
@@ -66,7 +66,7 @@ namespace Messenger
         internal sealed class CallsPageLifecycle : LoopStop<CallsPage.Model, CallsPage.Message> { internal CallsPageLifecycle(FSharpRef<List<IDisposable>> disposables, string key, FSharpRef<LoopProgram<CallsPage.Model, CallsPage.Message>> loop) : base(disposables, key, loop) { } }
         internal sealed class CallsPageDefaults : NoAction { }
 
-        // AppPageCache.13.cs: sound selection, notifications and sounds (its view: AppPageCache.23.cs), data and storage
+        // AppPageCache.SoundStorageModels.cs: sound selection, notifications and sounds (its view: AppPageCache.NotificationAndSoundShell.cs), data and storage
         internal sealed class NavigationPanelModelMapper : PanelMapper { }
         internal sealed class SoundSelectionUpdater : LoopUpdater<TypedMessageSettings, SettingsPage.Notification.SoundSelection.Message> { internal SoundSelectionUpdater() : base(SettingsPage.Notification.SoundSelection.update) { } }
         internal sealed class SoundSelectionSubscriber : LoopView<TypedMessageSettings, SettingsPage.Notification.SoundSelection.Message> { internal SoundSelectionSubscriber() : base(SettingsPage.Notification.SoundSelection.view) { } }
@@ -109,7 +109,7 @@ namespace Messenger
         internal sealed class DataStoragePageEvents : NoAction { }
         internal sealed class DataStorageCleanup : LoopStop<SettingsPage.DataStoragePage.Model, SettingsPage.DataStoragePage.Message> { internal DataStorageCleanup(FSharpRef<List<IDisposable>> disposables, string key, FSharpRef<LoopProgram<SettingsPage.DataStoragePage.Model, SettingsPage.DataStoragePage.Message>> loop) : base(disposables, key, loop) { } }
 
-        // AppPageCache.14.cs: camera, chosen images, invite contacts (its view: AppPageCache.22.cs)
+        // AppPageCache.MediaInviteModels.cs: camera, chosen images, invite contacts (its view: AppPageCache.InviteContactsShell.cs)
         internal sealed class NavigationPanelSelector : PanelMapper { }
         internal sealed class TakePhotoVideoInit : LoopUpdater<TakePhotoVideoPage.Model, TakePhotoVideoPage.Message> { internal TakePhotoVideoInit() : base(TakePhotoVideoPage.update) { } }
         internal sealed class TakePhotoVideoUpdate : LoopView<TakePhotoVideoPage.Model, TakePhotoVideoPage.Message> { internal TakePhotoVideoUpdate() : base(TakePhotoVideoPage.view) { } }
@@ -154,7 +154,7 @@ namespace Messenger
 
         internal sealed class ImageListDisplayHandler : FSharpFunc<ImageListPage.Model, Unit> { public override Unit Invoke(ImageListPage.Model model) => null; }
 
-        // AppPageCache.15.cs: contacts, group call (its view: GroupCallView2), call screen
+        // AppPageCache.ContactsCallModels.cs: contacts, group call (its view: GroupCallView2), call screen
         internal sealed class ContactsNavigationPanelMapper : PanelMapper { }
         internal sealed class ContactsProgramInit : LoopUpdater<ContactsPage.Model, ContactsPage.Message> { internal ContactsProgramInit() : base(ContactsPage.update) { } }
         internal sealed class ContactsProgramUpdate : LoopView<ContactsPage.Model, ContactsPage.Message> { internal ContactsProgramUpdate() : base(ContactsPage.view) { } }
@@ -205,7 +205,7 @@ namespace Messenger
 
         internal sealed class CallScreenCloseAction : FSharpFunc<CallScreenPage.Model, Unit> { public override Unit Invoke(CallScreenPage.Model model) => null; }
 
-        // AppPageCache.10.cs: the pages' attached-property updaters, the avatar page
+        // AppPageCache.ProfileChatStartViews.cs: the pages' attached-property updaters, the avatar page
         internal sealed class NavigationPanelMapper : PanelMapper { }
         internal sealed class ProfileUpdaterFactory<T> : AttachedEntry<T> { }
         internal sealed class ChatUpdaterFactory<T> : AttachedEntry<T> { }
