@@ -54,45 +54,45 @@ namespace Messenger
                 /// Each key is read through to the shared value on every access, so these
                 /// properties hold no state of their own.
                 /// </summary>
-                internal static int ElementKey01 => global::j.ab.MediaPage.HeaderKeyFortyTwo;
-                internal static int ElementKey02 => global::j.ab.MediaPage.HeaderKeyFortyThree;
-                internal static int ElementKey03 => global::j.ab.MediaPage.HeaderKeyFortyFour;
-                internal static int ElementKey04 => global::j.ab.MediaPage.HeaderKeyFortyFive;
-                internal static int ElementKey05 => global::j.ab.MediaPage.HeaderKeyFortySix;
-                internal static int ElementKey06 => global::j.ab.MediaPage.HeaderKeyFortySeven;
-                internal static int ElementKey07 => global::j.ab.MediaPage.HeaderKeyFortyEight;
-                internal static int ElementKey08 => global::j.ab.MediaPage.HeaderKeyFortyNine;
-                internal static int ElementKey09 => global::j.ab.MediaPage.HeaderKeyFifty;
-                internal static int ElementKey10 => global::j.ab.MediaPage.HeaderKeyFiftyOne;
-                internal static int ElementKey11 => global::j.ab.MediaPage.HeaderKeyFiftyTwo;
-                internal static int ElementKey12 => global::j.ab.MediaPage.HeaderKeyFiftyThree;
-                internal static int ElementKey13 => global::j.ab.MediaPage.HeaderKeyFiftyFour;
-                internal static int ElementKey14 => global::j.ab.MediaPage.HeaderKeyFiftyFive;
-                internal static int ElementKey15 => global::j.ab.MediaPage.HeaderKeyFiftySix;
-                internal static int ElementKey16 => global::j.ab.MediaPage.HeaderKeyFiftySeven;
-                internal static int ElementKey17 => global::j.ab.MediaPage.HeaderKeyFiftyEight;
-                internal static int ElementKey18 => global::j.ab.MediaPage.HeaderKeyFiftyNine;
-                internal static int ElementKey19 => global::j.ab.MediaPage.HeaderKeySixty;
-                internal static int ElementKey20 => global::j.ab.MediaPage.HeaderKeySixtyOne;
-                internal static int ElementKey21 => global::j.ab.MediaPage.HeaderKeySixtyTwo;
-                internal static int ElementKey22 => global::j.ab.MediaPage.HeaderKeySixtyThree;
-                internal static int ElementKey23 => global::j.ab.MediaPage.HeaderKeySixtyFour;
-                internal static int ElementKey24 => global::j.ab.MediaPage.HeaderKeySixtyFive;
-                internal static int ElementKey25 => global::j.ab.MediaPage.HeaderKeySixtySix;
-                internal static int ElementKey26 => global::j.ab.MediaPage.HeaderKeySixtySeven;
-                internal static int ElementKey27 => global::j.ab.MediaPage.HeaderKeySixtyEight;
-                internal static int ElementKey28 => global::j.ab.MediaPage.HeaderKeySixtyNine;
+                internal static int ElementKey01 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortyTwo;
+                internal static int ElementKey02 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortyThree;
+                internal static int ElementKey03 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortyFour;
+                internal static int ElementKey04 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortyFive;
+                internal static int ElementKey05 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortySix;
+                internal static int ElementKey06 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortySeven;
+                internal static int ElementKey07 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortyEight;
+                internal static int ElementKey08 => global::Messenger.StartupCode.MediaPage.HeaderKeyFortyNine;
+                internal static int ElementKey09 => global::Messenger.StartupCode.MediaPage.HeaderKeyFifty;
+                internal static int ElementKey10 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftyOne;
+                internal static int ElementKey11 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftyTwo;
+                internal static int ElementKey12 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftyThree;
+                internal static int ElementKey13 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftyFour;
+                internal static int ElementKey14 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftyFive;
+                internal static int ElementKey15 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftySix;
+                internal static int ElementKey16 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftySeven;
+                internal static int ElementKey17 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftyEight;
+                internal static int ElementKey18 => global::Messenger.StartupCode.MediaPage.HeaderKeyFiftyNine;
+                internal static int ElementKey19 => global::Messenger.StartupCode.MediaPage.HeaderKeySixty;
+                internal static int ElementKey20 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtyOne;
+                internal static int ElementKey21 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtyTwo;
+                internal static int ElementKey22 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtyThree;
+                internal static int ElementKey23 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtyFour;
+                internal static int ElementKey24 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtyFive;
+                internal static int ElementKey25 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtySix;
+                internal static int ElementKey26 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtySeven;
+                internal static int ElementKey27 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtyEight;
+                internal static int ElementKey28 => global::Messenger.StartupCode.MediaPage.HeaderKeySixtyNine;
                 /// <summary>
                 /// The keys are not one contiguous series. ElementKey29 maps to HeaderChildCount
                 /// and ElementKey32 to HeaderRowCount, sitting among and after the numbered keys.
                 /// Do not work out one key from a neighbour's position.
                 /// </summary>
-                internal static int ElementKey29 => global::j.ab.MediaPage.HeaderChildCount;
-                internal static int ElementKey30 => global::j.ab.MediaPage.HeaderKeySeventy;
-                internal static int ElementKey31 => global::j.ab.MediaPage.HeaderKeySeventyOne;
-                internal static int ElementKey32 => global::j.ab.MediaPage.HeaderRowCount;
+                internal static int ElementKey29 => global::Messenger.StartupCode.MediaPage.HeaderChildCount;
+                internal static int ElementKey30 => global::Messenger.StartupCode.MediaPage.HeaderKeySeventy;
+                internal static int ElementKey31 => global::Messenger.StartupCode.MediaPage.HeaderKeySeventyOne;
+                internal static int ElementKey32 => global::Messenger.StartupCode.MediaPage.HeaderRowCount;
 
-                internal static AttributesBuilder ElementAttributes => global::j.ab.MediaPage.HeaderGridRowAttributes;
+                internal static AttributesBuilder ElementAttributes => global::Messenger.StartupCode.MediaPage.HeaderGridRowAttributes;
 
                 internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> KeyedUpdaterFactory<T>()
                 {

@@ -166,7 +166,7 @@ namespace Messenger
     }
 }
 
-namespace j.ab
+namespace Messenger.StartupCode
 {
     using Fabulous;
     using Fabulous.XamarinForms;

@@ -167,7 +167,7 @@ namespace Messenger
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         public static ViewElement background
         {
-          get { return global::j.ab.MediaPage.HeaderView; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderView; }
         }
 
         /// <summary>
@@ -177,61 +177,61 @@ namespace Messenger
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static FSharpList<ViewElement> GestureRecognizers
         {
-          get { return global::j.ab.MediaPage.HeaderChildren; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderChildren; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static AttributesBuilder TapAttributes
         {
-          get { return global::j.ab.MediaPage.HeaderBackgroundAttributes; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderBackgroundAttributes; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static AttributesBuilder LabelAttributes
         {
-          get { return global::j.ab.MediaPage.HeaderBackgroundColor; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderBackgroundColor; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static AttributesBuilder ContentAttributes
         {
-          get { return global::j.ab.MediaPage.HeaderFrameAttributes; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderFrameAttributes; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static AttributesBuilder ShareAttributes
         {
-          get { return global::j.ab.MediaPage.HeaderGridBackgroundColor; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderGridBackgroundColor; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static AttributesBuilder ButtonAttributes
         {
-          get { return global::j.ab.MediaPage.HeaderGridAttributes; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderGridAttributes; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static FSharpList<global::Fabulous.XamarinForms.InputTypes.Dimension> DimensionList
         {
-          get { return global::j.ab.MediaPage.HeaderColumnDefinitions; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderColumnDefinitions; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static AttributesBuilder DimensionAttributes
         {
-          get { return global::j.ab.MediaPage.HeaderGridCompleteAttributes; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderGridCompleteAttributes; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static FSharpOption<ViewRef> ViewRefOption
         {
-          get { return global::j.ab.MediaPage.HeaderRef; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderRef; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static FSharpOption<FSharpFunc<object, Unit>> CreatedHandler
         {
-          get { return global::j.ab.MediaPage.HeaderCreatedHandler; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderCreatedHandler; }
         }
 
         /// <summary>
@@ -241,253 +241,253 @@ namespace Messenger
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset1
         {
-          get { return global::j.ab.MediaPage.HeaderKeyOne; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyOne; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset2
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwo; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwo; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset3
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThree; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThree; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset4
         {
-          get { return global::j.ab.MediaPage.HeaderKeyFour; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyFour; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset5
         {
-          get { return global::j.ab.MediaPage.HeaderKeyFive; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyFive; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static AttributesBuilder FooterAttributes
         {
-          get { return global::j.ab.MediaPage.HeaderRowAttributes; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderRowAttributes; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset6
         {
-          get { return global::j.ab.MediaPage.HeaderKeySix; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeySix; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset7
         {
-          get { return global::j.ab.MediaPage.HeaderKeySeven; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeySeven; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset8
         {
-          get { return global::j.ab.MediaPage.HeaderKeyEight; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyEight; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset9
         {
-          get { return global::j.ab.MediaPage.HeaderKeyNine; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyNine; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset10
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset11
         {
-          get { return global::j.ab.MediaPage.HeaderKeyEleven; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyEleven; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset12
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwelve; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwelve; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset13
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirteen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirteen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset14
         {
-          get { return global::j.ab.MediaPage.HeaderKeyFourteen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyFourteen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset15
         {
-          get { return global::j.ab.MediaPage.HeaderKeyFifteen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyFifteen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset16
         {
-          get { return global::j.ab.MediaPage.HeaderKeySixteen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeySixteen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset17
         {
-          get { return global::j.ab.MediaPage.HeaderKeySeventeen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeySeventeen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset18
         {
-          get { return global::j.ab.MediaPage.HeaderKeyEighteen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyEighteen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset19
         {
-          get { return global::j.ab.MediaPage.HeaderKeyNineteen; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyNineteen; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset20
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwenty; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwenty; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset21
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentyOne; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentyOne; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset22
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentyTwo; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentyTwo; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset23
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentyThree; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentyThree; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset24
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentyFour; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentyFour; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset25
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentyFive; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentyFive; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset26
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentySix; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentySix; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset27
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentySeven; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentySeven; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset28
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentyEight; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentyEight; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset29
         {
-          get { return global::j.ab.MediaPage.HeaderKeyTwentyNine; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyTwentyNine; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset30
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirty; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirty; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset31
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtyOne; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtyOne; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset32
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtyTwo; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtyTwo; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset33
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtyThree; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtyThree; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset34
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtyFour; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtyFour; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset35
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtyFive; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtyFive; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset36
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtySix; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtySix; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset37
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtySeven; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtySeven; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset38
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtyEight; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtyEight; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset39
         {
-          get { return global::j.ab.MediaPage.HeaderKeyThirtyNine; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyThirtyNine; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset40
         {
-          get { return global::j.ab.MediaPage.HeaderKeyForty; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyForty; }
         }
 
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Value)]
         internal static int Offset41
         {
-          get { return global::j.ab.MediaPage.HeaderKeyFortyOne; }
+          get { return global::Messenger.StartupCode.MediaPage.HeaderKeyFortyOne; }
         }
       }
     }
