@@ -427,7 +427,7 @@ namespace Messenger.Xamarin {
             public static BindableProperty Source {
                 get
                 {
-                    return global::Messenger.Xamarin.BindableProperties.ExtendedMediaPlayer.adkf;
+                    return global::Messenger.Xamarin.BindableProperties.ExtendedMediaPlayer.SourceProperty;
                 }
             }
         }

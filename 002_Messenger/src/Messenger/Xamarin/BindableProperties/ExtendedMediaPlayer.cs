@@ -9,6 +9,6 @@ namespace Messenger.Xamarin.BindableProperties
         /// The media player's source: the path of the file to play.
         /// </summary>
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly BindableProperty adkf = BindableProperty.Create("Source", typeof(string), typeof(Messenger.Xamarin.ExtendedMediaPlayerView), null);
+        internal static readonly BindableProperty SourceProperty = BindableProperty.Create("Source", typeof(string), typeof(Messenger.Xamarin.ExtendedMediaPlayerView), null);
     }
 }
