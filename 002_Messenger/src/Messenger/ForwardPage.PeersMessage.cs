@@ -128,12 +128,12 @@ public static partial class ForwardPage{
         }
 
         /// <summary>
-        /// Higher aaag sorts first (descending). Equal ranks return 0, so their relative order is
+        /// Higher Rank sorts first (descending). Equal ranks return 0, so their relative order is
         /// left to SortWith.
         /// </summary>
         public override int Invoke(ForwardToPeer first, ForwardToPeer second){
-            int secondRank = second.aaag;
-            int firstRank = first.aaag;
+            int secondRank = second.Rank;
+            int firstRank = first.Rank;
             if (secondRank < firstRank)
                 return -1;
 

@@ -20,7 +20,7 @@ namespace Messenger
             public readonly int Messages;
             public ForwardToPeer(PeerData peer, int messages) { this.peer = peer; Messages = messages; }
             public PeerData peerInfo => peer;
-            public int aaag => Messages;
+            public int Rank => Messages;
             public PeerData Peer => peer;
         }
 
