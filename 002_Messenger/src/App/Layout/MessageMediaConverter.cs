@@ -13,18 +13,18 @@ namespace App.Layout
     /// </summary>
     internal static class MessageMediaConverter
     {
-        internal static readonly FSharpFunc<InputMedia, FSharpFunc<FSharpOption<long>, FSharpOption<MessageMedia>>> adof =
+        internal static readonly FSharpFunc<InputMedia, FSharpFunc<FSharpOption<long>, FSharpOption<MessageMedia>>> getMessageMediaFromInputMedia =
             new MessageQueue.InputMediaWithDocConverter(null);
 
-        internal static readonly FSharpFunc<Exception, Unit> adoh =
+        internal static readonly FSharpFunc<Exception, Unit> AgentErrorHandler =
             FuncConvert.FromAction((Exception e) => Log.error(MessageQueue.Tag).Invoke("Message queue agent failed: " + e));
 
-        internal static readonly FSharpMailboxProcessor<MessageQueue.AgentMessage> adog = StartAgent();
+        internal static readonly FSharpMailboxProcessor<MessageQueue.AgentMessage> agent = StartAgent();
 
         static FSharpMailboxProcessor<MessageQueue.AgentMessage> StartAgent()
         {
             FSharpMailboxProcessor<MessageQueue.AgentMessage> agent = new FSharpMailboxProcessor<MessageQueue.AgentMessage>(new MessageQueue.RunMailboxLoop(), null);
-            agent.Error += (sender, e) => adoh.Invoke(e);
+            agent.Error += (sender, e) => AgentErrorHandler.Invoke(e);
             agent.Start();
             return agent;
         }

@@ -301,7 +301,7 @@ namespace Messenger.Server
     {
       get
       {
-        return global::App.Layout.MessageMediaConverter.adog;
+        return global::App.Layout.MessageMediaConverter.agent;
       }
     }
 
@@ -316,7 +316,7 @@ namespace Messenger.Server
     {
       get
       {
-        return global::App.Layout.MessageMediaConverter.adoh;
+        return global::App.Layout.MessageMediaConverter.AgentErrorHandler;
       }
     }
 

@@ -339,7 +339,7 @@ namespace Messenger.Server
         internal
             static Microsoft.FSharp.Core.FSharpFunc<MtProto.Api.Scheme.Common.InputMedia, Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpOption<long>, Microsoft.FSharp.Core.FSharpOption<MtProto.Api.Scheme.Common.MessageMedia>>>
                 getMessageMediaFromInputMedia {
-                    get { return global::App.Layout.MessageMediaConverter.adof; }
+                    get { return global::App.Layout.MessageMediaConverter.getMessageMediaFromInputMedia; }
                 }
 
         /// <summary>
