@@ -5,6 +5,6 @@ namespace Messenger.SharedControls
     /// </summary>
     public static partial class LogoView
     {
-        internal static readonly global::Xamarin.Forms.PancakeView.GradientStopCollection afig = new global::Xamarin.Forms.PancakeView.GradientStopCollection();
+        internal static readonly global::Xamarin.Forms.PancakeView.GradientStopCollection GradientStops = new global::Xamarin.Forms.PancakeView.GradientStopCollection();
     }
 }

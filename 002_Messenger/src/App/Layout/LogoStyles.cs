@@ -35,30 +35,30 @@ namespace App.Layout
       LogoGradientBase = 
       new Xamarin.Forms.PancakeView.GradientStopCollection();
       if (Messenger.Runtime.isAndroid) {
-        // Stops go into LogoView.afig. Any platform other than Android takes the iOS pair. Each
+        // Stops go into LogoView.GradientStops. Any platform other than Android takes the iOS pair. Each
         // pair runs from offset 0 at the start to offset 1 at the end.
-        Messenger.SharedControls.LogoView.afig.Add(new Xamarin.Forms.PancakeView.GradientStop {
+        Messenger.SharedControls.LogoView.GradientStops.Add(new Xamarin.Forms.PancakeView.GradientStop {
           Color = Messenger.Colors.gradientStartAndroid,
           Offset = 0.0f
         });
-        Messenger.SharedControls.LogoView.afig.Add(new Xamarin.Forms.PancakeView.GradientStop {
+        Messenger.SharedControls.LogoView.GradientStops.Add(new Xamarin.Forms.PancakeView.GradientStop {
           Color = Messenger.Colors.gradientEndAndroid,
           Offset = 1.0f
         });
       }
       else {
-        Messenger.SharedControls.LogoView.afig.Add(new Xamarin.Forms.PancakeView.GradientStop {
+        Messenger.SharedControls.LogoView.GradientStops.Add(new Xamarin.Forms.PancakeView.GradientStop {
           Color = Messenger.Colors.gradientStartiOS,
           Offset = 0.0f
         });
-        Messenger.SharedControls.LogoView.afig.Add(new Xamarin.Forms.PancakeView.GradientStop {
+        Messenger.SharedControls.LogoView.GradientStops.Add(new Xamarin.Forms.PancakeView.GradientStop {
           Color = Messenger.Colors.gradientEndiOS,
           Offset = 1.0f
         });
       }
       // Read after the stops are added, so it exposes both stops chosen above.
       LogoGradient = 
-      Messenger.SharedControls.LogoView.afig;
+      Messenger.SharedControls.LogoView.GradientStops;
       // Only the top edge is padded: 24 on Android, 36 elsewhere. Left, right and bottom stay 0.
       if (Messenger.Runtime.isAndroid) {
         LogoPadding = new Xamarin.Forms.Thickness(0.0, 24.0, 0.0, 0.0);
