@@ -338,18 +338,18 @@ namespace Messenger.Android.Platform
     static LogManagerInitializer()
     {
       Messenger.Android.Platform.LogManager.proc = null;
-      // The amq field tracks how far static init has got: 1 once proc is cleared, 2 once config is
+      // The initStage field tracks how far static init has got: 1 once proc is cleared, 2 once config is
       // read, 3 once captureLogs is set. The check below fails static init if stage 2 was not
       // reached before config is used.
-      Volatile.Write(ref Messenger.Android.Platform.LogManager.amq, 1);
+      Volatile.Write(ref Messenger.Android.Platform.LogManager.initStage, 1);
       Messenger.Android.Platform.LogManager.config = Messenger.Shared.Config.Current;
-      Volatile.Write(ref Messenger.Android.Platform.LogManager.amq, 2);
-      if (Volatile.Read(ref Messenger.Android.Platform.LogManager.amq) < 2)
+      Volatile.Write(ref Messenger.Android.Platform.LogManager.initStage, 2);
+      if (Volatile.Read(ref Messenger.Android.Platform.LogManager.initStage) < 2)
         LanguagePrimitives.IntrinsicFunctions.FailStaticInit();
       // captureLogs is copied once from config at type init, so later changes to the config are
       // not picked up.
       Messenger.Android.Platform.LogManager.captureLogs = Messenger.Android.Platform.LogManager.config.CaptureLogs;
-      Volatile.Write(ref Messenger.Android.Platform.LogManager.amq, 3);
+      Volatile.Write(ref Messenger.Android.Platform.LogManager.initStage, 3);
     }
 
     [Serializable]

@@ -11,7 +11,7 @@ namespace Messenger.Android.Platform
     public static class LogManager
     {
         internal static FSharpOption<Java.Lang.Process> proc;
-        internal static int amq;
+        internal static int initStage;
         internal static Messenger.Shared.IConfig config;
         internal static bool captureLogs;
 
