@@ -24,11 +24,11 @@ namespace Messenger.Android {
 
 		static ActivityBootstrap () {
 			Messenger.Android.Static.contexts = new System.Collections.Generic.HashSet<global::Android.Content.Context> ();
-			System.Threading.Volatile.Write (ref Messenger.Android.Static.amp, 1);
+			System.Threading.Volatile.Write (ref Messenger.Android.Static.initStage, 1);
 			Messenger.Android.Static.currentActivity = default;
-			System.Threading.Volatile.Write (ref Messenger.Android.Static.amp, 2);
+			System.Threading.Volatile.Write (ref Messenger.Android.Static.initStage, 2);
 			Messenger.Android.Static.currentApp = default;
-			System.Threading.Volatile.Write (ref Messenger.Android.Static.amp, 3);
+			System.Threading.Volatile.Write (ref Messenger.Android.Static.initStage, 3);
 		}
 
 		static Task<AppCompatActivity> RegisterCurrentActivitySource () {

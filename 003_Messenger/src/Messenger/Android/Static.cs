@@ -13,7 +13,7 @@ namespace Messenger.Android
     public static class Static
     {
         internal static HashSet<Context> contexts;
-        internal static int amp;
+        internal static int initStage;
         internal static FSharpOption<AppCompatActivity> currentActivity;
         internal static FSharpOption<global::Android.App.Application> currentApp;
 
