@@ -55,6 +55,6 @@ namespace Messenger.Android {
 namespace Messenger.Android {
 	[Microsoft.FSharp.Core.RequireQualifiedAccess]
 	public static class Runtime {
-		public static bool hasChannels => FeatureFlags.awe;
+		public static bool hasChannels => FeatureFlags.hasChannels;
 	}
 }
