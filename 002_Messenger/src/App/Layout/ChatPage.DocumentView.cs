@@ -81,267 +81,267 @@ namespace App.Layout
         internal static readonly int LoadingKey01 = 0;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey02 = Messenger.ChatPage.DocumentView.aelp;
+        internal static readonly int LoadingKey02 = Messenger.ChatPage.DocumentView.LoadingKey01;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey03 = Messenger.ChatPage.DocumentView.aelq + 1;
+        internal static readonly int LoadingKey03 = Messenger.ChatPage.DocumentView.LoadingKey02 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey04 = Messenger.ChatPage.DocumentView.aelr + 1;
+        internal static readonly int LoadingKey04 = Messenger.ChatPage.DocumentView.LoadingKey03 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey05 = Messenger.ChatPage.DocumentView.aels;
+        internal static readonly int LoadingKey05 = Messenger.ChatPage.DocumentView.LoadingKey04;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey06 = Messenger.ChatPage.DocumentView.aelt;
+        internal static readonly int LoadingKey06 = Messenger.ChatPage.DocumentView.LoadingKey05;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey07 = Messenger.ChatPage.DocumentView.aelu;
+        internal static readonly int LoadingKey07 = Messenger.ChatPage.DocumentView.LoadingKey06;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey08 = Messenger.ChatPage.DocumentView.aelv;
+        internal static readonly int LoadingKey08 = Messenger.ChatPage.DocumentView.LoadingKey07;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey09 = Messenger.ChatPage.DocumentView.aelw;
+        internal static readonly int LoadingKey09 = Messenger.ChatPage.DocumentView.LoadingKey08;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey10 = Messenger.ChatPage.DocumentView.aelx + 1;
+        internal static readonly int LoadingKey10 = Messenger.ChatPage.DocumentView.LoadingKey09 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey11 = Messenger.ChatPage.DocumentView.aely + 1;
+        internal static readonly int LoadingKey11 = Messenger.ChatPage.DocumentView.LoadingKey10 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey12 = Messenger.ChatPage.DocumentView.aelz + 1;
+        internal static readonly int LoadingKey12 = Messenger.ChatPage.DocumentView.LoadingKey11 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey13 = Messenger.ChatPage.DocumentView.aema;
+        internal static readonly int LoadingKey13 = Messenger.ChatPage.DocumentView.LoadingKey12;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey14 = Messenger.ChatPage.DocumentView.aemb;
+        internal static readonly int LoadingKey14 = Messenger.ChatPage.DocumentView.LoadingKey13;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey15 = Messenger.ChatPage.DocumentView.aemc;
+        internal static readonly int LoadingKey15 = Messenger.ChatPage.DocumentView.LoadingKey14;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey16 = Messenger.ChatPage.DocumentView.aemd;
+        internal static readonly int LoadingKey16 = Messenger.ChatPage.DocumentView.LoadingKey15;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.AttributesBuilder LoadingLayoutAttributes;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey17 = Messenger.ChatPage.DocumentView.aeme;
+        internal static readonly int LoadingKey17 = Messenger.ChatPage.DocumentView.LoadingKey16;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey18 = Messenger.ChatPage.DocumentView.aemg + 1;
+        internal static readonly int LoadingKey18 = Messenger.ChatPage.DocumentView.LoadingKey17 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey19 = Messenger.ChatPage.DocumentView.aemh + 1;
+        internal static readonly int LoadingKey19 = Messenger.ChatPage.DocumentView.LoadingKey18 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey20 = Messenger.ChatPage.DocumentView.aemi + 1;
+        internal static readonly int LoadingKey20 = Messenger.ChatPage.DocumentView.LoadingKey19 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.AttributesBuilder LoadingRefAttributes;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey21 = Messenger.ChatPage.DocumentView.aemj;
+        internal static readonly int LoadingKey21 = Messenger.ChatPage.DocumentView.LoadingKey20;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey22 = Messenger.ChatPage.DocumentView.aeml;
+        internal static readonly int LoadingKey22 = Messenger.ChatPage.DocumentView.LoadingKey21;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey23 = Messenger.ChatPage.DocumentView.aemm;
+        internal static readonly int LoadingKey23 = Messenger.ChatPage.DocumentView.LoadingKey22;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey24 = Messenger.ChatPage.DocumentView.aemn;
+        internal static readonly int LoadingKey24 = Messenger.ChatPage.DocumentView.LoadingKey23;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey25 = Messenger.ChatPage.DocumentView.aemo;
+        internal static readonly int LoadingKey25 = Messenger.ChatPage.DocumentView.LoadingKey24;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey26 = Messenger.ChatPage.DocumentView.aemp;
+        internal static readonly int LoadingKey26 = Messenger.ChatPage.DocumentView.LoadingKey25;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey27 = Messenger.ChatPage.DocumentView.aemq;
+        internal static readonly int LoadingKey27 = Messenger.ChatPage.DocumentView.LoadingKey26;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey28 = Messenger.ChatPage.DocumentView.aemr;
+        internal static readonly int LoadingKey28 = Messenger.ChatPage.DocumentView.LoadingKey27;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey29 = Messenger.ChatPage.DocumentView.aems;
+        internal static readonly int LoadingKey29 = Messenger.ChatPage.DocumentView.LoadingKey28;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey30 = Messenger.ChatPage.DocumentView.aemt;
+        internal static readonly int LoadingKey30 = Messenger.ChatPage.DocumentView.LoadingKey29;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey31 = Messenger.ChatPage.DocumentView.aemu;
+        internal static readonly int LoadingKey31 = Messenger.ChatPage.DocumentView.LoadingKey30;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey32 = Messenger.ChatPage.DocumentView.aemv;
+        internal static readonly int LoadingKey32 = Messenger.ChatPage.DocumentView.LoadingKey31;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey33 = Messenger.ChatPage.DocumentView.aemw;
+        internal static readonly int LoadingKey33 = Messenger.ChatPage.DocumentView.LoadingKey32;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey34 = Messenger.ChatPage.DocumentView.aemx;
+        internal static readonly int LoadingKey34 = Messenger.ChatPage.DocumentView.LoadingKey33;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey35 = Messenger.ChatPage.DocumentView.aemy;
+        internal static readonly int LoadingKey35 = Messenger.ChatPage.DocumentView.LoadingKey34;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey36 = Messenger.ChatPage.DocumentView.aemz;
+        internal static readonly int LoadingKey36 = Messenger.ChatPage.DocumentView.LoadingKey35;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey37 = Messenger.ChatPage.DocumentView.aena;
+        internal static readonly int LoadingKey37 = Messenger.ChatPage.DocumentView.LoadingKey36;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey38 = Messenger.ChatPage.DocumentView.aenb;
+        internal static readonly int LoadingKey38 = Messenger.ChatPage.DocumentView.LoadingKey37;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey39 = Messenger.ChatPage.DocumentView.aenc;
+        internal static readonly int LoadingKey39 = Messenger.ChatPage.DocumentView.LoadingKey38;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey40 = Messenger.ChatPage.DocumentView.aend;
+        internal static readonly int LoadingKey40 = Messenger.ChatPage.DocumentView.LoadingKey39;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey41 = Messenger.ChatPage.DocumentView.aene;
+        internal static readonly int LoadingKey41 = Messenger.ChatPage.DocumentView.LoadingKey40;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey42 = Messenger.ChatPage.DocumentView.aenf;
+        internal static readonly int LoadingKey42 = Messenger.ChatPage.DocumentView.LoadingKey41;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey43 = Messenger.ChatPage.DocumentView.aeng;
+        internal static readonly int LoadingKey43 = Messenger.ChatPage.DocumentView.LoadingKey42;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey44 = Messenger.ChatPage.DocumentView.aenh;
+        internal static readonly int LoadingKey44 = Messenger.ChatPage.DocumentView.LoadingKey43;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey45 = Messenger.ChatPage.DocumentView.aeni;
+        internal static readonly int LoadingKey45 = Messenger.ChatPage.DocumentView.LoadingKey44;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey46 = Messenger.ChatPage.DocumentView.aenj;
+        internal static readonly int LoadingKey46 = Messenger.ChatPage.DocumentView.LoadingKey45;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey47 = Messenger.ChatPage.DocumentView.aenk;
+        internal static readonly int LoadingKey47 = Messenger.ChatPage.DocumentView.LoadingKey46;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey48 = Messenger.ChatPage.DocumentView.aenl;
+        internal static readonly int LoadingKey48 = Messenger.ChatPage.DocumentView.LoadingKey47;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey49 = Messenger.ChatPage.DocumentView.aenm;
+        internal static readonly int LoadingKey49 = Messenger.ChatPage.DocumentView.LoadingKey48;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey50 = Messenger.ChatPage.DocumentView.aenn;
+        internal static readonly int LoadingKey50 = Messenger.ChatPage.DocumentView.LoadingKey49;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey51 = Messenger.ChatPage.DocumentView.aeno;
+        internal static readonly int LoadingKey51 = Messenger.ChatPage.DocumentView.LoadingKey50;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey52 = Messenger.ChatPage.DocumentView.aenp;
+        internal static readonly int LoadingKey52 = Messenger.ChatPage.DocumentView.LoadingKey51;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey53 = Messenger.ChatPage.DocumentView.aenq;
+        internal static readonly int LoadingKey53 = Messenger.ChatPage.DocumentView.LoadingKey52;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey54 = Messenger.ChatPage.DocumentView.aenr;
+        internal static readonly int LoadingKey54 = Messenger.ChatPage.DocumentView.LoadingKey53;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey55 = Messenger.ChatPage.DocumentView.aens;
+        internal static readonly int LoadingKey55 = Messenger.ChatPage.DocumentView.LoadingKey54;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey56 = Messenger.ChatPage.DocumentView.aent;
+        internal static readonly int LoadingKey56 = Messenger.ChatPage.DocumentView.LoadingKey55;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey57 = Messenger.ChatPage.DocumentView.aenu;
+        internal static readonly int LoadingKey57 = Messenger.ChatPage.DocumentView.LoadingKey56;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey58 = Messenger.ChatPage.DocumentView.aenv;
+        internal static readonly int LoadingKey58 = Messenger.ChatPage.DocumentView.LoadingKey57;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey59 = Messenger.ChatPage.DocumentView.aenw;
+        internal static readonly int LoadingKey59 = Messenger.ChatPage.DocumentView.LoadingKey58;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey60 = Messenger.ChatPage.DocumentView.aenx;
+        internal static readonly int LoadingKey60 = Messenger.ChatPage.DocumentView.LoadingKey59;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey61 = Messenger.ChatPage.DocumentView.aeny;
+        internal static readonly int LoadingKey61 = Messenger.ChatPage.DocumentView.LoadingKey60;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey62 = Messenger.ChatPage.DocumentView.aenz;
+        internal static readonly int LoadingKey62 = Messenger.ChatPage.DocumentView.LoadingKey61;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey63 = Messenger.ChatPage.DocumentView.aeoa;
+        internal static readonly int LoadingKey63 = Messenger.ChatPage.DocumentView.LoadingKey62;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey64 = Messenger.ChatPage.DocumentView.aeob;
+        internal static readonly int LoadingKey64 = Messenger.ChatPage.DocumentView.LoadingKey63;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey65 = Messenger.ChatPage.DocumentView.aeoc;
+        internal static readonly int LoadingKey65 = Messenger.ChatPage.DocumentView.LoadingKey64;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey66 = Messenger.ChatPage.DocumentView.aeod;
+        internal static readonly int LoadingKey66 = Messenger.ChatPage.DocumentView.LoadingKey65;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey67 = Messenger.ChatPage.DocumentView.aeoe;
+        internal static readonly int LoadingKey67 = Messenger.ChatPage.DocumentView.LoadingKey66;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey68 = Messenger.ChatPage.DocumentView.aeof;
+        internal static readonly int LoadingKey68 = Messenger.ChatPage.DocumentView.LoadingKey67;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey69 = Messenger.ChatPage.DocumentView.aeog;
+        internal static readonly int LoadingKey69 = Messenger.ChatPage.DocumentView.LoadingKey68;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey70 = Messenger.ChatPage.DocumentView.aeoh;
+        internal static readonly int LoadingKey70 = Messenger.ChatPage.DocumentView.LoadingKey69;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey71 = Messenger.ChatPage.DocumentView.aeoi;
+        internal static readonly int LoadingKey71 = Messenger.ChatPage.DocumentView.LoadingKey70;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey72 = Messenger.ChatPage.DocumentView.aeoj;
+        internal static readonly int LoadingKey72 = Messenger.ChatPage.DocumentView.LoadingKey71;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey73 = Messenger.ChatPage.DocumentView.aeok;
+        internal static readonly int LoadingKey73 = Messenger.ChatPage.DocumentView.LoadingKey72;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey74 = Messenger.ChatPage.DocumentView.aeol;
+        internal static readonly int LoadingKey74 = Messenger.ChatPage.DocumentView.LoadingKey73;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey75 = Messenger.ChatPage.DocumentView.aeom;
+        internal static readonly int LoadingKey75 = Messenger.ChatPage.DocumentView.LoadingKey74;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey76 = Messenger.ChatPage.DocumentView.aeon;
+        internal static readonly int LoadingKey76 = Messenger.ChatPage.DocumentView.LoadingKey75;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey77 = Messenger.ChatPage.DocumentView.aeoo;
+        internal static readonly int LoadingKey77 = Messenger.ChatPage.DocumentView.LoadingKey76;
 
         /// <summary>
-        /// CountWhenSet adds one only when aeln is set. aeln is also the view-reference option
+        /// CountWhenSet adds one only when LoadingViewRef is set. LoadingViewRef is also the view-reference option
         /// handed to AddRefAndCreated in the static constructor. So this key is one higher exactly
         /// when that method adds the reference attribute. If a different option is passed here than
         /// there, the two no longer agree.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey78 = CountWhenSet(Messenger.ChatPage.DocumentView.aeln, Messenger.ChatPage.DocumentView.aeop);
+        internal static readonly int LoadingKey78 = CountWhenSet(Messenger.ChatPage.DocumentView.LoadingViewRef, Messenger.ChatPage.DocumentView.LoadingKey77);
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey79 = Messenger.ChatPage.DocumentView.aeoq;
+        internal static readonly int LoadingKey79 = Messenger.ChatPage.DocumentView.LoadingKey78;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey80 = Messenger.ChatPage.DocumentView.aeor;
+        internal static readonly int LoadingKey80 = Messenger.ChatPage.DocumentView.LoadingKey79;
 
         /// <summary>
-        /// This follows the same rule as LoadingKey78, but for aelo, the created-callback option
+        /// This follows the same rule as LoadingKey78, but for LoadingCreatedCallback, the created-callback option
         /// that AddRefAndCreated also reads.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int LoadingKey81 = CountWhenSet(Messenger.ChatPage.DocumentView.aelo, Messenger.ChatPage.DocumentView.aeos);
+        internal static readonly int LoadingKey81 = CountWhenSet(Messenger.ChatPage.DocumentView.LoadingCreatedCallback, Messenger.ChatPage.DocumentView.LoadingKey80);
 
         /// <summary>
         /// This builder is constructed during field initialization, so it exists before the static
         /// constructor runs. Nothing in the static constructor adds to it.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Fabulous.AttributesBuilder LoadingBaseAttributes = new Fabulous.AttributesBuilder(Messenger.ChatPage.DocumentView.aeot);
+        internal static readonly Fabulous.AttributesBuilder LoadingBaseAttributes = new Fabulous.AttributesBuilder(Messenger.ChatPage.DocumentView.LoadingKey81);
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.ViewElement CloseView;
@@ -399,265 +399,265 @@ namespace App.Layout
         internal static readonly int CloseKey01 = 0;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey02 = Messenger.ChatPage.DocumentView.aepg;
+        internal static readonly int CloseKey02 = Messenger.ChatPage.DocumentView.CloseKey01;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey03 = Messenger.ChatPage.DocumentView.aeph + 1;
+        internal static readonly int CloseKey03 = Messenger.ChatPage.DocumentView.CloseKey02 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey04 = Messenger.ChatPage.DocumentView.aepi + 1;
+        internal static readonly int CloseKey04 = Messenger.ChatPage.DocumentView.CloseKey03 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey05 = Messenger.ChatPage.DocumentView.aepj;
+        internal static readonly int CloseKey05 = Messenger.ChatPage.DocumentView.CloseKey04;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey06 = Messenger.ChatPage.DocumentView.aepk;
+        internal static readonly int CloseKey06 = Messenger.ChatPage.DocumentView.CloseKey05;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey07 = Messenger.ChatPage.DocumentView.aepl;
+        internal static readonly int CloseKey07 = Messenger.ChatPage.DocumentView.CloseKey06;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey08 = Messenger.ChatPage.DocumentView.aepm;
+        internal static readonly int CloseKey08 = Messenger.ChatPage.DocumentView.CloseKey07;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey09 = Messenger.ChatPage.DocumentView.aepn;
+        internal static readonly int CloseKey09 = Messenger.ChatPage.DocumentView.CloseKey08;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey10 = Messenger.ChatPage.DocumentView.aepo + 1;
+        internal static readonly int CloseKey10 = Messenger.ChatPage.DocumentView.CloseKey09 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey11 = Messenger.ChatPage.DocumentView.aepp + 1;
+        internal static readonly int CloseKey11 = Messenger.ChatPage.DocumentView.CloseKey10 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey12 = Messenger.ChatPage.DocumentView.aepq + 1;
+        internal static readonly int CloseKey12 = Messenger.ChatPage.DocumentView.CloseKey11 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey13 = Messenger.ChatPage.DocumentView.aepr;
+        internal static readonly int CloseKey13 = Messenger.ChatPage.DocumentView.CloseKey12;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey14 = Messenger.ChatPage.DocumentView.aeps;
+        internal static readonly int CloseKey14 = Messenger.ChatPage.DocumentView.CloseKey13;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey15 = Messenger.ChatPage.DocumentView.aept;
+        internal static readonly int CloseKey15 = Messenger.ChatPage.DocumentView.CloseKey14;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey16 = Messenger.ChatPage.DocumentView.aepu;
+        internal static readonly int CloseKey16 = Messenger.ChatPage.DocumentView.CloseKey15;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.AttributesBuilder CloseLayoutAttributes;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey17 = Messenger.ChatPage.DocumentView.aepv;
+        internal static readonly int CloseKey17 = Messenger.ChatPage.DocumentView.CloseKey16;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey18 = Messenger.ChatPage.DocumentView.aepx + 1;
+        internal static readonly int CloseKey18 = Messenger.ChatPage.DocumentView.CloseKey17 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey19 = Messenger.ChatPage.DocumentView.aepy + 1;
+        internal static readonly int CloseKey19 = Messenger.ChatPage.DocumentView.CloseKey18 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey20 = Messenger.ChatPage.DocumentView.aepz + 1;
+        internal static readonly int CloseKey20 = Messenger.ChatPage.DocumentView.CloseKey19 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.AttributesBuilder CloseRefAttributes;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey21 = Messenger.ChatPage.DocumentView.aeqa;
+        internal static readonly int CloseKey21 = Messenger.ChatPage.DocumentView.CloseKey20;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey22 = Messenger.ChatPage.DocumentView.aeqc;
+        internal static readonly int CloseKey22 = Messenger.ChatPage.DocumentView.CloseKey21;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey23 = Messenger.ChatPage.DocumentView.aeqd;
+        internal static readonly int CloseKey23 = Messenger.ChatPage.DocumentView.CloseKey22;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey24 = Messenger.ChatPage.DocumentView.aeqe;
+        internal static readonly int CloseKey24 = Messenger.ChatPage.DocumentView.CloseKey23;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey25 = Messenger.ChatPage.DocumentView.aeqf;
+        internal static readonly int CloseKey25 = Messenger.ChatPage.DocumentView.CloseKey24;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey26 = Messenger.ChatPage.DocumentView.aeqg;
+        internal static readonly int CloseKey26 = Messenger.ChatPage.DocumentView.CloseKey25;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey27 = Messenger.ChatPage.DocumentView.aeqh;
+        internal static readonly int CloseKey27 = Messenger.ChatPage.DocumentView.CloseKey26;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey28 = Messenger.ChatPage.DocumentView.aeqi;
+        internal static readonly int CloseKey28 = Messenger.ChatPage.DocumentView.CloseKey27;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey29 = Messenger.ChatPage.DocumentView.aeqj;
+        internal static readonly int CloseKey29 = Messenger.ChatPage.DocumentView.CloseKey28;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey30 = Messenger.ChatPage.DocumentView.aeqk;
+        internal static readonly int CloseKey30 = Messenger.ChatPage.DocumentView.CloseKey29;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey31 = Messenger.ChatPage.DocumentView.aeql;
+        internal static readonly int CloseKey31 = Messenger.ChatPage.DocumentView.CloseKey30;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey32 = Messenger.ChatPage.DocumentView.aeqm;
+        internal static readonly int CloseKey32 = Messenger.ChatPage.DocumentView.CloseKey31;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey33 = Messenger.ChatPage.DocumentView.aeqn;
+        internal static readonly int CloseKey33 = Messenger.ChatPage.DocumentView.CloseKey32;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey34 = Messenger.ChatPage.DocumentView.aeqo;
+        internal static readonly int CloseKey34 = Messenger.ChatPage.DocumentView.CloseKey33;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey35 = Messenger.ChatPage.DocumentView.aeqp;
+        internal static readonly int CloseKey35 = Messenger.ChatPage.DocumentView.CloseKey34;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey36 = Messenger.ChatPage.DocumentView.aeqq;
+        internal static readonly int CloseKey36 = Messenger.ChatPage.DocumentView.CloseKey35;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey37 = Messenger.ChatPage.DocumentView.aeqr;
+        internal static readonly int CloseKey37 = Messenger.ChatPage.DocumentView.CloseKey36;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey38 = Messenger.ChatPage.DocumentView.aeqs;
+        internal static readonly int CloseKey38 = Messenger.ChatPage.DocumentView.CloseKey37;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey39 = Messenger.ChatPage.DocumentView.aeqt;
+        internal static readonly int CloseKey39 = Messenger.ChatPage.DocumentView.CloseKey38;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey40 = Messenger.ChatPage.DocumentView.aequ;
+        internal static readonly int CloseKey40 = Messenger.ChatPage.DocumentView.CloseKey39;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey41 = Messenger.ChatPage.DocumentView.aeqv;
+        internal static readonly int CloseKey41 = Messenger.ChatPage.DocumentView.CloseKey40;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey42 = Messenger.ChatPage.DocumentView.aeqw;
+        internal static readonly int CloseKey42 = Messenger.ChatPage.DocumentView.CloseKey41;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey43 = Messenger.ChatPage.DocumentView.aeqx;
+        internal static readonly int CloseKey43 = Messenger.ChatPage.DocumentView.CloseKey42;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey44 = Messenger.ChatPage.DocumentView.aeqy;
+        internal static readonly int CloseKey44 = Messenger.ChatPage.DocumentView.CloseKey43;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey45 = Messenger.ChatPage.DocumentView.aeqz;
+        internal static readonly int CloseKey45 = Messenger.ChatPage.DocumentView.CloseKey44;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey46 = Messenger.ChatPage.DocumentView.aera;
+        internal static readonly int CloseKey46 = Messenger.ChatPage.DocumentView.CloseKey45;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey47 = Messenger.ChatPage.DocumentView.aerb;
+        internal static readonly int CloseKey47 = Messenger.ChatPage.DocumentView.CloseKey46;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey48 = Messenger.ChatPage.DocumentView.aerc;
+        internal static readonly int CloseKey48 = Messenger.ChatPage.DocumentView.CloseKey47;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey49 = Messenger.ChatPage.DocumentView.aerd;
+        internal static readonly int CloseKey49 = Messenger.ChatPage.DocumentView.CloseKey48;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey50 = Messenger.ChatPage.DocumentView.aere;
+        internal static readonly int CloseKey50 = Messenger.ChatPage.DocumentView.CloseKey49;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey51 = Messenger.ChatPage.DocumentView.aerf;
+        internal static readonly int CloseKey51 = Messenger.ChatPage.DocumentView.CloseKey50;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey52 = Messenger.ChatPage.DocumentView.aerg;
+        internal static readonly int CloseKey52 = Messenger.ChatPage.DocumentView.CloseKey51;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey53 = Messenger.ChatPage.DocumentView.aerh;
+        internal static readonly int CloseKey53 = Messenger.ChatPage.DocumentView.CloseKey52;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey54 = Messenger.ChatPage.DocumentView.aeri;
+        internal static readonly int CloseKey54 = Messenger.ChatPage.DocumentView.CloseKey53;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey55 = Messenger.ChatPage.DocumentView.aerj;
+        internal static readonly int CloseKey55 = Messenger.ChatPage.DocumentView.CloseKey54;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey56 = Messenger.ChatPage.DocumentView.aerk;
+        internal static readonly int CloseKey56 = Messenger.ChatPage.DocumentView.CloseKey55;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey57 = Messenger.ChatPage.DocumentView.aerl;
+        internal static readonly int CloseKey57 = Messenger.ChatPage.DocumentView.CloseKey56;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey58 = Messenger.ChatPage.DocumentView.aerm;
+        internal static readonly int CloseKey58 = Messenger.ChatPage.DocumentView.CloseKey57;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey59 = Messenger.ChatPage.DocumentView.aern;
+        internal static readonly int CloseKey59 = Messenger.ChatPage.DocumentView.CloseKey58;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey60 = Messenger.ChatPage.DocumentView.aero;
+        internal static readonly int CloseKey60 = Messenger.ChatPage.DocumentView.CloseKey59;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey61 = Messenger.ChatPage.DocumentView.aerp;
+        internal static readonly int CloseKey61 = Messenger.ChatPage.DocumentView.CloseKey60;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey62 = Messenger.ChatPage.DocumentView.aerq;
+        internal static readonly int CloseKey62 = Messenger.ChatPage.DocumentView.CloseKey61;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey63 = Messenger.ChatPage.DocumentView.aerr;
+        internal static readonly int CloseKey63 = Messenger.ChatPage.DocumentView.CloseKey62;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey64 = Messenger.ChatPage.DocumentView.aers;
+        internal static readonly int CloseKey64 = Messenger.ChatPage.DocumentView.CloseKey63;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey65 = Messenger.ChatPage.DocumentView.aert;
+        internal static readonly int CloseKey65 = Messenger.ChatPage.DocumentView.CloseKey64;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey66 = Messenger.ChatPage.DocumentView.aeru;
+        internal static readonly int CloseKey66 = Messenger.ChatPage.DocumentView.CloseKey65;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey67 = Messenger.ChatPage.DocumentView.aerv;
+        internal static readonly int CloseKey67 = Messenger.ChatPage.DocumentView.CloseKey66;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey68 = Messenger.ChatPage.DocumentView.aerw;
+        internal static readonly int CloseKey68 = Messenger.ChatPage.DocumentView.CloseKey67;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey69 = Messenger.ChatPage.DocumentView.aerx;
+        internal static readonly int CloseKey69 = Messenger.ChatPage.DocumentView.CloseKey68;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey70 = Messenger.ChatPage.DocumentView.aery;
+        internal static readonly int CloseKey70 = Messenger.ChatPage.DocumentView.CloseKey69;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey71 = Messenger.ChatPage.DocumentView.aerz;
+        internal static readonly int CloseKey71 = Messenger.ChatPage.DocumentView.CloseKey70;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey72 = Messenger.ChatPage.DocumentView.aesa;
+        internal static readonly int CloseKey72 = Messenger.ChatPage.DocumentView.CloseKey71;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey73 = Messenger.ChatPage.DocumentView.aesb;
+        internal static readonly int CloseKey73 = Messenger.ChatPage.DocumentView.CloseKey72;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey74 = Messenger.ChatPage.DocumentView.aesc;
+        internal static readonly int CloseKey74 = Messenger.ChatPage.DocumentView.CloseKey73;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey75 = Messenger.ChatPage.DocumentView.aesd;
+        internal static readonly int CloseKey75 = Messenger.ChatPage.DocumentView.CloseKey74;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey76 = Messenger.ChatPage.DocumentView.aese;
+        internal static readonly int CloseKey76 = Messenger.ChatPage.DocumentView.CloseKey75;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey77 = Messenger.ChatPage.DocumentView.aesf;
+        internal static readonly int CloseKey77 = Messenger.ChatPage.DocumentView.CloseKey76;
 
         /// <summary>
-        /// This pairs with aepe in the same way that LoadingKey78 pairs with aeln. aepe is the
+        /// This pairs with CloseViewRef in the same way that LoadingKey78 pairs with LoadingViewRef. CloseViewRef is the
         /// view-reference option given to AddRefAndCreated for the close label.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey78 = CountWhenSet(Messenger.ChatPage.DocumentView.aepe, Messenger.ChatPage.DocumentView.aesg);
+        internal static readonly int CloseKey78 = CountWhenSet(Messenger.ChatPage.DocumentView.CloseViewRef, Messenger.ChatPage.DocumentView.CloseKey77);
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey79 = Messenger.ChatPage.DocumentView.aesh;
+        internal static readonly int CloseKey79 = Messenger.ChatPage.DocumentView.CloseKey78;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey80 = Messenger.ChatPage.DocumentView.aesi;
+        internal static readonly int CloseKey80 = Messenger.ChatPage.DocumentView.CloseKey79;
 
         /// <summary>
-        /// This pairs with aepf, which is the created-callback option given to AddRefAndCreated for
+        /// This pairs with CloseCreatedCallback, which is the created-callback option given to AddRefAndCreated for
         /// the close label.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int CloseKey81 = CountWhenSet(Messenger.ChatPage.DocumentView.aepf, Messenger.ChatPage.DocumentView.aesj);
+        internal static readonly int CloseKey81 = CountWhenSet(Messenger.ChatPage.DocumentView.CloseCreatedCallback, Messenger.ChatPage.DocumentView.CloseKey80);
 
         /// <summary>
         /// Like LoadingBaseAttributes, this builder exists before the static constructor runs, and
         /// nothing in the static constructor adds to it.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Fabulous.AttributesBuilder CloseBaseAttributes = new Fabulous.AttributesBuilder(Messenger.ChatPage.DocumentView.aesk);
+        internal static readonly Fabulous.AttributesBuilder CloseBaseAttributes = new Fabulous.AttributesBuilder(Messenger.ChatPage.DocumentView.CloseKey81);
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.ViewElement FileView;
@@ -715,265 +715,265 @@ namespace App.Layout
         internal static readonly int FileKey01 = 0;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey02 = Messenger.ChatPage.DocumentView.aesx;
+        internal static readonly int FileKey02 = Messenger.ChatPage.DocumentView.FileKey01;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey03 = Messenger.ChatPage.DocumentView.aesy + 1;
+        internal static readonly int FileKey03 = Messenger.ChatPage.DocumentView.FileKey02 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey04 = Messenger.ChatPage.DocumentView.aesz + 1;
+        internal static readonly int FileKey04 = Messenger.ChatPage.DocumentView.FileKey03 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey05 = Messenger.ChatPage.DocumentView.aeta;
+        internal static readonly int FileKey05 = Messenger.ChatPage.DocumentView.FileKey04;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey06 = Messenger.ChatPage.DocumentView.aetb;
+        internal static readonly int FileKey06 = Messenger.ChatPage.DocumentView.FileKey05;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey07 = Messenger.ChatPage.DocumentView.aetc;
+        internal static readonly int FileKey07 = Messenger.ChatPage.DocumentView.FileKey06;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey08 = Messenger.ChatPage.DocumentView.aetd;
+        internal static readonly int FileKey08 = Messenger.ChatPage.DocumentView.FileKey07;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey09 = Messenger.ChatPage.DocumentView.aete;
+        internal static readonly int FileKey09 = Messenger.ChatPage.DocumentView.FileKey08;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey10 = Messenger.ChatPage.DocumentView.aetf + 1;
+        internal static readonly int FileKey10 = Messenger.ChatPage.DocumentView.FileKey09 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey11 = Messenger.ChatPage.DocumentView.aetg + 1;
+        internal static readonly int FileKey11 = Messenger.ChatPage.DocumentView.FileKey10 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey12 = Messenger.ChatPage.DocumentView.aeth + 1;
+        internal static readonly int FileKey12 = Messenger.ChatPage.DocumentView.FileKey11 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey13 = Messenger.ChatPage.DocumentView.aeti;
+        internal static readonly int FileKey13 = Messenger.ChatPage.DocumentView.FileKey12;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey14 = Messenger.ChatPage.DocumentView.aetj;
+        internal static readonly int FileKey14 = Messenger.ChatPage.DocumentView.FileKey13;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey15 = Messenger.ChatPage.DocumentView.aetk;
+        internal static readonly int FileKey15 = Messenger.ChatPage.DocumentView.FileKey14;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey16 = Messenger.ChatPage.DocumentView.aetl;
+        internal static readonly int FileKey16 = Messenger.ChatPage.DocumentView.FileKey15;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.AttributesBuilder FileLayoutAttributes;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey17 = Messenger.ChatPage.DocumentView.aetm;
+        internal static readonly int FileKey17 = Messenger.ChatPage.DocumentView.FileKey16;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey18 = Messenger.ChatPage.DocumentView.aeto + 1;
+        internal static readonly int FileKey18 = Messenger.ChatPage.DocumentView.FileKey17 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey19 = Messenger.ChatPage.DocumentView.aetp + 1;
+        internal static readonly int FileKey19 = Messenger.ChatPage.DocumentView.FileKey18 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey20 = Messenger.ChatPage.DocumentView.aetq + 1;
+        internal static readonly int FileKey20 = Messenger.ChatPage.DocumentView.FileKey19 + 1;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static readonly Fabulous.AttributesBuilder FileRefAttributes;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey21 = Messenger.ChatPage.DocumentView.aetr;
+        internal static readonly int FileKey21 = Messenger.ChatPage.DocumentView.FileKey20;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey22 = Messenger.ChatPage.DocumentView.aett;
+        internal static readonly int FileKey22 = Messenger.ChatPage.DocumentView.FileKey21;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey23 = Messenger.ChatPage.DocumentView.aetu;
+        internal static readonly int FileKey23 = Messenger.ChatPage.DocumentView.FileKey22;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey24 = Messenger.ChatPage.DocumentView.aetv;
+        internal static readonly int FileKey24 = Messenger.ChatPage.DocumentView.FileKey23;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey25 = Messenger.ChatPage.DocumentView.aetw;
+        internal static readonly int FileKey25 = Messenger.ChatPage.DocumentView.FileKey24;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey26 = Messenger.ChatPage.DocumentView.aetx;
+        internal static readonly int FileKey26 = Messenger.ChatPage.DocumentView.FileKey25;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey27 = Messenger.ChatPage.DocumentView.aety;
+        internal static readonly int FileKey27 = Messenger.ChatPage.DocumentView.FileKey26;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey28 = Messenger.ChatPage.DocumentView.aetz;
+        internal static readonly int FileKey28 = Messenger.ChatPage.DocumentView.FileKey27;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey29 = Messenger.ChatPage.DocumentView.aeua;
+        internal static readonly int FileKey29 = Messenger.ChatPage.DocumentView.FileKey28;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey30 = Messenger.ChatPage.DocumentView.aeub;
+        internal static readonly int FileKey30 = Messenger.ChatPage.DocumentView.FileKey29;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey31 = Messenger.ChatPage.DocumentView.aeuc;
+        internal static readonly int FileKey31 = Messenger.ChatPage.DocumentView.FileKey30;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey32 = Messenger.ChatPage.DocumentView.aeud;
+        internal static readonly int FileKey32 = Messenger.ChatPage.DocumentView.FileKey31;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey33 = Messenger.ChatPage.DocumentView.aeue;
+        internal static readonly int FileKey33 = Messenger.ChatPage.DocumentView.FileKey32;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey34 = Messenger.ChatPage.DocumentView.aeuf;
+        internal static readonly int FileKey34 = Messenger.ChatPage.DocumentView.FileKey33;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey35 = Messenger.ChatPage.DocumentView.aeug;
+        internal static readonly int FileKey35 = Messenger.ChatPage.DocumentView.FileKey34;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey36 = Messenger.ChatPage.DocumentView.aeuh;
+        internal static readonly int FileKey36 = Messenger.ChatPage.DocumentView.FileKey35;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey37 = Messenger.ChatPage.DocumentView.aeui;
+        internal static readonly int FileKey37 = Messenger.ChatPage.DocumentView.FileKey36;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey38 = Messenger.ChatPage.DocumentView.aeuj;
+        internal static readonly int FileKey38 = Messenger.ChatPage.DocumentView.FileKey37;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey39 = Messenger.ChatPage.DocumentView.aeuk;
+        internal static readonly int FileKey39 = Messenger.ChatPage.DocumentView.FileKey38;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey40 = Messenger.ChatPage.DocumentView.aeul;
+        internal static readonly int FileKey40 = Messenger.ChatPage.DocumentView.FileKey39;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey41 = Messenger.ChatPage.DocumentView.aeum;
+        internal static readonly int FileKey41 = Messenger.ChatPage.DocumentView.FileKey40;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey42 = Messenger.ChatPage.DocumentView.aeun;
+        internal static readonly int FileKey42 = Messenger.ChatPage.DocumentView.FileKey41;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey43 = Messenger.ChatPage.DocumentView.aeuo;
+        internal static readonly int FileKey43 = Messenger.ChatPage.DocumentView.FileKey42;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey44 = Messenger.ChatPage.DocumentView.aeup;
+        internal static readonly int FileKey44 = Messenger.ChatPage.DocumentView.FileKey43;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey45 = Messenger.ChatPage.DocumentView.aeuq;
+        internal static readonly int FileKey45 = Messenger.ChatPage.DocumentView.FileKey44;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey46 = Messenger.ChatPage.DocumentView.aeur;
+        internal static readonly int FileKey46 = Messenger.ChatPage.DocumentView.FileKey45;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey47 = Messenger.ChatPage.DocumentView.aeus;
+        internal static readonly int FileKey47 = Messenger.ChatPage.DocumentView.FileKey46;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey48 = Messenger.ChatPage.DocumentView.aeut;
+        internal static readonly int FileKey48 = Messenger.ChatPage.DocumentView.FileKey47;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey49 = Messenger.ChatPage.DocumentView.aeuu;
+        internal static readonly int FileKey49 = Messenger.ChatPage.DocumentView.FileKey48;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey50 = Messenger.ChatPage.DocumentView.aeuv;
+        internal static readonly int FileKey50 = Messenger.ChatPage.DocumentView.FileKey49;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey51 = Messenger.ChatPage.DocumentView.aeuw;
+        internal static readonly int FileKey51 = Messenger.ChatPage.DocumentView.FileKey50;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey52 = Messenger.ChatPage.DocumentView.aeux;
+        internal static readonly int FileKey52 = Messenger.ChatPage.DocumentView.FileKey51;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey53 = Messenger.ChatPage.DocumentView.aeuy;
+        internal static readonly int FileKey53 = Messenger.ChatPage.DocumentView.FileKey52;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey54 = Messenger.ChatPage.DocumentView.aeuz;
+        internal static readonly int FileKey54 = Messenger.ChatPage.DocumentView.FileKey53;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey55 = Messenger.ChatPage.DocumentView.aeva;
+        internal static readonly int FileKey55 = Messenger.ChatPage.DocumentView.FileKey54;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey56 = Messenger.ChatPage.DocumentView.aevb;
+        internal static readonly int FileKey56 = Messenger.ChatPage.DocumentView.FileKey55;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey57 = Messenger.ChatPage.DocumentView.aevc;
+        internal static readonly int FileKey57 = Messenger.ChatPage.DocumentView.FileKey56;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey58 = Messenger.ChatPage.DocumentView.aevd;
+        internal static readonly int FileKey58 = Messenger.ChatPage.DocumentView.FileKey57;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey59 = Messenger.ChatPage.DocumentView.aeve;
+        internal static readonly int FileKey59 = Messenger.ChatPage.DocumentView.FileKey58;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey60 = Messenger.ChatPage.DocumentView.aevf;
+        internal static readonly int FileKey60 = Messenger.ChatPage.DocumentView.FileKey59;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey61 = Messenger.ChatPage.DocumentView.aevg;
+        internal static readonly int FileKey61 = Messenger.ChatPage.DocumentView.FileKey60;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey62 = Messenger.ChatPage.DocumentView.aevh;
+        internal static readonly int FileKey62 = Messenger.ChatPage.DocumentView.FileKey61;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey63 = Messenger.ChatPage.DocumentView.aevi;
+        internal static readonly int FileKey63 = Messenger.ChatPage.DocumentView.FileKey62;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey64 = Messenger.ChatPage.DocumentView.aevj;
+        internal static readonly int FileKey64 = Messenger.ChatPage.DocumentView.FileKey63;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey65 = Messenger.ChatPage.DocumentView.aevk;
+        internal static readonly int FileKey65 = Messenger.ChatPage.DocumentView.FileKey64;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey66 = Messenger.ChatPage.DocumentView.aevl;
+        internal static readonly int FileKey66 = Messenger.ChatPage.DocumentView.FileKey65;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey67 = Messenger.ChatPage.DocumentView.aevm;
+        internal static readonly int FileKey67 = Messenger.ChatPage.DocumentView.FileKey66;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey68 = Messenger.ChatPage.DocumentView.aevn;
+        internal static readonly int FileKey68 = Messenger.ChatPage.DocumentView.FileKey67;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey69 = Messenger.ChatPage.DocumentView.aevo;
+        internal static readonly int FileKey69 = Messenger.ChatPage.DocumentView.FileKey68;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey70 = Messenger.ChatPage.DocumentView.aevp;
+        internal static readonly int FileKey70 = Messenger.ChatPage.DocumentView.FileKey69;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey71 = Messenger.ChatPage.DocumentView.aevq;
+        internal static readonly int FileKey71 = Messenger.ChatPage.DocumentView.FileKey70;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey72 = Messenger.ChatPage.DocumentView.aevr;
+        internal static readonly int FileKey72 = Messenger.ChatPage.DocumentView.FileKey71;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey73 = Messenger.ChatPage.DocumentView.aevs;
+        internal static readonly int FileKey73 = Messenger.ChatPage.DocumentView.FileKey72;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey74 = Messenger.ChatPage.DocumentView.aevt;
+        internal static readonly int FileKey74 = Messenger.ChatPage.DocumentView.FileKey73;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey75 = Messenger.ChatPage.DocumentView.aevu;
+        internal static readonly int FileKey75 = Messenger.ChatPage.DocumentView.FileKey74;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey76 = Messenger.ChatPage.DocumentView.aevv;
+        internal static readonly int FileKey76 = Messenger.ChatPage.DocumentView.FileKey75;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey77 = Messenger.ChatPage.DocumentView.aevw;
+        internal static readonly int FileKey77 = Messenger.ChatPage.DocumentView.FileKey76;
 
         /// <summary>
-        /// This pairs with aesv, which is the view-reference option given to AddRefAndCreated for
+        /// This pairs with FileViewRef, which is the view-reference option given to AddRefAndCreated for
         /// the file label.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey78 = CountWhenSet(Messenger.ChatPage.DocumentView.aesv, Messenger.ChatPage.DocumentView.aevx);
+        internal static readonly int FileKey78 = CountWhenSet(Messenger.ChatPage.DocumentView.FileViewRef, Messenger.ChatPage.DocumentView.FileKey77);
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey79 = Messenger.ChatPage.DocumentView.aevy;
+        internal static readonly int FileKey79 = Messenger.ChatPage.DocumentView.FileKey78;
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey80 = Messenger.ChatPage.DocumentView.aevz;
+        internal static readonly int FileKey80 = Messenger.ChatPage.DocumentView.FileKey79;
 
         /// <summary>
-        /// This pairs with aesw, which is the created-callback option given to AddRefAndCreated for
+        /// This pairs with FileCreatedCallback, which is the created-callback option given to AddRefAndCreated for
         /// the file label.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly int FileKey81 = CountWhenSet(Messenger.ChatPage.DocumentView.aesw, Messenger.ChatPage.DocumentView.aewa);
+        internal static readonly int FileKey81 = CountWhenSet(Messenger.ChatPage.DocumentView.FileCreatedCallback, Messenger.ChatPage.DocumentView.FileKey80);
 
         /// <summary>
         /// Like LoadingBaseAttributes, this builder exists before the static constructor runs, and
         /// nothing in the static constructor adds to it.
         /// </summary>
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
-        internal static readonly Fabulous.AttributesBuilder FileBaseAttributes = new Fabulous.AttributesBuilder(Messenger.ChatPage.DocumentView.aewb);
+        internal static readonly Fabulous.AttributesBuilder FileBaseAttributes = new Fabulous.AttributesBuilder(Messenger.ChatPage.DocumentView.FileKey81);
 
         [System.Diagnostics.DebuggerBrowsableAttribute(System.Diagnostics.DebuggerBrowsableState.Never)]
         internal static int FileCounter;
@@ -991,44 +991,44 @@ namespace App.Layout
         {
             // Reference and callback attributes go into their own builder, separate from the
             // layout and text builders filled below.
-            AddRefAndCreated(Messenger.ChatPage.DocumentView.aeou, Messenger.ChatPage.DocumentView.aeln, Messenger.ChatPage.DocumentView.aelo);
+            AddRefAndCreated(Messenger.ChatPage.DocumentView.LoadingRefAttributes, Messenger.ChatPage.DocumentView.LoadingViewRef, Messenger.ChatPage.DocumentView.LoadingCreatedCallback);
             // Static readonly fields can only be assigned in the static constructor. That is why
             // this field and the other builder fields without initializers get their values here.
-            LoadingRefAttributes = Messenger.ChatPage.DocumentView.aeou;
+            LoadingRefAttributes = Messenger.ChatPage.DocumentView.LoadingRefAttributes;
             // Arguments go by position: horizontal options, margin, vertical options.
-            AddLayout(Messenger.ChatPage.DocumentView.aemk, Messenger.ChatPage.DocumentView.aelh, Messenger.ChatPage.DocumentView.aeli, Messenger.ChatPage.DocumentView.aell);
-            LoadingLayoutAttributes = Messenger.ChatPage.DocumentView.aemk;
+            AddLayout(Messenger.ChatPage.DocumentView.LoadingLayoutAttributes, Messenger.ChatPage.DocumentView.LoadingHorizontalAlignment, Messenger.ChatPage.DocumentView.LoadingMargin, Messenger.ChatPage.DocumentView.LoadingVerticalAlignment);
+            LoadingLayoutAttributes = Messenger.ChatPage.DocumentView.LoadingLayoutAttributes;
             // Arguments go by position: fontFamily, fontSize, padding, text, textColor. Note that
             // text comes second to last, after padding, so it does not sit next to fontFamily.
-            AddText(Messenger.ChatPage.DocumentView.aemf, Messenger.ChatPage.DocumentView.aelf, Messenger.ChatPage.DocumentView.aelg, Messenger.ChatPage.DocumentView.aelj, Messenger.ChatPage.DocumentView.aele, Messenger.ChatPage.DocumentView.aelk);
-            LoadingTextAttributes = Messenger.ChatPage.DocumentView.aemf;
+            AddText(Messenger.ChatPage.DocumentView.LoadingTextAttributes, Messenger.ChatPage.DocumentView.LoadingIconGlyph, Messenger.ChatPage.DocumentView.LoadingFontSize, Messenger.ChatPage.DocumentView.LoadingPadding, Messenger.ChatPage.DocumentView.LoadingIconSource, Messenger.ChatPage.DocumentView.LoadingTextColor);
+            LoadingTextAttributes = Messenger.ChatPage.DocumentView.LoadingTextAttributes;
             // The view element is created only after its three builders are filled. It is built
             // once, so every reader of LoadingView gets the same element.
-            LoadingView = Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new Messenger.ChatPage.DocumentView.LoadingViewCreator(), new Messenger.ChatPage.DocumentView.LoadingViewUpdater(), new Messenger.ChatPage.DocumentView.LoadingViewDiffer(), Messenger.ChatPage.DocumentView.aelm);
+            LoadingView = Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new Messenger.ChatPage.DocumentView.LoadingViewCreator(), new Messenger.ChatPage.DocumentView.LoadingViewUpdater(), new Messenger.ChatPage.DocumentView.LoadingViewDiffer(), Messenger.ChatPage.DocumentView.LoadingBaseAttributes);
 
             // This block repeats the loading label's steps, using the close label's builders and
             // options.
-            AddRefAndCreated(Messenger.ChatPage.DocumentView.aesl, Messenger.ChatPage.DocumentView.aepe, Messenger.ChatPage.DocumentView.aepf);
-            CloseRefAttributes = Messenger.ChatPage.DocumentView.aesl;
-            AddLayout(Messenger.ChatPage.DocumentView.aeqb, Messenger.ChatPage.DocumentView.aeoy, Messenger.ChatPage.DocumentView.aeoz, Messenger.ChatPage.DocumentView.aepc);
-            CloseLayoutAttributes = Messenger.ChatPage.DocumentView.aeqb;
+            AddRefAndCreated(Messenger.ChatPage.DocumentView.CloseRefAttributes, Messenger.ChatPage.DocumentView.CloseViewRef, Messenger.ChatPage.DocumentView.CloseCreatedCallback);
+            CloseRefAttributes = Messenger.ChatPage.DocumentView.CloseRefAttributes;
+            AddLayout(Messenger.ChatPage.DocumentView.CloseLayoutAttributes, Messenger.ChatPage.DocumentView.CloseHorizontalAlignment, Messenger.ChatPage.DocumentView.CloseMargin, Messenger.ChatPage.DocumentView.CloseVerticalAlignment);
+            CloseLayoutAttributes = Messenger.ChatPage.DocumentView.CloseLayoutAttributes;
             // The arguments follow the same positional order as the loading label's AddText call.
-            AddText(Messenger.ChatPage.DocumentView.aepw, Messenger.ChatPage.DocumentView.aeow, Messenger.ChatPage.DocumentView.aeox, Messenger.ChatPage.DocumentView.aepa, Messenger.ChatPage.DocumentView.aeov, Messenger.ChatPage.DocumentView.aepb);
-            CloseTextAttributes = Messenger.ChatPage.DocumentView.aepw;
+            AddText(Messenger.ChatPage.DocumentView.CloseTextAttributes, Messenger.ChatPage.DocumentView.CloseIconGlyph, Messenger.ChatPage.DocumentView.CloseFontSize, Messenger.ChatPage.DocumentView.ClosePadding, Messenger.ChatPage.DocumentView.CloseIconSource, Messenger.ChatPage.DocumentView.CloseTextColor);
+            CloseTextAttributes = Messenger.ChatPage.DocumentView.CloseTextAttributes;
             // The element is built once and shared by every reader of CloseView.
-            CloseView = Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new Messenger.ChatPage.DocumentView.CloseViewCreator(), new Messenger.ChatPage.DocumentView.CloseViewUpdater(), new Messenger.ChatPage.DocumentView.CloseViewDiffer(), Messenger.ChatPage.DocumentView.aepd);
+            CloseView = Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new Messenger.ChatPage.DocumentView.CloseViewCreator(), new Messenger.ChatPage.DocumentView.CloseViewUpdater(), new Messenger.ChatPage.DocumentView.CloseViewDiffer(), Messenger.ChatPage.DocumentView.CloseBaseAttributes);
 
             // This block repeats the loading label's steps, using the file label's builders and
             // options.
-            AddRefAndCreated(Messenger.ChatPage.DocumentView.aewc, Messenger.ChatPage.DocumentView.aesv, Messenger.ChatPage.DocumentView.aesw);
-            FileRefAttributes = Messenger.ChatPage.DocumentView.aewc;
-            AddLayout(Messenger.ChatPage.DocumentView.aets, Messenger.ChatPage.DocumentView.aesp, Messenger.ChatPage.DocumentView.aesq, Messenger.ChatPage.DocumentView.aest);
-            FileLayoutAttributes = Messenger.ChatPage.DocumentView.aets;
+            AddRefAndCreated(Messenger.ChatPage.DocumentView.FileRefAttributes, Messenger.ChatPage.DocumentView.FileViewRef, Messenger.ChatPage.DocumentView.FileCreatedCallback);
+            FileRefAttributes = Messenger.ChatPage.DocumentView.FileRefAttributes;
+            AddLayout(Messenger.ChatPage.DocumentView.FileLayoutAttributes, Messenger.ChatPage.DocumentView.FileHorizontalAlignment, Messenger.ChatPage.DocumentView.FileMargin, Messenger.ChatPage.DocumentView.FileVerticalAlignment);
+            FileLayoutAttributes = Messenger.ChatPage.DocumentView.FileLayoutAttributes;
             // The arguments follow the same positional order as the loading label's AddText call.
-            AddText(Messenger.ChatPage.DocumentView.aetn, Messenger.ChatPage.DocumentView.aesn, Messenger.ChatPage.DocumentView.aeso, Messenger.ChatPage.DocumentView.aesr, Messenger.ChatPage.DocumentView.aesm, Messenger.ChatPage.DocumentView.aess);
-            FileTextAttributes = Messenger.ChatPage.DocumentView.aetn;
+            AddText(Messenger.ChatPage.DocumentView.FileTextAttributes, Messenger.ChatPage.DocumentView.FileIconGlyph, Messenger.ChatPage.DocumentView.FileFontSize, Messenger.ChatPage.DocumentView.FilePadding, Messenger.ChatPage.DocumentView.FileIconSource, Messenger.ChatPage.DocumentView.FileTextColor);
+            FileTextAttributes = Messenger.ChatPage.DocumentView.FileTextAttributes;
             // The element is built once and shared by every reader of FileView.
-            FileView = Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new Messenger.ChatPage.DocumentView.FileViewCreator(), new Messenger.ChatPage.DocumentView.FileViewUpdater(), new Messenger.ChatPage.DocumentView.FileViewDiffer(), Messenger.ChatPage.DocumentView.aesu);
+            FileView = Fabulous.ViewElement.Create<Xamarin.Forms.Label>(new Messenger.ChatPage.DocumentView.FileViewCreator(), new Messenger.ChatPage.DocumentView.FileViewUpdater(), new Messenger.ChatPage.DocumentView.FileViewDiffer(), Messenger.ChatPage.DocumentView.FileBaseAttributes);
         }
 
         /// <summary>
