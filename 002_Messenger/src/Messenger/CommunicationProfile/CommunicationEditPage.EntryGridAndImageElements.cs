@@ -174,7 +174,7 @@ namespace Messenger.CommunicationProfile
 
             internal void Invoke(object _sender, FocusEventArgs _args)
             {
-                yhx(dispatch, _args);
+                descriptionUnfocused(dispatch, _args);
             }
         }
 

@@ -559,7 +559,7 @@ namespace Messenger.CommunicationProfile {
     }
 
     /// <summary>
-    /// Has the same shape as EntryFocusDispatcher but forwards to yhz. The sender is also dropped.
+    /// Has the same shape as EntryFocusDispatcher but forwards to nameUnfocused. The sender is also dropped.
     /// </summary>
     [Serializable]
     internal sealed class EntryFocusForwarder {
@@ -570,7 +570,7 @@ namespace Messenger.CommunicationProfile {
       }
 
       internal void Invoke(object _sender, FocusEventArgs _args) {
-        yhz(dispatch, _args);
+        nameUnfocused(dispatch, _args);
       }
     }
 

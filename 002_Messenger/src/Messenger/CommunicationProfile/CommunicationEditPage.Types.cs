@@ -33,10 +33,10 @@ namespace Messenger.CommunicationProfile
         static string entryText(FocusEventArgs args) => (args.VisualElement as Entry)?.Text ?? "";
 
         /// <summary>Leaving the name entry sends its text.</summary>
-        internal static void yhz(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => dispatch.Invoke(new Message.NameChanged(entryText(args)));
-        internal static void yib(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => yhz(dispatch, args);
+        internal static void nameUnfocused(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => dispatch.Invoke(new Message.NameChanged(entryText(args)));
+        internal static void yib(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => nameUnfocused(dispatch, args);
         /// <summary>Leaving the description entry sends its text.</summary>
-        internal static void yhx(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => dispatch.Invoke(new Message.DescriptionChanged(entryText(args)));
+        internal static void descriptionUnfocused(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => dispatch.Invoke(new Message.DescriptionChanged(entryText(args)));
 
         /// <summary>The entries have no attached properties to update.</summary>
         internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> yhy<T>() =>
