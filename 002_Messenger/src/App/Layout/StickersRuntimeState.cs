@@ -45,10 +45,10 @@ namespace App.Layout
             // initialization.
             RandomId = Math.Abs(BitConverter.ToInt64(Messenger.Core.Core.getRandomBytes(8), 0));
             NavigationModel = new StickersNavigationPanel.Model(
-                StickersNavigationPanel.aekr,
-                StickersNavigationPanel.aeks,
+                StickersNavigationPanel.emptyPreviews,
+                StickersNavigationPanel.emptySets,
                 new Dictionary<string, MediaFile>(),
-                StickersNavigationPanel.aekt,
+                StickersNavigationPanel.emptyInstalled,
                 StickersNavigationPanel.SelectedPage.Favourite,
                 new ViewRef<ScrollView>(),
                 new ViewRef<StackLayout>());

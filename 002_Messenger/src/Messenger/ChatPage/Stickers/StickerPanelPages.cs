@@ -110,9 +110,9 @@ namespace Messenger.ChatPage.Stickers
             public sealed class Reload : Messages { }
         }
 
-        internal static Tuple<long, DocumentEntry>[] aekr => new Tuple<long, DocumentEntry>[0];
-        internal static Dictionary<long, MessagesStickerSet> aeks => new Dictionary<long, MessagesStickerSet>();
-        internal static FSharpList<CommonStickerSet> aekt => FSharpList<CommonStickerSet>.Empty;
+        internal static Tuple<long, DocumentEntry>[] emptyPreviews => new Tuple<long, DocumentEntry>[0];
+        internal static Dictionary<long, MessagesStickerSet> emptySets => new Dictionary<long, MessagesStickerSet>();
+        internal static FSharpList<CommonStickerSet> emptyInstalled => FSharpList<CommonStickerSet>.Empty;
 
         public static Model empty => global::App.Layout.StickersRuntimeState.NavigationModel;
 
