@@ -28,7 +28,7 @@ namespace Messenger
           case 1:
             CloseEnumerator();
             return YieldOverlay();
-          // This state pulls the next element from the aapg enumerator.
+          // This state pulls the next element from the createStepContent enumerator.
           case 2:
             return YieldNextOrOverlay();
           // This state appears only on the tag 1 and 2 path: the step grid, then the top panel,
@@ -64,7 +64,7 @@ namespace Messenger
             return 0;
           default:
             // Tags 1 and 2 share the step grid and tag 3 shows the channel type grid. Any other
-            // tag falls through and yields every element of aapg before the overlay.
+            // tag falls through and yields every element of createStepContent before the overlay.
             switch (model.Step.Tag)
             {
               case 1:
@@ -77,14 +77,14 @@ namespace Messenger
                 current = BuildChannelTypeGrid();
                 return 1;
             }
-            @enum = aapg(getMargin, bottomView, null).GetEnumerator();
+            @enum = createStepContent(getMargin, bottomView, null).GetEnumerator();
             ProgramCounter = 1;
             return YieldNextOrOverlay();
         }
       }
 
       /// <summary>
-      /// While aapg still has elements, the counter stays at 2 so the next call comes back here.
+      /// While createStepContent still has elements, the counter stays at 2 so the next call comes back here.
       /// </summary>
       private int YieldNextOrOverlay()
       {
@@ -242,11 +242,11 @@ namespace Messenger
         var header = ViewElement.Create<StackLayout>(new ChannelTypeStackFactory(), new ChannelTypeStackUpdater(), new ChannelTypeStackCreatedHandler(), headerAttributes);
 
         ViewElement linkView;
-        // Public channels get the link view from aaoz. Every other type gets BuildStatusLabel in
+        // Public channels get the link view from linkEntry. Every other type gets BuildStatusLabel in
         // row 5.
         if (model.ChannelType.Equals(CreateChannelPage.Type.Public))
         {
-          linkView = aaoz(model, dispatch, null);
+          linkView = linkEntry(model, dispatch, null);
         }
         else
         {
@@ -254,8 +254,8 @@ namespace Messenger
         }
 
         var headerRow = header.WithAttribute(ViewAttributes.RowAttribKey, 0);
-        var publicRow = aapa(model, dispatch, global::Localization.Resources.CreateChannelPage_Public, CreateChannelPage.Type.Public).WithAttribute(ViewAttributes.RowAttribKey, 1);
-        var privateRow = aapa(model, dispatch, global::Localization.Resources.CreateChannelPage_Private, CreateChannelPage.Type.Private).WithAttribute(ViewAttributes.RowAttribKey, 2);
+        var publicRow = typeChoice(model, dispatch, global::Localization.Resources.CreateChannelPage_Public, CreateChannelPage.Type.Public).WithAttribute(ViewAttributes.RowAttribKey, 1);
+        var privateRow = typeChoice(model, dispatch, global::Localization.Resources.CreateChannelPage_Private, CreateChannelPage.Type.Private).WithAttribute(ViewAttributes.RowAttribKey, 2);
 
         var descriptionAttributes = new AttributesBuilder(5);
         descriptionAttributes.Add(ViewAttributes.MarginAttribKey, new Thickness(0d, 17d, 0d, 0d));

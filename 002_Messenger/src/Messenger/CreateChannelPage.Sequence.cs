@@ -50,14 +50,14 @@ namespace Messenger
         }
 
         /// <summary>The create step's content: the view below the header, at the page's margin.</summary>
-        internal static IEnumerable<ViewElement> aapg(FSharpFunc<Unit, Thickness> getMargin, ViewElement bottomView, Unit unitVar)
+        internal static IEnumerable<ViewElement> createStepContent(FSharpFunc<Unit, Thickness> getMargin, ViewElement bottomView, Unit unitVar)
         {
             if (bottomView != null)
                 yield return bottomView.WithAttribute(ViewAttributes.MarginAttribKey, getMargin.Invoke(null));
         }
 
         /// <summary>The public link's entry: the prefix and the username.</summary>
-        internal static ViewElement aaoz(Model model, FSharpFunc<Message, Unit> dispatch, Unit unitVar) =>
+        internal static ViewElement linkEntry(Model model, FSharpFunc<Message, Unit> dispatch, Unit unitVar) =>
             View.StackLayout(orientation: StackOrientation.Horizontal, children: new[]
             {
                 View.Label(text: model.LinkPrefix, verticalOptions: LayoutOptions.Center),
@@ -65,7 +65,7 @@ namespace Messenger
             });
 
         /// <summary>One choice of the channel type: a check mark when chosen; a tap chooses it.</summary>
-        internal static ViewElement aapa(Model model, FSharpFunc<Message, Unit> dispatch, string title, Type type) =>
+        internal static ViewElement typeChoice(Model model, FSharpFunc<Message, Unit> dispatch, string title, Type type) =>
             View.Label(text: (model.ChannelType.Equals(type) ? "\u2713 " : "   ") + title, fontSize: Fonts.size(16d), padding: new Thickness(0d, 8d),
                 gestureRecognizers: new[] { View.TapGestureRecognizer(() => dispatch.Invoke(new Message.SetType(type))) });
 
