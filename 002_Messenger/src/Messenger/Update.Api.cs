@@ -255,13 +255,13 @@ namespace Messenger
             peerTitle != null && fromTitle != null && peerTitle.Value != fromTitle.Value;
 
         /// <summary>A notification text from a wording for a direct chat ("{0}: …") and one for a group ("{0} @ {1}: …").</summary>
-        internal static FSharpOption<string> abxw(FSharpOption<string> peerTitle, FSharpOption<string> fromTitle, string text, string groupText) =>
+        internal static FSharpOption<string> notificationText(FSharpOption<string> peerTitle, FSharpOption<string> fromTitle, string text, string groupText) =>
             FSharpOption<string>.Some(InGroup(peerTitle, fromTitle)
                 ? string.Format(groupText, fromTitle.Value, peerTitle.Value)
                 : string.Format(text, Who(peerTitle, fromTitle)));
 
         /// <summary>The text of other media ("Ann: Video"); None without media.</summary>
-        internal static FSharpOption<string> abxv(FSharpOption<string> peerTitle, FSharpOption<string> fromTitle, FSharpOption<MessageMedia> media, Unit unitVar)
+        internal static FSharpOption<string> mediaNotificationText(FSharpOption<string> peerTitle, FSharpOption<string> fromTitle, FSharpOption<MessageMedia> media, Unit unitVar)
         {
             if (media == null)
                 return null;
@@ -270,14 +270,14 @@ namespace Messenger
         }
 
         /// <summary>The text of a plain message.</summary>
-        internal static FSharpOption<string> abxu(DialogMessage message, FSharpOption<string> peerTitle, FSharpOption<string> fromTitle, FSharpOption<string> participantTitle, Unit unitVar)
+        internal static FSharpOption<string> messageNotificationText(DialogMessage message, FSharpOption<string> peerTitle, FSharpOption<string> fromTitle, FSharpOption<string> participantTitle, Unit unitVar)
         {
             string who = InGroup(peerTitle, fromTitle) ? fromTitle.Value + " @ " + peerTitle.Value : Who(participantTitle ?? peerTitle, fromTitle);
             return FSharpOption<string>.Some(who + ": " + message.Text);
         }
 
         /// <summary>The first dialog find answers for.</summary>
-        internal static FSharpOption<int> abya(FSharpFunc<Dialog, FSharpOption<int>> find, MtProto.Api.Scheme.Messages.Dialogs dialogs)
+        internal static FSharpOption<int> tryFindDialog(FSharpFunc<Dialog, FSharpOption<int>> find, MtProto.Api.Scheme.Messages.Dialogs dialogs)
         {
             Dialog[] list = dialogs is MtProto.Api.Scheme.Messages.Dialogs.DialogsEntry entry ? entry.Item.Dialogs
                 : dialogs is MtProto.Api.Scheme.Messages.Dialogs.DialogsSlice slice ? slice.Item.Dialogs

@@ -113,7 +113,7 @@ namespace Messenger
                 if (_arg28.Tag == 0)
                 {
                     // The result is Some only when find matched one of the returned dialogs.
-                    FSharpOption<int> source = Update.abya(find, _arg28.ResultValue);
+                    FSharpOption<int> source = Update.tryFindDialog(find, _arg28.ResultValue);
                     int value;
                     FSharpOption<int> result;
                     if (source != null)

@@ -251,24 +251,24 @@ namespace Messenger
                 if (media != null && media.Value.Tag == 1)
                 {
                     // Both the peer title and the sender title are passed, together with a direct
-                    // and a group wording, for abxw to choose between.
-                    mediaTitle = Update.abxw(this.peerTitle, this.fromTitle, global::Localization.Resources.Notification_Photo, global::Localization.Resources.Notification_GroupPhoto);
+                    // and a group wording, for notificationText to choose between.
+                    mediaTitle = Update.notificationText(this.peerTitle, this.fromTitle, global::Localization.Resources.Notification_Photo, global::Localization.Resources.Notification_GroupPhoto);
                 }
                 else if (media != null && Messenger.Shared.SystemTypes.StickerData(media.Value) != null)
                 {
-                    mediaTitle = Update.abxw(this.peerTitle, this.fromTitle, global::Localization.Resources.Notification_Sticker, global::Localization.Resources.Notification_GroupSticker);
+                    mediaTitle = Update.notificationText(this.peerTitle, this.fromTitle, global::Localization.Resources.Notification_Sticker, global::Localization.Resources.Notification_GroupSticker);
                 }
                 else
                 {
                     // Media that is neither photo nor sticker, including no media at all (null),
                     // goes here. A None result means the media gave no title.
-                    mediaTitle = Update.abxv(this.peerTitle, this.fromTitle, media, null);
+                    mediaTitle = Update.mediaNotificationText(this.peerTitle, this.fromTitle, media, null);
                 }
 
-                // An FSharpOption null is None. Only then is abxu called, and it is the only step
+                // An FSharpOption null is None. Only then is messageNotificationText called, and it is the only step
                 // that receives participantTitle.
                 FSharpOption<string> content = mediaTitle == null
-                    ? Update.abxu(this.message, this.peerTitle, this.fromTitle, participantTitle, null)
+                    ? Update.messageNotificationText(this.message, this.peerTitle, this.fromTitle, participantTitle, null)
                     : mediaTitle;
                 return AsyncPrimitives.MakeAsync<FSharpOption<string>>(new ReturnTitleOption(content));
             }
