@@ -345,7 +345,7 @@ namespace Messenger.ChatPage
 
         // ---- ChatPage.MessageMenu.cs / .EditMessage.cs: the message's context menu
         /// <summary>The menu's other choices: reply, forward.</summary>
-        internal static FSharpAsync<FSharpOption<Msg>> ylw(Messenger.Models.ChatPage.ChatMessage msg, System.Collections.Concurrent.ConcurrentDictionary<long, PeerData> peersData, string choice, Unit unitVar)
+        internal static FSharpAsync<FSharpOption<Msg>> otherMenuChoice(Messenger.Models.ChatPage.ChatMessage msg, System.Collections.Concurrent.ConcurrentDictionary<long, PeerData> peersData, string choice, Unit unitVar)
         {
             var common = msg as Messenger.Models.ChatPage.ChatMessage.Common;
             Msg m = null;

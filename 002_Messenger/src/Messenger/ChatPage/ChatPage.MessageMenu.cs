@@ -12,7 +12,7 @@ namespace Messenger.ChatPage
         // Choices are matched by ordinal, culture-insensitive comparison against the localized
         // resource strings, so the menu must offer exactly these resource values for the current
         // language. If two resources ever held the same text, the earlier branch here would win.
-        // Text matching none of the four is passed on to ylw below.
+        // Text matching none of the four is passed on to otherMenuChoice below.
         if (string.Equals(choice, global::Localization.Resources.ChatPage_Select))
         {
           // Only the Common case (tag 0) can start selection, because the selection message
@@ -51,7 +51,7 @@ namespace Messenger.ChatPage
             else
             {
               if (!string.Equals(choice, global::Localization.Resources.ChatPage_DeleteForEveryone))
-                return global::Messenger.ChatPage.ChatPage.ylw(msg, peersData, choice, null);
+                return global::Messenger.ChatPage.ChatPage.otherMenuChoice(msg, peersData, choice, null);
               // The same Delete message as DeleteForMe, with the flag set to true.
               message = global::Messenger.ChatPage.Model.Message.NewDelete(msg.Id, true);
               return global::Async.retn<global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.ChatPage.Model.Message>>(global::Microsoft.FSharp.Core.FSharpOption<global::Messenger.ChatPage.Model.Message>.Some(message));
