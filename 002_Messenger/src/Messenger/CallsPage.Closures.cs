@@ -58,7 +58,7 @@ namespace Messenger
         internal sealed class GridAttacher : KeyedNoOp<object> { }
 
         /// <summary>Margin of the "new call" caption: horizontal and vertical.</summary>
-        internal static Thickness xrp(double horizontal, double vertical) => new Thickness(horizontal, vertical);
+        internal static Thickness newCallTextMargin(double horizontal, double vertical) => new Thickness(horizontal, vertical);
 
         /// <summary>The "new call" row: opens the page that picks whom to call.</summary>
         internal sealed class CallTapCommand : FSharpFunc<Unit, Unit>

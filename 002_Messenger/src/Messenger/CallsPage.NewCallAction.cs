@@ -43,7 +43,7 @@ namespace Messenger
 
             string newCallText = global::Localization.Resources.CallsPage_NewCall;
             FontSizeValue textSize = Fonts.size(16d);
-            Thickness textMargin = xrp(16d, 14d);
+            Thickness textMargin = newCallTextMargin(16d, 14d);
             // Sized for the three Adds that follow.
             var textAttribs = new AttributesBuilder(3);
             textAttribs.Add<Thickness>(ViewAttributes.MarginAttribKey, textMargin);
