@@ -99,7 +99,7 @@ namespace Messenger.AppTests
 
             // The app hangs up: Bob's side ends too.
             var ended = StateOf("Ended");
-            CallManager.CallSession.endc(created.ResultValue.Item1);
+            CallManager.CallSession.endCall(created.ResultValue.Item1);
             Assert.Equal(incoming.CallId, bobUpdates.Next<ApiUpdate.UpdateCallDiscarded>(cts.Token).Item.CallId);
             await ended.WaitAsync(cts.Token);
             Assert.False(await FSharpAsync.StartAsTask(CallManager.CallSession.hasActiveCall, null, cts.Token));

@@ -35,7 +35,7 @@ namespace Messenger
                 ask<FSharpOption<string>>(ch => Message.NewTryFindInternalId(callId, ch));
 
             /// <summary>Ends the call with this internal id.</summary>
-            public static Unit endc(string internalId)
+            public static Unit endCall(string internalId)
             {
                 agent.Post(Message.NewDispose(internalId));
                 return null;

@@ -102,7 +102,7 @@ namespace Messenger
                 case 1:
                     if (model.ended)
                         return Tuple.Create(model, Cmd.none<Message>(), NavigationMessage.NoOp);
-                    return Tuple.Create(with(model, ended: true), run(() => CallManager.CallSession.endc(model.internalId)), NavigationMessage.Pop);
+                    return Tuple.Create(with(model, ended: true), run(() => CallManager.CallSession.endCall(model.internalId)), NavigationMessage.Pop);
                 case 4:
                     bool speaker = !model.isSpeakerOn;
                     return Tuple.Create(with(model, isSpeakerOn: speaker), run(() => CallManager.CallSession.setSpeaker(model.internalId, speaker)), NavigationMessage.NoOp);

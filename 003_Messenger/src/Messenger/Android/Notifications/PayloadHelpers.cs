@@ -624,7 +624,7 @@ namespace Messenger.Android.Notifications
             }
             public override Unit Invoke(string internalCallId)
             {
-                Messenger.CallManager.CallSession.endc(internalCallId);
+                Messenger.CallManager.CallSession.endCall(internalCallId);
                 return null;
             }
         }
