@@ -141,7 +141,7 @@ namespace Messenger.StartPage
             // the input field. The field built here uses createInputField and updateInputField,
             // with attributesBuilder5 holding all sixteen attributes.
             FSharpList<ViewElement> list = FSharpList<ViewElement>.Cons(raised, FSharpList<ViewElement>.Cons(
-                ViewElement.Create<InputFieldControl>(createInputField, updateInputField, abds<object>(), attributesBuilder5), FSharpList<ViewElement>.Empty));
+                ViewElement.Create<InputFieldControl>(createInputField, updateInputField, updateAttachedProperties<object>(), attributesBuilder5), FSharpList<ViewElement>.Empty));
             // .NET tuples carry seven items plus a nested tuple in the eighth slot, which is why
             // this chain is so deep. A null item is F# None and leaves that setting unset. Only
             // these are Some: the child list, two zero thicknesses, the horizontal orientation and

@@ -56,7 +56,7 @@ namespace Messenger.StartPage
             public override Unit Invoke(Unit unitVar) => dispatch.Invoke(Message.NewNext(page));
         }
 
-        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> abds<T>() => new GenericTargetNoOpA<T>();
+        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> updateAttachedProperties<T>() => new GenericTargetNoOpA<T>();
 
         /// <summary>Digits only (an emptied field too), e.g. "123" yes, "12a" no.</summary>
         internal static bool IsPhoneNumber(string newText, string oldText) => (newText ?? string.Empty).All(char.IsDigit);
@@ -309,7 +309,7 @@ namespace Messenger.StartPage
             if (text != null) attribs.Add(ViewAttributes.TextAttribKey, text);
             attribs.Add(ViewAttributes.KeyboardAttribKey, keyboard);
             if (textChanged != null) attribs.Add(ViewAttributes.TextChangedAttribKey, textChanged);
-            return ViewElement.Create<InputFieldControl>(new Phone.InputFieldCreator(), new Phone.InputFieldUpdater(), Phone.abds<object>(), attribs);
+            return ViewElement.Create<InputFieldControl>(new Phone.InputFieldCreator(), new Phone.InputFieldUpdater(), Phone.updateAttachedProperties<object>(), attribs);
         }
 
         /// <summary>An entry whose text goes straight into the model's field values.</summary>
