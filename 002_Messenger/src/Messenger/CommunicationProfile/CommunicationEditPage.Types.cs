@@ -39,9 +39,9 @@ namespace Messenger.CommunicationProfile
         internal static void descriptionUnfocused(FSharpFunc<Message, Unit> dispatch, FocusEventArgs args) => dispatch.Invoke(new Message.DescriptionChanged(entryText(args)));
 
         /// <summary>The entries have no attached properties to update.</summary>
-        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> yhy<T>() =>
+        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> updateAttachedProperties<T>() =>
             (FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>>)(object)new LabelEquate();
-        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> yhw<T>() => yhy<T>();
+        internal static FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> yhw<T>() => updateAttachedProperties<T>();
 
         public static Tuple<Model, FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>, NavigationMessage> update(Message msg, Model model)
         {

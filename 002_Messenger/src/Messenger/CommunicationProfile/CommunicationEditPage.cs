@@ -32,7 +32,7 @@ namespace Messenger.CommunicationProfile
             ViewElement nameEntry = ViewElement.Create<Messenger.Xamarin.InputField.InputFieldControl>(
                 new EntryCreator(),
                 new EntryViewUpdater(),
-                yhy<object>(),
+                updateAttachedProperties<object>(),
                 InputAttributes(model.name, Resources.CommunicationEditPage_EnterName, new EntryFocusForwarder(dispatch).Invoke))
                 .WithAttribute<int>(ViewAttributes.RowAttribKey, 1)
                 .WithAttribute<EventHandler<TextChangedEventArgs>>(ViewAttributes.TextChangedAttribKey, (_, a) => dispatch.Invoke(new Message.NameChanged(a.NewTextValue)));
