@@ -36,7 +36,7 @@ namespace Messenger.SettingsPage
         }
 
         /// <summary>The screen size (width, height) in device units.</summary>
-        public static Tuple<double, double> adwi
+        public static Tuple<double, double> screenSize
         {
             get
             {
@@ -66,8 +66,8 @@ namespace Messenger.SettingsPage
             var attribs = new AttributesBuilder(4);
             attribs.Add(ViewAttributes.ImageSourceAttribKey, Fabulous.XamarinForms.InputTypes.Image.Value.NewImagePath(path));
             attribs.Add(ViewAttributes.ImageAspectAttribKey, Aspect.AspectFit);
-            attribs.Add(ViewAttributes.WidthRequestAttribKey, adwi.Item1);
-            attribs.Add(ViewAttributes.HeightRequestAttribKey, adwi.Item2);
+            attribs.Add(ViewAttributes.WidthRequestAttribKey, screenSize.Item1);
+            attribs.Add(ViewAttributes.HeightRequestAttribKey, screenSize.Item2);
             return ViewElement.Create<Image>(FuncConvert.FromFunc(() => new Image()),
                 FuncConvert.FromAction((FSharpValueOption<ViewElement> prev, ViewElement curr, Image target) => ViewBuilders.UpdateImage(prev, curr, target)),
                 FuncConvert.FromAction((int k, FSharpValueOption<ViewElement> p, ViewElement c, object t) => ViewBuilders.UpdateViewAttachedProperties(k, p, c, t)), attribs);

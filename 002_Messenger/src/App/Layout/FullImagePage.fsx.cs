@@ -48,9 +48,9 @@ namespace App.Layout
                 tuple = new Tuple<double, double>(0.0, 0.0);
             }
             DeviceLayoutState.SafeAreaInsets = tuple;
-            // Item2 of adwi becomes the height and Item1 the width.
-            DeviceLayoutState.FullImageHeight = FullImagePage.adwi.Item2;
-            DeviceLayoutState.FullImageWidth = FullImagePage.adwi.Item1;
+            // Item2 of screenSize becomes the height and Item1 the width.
+            DeviceLayoutState.FullImageHeight = FullImagePage.screenSize.Item2;
+            DeviceLayoutState.FullImageWidth = FullImagePage.screenSize.Item1;
         }
     }
 }
