@@ -40,11 +40,11 @@ namespace Messenger
                     Log.kprintf<FSharpFunc<int, Unit>>(CallManager.Tag, (PrintfFormat<FSharpFunc<int, Unit>, Unit, string, Unit>)new PrintfFormat<FSharpFunc<int, Unit>, Unit, string, Unit, int>("Checking if connections list already contains participantId = %i"), Log.LogType.Trace).Invoke(tempParticipantId);
 
                     CallManager.CallSession.Session tempSession;
-                    // A connection is created only when none in Connections passes sgy for this
+                    // A connection is created only when none in Connections passes ParticipantIdPredicate for this
                     // id. A participant who is already listed keeps their existing connection.
                     if (!SeqModule.Exists<CallManager.CallSession.SessionPeerConnection>(new ParticipantIdPredicate(tempParticipantId), sessionWithFactory.Connections))
                     {
-                        // acgf may return None. In that case the session with the factory is kept
+                        // createConnection may return None. In that case the session with the factory is kept
                         // at the fallback below, so the factory is not lost.
                         FSharpOption<CallManager.CallSession.Session> initializedSession = CallManager.CallSession.createConnection(client, inbox, internalId, sessionWithFactory, tempParticipantId);
                         // This compares the current user with callArgs.ParticipantId, not with
@@ -193,7 +193,7 @@ namespace Messenger
             }
 
             /// <summary>
-            /// A peer matches when its acgh equals the stored participantId.
+            /// A peer matches when its ParticipantId equals the stored participantId.
             /// </summary>
             [Serializable]
             internal sealed class ParticipantIdMatcher : FSharpFunc<CallManager.CallSession.SessionPeerConnection, bool>
@@ -213,7 +213,7 @@ namespace Messenger
             }
 
             /// <summary>
-            /// Returns the first connection in the session whose acgh equals participantId, or None
+            /// Returns the first connection in the session whose ParticipantId equals participantId, or None
             /// if the list is empty or has no match.
             /// </summary>
             [Serializable]
@@ -457,7 +457,7 @@ namespace Messenger
             }
 
             /// <summary>
-            /// Defers the acgd call until the continuation is invoked. client, inbox and state are
+            /// Defers the loop call until the continuation is invoked. client, inbox and state are
             /// captured when this object is built.
             /// </summary>
             [Serializable]

@@ -469,7 +469,7 @@ namespace Messenger
                 }
             }
             /// <summary>
-            /// Returns None when chat.aarx is None, Some(true) when it holds an outgoing message
+            /// Returns None when chat.LastMessage is None, Some(true) when it holds an outgoing message
             /// and Some(false) for an incoming one. This lets callers tell "no message" apart from
             /// "not sent by the user".
             /// </summary>
@@ -484,7 +484,7 @@ namespace Messenger
                 }
 
                 /// <summary>
-                /// The unit argument defers the work: chat.aarx is read on every call, so the
+                /// The unit argument defers the work: chat.LastMessage is read on every call, so the
                 /// result follows the model's current value rather than the one at construction.
                 /// </summary>
                 public override Microsoft.FSharp.Core.FSharpOption<bool> Invoke(Microsoft.FSharp.Core.Unit _arg2)

@@ -78,7 +78,7 @@ namespace Messenger {
                         break;
                     default:
                         // With showCheckbox false, the sequence ends at once and yields nothing.
-                        // With it true, the output of abfl is yielded exactly once.
+                        // With it true, the output of checkbox is yielded exactly once.
                         if (showCheckbox) {
                             stateIndex = 1;
                             next = SelectUsersPage.checkbox(dispatch, contact, null);
@@ -94,7 +94,7 @@ namespace Messenger {
             }
 
             /// <summary>
-            /// Forces the finished state, so any later GenerateNext returns 0 without yielding abfl
+            /// Forces the finished state, so any later GenerateNext returns 0 without yielding checkbox
             /// again.
             /// </summary>
             public override void Close() {

@@ -220,7 +220,7 @@ namespace Messenger.Storage
                                 FSharpOption<ChatMessage> fSharpOption = chatMessage;
                                 ChatMessage value = fSharpOption.Value;
                                 // An id is yielded only when TryAdd returns true, so a reply
-                                // already in acpy is passed over silently and not yielded twice.
+                                // already in dialogsReplyReferences is passed over silently and not yielded twice.
                                 if (this.model.dialogsReplyReferences.TryAdd(value.Id, value))
                                 {
                                     // State 2 makes the next call resume this while loop on the
