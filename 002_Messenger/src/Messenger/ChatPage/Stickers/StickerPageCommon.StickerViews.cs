@@ -62,15 +62,15 @@ namespace Messenger.ChatPage.Stickers
         }
 
         /// <summary>Only the preview is on the device: the preview.</summary>
-        internal static FSharpOption<ViewElement> yzc<TKey>(TKey key, FSharpOption<FSharpFunc<Unit, Unit>> onTapped, MediaFile file, Size size, MediaFileItem thumbnail, Unit unitVar) =>
+        internal static FSharpOption<ViewElement> previewView<TKey>(TKey key, FSharpOption<FSharpFunc<Unit, Unit>> onTapped, MediaFile file, Size size, MediaFileItem thumbnail, Unit unitVar) =>
             stickerImage(key, onTapped, size, thumbnail, 1d);
 
         /// <summary>The full file is on the device: the sticker itself.</summary>
-        internal static FSharpOption<ViewElement> yzb<TKey>(TKey key, FSharpOption<FSharpFunc<Unit, Unit>> onTapped, MediaFile file, Size size, MediaFileItem fileData, Unit unitVar) =>
+        internal static FSharpOption<ViewElement> fullFileView<TKey>(TKey key, FSharpOption<FSharpFunc<Unit, Unit>> onTapped, MediaFile file, Size size, MediaFileItem fileData, Unit unitVar) =>
             stickerImage(key, onTapped, size, fileData, 1d);
 
         /// <summary>The full file is still coming: the preview, dimmed.</summary>
-        internal static FSharpOption<ViewElement> yza<TKey>(TKey key, FSharpOption<FSharpFunc<Unit, Unit>> onTapped, MediaFile file, Size size, MediaFileItem thumbnail, Unit unitVar) =>
+        internal static FSharpOption<ViewElement> dimmedPreviewView<TKey>(TKey key, FSharpOption<FSharpFunc<Unit, Unit>> onTapped, MediaFile file, Size size, MediaFileItem thumbnail, Unit unitVar) =>
             stickerImage(key, onTapped, size, thumbnail, 0.6d);
 
         /// <summary>An animated sticker from its stored .tgs (gzip of the animation json); None before it is on the device.</summary>

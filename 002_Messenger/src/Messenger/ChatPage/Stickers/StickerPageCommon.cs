@@ -26,17 +26,17 @@ namespace Messenger.ChatPage.Stickers
             // full-file check sits between the two preview cases so a downloaded full file always
             // wins.
             if (thumbnail != null && fileData == null && thumbnail.Value.localPath != null)
-                return yzc(key, onTapped, file, size, thumbnail.Value, null);
+                return previewView(key, onTapped, file, size, thumbnail.Value, null);
 
             if (fileData != null && fileData.Value.localPath != null)
-                return yzb(key, onTapped, file, size, fileData.Value, null);
+                return fullFileView(key, onTapped, file, size, fileData.Value, null);
 
             // Both records exist but only the preview is on the device, so the preview stands in
             // until the full file arrives. Any other mix returns None: no local path at all, or a
             // full-file record without a local path and no preview record.
             if (thumbnail != null && fileData != null
                 && thumbnail.Value.localPath != null && fileData.Value.localPath == null)
-                return yza(key, onTapped, file, size, thumbnail.Value, null);
+                return dimmedPreviewView(key, onTapped, file, size, thumbnail.Value, null);
 
             // None (null) means nothing is on the device yet, so the caller shows no view.
             return null;
