@@ -65,7 +65,7 @@ namespace Messenger
                     }
 
                     // This runs whether or not a connection was created above. If no connection
-                    // matches sho, Iterate does nothing and shn is never called.
+                    // matches ParticipantIdPredicate, Iterate does nothing and SendOfferAction is never called.
                     if (currentUserId == callArgs.ParticipantId)
                     {
                         FSharpOption<CallManager.CallSession.SessionPeerConnection> existingPeer = SeqModule.TryFind<CallManager.CallSession.SessionPeerConnection>(new ParticipantIdPredicate(tempParticipantId), tempSession.Connections);
@@ -73,7 +73,7 @@ namespace Messenger
                     }
 
                     // The Zero step followed by the delayed remainder is the bind shape of an
-                    // async block. shp only builds its computation once this bind runs, not when
+                    // async block. StoreSessionBody only builds its computation once this bind runs, not when
                     // AddConnectionBody is invoked.
                     FSharpAsync<Unit> firstStep = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                     FSharpAsync<a> remainder = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<a>(new StoreSessionBody<a>(client, inbox, state, internalId, tempSession));
