@@ -109,18 +109,18 @@ namespace Messenger
         }
 
         /// <summary>Back.</summary>
-        internal sealed class lum : FSharpFunc<Unit, Unit>
+        internal sealed class BackCommand : FSharpFunc<Unit, Unit>
         {
             readonly FSharpFunc<Message, Unit> dispatch;
-            internal lum(FSharpFunc<Message, Unit> dispatch) { this.dispatch = dispatch; }
+            internal BackCommand(FSharpFunc<Message, Unit> dispatch) { this.dispatch = dispatch; }
             public override Unit Invoke(Unit _) => dispatch.Invoke(Message.Back);
         }
 
         /// <summary>Checks or unchecks the file shown.</summary>
-        internal sealed class luw : FSharpFunc<Unit, Unit>
+        internal sealed class CheckMarkCommand : FSharpFunc<Unit, Unit>
         {
             readonly FSharpFunc<Message, Unit> dispatch; readonly UI.MediaPath path;
-            internal luw(FSharpFunc<Message, Unit> dispatch, UI.MediaPath path) { this.dispatch = dispatch; this.path = path; }
+            internal CheckMarkCommand(FSharpFunc<Message, Unit> dispatch, UI.MediaPath path) { this.dispatch = dispatch; this.path = path; }
             public override Unit Invoke(Unit _) => dispatch.Invoke(Message.NewSelect(path));
         }
 
@@ -133,32 +133,32 @@ namespace Messenger
         {
             public override Unit Invoke(int key, FSharpValueOption<ViewElement> prev, ViewElement curr, object target) { ViewBuilders.UpdateViewAttachedProperties(key, prev, curr, target); return null; }
         }
-        internal sealed class lun : FSharpFunc<Unit, TapGestureRecognizer> { public override TapGestureRecognizer Invoke(Unit _) => new TapGestureRecognizer(); }
-        internal sealed class luo : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, TapGestureRecognizer, Unit>
+        internal sealed class BackTapRecognizerFactory : FSharpFunc<Unit, TapGestureRecognizer> { public override TapGestureRecognizer Invoke(Unit _) => new TapGestureRecognizer(); }
+        internal sealed class BackTapRecognizerUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, TapGestureRecognizer, Unit>
         {
             public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, TapGestureRecognizer target) { ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target); return null; }
         }
-        internal sealed class lup : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
+        internal sealed class NoOpBackTapAttachedUpdater : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
         {
             public override Unit Invoke(int key, FSharpValueOption<ViewElement> prev, ViewElement curr, object target) => null;
         }
-        internal sealed class lux : FSharpFunc<Unit, TapGestureRecognizer> { public override TapGestureRecognizer Invoke(Unit _) => new TapGestureRecognizer(); }
-        internal sealed class luy : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, TapGestureRecognizer, Unit>
+        internal sealed class CheckMarkTapRecognizerFactory : FSharpFunc<Unit, TapGestureRecognizer> { public override TapGestureRecognizer Invoke(Unit _) => new TapGestureRecognizer(); }
+        internal sealed class CheckMarkTapRecognizerUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, TapGestureRecognizer, Unit>
         {
             public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, TapGestureRecognizer target) { ViewBuilders.UpdateTapGestureRecognizer(prev, curr, target); return null; }
         }
-        internal sealed class luz : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
+        internal sealed class NoOpCheckMarkTapAttachedUpdater : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
         {
             public override Unit Invoke(int key, FSharpValueOption<ViewElement> prev, ViewElement curr, object target) => null;
         }
-        internal sealed class luq : LabelFactory { }
-        internal sealed class lur : LabelUpdater { }
-        internal sealed class lus : AttachedUpdater { }
-        internal sealed class lut : LabelFactory { }
-        internal sealed class luu : LabelUpdater { }
-        internal sealed class luv : AttachedUpdater { }
-        internal sealed class lva : LabelFactory { }
-        internal sealed class lvb : LabelUpdater { }
-        internal sealed class lvc : AttachedUpdater { }
+        internal sealed class BackLabelFactory : LabelFactory { }
+        internal sealed class BackLabelUpdater : LabelUpdater { }
+        internal sealed class BackLabelAttachedUpdater : AttachedUpdater { }
+        internal sealed class TitleLabelFactory : LabelFactory { }
+        internal sealed class TitleLabelUpdater : LabelUpdater { }
+        internal sealed class TitleLabelAttachedUpdater : AttachedUpdater { }
+        internal sealed class CheckMarkLabelFactory : LabelFactory { }
+        internal sealed class CheckMarkLabelUpdater : LabelUpdater { }
+        internal sealed class CheckMarkLabelAttachedUpdater : AttachedUpdater { }
     }
 }

@@ -26,7 +26,7 @@ namespace Messenger {
                         titleAttribs.Add(ViewAttributes.FontSizeAttribKey, FontSize.Value.NewNamedSize(NamedSize.Title));
                         titleAttribs.Add(ViewAttributes.TextAttribKey, this.text);
                         titleAttribs.Add(ViewAttributes.TextColorAttribKey, Color.White);
-                        this.current = ViewElement.Create<Label>(new lut(), new luu(), new luv(), titleAttribs)
+                        this.current = ViewElement.Create<Label>(new TitleLabelFactory(), new TitleLabelUpdater(), new TitleLabelAttachedUpdater(), titleAttribs)
                             .WithAttribute(ViewAttributes.ColumnAttribKey, 1);
                         return 1;
                     }
@@ -40,9 +40,9 @@ namespace Messenger {
                         // The current path and dispatch are handed to the command when the header
                         // is built. A tap therefore acts on the path that was current at build
                         // time.
-                        tapAttribs.Add<FSharpFunc<Unit, Unit>>(ViewAttributes.CommandAttribKey, new luw(this.dispatch, this.currentPath));
+                        tapAttribs.Add<FSharpFunc<Unit, Unit>>(ViewAttributes.CommandAttribKey, new CheckMarkCommand(this.dispatch, this.currentPath));
                         FSharpList<ViewElement> gestures = FSharpList<ViewElement>.Cons(
-                            ViewElement.Create<TapGestureRecognizer>(new lux(), new luy(), new luz(), tapAttribs),
+                            ViewElement.Create<TapGestureRecognizer>(new CheckMarkTapRecognizerFactory(), new CheckMarkTapRecognizerUpdater(), new NoOpCheckMarkTapAttachedUpdater(), tapAttribs),
                             FSharpList<ViewElement>.Empty);
                         // The capacity of 7 matches the seven Add calls below. Column 2 is set
                         // later through WithAttribute and is not counted, so adding another
@@ -57,7 +57,7 @@ namespace Messenger {
                         // The colour follows the same flag as the icon, so a selected image shows
                         // a yellow filled check mark.
                         selectAttribs.Add(ViewAttributes.TextColorAttribKey, this.selected ? Colors.yellow : Colors.white);
-                        this.current = ViewElement.Create<Label>(new lva(), new lvb(), new lvc(), selectAttribs)
+                        this.current = ViewElement.Create<Label>(new CheckMarkLabelFactory(), new CheckMarkLabelUpdater(), new CheckMarkLabelAttachedUpdater(), selectAttribs)
                             .WithAttribute(ViewAttributes.ColumnAttribKey, 2);
                         return 1;
                     }
@@ -76,9 +76,9 @@ namespace Messenger {
                     default: {
                         this.pc = 1;
                         var tapAttribs = new AttributesBuilder(1);
-                        tapAttribs.Add<FSharpFunc<Unit, Unit>>(ViewAttributes.CommandAttribKey, new lum(this.dispatch));
+                        tapAttribs.Add<FSharpFunc<Unit, Unit>>(ViewAttributes.CommandAttribKey, new BackCommand(this.dispatch));
                         FSharpList<ViewElement> gestures = FSharpList<ViewElement>.Cons(
-                            ViewElement.Create<TapGestureRecognizer>(new lun(), new luo(), new lup(), tapAttribs),
+                            ViewElement.Create<TapGestureRecognizer>(new BackTapRecognizerFactory(), new BackTapRecognizerUpdater(), new NoOpBackTapAttachedUpdater(), tapAttribs),
                             FSharpList<ViewElement>.Empty);
                         // The capacity of 8 matches the eight Add calls below. Keep the two in
                         // step when attributes change.
@@ -95,7 +95,7 @@ namespace Messenger {
                         // No column attribute is set, so the back arrow stays in the grid's
                         // default column 0, left of the title in column 1 and the check mark in
                         // column 2.
-                        this.current = ViewElement.Create<Label>(new luq(), new lur(), new lus(), backAttribs);
+                        this.current = ViewElement.Create<Label>(new BackLabelFactory(), new BackLabelUpdater(), new BackLabelAttachedUpdater(), backAttribs);
                         return 1;
                     }
                 }
