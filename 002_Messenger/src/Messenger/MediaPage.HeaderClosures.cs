@@ -44,9 +44,9 @@ namespace Messenger
                     // the previous and current element to an existing Label. The third is a keyed
                     // hook that also receives the element key.
                     return ViewElement.Create<Label>(
-                        (FSharpFunc<Unit, Label>)(new Header.eus()),
-                        (FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<Label, Unit>>>)(new Header.eut()),
-                        (FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<object, Unit>>>>)(new Header.euu()),
+                        (FSharpFunc<Unit, Label>)(new Header.FileSizeLabelFactory()),
+                        (FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<Label, Unit>>>)(new Header.FileSizeLabelUpdater()),
+                        (FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<object, Unit>>>>)(new Header.FileSizeLabelAttacher()),
                         attribs);
                 }
 
@@ -98,7 +98,7 @@ namespace Messenger
                 {
                     // A new closure is made on each call. The type parameter fixes only the type
                     // of the last argument it accepts.
-                    FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> updater = new Header.evn<T>();
+                    FSharpFunc<int, FSharpFunc<FSharpValueOption<ViewElement>, FSharpFunc<ViewElement, FSharpFunc<T, Unit>>>> updater = new Header.EmptyKeyedUpdater<T>();
                     return updater;
                 }
 
@@ -115,7 +115,7 @@ namespace Messenger
                     long fileSize = media is MediaPage.Media.Photo photo
                         ? photo.item.size.Size
                         : media is MediaPage.Media.Gif gif
-                            ? OptionModule.DefaultValue(0L, OptionModule.Map<string, long>(new Header.evo(), Messenger.Shared.Storage.Storage.Gifs.Get(Messenger.Shared.Storage.Hash.document(gif.item.document))))
+                            ? OptionModule.DefaultValue(0L, OptionModule.Map<string, long>(new Header.FileSizeOfPath(), Messenger.Shared.Storage.Storage.Gifs.Get(Messenger.Shared.Storage.Hash.document(gif.item.document))))
                             : 0;
                     return Header.viewMedia(dispatch, message);
                 }

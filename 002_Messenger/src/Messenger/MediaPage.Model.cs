@@ -146,21 +146,21 @@ namespace Messenger
                         shareButton(dispatch).WithAttribute(ViewAttributes.ColumnAttribKey, 2),
                     }, coldefs: new[] { InputTypes.Dimension.Auto, InputTypes.Dimension.Star, InputTypes.Dimension.Auto });
 
-                internal sealed class eus : FSharpFunc<Unit, Label> { public override Label Invoke(Unit _) => new Label(); }
-                internal sealed class eut : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, Label, Unit>
+                internal sealed class FileSizeLabelFactory : FSharpFunc<Unit, Label> { public override Label Invoke(Unit _) => new Label(); }
+                internal sealed class FileSizeLabelUpdater : OptimizedClosures.FSharpFunc<FSharpValueOption<ViewElement>, ViewElement, Label, Unit>
                 {
                     public override Unit Invoke(FSharpValueOption<ViewElement> prev, ViewElement curr, Label target) { ViewBuilders.UpdateLabel(prev, curr, target); return null; }
                 }
-                internal sealed class euu : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
+                internal sealed class FileSizeLabelAttacher : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, object, Unit>
                 {
                     public override Unit Invoke(int key, FSharpValueOption<ViewElement> prev, ViewElement curr, object target) => null;
                 }
-                internal sealed class evn<T> : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, T, Unit>
+                internal sealed class EmptyKeyedUpdater<T> : OptimizedClosures.FSharpFunc<int, FSharpValueOption<ViewElement>, ViewElement, T, Unit>
                 {
                     public override Unit Invoke(int key, FSharpValueOption<ViewElement> prev, ViewElement curr, T target) => null;
                 }
                 /// <summary>The size of a stored file.</summary>
-                internal sealed class evo : FSharpFunc<string, long> { public override long Invoke(string path) => new FileInfo(path).Length; }
+                internal sealed class FileSizeOfPath : FSharpFunc<string, long> { public override long Invoke(string path) => new FileInfo(path).Length; }
             }
         }
     }
