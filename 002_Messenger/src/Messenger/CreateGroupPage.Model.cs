@@ -218,15 +218,15 @@ namespace Messenger
         }
 
         /// <summary>The created chat's updates, as createChat answers them.</summary>
-        internal sealed class nwu : FSharpFunc<Updates, Updates>
+        internal sealed class KeepUpdates : FSharpFunc<Updates, Updates>
         {
             public override Updates Invoke(Updates updates) => updates;
         }
 
-        internal sealed class nwv : FSharpFunc<Updates, Updates>
+        internal sealed class HandleCreatedChatUpdates : FSharpFunc<Updates, Updates>
         {
             public FSharpFunc<Updates, Updates> choose;
-            internal nwv(FSharpFunc<Updates, Updates> choose) { this.choose = choose; }
+            internal HandleCreatedChatUpdates(FSharpFunc<Updates, Updates> choose) { this.choose = choose; }
             public override Updates Invoke(Updates updates)
             {
                 // The answer carries the new chat; the update handler stores it and the chats list shows it.
@@ -236,19 +236,19 @@ namespace Messenger
         }
 
         /// <summary>Turns createChat's result into the message the page receives.</summary>
-        internal sealed class nwz : FSharpFunc<FSharpResult<Updates, MtProto.Client.Client.RequestError>, FSharpAsync<FSharpList<Cmds>>>
+        internal sealed class CreateChatResultToMessage : FSharpFunc<FSharpResult<Updates, MtProto.Client.Client.RequestError>, FSharpAsync<FSharpList<Cmds>>>
         {
             public override FSharpAsync<FSharpList<Cmds>> Invoke(FSharpResult<Updates, MtProto.Client.Client.RequestError> result) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpList<Cmds>.Cons(
                     Cmd.ofMsg<Message>(result.IsOk ? new Message.Created(JoinChannelPage.joinedPeer(result.ResultValue)) : new Message.CreateFailed()), FSharpList<Cmds>.Empty));
         }
 
-        internal sealed class nxa : FSharpFunc<AsyncActivation<FSharpList<Cmds>>, AsyncReturn>
+        internal sealed class BindCreateChatResult : FSharpFunc<AsyncActivation<FSharpList<Cmds>>, AsyncReturn>
         {
             public FSharpAsync<FSharpResult<Updates, MtProto.Client.Client.RequestError>> computation;
             public FSharpFunc<FSharpResult<Updates, MtProto.Client.Client.RequestError>, FSharpAsync<FSharpList<Cmds>>> binder;
 
-            internal nxa(FSharpAsync<FSharpResult<Updates, MtProto.Client.Client.RequestError>> computation, FSharpFunc<FSharpResult<Updates, MtProto.Client.Client.RequestError>, FSharpAsync<FSharpList<Cmds>>> binder)
+            internal BindCreateChatResult(FSharpAsync<FSharpResult<Updates, MtProto.Client.Client.RequestError>> computation, FSharpFunc<FSharpResult<Updates, MtProto.Client.Client.RequestError>, FSharpAsync<FSharpList<Cmds>>> binder)
             {
                 this.computation = computation; this.binder = binder;
             }
@@ -256,14 +256,14 @@ namespace Messenger
             public override AsyncReturn Invoke(AsyncActivation<FSharpList<Cmds>> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
         }
 
-        internal sealed class nwp : FSharpFunc<AsyncActivation<FSharpList<Cmds>>, AsyncReturn>
+        internal sealed class ReturnCommands : FSharpFunc<AsyncActivation<FSharpList<Cmds>>, AsyncReturn>
         {
             public FSharpList<Cmds> value;
-            internal nwp(FSharpList<Cmds> value) { this.value = value; }
+            internal ReturnCommands(FSharpList<Cmds> value) { this.value = value; }
             public override AsyncReturn Invoke(AsyncActivation<FSharpList<Cmds>> ctxt) => ctxt.OnSuccess(value);
         }
 
-        internal sealed class nwq : FSharpFunc<long, int>
+        internal sealed class UserIdToInt : FSharpFunc<long, int>
         {
             public override int Invoke(long peerId) => (int)peerId;
         }

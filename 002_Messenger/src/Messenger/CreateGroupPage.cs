@@ -19,13 +19,13 @@ namespace Messenger
         {
             public override FSharpAsync<FSharpList<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>>> Invoke(MtProto.Api.Scheme.Params.Messages_CreateChat createChat)
             {
-                var request = MtProto.Client.Client.Request.map(new nwv(choose), MtProto.Client.Api.Messages.createChatRaw(createChat));
+                var request = MtProto.Client.Client.Request.map(new HandleCreatedChatUpdates(choose), MtProto.Client.Api.Messages.createChatRaw(createChat));
                 var client = Shared.Client.current;
                 // The client is read from Shared.Client.current when the async runs, not when
                 // CreateGroupAction was created.
                 var result = MtProto.Client.Client.Request.executeAsync(client, request);
-                var continuation = new nwz();
-                return AsyncPrimitives.MakeAsync(new nxa(result, continuation));
+                var continuation = new CreateChatResultToMessage();
+                return AsyncPrimitives.MakeAsync(new BindCreateChatResult(result, continuation));
             }
         }
 
@@ -68,15 +68,15 @@ namespace Messenger
                     var noCommands = FSharpList<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>>.Cons(
                         FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>.Empty,
                         FSharpList<FSharpList<FSharpFunc<FSharpFunc<Message, Unit>, Unit>>>.Empty);
-                    return AsyncPrimitives.MakeAsync(new nwp(noCommands));
+                    return AsyncPrimitives.MakeAsync(new ReturnCommands(noCommands));
                 }
 
-                IEnumerable<int> selectedIds = SeqModule.Map<long, int>(new nwq(), model.SelectedUserIds);
+                IEnumerable<int> selectedIds = SeqModule.Map<long, int>(new UserIdToInt(), model.SelectedUserIds);
                 // The current user always goes first in the member list, ahead of every selected
                 // contact.
                 FSharpList<int> selfId = FSharpList<int>.Cons(Shared.Config.Current.SelfId, FSharpList<int>.Empty);
                 IEnumerable<int> userIds = SeqModule.Append(selfId, selectedIds);
-                var choose = new nwu();
+                var choose = new KeepUpdates();
                 // Surrounding whitespace is trimmed before sending, so it never becomes part of
                 // the group title.
                 string groupName = model.GroupName.Trim();
