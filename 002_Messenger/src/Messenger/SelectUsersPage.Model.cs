@@ -96,18 +96,18 @@ namespace Messenger
             return View.ScrollView(View.StackLayout(children: rows));
         }
 
-        internal sealed class pve : FSharpFunc<CreateGroupUserItem, string>
+        internal sealed class UserFullName : FSharpFunc<CreateGroupUserItem, string>
         {
             public override string Invoke(CreateGroupUserItem item) => item.Peer.Title.Fullname;
         }
 
-        internal sealed class pvf : FSharpFunc<CreateGroupUserItem[], IEnumerable<CreateGroupUserItem>>
+        internal sealed class ItemsAsSequence : FSharpFunc<CreateGroupUserItem[], IEnumerable<CreateGroupUserItem>>
         {
             public override IEnumerable<CreateGroupUserItem> Invoke(CreateGroupUserItem[] items) => items;
         }
 
         /// <summary>Reads the stored contacts as pickable items.</summary>
-        internal sealed class pvt : FSharpFunc<Unit, FSharpAsync<Message>>
+        internal sealed class LoadContacts : FSharpFunc<Unit, FSharpAsync<Message>>
         {
             public override FSharpAsync<Message> Invoke(Unit unitVar) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Messenger.Shared.Storage.Contacts.getAllAsync(),

@@ -219,14 +219,14 @@ namespace App.Layout {
         /// Runs once per process, so every page shares these three values.
         /// </summary>
         static SelectUsersSharedState() {
-            // Compares the string key from pve ordinally with case ignored. "alice" and "Alice"
+            // Compares the string key from UserFullName ordinally with case ignored. "alice" and "Alice"
             // rank as equal, and order follows character codes rather than culture rules.
-            SortContactsByName = Seq.sortStringBy<Messenger.SelectUsersPage.CreateGroupUserItem>((FSharpFunc<Messenger.SelectUsersPage.CreateGroupUserItem, string>)new Messenger.SelectUsersPage.pve(), StringComparison.OrdinalIgnoreCase);
-            ToSequence = new Messenger.SelectUsersPage.pvf();
-            // Delay defers the workflow built by pvt until the command runs, so nothing
+            SortContactsByName = Seq.sortStringBy<Messenger.SelectUsersPage.CreateGroupUserItem>((FSharpFunc<Messenger.SelectUsersPage.CreateGroupUserItem, string>)new Messenger.SelectUsersPage.UserFullName(), StringComparison.OrdinalIgnoreCase);
+            ToSequence = new Messenger.SelectUsersPage.ItemsAsSequence();
+            // Delay defers the workflow built by LoadContacts until the command runs, so nothing
             // asynchronous starts during static initialization. Its result is dispatched as a
             // Message when it completes.
-            InitialCommand = Cmd.ofAsyncMsg<Messenger.SelectUsersPage.Message>(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Messenger.SelectUsersPage.Message>((FSharpFunc<Unit, FSharpAsync<Messenger.SelectUsersPage.Message>>)new Messenger.SelectUsersPage.pvt()));
+            InitialCommand = Cmd.ofAsyncMsg<Messenger.SelectUsersPage.Message>(ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Messenger.SelectUsersPage.Message>((FSharpFunc<Unit, FSharpAsync<Messenger.SelectUsersPage.Message>>)new Messenger.SelectUsersPage.LoadContacts()));
         }
     }
 }
