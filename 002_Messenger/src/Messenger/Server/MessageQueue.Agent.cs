@@ -308,7 +308,7 @@ namespace Messenger.Server
     internal static FSharpAsync<T> RunAgentLoop<T>(
       FSharpMailboxProcessor<AgentMessage> inbox, Unit _arg1)
     {
-      return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<T>(new vcr<T>(inbox));
+      return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<T>(new AgentLoop<T>(inbox));
     }
 
     [CompilationMapping(SourceConstructFlags.Value)]
@@ -369,14 +369,14 @@ namespace Messenger.Server
     {
       return
         ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-          new vfh(msgId));
+          new CancelFailedMessageAsync(msgId));
     }
 
     public static FSharpAsync<Unit> retryMessageAsync(long msgId)
     {
       return
         ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(
-          new vgf(msgId));
+          new RetryMessageAsync(msgId));
     }
 
     [Serializable]

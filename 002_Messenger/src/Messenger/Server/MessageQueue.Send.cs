@@ -159,10 +159,10 @@ namespace Messenger.Server
         static void start(FSharpAsync<Unit> work) => FSharpAsync.Start(work, null);
 
         /// <summary>The agent's loop: Init starts the queue with its client and resends what storage holds; Execute sends one stored item.</summary>
-        internal sealed class vcr<T> : FSharpFunc<Unit, FSharpAsync<T>>
+        internal sealed class AgentLoop<T> : FSharpFunc<Unit, FSharpAsync<T>>
         {
             readonly FSharpMailboxProcessor<AgentMessage> inbox;
-            internal vcr(FSharpMailboxProcessor<AgentMessage> inbox) { this.inbox = inbox; }
+            internal AgentLoop(FSharpMailboxProcessor<AgentMessage> inbox) { this.inbox = inbox; }
 
             public override FSharpAsync<T> Invoke(Unit _) =>
                 Then(inbox.Receive(null), msg => Then(handle(msg), __ => Invoke(null)));
@@ -207,10 +207,10 @@ namespace Messenger.Server
         }
 
         /// <summary>cancelFailedAsync: a failed message is dropped with its stored queue item.</summary>
-        internal sealed class vfh : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class CancelFailedMessageAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             readonly long msgId;
-            internal vfh(long msgId) { this.msgId = msgId; }
+            internal CancelFailedMessageAsync(long msgId) { this.msgId = msgId; }
             public override FSharpAsync<Unit> Invoke(Unit _) =>
                 Then(getFailedMessageInUnsentAsync(msgId), data =>
                     Then(data == null ? Done : UnsentMediaStore.removeAsync(data.Value.Id), __ =>
@@ -218,10 +218,10 @@ namespace Messenger.Server
         }
 
         /// <summary>retryMessageAsync: a failed message waits again and its stored queue item is sent again.</summary>
-        internal sealed class vgf : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class RetryMessageAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             readonly long msgId;
-            internal vgf(long msgId) { this.msgId = msgId; }
+            internal RetryMessageAsync(long msgId) { this.msgId = msgId; }
             public override FSharpAsync<Unit> Invoke(Unit _) =>
                 Then(getFailedMessageInUnsentAsync(msgId), data =>
                 {
