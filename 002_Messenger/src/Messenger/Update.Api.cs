@@ -212,7 +212,7 @@ namespace Messenger
             msg.Out ? DefaultAsyncBuilder.Zero() : DefaultAsyncBuilder.Delay(new LoadSettingsNotify(msg, msg.Peer));
 
         /// <summary>Shows the notification when the peer is known and the settings of its kind allow it.</summary>
-        internal sealed class qsf : FSharpFunc<bool, FSharpAsync<Unit>>
+        internal sealed class ShowNotificationIfAllowed : FSharpFunc<bool, FSharpAsync<Unit>>
         {
             readonly DialogMessage message;
             readonly long peer;
@@ -220,7 +220,7 @@ namespace Messenger
             readonly FSharpOption<int> fromId;
             readonly FSharpOption<int> participant;
 
-            internal qsf(DialogMessage message, long peer, Messenger.Shared.Storage.Types.Notification.Settings settings, FSharpOption<int> fromId, FSharpOption<int> participant)
+            internal ShowNotificationIfAllowed(DialogMessage message, long peer, Messenger.Shared.Storage.Types.Notification.Settings settings, FSharpOption<int> fromId, FSharpOption<int> participant)
             {
                 this.message = message;
                 this.peer = peer;
@@ -394,10 +394,10 @@ namespace Messenger
 
         /// <summary>The sender of a short message is not stored yet (its access hash unknown): the difference from
         /// just before the message brings it, with the users it mentions.</summary>
-        internal sealed class rfa : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class FetchShortMessageSender : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             readonly UpdateShortMessage message;
-            internal rfa(UpdateShortMessage message) { this.message = message; }
+            internal FetchShortMessageSender(UpdateShortMessage message) { this.message = message; }
             public override FSharpAsync<Unit> Invoke(Unit _) =>
                 Then(global::MtProto.Client.Client.Request.executeAsync(Messenger.Shared.Client.current,
                         global::MtProto.Client.Api.Updates.getDifference(message.Pts - message.PtsCount, null, message.Date - 1, 0)),
@@ -414,13 +414,13 @@ namespace Messenger
         }
 
         /// <summary>A short message, built as a full one, handled like UpdateNewMessage.</summary>
-        internal sealed class rfr : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class HandleShortAsNewMessage : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             readonly Dictionary<long, long> map;
             readonly UpdateShortMessage shortMessage;
             readonly DialogMessage msg;
 
-            internal rfr(Dictionary<long, long> map, UpdateShortMessage shortMessage, DialogMessage msg)
+            internal HandleShortAsNewMessage(Dictionary<long, long> map, UpdateShortMessage shortMessage, DialogMessage msg)
             {
                 this.map = map;
                 this.shortMessage = shortMessage;

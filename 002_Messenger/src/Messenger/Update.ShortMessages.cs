@@ -71,7 +71,7 @@ namespace Messenger
                     // When the sender is not cached, a fetch is started and not awaited, so
                     // storing the message never waits on the network and a fetch failure never
                     // reaches this chain. A null option is the F# None case.
-                    FSharpAsync<Unit> fetchUser = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new rfa(ShortMessage));
+                    FSharpAsync<Unit> fetchUser = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new FetchShortMessageSender(ShortMessage));
                     // A null cancellation token option makes FSharpAsync.Start use the default
                     // cancellation token.
                     FSharpAsync.Start(fetchUser, (FSharpOption<System.Threading.CancellationToken>)null);
@@ -86,7 +86,7 @@ namespace Messenger
 
                 // Delay defers building the step from map, the notice and msg until the empty
                 // lookup step has completed.
-                FSharpAsync<Unit> store = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new rfr(map, ShortMessage, msg));
+                FSharpAsync<Unit> store = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new HandleShortAsNewMessage(map, ShortMessage, msg));
                 FSharpFunc<Unit, FSharpAsync<Unit>> continuation = new StoredComputationThunk(store);
                 // Sequencing keeps the order fixed: the cache check and any fetch start happen
                 // first, then the delayed step.

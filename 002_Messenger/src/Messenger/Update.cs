@@ -63,9 +63,9 @@ namespace Messenger
                 // The lookup is keyed by the already-flagged long peer id, not by FromId or
                 // Participant.
                 FSharpAsync<bool> peerInfoExists = Db.existsPeerInfo(this.peer);
-                // qsf receives the settings and both raw int options, along with the existence
+                // ShowNotificationIfAllowed receives the settings and both raw int options, along with the existence
                 // flag it is bound to.
-                FSharpFunc<bool, FSharpAsync<Unit>> binder = new qsf(this.message, this.peer, settings, fromId, participant);
+                FSharpFunc<bool, FSharpAsync<Unit>> binder = new ShowNotificationIfAllowed(this.message, this.peer, settings, fromId, participant);
                 return AsyncPrimitives.MakeAsync<Unit>(new PeerExistsBind(peerInfoExists, binder));
             }
         }
@@ -113,7 +113,7 @@ namespace Messenger
             public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
                 // Settings are loaded first. The peer-existence check only starts after they
-                // arrive, and both results are handed on to qsf.
+                // arrive, and both results are handed on to ShowNotificationIfAllowed.
                 FSharpAsync<Settings> computation = Messenger.Shared.Storage.NotificationSettings.getAsync();
                 FSharpFunc<Settings, FSharpAsync<Unit>> binder = new PeerNotifyStep(this.message, this.peer);
                 return AsyncPrimitives.MakeAsync<Unit>(new SettingsBind(computation, binder));
