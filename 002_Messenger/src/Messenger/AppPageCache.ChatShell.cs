@@ -87,7 +87,7 @@ public static partial class AppPageCache
                 case 1:
                     // The filtered enumerator is opened only after the grid has been yielded, so a
                     // consumer that stops after the grid never opens it.
-                    this.extensionEnumerator = global::Microsoft.FSharp.Collections.SeqModule.Filter<global::Messenger.MainPageExtension>(new AppPageCache.air(), global::Messenger.PageExtensions.extensions).GetEnumerator();
+                    this.extensionEnumerator = global::Microsoft.FSharp.Collections.SeqModule.Filter<global::Messenger.MainPageExtension>(new AppPageCache.ChatExtensionFilter(), global::Messenger.PageExtensions.extensions).GetEnumerator();
                     this.stateIndex = 2;
                     break;
                 // An open enumerator found here is disposed, and the sequence ends without
@@ -109,7 +109,7 @@ public static partial class AppPageCache
                     // The child sequence starts fresh at state 0 and runs to completion here, once
                     // per pass, before the grid is built. The grid then holds a fixed array of
                     // children.
-                    var children = global::Microsoft.FSharp.Collections.SeqModule.ToList<global::Fabulous.ViewElement>(new AppPageCache.ain(this.stickerPanelPage, this.hoverPage, this.addContentSafeAreaPadding, this.navigationPanelPage, this.loop, this.dispatch, (global::Fabulous.ViewElement)null, 0, (global::Fabulous.ViewElement)null));
+                    var children = global::Microsoft.FSharp.Collections.SeqModule.ToList<global::Fabulous.ViewElement>(new AppPageCache.ChatChildrenSequence(this.stickerPanelPage, this.hoverPage, this.addContentSafeAreaPadding, this.navigationPanelPage, this.loop, this.dispatch, (global::Fabulous.ViewElement)null, 0, (global::Fabulous.ViewElement)null));
                     // The first row is sized to its content, and the remaining height is split
                     // 2:1. Example: 900 units left after the Auto row give rows of 600 and 300.
                     var rowDefinitions = global::Microsoft.FSharp.Collections.FSharpList<global::Fabulous.XamarinForms.InputTypes.Dimension>.Cons(global::Fabulous.XamarinForms.InputTypes.Dimension.Auto, global::Microsoft.FSharp.Collections.FSharpList<global::Fabulous.XamarinForms.InputTypes.Dimension>.Cons(global::Fabulous.XamarinForms.InputTypes.Dimension.NewStars(2.0), global::Microsoft.FSharp.Collections.FSharpList<global::Fabulous.XamarinForms.InputTypes.Dimension>.Cons(global::Fabulous.XamarinForms.InputTypes.Dimension.NewStars(1.0), global::Microsoft.FSharp.Collections.FSharpList<global::Fabulous.XamarinForms.InputTypes.Dimension>.Empty)));
@@ -121,7 +121,7 @@ public static partial class AppPageCache
                     attributes.Add<global::Fabulous.ViewElement[]>(global::Fabulous.XamarinForms.ViewAttributes.ChildrenAttribKey, global::Microsoft.FSharp.Collections.ArrayModule.OfList<global::Fabulous.ViewElement>(children));
                     // With AbsoluteLayoutFlags.All, position and size are both proportional to the
                     // parent AbsoluteLayout.
-                    var grid = global::Fabulous.ViewElement.Create<global::Xamarin.Forms.Grid>(new AppPageCache.aio(), new AppPageCache.aip(), new AppPageCache.aiq(), attributes).WithAttribute<global::Xamarin.Forms.AbsoluteLayoutFlags>(global::Fabulous.XamarinForms.ViewAttributes.LayoutFlagsAttribKey, global::Xamarin.Forms.AbsoluteLayoutFlags.All);
+                    var grid = global::Fabulous.ViewElement.Create<global::Xamarin.Forms.Grid>(new AppPageCache.ChatGridFactory(), new AppPageCache.ChatGridUpdater(), new AppPageCache.ChatGridAttachedUpdater(), attributes).WithAttribute<global::Xamarin.Forms.AbsoluteLayoutFlags>(global::Fabulous.XamarinForms.ViewAttributes.LayoutFlagsAttribKey, global::Xamarin.Forms.AbsoluteLayoutFlags.All);
                     // In proportional units, (0, 0, 1, 1) places the grid at the top-left and
                     // stretches it over the whole layout.
                     var bounds = new global::Xamarin.Forms.Rectangle(0.0, 0.0, 1.0, 1.0);

@@ -33,7 +33,7 @@ namespace Messenger
           case 1:
             // The filter runs over the extensions each time this sequence is enumerated, so
             // extensions registered later show up on a fresh enumeration.
-            @enum = SeqModule.Filter<MainPageExtension>(new AppPageCache.axu(), PageExtensions.extensions).GetEnumerator();
+            @enum = SeqModule.Filter<MainPageExtension>(new AppPageCache.CreateChannelExtensionFilter(), PageExtensions.extensions).GetEnumerator();
             stateIndex = 2;
             moveNext = true;
             break;
@@ -48,7 +48,7 @@ namespace Messenger
             return 0;
           default:
             stateIndex = 1;
-            FSharpList<ViewElement> res = SeqModule.ToList<ViewElement>(new AppPageCache.axq(stickerPanelPage, hoverPage, addContentSafeAreaPadding, navigationPanelPage, loop, dispatch, null, 0, null));
+            FSharpList<ViewElement> res = SeqModule.ToList<ViewElement>(new AppPageCache.CreateChannelChildrenSequence(stickerPanelPage, hoverPage, addContentSafeAreaPadding, navigationPanelPage, loop, dispatch, null, 0, null));
             // Rows are Auto, then 2 and 1 stars. The star rows split whatever height the Auto row
             // leaves: with 300 left over, they get 200 and 100.
             FSharpList<Dimension> rowDefinitions = FSharpList<Dimension>.Cons(Dimension.Auto, FSharpList<Dimension>.Cons(Dimension.NewStars(2.0), FSharpList<Dimension>.Cons(Dimension.NewStars(1.0), FSharpList<Dimension>.Empty)));
@@ -60,7 +60,7 @@ namespace Messenger
             // The grid is always yielded first, ahead of any extension element. Flags All with
             // bounds (0,0,1,1) make those bounds proportional, so the grid fills the whole parent
             // AbsoluteLayout.
-            current = ViewElement.Create<Grid>(new AppPageCache.axr(), new AppPageCache.axs(), new AppPageCache.axt(), attribBuilder).WithAttribute<AbsoluteLayoutFlags>(ViewAttributes.LayoutFlagsAttribKey, AbsoluteLayoutFlags.All).WithAttribute<Rectangle>(ViewAttributes.LayoutBoundsAttribKey, new Rectangle(0.0, 0.0, 1.0, 1.0));
+            current = ViewElement.Create<Grid>(new AppPageCache.CreateChannelGridFactory(), new AppPageCache.CreateChannelGridUpdater(), new AppPageCache.CreateChannelGridAttachedUpdater(), attribBuilder).WithAttribute<AbsoluteLayoutFlags>(ViewAttributes.LayoutFlagsAttribKey, AbsoluteLayoutFlags.All).WithAttribute<Rectangle>(ViewAttributes.LayoutBoundsAttribKey, new Rectangle(0.0, 0.0, 1.0, 1.0));
             return 1;
         }
         if (moveNext && @enum.MoveNext())

@@ -58,10 +58,10 @@ namespace Messenger
                 switch (this.State)
                 {
                     case 1:
-                        // Seq.filter is lazy, so blk is applied to each extension only when
+                        // Seq.filter is lazy, so NotificationAndSoundExtensionFilter is applied to each extension only when
                         // MoveNext reaches it. extensions is enumerated anew for every enumeration
                         // of this sequence.
-                        this.@enum = global::Microsoft.FSharp.Collections.SeqModule.Filter<global::Messenger.MainPageExtension>(new global::Messenger.AppPageCache.blk(), global::Messenger.PageExtensions.extensions).GetEnumerator();
+                        this.@enum = global::Microsoft.FSharp.Collections.SeqModule.Filter<global::Messenger.MainPageExtension>(new global::Messenger.AppPageCache.NotificationAndSoundExtensionFilter(), global::Messenger.PageExtensions.extensions).GetEnumerator();
                         this.State = 2;
                         hasNext = this.@enum.MoveNext();
                         break;
@@ -76,10 +76,10 @@ namespace Messenger
                         return 0;
                     default:
                         this.State = 1;
-                        // ToList runs the blg sequence to its end here, so every child is built
+                        // ToList runs the NotificationAndSoundChildrenSequence sequence to its end here, so every child is built
                         // before the grid. Any exception from building the children surfaces on
                         // this first step.
-                        var children = global::Microsoft.FSharp.Collections.SeqModule.ToList<global::Fabulous.ViewElement>(new global::Messenger.AppPageCache.blg(this.stickerPanelPage, this.hoverPage, this.addContentSafeAreaPadding, this.navigationPanelPage, this.loop, this.dispatch, null, 0, null));
+                        var children = global::Microsoft.FSharp.Collections.SeqModule.ToList<global::Fabulous.ViewElement>(new global::Messenger.AppPageCache.NotificationAndSoundChildrenSequence(this.stickerPanelPage, this.hoverPage, this.addContentSafeAreaPadding, this.navigationPanelPage, this.loop, this.dispatch, null, 0, null));
                         // The first row takes its content's height and the other two split the
                         // rest 2:1. With 600 units left, the second row gets 400 and the third
                         // gets 200.
@@ -97,7 +97,7 @@ namespace Messenger
                         builder.Add(global::Fabulous.XamarinForms.ViewAttributes.RowDefinitionsAttribKey, global::Microsoft.FSharp.Collections.ArrayModule.OfList<global::Fabulous.XamarinForms.InputTypes.Dimension>(rows));
                         builder.Add(global::Fabulous.XamarinForms.ViewAttributes.RowSpacingAttribKey, 0.0);
                         builder.Add(global::Fabulous.XamarinForms.ViewAttributes.ChildrenAttribKey, global::Microsoft.FSharp.Collections.ArrayModule.OfList<global::Fabulous.ViewElement>(children));
-                        var value = global::Fabulous.ViewElement.Create<global::Xamarin.Forms.Grid>(new global::Messenger.AppPageCache.blh(), new global::Messenger.AppPageCache.bli(), new global::Messenger.AppPageCache.blj(), builder);
+                        var value = global::Fabulous.ViewElement.Create<global::Xamarin.Forms.Grid>(new global::Messenger.AppPageCache.NotificationAndSoundGridFactory(), new global::Messenger.AppPageCache.NotificationAndSoundGridUpdater(), new global::Messenger.AppPageCache.NotificationAndSoundGridAttachedUpdater(), builder);
                         // Proportional flags with bounds (0, 0, 1, 1) make the grid fill its
                         // AbsoluteLayout parent from the top-left corner. Extension views yielded
                         // after it come later in the child order, so they are laid over it.

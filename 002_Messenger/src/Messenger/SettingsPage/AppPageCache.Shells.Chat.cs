@@ -17,13 +17,13 @@ namespace Messenger
     public static partial class AppPageCache
     {
         // AppPageCache.ChatShell.cs: the chat page.
-        internal sealed class air : VisibleExtension { }
-        internal sealed class aio : GridCreate { }
-        internal sealed class aip : GridUpdate { }
-        internal sealed class aiq : GridPlace { }
-        internal sealed class ain : PageGridItems<Models.ChatPage.Model, ChatPage.Model.Message>
+        internal sealed class ChatExtensionFilter : VisibleExtension { }
+        internal sealed class ChatGridFactory : GridCreate { }
+        internal sealed class ChatGridUpdater : GridUpdate { }
+        internal sealed class ChatGridAttachedUpdater : GridPlace { }
+        internal sealed class ChatChildrenSequence : PageGridItems<Models.ChatPage.Model, ChatPage.Model.Message>
         {
-            internal ain(StickerPanelPageContainer s, FSharpRef<FSharpOption<HoverPageModel>> h, FSharpRef<bool> p, Panel n, FSharpRef<LoopProgram<Models.ChatPage.Model, ChatPage.Model.Message>> l,
+            internal ChatChildrenSequence(StickerPanelPageContainer s, FSharpRef<FSharpOption<HoverPageModel>> h, FSharpRef<bool> p, Panel n, FSharpRef<LoopProgram<Models.ChatPage.Model, ChatPage.Model.Message>> l,
                 FSharpFunc<ChatPage.Model.Message, Unit> d, object e, int pc, ViewElement c)
                 : base(s, h, p, n, l, d, (panel, dispatch, pad, loop) => PageContent<Models.ChatPage.Model, ChatPage.Model.Message>(ChatPage.ChatPage.view, panel, dispatch, pad, loop)) { }
         }

@@ -17,13 +17,13 @@ namespace Messenger
     public static partial class AppPageCache
     {
         // AppPageCache.CreateChannelShell.cs: the new channel page.
-        internal sealed class axu : VisibleExtension { }
-        internal sealed class axr : GridCreate { }
-        internal sealed class axs : GridUpdate { }
-        internal sealed class axt : GridPlace { }
-        internal sealed class axq : PageGridItems<CreateChannelPage.Model, CreateChannelPage.Message>
+        internal sealed class CreateChannelExtensionFilter : VisibleExtension { }
+        internal sealed class CreateChannelGridFactory : GridCreate { }
+        internal sealed class CreateChannelGridUpdater : GridUpdate { }
+        internal sealed class CreateChannelGridAttachedUpdater : GridPlace { }
+        internal sealed class CreateChannelChildrenSequence : PageGridItems<CreateChannelPage.Model, CreateChannelPage.Message>
         {
-            internal axq(StickerPanelPageContainer s, FSharpRef<FSharpOption<HoverPageModel>> h, FSharpRef<bool> p, Panel n, FSharpRef<LoopProgram<CreateChannelPage.Model, CreateChannelPage.Message>> l,
+            internal CreateChannelChildrenSequence(StickerPanelPageContainer s, FSharpRef<FSharpOption<HoverPageModel>> h, FSharpRef<bool> p, Panel n, FSharpRef<LoopProgram<CreateChannelPage.Model, CreateChannelPage.Message>> l,
                 FSharpFunc<CreateChannelPage.Message, Unit> d, object e, int pc, ViewElement c)
                 : base(s, h, p, n, l, d, (panel, dispatch, pad, loop) => PageContent<CreateChannelPage.Model, CreateChannelPage.Message>(CreateChannelPage.view, panel, dispatch, pad, loop)) { }
         }

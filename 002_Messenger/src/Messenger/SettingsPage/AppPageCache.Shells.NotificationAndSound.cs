@@ -17,13 +17,13 @@ namespace Messenger
     public static partial class AppPageCache
     {
         // AppPageCache.NotificationAndSoundShell.cs: notifications and sounds.
-        internal sealed class blk : VisibleExtension { }
-        internal sealed class blh : GridCreate { }
-        internal sealed class bli : GridUpdate { }
-        internal sealed class blj : GridPlace { }
-        internal sealed class blg : PageGridItems<Shared.Storage.Types.Notification.Settings, SettingsPage.Notification.NotificationAndSound.Message>
+        internal sealed class NotificationAndSoundExtensionFilter : VisibleExtension { }
+        internal sealed class NotificationAndSoundGridFactory : GridCreate { }
+        internal sealed class NotificationAndSoundGridUpdater : GridUpdate { }
+        internal sealed class NotificationAndSoundGridAttachedUpdater : GridPlace { }
+        internal sealed class NotificationAndSoundChildrenSequence : PageGridItems<Shared.Storage.Types.Notification.Settings, SettingsPage.Notification.NotificationAndSound.Message>
         {
-            internal blg(StickerPanelPageContainer s, FSharpRef<FSharpOption<HoverPageModel>> h, FSharpRef<bool> p, Panel n,
+            internal NotificationAndSoundChildrenSequence(StickerPanelPageContainer s, FSharpRef<FSharpOption<HoverPageModel>> h, FSharpRef<bool> p, Panel n,
                 FSharpRef<LoopProgram<Shared.Storage.Types.Notification.Settings, SettingsPage.Notification.NotificationAndSound.Message>> l,
                 FSharpFunc<SettingsPage.Notification.NotificationAndSound.Message, Unit> d, object e, int pc, ViewElement c)
                 : base(s, h, p, n, l, d, (panel, dispatch, pad, loop) => PageContent<Shared.Storage.Types.Notification.Settings, SettingsPage.Notification.NotificationAndSound.Message>(SettingsPage.Notification.NotificationAndSound.view, panel, dispatch, pad, loop)) { }
