@@ -313,27 +313,27 @@ namespace Messenger.ChatPage
             }
         }
 
-        internal sealed class gir : FSharpFunc<DraftMessageEntry, FSharpOption<MessageEntity[]>>
+        internal sealed class DraftEntitiesSelector : FSharpFunc<DraftMessageEntry, FSharpOption<MessageEntity[]>>
         {
             public override FSharpOption<MessageEntity[]> Invoke(DraftMessageEntry d) => d.Entities;
         }
 
-        internal sealed class gin : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class ZeroUnitAsync : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             public override FSharpAsync<Unit> Invoke(Unit unitVar) => ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
 
-        internal sealed class gio : BindWith<Unit, Unit>
+        internal sealed class BindAlertThenNothing : BindWith<Unit, Unit>
         {
-            internal gio(FSharpAsync<Unit> c, FSharpFunc<Unit, FSharpAsync<Unit>> b) : base(c, b) { }
+            internal BindAlertThenNothing(FSharpAsync<Unit> c, FSharpFunc<Unit, FSharpAsync<Unit>> b) : base(c, b) { }
         }
 
-        internal sealed class gip : FSharpFunc<DraftMessageEntry, string>
+        internal sealed class DraftTextSelector : FSharpFunc<DraftMessageEntry, string>
         {
             public override string Invoke(DraftMessageEntry d) => d.Message;
         }
 
-        internal sealed class giq : FSharpFunc<DraftMessageEntry, FSharpOption<int>>
+        internal sealed class DraftReplyToIdSelector : FSharpFunc<DraftMessageEntry, FSharpOption<int>>
         {
             public override FSharpOption<int> Invoke(DraftMessageEntry d) => d.ReplyToMsgId;
         }

@@ -121,7 +121,7 @@ namespace Messenger.ChatPage
                 // Entities come from the formatted draft; with no draft, Option.bind yields None,
                 // so the message goes out with no formatting entities.
                 var sendMedia = new Messages_SendMedia(false, false, true, inputPeer, replyId, media, text, mediaRandomId, null,
-                    OptionModule.Bind<DraftMessageEntry, MessageEntity[]>(new gir(), formattedDraft), null);
+                    OptionModule.Bind<DraftMessageEntry, MessageEntity[]>(new DraftEntitiesSelector(), formattedDraft), null);
                 FSharpAsync<Unit> putInQueue = Messenger.Server.MessageQueue.putAsync(Messenger.Shared.MessageQueue.QueueItemType.NewSendMedia(sendMedia), Messenger.Shared.Client.current);
                 FSharpFunc<Unit, FSharpAsync<Unit>> deleteDraft = new DeleteDraftThenResetStep(model);
                 // Order matters: the send is queued first, and only then is the draft deleted and
@@ -190,15 +190,15 @@ namespace Messenger.ChatPage
                         FSharpAsync<Unit> alert = global::UI.Alert.show("", string.Format(global::Localization.Resources.ChatPage_UploadLimitReached, Other.maxFileSizeInMbString), global::Localization.Resources.ChatPage_ReportOk);
                         // Oversized files only show the alert: nothing is queued, and the draft
                         // and input panel are left as they were.
-                        return AsyncPrimitives.MakeAsync<Unit>(new gio(alert, new gin()));
+                        return AsyncPrimitives.MakeAsync<Unit>(new BindAlertThenNothing(alert, new ZeroUnitAsync()));
                     }
 
                     // With no formatted draft, the caption falls back to an empty string rather
                     // than null.
-                    string text = OptionModule.DefaultValue<string>("", OptionModule.Map<DraftMessageEntry, string>(new gip(), formattedDraft));
+                    string text = OptionModule.DefaultValue<string>("", OptionModule.Map<DraftMessageEntry, string>(new DraftTextSelector(), formattedDraft));
                     // replyId is None when model.draftMessage is None, so the media is sent without a
                     // reply target.
-                    FSharpOption<int> replyId = OptionModule.Bind<DraftMessageEntry, int>(new giq(), model.draftMessage);
+                    FSharpOption<int> replyId = OptionModule.Bind<DraftMessageEntry, int>(new DraftReplyToIdSelector(), model.draftMessage);
                     FSharpAsync<InputPeer> inputPeer = Messenger.Shared.Storage.Peer.toInputPeerAsync(model.peerInfo.Id);
                     FSharpFunc<InputPeer, FSharpAsync<Unit>> sendToPeer = new SendMediaToPeer(model, mediaRandomId, media, formattedDraft, text, replyId);
                     return AsyncPrimitives.MakeAsync<Unit>(new BindInputPeerStep(inputPeer, sendToPeer));
