@@ -35,7 +35,7 @@ namespace App.Layout {
             MediaFileUpdated = new EventStream<IEnumerable<Tuple<string, MediaFileUpdateField>>>((FSharpOption<bool>)null);
             ThumbnailSize = new Size(74.0, 74.0);
             // The factory runs on the first read of Value, not when the class loads.
-            StickerCount = LazyExtensions.Create<int>(new StickerPage.ivv());
+            StickerCount = LazyExtensions.Create<int>(new StickerPage.StickersPerRow());
         }
     }
 }

@@ -230,7 +230,7 @@ namespace Messenger.ChatPage.Stickers
         }
 
         /// <summary>Stickers in a row of the panel.</summary>
-        internal sealed class ivv : FSharpFunc<Unit, int>
+        internal sealed class StickersPerRow : FSharpFunc<Unit, int>
         {
             public override int Invoke(Unit _) => 5;
         }

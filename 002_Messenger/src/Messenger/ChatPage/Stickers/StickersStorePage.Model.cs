@@ -88,15 +88,15 @@ namespace Messenger.ChatPage.Stickers
         }
 
         /// <summary>Reloads the store when the installed sets change.</summary>
-        internal sealed class ixg : FSharpFunc<Unit, Unit>
+        internal sealed class ReloadOnStickersUpdated : FSharpFunc<Unit, Unit>
         {
             readonly FSharpFunc<Messages, Unit> dispatch;
-            internal ixg(FSharpFunc<Messages, Unit> dispatch) { this.dispatch = dispatch; }
+            internal ReloadOnStickersUpdated(FSharpFunc<Messages, Unit> dispatch) { this.dispatch = dispatch; }
             public override Unit Invoke(Unit _) => dispatch.Invoke(new Messages.Reload());
         }
 
         /// <summary>Keeps the updates of loaded files.</summary>
-        internal sealed class ixh : FSharpFunc<StickerUpdate, FSharpOption<StickerUpdate>>
+        internal sealed class LoadedStickerUpdateFilter : FSharpFunc<StickerUpdate, FSharpOption<StickerUpdate>>
         {
             public override FSharpOption<StickerUpdate> Invoke(StickerUpdate u) => u.Item2.Item.localPath != null ? FSharpOption<StickerUpdate>.Some(u) : null;
         }

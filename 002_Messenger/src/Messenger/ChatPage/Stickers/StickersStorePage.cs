@@ -19,8 +19,8 @@ namespace Messenger.ChatPage.Stickers
         {
             public override Unit Invoke(IEnumerable<StickerUpdate> updates)
             {
-                // Only updates that ixh maps to Some survive; the array keeps the input order.
-                StickerUpdate[] stickers = ArrayModule.OfSeq<StickerUpdate>(SeqModule.Choose<StickerUpdate, StickerUpdate>(new ixh(), updates));
+                // Only updates that LoadedStickerUpdateFilter maps to Some survive; the array keeps the input order.
+                StickerUpdate[] stickers = ArrayModule.OfSeq<StickerUpdate>(SeqModule.Choose<StickerUpdate, StickerUpdate>(new LoadedStickerUpdateFilter(), updates));
 
                 // An update batch with nothing chosen sends no message, so the page is not
                 // re-rendered for irrelevant updates.
@@ -84,7 +84,7 @@ namespace Messenger.ChatPage.Stickers
                     // order encodes this.
                     default:
                         StepIndex = 1;
-                        current = StickerApi.stickersUpdated.Sub(new ixg(dispatch));
+                        current = StickerApi.stickersUpdated.Sub(new ReloadOnStickersUpdated(dispatch));
                         return 1;
                 }
 
@@ -369,7 +369,7 @@ namespace Messenger.ChatPage.Stickers
             public override FSharpAsync<FSharpOption<Messages>> Invoke(Unit unitVar)
             {
                 Messenger.Shared.Config.Current.FeaturedStickersUpdateDate = null;
-                // Publishing reaches this page's own stickersUpdated subscription (ixg) as well as
+                // Publishing reaches this page's own stickersUpdated subscription (ReloadOnStickersUpdated) as well as
                 // any others.
                 StickerApi.stickersUpdated.Pub(null);
                 // The publish happens before initCmd starts, since Async.map only runs initCmd
