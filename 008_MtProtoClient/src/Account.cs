@@ -56,9 +56,9 @@ public static partial class Account
     /// server's error exactly as it was decoded.
     /// </summary>
     [Serializable]
-    internal sealed class uh : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class RegisterDeviceRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal uh() {}
+        internal RegisterDeviceRawErrorReader() {}
         /// <summary>
         /// Identity mapping: no error is translated, wrapped or swallowed.
         /// </summary>
@@ -97,9 +97,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class uk : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class UnregisterDeviceErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal uk() {}
+        internal UnregisterDeviceErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -129,9 +129,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class un : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class UnregisterDeviceRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal un() {}
+        internal UnregisterDeviceRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -149,9 +149,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class ud : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class RegisterDeviceReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal ud() {}
+        internal RegisterDeviceReader() {}
         /// <summary>
         /// A delete reply is a Bool, decoded from the full segment.
         /// </summary>
@@ -162,9 +162,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xb : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class SetPrivacyRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xb() {}
+        internal SetPrivacyRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -179,9 +179,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class ug : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class RegisterDeviceRawReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal ug() {}
+        internal RegisterDeviceRawReader() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first delete reply decoder.
@@ -190,9 +190,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xe : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class DeleteAccountErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xe() {}
+        internal DeleteAccountErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -223,9 +223,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xh : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class DeleteAccountRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xh() {}
+        internal DeleteAccountRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -251,9 +251,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xn : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class GetAccountTTLRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xn() {}
+        internal GetAccountTTLRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -271,9 +271,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class uj : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class UnregisterDeviceReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal uj() {}
+        internal UnregisterDeviceReader() {}
         /// <summary>
         /// Accepting an authorization answers with a Bool.
         /// </summary>
@@ -284,9 +284,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xq : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class SetAccountTTLErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xq() {}
+        internal SetAccountTTLErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -301,9 +301,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class um : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class UnregisterDeviceRawReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal um() {}
+        internal UnregisterDeviceRawReader() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first accept reply decoder.
@@ -312,9 +312,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xt : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class SetAccountTTLRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xt() {}
+        internal SetAccountTTLRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -333,9 +333,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xv : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
+    internal sealed class SendChangePhoneCodeReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
     {
-        internal xv() {}
+        internal SendChangePhoneCodeReader() {}
         /// <summary>
         /// Sending a phone verification code answers with Auth.SentCode, the same type used for
         /// sign-in codes.
@@ -347,9 +347,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xw : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class SendChangePhoneCodeErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xw() {}
+        internal SendChangePhoneCodeErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -364,9 +364,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xy : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
+    internal sealed class SendChangePhoneCodeRawReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Auth.SentCode>
     {
-        internal xy() {}
+        internal SendChangePhoneCodeRawReader() {}
         public override MtProto.Api.Scheme.Auth.SentCode Invoke(System.ArraySegment<byte> msg)
         {
             // Same SentCode decoding as the decoder above it.
@@ -375,9 +375,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xz : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class SendChangePhoneCodeRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal xz() {}
+        internal SendChangePhoneCodeRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -396,9 +396,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class up : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class UpdateNotifySettingsReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal up() {}
+        internal UpdateNotifySettingsReader() {}
         /// <summary>
         /// Phone verification answers with a Bool.
         /// </summary>
@@ -409,9 +409,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class yc : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class ChangePhoneErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal yc() {}
+        internal ChangePhoneErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -426,9 +426,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xd : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class DeleteAccountReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal xd() {}
+        internal DeleteAccountReader() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first phone verification decoder.
@@ -437,9 +437,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class yf : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class ChangePhoneRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal yf() {}
+        internal ChangePhoneRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -470,9 +470,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class yi : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class UpdateDeviceLockedErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal yi() {}
+        internal UpdateDeviceLockedErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -498,9 +498,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class yl : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class UpdateDeviceLockedRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal yl() {}
+        internal UpdateDeviceLockedRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -518,9 +518,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xg : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class DeleteAccountRawReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal xg() {}
+        internal DeleteAccountRawReader() {}
         /// <summary>
         /// E-mail verification answers with a Bool.
         /// </summary>
@@ -531,9 +531,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class yr : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class GetAuthorizationsRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal yr() {}
+        internal GetAuthorizationsRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -548,9 +548,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class xp : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+    internal sealed class SetAccountTTLReader : Microsoft.FSharp.Core.FSharpFunc<System.ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
     {
-        internal xp() {}
+        internal SetAccountTTLReader() {}
         public override MtProto.Api.Scheme.Common.Bool Invoke(System.ArraySegment<byte> msg)
         {
             // Same Bool decoding as the first e-mail verification decoder.
@@ -559,9 +559,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class yu : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class ResetAuthorizationErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal yu() {}
+        internal ResetAuthorizationErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;
@@ -592,9 +592,9 @@ public static partial class Account
     }
 
     [Serializable]
-    internal sealed class yx : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
+    internal sealed class ResetAuthorizationRawErrorReader : Microsoft.FSharp.Core.FSharpFunc<Client.RequestError,Client.RequestError>
     {
-        internal yx() {}
+        internal ResetAuthorizationRawErrorReader() {}
         public override Client.RequestError Invoke(Client.RequestError x)
         {
             return x;

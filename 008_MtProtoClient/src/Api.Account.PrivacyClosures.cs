@@ -18,16 +18,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class wz : FSharpFunc<Unit, SerializedType>
+      internal sealed class SetPrivacyRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SetPrivacy req;
 
-        internal wz(MtProto.Api.Scheme.Params.Account_SetPrivacy req) => this.req = req;
+        internal SetPrivacyRawWriter(MtProto.Api.Scheme.Params.Account_SetPrivacy req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class xa : FSharpFunc<ArraySegment<byte>, PrivacyRules>
+      internal sealed class SetPrivacyRawReader : FSharpFunc<ArraySegment<byte>, PrivacyRules>
       {
         public override PrivacyRules Invoke(System.ArraySegment<byte> msg) => PrivacyRules.decode(msg);
       }
@@ -39,16 +39,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xc : FSharpFunc<Unit, SerializedType>
+      internal sealed class DeleteAccountWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_DeleteAccount obj;
 
-        internal xc(MtProto.Api.Scheme.Params.Account_DeleteAccount obj) => this.obj = obj;
+        internal DeleteAccountWriter(MtProto.Api.Scheme.Params.Account_DeleteAccount obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class xs : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class SetAccountTTLRawReader : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -60,16 +60,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xf : FSharpFunc<Unit, SerializedType>
+      internal sealed class DeleteAccountRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_DeleteAccount req;
 
-        internal xf(MtProto.Api.Scheme.Params.Account_DeleteAccount req) => this.req = req;
+        internal DeleteAccountRawWriter(MtProto.Api.Scheme.Params.Account_DeleteAccount req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class yh : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class UpdateDeviceLockedReader : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -87,7 +87,7 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xm : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
+      internal sealed class GetAccountTTLRawReader : FSharpFunc<ArraySegment<byte>, AccountDaysTTL>
       {
         public override AccountDaysTTL Invoke(System.ArraySegment<byte> msg) => AccountDaysTTL.decode(msg);
       }
@@ -99,11 +99,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xl : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetAccountTTLRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_GetAccountTTL req;
 
-        internal xl(MtProto.Api.Scheme.Params.Account_GetAccountTTL req) => this.req = req;
+        internal GetAccountTTLRawWriter(MtProto.Api.Scheme.Params.Account_GetAccountTTL req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -120,16 +120,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xo : FSharpFunc<Unit, SerializedType>
+      internal sealed class SetAccountTTLWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SetAccountTTL obj;
 
-        internal xo(MtProto.Api.Scheme.Params.Account_SetAccountTTL obj) => this.obj = obj;
+        internal SetAccountTTLWriter(MtProto.Api.Scheme.Params.Account_SetAccountTTL obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class yk : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class UpdateDeviceLockedRawReader : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -141,16 +141,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xr : FSharpFunc<Unit, SerializedType>
+      internal sealed class SetAccountTTLRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SetAccountTTL req;
 
-        internal xr(MtProto.Api.Scheme.Params.Account_SetAccountTTL req) => this.req = req;
+        internal SetAccountTTLRawWriter(MtProto.Api.Scheme.Params.Account_SetAccountTTL req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class yt : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class ResetAuthorizationReader : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -162,11 +162,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xu : FSharpFunc<Unit, SerializedType>
+      internal sealed class SendChangePhoneCodeWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj;
 
-        internal xu(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj) => this.obj = obj;
+        internal SendChangePhoneCodeWriter(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
@@ -183,11 +183,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class xx : FSharpFunc<Unit, SerializedType>
+      internal sealed class SendChangePhoneCodeRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req;
 
-        internal xx(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req) => this.req = req;
+        internal SendChangePhoneCodeRawWriter(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -204,16 +204,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class ya : FSharpFunc<Unit, SerializedType>
+      internal sealed class ChangePhoneWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ChangePhone obj;
 
-        internal ya(MtProto.Api.Scheme.Params.Account_ChangePhone obj) => this.obj = obj;
+        internal ChangePhoneWriter(MtProto.Api.Scheme.Params.Account_ChangePhone obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class yb : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class ChangePhoneReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
         public override MtProto.Api.Scheme.Common.User Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
       }
@@ -225,16 +225,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class yd : FSharpFunc<Unit, SerializedType>
+      internal sealed class ChangePhoneRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ChangePhone req;
 
-        internal yd(MtProto.Api.Scheme.Params.Account_ChangePhone req) => this.req = req;
+        internal ChangePhoneRawWriter(MtProto.Api.Scheme.Params.Account_ChangePhone req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
       [Serializable]
-      internal sealed class ye : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class ChangePhoneRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
         public override MtProto.Api.Scheme.Common.User Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.User.decode(msg);
       }
@@ -246,16 +246,16 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class yg : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateDeviceLockedWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj;
 
-        internal yg(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj) => this.obj = obj;
+        internal UpdateDeviceLockedWriter(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
       [Serializable]
-      internal sealed class yw : FSharpFunc<ArraySegment<byte>, Bool>
+      internal sealed class ResetAuthorizationRawReader : FSharpFunc<ArraySegment<byte>, Bool>
       {
         public override Bool Invoke(System.ArraySegment<byte> msg) => Bool.decode(msg);
       }
@@ -267,11 +267,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class yj : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateDeviceLockedRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req;
 
-        internal yj(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req) => this.req = req;
+        internal UpdateDeviceLockedRawWriter(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -294,7 +294,7 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class yq : FSharpFunc<ArraySegment<byte>, Authorizations>
+      internal sealed class GetAuthorizationsRawReader : FSharpFunc<ArraySegment<byte>, Authorizations>
       {
         public override Authorizations Invoke(System.ArraySegment<byte> msg) => Authorizations.decode(msg);
       }
@@ -306,11 +306,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class yp : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetAuthorizationsRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_GetAuthorizations req;
 
-        internal yp(MtProto.Api.Scheme.Params.Account_GetAuthorizations req) => this.req = req;
+        internal GetAuthorizationsRawWriter(MtProto.Api.Scheme.Params.Account_GetAuthorizations req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 
@@ -327,11 +327,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class ys : FSharpFunc<Unit, SerializedType>
+      internal sealed class ResetAuthorizationWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ResetAuthorization obj;
 
-        internal ys(MtProto.Api.Scheme.Params.Account_ResetAuthorization obj) => this.obj = obj;
+        internal ResetAuthorizationWriter(MtProto.Api.Scheme.Params.Account_ResetAuthorization obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
 
@@ -348,11 +348,11 @@ namespace MtProto.Client
       }
 
       [Serializable]
-      internal sealed class yv : FSharpFunc<Unit, SerializedType>
+      internal sealed class ResetAuthorizationRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ResetAuthorization req;
 
-        internal yv(MtProto.Api.Scheme.Params.Account_ResetAuthorization req) => this.req = req;
+        internal ResetAuthorizationRawWriter(MtProto.Api.Scheme.Params.Account_ResetAuthorization req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
 

@@ -13,13 +13,13 @@ namespace MtProto.Client
     {
       /// <summary>
       /// Error pass-through: returns the RequestError it is given as is, so a failed request
-      /// reaches the caller with the server's error intact. The uq, ut, uw and other
+      /// reaches the caller with the server's error intact. The UpdateNotifySettingsErrorReader, UpdateNotifySettingsRawErrorReader, GetNotifySettingsErrorReader and other
       /// RequestError-to-RequestError classes below all behave this way.
       /// </summary>
       [Serializable()]
-      internal sealed class uq : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateNotifySettingsErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal uq() { }
+        internal UpdateNotifySettingsErrorReader() { }
         /// <summary>
         /// The same instance comes back, with no copy and no wrapping, so reference equality with
         /// the input holds. A null input comes back as null.
@@ -35,7 +35,7 @@ namespace MtProto.Client
       /// and produces the SerializedType for it when applied to Unit.
       /// </summary>
       [Serializable()]
-      internal sealed class ur : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateNotifySettingsRawWriter : FSharpFunc<Unit, SerializedType>
       {
         /// <summary>
         /// Public and mutable, so the payload that gets serialized is whatever this field holds at
@@ -46,7 +46,7 @@ namespace MtProto.Client
         /// Stores the reference without cloning it, so later changes to the request object are
         /// visible here.
         /// </summary>
-        internal ur(MtProto.Api.Scheme.Params.Account_UpdateNotifySettings req) => this.req = req;
+        internal UpdateNotifySettingsRawWriter(MtProto.Api.Scheme.Params.Account_UpdateNotifySettings req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
@@ -56,13 +56,13 @@ namespace MtProto.Client
       /// frame.
       /// </summary>
       [Serializable()]
-      internal sealed class us : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class UpdateNotifySettingsRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
         /// <summary>
         /// The constructor is internal and takes no arguments. The decoder keeps no state, so one
         /// instance can be reused across replies.
         /// </summary>
-        internal us() { }
+        internal UpdateNotifySettingsRawReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           // Any failure inside decode propagates to the caller, because nothing here catches it.
@@ -71,9 +71,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class ut : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateNotifySettingsRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal ut() { }
+        internal UpdateNotifySettingsRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -81,12 +81,12 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builder for the notify-settings query, holding its request in a field named obj. ux holds
+      /// Builder for the notify-settings query, holding its request in a field named obj. GetNotifySettingsRawWriter holds
       /// the same request type in a field named req, and both are followed by a PeerNotifySettings
       /// decoder.
       /// </summary>
       [Serializable()]
-      internal sealed class uu : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetNotifySettingsWriter : FSharpFunc<Unit, SerializedType>
       {
         /// <summary>
         /// Hides the captured request from debugger variable views. The field can still be read and
@@ -94,18 +94,18 @@ namespace MtProto.Client
         /// </summary>
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_GetNotifySettings obj;
-        internal uu(MtProto.Api.Scheme.Params.Account_GetNotifySettings obj) => this.obj = obj;
+        internal GetNotifySettingsWriter(MtProto.Api.Scheme.Params.Account_GetNotifySettings obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       /// <summary>
-      /// Decodes the notify-settings query reply. uy is identical, so either one can serve the
+      /// Decodes the notify-settings query reply. GetNotifySettingsRawReader is identical, so either one can serve the
       /// builder it follows.
       /// </summary>
       [Serializable()]
-      internal sealed class uv : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.PeerNotifySettings>
+      internal sealed class GetNotifySettingsReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.PeerNotifySettings>
       {
-        internal uv() { }
+        internal GetNotifySettingsReader() { }
         public override MtProto.Api.Scheme.Common.PeerNotifySettings Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.PeerNotifySettings.decode(msg);
@@ -113,9 +113,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class uw : FSharpFunc<RequestError, RequestError>
+      internal sealed class GetNotifySettingsErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal uw() { }
+        internal GetNotifySettingsErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -123,17 +123,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class ux : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetNotifySettingsRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_GetNotifySettings req;
-        internal ux(MtProto.Api.Scheme.Params.Account_GetNotifySettings req) => this.req = req;
+        internal GetNotifySettingsRawWriter(MtProto.Api.Scheme.Params.Account_GetNotifySettings req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class uy : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.PeerNotifySettings>
+      internal sealed class GetNotifySettingsRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.PeerNotifySettings>
       {
-        internal uy() { }
+        internal GetNotifySettingsRawReader() { }
         public override MtProto.Api.Scheme.Common.PeerNotifySettings Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.PeerNotifySettings.decode(msg);
@@ -141,9 +141,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class uz : FSharpFunc<RequestError, RequestError>
+      internal sealed class GetNotifySettingsRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal uz() { }
+        internal GetNotifySettingsRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -182,20 +182,20 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builder for the notify-settings reset, paired with a Bool decoder (ve).
+      /// Builder for the notify-settings reset, paired with a Bool decoder (ResetNotifySettingsRawReader).
       /// </summary>
       [Serializable()]
-      internal sealed class vd : FSharpFunc<Unit, SerializedType>
+      internal sealed class ResetNotifySettingsRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ResetNotifySettings req;
-        internal vd(MtProto.Api.Scheme.Params.Account_ResetNotifySettings req) => this.req = req;
+        internal ResetNotifySettingsRawWriter(MtProto.Api.Scheme.Params.Account_ResetNotifySettings req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class ve : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class ResetNotifySettingsRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
-        internal ve() { }
+        internal ResetNotifySettingsRawReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.Bool.decode(msg);
@@ -203,9 +203,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vf : FSharpFunc<RequestError, RequestError>
+      internal sealed class ResetNotifySettingsRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal vf() { }
+        internal ResetNotifySettingsRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -214,14 +214,14 @@ namespace MtProto.Client
       
       /// <summary>
       /// Builder for the profile update. Unlike the Bool-returning requests, its reply is decoded
-      /// as a User (vh and vk).
+      /// as a User (UpdateProfileReader and UpdateProfileRawReader).
       /// </summary>
       [Serializable()]
-      internal sealed class vg : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateProfileWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_UpdateProfile obj;
-        internal vg(MtProto.Api.Scheme.Params.Account_UpdateProfile obj) => this.obj = obj;
+        internal UpdateProfileWriter(MtProto.Api.Scheme.Params.Account_UpdateProfile obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
@@ -230,9 +230,9 @@ namespace MtProto.Client
       /// Account.
       /// </summary>
       [Serializable()]
-      internal sealed class vh : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class UpdateProfileReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
-        internal vh() { }
+        internal UpdateProfileReader() { }
         public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.User.decode(msg);
@@ -240,9 +240,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vi : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateProfileErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal vi() { }
+        internal UpdateProfileErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -250,17 +250,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vj : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateProfileRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_UpdateProfile req;
-        internal vj(MtProto.Api.Scheme.Params.Account_UpdateProfile req) => this.req = req;
+        internal UpdateProfileRawWriter(MtProto.Api.Scheme.Params.Account_UpdateProfile req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class vk : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class UpdateProfileRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
-        internal vk() { }
+        internal UpdateProfileRawReader() { }
         public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.User.decode(msg);
@@ -268,9 +268,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vl : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateProfileRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal vl() { }
+        internal UpdateProfileRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -278,21 +278,21 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builders vm and vp carry the status update, and their replies decode as Bool (vn and vq).
+      /// Builders UpdateStatusWriter and UpdateStatusRawWriter carry the status update, and their replies decode as Bool (UpdateStatusReader and UpdateStatusRawReader).
       /// </summary>
       [Serializable()]
-      internal sealed class vm : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateStatusWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_UpdateStatus obj;
-        internal vm(MtProto.Api.Scheme.Params.Account_UpdateStatus obj) => this.obj = obj;
+        internal UpdateStatusWriter(MtProto.Api.Scheme.Params.Account_UpdateStatus obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
-      internal sealed class vn : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class UpdateStatusReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
-        internal vn() { }
+        internal UpdateStatusReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.Bool.decode(msg);
@@ -300,9 +300,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vo : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateStatusErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal vo() { }
+        internal UpdateStatusErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -310,17 +310,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vp : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateStatusRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_UpdateStatus req;
-        internal vp(MtProto.Api.Scheme.Params.Account_UpdateStatus req) => this.req = req;
+        internal UpdateStatusRawWriter(MtProto.Api.Scheme.Params.Account_UpdateStatus req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class vq : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class UpdateStatusRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
-        internal vq() { }
+        internal UpdateStatusRawReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.Bool.decode(msg);
@@ -328,9 +328,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vr : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateStatusRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal vr() { }
+        internal UpdateStatusRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -338,15 +338,15 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builders vs and vv carry the wallpaper query. Their decoders use the Account-scoped
+      /// Builders GetWallPapersWriter and GetWallPapersRawWriter carry the wallpaper query. Their decoders use the Account-scoped
       /// WallPapers type, not a Common one.
       /// </summary>
       [Serializable()]
-      internal sealed class vs : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetWallPapersWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_GetWallPapers obj;
-        internal vs(MtProto.Api.Scheme.Params.Account_GetWallPapers obj) => this.obj = obj;
+        internal GetWallPapersWriter(MtProto.Api.Scheme.Params.Account_GetWallPapers obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
@@ -355,9 +355,9 @@ namespace MtProto.Client
       /// does not affect this decoder.
       /// </summary>
       [Serializable()]
-      internal sealed class vt : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.WallPapers>
+      internal sealed class GetWallPapersReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.WallPapers>
       {
-        internal vt() { }
+        internal GetWallPapersReader() { }
         public override MtProto.Api.Scheme.Account.WallPapers Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Account.WallPapers.decode(msg);
@@ -365,9 +365,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vu : FSharpFunc<RequestError, RequestError>
+      internal sealed class GetWallPapersErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal vu() { }
+        internal GetWallPapersErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -375,17 +375,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vv : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetWallPapersRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_GetWallPapers req;
-        internal vv(MtProto.Api.Scheme.Params.Account_GetWallPapers req) => this.req = req;
+        internal GetWallPapersRawWriter(MtProto.Api.Scheme.Params.Account_GetWallPapers req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class vw : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.WallPapers>
+      internal sealed class GetWallPapersRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.WallPapers>
       {
-        internal vw() { }
+        internal GetWallPapersRawReader() { }
         public override MtProto.Api.Scheme.Account.WallPapers Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Account.WallPapers.decode(msg);
@@ -393,9 +393,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class vx : FSharpFunc<RequestError, RequestError>
+      internal sealed class GetWallPapersRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal vx() { }
+        internal GetWallPapersRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -403,21 +403,21 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builders vy and wb carry the peer report, and the reply decodes as Bool.
+      /// Builders ReportPeerWriter and ReportPeerRawWriter carry the peer report, and the reply decodes as Bool.
       /// </summary>
       [Serializable()]
-      internal sealed class vy : FSharpFunc<Unit, SerializedType>
+      internal sealed class ReportPeerWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_ReportPeer obj;
-        internal vy(MtProto.Api.Scheme.Params.Account_ReportPeer obj) => this.obj = obj;
+        internal ReportPeerWriter(MtProto.Api.Scheme.Params.Account_ReportPeer obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
-      internal sealed class vz : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class ReportPeerReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
-        internal vz() { }
+        internal ReportPeerReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.Bool.decode(msg);
@@ -425,9 +425,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wa : FSharpFunc<RequestError, RequestError>
+      internal sealed class ReportPeerErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal wa() { }
+        internal ReportPeerErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -435,17 +435,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wb : FSharpFunc<Unit, SerializedType>
+      internal sealed class ReportPeerRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_ReportPeer req;
-        internal wb(MtProto.Api.Scheme.Params.Account_ReportPeer req) => this.req = req;
+        internal ReportPeerRawWriter(MtProto.Api.Scheme.Params.Account_ReportPeer req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class wc : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class ReportPeerRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
-        internal wc() { }
+        internal ReportPeerRawReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.Bool.decode(msg);
@@ -453,9 +453,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wd : FSharpFunc<RequestError, RequestError>
+      internal sealed class ReportPeerRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal wd() { }
+        internal ReportPeerRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -463,21 +463,21 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builders we and wh carry the username check, and the reply decodes as Bool.
+      /// Builders CheckUsernameWriter and CheckUsernameRawWriter carry the username check, and the reply decodes as Bool.
       /// </summary>
       [Serializable()]
-      internal sealed class we : FSharpFunc<Unit, SerializedType>
+      internal sealed class CheckUsernameWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_CheckUsername obj;
-        internal we(MtProto.Api.Scheme.Params.Account_CheckUsername obj) => this.obj = obj;
+        internal CheckUsernameWriter(MtProto.Api.Scheme.Params.Account_CheckUsername obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
-      internal sealed class wf : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class CheckUsernameReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
-        internal wf() { }
+        internal CheckUsernameReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.Bool.decode(msg);
@@ -485,9 +485,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wg : FSharpFunc<RequestError, RequestError>
+      internal sealed class CheckUsernameErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal wg() { }
+        internal CheckUsernameErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -495,17 +495,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wh : FSharpFunc<Unit, SerializedType>
+      internal sealed class CheckUsernameRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_CheckUsername req;
-        internal wh(MtProto.Api.Scheme.Params.Account_CheckUsername req) => this.req = req;
+        internal CheckUsernameRawWriter(MtProto.Api.Scheme.Params.Account_CheckUsername req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class wi : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
+      internal sealed class CheckUsernameRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Bool>
       {
-        internal wi() { }
+        internal CheckUsernameRawReader() { }
         public override MtProto.Api.Scheme.Common.Bool Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.Bool.decode(msg);
@@ -513,9 +513,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wj : FSharpFunc<RequestError, RequestError>
+      internal sealed class CheckUsernameRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal wj() { }
+        internal CheckUsernameRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -523,22 +523,22 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builders wk and wn carry the username change. The reply decodes as a User, like the
+      /// Builders UpdateUsernameWriter and UpdateUsernameRawWriter carry the username change. The reply decodes as a User, like the
       /// profile update and not like the Bool-returning check.
       /// </summary>
       [Serializable()]
-      internal sealed class wk : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateUsernameWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_UpdateUsername obj;
-        internal wk(MtProto.Api.Scheme.Params.Account_UpdateUsername obj) => this.obj = obj;
+        internal UpdateUsernameWriter(MtProto.Api.Scheme.Params.Account_UpdateUsername obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
-      internal sealed class wl : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class UpdateUsernameReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
-        internal wl() { }
+        internal UpdateUsernameReader() { }
         public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.User.decode(msg);
@@ -546,9 +546,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wm : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateUsernameErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal wm() { }
+        internal UpdateUsernameErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -556,17 +556,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wn : FSharpFunc<Unit, SerializedType>
+      internal sealed class UpdateUsernameRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_UpdateUsername req;
-        internal wn(MtProto.Api.Scheme.Params.Account_UpdateUsername req) => this.req = req;
+        internal UpdateUsernameRawWriter(MtProto.Api.Scheme.Params.Account_UpdateUsername req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class wo : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
+      internal sealed class UpdateUsernameRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.User>
       {
-        internal wo() { }
+        internal UpdateUsernameRawReader() { }
         public override MtProto.Api.Scheme.Common.User Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Common.User.decode(msg);
@@ -574,9 +574,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wp : FSharpFunc<RequestError, RequestError>
+      internal sealed class UpdateUsernameRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal wp() { }
+        internal UpdateUsernameRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -584,21 +584,21 @@ namespace MtProto.Client
       }
       
       /// <summary>
-      /// Builders wq and wt carry the privacy query, and the reply decodes as Account.PrivacyRules.
+      /// Builders GetPrivacyWriter and GetPrivacyRawWriter carry the privacy query, and the reply decodes as Account.PrivacyRules.
       /// </summary>
       [Serializable()]
-      internal sealed class wq : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetPrivacyWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_GetPrivacy obj;
-        internal wq(MtProto.Api.Scheme.Params.Account_GetPrivacy obj) => this.obj = obj;
+        internal GetPrivacyWriter(MtProto.Api.Scheme.Params.Account_GetPrivacy obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       [Serializable()]
-      internal sealed class wr : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.PrivacyRules>
+      internal sealed class GetPrivacyReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.PrivacyRules>
       {
-        internal wr() { }
+        internal GetPrivacyReader() { }
         public override MtProto.Api.Scheme.Account.PrivacyRules Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Account.PrivacyRules.decode(msg);
@@ -606,9 +606,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class ws : FSharpFunc<RequestError, RequestError>
+      internal sealed class GetPrivacyErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal ws() { }
+        internal GetPrivacyErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -616,17 +616,17 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wt : FSharpFunc<Unit, SerializedType>
+      internal sealed class GetPrivacyRawWriter : FSharpFunc<Unit, SerializedType>
       {
         public MtProto.Api.Scheme.Params.Account_GetPrivacy req;
-        internal wt(MtProto.Api.Scheme.Params.Account_GetPrivacy req) => this.req = req;
+        internal GetPrivacyRawWriter(MtProto.Api.Scheme.Params.Account_GetPrivacy req) => this.req = req;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       
       [Serializable()]
-      internal sealed class wu : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.PrivacyRules>
+      internal sealed class GetPrivacyRawReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.PrivacyRules>
       {
-        internal wu() { }
+        internal GetPrivacyRawReader() { }
         public override MtProto.Api.Scheme.Account.PrivacyRules Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Account.PrivacyRules.decode(msg);
@@ -634,9 +634,9 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed class wv : FSharpFunc<RequestError, RequestError>
+      internal sealed class GetPrivacyRawErrorReader : FSharpFunc<RequestError, RequestError>
       {
-        internal wv() { }
+        internal GetPrivacyRawErrorReader() { }
         public override RequestError Invoke(RequestError x)
         {
           return x;
@@ -645,25 +645,25 @@ namespace MtProto.Client
       
       /// <summary>
       /// Builder for the privacy change. Its reply decodes as the same PrivacyRules type as the
-      /// privacy query (wx), so one result type covers both requests.
+      /// privacy query (SetPrivacyReader), so one result type covers both requests.
       /// </summary>
       [Serializable()]
-      internal sealed class ww : FSharpFunc<Unit, SerializedType>
+      internal sealed class SetPrivacyWriter : FSharpFunc<Unit, SerializedType>
       {
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
         public MtProto.Api.Scheme.Params.Account_SetPrivacy obj;
-        internal ww(MtProto.Api.Scheme.Params.Account_SetPrivacy obj) => this.obj = obj;
+        internal SetPrivacyWriter(MtProto.Api.Scheme.Params.Account_SetPrivacy obj) => this.obj = obj;
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       
       /// <summary>
-      /// Same decode call as wr and wu. The PrivacyRules type has to read the reply to both the
+      /// Same decode call as GetPrivacyReader and GetPrivacyRawReader. The PrivacyRules type has to read the reply to both the
       /// query and the change.
       /// </summary>
       [Serializable()]
-      internal sealed class wx : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.PrivacyRules>
+      internal sealed class SetPrivacyReader : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Account.PrivacyRules>
       {
-        internal wx() { }
+        internal SetPrivacyReader() { }
         public override MtProto.Api.Scheme.Account.PrivacyRules Invoke(ArraySegment<byte> msg)
         {
           return MtProto.Api.Scheme.Account.PrivacyRules.decode(msg);
@@ -671,13 +671,13 @@ namespace MtProto.Client
       }
       
       [Serializable()]
-      internal sealed partial class wy : FSharpFunc<RequestError, RequestError>
+      internal sealed partial class SetPrivacyErrorReader : FSharpFunc<RequestError, RequestError>
       {
         /// <summary>
-        /// The type is declared partial, so more members of wy may be declared in another part of
+        /// The type is declared partial, so more members of SetPrivacyErrorReader may be declared in another part of
         /// the class.
         /// </summary>
-        internal wy() { }
+        internal SetPrivacyErrorReader() { }
           public override RequestError Invoke(RequestError x) => x;
       }
     }

@@ -145,7 +145,7 @@ public static partial class Api
             // every Bool constructor plus its decoder, so a reply whose constructor is not in that
             // set is not accepted as Bool. The three trailing flags match those in every other
             // builder here; keep them in step if one is changed.
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new uc(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ud()), new ue(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new RegisterDeviceWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new RegisterDeviceReader()), new RegisterDeviceErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ public static partial class Api
         /// </summary>
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> registerDeviceRaw(MtProto.Api.Scheme.Params.Account_RegisterDevice req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new uf(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ug()), new uh(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new RegisterDeviceRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new RegisterDeviceRawReader()), new RegisterDeviceRawErrorReader(), false, true, true);
         }
 
         [global::Microsoft.FSharp.Core.CompilationArgumentCountsAttribute(new int[] { 1, 1, 1 })]
@@ -163,7 +163,7 @@ public static partial class Api
             // Empty or null otherUids and token are passed on unchanged. Any check happens where
             // the parameter object is encoded, or on the server.
             MtProto.Api.Scheme.Params.Account_UnregisterDevice req_ = new MtProto.Api.Scheme.Params.Account_UnregisterDevice(tokenType, token, otherUids);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ui(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new uj()), new uk(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UnregisterDeviceWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UnregisterDeviceReader()), new UnregisterDeviceErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ public static partial class Api
         /// </summary>
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> unregisterDeviceRaw(MtProto.Api.Scheme.Params.Account_UnregisterDevice req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ul(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new um()), new un(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UnregisterDeviceRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UnregisterDeviceRawReader()), new UnregisterDeviceRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -181,12 +181,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateNotifySettings(MtProto.Api.Scheme.Common.InputNotifyPeer peer, MtProto.Api.Scheme.Common.InputPeerNotifySettings settings)
         {
             MtProto.Api.Scheme.Params.Account_UpdateNotifySettings req_ = new MtProto.Api.Scheme.Params.Account_UpdateNotifySettings(peer, settings);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new uo(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new up()), new uq(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UpdateNotifySettingsWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UpdateNotifySettingsReader()), new UpdateNotifySettingsErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateNotifySettingsRaw(MtProto.Api.Scheme.Params.Account_UpdateNotifySettings req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ur(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new us()), new ut(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UpdateNotifySettingsRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UpdateNotifySettingsRawReader()), new UpdateNotifySettingsRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -196,12 +196,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError> getNotifySettings(MtProto.Api.Scheme.Common.InputNotifyPeer peer)
         {
             MtProto.Api.Scheme.Params.Account_GetNotifySettings req_ = new MtProto.Api.Scheme.Params.Account_GetNotifySettings(peer);
-            return new Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError>(new uu(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.PeerNotifySettings>.NewResponse(MtProto.Api.Scheme.Common.PeerNotifySettings.constructorsAll, new uv()), new uw(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError>(new GetNotifySettingsWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.PeerNotifySettings>.NewResponse(MtProto.Api.Scheme.Common.PeerNotifySettings.constructorsAll, new GetNotifySettingsReader()), new GetNotifySettingsErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError> getNotifySettingsRaw(MtProto.Api.Scheme.Params.Account_GetNotifySettings req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError>(new ux(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.PeerNotifySettings>.NewResponse(MtProto.Api.Scheme.Common.PeerNotifySettings.constructorsAll, new uy()), new uz(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.PeerNotifySettings, Client.RequestError>(new GetNotifySettingsRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.PeerNotifySettings>.NewResponse(MtProto.Api.Scheme.Common.PeerNotifySettings.constructorsAll, new GetNotifySettingsRawReader()), new GetNotifySettingsRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ public static partial class Api
         /// </summary>
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> resetNotifySettingsRaw(MtProto.Api.Scheme.Params.Account_ResetNotifySettings req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vd(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ve()), new vf(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ResetNotifySettingsRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ResetNotifySettingsRawReader()), new ResetNotifySettingsRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -248,12 +248,12 @@ public static partial class Api
         {
             // Passing all three as None is not rejected here.
             MtProto.Api.Scheme.Params.Account_UpdateProfile req_ = new MtProto.Api.Scheme.Params.Account_UpdateProfile(firstName, lastName, about);
-            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new vg(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new vh()), new vi(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new UpdateProfileWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new UpdateProfileReader()), new UpdateProfileErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> updateProfileRaw(MtProto.Api.Scheme.Params.Account_UpdateProfile req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new vj(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new vk()), new vl(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new UpdateProfileRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new UpdateProfileRawReader()), new UpdateProfileRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -262,12 +262,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateStatus(MtProto.Api.Scheme.Common.Bool offline)
         {
             MtProto.Api.Scheme.Params.Account_UpdateStatus req_ = new MtProto.Api.Scheme.Params.Account_UpdateStatus(offline);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vm(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new vn()), new vo(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UpdateStatusWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UpdateStatusReader()), new UpdateStatusErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateStatusRaw(MtProto.Api.Scheme.Params.Account_UpdateStatus req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vp(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new vq()), new vr(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UpdateStatusRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UpdateStatusRawReader()), new UpdateStatusRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -278,12 +278,12 @@ public static partial class Api
             MtProto.Api.Scheme.Params.Account_GetWallPapers req_ = new MtProto.Api.Scheme.Params.Account_GetWallPapers(hash);
             // The reply decodes as Account.WallPapers. Any of that type's constructors is
             // accepted.
-            return new Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError>(new vs(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.WallPapers>.NewResponse(MtProto.Api.Scheme.Account.WallPapers.constructorsAll, new vt()), new vu(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError>(new GetWallPapersWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.WallPapers>.NewResponse(MtProto.Api.Scheme.Account.WallPapers.constructorsAll, new GetWallPapersReader()), new GetWallPapersErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError> getWallPapersRaw(MtProto.Api.Scheme.Params.Account_GetWallPapers req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError>(new vv(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.WallPapers>.NewResponse(MtProto.Api.Scheme.Account.WallPapers.constructorsAll, new vw()), new vx(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Account.WallPapers, Client.RequestError>(new GetWallPapersRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.WallPapers>.NewResponse(MtProto.Api.Scheme.Account.WallPapers.constructorsAll, new GetWallPapersRawReader()), new GetWallPapersRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -293,12 +293,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> reportPeer(MtProto.Api.Scheme.Common.InputPeer peer, MtProto.Api.Scheme.Common.ReportReason reason)
         {
             MtProto.Api.Scheme.Params.Account_ReportPeer req_ = new MtProto.Api.Scheme.Params.Account_ReportPeer(peer, reason);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new vy(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new vz()), new wa(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ReportPeerWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ReportPeerReader()), new ReportPeerErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> reportPeerRaw(MtProto.Api.Scheme.Params.Account_ReportPeer req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new wb(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new wc()), new wd(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ReportPeerRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ReportPeerRawReader()), new ReportPeerRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -307,12 +307,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> checkUsername(string username)
         {
             MtProto.Api.Scheme.Params.Account_CheckUsername req_ = new MtProto.Api.Scheme.Params.Account_CheckUsername(username);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new we(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new wf()), new wg(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new CheckUsernameWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new CheckUsernameReader()), new CheckUsernameErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> checkUsernameRaw(MtProto.Api.Scheme.Params.Account_CheckUsername req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new wh(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new wi()), new wj(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new CheckUsernameRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new CheckUsernameRawReader()), new CheckUsernameRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -321,12 +321,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> updateUsername(string username)
         {
             MtProto.Api.Scheme.Params.Account_UpdateUsername req_ = new MtProto.Api.Scheme.Params.Account_UpdateUsername(username);
-            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new wk(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new wl()), new wm(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new UpdateUsernameWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new UpdateUsernameReader()), new UpdateUsernameErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> updateUsernameRaw(MtProto.Api.Scheme.Params.Account_UpdateUsername req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new wn(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new wo()), new wp(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new UpdateUsernameRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new UpdateUsernameRawReader()), new UpdateUsernameRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -335,12 +335,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError> getPrivacy(MtProto.Api.Scheme.Common.InputPrivacyKey key)
         {
             MtProto.Api.Scheme.Params.Account_GetPrivacy req_ = new MtProto.Api.Scheme.Params.Account_GetPrivacy(key);
-            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new wq(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new wr()), new ws(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new GetPrivacyWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new GetPrivacyReader()), new GetPrivacyErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError> getPrivacyRaw(MtProto.Api.Scheme.Params.Account_GetPrivacy req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new wt(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new wu()), new wv(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new GetPrivacyRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new GetPrivacyRawReader()), new GetPrivacyRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -352,12 +352,12 @@ public static partial class Api
             MtProto.Api.Scheme.Params.Account_SetPrivacy req_ = new MtProto.Api.Scheme.Params.Account_SetPrivacy(key, rules);
             // setPrivacy replies with the resulting rules, so it shares getPrivacy's response
             // type.
-            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new ww(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new wx()), new wy(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new SetPrivacyWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new SetPrivacyReader()), new SetPrivacyErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError> setPrivacyRaw(MtProto.Api.Scheme.Params.Account_SetPrivacy req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new wz(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new xa()), new xb(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Account.PrivacyRules, Client.RequestError>(new SetPrivacyRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.PrivacyRules>.NewResponse(MtProto.Api.Scheme.Account.PrivacyRules.constructorsAll, new SetPrivacyRawReader()), new SetPrivacyRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -366,12 +366,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> deleteAccount(string reason)
         {
             MtProto.Api.Scheme.Params.Account_DeleteAccount req_ = new MtProto.Api.Scheme.Params.Account_DeleteAccount(reason);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xc(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xd()), new xe(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new DeleteAccountWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DeleteAccountReader()), new DeleteAccountErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> deleteAccountRaw(MtProto.Api.Scheme.Params.Account_DeleteAccount req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xf(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xg()), new xh(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new DeleteAccountRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new DeleteAccountRawReader()), new DeleteAccountRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ public static partial class Api
 
         public static Client.Request<MtProto.Api.Scheme.Common.AccountDaysTTL, Client.RequestError> getAccountTTLRaw(MtProto.Api.Scheme.Params.Account_GetAccountTTL req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.AccountDaysTTL, Client.RequestError>(new xl(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.AccountDaysTTL>.NewResponse(MtProto.Api.Scheme.Common.AccountDaysTTL.constructorsAll, new xm()), new xn(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.AccountDaysTTL, Client.RequestError>(new GetAccountTTLRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.AccountDaysTTL>.NewResponse(MtProto.Api.Scheme.Common.AccountDaysTTL.constructorsAll, new GetAccountTTLRawReader()), new GetAccountTTLRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -410,12 +410,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> setAccountTTL(MtProto.Api.Scheme.Common.AccountDaysTTL ttl)
         {
             MtProto.Api.Scheme.Params.Account_SetAccountTTL req_ = new MtProto.Api.Scheme.Params.Account_SetAccountTTL(ttl);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xo(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xp()), new xq(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new SetAccountTTLWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new SetAccountTTLReader()), new SetAccountTTLErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> setAccountTTLRaw(MtProto.Api.Scheme.Params.Account_SetAccountTTL req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new xr(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new xs()), new xt(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new SetAccountTTLRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new SetAccountTTLRawReader()), new SetAccountTTLRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -425,12 +425,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError> sendChangePhoneCode(string phoneNumber, MtProto.Api.Scheme.Common.CodeSettings settings)
         {
             MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req_ = new MtProto.Api.Scheme.Params.Account_SendChangePhoneCode(phoneNumber, settings);
-            return new Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError>(new xu(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new xv()), new xw(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError>(new SendChangePhoneCodeWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new SendChangePhoneCodeReader()), new SendChangePhoneCodeErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError> sendChangePhoneCodeRaw(MtProto.Api.Scheme.Params.Account_SendChangePhoneCode req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError>(new xx(req), 30000, Client.RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new xy()), new xz(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Auth.SentCode, Client.RequestError>(new SendChangePhoneCodeRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Auth.SentCode>.NewResponse(MtProto.Api.Scheme.Auth.SentCode.constructorsAll, new SendChangePhoneCodeRawReader()), new SendChangePhoneCodeRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -441,12 +441,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> changePhone(string phoneNumber, string phoneCodeHash, string phoneCode)
         {
             MtProto.Api.Scheme.Params.Account_ChangePhone req_ = new MtProto.Api.Scheme.Params.Account_ChangePhone(phoneNumber, phoneCodeHash, phoneCode);
-            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new ya(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new yb()), new yc(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new ChangePhoneWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new ChangePhoneReader()), new ChangePhoneErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError> changePhoneRaw(MtProto.Api.Scheme.Params.Account_ChangePhone req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new yd(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new ye()), new yf(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.User, Client.RequestError>(new ChangePhoneRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.User>.NewResponse(MtProto.Api.Scheme.Common.User.constructorsAll, new ChangePhoneRawReader()), new ChangePhoneRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -455,12 +455,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateDeviceLocked(int period)
         {
             MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req_ = new MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked(period);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new yg(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yh()), new yi(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UpdateDeviceLockedWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UpdateDeviceLockedReader()), new UpdateDeviceLockedErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> updateDeviceLockedRaw(MtProto.Api.Scheme.Params.Account_UpdateDeviceLocked req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new yj(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yk()), new yl(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new UpdateDeviceLockedRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new UpdateDeviceLockedRawReader()), new UpdateDeviceLockedRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -489,7 +489,7 @@ public static partial class Api
 
         public static Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError> getAuthorizationsRaw(MtProto.Api.Scheme.Params.Account_GetAuthorizations req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError>(new yp(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.Authorizations>.NewResponse(MtProto.Api.Scheme.Account.Authorizations.constructorsAll, new yq()), new yr(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Account.Authorizations, Client.RequestError>(new GetAuthorizationsRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Account.Authorizations>.NewResponse(MtProto.Api.Scheme.Account.Authorizations.constructorsAll, new GetAuthorizationsRawReader()), new GetAuthorizationsRawErrorReader(), false, true, true);
         }
 
         /// <summary>
@@ -498,12 +498,12 @@ public static partial class Api
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> resetAuthorization(long hash)
         {
             MtProto.Api.Scheme.Params.Account_ResetAuthorization req_ = new MtProto.Api.Scheme.Params.Account_ResetAuthorization(hash);
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ys(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yt()), new yu(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ResetAuthorizationWriter(req_), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ResetAuthorizationReader()), new ResetAuthorizationErrorReader(), false, true, true);
         }
 
         public static Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError> resetAuthorizationRaw(MtProto.Api.Scheme.Params.Account_ResetAuthorization req)
         {
-            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new yv(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new yw()), new yx(), false, true, true);
+            return new Client.Request<MtProto.Api.Scheme.Common.Bool, Client.RequestError>(new ResetAuthorizationRawWriter(req), 30000, Client.RequestType<MtProto.Api.Scheme.Common.Bool>.NewResponse(MtProto.Api.Scheme.Common.Bool.constructorsAll, new ResetAuthorizationRawReader()), new ResetAuthorizationRawErrorReader(), false, true, true);
         }
 
         /// <summary>

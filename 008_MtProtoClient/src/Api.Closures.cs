@@ -122,11 +122,11 @@ namespace MtProto.Client
     {
         public static partial class Account
         {
-            internal sealed class uc : global::MtProto.Client.Client.SerializeParams { internal uc(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class uf : global::MtProto.Client.Client.SerializeParams { internal uf(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class ui : global::MtProto.Client.Client.SerializeParams { internal ui(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class ul : global::MtProto.Client.Client.SerializeParams { internal ul(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class uo : global::MtProto.Client.Client.SerializeParams { internal uo(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class RegisterDeviceWriter : global::MtProto.Client.Client.SerializeParams { internal RegisterDeviceWriter(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class RegisterDeviceRawWriter : global::MtProto.Client.Client.SerializeParams { internal RegisterDeviceRawWriter(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class UnregisterDeviceWriter : global::MtProto.Client.Client.SerializeParams { internal UnregisterDeviceWriter(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class UnregisterDeviceRawWriter : global::MtProto.Client.Client.SerializeParams { internal UnregisterDeviceRawWriter(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class UpdateNotifySettingsWriter : global::MtProto.Client.Client.SerializeParams { internal UpdateNotifySettingsWriter(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
         }
     }
 }

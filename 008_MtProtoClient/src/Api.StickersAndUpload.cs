@@ -30,7 +30,7 @@ namespace MtProto.Client
       /// An identity mapper: every error passes through as it arrived, so callers see the original
       /// RequestError.
       /// </summary>
-      internal class ue : FSharpFunc<Client.RequestError, Client.RequestError>
+      internal class RegisterDeviceErrorReader : FSharpFunc<Client.RequestError, Client.RequestError>
       {
         public override Client.RequestError Invoke(
           Client.RequestError x)
