@@ -139,14 +139,14 @@ namespace MtProto.Client
 
 
         // The send mailbox (the older queued path; Request.executeAsync uses MtProtoClient.ExecuteTask).
-        internal sealed partial class ccl<b>
+        internal sealed partial class SendAttempt<b>
         {
             public MtProtoClientMailbox @this;
             public IRequest req;
             public SerializedType packet;
             public FSharpOption<RequestError> error;
             MtProtoClientMailbox this0 => @this;
-            internal ccl(MtProtoClientMailbox @this, IRequest req, SerializedType packet, FSharpOption<RequestError> error)
+            internal SendAttempt(MtProtoClientMailbox @this, IRequest req, SerializedType packet, FSharpOption<RequestError> error)
             { this.@this = @this; this.req = req; this.packet = packet; this.error = error; }
         }
 
@@ -188,25 +188,25 @@ namespace MtProto.Client
         }
 
         /// <summary>After waiting for the connection: a failed wait is logged, then the send goes on.</summary>
-        internal sealed class cbr : FSharpFunc<FSharpResult<Unit, Exception>, FSharpAsync<Unit>>
+        internal sealed class ContinueAfterConnectWait : FSharpFunc<FSharpResult<Unit, Exception>, FSharpAsync<Unit>>
         {
             readonly MtProtoClientMailbox mailbox;
-            internal cbr(MtProtoClientMailbox mailbox) { this.mailbox = mailbox; }
+            internal ContinueAfterConnectWait(MtProtoClientMailbox mailbox) { this.mailbox = mailbox; }
             public override FSharpAsync<Unit> Invoke(FSharpResult<Unit, Exception> r) => ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
 
-        internal sealed class cbs : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class BindConnectWait : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
             readonly FSharpAsync<FSharpResult<Unit, Exception>> computation; readonly FSharpFunc<FSharpResult<Unit, Exception>, FSharpAsync<Unit>> binder;
-            internal cbs(FSharpAsync<FSharpResult<Unit, Exception>> computation, FSharpFunc<FSharpResult<Unit, Exception>, FSharpAsync<Unit>> binder) { this.computation = computation; this.binder = binder; }
+            internal BindConnectWait(FSharpAsync<FSharpResult<Unit, Exception>> computation, FSharpFunc<FSharpResult<Unit, Exception>, FSharpAsync<Unit>> binder) { this.computation = computation; this.binder = binder; }
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) => AsyncPrimitives.Bind(ctxt, computation, binder);
         }
 
         /// <summary>Sends once more after the client got connected.</summary>
-        internal sealed class cbt<b> : FSharpFunc<Unit, FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>>>
+        internal sealed class SendAfterConnect<b> : FSharpFunc<Unit, FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>>>
         {
             readonly MtProtoClientMailbox mailbox; readonly IRequest req; readonly SerializedType packet;
-            internal cbt(MtProtoClientMailbox mailbox, IRequest req, SerializedType packet) { this.mailbox = mailbox; this.req = req; this.packet = packet; }
+            internal SendAfterConnect(MtProtoClientMailbox mailbox, IRequest req, SerializedType packet) { this.mailbox = mailbox; this.req = req; this.packet = packet; }
             public override FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> Invoke(Unit _) => trySendPacket<b>(mailbox, req, packet, null);
         }
 
@@ -214,7 +214,7 @@ namespace MtProto.Client
         internal static FSharpAsync<FSharpResult<ArraySegment<b>, RequestError>> trySendPacket<b>(MtProtoClientMailbox mailbox, IRequest req, SerializedType packet, FSharpOption<RequestError> error) =>
             error != null && !error.Value.IsSocketError
                 ? ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<ArraySegment<b>, RequestError>.NewError(error.Value))
-                : ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new ccl<b>(mailbox, req, packet, error));
+                : ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new SendAttempt<b>(mailbox, req, packet, error));
 
         /// <summary>Whether the client can send now.</summary>
         internal static bool canSend(MtProtoClientMailbox mailbox, Unit _) => mailbox.client.ConnectionState.IsConnected && mailbox.client.Socket != null;

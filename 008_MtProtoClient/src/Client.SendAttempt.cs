@@ -10,7 +10,7 @@ namespace MtProto.Client
 {
 	public static partial class Client
 	{
-		internal sealed partial class ccl<b> : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<ArraySegment<b>, RequestError>>>
+		internal sealed partial class SendAttempt<b> : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Microsoft.FSharp.Control.FSharpAsync<Microsoft.FSharp.Core.FSharpResult<ArraySegment<b>, RequestError>>>
 		{
 				/// <summary>
 				/// Each send attempt checks, in order, authorization, cancellation, connection and
@@ -72,14 +72,14 @@ namespace MtProto.Client
 							// also ends the wait for Connected.
 							arg40 = this0.client.AwaitForState(ConnectionState.Connected,
 									FSharpOption<CancellationToken>.Some(req.CancellationToken));
-							// cbr receives the wait's Result, including an Exception, and turns it
+							// ContinueAfterConnectWait receives the wait's Result, including an Exception, and turns it
 							// into a plain Unit step before the retry is bound.
-							arg50 = new MtProto.Client.Client.cbr(this0);
-							arg00 = AsyncPrimitives.MakeAsync(new MtProto.Client.Client.cbs(arg40, arg50));
+							arg50 = new MtProto.Client.Client.ContinueAfterConnectWait(this0);
+							arg00 = AsyncPrimitives.MakeAsync(new MtProto.Client.Client.BindConnectWait(arg40, arg50));
 							// Delay keeps the retry body unbuilt until the wait has finished.
 							// Building it now would run its checks against the old connection
 							// state.
-							arg30 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new MtProto.Client.Client.cbt<b>(this.@this, req, packet));
+							arg30 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay(new MtProto.Client.Client.SendAfterConnect<b>(this.@this, req, packet));
 							arg60 = new MtProto.Client.Client.ReturnComputation<b>(arg30);
 							return AsyncPrimitives.MakeAsync(new MtProto.Client.Client.BindAfterSend<b>(arg00, arg60));
 					}
