@@ -321,81 +321,81 @@ namespace MtProto.Client
             internal sealed class UninstallStickerSetRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
             internal sealed class UploadMediaErrorHandler : global::MtProto.Client.Client.PassError { }
             internal sealed class UploadMediaRawErrorHandler : global::MtProto.Client.Client.PassError { }
-            internal sealed class bjt : global::MtProto.Client.Client.SerializeParams { internal bjt(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bju : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Core.TlVector<global::MtProto.Api.Types.TlInt32>> { }
-            internal sealed class bjw : global::MtProto.Client.Client.SerializeParams { internal bjw(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bjx : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bjz : global::MtProto.Client.Client.SerializeParams { internal bjz(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bka : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bkc : global::MtProto.Client.Client.SerializeParams { internal bkc(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bkf : global::MtProto.Client.Client.SerializeParams { internal bkf(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bki : global::MtProto.Client.Client.SerializeParams { internal bki(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bkl : global::MtProto.Client.Client.SerializeParams { internal bkl(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bko : global::MtProto.Client.Client.SerializeParams { internal bko(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bkp : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bkr : global::MtProto.Client.Client.SerializeParams { internal bkr(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bks : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bku : global::MtProto.Client.Client.SerializeParams { internal bku(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bkv : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Document> { }
-            internal sealed class bkx : global::MtProto.Client.Client.SerializeParams { internal bkx(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bky : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Document> { }
-            internal sealed class bla : global::MtProto.Client.Client.SerializeParams { internal bla(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class blb : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FoundGifs> { }
-            internal sealed class bld : global::MtProto.Client.Client.SerializeParams { internal bld(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class ble : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FoundGifs> { }
+            internal sealed class GetMessagesViewsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetMessagesViewsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetMessagesViewsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Core.TlVector<global::MtProto.Api.Types.TlInt32>> { }
+            internal sealed class EditChatAdminSerializer : global::MtProto.Client.Client.SerializeParams { internal EditChatAdminSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class EditChatAdminFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class EditChatAdminRawSerializer : global::MtProto.Client.Client.SerializeParams { internal EditChatAdminRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class EditChatAdminRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class MigrateChatSerializer : global::MtProto.Client.Client.SerializeParams { internal MigrateChatSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class MigrateChatRawSerializer : global::MtProto.Client.Client.SerializeParams { internal MigrateChatRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SearchGlobalSerializer : global::MtProto.Client.Client.SerializeParams { internal SearchGlobalSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SearchGlobalRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SearchGlobalRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class ReorderStickerSetsSerializer : global::MtProto.Client.Client.SerializeParams { internal ReorderStickerSetsSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class ReorderStickerSetsFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class ReorderStickerSetsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal ReorderStickerSetsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class ReorderStickerSetsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class GetDocumentByHashSerializer : global::MtProto.Client.Client.SerializeParams { internal GetDocumentByHashSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetDocumentByHashFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Document> { }
+            internal sealed class GetDocumentByHashRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetDocumentByHashRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetDocumentByHashRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Document> { }
+            internal sealed class SearchGifsSerializer : global::MtProto.Client.Client.SerializeParams { internal SearchGifsSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SearchGifsFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FoundGifs> { }
+            internal sealed class SearchGifsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SearchGifsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SearchGifsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FoundGifs> { }
             internal sealed class blg : global::MtProto.Client.Client.SerializeParams { internal blg(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
             internal sealed class blh : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.SavedGifs> { }
             internal sealed class blj : global::MtProto.Client.Client.SerializeParams { internal blj(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
             internal sealed class blk : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.SavedGifs> { }
-            internal sealed class blm : global::MtProto.Client.Client.SerializeParams { internal blm(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bln : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class blp : global::MtProto.Client.Client.SerializeParams { internal blp(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class blq : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bls : global::MtProto.Client.Client.SerializeParams { internal bls(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class blt : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.BotResults> { }
-            internal sealed class blv : global::MtProto.Client.Client.SerializeParams { internal blv(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class blw : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.BotResults> { }
-            internal sealed class bly : global::MtProto.Client.Client.SerializeParams { internal bly(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class blz : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bmb : global::MtProto.Client.Client.SerializeParams { internal bmb(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bmc : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bme : global::MtProto.Client.Client.SerializeParams { internal bme(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bmh : global::MtProto.Client.Client.SerializeParams { internal bmh(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bmk : global::MtProto.Client.Client.SerializeParams { internal bmk(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bml : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.MessageEditData> { }
-            internal sealed class bmn : global::MtProto.Client.Client.SerializeParams { internal bmn(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bmo : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.MessageEditData> { }
-            internal sealed class bmq : global::MtProto.Client.Client.SerializeParams { internal bmq(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bmt : global::MtProto.Client.Client.SerializeParams { internal bmt(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bmw : global::MtProto.Client.Client.SerializeParams { internal bmw(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bmx : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bmz : global::MtProto.Client.Client.SerializeParams { internal bmz(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bna : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bnc : global::MtProto.Client.Client.SerializeParams { internal bnc(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bnd : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.BotCallbackAnswer> { }
-            internal sealed class bnf : global::MtProto.Client.Client.SerializeParams { internal bnf(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bng : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.BotCallbackAnswer> { }
-            internal sealed class bni : global::MtProto.Client.Client.SerializeParams { internal bni(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bnj : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
-            internal sealed class bnl : global::MtProto.Client.Client.SerializeParams { internal bnl(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bnm : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class SaveGifSerializer : global::MtProto.Client.Client.SerializeParams { internal SaveGifSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SaveGifFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class SaveGifRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SaveGifRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SaveGifRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class GetInlineBotResultsSerializer : global::MtProto.Client.Client.SerializeParams { internal GetInlineBotResultsSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetInlineBotResultsFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.BotResults> { }
+            internal sealed class GetInlineBotResultsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetInlineBotResultsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetInlineBotResultsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.BotResults> { }
+            internal sealed class SetInlineBotResultsSerializer : global::MtProto.Client.Client.SerializeParams { internal SetInlineBotResultsSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SetInlineBotResultsFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class SetInlineBotResultsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SetInlineBotResultsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SetInlineBotResultsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class SendInlineBotResultSerializer : global::MtProto.Client.Client.SerializeParams { internal SendInlineBotResultSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SendInlineBotResultRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SendInlineBotResultRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetMessageEditDataSerializer : global::MtProto.Client.Client.SerializeParams { internal GetMessageEditDataSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetMessageEditDataFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.MessageEditData> { }
+            internal sealed class GetMessageEditDataRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetMessageEditDataRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetMessageEditDataRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.MessageEditData> { }
+            internal sealed class EditMessageSerializer : global::MtProto.Client.Client.SerializeParams { internal EditMessageSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class EditMessageRawSerializer : global::MtProto.Client.Client.SerializeParams { internal EditMessageRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class EditInlineBotMessageSerializer : global::MtProto.Client.Client.SerializeParams { internal EditInlineBotMessageSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class EditInlineBotMessageFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class EditInlineBotMessageRawSerializer : global::MtProto.Client.Client.SerializeParams { internal EditInlineBotMessageRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class EditInlineBotMessageRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class GetBotCallbackAnswerSerializer : global::MtProto.Client.Client.SerializeParams { internal GetBotCallbackAnswerSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetBotCallbackAnswerFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.BotCallbackAnswer> { }
+            internal sealed class GetBotCallbackAnswerRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetBotCallbackAnswerRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetBotCallbackAnswerRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.BotCallbackAnswer> { }
+            internal sealed class SetBotCallbackAnswerSerializer : global::MtProto.Client.Client.SerializeParams { internal SetBotCallbackAnswerSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SetBotCallbackAnswerFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class SetBotCallbackAnswerRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SetBotCallbackAnswerRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SetBotCallbackAnswerRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
             internal sealed class bnn : global::MtProto.Client.Client.PassError { }
-            internal sealed class bno : global::MtProto.Client.Client.SerializeParams { internal bno(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bnp : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.PeerDialogs> { }
+            internal sealed class GetPeerDialogsSerializer : global::MtProto.Client.Client.SerializeParams { internal GetPeerDialogsSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetPeerDialogsFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.PeerDialogs> { }
             internal sealed class bnq : global::MtProto.Client.Client.PassError { }
-            internal sealed class bnr : global::MtProto.Client.Client.SerializeParams { internal bnr(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bns : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.PeerDialogs> { }
+            internal sealed class GetPeerDialogsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetPeerDialogsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetPeerDialogsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.PeerDialogs> { }
             internal sealed class bnt : global::MtProto.Client.Client.PassError { }
-            internal sealed class bnu : global::MtProto.Client.Client.SerializeParams { internal bnu(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bnv : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class SaveDraftSerializer : global::MtProto.Client.Client.SerializeParams { internal SaveDraftSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SaveDraftFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
             internal sealed class bnw : global::MtProto.Client.Client.PassError { }
-            internal sealed class bnx : global::MtProto.Client.Client.SerializeParams { internal bnx(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class bny : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
+            internal sealed class SaveDraftRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SaveDraftRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class SaveDraftRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
             internal sealed class bnz : global::MtProto.Client.Client.PassError { }
-            internal sealed class bod : global::MtProto.Client.Client.SerializeParams { internal bod(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetAllDraftsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetAllDraftsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
             internal sealed class bof : global::MtProto.Client.Client.PassError { }
-            internal sealed class bog : global::MtProto.Client.Client.SerializeParams { internal bog(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class boh : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FeaturedStickers> { }
+            internal sealed class GetFeaturedStickersSerializer : global::MtProto.Client.Client.SerializeParams { internal GetFeaturedStickersSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetFeaturedStickersFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FeaturedStickers> { }
             internal sealed class boi : global::MtProto.Client.Client.PassError { }
         }
     }

@@ -41,9 +41,9 @@ namespace MtProto.Client
          {
             // This builds its own response and handler objects instead of sharing the ones from
             // getMessagesViews, so each Request gets separate instances.
-            RequestType<TlVector<TlInt32>> response = RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, new bju());
+            RequestType<TlVector<TlInt32>> response = RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, new GetMessagesViewsRawFromBytes());
             
-            return new Request<TlVector<TlInt32>, RequestError>(new bjt(req), 30000, response, new PassError(), false, true, true);
+            return new Request<TlVector<TlInt32>, RequestError>(new GetMessagesViewsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -55,16 +55,16 @@ namespace MtProto.Client
             Messages_EditChatAdmin req = new Messages_EditChatAdmin(chatId, userId, isAdmin);
             // A Bool reply can take any of its constructors, so the whole Bool.constructorsAll set
             // is accepted.
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bjx());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new EditChatAdminFromBytes());
             
-            return new Request<Bool, RequestError>(new bjw(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new EditChatAdminSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> editChatAdminRaw(Messages_EditChatAdmin req)
          {
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bka());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new EditChatAdminRawFromBytes());
             
-            return new Request<Bool, RequestError>(new bjz(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new EditChatAdminRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -79,14 +79,14 @@ namespace MtProto.Client
             // plain success flag.
             RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bkd());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkc(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new MigrateChatSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> migrateChatRaw(Messages_MigrateChat req)
          {
             RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bkg());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bkf(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new MigrateChatRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -104,14 +104,14 @@ namespace MtProto.Client
             // type.
             RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkj());
             
-            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bki(req), 30000, response, new PassError(), false, true, true);
+            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new SearchGlobalSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError> searchGlobalRaw(Messages_SearchGlobal req)
          {
             RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkm());
             
-            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new bkl(req), 30000, response, new PassError(), false, true, true);
+            return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new SearchGlobalRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -123,16 +123,16 @@ namespace MtProto.Client
             // order is passed in the caller's sequence, and the array itself is handed to the
             // constructor. Its contents and its sequence are what get sent.
             Messages_ReorderStickerSets req = new Messages_ReorderStickerSets(masks, order);
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bkp());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new ReorderStickerSetsFromBytes());
             
-            return new Request<Bool, RequestError>(new bko(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new ReorderStickerSetsSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> reorderStickerSetsRaw(Messages_ReorderStickerSets req)
          {
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bks());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new ReorderStickerSetsRawFromBytes());
             
-            return new Request<Bool, RequestError>(new bkr(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new ReorderStickerSetsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -144,16 +144,16 @@ namespace MtProto.Client
             // The sha256 array, size and mimeType go to the constructor as they are, with no
             // length or value checks in this builder.
             Messages_GetDocumentByHash req = new Messages_GetDocumentByHash(sha256, size, mimeType);
-            RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new bkv());
+            RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new GetDocumentByHashFromBytes());
             
-            return new Request<Document, RequestError>(new bku(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Document, RequestError>(new GetDocumentByHashSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Document, RequestError> getDocumentByHashRaw(Messages_GetDocumentByHash req)
          {
-            RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new bky());
+            RequestType<Document> response = RequestType<Document>.NewResponse(Document.constructorsAll, new GetDocumentByHashRawFromBytes());
             
-            return new Request<Document, RequestError>(new bkx(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Document, RequestError>(new GetDocumentByHashRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -163,16 +163,16 @@ namespace MtProto.Client
          public static Request<FoundGifs, RequestError> searchGifs(string q, int offset) 
          {
             Messages_SearchGifs req = new Messages_SearchGifs(q, offset);
-            RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new blb());
+            RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new SearchGifsFromBytes());
             
-            return new Request<FoundGifs, RequestError>(new bla(req), 30000, response, new PassError(), false, true, true);
+            return new Request<FoundGifs, RequestError>(new SearchGifsSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<FoundGifs, RequestError> searchGifsRaw(Messages_SearchGifs req)
          {
-            RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new ble());
+            RequestType<FoundGifs> response = RequestType<FoundGifs>.NewResponse(FoundGifs.constructorsAll, new SearchGifsRawFromBytes());
             
-            return new Request<FoundGifs, RequestError>(new bld(req), 30000, response, new PassError(), false, true, true);
+            return new Request<FoundGifs, RequestError>(new SearchGifsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -203,16 +203,16 @@ namespace MtProto.Client
             // unsave is the scheme's Bool type, not the C# bool, so a Bool value has to be built
             // by the caller.
             Messages_SaveGif req = new Messages_SaveGif(id, unsave);
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bln());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SaveGifFromBytes());
             
-            return new Request<Bool, RequestError>(new blm(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SaveGifSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> saveGifRaw(Messages_SaveGif req)
          {
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new blq());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SaveGifRawFromBytes());
             
-            return new Request<Bool, RequestError>(new blp(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SaveGifRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -224,16 +224,16 @@ namespace MtProto.Client
             // geoPoint is optional. Passing None leaves it unset while bot, peer, query and offset
             // stay required.
             Messages_GetInlineBotResults req = new Messages_GetInlineBotResults(bot, peer, geoPoint, query, offset);
-            RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new blt());
+            RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new GetInlineBotResultsFromBytes());
             
-            return new Request<BotResults, RequestError>(new bls(req), 30000, response, new PassError(), false, true, true);
+            return new Request<BotResults, RequestError>(new GetInlineBotResultsSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<BotResults, RequestError> getInlineBotResultsRaw(Messages_GetInlineBotResults req)
          {
-            RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new blw());
+            RequestType<BotResults> response = RequestType<BotResults>.NewResponse(BotResults.constructorsAll, new GetInlineBotResultsRawFromBytes());
             
-            return new Request<BotResults, RequestError>(new blv(req), 30000, response, new PassError(), false, true, true);
+            return new Request<BotResults, RequestError>(new GetInlineBotResultsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -245,16 +245,16 @@ namespace MtProto.Client
             // The C# keyword private needs the @ prefix to be used as a parameter name. This flag
             // is separate from gallery even though both are plain bools.
             Messages_SetInlineBotResults req = new Messages_SetInlineBotResults(gallery, @private, queryId, results, cacheTime, nextOffset, switchPm);
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new blz());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SetInlineBotResultsFromBytes());
             
-            return new Request<Bool, RequestError>(new bly(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SetInlineBotResultsSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> setInlineBotResultsRaw(Messages_SetInlineBotResults req)
          {
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bmc());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SetInlineBotResultsRawFromBytes());
             
-            return new Request<Bool, RequestError>(new bmb(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SetInlineBotResultsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -269,14 +269,14 @@ namespace MtProto.Client
             Messages_SendInlineBotResult req = new Messages_SendInlineBotResult(silent, background, clearDraft, hideVia, peer, replyToMsgId, randomId, queryId, id, scheduleDate);
             RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmf());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bme(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SendInlineBotResultSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendInlineBotResultRaw(Messages_SendInlineBotResult req)
          {
             RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmi());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmh(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SendInlineBotResultRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -286,16 +286,16 @@ namespace MtProto.Client
          public static Request<MessageEditData, RequestError> getMessageEditData(InputPeer peer, int id) 
          {
             Messages_GetMessageEditData req = new Messages_GetMessageEditData(peer, id);
-            RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new bml());
+            RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new GetMessageEditDataFromBytes());
             
-            return new Request<MessageEditData, RequestError>(new bmk(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MessageEditData, RequestError>(new GetMessageEditDataSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MessageEditData, RequestError> getMessageEditDataRaw(Messages_GetMessageEditData req)
          {
-            RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new bmo());
+            RequestType<MessageEditData> response = RequestType<MessageEditData>.NewResponse(MessageEditData.constructorsAll, new GetMessageEditDataRawFromBytes());
             
-            return new Request<MessageEditData, RequestError>(new bmn(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MessageEditData, RequestError>(new GetMessageEditDataRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -310,14 +310,14 @@ namespace MtProto.Client
             Messages_EditMessage req = new Messages_EditMessage(noWebpage, peer, id, message, media, replyMarkup, entities, scheduleDate);
             RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmr());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmq(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new EditMessageSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editMessageRaw(Messages_EditMessage req)
          {
             RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmu());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bmt(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new EditMessageRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -330,16 +330,16 @@ namespace MtProto.Client
             // instead of peer plus id, and it has no scheduleDate. Its reply is a Bool, not
             // Updates.
             Messages_EditInlineBotMessage req = new Messages_EditInlineBotMessage(noWebpage, id, message, media, replyMarkup, entities);
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bmx());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new EditInlineBotMessageFromBytes());
             
-            return new Request<Bool, RequestError>(new bmw(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new EditInlineBotMessageSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> editInlineBotMessageRaw(Messages_EditInlineBotMessage req)
          {
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bna());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new EditInlineBotMessageRawFromBytes());
             
-            return new Request<Bool, RequestError>(new bmz(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new EditInlineBotMessageRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -351,16 +351,16 @@ namespace MtProto.Client
             // data is an optional byte array. None and an empty array are different values when
             // handed to the constructor.
             Messages_GetBotCallbackAnswer req = new Messages_GetBotCallbackAnswer(game, peer, msgId, data);
-            RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new bnd());
+            RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new GetBotCallbackAnswerFromBytes());
             
-            return new Request<BotCallbackAnswer, RequestError>(new bnc(req), 30000, response, new PassError(), false, true, true);
+            return new Request<BotCallbackAnswer, RequestError>(new GetBotCallbackAnswerSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<BotCallbackAnswer, RequestError> getBotCallbackAnswerRaw(Messages_GetBotCallbackAnswer req)
          {
-            RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new bng());
+            RequestType<BotCallbackAnswer> response = RequestType<BotCallbackAnswer>.NewResponse(BotCallbackAnswer.constructorsAll, new GetBotCallbackAnswerRawFromBytes());
             
-            return new Request<BotCallbackAnswer, RequestError>(new bnf(req), 30000, response, new PassError(), false, true, true);
+            return new Request<BotCallbackAnswer, RequestError>(new GetBotCallbackAnswerRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -372,16 +372,16 @@ namespace MtProto.Client
             // message and url are both optional, while cacheTime is always passed, even when it is
             // zero.
             Messages_SetBotCallbackAnswer req = new Messages_SetBotCallbackAnswer(alert, queryId, message, url, cacheTime);
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnj());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SetBotCallbackAnswerFromBytes());
             
-            return new Request<Bool, RequestError>(new bni(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SetBotCallbackAnswerSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> setBotCallbackAnswerRaw(Messages_SetBotCallbackAnswer req)
          {
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnm());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SetBotCallbackAnswerRawFromBytes());
             
-            return new Request<Bool, RequestError>(new bnl(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SetBotCallbackAnswerRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -391,16 +391,16 @@ namespace MtProto.Client
          public static Request<PeerDialogs, RequestError> getPeerDialogs(InputDialogPeer[] peers) 
          {
             Messages_GetPeerDialogs req = new Messages_GetPeerDialogs(peers);
-            RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new bnp());
+            RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new GetPeerDialogsFromBytes());
             
-            return new Request<PeerDialogs, RequestError>(new bno(req), 30000, response, new PassError(), false, true, true);
+            return new Request<PeerDialogs, RequestError>(new GetPeerDialogsSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<PeerDialogs, RequestError> getPeerDialogsRaw(Messages_GetPeerDialogs req)
          {
-            RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new bns());
+            RequestType<PeerDialogs> response = RequestType<PeerDialogs>.NewResponse(PeerDialogs.constructorsAll, new GetPeerDialogsRawFromBytes());
             
-            return new Request<PeerDialogs, RequestError>(new bnr(req), 30000, response, new PassError(), false, true, true);
+            return new Request<PeerDialogs, RequestError>(new GetPeerDialogsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -412,16 +412,16 @@ namespace MtProto.Client
             // The constructor order is noWebpage, replyToMsgId, peer, message, entities, with
             // replyToMsgId ahead of peer. Keep this order in step with the signature.
             Messages_SaveDraft req = new Messages_SaveDraft(noWebpage, replyToMsgId, peer, message, entities);
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bnv());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SaveDraftFromBytes());
             
-            return new Request<Bool, RequestError>(new bnu(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SaveDraftSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<Bool, RequestError> saveDraftRaw(Messages_SaveDraft req)
          {
-            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new bny());
+            RequestType<Bool> response = RequestType<Bool>.NewResponse(Bool.constructorsAll, new SaveDraftRawFromBytes());
             
-            return new Request<Bool, RequestError>(new bnx(req), 30000, response, new PassError(), false, true, true);
+            return new Request<Bool, RequestError>(new SaveDraftRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -443,7 +443,7 @@ namespace MtProto.Client
          {
             RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new boe());
             
-            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new bod(req), 30000, response, new PassError(), false, true, true);
+            return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new GetAllDraftsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -453,9 +453,9 @@ namespace MtProto.Client
          public static Request<FeaturedStickers, RequestError> getFeaturedStickers(int hash) 
          {
             Messages_GetFeaturedStickers req = new Messages_GetFeaturedStickers(hash);
-            RequestType<FeaturedStickers> response = RequestType<FeaturedStickers>.NewResponse(FeaturedStickers.constructorsAll, new boh());
+            RequestType<FeaturedStickers> response = RequestType<FeaturedStickers>.NewResponse(FeaturedStickers.constructorsAll, new GetFeaturedStickersFromBytes());
             
-            return new Request<FeaturedStickers, RequestError>(new bog(req), 30000, response, new PassError(), false, true, true);
+            return new Request<FeaturedStickers, RequestError>(new GetFeaturedStickersSerializer(req), 30000, response, new PassError(), false, true, true);
          }
       }
    }
