@@ -478,10 +478,10 @@ namespace MtProto
                 /// result has to be read as a general update set.
                 /// </summary>
                 [Serializable]
-                internal sealed class bmu : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+                internal sealed class EditMessageRawFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
-                    internal bmu()
+                    internal EditMessageRawFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
@@ -522,10 +522,10 @@ namespace MtProto
                 /// This decoder reads the Updates reply for the second import path.
                 /// </summary>
                 [Serializable]
-                internal sealed class boe : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+                internal sealed class GetAllDraftsRawFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
                 {
                     [DebuggerNonUserCode()]
-                    internal boe()
+                    internal GetAllDraftsRawFromBytes()
                     {
                     }
                     public override MtProto.Api.Scheme.Common.Updates Invoke(ArraySegment<byte> msg)
@@ -911,10 +911,10 @@ namespace MtProto
                 /// hidden from the debugger.
                 /// </summary>
                 [Serializable]
-                internal sealed class bjq : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
+                internal sealed class GetMessagesViewsSerializer : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.Unit, Client.SerializedType>
                 {
                     [DebuggerNonUserCode()]
-                    internal bjq(Params.Messages_GetMessagesViews obj)
+                    internal GetMessagesViewsSerializer(Params.Messages_GetMessagesViews obj)
                     {
                         this.obj = obj;
                     }
@@ -923,14 +923,14 @@ namespace MtProto
                     public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
                 }
                 [Serializable]
-                internal sealed partial class bjr : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, TlVector<Types.TlInt32>>
+                internal sealed partial class GetMessagesViewsFromBytes : Microsoft.FSharp.Core.FSharpFunc<ArraySegment<byte>, TlVector<Types.TlInt32>>
                 {
                     /// <summary>
                     /// This decoder produces a vector of 32-bit integers for the view counts. The
                     /// order and length of that vector are whatever the reply encodes.
                     /// </summary>
                     [DebuggerNonUserCode()]
-                    internal bjr()
+                    internal GetMessagesViewsFromBytes()
                     {
                     }
                 }

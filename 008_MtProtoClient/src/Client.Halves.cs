@@ -18,7 +18,7 @@ namespace MtProto.Client
     {
         public static partial class Messages
         {
-            internal sealed partial class bjr
+            internal sealed partial class GetMessagesViewsFromBytes
             {
                 public override MtProto.Api.Core.TlVector<MtProto.Api.Types.TlInt32> Invoke(ArraySegment<byte> msg) => MtProto.Api.Core.Tl.decodeVector<MtProto.Api.Types.TlInt32>(msg);
             }

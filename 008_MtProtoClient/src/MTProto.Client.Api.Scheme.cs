@@ -807,9 +807,9 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(obj);
       }
       [global::System.Serializable]
-      internal sealed class @bkd : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed class @MigrateChatFromBytes : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal bkd()
+        internal MigrateChatFromBytes()
         {
         }
         /// <summary>
@@ -848,12 +848,12 @@ namespace MtProto.Client {
           public override SerializedType Invoke(Microsoft.FSharp.Core.Unit _) => SerializedType.NewLib(req);
       }
       [global::System.Serializable]
-      internal sealed partial class @bkg : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
+      internal sealed partial class @MigrateChatRawFromBytes : global::Microsoft.FSharp.Core.FSharpFunc<global::System.ArraySegment<byte>, global::MtProto.Api.Scheme.Common.Updates> {
         /// <summary>
         /// Takes no arguments; it keeps no state of its own.
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCode]
-        internal bkg()
+        internal MigrateChatRawFromBytes()
         {
         }
           public override MtProto.Api.Scheme.Common.Updates Invoke(System.ArraySegment<byte> msg) => MtProto.Api.Scheme.Common.Updates.decode(msg);

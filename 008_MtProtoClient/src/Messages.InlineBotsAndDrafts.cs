@@ -25,12 +25,12 @@ namespace MtProto.Client
             Messages_GetMessagesViews req = new Messages_GetMessagesViews(peer, id, increment);
             // The reply is read as a vector, so the response uses the vector constructor set
             // rather than the constructor set of TlInt32.
-            RequestType<TlVector<TlInt32>> response = RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, new bjr());
+            RequestType<TlVector<TlInt32>> response = RequestType<TlVector<TlInt32>>.NewResponse(TypeConstructors.tlVectorSet, new GetMessagesViewsFromBytes());
             
             // Every builder in this class passes 30000 and the flags false, true, true in this
             // order. Change them here and in the matching Raw method together, or the two entry
             // points of one call will act differently.
-            return new Request<TlVector<TlInt32>, RequestError>(new bjq(req), 30000, response, new PassError(), false, true, true);
+            return new Request<TlVector<TlInt32>, RequestError>(new GetMessagesViewsSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
@@ -77,14 +77,14 @@ namespace MtProto.Client
             Messages_MigrateChat req = new Messages_MigrateChat(chatId);
             // The reply is read as Updates, so the caller gets update objects here rather than a
             // plain success flag.
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bkd());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new MigrateChatFromBytes());
             
             return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new MigrateChatSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> migrateChatRaw(Messages_MigrateChat req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bkg());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new MigrateChatRawFromBytes());
             
             return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new MigrateChatRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
@@ -267,14 +267,14 @@ namespace MtProto.Client
             // type, swapping any two of them still compiles, so keep the argument order in step
             // with the constructor.
             Messages_SendInlineBotResult req = new Messages_SendInlineBotResult(silent, background, clearDraft, hideVia, peer, replyToMsgId, randomId, queryId, id, scheduleDate);
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmf());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new SendInlineBotResultFromBytes());
             
             return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SendInlineBotResultSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> sendInlineBotResultRaw(Messages_SendInlineBotResult req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmi());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new SendInlineBotResultRawFromBytes());
             
             return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new SendInlineBotResultRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
@@ -308,14 +308,14 @@ namespace MtProto.Client
             // own, so any subset can be given. With all of them set to None, only noWebpage, peer
             // and id are passed.
             Messages_EditMessage req = new Messages_EditMessage(noWebpage, peer, id, message, media, replyMarkup, entities, scheduleDate);
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmr());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new EditMessageFromBytes());
             
             return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new EditMessageSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> editMessageRaw(Messages_EditMessage req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new bmu());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new EditMessageRawFromBytes());
             
             return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new EditMessageRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
@@ -441,7 +441,7 @@ namespace MtProto.Client
          /// </summary>
          public static Request<MtProto.Api.Scheme.Common.Updates, RequestError> getAllDraftsRaw(Messages_GetAllDrafts req)
          {
-            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new boe());
+            RequestType<MtProto.Api.Scheme.Common.Updates> response = RequestType<MtProto.Api.Scheme.Common.Updates>.NewResponse(MtProto.Api.Scheme.Common.Updates.constructorsAll, new GetAllDraftsRawFromBytes());
             
             return new Request<MtProto.Api.Scheme.Common.Updates, RequestError>(new GetAllDraftsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }

@@ -12,7 +12,7 @@ namespace MtProto.Client
     {
         public static partial class Messages
         {
-            internal sealed partial class bmf : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+            internal sealed partial class SendInlineBotResultFromBytes : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
                 /// <summary>
                 /// Decodes the whole reply segment as one Updates value; the segment must start at
@@ -287,9 +287,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class bmi : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+            internal sealed class SendInlineBotResultRawFromBytes : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
-                internal bmi() { }
+                internal SendInlineBotResultRawFromBytes() { }
 
                 /// <summary>
                 /// Changing default restrictions replies with Updates rather than a Bool, unlike
@@ -325,9 +325,9 @@ namespace MtProto.Client
             }
 
             [Serializable]
-            internal sealed class bmr : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
+            internal sealed class EditMessageFromBytes : FSharpFunc<ArraySegment<byte>, MtProto.Api.Scheme.Common.Updates>
             {
-                internal bmr() { }
+                internal EditMessageFromBytes() { }
 
                 /// <summary>
                 /// Mirrors EditChatDefaultBannedRightsDecoder for the same Updates reply.
