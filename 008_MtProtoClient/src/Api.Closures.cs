@@ -343,10 +343,10 @@ namespace MtProto.Client
             internal sealed class SearchGifsFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FoundGifs> { }
             internal sealed class SearchGifsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SearchGifsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
             internal sealed class SearchGifsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.FoundGifs> { }
-            internal sealed class blg : global::MtProto.Client.Client.SerializeParams { internal blg(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class blh : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.SavedGifs> { }
-            internal sealed class blj : global::MtProto.Client.Client.SerializeParams { internal blj(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
-            internal sealed class blk : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.SavedGifs> { }
+            internal sealed class GetSavedGifsSerializer : global::MtProto.Client.Client.SerializeParams { internal GetSavedGifsSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetSavedGifsFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.SavedGifs> { }
+            internal sealed class GetSavedGifsRawSerializer : global::MtProto.Client.Client.SerializeParams { internal GetSavedGifsRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
+            internal sealed class GetSavedGifsRawFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Messages.SavedGifs> { }
             internal sealed class SaveGifSerializer : global::MtProto.Client.Client.SerializeParams { internal SaveGifSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }
             internal sealed class SaveGifFromBytes : global::MtProto.Client.Client.DecodeReply<global::MtProto.Api.Scheme.Common.Bool> { }
             internal sealed class SaveGifRawSerializer : global::MtProto.Client.Client.SerializeParams { internal SaveGifRawSerializer(global::MtProto.Api.Core.ITlObject req) : base(req) { } }

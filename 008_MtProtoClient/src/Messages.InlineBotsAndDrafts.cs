@@ -182,16 +182,16 @@ namespace MtProto.Client
          public static Request<SavedGifs, RequestError> getSavedGifs(int hash) 
          {
             Messages_GetSavedGifs req = new Messages_GetSavedGifs(hash);
-            RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new blh());
+            RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new GetSavedGifsFromBytes());
             
-            return new Request<SavedGifs, RequestError>(new blg(req), 30000, response, new PassError(), false, true, true);
+            return new Request<SavedGifs, RequestError>(new GetSavedGifsSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<SavedGifs, RequestError> getSavedGifsRaw(Messages_GetSavedGifs req)
          {
-            RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new blk());
+            RequestType<SavedGifs> response = RequestType<SavedGifs>.NewResponse(SavedGifs.constructorsAll, new GetSavedGifsRawFromBytes());
             
-            return new Request<SavedGifs, RequestError>(new blj(req), 30000, response, new PassError(), false, true, true);
+            return new Request<SavedGifs, RequestError>(new GetSavedGifsRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          /// <summary>
