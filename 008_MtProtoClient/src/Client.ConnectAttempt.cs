@@ -383,12 +383,12 @@ namespace MtProto.Client
         }
 
         [Serializable]
-        internal sealed class cja : FSharpFunc<int, Unit>
+        internal sealed class SemaphoreCountLogArgument : FSharpFunc<int, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<int, Unit> printer;
 
-            internal cja(FSharpFunc<int, Unit> printer)
+            internal SemaphoreCountLogArgument(FSharpFunc<int, Unit> printer)
             {
                 this.printer = printer;
             }
@@ -403,12 +403,12 @@ namespace MtProto.Client
         /// Curried printer adapter that takes a string first and then an int value.
         /// </summary>
         [Serializable]
-        internal sealed class cjb : FSharpFunc<string, FSharpFunc<int, Unit>>
+        internal sealed class SemaphoreCountLogFormat : FSharpFunc<string, FSharpFunc<int, Unit>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<string, FSharpFunc<int, Unit>> printer;
 
-            internal cjb(FSharpFunc<string, FSharpFunc<int, Unit>> printer)
+            internal SemaphoreCountLogFormat(FSharpFunc<string, FSharpFunc<int, Unit>> printer)
             {
                 this.printer = printer;
             }
@@ -416,7 +416,7 @@ namespace MtProto.Client
             public override FSharpFunc<int, Unit> Invoke(string name)
             {
                 FSharpFunc<int, Unit> next = printer.Invoke(name);
-                return new cja(next);
+                return new SemaphoreCountLogArgument(next);
             }
         }
     }

@@ -377,7 +377,7 @@ public static partial class Client
             int arg20 = x.semaphore.CurrentCount;
 
             FSharpFunc<string, int>.InvokeFast(
-                new cjb(clo2),
+                new SemaphoreCountLogFormat(clo2),
                 x.name,
                 arg20
             );
