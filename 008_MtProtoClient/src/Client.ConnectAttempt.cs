@@ -51,11 +51,11 @@ namespace MtProto.Client
                 }
                 // Delay defers the real connect work until the returned async is started. Building
                 // this value does not touch the network.
-                FSharpAsync<FSharpResult<Unit, Exception>> connect = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<Unit, Exception>>(new cii(x));
-                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder = new cij(connect);
+                FSharpAsync<FSharpResult<Unit, Exception>> connect = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<Unit, Exception>>(new ConnectNoLock(x));
+                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder = new ContinueWithConnect(connect);
                 // Runs the state-change step first, then the connect computation, and yields its
                 // result.
-                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cik(a, binder));
+                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new BindThenConnect(a, binder));
             }
         }
 

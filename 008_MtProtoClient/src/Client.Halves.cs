@@ -256,36 +256,36 @@ namespace MtProto.Client
                 return (Unit)null;
             }));
 
-        internal sealed class clu : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class AbortOnReceiveError : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             readonly MtProtoClient x;
-            internal clu(MtProtoClient x) { this.x = x; }
+            internal AbortOnReceiveError(MtProtoClient x) { this.x = x; }
             public override FSharpAsync<Unit> Invoke(Unit _) => ErrorCall(x);
         }
 
-        internal sealed class cly : FSharpFunc<ArraySegment<byte>, FSharpAsync<Unit>>
+        internal sealed class ReceivedPayloadHandler : FSharpFunc<ArraySegment<byte>, FSharpAsync<Unit>>
         {
             readonly MtProtoClient x; readonly FSharpFunc<Unit, FSharpAsync<Unit>> error;
-            internal cly(MtProtoClient x, FSharpFunc<Unit, FSharpAsync<Unit>> error) { this.x = x; this.error = error; }
+            internal ReceivedPayloadHandler(MtProtoClient x, FSharpFunc<Unit, FSharpAsync<Unit>> error) { this.x = x; this.error = error; }
             public override FSharpAsync<Unit> Invoke(ArraySegment<byte> payload) => ProcessPayload(x, error, payload);
         }
 
-        internal sealed class cma<T> : FSharpFunc<Unit, FSharpAsync<FSharpResult<T, Exception>>>
+        internal sealed class SocketUnavailableResult<T> : FSharpFunc<Unit, FSharpAsync<FSharpResult<T, Exception>>>
         {
             public override FSharpAsync<FSharpResult<T, Exception>> Invoke(Unit _) => SocketUnavailable<T>();
         }
 
-        internal sealed class cmb : FSharpFunc<Socket, Unit>
+        internal sealed class DisposeSocket : FSharpFunc<Socket, Unit>
         {
             public override Unit Invoke(Socket s) => tryDispose(s);
         }
 
-        internal sealed class cmc : FSharpFunc<CancellationTokenSource, Unit>
+        internal sealed class DisposeCancellationSource : FSharpFunc<CancellationTokenSource, Unit>
         {
             public override Unit Invoke(CancellationTokenSource c) => tryDispose(c);
         }
 
-        internal sealed class cmd : FSharpFunc<byte, string>
+        internal sealed class ByteToHex : FSharpFunc<byte, string>
         {
             public override string Invoke(byte b) => b.ToString("x2");
         }
@@ -344,22 +344,22 @@ namespace MtProto.Client
             public override FSharpFunc<bool, Unit> Invoke(string s) => f.Invoke(s);
         }
 
-        internal sealed class cii : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class ConnectNoLock : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
-            readonly MtProtoClient x; internal cii(MtProtoClient x) { this.x = x; }
+            readonly MtProtoClient x; internal ConnectNoLock(MtProtoClient x) { this.x = x; }
             public override FSharpAsync<FSharpResult<Unit, Exception>> Invoke(Unit _) => x.ConnectNoLockAsync();
         }
 
-        internal sealed class cij : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class ContinueWithConnect : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
-            readonly FSharpAsync<FSharpResult<Unit, Exception>> c; internal cij(FSharpAsync<FSharpResult<Unit, Exception>> c) { this.c = c; }
+            readonly FSharpAsync<FSharpResult<Unit, Exception>> c; internal ContinueWithConnect(FSharpAsync<FSharpResult<Unit, Exception>> c) { this.c = c; }
             public override FSharpAsync<FSharpResult<Unit, Exception>> Invoke(Unit _) => c;
         }
 
-        internal sealed class cik : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
+        internal sealed class BindThenConnect : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
         {
             readonly FSharpAsync<Unit> a; readonly FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> b;
-            internal cik(FSharpAsync<Unit> a, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> b) { this.a = a; this.b = b; }
+            internal BindThenConnect(FSharpAsync<Unit> a, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> b) { this.a = a; this.b = b; }
             public override AsyncReturn Invoke(AsyncActivation<FSharpResult<Unit, Exception>> ctxt) => AsyncPrimitives.Bind(ctxt, a, b);
         }
 

@@ -28,7 +28,7 @@ namespace MtProto.Client
           LanguagePrimitives.IntrinsicFunctions.FailInit();
         }
         Log.kprintf<FSharpFunc<string, Unit>>("MtProto/Client", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("(%s) Begin receiving loop..."), Log.LogType.Trace).Invoke(name);
-        FSharpFunc<Unit, FSharpAsync<Unit>> restart = new clu(this);
+        FSharpFunc<Unit, FSharpAsync<Unit>> restart = new AbortOnReceiveError(this);
         // The socket is read once. With no socket, a delayed async is returned in place of a
         // receive loop.
         FSharpOption<Socket> current = client.Socket;
@@ -41,11 +41,11 @@ namespace MtProto.Client
           {
             return ExtraTopLevelOperators.DefaultAsyncBuilder.Return(FSharpResult<TResult, Exception>.NewError(new InvalidOperationException("already receiving on this socket")));
           }
-          // restart is handed to cly so the receive loop can call back into this client.
+          // restart is handed to ReceivedPayloadHandler so the receive loop can call back into this client.
           // When the loop ends (the server closed the socket) and that socket is still ours, the
           // connection is Disconnected (StateStream tells the wrapper) and its requests fail now. The
           // socket stays in place: the wrapper tells a superseded connect attempt by its socket.
-          return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Transport.Abridged.startReceivingAsync<TResult>(new cly(this, restart), ct, socket),
+          return ExtraTopLevelOperators.DefaultAsyncBuilder.Bind(Transport.Abridged.startReceivingAsync<TResult>(new ReceivedPayloadHandler(this, restart), ct, socket),
             FuncConvert.FromFunc<FSharpResult<TResult, Exception>, FSharpAsync<FSharpResult<TResult, Exception>>>(r =>
             {
               Interlocked.CompareExchange(ref receivingOn, null, socket);
@@ -55,7 +55,7 @@ namespace MtProto.Client
         }
         else
         {
-          return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<TResult, Exception>>(new cma<TResult>());
+          return ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<TResult, Exception>>(new SocketUnavailableResult<TResult>());
         }
       }
 
@@ -74,7 +74,7 @@ namespace MtProto.Client
           ((IDisposable)client.SendQueueMailbox).Dispose();
           try
           {
-            OptionModule.Iterate<Socket>(new cmb(), socket);
+            OptionModule.Iterate<Socket>(new DisposeSocket(), socket);
             // Clearing the field lets a later recreateSocket skip teardown of the disposed socket.
             socket = null;
           }
@@ -183,7 +183,7 @@ namespace MtProto.Client
         {
           // The field is cleared even when iterating fails. Because errors are swallowed,
           // startCheckAlive can always go on to create a new source.
-          OptionModule.Iterate<CancellationTokenSource>(new cmc(), checkAliveToken);
+          OptionModule.Iterate<CancellationTokenSource>(new DisposeCancellationSource(), checkAliveToken);
           checkAliveToken = null;
         }
         catch (Exception)
@@ -200,7 +200,7 @@ namespace MtProto.Client
         {
           FSharpFunc<string, Unit> _ = Log.kprintf<FSharpFunc<string, Unit>>("MtProto/Client", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("AuthId: %s"), Log.LogType.Trace);
           IEnumerable<byte> enumerable = this.AuthId;
-          IEnumerable<string> parts = SeqModule.Map<byte, string>(new cmd(), enumerable);
+          IEnumerable<string> parts = SeqModule.Map<byte, string>(new ByteToHex(), enumerable);
           _.Invoke(string.Join(string.Empty, parts));
         }
         // Stopping first means a client runs at most one check loop. Otherwise the old token
