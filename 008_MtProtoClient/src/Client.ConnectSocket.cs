@@ -12,7 +12,7 @@ namespace MtProto.Client
 {
     public static partial class Client
     {
-        internal sealed partial class cdv : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed partial class CheckSocketAlive : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
             public override FSharpAsync<FSharpResult<Unit, Exception>> Invoke(Unit _arg20)
             {
@@ -43,7 +43,7 @@ namespace MtProto.Client
                 }
                 bool connected = check1;
                 FSharpFunc<string, FSharpFunc<bool, Unit>> logConnected = Log.kprintf<FSharpFunc<string, FSharpFunc<bool, Unit>>>("MtProto/Client", new PrintfFormat<FSharpFunc<string, FSharpFunc<bool, Unit>>, Unit, string, Unit, Tuple<string, bool>>("(%s) Is socket connected? %b"), Log.LogType.Trace);
-                FSharpFunc<string, bool>.InvokeFast<Unit>(new cds(logConnected), x.name, connected);
+                FSharpFunc<string, bool>.InvokeFast<Unit>(new SocketConnectedLogFormat(logConnected), x.name, connected);
                 FSharpResult<Unit, Exception> caseValue;
                 // This check runs only after the marker send has completed, so a server that drops
                 // the connection on receiving the start byte is caught here.
@@ -59,7 +59,7 @@ namespace MtProto.Client
                     x.startCheckAlive();
                     // Unit is represented as null, so NewOk(null) is the plain success value.
                     caseValue = FSharpResult<Unit, Exception>.NewOk(null);
-                    return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cdt(caseValue));
+                    return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new ReturnConnected(caseValue));
                 }
                 else
                 {
@@ -69,13 +69,13 @@ namespace MtProto.Client
                     // This fixed error replaces the DisconnectNoLock result, so the caller always
                     // sees "Unable to connect" for a dead socket.
                     caseValue = FSharpResult<Unit, Exception>.NewError(new Exception("Unable to connect"));
-                    return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cdu(caseValue));
+                    return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new ReturnConnectFailed(caseValue));
                 }
             }
         }
 
         /// <summary>
-        /// Runs the marker send, then the liveness check in cdv.
+        /// Runs the marker send, then the liveness check in CheckSocketAlive.
         /// </summary>
         [Serializable]
         internal sealed class cdw : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
@@ -112,7 +112,7 @@ namespace MtProto.Client
                 Log.kprintf<FSharpFunc<string, Unit>>("MtProto/Client", new PrintfFormat<FSharpFunc<string, Unit>, Unit, string, Unit, string>("(%s) Send marker to socket"), Log.LogType.Trace).Invoke(x.name);
                 // Sends the single start byte, 239, before any other data goes on this socket.
                 FSharpAsync<Unit> computation = Transport.sendAsync(new ArraySegment<byte>(new byte[] { 239 }), s);
-                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder = new cdv(x, s);
+                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder = new CheckSocketAlive(x, s);
                 return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cdw(computation, binder));
             }
         }

@@ -310,10 +310,10 @@ namespace MtProto.Client
         // Connect state machine pieces that no file held.
         internal sealed partial class cim { public MtProtoClient x; }
 
-        internal sealed partial class cdv
+        internal sealed partial class CheckSocketAlive
         {
             public MtProtoClient x; public Socket s;
-            internal cdv(MtProtoClient x, Socket s) { this.x = x; this.s = s; }
+            internal CheckSocketAlive(MtProtoClient x, Socket s) { this.x = x; this.s = s; }
         }
 
         internal sealed partial class RollbackContinuation { public FSharpAsync<FSharpResult<Unit, Exception>> computation2; }
@@ -326,21 +326,21 @@ namespace MtProto.Client
             public override AsyncReturn Invoke(AsyncActivation<T> ctxt) => ctxt.OnSuccess(value);
         }
 
-        internal sealed class cdt : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
+        internal sealed class ReturnConnected : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
         {
-            readonly FSharpResult<Unit, Exception> v; internal cdt(FSharpResult<Unit, Exception> v) { this.v = v; }
+            readonly FSharpResult<Unit, Exception> v; internal ReturnConnected(FSharpResult<Unit, Exception> v) { this.v = v; }
             public override AsyncReturn Invoke(AsyncActivation<FSharpResult<Unit, Exception>> ctxt) => ctxt.OnSuccess(v);
         }
 
-        internal sealed class cdu : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
+        internal sealed class ReturnConnectFailed : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
         {
-            readonly FSharpResult<Unit, Exception> v; internal cdu(FSharpResult<Unit, Exception> v) { this.v = v; }
+            readonly FSharpResult<Unit, Exception> v; internal ReturnConnectFailed(FSharpResult<Unit, Exception> v) { this.v = v; }
             public override AsyncReturn Invoke(AsyncActivation<FSharpResult<Unit, Exception>> ctxt) => ctxt.OnSuccess(v);
         }
 
-        internal sealed class cds : FSharpFunc<string, FSharpFunc<bool, Unit>>
+        internal sealed class SocketConnectedLogFormat : FSharpFunc<string, FSharpFunc<bool, Unit>>
         {
-            readonly FSharpFunc<string, FSharpFunc<bool, Unit>> f; internal cds(FSharpFunc<string, FSharpFunc<bool, Unit>> f) { this.f = f; }
+            readonly FSharpFunc<string, FSharpFunc<bool, Unit>> f; internal SocketConnectedLogFormat(FSharpFunc<string, FSharpFunc<bool, Unit>> f) { this.f = f; }
             public override FSharpFunc<bool, Unit> Invoke(string s) => f.Invoke(s);
         }
 
