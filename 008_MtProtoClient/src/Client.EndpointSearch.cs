@@ -73,16 +73,16 @@ namespace MtProto.Client
                 // fails, the fallback step does nothing.
                 if (loop.contents && result.contents == null && x.RollbackHostname != null)
                 {
-                    FSharpAsync<Unit> attempt = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new chm(x, result, loop));
-                    rollback = AsyncPrimitives.MakeAsync<Unit>(new cho(attempt));
+                    FSharpAsync<Unit> attempt = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new RollbackAttempt(x, result, loop));
+                    rollback = AsyncPrimitives.MakeAsync<Unit>(new IgnoreRollbackErrors(attempt));
                 }
                 else
                 {
                     rollback = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
                 // The final result is built from the shared result cell whether or not the
-                // fallback ran, so every path ends in chy.
-                FSharpAsync<ConnectResult> finish = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<ConnectResult>(new chy(x, result));
+                // fallback ran, so every path ends in EndpointSearchResult.
+                FSharpAsync<ConnectResult> finish = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<ConnectResult>(new EndpointSearchResult(x, result));
                 // The fallback step runs to completion before the final result step starts.
                 return AsyncPrimitives.MakeAsync<ConnectResult>(new RollbackBind(rollback, new RollbackContinuation(finish)));
             }
@@ -146,8 +146,8 @@ namespace MtProto.Client
                 // gets the same result and loop cells. A successful attempt can therefore stop
                 // later endpoints from being tried and block the fallback.
                 FSharpAsync<Unit> attempts = ExtraTopLevelOperators.DefaultAsyncBuilder.While(
-                    new cgx(loop, enumerator),
-                    ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new cha(x, result, loop, enumerator)));
+                    new EndpointLoopCondition(loop, enumerator),
+                    ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new TryNextEndpoint(x, result, loop, enumerator)));
                 // Delay defers the fallback check until all endpoint attempts are done, so it sees
                 // their final flag and result.
                 FSharpAsync<ConnectResult> rollback = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<ConnectResult>(new RollbackStep(x, result, loop));
@@ -170,9 +170,9 @@ namespace MtProto.Client
 
             public override FSharpAsync<ConnectResult> Invoke(Unit unitVar)
             {
-                // cgw builds a fresh endpoint sequence from the client each time the search runs,
+                // KnownEndpoints builds a fresh endpoint sequence from the client each time the search runs,
                 // so its contents reflect the client's state at that moment.
-                IEnumerable<Tuple<IPEndPoint, int>> knownEndpoints = new cgw(x, 0, null);
+                IEnumerable<Tuple<IPEndPoint, int>> knownEndpoints = new KnownEndpoints(x, 0, null);
                 // The result cell starts as None, which the fallback step reads as no endpoint
                 // having answered.
                 FSharpRef<EndpointAttempt> result = new FSharpRef<EndpointAttempt>(null);
@@ -238,7 +238,7 @@ namespace MtProto.Client
             {
                 bool mediaOnly = x.MediaOnly;
                 DcOptionToEndPoint toEndpoint = new DcOptionToEndPoint();
-                FSharpOption<DcOption[]> configured = OptionModule.Map<Config, DcOption[]>(new cgs(), x.Config);
+                FSharpOption<DcOption[]> configured = OptionModule.Map<Config, DcOption[]>(new ConfigDcOptions(), x.Config);
                 // A missing Config gives an empty option array, so the endpoint sequence is empty,
                 // not null.
                 DcOption[] dcOptions = OptionModule.DefaultValue<DcOption[]>(new DcOption[0], configured);
@@ -246,17 +246,17 @@ namespace MtProto.Client
                 // maps to None are dropped.
                 IEnumerable<Tuple<IPEndPoint, int>> endpoints = SeqModule.Choose<DcOption, Tuple<IPEndPoint, int>>(
                     toEndpoint,
-                    SeqModule.Filter<DcOption>(new cgt(mediaOnly), dcOptions));
+                    SeqModule.Filter<DcOption>(new MatchesMediaOnly(mediaOnly), dcOptions));
 
                 // CurrentDcId of -1 means no data center has been chosen yet; only then is it set
                 // from the filtered endpoints, so a later reconnect keeps the id picked earlier.
                 if (x.CurrentDcId == -1)
                 {
-                    // If no filtered endpoint passes the cgv test, the id stays -1, so the next
+                    // If no filtered endpoint passes the IsClientEndpoint test, the id stays -1, so the next
                     // connect runs this search again.
                     x.CurrentDcId = OptionModule.DefaultValue<int>(-1,
-                        OptionModule.Map<Tuple<IPEndPoint, int>, int>(new cgu(),
-                            SeqModule.TryFind<Tuple<IPEndPoint, int>>(new cgv(x), endpoints)));
+                        OptionModule.Map<Tuple<IPEndPoint, int>, int>(new EndpointDcId(),
+                            SeqModule.TryFind<Tuple<IPEndPoint, int>>(new IsClientEndpoint(x), endpoints)));
                     // PreviousDcId starts equal to the first chosen id, so the two match until
                     // something else changes CurrentDcId.
                     x.PreviousDcId = x.CurrentDcId;

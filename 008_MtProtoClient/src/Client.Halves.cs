@@ -443,17 +443,17 @@ namespace MtProto.Client
 
 
         // The endpoint search of the connect (Client.EndpointSearch.cs).
-        internal sealed class cgx : FSharpFunc<Unit, bool>
+        internal sealed class EndpointLoopCondition : FSharpFunc<Unit, bool>
         {
             readonly FSharpRef<bool> loop; readonly IEnumerator<Tuple<IPEndPoint, int>> e;
-            internal cgx(FSharpRef<bool> loop, IEnumerator<Tuple<IPEndPoint, int>> e) { this.loop = loop; this.e = e; }
+            internal EndpointLoopCondition(FSharpRef<bool> loop, IEnumerator<Tuple<IPEndPoint, int>> e) { this.loop = loop; this.e = e; }
             public override bool Invoke(Unit _) => loop.contents && e.MoveNext();
         }
 
-        internal sealed class cha : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class TryNextEndpoint : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             readonly MtProtoClient x; readonly FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result; readonly FSharpRef<bool> loop; readonly IEnumerator<Tuple<IPEndPoint, int>> e;
-            internal cha(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result, FSharpRef<bool> loop, IEnumerator<Tuple<IPEndPoint, int>> e) { this.x = x; this.result = result; this.loop = loop; this.e = e; }
+            internal TryNextEndpoint(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result, FSharpRef<bool> loop, IEnumerator<Tuple<IPEndPoint, int>> e) { this.x = x; this.result = result; this.loop = loop; this.e = e; }
             public override FSharpAsync<Unit> Invoke(Unit _)
             {
                 var ep = e.Current;
@@ -467,48 +467,48 @@ namespace MtProto.Client
         }
 
         /// <summary>The endpoints to try: the configured one of the client.</summary>
-        internal sealed class cgw : IEnumerable<Tuple<IPEndPoint, int>>
+        internal sealed class KnownEndpoints : IEnumerable<Tuple<IPEndPoint, int>>
         {
             readonly MtProtoClient x;
-            internal cgw(MtProtoClient x, int state, object current) { this.x = x; }
+            internal KnownEndpoints(MtProtoClient x, int state, object current) { this.x = x; }
             public IEnumerator<Tuple<IPEndPoint, int>> GetEnumerator() { yield return Tuple.Create(x.EndPoint, x.CurrentDcId); }
             System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         }
 
-        internal sealed class cgs : FSharpFunc<Config, DcOption[]> { public override DcOption[] Invoke(Config c) => c.DcOptions; }
+        internal sealed class ConfigDcOptions : FSharpFunc<Config, DcOption[]> { public override DcOption[] Invoke(Config c) => c.DcOptions; }
 
-        internal sealed class cgt : FSharpFunc<DcOption, bool>
+        internal sealed class MatchesMediaOnly : FSharpFunc<DcOption, bool>
         {
-            readonly bool mediaOnly; internal cgt(bool mediaOnly) { this.mediaOnly = mediaOnly; }
+            readonly bool mediaOnly; internal MatchesMediaOnly(bool mediaOnly) { this.mediaOnly = mediaOnly; }
             public override bool Invoke(DcOption o) => o.MediaOnly == mediaOnly;
         }
 
-        internal sealed class cgu : FSharpFunc<Tuple<IPEndPoint, int>, int> { public override int Invoke(Tuple<IPEndPoint, int> t) => t.Item2; }
+        internal sealed class EndpointDcId : FSharpFunc<Tuple<IPEndPoint, int>, int> { public override int Invoke(Tuple<IPEndPoint, int> t) => t.Item2; }
 
-        internal sealed class cgv : FSharpFunc<Tuple<IPEndPoint, int>, bool>
+        internal sealed class IsClientEndpoint : FSharpFunc<Tuple<IPEndPoint, int>, bool>
         {
-            readonly MtProtoClient x; internal cgv(MtProtoClient x) { this.x = x; }
+            readonly MtProtoClient x; internal IsClientEndpoint(MtProtoClient x) { this.x = x; }
             public override bool Invoke(Tuple<IPEndPoint, int> t) => t.Item1.Equals(x.EndPoint);
         }
 
         /// <summary>The fallback host is not tried again here; the search result stands.</summary>
-        internal sealed class chm : FSharpFunc<Unit, FSharpAsync<Unit>>
+        internal sealed class RollbackAttempt : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            internal chm(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result, FSharpRef<bool> loop) { }
+            internal RollbackAttempt(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result, FSharpRef<bool> loop) { }
             public override FSharpAsync<Unit> Invoke(Unit _) => ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
         }
 
-        internal sealed class cho : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
+        internal sealed class IgnoreRollbackErrors : FSharpFunc<AsyncActivation<Unit>, AsyncReturn>
         {
-            readonly FSharpAsync<Unit> attempt; internal cho(FSharpAsync<Unit> attempt) { this.attempt = attempt; }
+            readonly FSharpAsync<Unit> attempt; internal IgnoreRollbackErrors(FSharpAsync<Unit> attempt) { this.attempt = attempt; }
             public override AsyncReturn Invoke(AsyncActivation<Unit> ctxt) =>
                 AsyncPrimitives.TryWith(ctxt, attempt, FuncConvert.FromFunc<Exception, FSharpOption<FSharpAsync<Unit>>>(e => FSharpOption<FSharpAsync<Unit>>.Some(ExtraTopLevelOperators.DefaultAsyncBuilder.Zero())));
         }
 
-        internal sealed class chy : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class EndpointSearchResult : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
             readonly FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result;
-            internal chy(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result) { this.result = result; }
+            internal EndpointSearchResult(MtProtoClient x, FSharpRef<FSharpOption<Tuple<FSharpResult<Unit, Exception>, IPEndPoint, int>>> result) { this.result = result; }
             public override FSharpAsync<FSharpResult<Unit, Exception>> Invoke(Unit _) =>
                 ExtraTopLevelOperators.DefaultAsyncBuilder.Return(result.contents != null ? result.contents.Value.Item1 : FSharpResult<Unit, Exception>.NewError(new Exception("No endpoint to connect to")));
         }
