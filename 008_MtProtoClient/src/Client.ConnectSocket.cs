@@ -78,14 +78,14 @@ namespace MtProto.Client
         /// Runs the marker send, then the liveness check in CheckSocketAlive.
         /// </summary>
         [Serializable]
-        internal sealed class cdw : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
+        internal sealed class BindMarkerSend : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder;
             [DebuggerNonUserCode]
-            internal cdw(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder)
+            internal BindMarkerSend(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -97,12 +97,12 @@ namespace MtProto.Client
         }
 
         [Serializable]
-        internal sealed class cdx : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class SendMarker : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
             public MtProtoClient x;
             public Socket s;
             [DebuggerNonUserCode]
-            internal cdx(MtProtoClient x, Socket s)
+            internal SendMarker(MtProtoClient x, Socket s)
             {
                 this.x = x;
                 this.s = s;
@@ -113,22 +113,22 @@ namespace MtProto.Client
                 // Sends the single start byte, 239, before any other data goes on this socket.
                 FSharpAsync<Unit> computation = Transport.sendAsync(new ArraySegment<byte>(new byte[] { 239 }), s);
                 FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder = new CheckSocketAlive(x, s);
-                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cdw(computation, binder));
+                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new BindMarkerSend(computation, binder));
             }
         }
 
         /// <summary>
-        /// Runs the connect, then the marker send in cdx.
+        /// Runs the connect, then the marker send in SendMarker.
         /// </summary>
         [Serializable]
-        internal sealed class cdy : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
+        internal sealed class BindSocketConnect : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder;
             [DebuggerNonUserCode]
-            internal cdy(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder)
+            internal BindSocketConnect(FSharpAsync<Unit> computation, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> binder)
             {
                 this.computation = computation;
                 this.binder = binder;
@@ -140,13 +140,13 @@ namespace MtProto.Client
         }
 
         [Serializable]
-        internal sealed class cdz : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class ConnectThenSendMarker : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
             public MtProtoClient x;
             public IPEndPoint endpoint;
             public Socket s;
             [DebuggerNonUserCode]
-            internal cdz(MtProtoClient x, IPEndPoint endpoint, Socket s)
+            internal ConnectThenSendMarker(MtProtoClient x, IPEndPoint endpoint, Socket s)
             {
                 this.x = x;
                 this.endpoint = endpoint;
@@ -156,8 +156,8 @@ namespace MtProto.Client
             {
                 // 5000 is the connect timeout in milliseconds (five seconds).
                 FSharpAsync<Unit> computation1 = connectSocketAsync(x, 5000, endpoint, s);
-                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2 = new cdx(x, s);
-                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cdy(computation1, part2));
+                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2 = new SendMarker(x, s);
+                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new BindSocketConnect(computation1, part2));
             }
         }
 
@@ -165,11 +165,11 @@ namespace MtProto.Client
         /// Failure handler for the whole connect sequence.
         /// </summary>
         [Serializable]
-        internal sealed class cea : FSharpFunc<Exception, FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>>
+        internal sealed class ConnectEndpointFailureHandler : FSharpFunc<Exception, FSharpOption<FSharpAsync<FSharpResult<Unit, Exception>>>>
         {
             public MtProtoClient x;
             [DebuggerNonUserCode]
-            internal cea(MtProtoClient x)
+            internal ConnectEndpointFailureHandler(MtProtoClient x)
             {
                 this.x = x;
             }
@@ -182,13 +182,13 @@ namespace MtProto.Client
         }
 
         [Serializable]
-        internal sealed class ceb : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
+        internal sealed class TryConnectSequence : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
         {
             public MtProtoClient x;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<FSharpResult<Unit, Exception>> computation;
             [DebuggerNonUserCode]
-            internal ceb(MtProtoClient x, FSharpAsync<FSharpResult<Unit, Exception>> computation)
+            internal TryConnectSequence(MtProtoClient x, FSharpAsync<FSharpResult<Unit, Exception>> computation)
             {
                 this.x = x;
                 this.computation = computation;
@@ -196,18 +196,18 @@ namespace MtProto.Client
             public override AsyncReturn Invoke(AsyncActivation<FSharpResult<Unit, Exception>> ctxt)
             {
                 // Wraps connect, marker send and liveness check, so an exception from any of them
-                // reaches cea.
-                return AsyncPrimitives.TryWith<FSharpResult<Unit, Exception>>(ctxt, computation, new cea(x));
+                // reaches ConnectEndpointFailureHandler.
+                return AsyncPrimitives.TryWith<FSharpResult<Unit, Exception>>(ctxt, computation, new ConnectEndpointFailureHandler(x));
             }
         }
 
         [Serializable]
-        internal sealed class cec : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class RecreateSocketAndConnect : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
             public MtProtoClient x;
             public IPEndPoint endpoint;
             [DebuggerNonUserCode]
-            internal cec(MtProtoClient x, IPEndPoint endpoint)
+            internal RecreateSocketAndConnect(MtProtoClient x, IPEndPoint endpoint)
             {
                 this.x = x;
                 this.endpoint = endpoint;
@@ -222,18 +222,18 @@ namespace MtProto.Client
                 x.socket = null;
                 // Delay defers the connect until this computation runs, so it cannot start before
                 // the socket field is cleared.
-                FSharpAsync<FSharpResult<Unit, Exception>> computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<Unit, Exception>>(new cdz(x, endpoint, s));
-                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new ceb(x, computation));
+                FSharpAsync<FSharpResult<Unit, Exception>> computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<Unit, Exception>>(new ConnectThenSendMarker(x, endpoint, s));
+                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new TryConnectSequence(x, computation));
             }
         }
 
         [Serializable]
-        internal sealed class ced : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class ContinueWithSocketWork : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<FSharpResult<Unit, Exception>> computation2;
             [DebuggerNonUserCode]
-            internal ced(FSharpAsync<FSharpResult<Unit, Exception>> computation2)
+            internal ContinueWithSocketWork(FSharpAsync<FSharpResult<Unit, Exception>> computation2)
             {
                 this.computation2 = computation2;
             }
@@ -244,14 +244,14 @@ namespace MtProto.Client
         }
 
         [Serializable]
-        internal sealed class cee : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
+        internal sealed class BindConnectingState : FSharpFunc<AsyncActivation<FSharpResult<Unit, Exception>>, AsyncReturn>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsync<Unit> computation1;
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2;
             [DebuggerNonUserCode]
-            internal cee(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2)
+            internal BindConnectingState(FSharpAsync<Unit> computation1, FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2)
             {
                 this.computation1 = computation1;
                 this.part2 = part2;
@@ -263,15 +263,15 @@ namespace MtProto.Client
         }
 
         /// <summary>
-        /// Entry step of the connect sequence: set the state, then run the socket work in cec.
+        /// Entry step of the connect sequence: set the state, then run the socket work in RecreateSocketAndConnect.
         /// </summary>
         [Serializable]
-        internal sealed class cef : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
+        internal sealed class ConnectToEndpointStep : FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>>
         {
             public MtProtoClient x;
             public IPEndPoint endpoint;
             [DebuggerNonUserCode]
-            internal cef(MtProtoClient x, IPEndPoint endpoint)
+            internal ConnectToEndpointStep(MtProtoClient x, IPEndPoint endpoint)
             {
                 this.x = x;
                 this.endpoint = endpoint;
@@ -297,11 +297,11 @@ namespace MtProto.Client
                     computation1 = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
 
-                // cec is delayed, so recreating the socket happens after the state has become
+                // RecreateSocketAndConnect is delayed, so recreating the socket happens after the state has become
                 // Connecting.
-                FSharpAsync<FSharpResult<Unit, Exception>> computation2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<Unit, Exception>>(new cec(x, endpoint));
-                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2 = new ced(computation2);
-                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new cee(computation1, part2));
+                FSharpAsync<FSharpResult<Unit, Exception>> computation2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<FSharpResult<Unit, Exception>>(new RecreateSocketAndConnect(x, endpoint));
+                FSharpFunc<Unit, FSharpAsync<FSharpResult<Unit, Exception>>> part2 = new ContinueWithSocketWork(computation2);
+                return AsyncPrimitives.MakeAsync<FSharpResult<Unit, Exception>>(new BindConnectingState(computation1, part2));
             }
         }
 
