@@ -489,10 +489,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class bkj : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
+            internal sealed class SearchGlobalFromBytes : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
             {
                 [DebuggerNonUserCode]
-                internal bkj() { }
+                internal SearchGlobalFromBytes() { }
                 /// <summary>
                 /// Unread mentions come back as a Messages list, the same type used for recent
                 /// locations, so both calls share one result shape.
@@ -525,10 +525,10 @@ namespace MtProto.Client
 
             /// <summary>Decodes the response.</summary>
             [Serializable]
-            internal sealed class bkm : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
+            internal sealed class SearchGlobalRawFromBytes : FSharpFunc<ArraySegment<byte>, Scheme.Messages.Messages>
             {
                 [DebuggerNonUserCode]
-                internal bkm() { }
+                internal SearchGlobalRawFromBytes() { }
                 /// <summary>
                 /// Same Messages decoding as the Obj variant.
                 /// </summary>

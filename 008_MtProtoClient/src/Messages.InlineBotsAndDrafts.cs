@@ -102,14 +102,14 @@ namespace MtProto.Client
             // The result type is written with global:: because the enclosing class is also named
             // Messages. A bare Messages here would refer to this static class, not to the scheme
             // type.
-            RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkj());
+            RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new SearchGlobalFromBytes());
             
             return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new SearchGlobalSerializer(req), 30000, response, new PassError(), false, true, true);
          }
          
          public static Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError> searchGlobalRaw(Messages_SearchGlobal req)
          {
-            RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new bkm());
+            RequestType<global::MtProto.Api.Scheme.Messages.Messages> response = RequestType<global::MtProto.Api.Scheme.Messages.Messages>.NewResponse(global::MtProto.Api.Scheme.Messages.Messages.constructorsAll, new SearchGlobalRawFromBytes());
             
             return new Request<global::MtProto.Api.Scheme.Messages.Messages, RequestError>(new SearchGlobalRawSerializer(req), 30000, response, new PassError(), false, true, true);
          }
