@@ -16,20 +16,6 @@ namespace MtProto.Client
             {
                 public override FSharpAsync<Unit> Invoke(RentedBuffer computedKey)
                 {
-                    // This check runs before the key check. A message from another session goes to
-                    // the foreign-session handler rather than the normal event handler.
-                    if (currentSessionId != sessionId)
-                    {
-                        var log = Log.kprintf<FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, Unit>>>>>(
-                            Tag,
-                            new PrintfFormat<FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, Unit>>>>, Unit, string, Unit, Tuple<long, long, long, long>>(
-                                "Session id does not match (\n                    msgId = %i,\n                    firstSessionMessageId = %i,\n                    currentSessionId = %i\n                    messageSessionId = %i)\n                  "),
-                            Log.LogType.Warn);
-                        FSharpFunc<long, long>.InvokeFast<long, long, Unit>(log, msgId, state.firstMessageId, currentSessionId, sessionId);
-                        return Parse.proc(patternInput_0, sessionId, msgId, payload, null,
-                            foreignSessionHandler<long, FSharpOption<long>, ArraySegment<byte>>(state), state.reconnect);
-                    }
-
                     ArraySegment<byte> expected = computedKey.Segment;
                     // The comparison runs in fixed time, so how long it takes does not depend on
                     // where the first differing byte is.
@@ -43,6 +29,20 @@ namespace MtProto.Client
                         // A wrong message key drops the packet and forces a reconnect. The payload
                         // is never dispatched.
                         return state.reconnect.Invoke(null);
+                    }
+
+                    // This check runs after the key check. A message from another session goes to
+                    // the foreign-session handler rather than the normal event handler.
+                    if (currentSessionId != sessionId)
+                    {
+                        var log = Log.kprintf<FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, Unit>>>>>(
+                            Tag,
+                            new PrintfFormat<FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, FSharpFunc<long, Unit>>>>, Unit, string, Unit, Tuple<long, long, long, long>>(
+                                "Session id does not match (\n                    msgId = %i,\n                    firstSessionMessageId = %i,\n                    currentSessionId = %i\n                    messageSessionId = %i)\n                  "),
+                            Log.LogType.Warn);
+                        FSharpFunc<long, long>.InvokeFast<long, long, Unit>(log, msgId, state.firstMessageId, currentSessionId, sessionId);
+                        return Parse.proc(patternInput_0, sessionId, msgId, payload, null,
+                            foreignSessionHandler<long, FSharpOption<long>, ArraySegment<byte>>(state), state.reconnect);
                     }
 
                     return Parse.proc(patternInput_0, sessionId, msgId, payload, null, state.handleEvent, state.reconnect);

@@ -89,6 +89,8 @@ namespace Messenger.AppTests
                 image.GestureRecognizers.OfType<global::Xamarin.Forms.TapGestureRecognizer>().First().SendTapped(image);
             });
             await Until(() => Views().Contains("SelveliaImageView"), () => app.Screen() + Views(), cts.Token);
+            // Its header shows the photo's size.
+            app.WaitFor($"  {png.Length} B\n");
 
             // The full-screen view closes, then back to the chats list for the next test.
             AppEvents.stream.Pub(AppMessage.NewNavigation(NavigationMessage.CloseHoverPage));

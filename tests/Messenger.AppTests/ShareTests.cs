@@ -77,6 +77,10 @@ namespace Messenger.AppTests
             // The reply takes the chat's notification away.
             for (var until = DateTime.UtcNow.AddSeconds(5); DateTime.UtcNow < until && AndroidNotificationManager.Shown.ContainsKey(shown.Key); Thread.Sleep(100)) { }
             Assert.False(AndroidNotificationManager.Shown.ContainsKey(shown.Key));
+
+            // A pushed pin of a document in a group is told as a file.
+            AppHost.OnMain(() => Start.Host.Push($"{{\"loc_key\":\"PINNED_DOC\",\"loc_args\":[\"Ann Sender\",\"Team\"],\"custom\":{{\"chat_id\":5,\"chat_from_id\":{ann.Id},\"msg_id\":7}}}}"));
+            Assert.Contains(AndroidNotificationManager.Shown.Values, n => n.Text == "Ann Sender pinned a file in the group Team");
         }
     }
 }

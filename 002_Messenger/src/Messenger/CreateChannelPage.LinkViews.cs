@@ -32,9 +32,8 @@ namespace Messenger
             }
             else
             {
-                // Fallback: with no error and no creation in progress, the label shows the
-                // creation-failed text.
-                the_text_below = Resources.CreateChannelPage_CreateLinkError;
+                // Fallback: with no error and no creation in progress, the label is empty.
+                the_text_below = "";
             }
 
             the_text = the_text_below;

@@ -117,7 +117,7 @@ namespace Messenger
                         : media is MediaPage.Media.Gif gif
                             ? OptionModule.DefaultValue(0L, OptionModule.Map<string, long>(new Header.FileSizeOfPath(), Messenger.Shared.Storage.Storage.Gifs.Get(Messenger.Shared.Storage.Hash.document(gif.item.document))))
                             : 0;
-                    return Header.viewMedia(dispatch, message);
+                    return Header.viewMedia(dispatch, message, authorName?.ToString(), Header.fileSize(fileSize));
                 }
 
                 /// <summary>

@@ -135,14 +135,18 @@ namespace Messenger
         {
             public static partial class Header
             {
-                /// <summary>The header over the media: back, the date of the message, share.</summary>
-                public static ViewElement viewMedia(FSharpFunc<Message, Unit> dispatch, DialogMessage message) =>
+                /// <summary>The header over the media: back, the author and the date of the message with the media's size, share.</summary>
+                public static ViewElement viewMedia(FSharpFunc<Message, Unit> dispatch, DialogMessage message, string authorName = null, ViewElement size = null) =>
                     FView.Grid(children: new[]
                     {
                         background.WithAttribute(ViewAttributes.ColumnSpanAttribKey, 3),
                         backButton(dispatch),
-                        FView.Label(text: DateTimeOffset.FromUnixTimeSeconds(message.Date).LocalDateTime.ToString("g"), textColor: Color.White,
-                            verticalOptions: LayoutOptions.Center, column: 1),
+                        FView.StackLayout(verticalOptions: LayoutOptions.Center, column: 1, children: new[]
+                        {
+                            string.IsNullOrEmpty(authorName) ? null : FView.Label(text: authorName, textColor: Color.White),
+                            FView.Label(text: DateTimeOffset.FromUnixTimeSeconds(message.Date).LocalDateTime.ToString("g"), textColor: Color.White),
+                            size,
+                        }.Where(v => v != null).ToArray()),
                         shareButton(dispatch).WithAttribute(ViewAttributes.ColumnAttribKey, 2),
                     }, coldefs: new[] { InputTypes.Dimension.Auto, InputTypes.Dimension.Star, InputTypes.Dimension.Auto });
 

@@ -68,6 +68,7 @@ namespace Fabulous.XamarinForms
         public static readonly AttributeKey<bool> IsTextPredictionEnabledAttribKey = new AttributeKey<bool>("IsTextPredictionEnabled");
         public static readonly AttributeKey<bool> IsVisibleAttribKey = new AttributeKey<bool>("IsVisible");
         public static readonly AttributeKey<Keyboard> KeyboardAttribKey = new AttributeKey<Keyboard>("Keyboard");
+        public static readonly AttributeKey<EventHandler> PageLayoutChangedAttribKey = new AttributeKey<EventHandler>("PageLayoutChanged");
         public static readonly AttributeKey<Rectangle> LayoutBoundsAttribKey = new AttributeKey<Rectangle>("LayoutBounds");
         public static readonly AttributeKey<AbsoluteLayoutFlags> LayoutFlagsAttribKey = new AttributeKey<AbsoluteLayoutFlags>("LayoutFlags");
         public static readonly AttributeKey<LineBreakMode> LineBreakModeAttribKey = new AttributeKey<LineBreakMode>("LineBreakMode");

@@ -75,6 +75,7 @@ namespace Fabulous.XamarinForms
             U.Children(prevOpt, curr, VA.ToolbarItemsAttribKey, target.ToolbarItems);
             U.Event(prevOpt, curr, VA.AppearingAttribKey, h => target.Appearing += h, h => target.Appearing -= h);
             U.Event(prevOpt, curr, VA.DisappearingAttribKey, h => target.Disappearing += h, h => target.Disappearing -= h);
+            U.Event(prevOpt, curr, VA.PageLayoutChangedAttribKey, h => target.LayoutChanged += h, h => target.LayoutChanged -= h);
         }
 
         public static void UpdateContentPage(Prev prevOpt, ViewElement curr, ContentPage target)

@@ -253,8 +253,8 @@ namespace Messenger.ChatPage
 
             public override FSharpAsync<MessageCmdList> Invoke(Unit unit)
             {
-                // The peer lookup is keyed by editMessage.Id as it stands.
-                var peer = StoragePeer.toInputPeerAsync(editMessage.Id);
+                // The peer lookup is keyed by the chat's peer id.
+                var peer = StoragePeer.toInputPeerAsync(model.peerInfo.Id);
                 return AsyncPrimitives.MakeAsync<MessageCmdList>(
                     new PeerBindContinuation(peer, new PeerEditContinuation(model, editMessage)));
             }

@@ -27,7 +27,7 @@ namespace Messenger.ChatPage
 					var peer = selfPeer.Value;
 					var username = peer.Username;
 					var title = peer.Title;
-					// Fullname is used when present. Username is the fallback only when Fullname
+					// Username is used when present. Fullname is the fallback only when Username
 					// is None.
 					var name = OptionModule.DefaultValue(title.Fullname, username);
 					var navigate = Message.NewNavigate(AppPage.NewGroupCallPage(model.chatId, name), false);

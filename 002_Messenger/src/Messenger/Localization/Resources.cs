@@ -214,6 +214,8 @@ namespace Localization
         public static string Notification_Sticker => Get("Notification_Sticker");
         public static string NotificationActionPinnedContact => Get("NotificationActionPinnedContact");
         public static string NotificationActionPinnedContactChannel => Get("NotificationActionPinnedContactChannel");
+        public static string NotificationActionPinnedFile => Get("NotificationActionPinnedFile");
+        public static string NotificationActionPinnedFileChannel => Get("NotificationActionPinnedFileChannel");
         public static string NotificationActionPinnedGame => Get("NotificationActionPinnedGame");
         public static string NotificationActionPinnedGameChannel => Get("NotificationActionPinnedGameChannel");
         public static string NotificationActionPinnedGeo => Get("NotificationActionPinnedGeo");

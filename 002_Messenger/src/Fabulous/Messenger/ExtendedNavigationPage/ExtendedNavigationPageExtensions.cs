@@ -105,6 +105,7 @@ namespace Fabulous.Messenger.ExtendedNavigationPage
             var attribCount = CountSome(
                 onBackButtonPressed, barBackgroundColor, barTextColor, pages, popped, poppedToRoot, pushed,
                 backgroundImage, icon, isBusy, padding, title, toolbarItems, useSafeArea, appearing, disappearing,
+                layoutChanged, backgroundImageSource, iconImageSource,
                 anchorX, anchorY, backgroundColor, flowDirection, height, inputTransparent, isEnabled, isTabStop,
                 isVisible, minimumHeight, minimumWidth, opacity, resources, rotation, rotationX, rotationY,
                 scale, scaleX, scaleY, styles, styleSheets, tabIndex, translationX, translationY, visual, width,
@@ -304,6 +305,15 @@ namespace Fabulous.Messenger.ExtendedNavigationPage
                 var v = new EventHandler((_sender, _args) => callback.Invoke(null));
                 attribBuilder.Add(ViewAttributes.DisappearingAttribKey, v);
             }
+            if (layoutChanged != null)
+            {
+                var callback = layoutChanged.Value;
+                var v = new EventHandler((_sender, _args) => callback.Invoke(null));
+                attribBuilder.Add(ViewAttributes.PageLayoutChangedAttribKey, v);
+            }
+            // An image source option is an image value, an ImageSource or a file path.
+            if (backgroundImageSource != null) attribBuilder.Add(ViewAttributes.BackgroundImageSourceAttribKey, ImageOf(backgroundImageSource.Value));
+            if (iconImageSource != null) attribBuilder.Add(ViewAttributes.IconImageSourceAttribKey, ImageOf(iconImageSource.Value));
 
 
             // NavigationPage/extension attributes
@@ -376,6 +386,9 @@ namespace Fabulous.Messenger.ExtendedNavigationPage
             }
             return count;
         }
+
+        private static InputTypes.Image.Value ImageOf(object source) =>
+            source as InputTypes.Image.Value ?? (source is string path ? InputTypes.Image.Value.NewImagePath(path) : InputTypes.Image.Value.NewImageSource((ImageSource)source));
 
         private static ExtendedPage PageFactory()
         {

@@ -21,9 +21,9 @@ namespace Messenger.Android.Effects
             try
             {
                 var effects = Element.Effects;
-                // Looks for a ClickEffect in the element's effects; when there is none nothing is
-                // attached.
-                var sfAvatar = Microsoft.FSharp.Collections.SeqModule.TryFind(FSharpFunc<Effect, bool>.FromConverter(v => v.GetType() == typeof(Effects.ClickEffect)), effects);
+                // Looks for the ClickEffectRouter in the element's effects; when there is none
+                // nothing is attached.
+                var sfAvatar = Microsoft.FSharp.Collections.SeqModule.TryFind(FSharpFunc<Effect, bool>.FromConverter(v => v is global::Messenger.Xamarin.Effects.ClickEffectRouter), effects);
 
                 Microsoft.FSharp.Core.OptionModule.Iterate(FSharpFunc<Effect, Unit>.FromConverter(v =>
                 {

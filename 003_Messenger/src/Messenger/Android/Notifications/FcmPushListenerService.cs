@@ -459,10 +459,10 @@ namespace Messenger.Android.Notifications {
 				}
 			} else if (string.Equals(name, "PINNED_DOC")) {
 				if ((payload.custom.chatFromId == null)) {
-					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRoundChannel, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedFileChannel, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				} else {
-					var y = LocalizationController.formatString(Strings.NotificationActionPinnedRound, args);
+					var y = LocalizationController.formatString(Strings.NotificationActionPinnedFile, args);
 					return FSharpOption<Tuple<string, string>>.Some(Tuple.Create(y, y));
 				}
 			} else if (string.Equals(name, "PINNED_STICKER")) {

@@ -28,9 +28,8 @@ namespace Messenger.Android.Renderers
         {
             if (message.Message().StartsWith("conference:disconnect"))
             {
-                // The client is disposed before the callback runs, so the callback must not rely
-                // on this client.
-                Dispose(true);
+                // The client stays alive for the WebView's later callbacks; the renderer disposes
+                // it with the WebView.
                 conferenceEnded.Invoke(null);
             }
             return base.OnConsoleMessage(message);
@@ -40,6 +39,7 @@ namespace Messenger.Android.Renderers
     public class GroupCallViewRenderer : ViewRenderer<GroupCallView, WebView>
     {
         internal Context ctx;
+        internal GroupCallChromeClient chromeClient;
 
         public GroupCallViewRenderer(Context ctx) : base()
         {
@@ -59,7 +59,7 @@ namespace Messenger.Android.Renderers
 
             var x = new WebView(ctx);
             x.SetWebViewClient(new WebViewClient());
-            x.SetWebChromeClient(new GroupCallChromeClient(Element.ConferenceEnded));
+            x.SetWebChromeClient(chromeClient = new GroupCallChromeClient(Element.ConferenceEnded));
             x.Settings.JavaScriptEnabled = true;
             // Pages loaded from file URLs may not read other files or other origins.
             x.Settings.AllowFileAccessFromFileURLs = false;
@@ -97,8 +97,10 @@ namespace Messenger.Android.Renderers
 
         protected override void Dispose(bool disposing)
         {
-            // Destroying the WebView ends the page and its media before the renderer is disposed.
+            // Destroying the WebView ends the page and its media before the renderer is disposed;
+            // its chrome client goes with it.
             Control?.Destroy();
+            chromeClient?.Dispose();
             base.Dispose(disposing);
         }
 
